@@ -1,0 +1,11 @@
+namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration.Model
+{
+    /// <summary>
+    /// Contact channels
+    /// </summary>
+    internal enum Channel
+    {
+        Channel0 = 0,
+        Channel1 = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nokia.Chi
+{
+	public interface IInitializable
+	{
+		void Initialize();
+	}
+}

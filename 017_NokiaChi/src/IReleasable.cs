@@ -1,0 +1,7 @@
+namespace Nokia.Chi
+{
+	public interface IReleasable
+	{
+		void Release();
+	}
+}

@@ -1,0 +1,10 @@
+/*
+ * Declares a callback that receives a current count alongside a total.
+ */
+namespace CoreProgrammer
+{
+	public interface IProgressWrapper
+	{
+		void SendProgress(long total, long current);
+	}
+}

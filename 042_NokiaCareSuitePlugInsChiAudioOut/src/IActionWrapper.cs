@@ -1,0 +1,9 @@
+using System;
+
+namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
+{
+    public interface IActionWrapper
+    {
+        Action<Object> MethodToRun { get; set; }
+    }
+}

@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using Nokia.WindowsPhone8.Definitions.Uefi;
+using Nokia.WindowsPhone8.Definitions.OperatingMode;
+
+namespace Nokia.Pelravik.Label.Label
+{
+    public interface IPelravikLabel : IInitializable, IReleasable
+    {
+//------------- CERTIFICATE -------------
+
+        /// <summary>
+        /// Writes given certificate (certificateData) identified with certificateName to the flash
+        /// </summary>
+        /// <param name="certificateName">Name of the certificate (P1_CERT_N_Q, P1_CERT_N_T_Q, etc.)</param>
+        /// <param name="certificateData">Certificate raw data</param>
+        /// <param name="asicIndex">ASIC index 0 - Murphy, 1 - Batman</param>
+        void WriteCertificate(string certificateName, byte[] certificateData, int asicIndex);
+
+        /// <summary>
+        /// Reads certificate specified with certificateName from the flash
+        /// </summary>
+        /// <param name="certificateName">Name of the certificate to read.</param>
+        /// <param name="asicIndex">Index of the ASIC which certificate is read.</param>
+        byte[] ReadCertificate(string certificateName, int asicIndex);
+
+        /// <summary>
+        /// Erases given certificate (certificateName)
+        /// </summary>
+        /// <param name="certificateName">Name of the certificate (P1_CERT_N_Q, P1_CERT_N_T_Q, etc.)</param>
+        /// <param name="asicIndex">ASIC index 0 - Murphy, 1 - Batman</param>
+        void EraseCertificate(string certificateName, int asicIndex);
+
+        /// <summary>
+        /// Performs a challenge-response procedure to requested ASIC
+        /// </summary>
+        /// <param name="terminalChallenge">a terminal challenge as an array of bytes</param>
+        /// <param name="asskMask">a assk mask as an array of byte</param>
+        /// <param name="asicIndex">an index of ASIC in the system</param>
+        byte[] Challenge(byte[] terminalChallenge, byte[] asskMask, int asicIndex);
+
+//------------- LABELING -------------
+
+        /// <summary>
+        /// Reads PSN
+        /// </summary>
+        /// <returns>product serial number in string</returns>
+        string ReadPSN();
+
+        /// <summary>
+        /// Writes PSN
+        /// </summary>
+        /// <param name="psn">product serial number as string</param>
+        void WritePSN(string psn);
+
+        /// <summary>
+        /// Reads product code
+        /// </summary>
+        /// <returns>product code as string</returns>
+        string ReadProductCode();
+
+        /// <summary>
+        /// Writes product code
+        /// </summary>
+        /// <param name="productCode">product code as string</param>
+        void WriteProductCode(string productCode);
+
+        /// <summary>
+        /// Reads basic product code
+        /// </summary>
+        /// <returns>basic product code as string</returns>
+        string ReadBasicProductCode();
+
+        /// <summary>
+        /// Writes basic product code
+        /// </summary>
+        /// <param name="basicProductCode">basic product code as string</param>
+        void WriteBasicProductCode(string basicProductCode);
+
+        /// <summary>
+        /// Reads module code
+        /// </summary>
+        /// <returns>module code as string</returns>
+        string ReadModuleCode();
+
+        /// <summary>
+        /// Writes module code
+        /// </summary>
+        /// <param name="moduleCode">module code as string</param>
+        void WriteModuleCode(string moduleCode);
+
+        /// <summary>
+        /// Reads SW version
+        /// </summary>
+        /// <returns>SW version as string</returns>
+        string ReadSwVersion();
+
+        /// <summary>
+        /// Reads serial number
+        /// </summary>
+        /// <returns>serial number as string</returns>
+        string ReadSerialNumber();
+
+        /// <summary>
+        /// Reads HW version
+        /// </summary>
+        /// <returns>HW version as string</returns>
+        string ReadHWVersion();
+
+        /// <summary>
+        /// Writes HW version
+        /// </summary>
+        /// <param name="hwVersion">HW version as string</param>
+        void WriteHWVersion(string hwVersion);
+
+//------------- PHONEAIA -------------
+
+        /// <summary>
+        /// Writes Pa data
+        /// </summary>
+        /// <param name="paData">Pa data to write</param>
+        /// <param name="asskMask">assk mask of the ASIC </param>
+        /// <param name="asicIndex">the index of ASIC in the system</param>
+        void WritePaData(byte[] paData, byte[] asskMask, int asicIndex);
+
+//------------- SUPERDONGLE -------------
+        /// <summary>
+        /// Request Superdongle challenge
+        /// </summary>
+        /// <param name="asicIndex">the index of ASIC in the system</param>
+        byte[] ReadSuperdongleChallenge(int asicIndex);
+
+        /// <summary>
+        /// Sends Superdongle challenge response from the UI and returns authentication message
+        /// generated by the UI
+        /// </summary>
+        /// <param name="response">a response to CRT challenge retrieved by the UI from the
+        /// Superdongle vendor</param>
+        /// <param name="asicIndex">the index of ASIC in the system</param>
+        byte[] ReadSuperdongleVerifyCommand(byte[] response, int asicIndex);
+
+        /// <summary>
+        /// Verifies the Superdongle vendor message response
+        /// </summary>
+        /// <param name="verifyResponse">a response to vendor message retrieved from Superdongle</param>
+        /// <param name="asicIndex">the index of ASIC in the system</param>
+        void VerifySuperdongleTunnel(byte[] verifyResponse, int asicIndex);
+
+//------------- SIMLOCK DATA -------------
+        /// <summary>
+        /// Writes simlock data to the specified ASIC
+        /// </summary>
+        /// <param name="simlockData">simlock data to write</param>
+        /// <param name="asicIndex">the index of ASIC in the system</param>
+        void WriteSimlockData(byte[] simlockData, int asicIndex);
+
+        /// <summary>
+        /// Queries whether simlock is active
+        /// </summary>
+        /// <returns>true if simlock is active</returns>
+        bool ReadSimlockActive();
+
+        /// <summary>
+        /// Queries a status of simlock algorithm
+        /// </summary>
+        /// <returns>a verbose string containing simlock status</returns>
+        string ReadSimlockInfo();
+
+//------------- NVI DATA -------------    
+        /// <summary>
+        /// Set the value to specific NVI item
+        /// </summary>
+        /// <param name="itemId">Pelravik take only one pNV item at one time</param>
+        void WriteNvItem(int itemId, byte[] nvitemData);
+
+        /// <summary>
+        /// Set the value to specific NVI item
+        /// </summary>
+        /// <param name="itemId">Pelravik take only one pNV item at one time</param>
+        bool WriteNvItemVerify(int itemId, byte[] nvitemData);
+
+        /// <summary>
+        /// Set the value to specific EFS file
+        /// </summary>
+        /// <param name="filePath">Pelravik take only one EFS file at one time</param>
+        void WriteEfsData(string filePath, byte[] efsData);
+
+        /// <summary>
+        /// READ the value from specific NVI item
+        /// </summary>
+        /// <param name="itemId">Pelravik take only one pNV item at one time</param>
+        byte[] ReadNvItem(int itemId);
+
+        /// <summary>
+        /// READ the value from specific EFS file
+        /// </summary>
+        /// <param name="filePath">Pelravik take only one EFS file at one time</param>
+        byte[] ReadEfsData(string filePath);
+
+        /// <summary>
+        /// Delete the EFS file
+        /// </summary>
+        /// <param name="filePath">Pelravik take only one EFS file at one time</param>
+        void DeleteEfsData(string filePath);
+
+        void SetDeviceMode(WindowsPhone8UefiStartFlag eMode, Nokia.WindowsPhone8.Definitions.OperatingMode.WindowsPhone8ResetMethod eResetMethod);
+
+        void UnlockNvSpc(string codeString);
+
+        void StartNviLogging();
+
+        void StopNviLogging();
+
+        void FlushNvData();
+
+        string ReadPublicId();
+
+        IList<string> ReadWlanMacAddress();
+
+        string ReadBtId();
+
+        void WriteCoverColor(string color);
+
+        void SetSecurityMode(string mode);
+
+        byte[] ValidateSecureData(int asicIndex);
+    }
+}

@@ -1,0 +1,7 @@
+/*
+ * Generic one-argument function delegate, used here to fetch extension objects by type.
+ */
+namespace Nokia.CareSuite.PlugIns.FeatureSupportConfigurationReader
+{
+    public delegate TResult ExtensionProvider<TResult, TArg>(TArg arg);
+}

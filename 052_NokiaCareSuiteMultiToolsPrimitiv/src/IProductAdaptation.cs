@@ -1,0 +1,7 @@
+namespace Nokia.CareSuite.MultiTools.Primitives
+{
+    public interface IProductAdaptation
+    {
+        string AdaptationType { get; }
+    }
+}

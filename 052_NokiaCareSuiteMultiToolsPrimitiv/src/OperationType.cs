@@ -1,0 +1,8 @@
+namespace Nokia.CareSuite.MultiTools.Primitives
+{
+    public enum OperationType
+    {
+        Flashing,
+        Downloading
+    }
+}

@@ -1,0 +1,6 @@
+namespace FuseUINext
+{
+  public partial class App
+  {
+  }
+}

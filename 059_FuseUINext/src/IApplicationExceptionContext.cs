@@ -1,0 +1,11 @@
+using System;
+
+namespace FuseUINext
+{
+    public interface IApplicationExceptionContext
+    {
+        Exception Exception { get; }
+
+        void SetException(Exception exception);
+    }
+}

@@ -1,0 +1,9 @@
+namespace FuseUINext
+{
+    public interface IConfirmationDialogContext
+    {
+        void SetDialogTitle(string title);
+
+        void SetDialogMessage(string message);
+    }
+}

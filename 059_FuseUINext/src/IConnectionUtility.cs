@@ -1,0 +1,12 @@
+using System;
+using Nokia.Fuse;
+
+namespace FuseUINext
+{
+    public interface IConnectionUtility
+    {
+        string GetNextName(string busFriendlyName);
+
+        bool ConnectionIdentifierExists(Predicate<ConnectionIdentifier> match);
+    }
+}

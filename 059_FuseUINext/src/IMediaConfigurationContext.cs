@@ -1,0 +1,9 @@
+namespace FuseUINext
+{
+    public interface IMediaConfigurationContext
+    {
+        void SetConfiguration(FuseMediaConfiguration configuration);
+
+        FuseMediaConfiguration GetConfiguration();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace FuseUINext
+{
+    public interface ISystemHelper
+    {
+        void BringWindowToFront(IntPtr handle);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows;
+
+namespace FuseUINext
+{
+    public interface IWindowManager
+    {
+        WindowLifetimeContext<T> CreateWindow<T>() where T : Window;
+    }
+}

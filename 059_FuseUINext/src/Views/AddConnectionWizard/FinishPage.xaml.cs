@@ -1,0 +1,10 @@
+namespace FuseUINext.Views.AddConnectionWizard
+{
+    public partial class FinishPage
+    {
+        public FinishPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

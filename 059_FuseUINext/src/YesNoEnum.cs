@@ -1,0 +1,8 @@
+namespace FuseUINext
+{
+    public enum YesNoEnum
+    {
+        Yes,
+        No
+    }
+}

@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace Nokia.CareSuite.PlugIns.MultiImeiReader.BarCodeGenerator
+{
+    public interface ITwoDimensionalBarCodeGenerator
+    {
+        Bitmap GetBarcodeBitmap(string text, Size barcodeSize);
+    }
+}

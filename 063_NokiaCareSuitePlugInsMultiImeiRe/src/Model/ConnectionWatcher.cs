@@ -1,0 +1,200 @@
+namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
+
+    using System;
+
+    using System.Collections.Generic;
+
+    using System.Threading;
+
+    /// <summary>
+
+    /// The connection watcher abstract class
+
+    /// </summary>
+    internal abstract class ConnectionWatcher {
+        /// <summary>
+        /// The device connected event handler
+        /// </summary>
+        private EventHandler<DeviceConnectedEventArgs> deviceConnected;
+
+        /// <summary>
+        /// The device disconnected event handler
+        /// </summary>
+        private EventHandler<DeviceDisconnectedEventArgs> deviceDisconnected;
+
+        /// <summary>
+        /// The connecetedDevicesCollected event handler
+        /// </summary>
+        private EventHandler<ConnecetedDevicesCollectedEventArgs> connecetedDevicesCollected;
+
+        /// <summary>
+        /// Event triggered when a new device is connected
+        /// </summary>
+        public event EventHandler<DeviceConnectedEventArgs> DeviceConnected {
+            add {
+                EventHandler<DeviceConnectedEventArgs> handler = this.deviceConnected;
+                EventHandler<DeviceConnectedEventArgs> handler2;
+                do {
+                    handler2 = handler;
+                    EventHandler<DeviceConnectedEventArgs> handler3 = (EventHandler<DeviceConnectedEventArgs>)Delegate.Combine(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceConnectedEventArgs>>(ref this.deviceConnected, handler3, handler2);
+                } while (handler != handler2);
+            }
+            
+            remove {
+                EventHandler<DeviceConnectedEventArgs> handler = this.deviceConnected;
+                EventHandler<DeviceConnectedEventArgs> handler2;
+                do {
+                    handler2 = handler;
+                    EventHandler<DeviceConnectedEventArgs> handler3 = (EventHandler<DeviceConnectedEventArgs>)Delegate.Remove(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceConnectedEventArgs>>(ref this.deviceConnected, handler3, handler2);
+                } while (handler != handler2);
+            }
+        }
+
+        /// <summary>
+        /// Event triggered when a device is disconnected
+        /// </summary>
+        public event EventHandler<DeviceDisconnectedEventArgs> DeviceDisconnected {
+            add {
+                EventHandler<DeviceDisconnectedEventArgs> handler = this.deviceDisconnected;
+                EventHandler<DeviceDisconnectedEventArgs> handler2;
+                do {
+                    handler2 = handler;
+                    EventHandler<DeviceDisconnectedEventArgs> handler3 = (EventHandler<DeviceDisconnectedEventArgs>)Delegate.Combine(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceDisconnectedEventArgs>>(ref this.deviceDisconnected, handler3, handler2);
+                } while (handler != handler2);
+            }
+            
+            remove {
+                EventHandler<DeviceDisconnectedEventArgs> handler = this.deviceDisconnected;
+                EventHandler<DeviceDisconnectedEventArgs> handler2;
+                do {
+                    handler2 = handler;
+                    EventHandler<DeviceDisconnectedEventArgs> handler3 = (EventHandler<DeviceDisconnectedEventArgs>)Delegate.Remove(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceDisconnectedEventArgs>>(ref this.deviceDisconnected, handler3, handler2);
+                } while (handler != handler2);
+            }
+        }
+
+        /// <summary>
+        /// Event triggeres when connected devices are collected.
+        /// </summary>
+        public event EventHandler<ConnecetedDevicesCollectedEventArgs> ConnecetedDevicesCollected {
+            add {
+                EventHandler<ConnecetedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
+                EventHandler<ConnecetedDevicesCollectedEventArgs> handler2;
+                do {
+                    handler2 = handler;
+                    EventHandler<ConnecetedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnecetedDevicesCollectedEventArgs>)Delegate.Combine(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<ConnecetedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
+                } while (handler != handler2);
+            }
+            
+            remove {
+                EventHandler<ConnecetedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
+                EventHandler<ConnecetedDevicesCollectedEventArgs> handler2;
+                do {
+                    handler2 = handler;
+                    EventHandler<ConnecetedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnecetedDevicesCollectedEventArgs>)Delegate.Remove(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<ConnecetedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
+                } while (handler != handler2);
+            }
+        }
+
+        /// <summary>Gets the cable name mapping manager which is a singleton.</summary>
+        internal CableNameMappingManager CableNameMappingManager {
+            get {
+                return cableNameMappingManager;
+            }
+        }
+
+        /// <summary>
+        /// Starts device connection watching.
+        /// </summary>
+        public abstract void Start();
+
+        /// <summary>
+        /// Stops device connection watching.
+        /// </summary>
+        public abstract void Stop();
+
+        /// <summary>
+        /// Collects the connected devices
+        /// </summary>
+        /// <returns>The collection of connected devices</returns>
+        public abstract ICollection<ConnectedDevice> CollectConnectedDevices();
+
+        /// <summary>
+        /// Invokes the device disconnected event.
+        /// </summary>
+        /// <param name="e">The event args.</param>
+        protected virtual void OnDeviceDisconnectedRaised(DeviceDisconnectedEventArgs e) {
+            EventHandler<DeviceDisconnectedEventArgs> handler = this.deviceDisconnected;
+            if (handler != null) {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Invokes the device connected event.
+        /// </summary>
+        /// <param name="e">The event args.</param>
+        protected virtual void OnDeviceConnectedRaised(DeviceConnectedEventArgs e) {
+            EventHandler<DeviceConnectedEventArgs> handler = this.deviceConnected;
+            if (handler != null) {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Invokes the connected Devices collected event.
+        /// </summary>
+        /// <param name="e">The event args.</param>
+        protected virtual void OnConnectedDevicesCollectedRaised(ConnecetedDevicesCollectedEventArgs e) {
+            EventHandler<ConnecetedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
+            if (handler != null) {
+                handler(this, e);
+            }
+        }
+
+        /// <summary>
+        /// Starts a task that collects the connected devices.
+        /// It should avoid slowing down the UI thread.
+        /// </summary>
+        public void CollectConnectedDevicesAsync() {
+            ThreadPool.QueueUserWorkItem(
+                    delegate(object o) {
+                        var devices = CollectConnectedDevices();
+                        OnConnectedDevicesCollectedRaised(new ConnecetedDevicesCollectedEventArgs(devices));
+                    });
+        }
+
+        /// <summary>
+        /// Returns the cable name which has been mapped to the given IMEI.
+        /// </summary>
+        /// <param name="imei">The IMEI.</param>
+        /// <returns>The name of the cable</returns>
+        protected CableNameMapping GetCableName(string imei) {
+            return this.CableNameMappingManager.GetCableName(imei);
+        }
+
+        /// <summary>
+        /// Returns the identification status of the IMEI.
+        /// </summary>
+        /// <param name="imei">The IMEI number</param>
+        /// <returns>The identification status.</returns>
+        protected ConnectedDeviceStatus GetIdentificationStatus(string imei) {
+            if (!ImeiValidator.Validate(imei)) {
+                return ConnectedDeviceStatus.Corrupted;
+            }
+
+            return ConnectedDeviceStatus.Identified;
+        }
+
+        /// <summary>
+        /// The CableNameMappingManager instance.
+        /// </summary>
+        private static CableNameMappingManager cableNameMappingManager = new CableNameMappingManager();
+    }
+}

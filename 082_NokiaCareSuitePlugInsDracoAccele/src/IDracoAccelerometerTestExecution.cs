@@ -1,0 +1,9 @@
+using Nokia.Draco.Types;
+
+namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
+{
+    public interface IDracoAccelerometerTestExecution
+    {
+        AccelerometerCoordinates ReadGravityCoordinates();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading;
+
+namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
+{
+    public interface IThreadWrapper
+    {
+        ThreadStart MethodToRun { set; get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
+{
+    internal interface IDracoKeyboardTestModel : IActivatable
+    {
+        KeyboardWatcher KeyboardWatcher { get; }
+    }
+}

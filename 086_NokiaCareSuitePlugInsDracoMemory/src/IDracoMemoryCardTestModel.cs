@@ -1,0 +1,7 @@
+namespace Nokia.CareSuite.PlugIns.DracoMemoryCardTest
+{
+    public interface IDracoMemoryCardTestModel : IActivatable
+    {
+        string RunMemoryCardTest();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Nokia.CareSuite.PlugIns.DracoMemoryCardTest
+{
+    public enum ViewState
+    {
+        Inactivated,
+        Blank,
+        Normal,
+        Warning,
+        WarningWithoutProperties
+    }
+}

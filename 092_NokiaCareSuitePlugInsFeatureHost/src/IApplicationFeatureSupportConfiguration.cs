@@ -1,0 +1,7 @@
+namespace Nokia.CareSuite.PlugIns.FeatureHost
+{
+    internal interface IApplicationFeatureSupportConfiguration
+    {
+        IApplicationFeatureSupport GetFeatureSupport(string featureName);
+    }
+}

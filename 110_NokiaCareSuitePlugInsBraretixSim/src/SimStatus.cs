@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.PlugIns.BraretixSimTest
+{
+    public enum SimStatus
+    {
+        Ok,
+        NotInserted,
+        TestFailed
+    }
+}

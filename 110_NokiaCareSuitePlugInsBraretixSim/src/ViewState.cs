@@ -1,0 +1,11 @@
+namespace Nokia.CareSuite.PlugIns.BraretixSimTest
+{
+    public enum ViewState
+    {
+        Inactivated,
+        Blank,
+        Normal,
+        Warning,
+        WarningWithoutProperties
+    }
+}

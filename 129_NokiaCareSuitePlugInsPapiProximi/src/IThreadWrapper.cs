@@ -1,0 +1,9 @@
+using System.Threading;
+
+namespace Nokia.CareSuite.PlugIns.PapiProximitySensorTest
+{
+    public interface IThreadWrapper
+    {
+        ThreadStart MethodToRun { get; set; }
+    }
+}

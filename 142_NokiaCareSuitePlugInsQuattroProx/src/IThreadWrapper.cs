@@ -1,0 +1,9 @@
+using System.Threading;
+
+namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
+{
+    public interface IThreadWrapper
+    {
+        ThreadStart MethodToRun { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
+{
+	public class ProximitySensorStatus
+	{
+        public bool IsCovered { get; set; }
+        public int Crosstalk { get; set; }
+	}
+}

@@ -1,0 +1,16 @@
+using Nokia.CareSuite.PlugIns.SignIn.Fire;
+
+namespace Nokia.CareSuite.PlugIns.SignIn.Extensions
+{
+    internal static class FireAuthenticationDataExtensions
+    {
+        /// <summary>
+        /// Rebuilds the library's authentication data from the session id and cookie held by the
+        /// plug-in.
+        /// </summary>
+        public static FiRe.Authentication.AuthenticationData ToAuthenticationData(this FireAuthenticationData @this)
+        {
+            return new FiRe.Authentication.AuthenticationData(@this.SessionId, @this.Cookie);
+        }
+    }
+}

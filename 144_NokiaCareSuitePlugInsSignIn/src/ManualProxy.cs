@@ -1,0 +1,6 @@
+namespace Nokia.CareSuite.PlugIns.SignIn
+{
+    using System.Net;
+
+    internal delegate IWebProxy WebProxyProvider();
+}

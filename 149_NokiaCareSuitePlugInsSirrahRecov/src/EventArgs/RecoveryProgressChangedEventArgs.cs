@@ -1,0 +1,34 @@
+using System;
+
+namespace Nokia.CareSuite.PlugIns.SirrahRecovery.EventArgs
+{
+	using System = global::System;
+
+	public class RecoveryProgressChangedEventArgs : System.EventArgs
+	{
+		public RecoveryProgressChangedEventArgs(int progressPercentage, string message, ProgressType progressType)
+		{
+			this.ProgressPercentage = progressPercentage;
+			this.Message = message;
+			this.ProgressType = progressType;
+		}
+
+		public int ProgressPercentage
+		{
+			get;
+			private set;
+		}
+
+		public string Message
+		{
+			get;
+			private set;
+		}
+
+		public ProgressType ProgressType
+		{
+			get;
+			private set;
+		}
+	}
+}

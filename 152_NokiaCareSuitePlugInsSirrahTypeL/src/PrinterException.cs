@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
+{
+    /// <summary>
+    /// Message is the inner exception's message when given, otherwise a fixed text.
+    /// </summary>
+    [Serializable]
+    public class PrinterException : Exception
+    {
+        private readonly string message = "Printing failed.";
+
+        public PrinterException()
+        {
+        }
+
+        public PrinterException(Exception innerException)
+            : base(string.Empty, innerException)
+        {
+            if (innerException != null)
+            {
+                message = innerException.Message;
+            }
+        }
+
+        /// <summary>
+        /// The message field is not serialized, so a deserialized instance reports the fixed text.
+        /// </summary>
+        protected PrinterException(SerializationInfo serializationInfo, StreamingContext streamingContext)
+            : base(serializationInfo, streamingContext)
+        {
+        }
+
+        public override string Message 
+        {
+            get { return message; }
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.Remoting.Metadata;
+using SoapAttribute = System.Runtime.Remoting.Metadata.SoapTypeAttribute;
+
+namespace Nokia.Enterprise.Repository
+{
+	/// <summary>
+	/// Common read-only view over the variant shapes; SwVersion may be null.
+	/// </summary>
+	internal interface IVariantPackage
+	{
+		String Name
+		{
+			get;
+		}
+
+		String ProductCode
+		{
+			get;
+		}
+
+		String SwVersion
+		{
+			get;
+		}
+
+		Int64 VariantID
+		{
+			get;
+		}
+
+		File4[] Files
+		{
+			get;
+		}
+	}
+}

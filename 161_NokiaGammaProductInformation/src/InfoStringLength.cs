@@ -1,0 +1,33 @@
+namespace Nokia.Gamma.ProductInformation
+{
+    /// <summary>
+    /// Info stirngs lengths.
+    /// </summary>
+    internal enum InfoStringLength
+    {
+        /// <summary>
+        /// HW version string length.
+        /// </summary>
+        HwVersionStrLen = 5,
+        
+        /// <summary>
+        /// Production search number string length.
+        /// </summary>
+        ProductionSnStrLen = 10,
+
+        /// <summary>
+        /// Product code string length.
+        /// </summary>
+        ProductCodeStrLen = 16,
+
+        /// <summary>
+        /// Basic product code string length.
+        /// </summary>
+        BasicProductCodeStrLen = 16,
+
+        /// <summary>
+        /// Module code string length.
+        /// </summary>
+        ModuleCodeStrLen = 16
+    }
+}

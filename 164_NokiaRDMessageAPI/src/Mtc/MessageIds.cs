@@ -1,0 +1,23 @@
+using System;
+
+namespace Nokia.RD.MessageAPI.Mtc
+{	
+	[Serializable]
+	public enum MessageIds
+	{
+		MTC_POWER_OFF_REQ = 3,
+		MTC_POWER_OFF_RESP = 102,
+		MTC_STATE_REQ = 1,
+		MTC_STATE_RESP = 100,
+		MTC_STATE_INFO_IND = 192,
+		MTC_STATE_QUERY_REQ = 2,
+		MTC_STATE_QUERY_RESP = 101,
+		MTC_SLEEP_REQ = 5,
+		MTC_SLEEP_RESP = 104,
+		MTC_BOOTUP_STATUS_REQ = 4,
+		MTC_BOOTUP_STATUS_RESP = 103,
+		MTC_MODEM_RESET_REQ = 6,
+		MTC_MODEM_RESET_RESP = 105,
+		COMMON_MESSAGE = 240,
+	}
+}

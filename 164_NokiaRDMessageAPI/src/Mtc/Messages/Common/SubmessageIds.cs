@@ -1,0 +1,16 @@
+using System;
+
+namespace Nokia.RD.MessageAPI.Mtc.Messages.Common
+{
+	[Serializable]
+	public enum SubmessageIds
+	{
+		COMM_ISA_ENTITY_NOT_REACHABLE_RESP = 20,
+		COMM_SERVICE_NOT_IDENTIFIED_RESP = 1,
+		COMM_SERVER_VERSION_GET_REQ = 2,
+		COMM_SERVER_VERSION_GET_RESP = 3,
+		COMM_ISI_VERSION_GET_REQ = 18,
+		COMM_ISI_VERSION_GET_RESP = 19,
+		COMM_SERVICE_NOT_AUTHENTICATED_RESP = 23,
+	}
+}

@@ -1,0 +1,26 @@
+namespace Nokia.RD.MessageAPI.SosTest
+{
+
+    /// <summary>
+    /// Public entry point for the SosTest domain: one static switch plus the resource identifier.
+    /// </summary>
+    public class SosTestResource
+    {
+        // Current code does not support spec atributes defaults, so we add them to entire message type.
+        private static bool canThrowValueOutOfRangeException;
+
+        public static bool CanThrowValueOutOfRangeException
+        {
+            get { return canThrowValueOutOfRangeException; }
+            set { canThrowValueOutOfRangeException = value; }
+        }
+
+        /// <summary>
+        /// Reads the internal ThisResource of this namespace, which is 88.
+        /// </summary>
+        public static byte ResourceId
+        {
+            get { return ThisResource.resourceId; }
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.Xml.Serialization;
+
+namespace Nokia.Braretix.Product.Charging
+{
+    /// <summary>
+    /// gets the updated battery production status
+    /// </summary>
+    public struct BatteryStatus
+    {
+        /// <summary>
+        /// Tests result status
+        /// </summary>
+        public int TestResultStatus;
+        /// <summary>
+        /// Measured battery voltage expressed as an 8 bit unsigned number representing
+        /// one hundred and twenty eighths of a volt
+        /// To get Value in volt perform the following calculation:
+        /// (BatteryVoltage+230)/128
+        /// </summary>
+        public int BatteryVoltage;
+        /// <summary>
+        /// The measured battery capacity as a percentage of the nominal capacity
+        /// </summary>
+        public int BatteryCapacityLevel;
+    }
+}

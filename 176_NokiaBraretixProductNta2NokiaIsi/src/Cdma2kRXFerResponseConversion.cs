@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+
+using Nokia.Marvin.Utilities;
+
+using Nokia.NtaBlockLibrary;
+
+namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
+{
+	/*
+	 * The following classes provide the conversion
+	 * implementations for a generic connection; i.e. GSM, WCDMA, LTE etc.
+	 *
+	 * The classes follow the naming convention of:
+	 *
+	 * [Generictype][SubBlockType]{Request|Response}Conversion
+	 *
+	 * where
+	 * ---------------Generictype -----------------
+	 * [Generictype] is one of
+	 *
+	 *	Gsm - for conversions for methods of IGsmConnection
+	 *	Cdma - for conversions for methods of ICdmaConnection
+	 *
+	 * --------------- SubblockType -----------------
+	 *  [SubBlockType] is one of  (maps directly to the subblock type)
+	 *
+	 *	Tx - for transmiter power measurement subblocks
+	 *	RxBer - for Bit error rate methos
+	 *	RxWait - for RSSI methods
+	 *	Sensitivity - for sensitivity methods
+	 *	RxWaitv2 - for "2nd version" of RSSI methods
+	 *
+	 *--------------- Request vs Response  -----------------
+	 *  [Direction] is either
+	 *  Request - for outgoing 'request' messages
+	 *	Reponse - for incoming 'response' messages
+	 *
+	 */
+
+	public class Cdma2kRxFerResponseConversion : INta2ResponseSubblockConverter
+	{
+
+		private MarvinTraceSource trace;
+
+		/// <summary>
+		/// Parses a CDMA2000 RX FER reply with id 4211. It reads 7 big-endian words, so the input
+		/// needs at least 14 bytes.
+		/// </summary>
+		public ResponseSubBlock ToResponseSublock(byte[] bytes)
+		{
+			System.Reflection.MethodBase method = System.Reflection.MethodBase.GetCurrentMethod();
+			trace = new Marvin.Utilities.MarvinTraceSource(method.DeclaringType.Namespace);
+
+			trace.TraceVerbose("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+
+			int offset = 0;
+			// Subblock identifier
+			ushort subBlockIdentifier = (ushort)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			offset = offset + 2;
+			// The id is checked before the result is built, so a wrong reply type throws
+			// InvalidDataException.
+			if (subBlockIdentifier != 4211)
+			{
+				trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockIdentifier);
+				throw new InvalidDataException("Wrong subblock id reseived");
+			}
+			Cdma2kRXFerResponse result = new Cdma2kRXFerResponse();
+			// Length
+			UInt16 Length = (ushort)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			offset = offset + 2;
+			result.Status = (int)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			offset = offset + 2;
+			result.Info = (int)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			offset = offset + 2;
+			// Band
+			result.RFBand = (Cdma2kBand)(UInt16)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			offset = offset + 2;
+			// Channel
+			result.Channel = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]).ToString();
+			offset = offset + 2;
+			// The FER value stays as the raw signed word, and no scaling is applied here.
+			result.Ber = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			offset = offset + 2;
+			return result;
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System.IO;
+using System.Collections.Generic;
+
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.NtaBlockLibrary;
+using Nokia.Marvin.Utilities;
+using System.Reflection;
+
+namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
+{
+    /// <summary>
+    /// Parses an LTE FDD TX alignment reply with id 0x10DD into a response built from its data
+    /// words.
+    /// </summary>
+    public class LtefddTXAlignResponseConversion : INta2ResponseSubblockConverter
+    {
+        private MarvinTraceSource trace;
+        public ResponseSubBlock ToResponseSublock(byte[] bytes)
+        {
+            trace = new MarvinTraceSource(MethodBase.GetCurrentMethod().DeclaringType.Namespace);
+            trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().DeclaringType.Name);
+
+            int cursor = 0;
+            ushort subblockId = HelperFunctions.UMsLsToWord(bytes[cursor], bytes[cursor + 1]);
+            cursor += 2;
+            if (subblockId != 0x10DD)
+            {
+                trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, subblockId);
+                throw new InvalidDataException("Wrong subblock id reseived");
+            }
+            // The size word is skipped; the count word alone decides how many data words are read.
+            ushort subblockSize = HelperFunctions.UMsLsToWord(bytes[cursor], bytes[cursor + 1]);
+            cursor += 2;
+            short status = HelperFunctions.MsLsToWord(bytes[cursor], bytes[cursor + 1]);
+            cursor += 2;
+            short info = HelperFunctions.MsLsToWord(bytes[cursor], bytes[cursor + 1]);
+            cursor += 2;
+            // A negative count gives an empty list, because the loop never runs.
+            short dataLen = HelperFunctions.MsLsToWord(bytes[cursor], bytes[cursor + 1]);
+            cursor += 2;
+            List<ushort> dataList = new List<ushort>();
+            for (int i = 0; i < dataLen; i++)
+            {
+                dataList.Add(HelperFunctions.UMsLsToWord(bytes[cursor], bytes[cursor + 1]));
+                cursor += 2;
+            }
+            return new LtefddTXAlignResponse(dataList) { Status = status, Info = info };
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.NtaBlockLibrary;
+using Nokia.Marvin.Utilities;
+using System.Reflection;
+
+namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
+{
+    /// <summary>
+    /// Builds a fixed 20-byte LTETDD_RX_IQ_REQ subblock: id, length, then eight big-endian words.
+    /// </summary>
+    public class LtetddRXIqRequestConversion : INta2SubblockConverter
+    {
+        private MarvinTraceSource trace;
+        public byte[] ToIsiMessage(SubBlock subblock)
+        {
+            MethodBase currentMethodDescr = MethodBase.GetCurrentMethod();
+            trace = new MarvinTraceSource(currentMethodDescr.DeclaringType.Namespace);
+            trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().DeclaringType.Name);
+
+            #region Prepare base tag information            (4 bytes)
+            // The total subblock length including the 4-byte header; it is also written into bytes
+            // 2 and 3.
+            ushort requestSize = 20;
+            byte[] tempBytes = new byte[requestSize];
+
+            // The array is freshly zeroed, so "+=" here leaves the same value a plain assignment
+            // would.
+            tempBytes[0] += (byte)(HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_REQ));
+            tempBytes[1] += (byte)(HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_REQ));
+
+            tempBytes[2] += (byte)(HelperFunctions.MsOfWord(requestSize));
+            tempBytes[3] += (byte)(HelperFunctions.LsOfWord(requestSize));
+            #endregion
+
+            #region Add SubBlock information
+            LtetddRXIqRequest paramsForFunctionality = subblock as LtetddRXIqRequest;
+
+            // A subblock of another type also lands here, since "as" yields null for it as well as
+            // for null input.
+            if (paramsForFunctionality == null)
+            {
+                throw new ArgumentNullException("LtetddRXIqRequest");
+            }
+
+            tempBytes[4] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[5] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+
+            // Convert.ToUInt16 throws OverflowException for a channel outside 0 to 65535 instead
+            // of wrapping.
+            ushort chan = Convert.ToUInt16((paramsForFunctionality as LtetddSubBlock).Channel);
+            tempBytes[6] = (byte)HelperFunctions.MsOfWord(chan);
+            tempBytes[7] = (byte)HelperFunctions.LsOfWord(chan);
+
+            // Enum values are cast through UInt32 to ushort, so only the low 16 bits reach the
+            // message.
+            tempBytes[8] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+            tempBytes[9] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+
+            tempBytes[10] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.Bandwidth);
+            tempBytes[11] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.Bandwidth);
+
+            tempBytes[12] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);
+            tempBytes[13] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);    
+
+            tempBytes[14] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+            tempBytes[15] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+
+            tempBytes[16] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.ExpectedLevel);
+            tempBytes[17] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.ExpectedLevel);
+
+            // The last word is filler that keeps the length at 20, a multiple of four.
+            tempBytes[18] = (byte)(0);
+            tempBytes[19] = (byte)(0);
+            #endregion
+
+            return tempBytes;
+        }
+    }
+}

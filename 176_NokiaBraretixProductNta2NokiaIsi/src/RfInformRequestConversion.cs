@@ -1,0 +1,33 @@
+using System.Reflection;
+using Nokia.NtaBlockLibrary;
+using Nokia.Marvin.Utilities;
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+
+namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
+{
+    /// <summary>
+    /// Builds the 8-byte inform subblock: header, the information word, and two padding bytes.
+    /// </summary>
+    public class RfInformRequestConversion : INta2SubblockConverter
+    {
+        private MarvinTraceSource trace;
+        public byte[] ToIsiMessage(SubBlock subblock)
+        {
+            trace = new MarvinTraceSource(MethodBase.GetCurrentMethod().DeclaringType.Namespace);
+            trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().DeclaringType.Name);
+			RfInformRequest request = (RfInformRequest)subblock;
+			// Six bytes of content are padded to eight, keeping the length a multiple of four.
+			ushort messages_length = 8;
+            byte[] isi_message = new byte[messages_length];
+            isi_message[0] = HelperFunctions.MsOfWord(0x102D);
+            isi_message[1] = HelperFunctions.LsOfWord(0x102D);
+            isi_message[2] = HelperFunctions.MsOfWord(messages_length);
+            isi_message[3] = HelperFunctions.LsOfWord(messages_length);
+            isi_message[4] = HelperFunctions.MsOfWord(request.Information);
+            isi_message[5] = HelperFunctions.LsOfWord(request.Information);
+            isi_message[6] = 0x00; //alignment;
+            isi_message[7] = 0x00;
+            return isi_message;
+        }
+    }
+}

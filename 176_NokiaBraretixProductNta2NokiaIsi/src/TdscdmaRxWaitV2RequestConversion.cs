@@ -1,0 +1,55 @@
+using System;
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.Marvin.Utilities;
+using Nokia.NtaBlockLibrary;
+
+namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
+{
+    /// <summary>
+    /// Builds the 16-byte request frame for a TD-SCDMA RX wait: eight big-endian 16-bit words, id
+    /// first, then the frame length.
+    /// </summary>
+    public class TdscdmaRxWaitV2RequestConversion : INta2SubblockConverter
+    {
+        private MarvinTraceSource trace;
+
+        public byte[] ToIsiMessage(SubBlock subblock)
+        {
+            System.Reflection.MethodBase thisMethod = System.Reflection.MethodBase.GetCurrentMethod();
+            trace = new MarvinTraceSource(thisMethod.DeclaringType.Namespace);
+            trace.TraceVerbose("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+
+            // A subblock of any other type makes this cast throw InvalidCastException.
+            TdScdmaRXWaitV2Request reqBlock = (TdScdmaRXWaitV2Request)subblock;
+            ushort tLen = 16;
+            byte[] bytes = new byte[tLen];
+
+            bytes[0] = HelperFunctions.MsOfWord(0x1064);
+            bytes[1] = HelperFunctions.LsOfWord(0x1064);
+
+            // The array starts zeroed, so OR-ing here gives the same result as plain assignment.
+            bytes[2] |= HelperFunctions.MsOfWord(tLen);
+            bytes[3] |= HelperFunctions.LsOfWord(tLen);
+
+            bytes[4] = HelperFunctions.MsOfWord((ushort)reqBlock.RFBand);
+            bytes[5] = HelperFunctions.LsOfWord((ushort)reqBlock.RFBand);
+            // Convert.ToUInt16 throws OverflowException when Channel falls outside 0..65535, so no
+            // frame is built.
+            ushort channel = System.Convert.ToUInt16(reqBlock.Channel);
+            bytes[6] = HelperFunctions.MsOfWord(channel);
+            bytes[7] = HelperFunctions.LsOfWord(channel);
+            bytes[8] = HelperFunctions.MsOfWord((ushort)reqBlock.RFSignalPath);
+            bytes[9] = HelperFunctions.LsOfWord((ushort)reqBlock.RFSignalPath);
+            // Each field takes two bytes with the high byte first, e.g. 0x1234 is written as 0x12
+            // then 0x34.
+            bytes[10] = HelperFunctions.MsOfWord(reqBlock.TriggerLevel);
+            bytes[11] = HelperFunctions.LsOfWord(reqBlock.TriggerLevel);
+            bytes[12] = HelperFunctions.MsOfWord((ushort)reqBlock.TriggerMode);
+            bytes[13] = HelperFunctions.LsOfWord((ushort)reqBlock.TriggerMode);
+            bytes[14] = HelperFunctions.MsOfWord(reqBlock.Timeout);
+            bytes[15] = HelperFunctions.LsOfWord(reqBlock.Timeout);
+
+            return bytes;
+        }
+    }
+}

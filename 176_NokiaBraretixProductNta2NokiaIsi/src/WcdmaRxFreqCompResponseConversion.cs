@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Collections.Generic;
+
+using Nokia.NtaBlockLibrary;
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.Marvin.Utilities;
+
+namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
+{
+    /// <summary>
+    /// Parses the frequency compensation reply: id, length, status, info, point count, then 16-bit
+    /// values.
+    /// </summary>
+    public class WcdmaRxFreqCompResponseConversion : INta2ResponseSubblockConverter
+    {
+        #region Private fields
+        private MarvinTraceSource trace;
+        #endregion
+
+        #region INta2ResponseSubblockConverter Members
+        public ResponseSubBlock ToResponseSublock(byte[] bytes)
+        {
+            this.trace = new MarvinTraceSource(MethodBase.GetCurrentMethod().DeclaringType.Namespace);
+            trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().DeclaringType.Name);
+            int position = 0;
+
+
+            //Subblock ID
+            ushort isiSubblockId = HelperFunctions.UMsLsToWord(bytes[position], bytes[position + 1]);
+            position += 2;
+
+            // Rejects any other id, so a reply can't be matched to the wrong request.
+            const int expected = 0x10A7;
+            if (isiSubblockId != expected)
+            {
+                trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, isiSubblockId);
+                throw new InvalidDataException("Wrong subblock id reseived");
+            }
+
+            //Subblock length
+            ushort isiSubblockLength = HelperFunctions.UMsLsToWord(bytes[position], bytes[position + 1]);
+            position += 2;
+
+            //status
+            Int16 status = HelperFunctions.MsLsToWord(bytes[position], bytes[position + 1]);
+            position += 2;
+            //info
+            Int16 info = HelperFunctions.MsLsToWord(bytes[position], bytes[position + 1]);
+            position += 2;
+
+            //number of points
+            Int16 numberOfPoints = HelperFunctions.MsLsToWord(bytes[position], bytes[position + 1]);
+            position += 2;
+
+            var data = new List<ushort>();
+
+            // Two bytes per value; a negative count reads nothing, and a count too large for the
+            // buffer throws IndexOutOfRangeException.
+            for (int i = 0; i < numberOfPoints; i++)
+            {
+                data.Add(HelperFunctions.UMsLsToWord(bytes[position], bytes[position + 1]));
+                position += 2;
+            }
+
+            WcdmaRXFreqCompCalibResponse wcdmaRXFreqCompCalibResponse = new WcdmaRXFreqCompCalibResponse();
+            wcdmaRXFreqCompCalibResponse.Status = status;
+            wcdmaRXFreqCompCalibResponse.Info = info;
+            wcdmaRXFreqCompCalibResponse.Data = data;
+
+            return wcdmaRXFreqCompCalibResponse;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,26 @@
+using Nokia.CareSuite.Connectivity;
+using Nokia.Pelravik.Connectivity;
+
+namespace Nokia.CareSuite.MultiTools.Pelravik
+{
+    internal interface IMultiPelravik
+    {
+        /// <summary>
+        /// Gets the NCSD connection.
+        /// </summary>
+        /// <param name="connection">Connection.</param>
+        /// <returns>
+        /// PelravikConnection object. null if connection does not exist.
+        /// </returns>
+        IPelravikConnection GetNcsdConnection(Wp8ConnectionInternal connection);
+
+        /// <summary>
+        /// Gets the UEFI connection.
+        /// </summary>
+        /// <param name="connection">Connection.</param>
+        /// <returns>
+        /// PelravikConnection object. null if connection does not exist.
+        /// </returns>
+        IPelravikConnection GetUefiConnection(Wp8ConnectionInternal connection);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Nokia.CareSuite.MultiTools.Papi
+{
+    public interface IDataPackageChecker
+    {
+        bool IsFileCrcEqual(string filePath, string crc);
+
+        void ClearCachedCrcValue(string filePath);
+
+        bool IsFileChecked(string filePath, string crc);
+
+        void MarkFileAsChecked(string filePath, string crc);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.MultiTools.Papi
+{
+    using Nokia.ProductApi.Product;
+
+    internal interface IMultiPapi
+    {
+        IProduct GetProduct(string connectionId);
+    }
+}

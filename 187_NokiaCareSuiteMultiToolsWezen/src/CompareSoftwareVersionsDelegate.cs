@@ -1,0 +1,6 @@
+using Nokia.Wezen.VariantPackage.DataPackage20;
+
+namespace Nokia.CareSuite.MultiTools.Wezen
+{
+    internal delegate SwVersionComparisonResult CompareSoftwareVersionsDelegate(string soft1, string soft2);
+}

@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace Nokia.CareSuite.PlugIns.Downloads.Controls
+{
+    sealed class DataGridViewProgressColumn : DataGridViewColumn
+    {
+        public DataGridViewProgressColumn()
+        {
+            CellTemplate = new DataGridViewProgressCell();
+            ReadOnly = true;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading;
+
+namespace Nokia.CareSuite.PlugIns.DracoPegasusCrashFilesManager
+{
+    /// <summary>
+    /// this interface encapusuation several system informatiom.
+    /// </summary>
+    /// <remarks>
+    /// It's easy for unit test.
+    /// </remarks>
+    internal interface ISystemHelper
+    {
+        byte[] ReadAllBytesFromFile(string path);
+
+        void DeleteFile(string path);
+
+        void MoveFile(string oldPath, string newPath);
+
+        void CreateDirectory(string path);
+
+        void RemoveDirectory(string path);
+
+        void CreateHttpRequest(string requestUriString, string method, string contentType, long contentLength, IWebProxy proxy);
+
+        void SendDataUsingHttpWebRequest(MemoryStream data);
+
+        HttpWebResponse GetHttpWebRequestResponse();
+
+        void QueueUserWorkItem(WaitCallback waitCallback);
+
+        IEnumerable<string> GetFiles(string path, string filter);
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.ObjectModel;
+
+namespace Nokia.CareSuite.PlugIns.FeatureLayout
+{
+    public interface IFeatureGroup
+    {
+        ReadOnlyCollection<Feature> Features { get; }
+
+        ReadOnlyCollection<IFeatureGroup> FeatureGroups { get; }
+
+        string Name { get; set; }
+    }
+}

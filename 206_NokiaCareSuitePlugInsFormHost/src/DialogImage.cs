@@ -1,0 +1,10 @@
+namespace Nokia.CareSuite.PlugIns.FormHost
+{
+    public enum DialogImage
+    {
+        Information,
+        Warning,
+        Error,
+        Completion
+    }
+}

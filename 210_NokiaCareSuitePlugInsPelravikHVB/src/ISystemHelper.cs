@@ -1,0 +1,9 @@
+using System.Threading;
+
+namespace Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo
+{
+    internal interface ISystemHelper
+    {
+        bool QueueUserWorkItem(WaitCallback callback);
+    }
+}

@@ -1,0 +1,21 @@
+namespace Nokia.CareSuite.PlugIns.PelravikProductMode.Controls
+{
+    using System.Diagnostics;
+    using System.Windows.Forms;
+
+    internal sealed class ProductModeSelectionComboBox : ComboBox
+    {
+        private const int WM_MOUSEWHEEL = 0x020A;
+
+        [DebuggerStepThrough]
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == WM_MOUSEWHEEL)
+            {
+                return;
+            }
+
+            base.WndProc(ref m);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Nokia.CareSuite.PlugIns.PelravikRefurbish
+{
+    public delegate TResult Func<out TResult>();
+}

@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.PlugIns.PelravikRefurbish
+{
+    internal enum RefurbishActionRequest
+    {
+        ModeChange,
+        HoldVolumeUp,
+        RemoveMemoryCard
+    }
+}

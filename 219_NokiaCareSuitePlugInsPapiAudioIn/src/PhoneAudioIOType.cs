@@ -1,0 +1,7 @@
+namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
+{
+    public enum PhoneAudioIOType
+    {
+        Internal, External,
+    }
+}

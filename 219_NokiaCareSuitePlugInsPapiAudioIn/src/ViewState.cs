@@ -1,0 +1,10 @@
+namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
+{
+    public enum ViewState
+    {
+        Inactivated,
+        Normal,
+        Warning,
+        WarningWithoutProperties
+    }
+}

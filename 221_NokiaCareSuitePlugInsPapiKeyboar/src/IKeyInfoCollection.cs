@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Nokia.CareSuite.PlugIns.PapiKeyboardTest
+{
+    public interface IKeyInfoCollection : ICollection<KeyInfo>
+    {
+        KeyInfo this[string keyName] { get; set; }
+
+        void Add(IEnumerable<KeyInfo> items);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Nokia.CareSuite.PlugIns.PapiProductInfo
+{
+    public enum ProductInformationType
+    {
+        Basic,
+        Sim,
+        LifeTime,
+        Extended
+    }
+}

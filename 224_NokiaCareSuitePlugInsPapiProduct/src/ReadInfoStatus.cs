@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.PlugIns.PapiProductInfo
+{
+    internal enum ReadInfoStatus
+    {
+        NotStarted,
+        InProgress,
+        Completed
+    }
+}

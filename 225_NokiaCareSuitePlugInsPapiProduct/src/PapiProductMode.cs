@@ -1,0 +1,23 @@
+namespace Nokia.CareSuite.PlugIns.PapiProductModeSelection
+{
+    public enum PapiProductMode
+    {
+        // Keep values sorted alphabetically by value name to make maintanence easier.
+        Alarm,
+        Charging,
+        Discharging,
+        IdWrite,
+        Local,
+        Normal,
+        PowerOff,
+        Reliability,
+        RfInactive,
+        SelftestFail,
+        SoftwareDownload,
+        SoftwareReset,
+        Test,
+        Transition,
+        Unknown,
+        Warranty
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Nokia.CareSuite.PlugIns.PapiRecovery.OnlineDataPackagesDialog
+{
+    internal interface IOnlineDataPackagesDialogView
+    {
+        event EventHandler<System.EventArgs> DataPackageSelectionChanged;
+
+        IDataPackageList DataPackages { get; }
+
+        bool DownloadEnabled { set; }
+
+        bool ShowLoadingProgress { set; }
+
+        void AdjustInstalledDataPackagesView();
+
+        void ShowError(Exception ex);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.PlugIns.PapiRecovery
+{
+    public enum ProgressType
+    {
+        Normal,
+        Faulted,
+        Completed,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Nokia.CareSuite.PlugIns.WezenRefurbish
+{
+    internal enum RefurbishActionRequest
+    {
+        ModeChange,
+        HoldVolumeUp
+    }
+}

@@ -1,0 +1,51 @@
+using Nokia.CareSuite.Reporting.FiReReporting;
+
+namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
+{
+    internal class ReportFactory
+    {
+        public static FiReReport CreateFiReReport(ReportData reportData)
+        {
+            var fiReReport = new FiReReport(
+                reportData.ProductType,
+                reportData.ProductCode,
+                reportData.BasicProductCode,
+                reportData.HardwareId,
+                reportData.Imei,
+                reportData.Imsi,
+                reportData.ActionDescription,
+                reportData.FlashDevice,
+                reportData.FlashDeviceInfo,
+                reportData.OperationDuration,
+                reportData.DownloadDuration,
+                reportData.RefurbishDuration,
+                reportData.OldFirmwareVersion,
+                reportData.NewFirmwareVersion,
+                reportData.FirmwareGrading,
+                reportData.RDCertificationInfo,
+                reportData.OldProductMode,
+                reportData.OldProductMode, //// NewProductMode is same as old & not supported in this release
+                reportData.OldLanguagePackage,
+                reportData.NewLanguagePackage,
+                reportData.UniqueReportIdentifier,
+                reportData.UriDescription,
+                reportData.ApiError,
+                reportData.ApiErrorMessage,
+                reportData.DebugInformation,
+                reportData.MultiRofsVersions,
+                reportData.SelftestResults,
+                reportData.EnoSoftwareVersion,
+                reportData.UserSiteLanguage,
+                reportData.TimeStamp,
+                reportData.Ip,
+                reportData.ApplicationName,
+                reportData.ApplicationVersion,
+                reportData.ApplicationVendor,
+                reportData.UniqueComputerId,
+                reportData.ServiceLayerInfo,
+                reportData.SystemInfo);
+
+            return fiReReport;
+        }
+    }
+}

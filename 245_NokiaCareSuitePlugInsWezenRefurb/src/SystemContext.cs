@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Xml;
+
+namespace Nokia.CareSuite.PlugIns.WezenRefurbish
+{
+    internal sealed class SystemContext : ISystemContext
+    {
+        public void QueueUserWorkItem(WaitCallback waitCallback)
+        {
+            ThreadPool.QueueUserWorkItem(waitCallback);
+        }
+
+        public IDisposable CreateFileStream(string path, FileMode mode, FileAccess access)
+        {
+            var fileStream = new FileStream(path, mode, access);
+            return fileStream;
+        }
+
+        public XmlDocument OpenXmlDocument(string path)
+        {
+            var document = new XmlDocument();
+            using (Stream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read))
+            {
+                document.Load(fileStream);
+            }
+            return document;
+        }
+    }
+}

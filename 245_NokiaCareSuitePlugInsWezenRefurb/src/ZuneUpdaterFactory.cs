@@ -1,0 +1,10 @@
+namespace Nokia.CareSuite.PlugIns.WezenRefurbish
+{
+    internal class ZuneUpdaterFactory
+    {
+        public IZuneUpdater CreateZuneUpdater()
+        {
+            return new ZuneUpdater();
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Nokia.CareSuite.WinForms.Components
+{
+    public delegate void MessageReceivedEventHandler(object sender, MessageReceivedEventArgs args);
+}

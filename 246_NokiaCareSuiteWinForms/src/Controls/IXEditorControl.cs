@@ -1,0 +1,10 @@
+using System;
+
+namespace Nokia.CareSuite.WinForms.Controls
+{
+    public interface IXEditorControl
+    {
+        object XEditorValue { get; set; }
+        event EventHandler XEditorValueChanged;
+    }
+}

@@ -1,0 +1,4 @@
+namespace Nokia.CareSuite.WinForms.Controls
+{
+    public delegate void ProgressBarRenderEventHandler(object sender, ProgressBarRenderEventArgs args);
+}

@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.WinForms.Controls
+{
+    public enum TouchScreenControlModes
+    {
+        None,
+        Calibration,
+        PointerPosition
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Nokia.CareSuite.WinForms.Interop
+{
+    [Serializable]
+    internal struct STYLESTRUCT
+    {
+        public int styleOld;
+        public int styleNew;
+    }
+}

@@ -1,0 +1,10 @@
+using System.Drawing;
+
+namespace Nokia.CareSuite.PlugIns
+{
+    public interface IPlugInInfo
+    {
+        string PlugInName { get; }
+        Icon PlugInIcon { get; }
+    }
+}

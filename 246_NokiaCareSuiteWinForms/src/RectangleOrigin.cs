@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.WinForms
+{
+    public enum RectangleOrigin
+    {
+        Client,
+        Screen,
+        Window
+    }
+}

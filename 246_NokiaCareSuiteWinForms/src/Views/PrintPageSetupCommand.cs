@@ -1,0 +1,10 @@
+namespace Nokia.CareSuite.WinForms.Views
+{
+    public class PrintPageSetupCommand : Command
+    {
+        public PrintPageSetupCommand()
+            : base("File.PrintPageSetup")
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Nokia.CareSuite.WinForms.Views
+{
+    public class SelectAllCommand : Command
+    {
+        public SelectAllCommand()
+            : base("Edit.SelectAll")
+        {
+        }
+    }
+}

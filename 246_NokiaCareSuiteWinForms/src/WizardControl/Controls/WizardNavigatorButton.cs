@@ -1,0 +1,18 @@
+using System;
+
+namespace Nokia.CareSuite.WinForms.WizardControl.Controls
+{
+    [Flags]
+    public enum WizardNavigatorButton
+    {
+        None = 0,
+        Back = 1,
+        Next = 2,
+        Skip = 4,
+        Finish = 8,
+        Cancel = 16,
+
+        BackNextFinish = 0,
+        BackNextSkipFinish = 0
+    }
+}

@@ -1,0 +1,12 @@
+namespace Nokia.CareSuite.WinForms.WizardControl.Controls
+{
+    public enum WizardStepFlowItemState
+    {
+        Undefined,
+        CurrentStep,
+        Complete,
+        NotOk,
+        NotRun,
+        Skipped
+    }
+}

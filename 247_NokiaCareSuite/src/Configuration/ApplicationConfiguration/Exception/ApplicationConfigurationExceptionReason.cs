@@ -1,0 +1,68 @@
+namespace Nokia.CareSuite.Configuration.ApplicationConfiguration.Exception
+{
+    /// <summary>
+    /// Lists the reason a <see cref="ApplicationConfigurationException"/> exception was raised.
+    /// </summary>
+    public enum ApplicationConfigurationExceptionReason
+    {
+        /// <summary>
+        /// The reason for the <see cref="ApplicationConfigurationException"/> exception was not provided.
+        /// </summary>
+        Unspecified,
+
+        /// <summary>
+        /// An exception is raised if validation of the data integrity
+        /// signatures failed.
+        /// </summary>
+        SignatureVerificationFailed,
+
+        /// <summary>
+        /// An exception is raised if one of the XML attributes documents failed
+        /// to be successfully validated against the appropriate XML schema.
+        /// </summary>
+        SchemaValidationFailed,
+
+        /// <summary>
+        /// An exception is raised if the referenced validation of
+        /// digest has failed for a package or a parent package.
+        /// </summary>
+        DigestVerificationFailed,
+
+        /// <summary>
+        /// An exception is raised if a data integrity signature is missing from the
+        /// application configuration when digest validation is enabled.
+        /// </summary>
+        SignatureMissing,
+
+        /// <summary>
+        /// An exception is raised if the application configuration file
+        /// is not valid. For example it does not contain a valid package descriptor.
+        /// </summary>
+        ApplicationConfigurationInvalid,
+
+        /// <summary>
+        /// An exception is raised if the application configuration is
+        /// deemed unsupported by the Application Configuration API. For example
+        /// if a version conflict has been detected and automatic version policy is
+        /// enforced.
+        /// </summary>
+        ApplicationConfigurationUnsupported,
+
+        /// <summary>
+        /// An exception is raised if a referenced application configuration can,
+        /// or has not, been located. For example an external reference to the
+        /// application configuration that the Application Configuration API could
+        /// not access.
+        /// </summary>
+        ApplicationConfigurationMissing,
+
+        /// <summary>
+        /// An exception is raised if the application configuration file cannot
+        /// be accessed or read for an unknown reasons. This can typically happen
+        /// if the application configuration is located on a remote share that is
+        /// unavaialble or if the network connection to the remote share has been
+        /// closed.
+        /// </summary>
+        ApplicationConfigurationAccessFailed
+    }
+}

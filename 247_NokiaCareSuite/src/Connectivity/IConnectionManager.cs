@@ -1,0 +1,16 @@
+using System;
+using System.Collections.ObjectModel;
+
+namespace Nokia.CareSuite.Connectivity
+{
+    public interface IConnectionManager
+    {
+        event EventHandler<ConnectionEventArgs> ConnectionAdded;
+        event EventHandler<ConnectionEventArgs> ConnectionRemoved;
+        event EventHandler<ConnectionEventArgs> ConnectionParametersUpdated;
+        event EventHandler<ConnectionEventArgs> ConnectionUpdated;
+
+        ReadOnlyCollection<IConnection> GetAllConnections();
+        void RefreshConnection(IConnection connection);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nokia.CareSuite.Connectivity
+{
+    public interface IMediaTypeProvider
+    {
+        string MediaType{ get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.Downloads
+{
+    public enum DownloadMode
+    {
+        ForceNew,
+        CreateOrCancel,
+        OpenOrCreate
+    }
+}

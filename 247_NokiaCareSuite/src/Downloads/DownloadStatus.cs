@@ -1,0 +1,12 @@
+namespace Nokia.CareSuite.Downloads
+{
+    public enum DownloadStatus
+    {
+        Created,
+        WaitingForActivation,
+        Running,
+        Faulted,
+        Canceled,
+        RanToCompletion
+    }
+}

@@ -1,0 +1,10 @@
+namespace Nokia.CareSuite.Net.SelectedProxy
+{
+    /// <summary>
+    /// Describes the type of proxy
+    /// </summary>
+    public interface IProxy
+    {
+        ProxyType ProxyType { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.Net.SelectedProxy
+{
+    public enum ProxyType
+    {
+        System,
+        None,
+        Manual
+    }
+}

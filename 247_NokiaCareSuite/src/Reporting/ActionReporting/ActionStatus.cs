@@ -1,0 +1,11 @@
+namespace Nokia.CareSuite.Reporting.ActionReporting
+{
+    /// <summary>
+    /// Tells whether or not the action succeeded.
+    /// </summary>
+    public enum ActionStatus
+    {
+        Failed,
+        Succeeded
+    }
+}

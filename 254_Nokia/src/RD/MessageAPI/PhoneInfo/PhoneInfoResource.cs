@@ -1,0 +1,28 @@
+namespace Nokia.RD.MessageAPI.PhoneInfo
+{
+	public class PhoneInfoResource
+	{
+
+		static bool canThrowValueOutOfRangeException = false;
+		public static bool CanThrowValueOutOfRangeException
+		{
+			get
+			{
+				return canThrowValueOutOfRangeException;
+			}
+			set
+			{
+				canThrowValueOutOfRangeException = value;
+			}
+		}
+
+		public static byte ResourceId
+		{
+			get
+			{
+				return ThisResource.resourceId;
+			}
+		}    
+  }
+
+}

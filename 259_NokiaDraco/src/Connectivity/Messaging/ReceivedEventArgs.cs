@@ -1,0 +1,36 @@
+using System;
+using Nokia.Fuse.Messages;
+
+namespace Nokia.Draco.Connectivity.Messaging
+{
+    /// <summary>
+    /// Provides data for the ReceivedIndication event.
+    /// </summary>
+    public class ReceivedEventArgs : EventArgs
+    {
+        private readonly Message message;
+        private readonly DateTime created;
+
+        internal ReceivedEventArgs(Message msg, DateTime time)
+        {
+            this.message = msg;
+            this.created = time;
+        }
+
+        /// <summary>
+        /// Gets the Message object.
+        /// </summary>
+        public Message Message
+        {
+            get { return this.message; }
+        }
+
+        /// <summary>
+        /// Gets the received message timestamp.
+        /// </summary>
+        public DateTime Created
+        {
+            get { return this.created; }
+        }
+    }
+}

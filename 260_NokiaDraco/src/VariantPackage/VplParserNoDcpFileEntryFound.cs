@@ -1,0 +1,11 @@
+namespace Nokia.Draco.VariantPackage
+{
+    using System;
+
+    /// <summary>
+    /// Defines VplParserNoDcpFileEntryFound exception.
+    /// </summary>
+    public class VplParserNoDcpFileEntryFound : Exception
+    {
+    }
+}

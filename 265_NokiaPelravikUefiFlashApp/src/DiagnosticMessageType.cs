@@ -1,0 +1,8 @@
+namespace Nokia.Pelravik.Uefi.FlashApp
+{
+	public enum DiagnosticMessageType
+	{
+		Information,
+		Error
+	}
+}

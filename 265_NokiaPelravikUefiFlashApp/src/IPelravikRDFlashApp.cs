@@ -1,0 +1,11 @@
+namespace Nokia.Pelravik.Uefi.FlashApp
+{
+	using System;
+
+	public interface IPelravikRDFlashApp :  IInitializable, IReleasable
+	{
+		event EventHandler<ProgressionEventArgs> ProgressChanged;
+
+		void Program(string file, RDFlashAppProgramParams rdFlashAppProgramParams);
+	}
+}

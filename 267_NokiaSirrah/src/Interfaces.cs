@@ -1,0 +1,12 @@
+namespace Nokia.Sirrah
+{
+    public interface IInitializable
+    {
+        void Initialize();
+    }
+
+   public interface IReleasable
+    {
+        void Release();
+    }
+}

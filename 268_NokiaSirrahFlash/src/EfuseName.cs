@@ -1,0 +1,11 @@
+namespace Nokia.Sirrah.Flash
+{
+    public enum EfuseName
+    {
+        EnableSbc,
+        EnableDaa,
+        EnableSla,
+        EnableRootCert,
+        SwControlJtag,
+    }
+}

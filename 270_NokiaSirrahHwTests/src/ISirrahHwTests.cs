@@ -1,0 +1,11 @@
+using Nokia.Sirrah;
+
+namespace Nokia.Sirrah.HwTests
+{
+    public interface ISirrahHwTests
+    {
+        void Initialize();
+        bool IsSdCardInserted();
+        bool IsSdCardInitialized();
+    }
+}

@@ -1,0 +1,18 @@
+using Nokia.Fuse;
+
+namespace Nokia.Sirrah.Info
+{
+    internal enum ProductInfoSubblocks : int
+    {
+        Name = 1,
+        Category = 2,
+        Xid = 3,
+        DevName = 4,
+        Comp01 = 5,
+        NameCompressed = 6,
+        Manufacturer = 7,
+        XcvrId = 8,
+        NumId = 9,
+        TypeId = 10
+    }
+}

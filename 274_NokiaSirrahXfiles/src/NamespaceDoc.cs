@@ -1,0 +1,11 @@
+namespace Nokia.Sirrah.Xfiles
+{
+    #region NamespaceDoc
+	/// <summary>
+	/// Namespace for xfiles
+	/// </summary>
+    class NamespaceDoc
+	{
+	}
+	#endregion
+}

@@ -1,0 +1,6 @@
+using Nokia.Wezen.Programming.Messaging.DataStructures;
+
+namespace Nokia.Wezen.Programming.Messaging
+{
+    internal delegate void ResponseReceivedEvent(ResponseReceivedEventArgs args);
+}
