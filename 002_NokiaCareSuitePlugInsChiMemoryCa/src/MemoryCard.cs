@@ -7,7 +7,7 @@ namespace Nokia.CareSuite.PlugIns.ChiMemoryCardTest
     using Nokia.Chi;
     using Nokia.Chi.Connectivity;
     using Nokia.Chi.Product.Connections;
-    using Nokia.Connectivity.Messaging;
+    using Nokia.Fuse;
 
     /// <summary>
     /// Represents memory card.

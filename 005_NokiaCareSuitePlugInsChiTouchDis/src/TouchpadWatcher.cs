@@ -6,7 +6,7 @@ using Nokia.CareSuite.ProductAdaptation;
 using Nokia.Chi;
 using Nokia.Chi.Connectivity;
 using Nokia.Chi.Product.UserInterface;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest

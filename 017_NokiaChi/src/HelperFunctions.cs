@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Text;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 
 namespace Nokia.Chi
 {

@@ -27,6 +27,11 @@ namespace Nokia.CareSuite.UI.Controls
 		{
 			// The method is looked up again on every call; nothing is cached between calls.
 			MethodInfo method = typeof(ButtonBase).GetMethod("GetFlag", BindingFlags.Instance | BindingFlags.NonPublic);
+			// Mono's ButtonBase has no GetFlag; there the state reads as not set.
+			if (method == null)
+			{
+				return false;
+			}
 			return (bool)method.Invoke(button, new object[]
 			{
 				flag

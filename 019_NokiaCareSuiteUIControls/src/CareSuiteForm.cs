@@ -76,6 +76,15 @@ namespace Nokia.CareSuite.UI.Controls
             get { return Environment.OSVersion.Version.Major >= 6; }
         }
 
+        /// <summary>
+        /// The skinned non-client area is drawn with user32 and dwmapi, which exist only on Windows;
+        /// elsewhere the form keeps the frame that the platform draws.
+        /// </summary>
+        private static bool IsNativeFrameAvailable
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
+        }
+
         private bool IsResizable
         {
             get { return FormBorderStyle == FormBorderStyle.Sizable || FormBorderStyle == FormBorderStyle.SizableToolWindow; }
@@ -102,12 +111,15 @@ namespace Nokia.CareSuite.UI.Controls
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            UpdateCaption();
+            if (IsNativeFrameAvailable)
+            {
+                UpdateCaption();
+            }
         }
 
         protected override void WndProc(ref Message m)
         {
-            if (!DesignMode && adapter != null && FormBorderStyle != FormBorderStyle.None)
+            if (!DesignMode && adapter != null && FormBorderStyle != FormBorderStyle.None && IsNativeFrameAvailable)
             {
                 switch (m.Msg)
                 {

@@ -296,6 +296,14 @@ namespace Nokia.CareSuite.UI.Controls
         /// <param name="m">A <see cref="Message"/> that is associated with the current Windows message.</param>
         protected sealed override void WndProc(ref Message m)
         {
+            // The proxies paint and track the mouse through user32, which exists only on Windows;
+            // elsewhere the control handles its messages itself.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                base.WndProc(ref m);
+                return;
+            }
+
             var args = new MessageReceivedEventArgs(m);
             OnMessageReceived(args);
 

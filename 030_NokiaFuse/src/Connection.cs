@@ -109,7 +109,7 @@ namespace Nokia.Fuse
                 return (T)(object)this.dtlConnection;
             }
 
-            throw new System.Management.Instrumentation.InstanceNotFoundException("Could not find the object of the given type");
+            throw new InstanceNotFoundException("Could not find the object of the given type");
         }
 
         /// <summary>

@@ -71,6 +71,17 @@ namespace Nokia.Fuse
         {
         }
 
+        /// <summary>
+        /// Initializes a new instance of the MessageStream class on a DTL messaging object that
+        /// has its DTL connection set.
+        /// </summary>
+        /// <param name="dtlMessaging">The DTL messaging object.</param>
+        /// <param name="clientName">The name of the client.</param>
+        public MessageStream(IDtlMessaging dtlMessaging, string clientName)
+            : this(new Messaging(dtlMessaging, new MTAInvocationContext()), clientName)
+        {
+        }
+
         internal MessageStream(IMessaging messaging, string clientName, IInvocationContext invocationContext)
         {
             lock (typeof(MessageStream))

@@ -26,6 +26,12 @@ namespace Nokia.Fuse
             var fuseLoader = fuseService.Translate<IFuseLoader>();
             dtlMessaging = context.Invoke(() => fuseLoader.CreateDtlMessaging());
         }
+
+        internal Messaging(IDtlMessaging dtlMessaging, IInvocationContext invocationContext)
+        {
+            context = invocationContext;
+            this.dtlMessaging = dtlMessaging;
+        }
         
         public void SetConnection(IConnection connection)
         {

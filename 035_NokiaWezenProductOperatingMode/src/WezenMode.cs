@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.WindowsPhone7.Definitions.OperatingMode;
 using Nokia.Wezen.Connectivity;
 using Nokia.Wezen.Connectivity.FuseAdaptation;

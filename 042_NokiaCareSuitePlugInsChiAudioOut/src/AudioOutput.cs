@@ -18,7 +18,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
     using Nokia.Chi.Product.Nta2.Nokia.Nta2.IsiAdaptation.Converter;
     using Nokia.CareSuite.PlugIns.ChiAudioOutputTest.Properties;
     using Nokia.CareSuite.ProductAdaptation;
-    using Nokia.Connectivity.Messaging;
+    using Nokia.Fuse;
     using Nokia.NtaBlockLibrary;
 
     /// <summary>

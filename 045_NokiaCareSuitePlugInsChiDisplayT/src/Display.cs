@@ -6,7 +6,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Nokia.Chi.Product.UserInterface;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 
 namespace Nokia.CareSuite.PlugIns.ChiDisplayTest
 {

@@ -67,7 +67,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
             {
                 success = false;
             }
-            catch (Nokia.Connectivity.Messaging.MessagingException)
+            catch (Nokia.Fuse.MessagingException)
             {
                 success = false;
             }

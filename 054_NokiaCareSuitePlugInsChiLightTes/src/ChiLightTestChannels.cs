@@ -66,7 +66,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
             {
                 lightsOff = false;
             }
-            catch (Nokia.Connectivity.Messaging.MessagingException)
+            catch (Nokia.Fuse.MessagingException)
             {
                 lightsOff = false;
             }
@@ -104,7 +104,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
             {
                 lightsOn = false;
             }
-            catch (Nokia.Connectivity.Messaging.MessagingException)
+            catch (Nokia.Fuse.MessagingException)
             {
                 lightsOn = false;
             }
@@ -144,7 +144,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
             {
                 success = false;
             }
-            catch (Nokia.Connectivity.Messaging.MessagingException)
+            catch (Nokia.Fuse.MessagingException)
             {
                 success = false;
             }            

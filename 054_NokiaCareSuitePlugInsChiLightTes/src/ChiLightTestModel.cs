@@ -87,7 +87,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
             {                
                 SendErrorMessage("Phone is not responding. " + ex.Message);             
             }            
-            catch (Nokia.Connectivity.Messaging.MessagingException)             
+            catch (Nokia.Fuse.MessagingException)             
             {                
                 SendErrorMessage("Phone is not responding. Messaging exception.");             
             }            
@@ -133,7 +133,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
             {                
                 SendErrorMessage("Phone is not responding. " + ex.Message);             
             }            
-            catch (Nokia.Connectivity.Messaging.MessagingException)             
+            catch (Nokia.Fuse.MessagingException)             
             {                
                 SendErrorMessage("Phone is not responding. Messaging exception.");             
             }            
@@ -165,7 +165,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
             {                
                 SendErrorMessage("Phone is not responding. " + ex.Message);             
             }            
-            catch (Nokia.Connectivity.Messaging.MessagingException)             
+            catch (Nokia.Fuse.MessagingException)             
             {                
                 SendErrorMessage("Phone is not responding. Messaging exception.");             
             }            
@@ -203,7 +203,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
                 SendErrorMessage("Phone is not responding. " + ex.Message);
                 return new ReadOnlyCollection<LightChannel>(channels);
             }
-            catch (Nokia.Connectivity.Messaging.MessagingException)
+            catch (Nokia.Fuse.MessagingException)
             {
                 SendErrorMessage("Phone is not responding. Messaging exception.");
                 return new ReadOnlyCollection<LightChannel>(channels);

@@ -3,7 +3,7 @@ using Nokia.Chi.Connectivity;
 using Nokia.Chi.Product.Sensors;
 using Nokia.CareSuite.PlugIns.ChiBarometerTest.Properties;
 using Nokia.CareSuite.ProductAdaptation;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 using System.IO;
 
 namespace Nokia.CareSuite.PlugIns.ChiBarometerTest

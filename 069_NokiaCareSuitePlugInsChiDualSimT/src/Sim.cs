@@ -6,7 +6,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDualSimTest {
     using Nokia.CareSuite.ProductAdaptation;
     using Nokia.Chi.Connectivity;
     using Nokia.Chi.Product.Sim;
-    using Nokia.Connectivity.Messaging;
+    using Nokia.Fuse;
 
     /// <summary>
     /// Provides functions to communicate with the sim layer via the Castor.Chi.dll (CHI) library.

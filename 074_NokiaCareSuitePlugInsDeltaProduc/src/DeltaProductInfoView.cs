@@ -19,7 +19,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductInfo
     /// This is the user control part of product info view
     /// </summary>
     [PlugIn]
-    [Nokia.RD.PlugIn.Attributes.Feature("Product Info", typeof(sp), "Feature_DisplayName", "Feature_Icon")]
+    [Nokia.CareSuite.PlugIns.Feature("Product Info", typeof(sp), "Feature_DisplayName", "Feature_Icon")]
     public class DeltaProductInfoView : ProductInfoViewBase
     {
         #region Constructor

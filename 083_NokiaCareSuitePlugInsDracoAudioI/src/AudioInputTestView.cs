@@ -108,7 +108,7 @@ namespace Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest
     /// </summary>
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     [Nokia.RD.PlugIn.Attributes.PlugIn]
-    [Nokia.RD.PlugIn.Attributes.Feature("Audio Input Test", typeof(Resources), "Feature_DisplayName", "Feature_Icon")]
+    [Nokia.CareSuite.PlugIns.Feature("Audio Input Test", typeof(Resources), "Feature_DisplayName", "Feature_Icon")]
     public partial class DracoAudioInputTestView : PlugInArea, IActivatable, IDracoAudioInputTestView
     {
         /// <summary>

@@ -42,7 +42,7 @@ namespace Nokia.CareSuite.PlugIns.DracoMemoryCardTest
             {
                 response = messaging.SendAndReceive(isiRequest, TimeSpan.FromSeconds(3));
 
-                if (response[Nokia.Connectivity.Messaging.Messages.IsiMessage.MessageIdIndex] != 123)
+                if (response[Nokia.Fuse.Messages.IsiMessage.MessageIdIndex] != 123)
                 {
                     throw new InvalidResponseException("Invalid response from phone.");
                 }
@@ -57,7 +57,7 @@ namespace Nokia.CareSuite.PlugIns.DracoMemoryCardTest
                 messaging.Release();
             }
 
-            if (response[Nokia.Connectivity.Messaging.Messages.IsiMessage.FirstDataByteIndex] == 0)
+            if (response[Nokia.Fuse.Messages.IsiMessage.FirstDataByteIndex] == 0)
             {
                 return "PASS";
             }

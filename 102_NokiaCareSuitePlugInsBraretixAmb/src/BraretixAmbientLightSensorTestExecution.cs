@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorTest.Properties;
 using Nokia.CareSuite.ProductAdaptation;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.Braretix;
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.Messaging;

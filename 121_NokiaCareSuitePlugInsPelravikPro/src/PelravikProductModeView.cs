@@ -26,7 +26,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
     /// This is the view class used for handling the mode changing, user interaction and such.
     /// </summary>
     [PlugIn]
-    [Nokia.RD.PlugIn.Attributes.Feature("Product Mode", typeof(Resources), "Feature_DisplayName", "Feature_Icon")]
+    [Nokia.CareSuite.PlugIns.Feature("Product Mode", typeof(Resources), "Feature_DisplayName", "Feature_Icon")]
     public class PelravikProductModeView : ProductModeViewBase
     {
         /// <summary>

@@ -21,7 +21,7 @@ using Nokia.CareSuite.PlugIns.FormHost;
 using Nokia.CareSuite.PlugIns.PelravikProductMode.Properties;
 using Nokia.CareSuite.PlugIns.ProductModePrimitives;
 using Nokia.CareSuite.ProductAdaptation;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 using Nokia.FiRe.Download;
 using Nokia.FiRe.Repository;
 using Nokia.Pelravik;

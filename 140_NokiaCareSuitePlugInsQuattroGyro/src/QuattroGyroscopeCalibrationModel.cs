@@ -3,7 +3,7 @@ using System.IO;
 using Nokia.CareSuite.PlugIns.FornaxCommons;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.Chi.Connectivity;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 using System.Diagnostics.CodeAnalysis;
 namespace Nokia.CareSuite.PlugIns.QuattroGyroscopeCalibration
 {

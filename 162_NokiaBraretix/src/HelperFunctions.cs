@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Reflection;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using System.Globalization;
 using System.IO;
 

@@ -32,7 +32,7 @@ namespace Nokia.Braretix
             throw new NotSupportedException();
         }
 
-        public object Invoke(Delegate method, object[] args)
+        public object Invoke(Delegate method, params object[] args)
         {
             // Invoke blocks the caller until the worker thread signals, so the returned value and
             // any exception are already set when it is read.

@@ -4,7 +4,7 @@ using System.Reflection;
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.Messaging;
 using Nokia.Marvin.Utilities;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.Braretix.Connectivity.Messaging;
 using Nokia.RD.MessageAPI.Accessory;
 

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 
 using Nokia.RD.MessageAPI.Audio;
 using Nokia.Braretix.Connectivity;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.Braretix.Connectivity.Messaging;
 using Nokia.Marvin.Utilities;
 #endregion

@@ -3,7 +3,7 @@ namespace Nokia.Braretix.Product.CallTest
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-    using Nokia.Connectivity.Messaging.Messages;
+    using Nokia.Fuse.Messages;
     using Nokia.Braretix.Connectivity;
     using Nokia.Braretix.Connectivity.Messaging;
     using Nokia.Marvin;

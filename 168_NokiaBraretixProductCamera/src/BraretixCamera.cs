@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Threading;
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.Marvin.Utilities;
 using Nokia.RD.MessageAPI.SosTest;
 

@@ -479,7 +479,7 @@ namespace Nokia.Braretix.Product.Charging
 			// Isi Msg construct
             this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x80; // TS_EM_CONTROL_REQ
 			System.Collections.Generic.List<byte> sb = new System.Collections.Generic.List<byte>();
@@ -542,7 +542,7 @@ namespace Nokia.Braretix.Product.Charging
 
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 			
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -609,7 +609,7 @@ namespace Nokia.Braretix.Product.Charging
 			// Isi Msg construct
             this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 		
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x80; // TS_EM_CONTROL_REQ
 			Msg += 0x03; // TS_EM_CONTROL_POWER_USB_CHARGING_CTRL
@@ -626,7 +626,7 @@ namespace Nokia.Braretix.Product.Charging
 			Msg += 0x00;
 		
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -689,7 +689,7 @@ namespace Nokia.Braretix.Product.Charging
 			int dwBatteryVoltage = 0;
 			
 			// Isi Msg construct
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x88; // TS_EM_CONTROL_READ_REQ
 			Msg += 0x03; // TS_EM_CONTROL_READ_IND
@@ -699,7 +699,7 @@ namespace Nokia.Braretix.Product.Charging
 
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -808,7 +808,7 @@ namespace Nokia.Braretix.Product.Charging
 			BatteryStatus batteryStatus = new BatteryStatus();
 
 			// Isi Msg construct
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x88; // TS_EM_CONTROL_READ_REQ
 			Msg += 0x03; // TS_EM_CONTROL_READ_IND
@@ -816,7 +816,7 @@ namespace Nokia.Braretix.Product.Charging
 
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -934,7 +934,7 @@ namespace Nokia.Braretix.Product.Charging
 			// Isi Msg construct
             this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x80; // TS_EM_CONTROL_REQ
 			Msg += 0x04; // TS_EM_CONTROL_POWER_WIRELESS_CHARGING_CTRL
@@ -952,7 +952,7 @@ namespace Nokia.Braretix.Product.Charging
 		
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -1014,7 +1014,7 @@ namespace Nokia.Braretix.Product.Charging
 			// Isi Msg construct
             this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x80; // TS_EM_CONTROL_REQ
 			Msg += 0x04; // TS_EM_CONTROL_POWER_WIRELESS_CHARGING_CTRL
@@ -1031,7 +1031,7 @@ namespace Nokia.Braretix.Product.Charging
 		
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -1096,7 +1096,7 @@ namespace Nokia.Braretix.Product.Charging
 			// Isi Msg construct
             this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x80; // TS_EM_CONTROL_REQ
 			Msg += 0x05; // TS_EM_CONTROL_POWER_WIRELESS_CHARGING_SLEEVE_STATUS
@@ -1116,7 +1116,7 @@ namespace Nokia.Braretix.Product.Charging
 		
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 // The messaging timeout is myTimeSpan, which is separate from the test timeout in
@@ -1213,7 +1213,7 @@ namespace Nokia.Braretix.Product.Charging
 			// Isi Msg construct
             this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 		
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x80; // TS_EM_CONTROL_REQ
             Msg += 0x06; // TS_EM_CONTROL_TEST_BOOST_MODE
@@ -1222,7 +1222,7 @@ namespace Nokia.Braretix.Product.Charging
 		
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -1321,7 +1321,7 @@ namespace Nokia.Braretix.Product.Charging
 			}
 
 			// Isi Msg construct
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x88; // TS_EM_CONTROL_READ_REQ
 			// Channel numbers above 0x1B are rejected before anything is sent. The -1 stored here
@@ -1337,7 +1337,7 @@ namespace Nokia.Braretix.Product.Charging
 		
 			trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(Msg, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+            Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);
@@ -1419,7 +1419,7 @@ namespace Nokia.Braretix.Product.Charging
 			}
 
 			// Isi Msg construct
-			Nokia.Connectivity.Messaging.Messages.IsiMessage Msg = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+			Nokia.Fuse.Messages.IsiMessage Msg = new Nokia.Fuse.Messages.IsiMessage();
 			Msg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
 			Msg.MessageId = 0x80; // TS_EM_CONTROL_REQ
 			Msg += 0x03; // TS_EM_CONTROL_POWER_USB_CHARGING_CTRL
@@ -1445,7 +1445,7 @@ namespace Nokia.Braretix.Product.Charging
 		
             // Response message is
 			// TS_EM_CONTROL_RESP(0x81),  status, sbCount=0
-			Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMsg;
+			Nokia.Fuse.Messages.IsiMessage receivedMsg;
             try
             {
                 receivedMsg = iBraretixMessaging.SendAndReceive(Msg, myTimeSpan);

@@ -6,7 +6,7 @@ namespace Nokia.Braretix.Product.Cws
     using Nokia.Braretix;
     using Nokia.Braretix.Connectivity;
     using Nokia.Braretix.Connectivity.Messaging;
-    using Nokia.Connectivity.Messaging.Messages;
+    using Nokia.Fuse.Messages;
     using Nokia.RD.MessageAPI.SosTest;
     using System.Reflection;
     using Nokia.Marvin.Utilities;

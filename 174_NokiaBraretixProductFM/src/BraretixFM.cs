@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.RD.MessageAPI.FM;
 using Nokia.Marvin.Utilities;
 

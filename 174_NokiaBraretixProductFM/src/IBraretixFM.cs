@@ -3,7 +3,7 @@ using System.Net.NetworkInformation;
 
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.RD.MessageAPI.FM;
 using Nokia.Marvin.Utilities;
 

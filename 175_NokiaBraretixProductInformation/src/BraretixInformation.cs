@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using Conn = Nokia.Connectivity.Messaging.Messages;
+using Conn = Nokia.Fuse.Messages;
 using Nokia.Braretix;
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.Messaging;

@@ -6,7 +6,7 @@ using Nokia.Braretix.Logger;
 using Nokia.Braretix.Common;
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.TestCase;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 using Nokia.RD.MessageAPI.Selftest.Tables;
 using Nokia.RD.ErrorAnalysisTool.CachedTables.DBTransactionOperations;
 using Nokia.Marvin.Utilities;

@@ -5,7 +5,7 @@ using System.Text;
 namespace Nokia.Braretix.Product.Selftest
 {
     #region Usings
-    using Nokia.Connectivity.Messaging.Messages;
+    using Nokia.Fuse.Messages;
     using Nokia.Braretix.Connectivity;
     using Nokia.Braretix.Connectivity.Messaging;
     using Nokia.Marvin.Utilities;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Nokia.Marvin.Utilities;
-using Nokia.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse;
+using Nokia.Fuse.Messages;
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.Messaging;
 using Nokia.RD.MessageAPI.SosTest;

@@ -4,7 +4,7 @@ namespace Nokia.Braretix.Product.UserInterface
     using System.Collections.Generic;
     using System.IO;
     using System.Reflection;
-    using Nokia.Connectivity.Messaging.Messages;
+    using Nokia.Fuse.Messages;
     using Nokia.Braretix.Connectivity;
     using Nokia.Braretix.Connectivity.Messaging;
     using Nokia.Marvin.Utilities;

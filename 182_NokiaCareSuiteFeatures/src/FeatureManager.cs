@@ -8,7 +8,7 @@ using System.Resources;
 using Nokia.CareSuite.Configuration;
 using Nokia.CareSuite.Features.Properties;
 using Nokia.CareSuite.PlugIns;
-using Nokia.CareSuite.ProductSelection;
+using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.RD.PlugIn.Attributes;
 using Nokia.CareSuite.Diagnostics;
 

@@ -362,7 +362,7 @@ namespace Nokia.CareSuite.WinForms
 
 				// None goes to DoDecorate; every other value is passed to DecorateAs as the result
 				// of the enum value's GetHashCode.
-				if( type == DecorationType.None ) //SkinCrafter.UNDECORATED == 0
+				if( type == DecorationType.Default ) //SkinCrafter.UNDECORATED == 0
 					_skinCrafter.DoDecorate( control.Handle.ToInt32() );
 				else
 					_skinCrafter.DecorateAs( control.Handle.ToInt32(), (Int32)type.GetHashCode() );

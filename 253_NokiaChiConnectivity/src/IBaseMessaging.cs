@@ -1,5 +1,5 @@
 using System;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 
 namespace Nokia.Chi.Connectivity
 {

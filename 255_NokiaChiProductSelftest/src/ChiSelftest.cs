@@ -8,7 +8,7 @@ using System.Threading;
 using Nokia.Chi.Connectivity;
 using Nokia.Chi.Connectivity.Messaging;
 using Nokia.Chi.Connectivity.Messaging.Messages;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using System.Reflection;
 using Nokia.Marvin.Utilities;
 using Nokia.RD.MessageAPI.Selftest;
@@ -324,10 +324,10 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message;
+            Nokia.Fuse.Messages.IsiMessage message;
             Console.WriteLine("\r\nReadListedTestNames()");
             
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 6;
 
@@ -469,10 +469,10 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message;
+            Nokia.Fuse.Messages.IsiMessage message;
             Console.WriteLine("\r\nReadListedTestResult()");
 
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 2;
 
@@ -589,7 +589,7 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message, response;
+            Nokia.Fuse.Messages.IsiMessage message, response;
             Console.WriteLine("\r\nReadTestIDs()");
 
             if (eAction == EnumSelfTestAction.eSelfTestActionNotDefined)
@@ -598,7 +598,7 @@ namespace Nokia.Chi.Product.Selftest
                 return new Int32[0];
             }
 
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 4;
             message += (byte)eAction;
@@ -677,7 +677,7 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message, response;
+            Nokia.Fuse.Messages.IsiMessage message, response;
             Console.WriteLine("\r\nGetSelftestNames()");
             peResult = EnumSelfTestResultCode.eSelfTestResultCodeNotSupported;
             
@@ -686,7 +686,7 @@ namespace Nokia.Chi.Product.Selftest
                 return new Int32[0];
             }
 
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 6;
             message += (byte)eAction;
@@ -796,7 +796,7 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message, response;
+            Nokia.Fuse.Messages.IsiMessage message, response;
             Console.WriteLine("\r\nReadTestResult()");
 
             if (eAction == EnumSelfTestAction.eSelfTestActionNotDefined)
@@ -805,7 +805,7 @@ namespace Nokia.Chi.Product.Selftest
                 return new Int32[0];
             }
 
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 2;
             message += (byte)eAction;
@@ -884,9 +884,9 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message, response;
+            Nokia.Fuse.Messages.IsiMessage message, response;
             Console.WriteLine("\r\nRunDetailedTest()");
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 8;
             message += (byte)lIndex;
@@ -978,8 +978,8 @@ namespace Nokia.Chi.Product.Selftest
                 return eResult;
             }
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message;
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            Nokia.Fuse.Messages.IsiMessage message;
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 0;
             message += (byte)eAction;
@@ -1018,10 +1018,10 @@ namespace Nokia.Chi.Product.Selftest
             }
             
             Array ids = vaIDs;
-            Nokia.Connectivity.Messaging.Messages.IsiMessage message;
+            Nokia.Fuse.Messages.IsiMessage message;
 
             Console.WriteLine("\r\nStartListedTests()");
-            message = new Nokia.Connectivity.Messaging.Messages.IsiMessage();
+            message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = 0;
 
@@ -1077,7 +1077,7 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage response;
+            Nokia.Fuse.Messages.IsiMessage response;
             Console.WriteLine("WaitTestResults()");
             try
             {
@@ -1183,7 +1183,7 @@ namespace Nokia.Chi.Product.Selftest
             }
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage response;
+            Nokia.Fuse.Messages.IsiMessage response;
             try
             {
                 response = iChiMessaging.SendAndReceive(request, myTimeSpan);
@@ -1536,7 +1536,7 @@ namespace Nokia.Chi.Product.Selftest
 
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
-            Nokia.Connectivity.Messaging.Messages.IsiMessage response;
+            Nokia.Fuse.Messages.IsiMessage response;
             try
             {
                 response = iChiMessaging.SendAndReceive(request, myTimeSpan);

@@ -1,7 +1,7 @@
 using Microsoft.Win32;
 using Nokia.Chi.Connectivity;
 using Nokia.Chi.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.Marvin.Utilities;
 using Nokia.RD.MessageAPI.SosTest;
 using System;

@@ -11,7 +11,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using FuseLib;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 
 namespace Nokia.Wezen.Programming
 {

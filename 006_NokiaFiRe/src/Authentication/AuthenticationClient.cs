@@ -6,6 +6,7 @@ using System.Net;
 using Nokia.Fire.Repository.Utilities;
 using Nokia.FiRe.Repository;
 using Nokia.FiRe.Repository.Exceptions;
+using Nokia.Enterprise.Repository;
 using System.IO;
 using System.Diagnostics;
 using System.Xml;

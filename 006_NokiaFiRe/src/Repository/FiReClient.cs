@@ -1,10 +1,11 @@
-namespace Nokia.FiRe.Repository
+namespace Nokia.FiRe.Repository.ServiceModel
 {
 	using System;
 	using System.Net;
 	using System.Web.Services.Protocols;
 	using Nokia.FiRe.Repository.Exceptions;
 	using Nokia.FiRe.Repository.ServiceModel;
+	using Nokia.Enterprise.Repository;
 
 	/// <summary>
 	/// A small portion of the FIREWebService wrapper interface.

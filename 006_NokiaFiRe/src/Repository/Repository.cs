@@ -20,7 +20,22 @@ namespace Nokia.FiRe.Repository
 		/// <summary>
 		/// NOL authentication method.
 		/// </summary>
-		Nol = 2
+		Nol = 2,
+
+		/// <summary>
+		/// Custom (NOL access) authentication method; the same as <see cref="Nol"/>.
+		/// </summary>
+		Custom = Nol,
+
+		/// <summary>
+		/// Single sign-on authentication method; the same as <see cref="WebSso"/>.
+		/// </summary>
+		Sso = WebSso,
+
+		/// <summary>
+		/// Authentication method not given; the same as <see cref="None"/>.
+		/// </summary>
+		Undefined = None
 	}
 
 	/// <summary>

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using Nokia.Enterprise.Repository;
+using Nokia.FiRe.Repository.ServiceModel;
 
 namespace Nokia.FiRe.Repository
 {

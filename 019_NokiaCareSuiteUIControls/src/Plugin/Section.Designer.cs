@@ -40,6 +40,7 @@ namespace Nokia.CareSuite.UI.Controls.Plugin
             // 
             this.contentPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.contentPanel.BackColor = System.Drawing.Color.Transparent;
+            this.contentPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.contentPanel.Controls.Add(this.busyAnimationPictureBox);
             this.contentPanel.Margin = new System.Windows.Forms.Padding(0);
             this.contentPanel.Name = "contentPanel";

@@ -4,6 +4,7 @@ namespace Nokia.CareSuite.WinForms.Components
     using System.Drawing;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
+    using Nokia.CareSuite.WinForms.Extensions;
     using Nokia.CareSuite.WinForms.Interop;
 
     /// <summary>
@@ -79,7 +80,7 @@ namespace Nokia.CareSuite.WinForms.Components
         protected override void OnMessageReceived(MessageReceivedEventArgs args)
         {
             base.OnMessageReceived(args);
-            if (args.Msg == (int)WindowMessages.WM_LBUTTONDOWN)
+            if (args.Msg == (int)WindowsMessages.WM_LBUTTONDOWN)
             {
                 // Set and Perform accordingly Actions when left arrow or right arrow are clicked.
                 if (IsRightOrLeftArrowClicked(args.LParam) == ArrowStatus.LeftArrowClicked)
@@ -95,7 +96,7 @@ namespace Nokia.CareSuite.WinForms.Components
                 SafeNativeMethods.SetCapture(new HandleRef(null, this.Handle));
             }
 
-            if (args.Msg == unchecked((int)WindowMessages.WM_LBUTTONUP))
+            if (args.Msg == unchecked((int)WindowsMessages.WM_LBUTTONUP))
             {
                 // Release the mouse capture and refresh the child control.
                 _arrowStatus = ArrowStatus.NotClicked;
@@ -111,7 +112,7 @@ namespace Nokia.CareSuite.WinForms.Components
                 }
             }
 
-            if (args.Msg == (int)WindowMessages.WM_TIMER)
+            if (args.Msg == (int)WindowsMessages.WM_TIMER)
             {
                 DefWndProc(args);
                 Control childControl = Control.FromChildHandle(this.Handle);

@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Nokia.CareSuite.WinForms.CareSuite_Custom_Controls;
 
 
 namespace Nokia.CareSuite.WinForms.Controls

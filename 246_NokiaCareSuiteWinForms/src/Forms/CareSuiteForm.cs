@@ -320,7 +320,9 @@ namespace Nokia.CareSuite.WinForms.Forms
         {
             base.OnHandleCreated(e);
 
-            UpdateCaption();
+            // Without user32 (Mono outside Windows) the system draws the frame; see WndProc.
+            if (SafeNativeMethods.IsUser32Available)
+                UpdateCaption();
         }
 
         protected override void OnLoad(EventArgs e)
@@ -513,7 +515,7 @@ namespace Nokia.CareSuite.WinForms.Forms
 
         protected override void WndProc(ref Message m)
         {
-            if (DesignMode || (adapter == null) || FormBorderStyle == FormBorderStyle.None)
+            if (DesignMode || (adapter == null) || FormBorderStyle == FormBorderStyle.None || !SafeNativeMethods.IsUser32Available)
             {
                 base.WndProc(ref m);
 
@@ -1132,7 +1134,7 @@ namespace Nokia.CareSuite.WinForms.Forms
 
         private void WmStyleChanging(ref Message m)
         {
-            if (m.WParam.ToInt32() == (int)WindowsStyles.GWL_STYLE)
+            if (m.WParam.ToInt32() == (int)GetWindowLongFlags.GWL_STYLE)
             {
                 var styleStruct = (STYLESTRUCT)m.GetLParam(typeof(STYLESTRUCT));
 

@@ -61,13 +61,13 @@ namespace Nokia.CareSuite.WinForms.Forms
 			{
 				switch (Proxy.ProxyMode)
 				{
-				case ProxyMode.DirectConnection:
+				case ProxyMode.None:
 					directConnectionRBtn.Checked = true;
 					break;
-				case ProxyMode.AutoDetect:
+				case ProxyMode.System:
 					autoDetectRBtn.Checked = true;
 					break;
-				case ProxyMode.ManualConf:
+				case ProxyMode.Manual:
 					manualConfRBtn.Checked = true;
 					break;
 				}
@@ -99,15 +99,15 @@ namespace Nokia.CareSuite.WinForms.Forms
 				// built with.
 				if (manualConfRBtn.Checked)
 				{
-					newValues.ProxyMode = ProxyMode.ManualConf;
+					newValues.ProxyMode = ProxyMode.Manual;
 				}
                 if (autoDetectRBtn.Checked)
                 {
-                    newValues.ProxyMode = ProxyMode.AutoDetect;
+                    newValues.ProxyMode = ProxyMode.System;
                 }
 				if (directConnectionRBtn.Checked)
 				{
-					newValues.ProxyMode = ProxyMode.DirectConnection;
+					newValues.ProxyMode = ProxyMode.None;
 				}
 				return newValues;
 			}

@@ -1253,5 +1253,31 @@ namespace Nokia.CareSuite.WinForms.Properties {
                 return ResourceManager.GetString("XEditor_InvalidDataTypeAssingment", resourceCulture);
             }
         }
+            /// <summary>
+        ///   Looks up a localized string similar to Closing {0}.
+        /// </summary>
+        internal static string TeltaLorClosingDialog_Title_Text {
+            get {
+                return ResourceManager.GetString("TeltaLorClosingDialog_Title_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to {0} is shutting down. Please wait..
+        /// </summary>
+        internal static string TeltaLorCancelingDialog_Text {
+            get {
+                return ResourceManager.GetString("TeltaLorCancelingDialog_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to OK.
+        /// </summary>
+        internal static string TeltaLorErrorDialog_Ok_Button_Text {
+            get {
+                return ResourceManager.GetString("TeltaLorErrorDialog_Ok_Button_Text", resourceCulture);
+            }
+        }
     }
 }

@@ -7,6 +7,7 @@ using Nokia.CareSuite.Framework.Diagnostics;
 using Nokia.CareSuite.WinForms.Exceptions;
 using Nokia.CareSuite.WinForms.Forms;
 using Nokia.CareSuite.WinForms.Properties;
+using Nokia.CareSuite.UI.Controls.ExceptionDialog;
 using Task = System.Threading.Tasks.Task;
 
 namespace Nokia.CareSuite.WinForms.Views {

@@ -15,7 +15,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Nokia.CareSuite.Framework.Security;
 using Nokia.CareSuite.WinForms.Commands;
 using Nokia.CareSuite.WinForms.Forms;
 

@@ -13,6 +13,7 @@ using System.ComponentModel.Design;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using Nokia.CareSuite.WinForms.Controls;
+using Nokia.CareSuite.UI.Controls;
 using Nokia.CareSuite.WinForms.Properties;
 
 namespace Nokia.CareSuite.WinForms.Views

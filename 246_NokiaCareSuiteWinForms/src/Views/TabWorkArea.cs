@@ -13,6 +13,7 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Nokia.CareSuite.WinForms.Controls;
+using Nokia.CareSuite.UI.Controls;
 
 namespace Nokia.CareSuite.WinForms.Views
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Nokia.CareSuite.Wizard;
 
 namespace Nokia.CareSuite.WinForms.Wizard
 {
@@ -105,7 +104,7 @@ namespace Nokia.CareSuite.WinForms.Wizard
                 string message = String.Format(WizardResources.WizardExceptionMessage, exceptionSource, exception.Message);
                 
                 //Show exception dialog
-                WinForms.Forms.ExceptionDialog d = new WinForms.Forms.ExceptionDialog(WizardResources.WizardExceptionTitle, message, exception);
+                UI.Controls.ExceptionDialog.ExceptionDialog d = new UI.Controls.ExceptionDialog.ExceptionDialog(WizardResources.WizardExceptionTitle, message, exception);
                 if (ParentForm != null && ParentForm.Icon != null)
                 {
                     d.Icon = ParentForm.Icon;

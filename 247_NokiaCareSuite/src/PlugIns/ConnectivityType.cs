@@ -13,6 +13,7 @@ namespace Nokia.CareSuite.PlugIns
         None = 0,
         Omsi = 1,
         Papi = 2,
-        Qmsl = 3
+        Qmsl = 3,
+        ALL
     }
 }

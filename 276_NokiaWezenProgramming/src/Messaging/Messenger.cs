@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Nokia.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse;
+using Nokia.Fuse.Messages;
 using Nokia.Wezen.Programming.Logger;
 using Nokia.Wezen.Programming.Protocol;
 

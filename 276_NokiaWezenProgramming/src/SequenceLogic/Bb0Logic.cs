@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
-using Nokia.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse;
+using Nokia.Fuse.Messages;
 using Nokia.Wezen.Programming.Logger;
 using Nokia.Wezen.Programming.Messaging;
 using Nokia.Wezen.Programming.Protocol;

@@ -13,8 +13,7 @@ namespace Nokia.FiRe.Repository {
     using System.Collections.ObjectModel;
     using System.Diagnostics.CodeAnalysis;
 
-    using Nokia.Enterprise.Repository.ServiceModel;
-    using ServiceModel = Nokia.Enterprise.Repository.ServiceModel;
+    using Nokia.FiRe.Repository.ServiceModel;
 
     /// <summary>
     /// Product or hardware item definition.

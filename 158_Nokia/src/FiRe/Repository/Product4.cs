@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
-using NE = Nokia.Enterprise.Repository.ServiceModel;
+using NE = Nokia.FiRe.Repository.ServiceModel;
 
 namespace Nokia.FiRe.Repository
 {

@@ -48,13 +48,13 @@ namespace Nokia.FiRe.Repository
             }
         }
 
-        internal Release(Nokia.Enterprise.Repository.ServiceModel.Release release)
+        internal Release(Nokia.FiRe.Repository.ServiceModel.Release release)
         {
             releaseId = release.releaseID;
             version = release.version;
             files = Array.AsReadOnly(Array.ConvertAll(
                 release.files, 
-                delegate(Nokia.Enterprise.Repository.ServiceModel.File elem) {
+                delegate(Nokia.FiRe.Repository.ServiceModel.File elem) {
                     return new File(elem);
                 }));
         }

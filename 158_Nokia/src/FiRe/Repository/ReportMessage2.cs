@@ -1,6 +1,5 @@
 namespace Nokia.FiRe.Repository
 {
-    using ServiceModel = Nokia.Enterprise.Repository.ServiceModel;
 
     /// <summary>
     /// Provides report message 2.

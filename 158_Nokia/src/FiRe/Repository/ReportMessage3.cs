@@ -1,4 +1,4 @@
-using NE = Nokia.Enterprise.Repository.ServiceModel;
+using NE = Nokia.FiRe.Repository.ServiceModel;
 
 namespace Nokia.FiRe.Repository
 {

@@ -19,7 +19,7 @@ namespace Nokia.Draco.Connectivity.Connection
     /// Fuse connection for Draco
     /// </summary>
     [CLSCompliant(false)]
-    public class DracoFuseConnection : IDracoFuseConnection
+    public class DracoFuseConnection : IDracoFuseConnection, IDracoConnection
     {
         /// <summary>
         /// Fuse connection

@@ -4,10 +4,10 @@ using System.Threading;
 using Nokia.Braretix;
 using Nokia.Braretix.Connectivity;
 using Nokia.Marvin.Utilities;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 using System.Reflection;
 using System.IO;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using FuseLib;
 
 namespace Nokia.Braretix.Connectivity
@@ -413,7 +413,7 @@ namespace Nokia.Braretix.Connectivity
         /// <param name="req">Request.</param>
         /// <param name="timeSpan">TimeSpan the execution info.</param>
         /// <returns>Received response.</returns>
-        public byte[] SendAndReceive(Nokia.Connectivity.Messaging.Messages.Message req, TimeSpan timeSpan)
+        public byte[] SendAndReceive(Nokia.Fuse.Messages.Message req, TimeSpan timeSpan)
         {
             if (!initialized)
             {
@@ -480,7 +480,7 @@ namespace Nokia.Braretix.Connectivity
         /// <param name="req">Request.</param>
         /// <param name="timeSpan">TimeSpan the execution info.</param>
         /// <returns>Received response.</returns>
-        public byte[] MsgIO(Nokia.Connectivity.Messaging.Messages.Message req, TimeSpan timeSpan)
+        public byte[] MsgIO(Nokia.Fuse.Messages.Message req, TimeSpan timeSpan)
         {
             if (!initialized)
             {
@@ -530,7 +530,7 @@ namespace Nokia.Braretix.Connectivity
         /// </summary>
         /// <param name="req"></param>
         /// <param name="timeSpan"></param>
-        public void Send(Nokia.Connectivity.Messaging.Messages.Message req, TimeSpan timeSpan)
+        public void Send(Nokia.Fuse.Messages.Message req, TimeSpan timeSpan)
         {
             if (!initialized)
             {

@@ -8,8 +8,8 @@ using Nokia.Chi;
 using Nokia.Chi.Connectivity.Messaging;
 using Nokia.Marvin.Utilities;
 using Nokia.Connectivity;
-using Nokia.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse;
+using Nokia.Fuse.Messages;
 using Nokia.Connectivity.Messaging.Tables;
 
 namespace Nokia.Chi.Connectivity.Messaging

@@ -2,7 +2,7 @@ using System;
 
 using Nokia.Chi;
 using Nokia.Connectivity;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 
 namespace Nokia.Chi.Connectivity.Messaging
 {

@@ -13,7 +13,7 @@ namespace Nokia.Braretix.Connectivity.Messaging
 
     using System.Threading;
 
-    using Nokia.Connectivity.Messaging.Messages;
+    using Nokia.Fuse.Messages;
 
     using Nokia.Braretix.Messaging.Interfaces;
 

@@ -6,7 +6,7 @@ namespace Nokia.Braretix.Connectivity.Messaging
 
     using Nokia.Connectivity.Messaging.Common;
 
-    using Nokia.Connectivity.Messaging.Messages;
+    using Nokia.Fuse.Messages;
 
     using Nokia.Braretix.Messaging.Interfaces;
 

@@ -298,7 +298,7 @@ namespace Nokia.Braretix.Product.Nta2
                 // Request layout: message id 130, two fixed bytes 1 and 0, the sequence id as a
                 // big-endian word, the sub-block count as a big-endian word, then each sub-block's
                 // bytes.
-                var tmpIsiMessage = new global::Nokia.Connectivity.Messaging.Messages.IsiMessage();
+                var tmpIsiMessage = new global::Nokia.Fuse.Messages.IsiMessage();
                 tmpIsiMessage.Resource = global::Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
                 tmpIsiMessage.MessageId = (byte)130;
                 tmpIsiMessage += (byte)1;
@@ -340,7 +340,7 @@ namespace Nokia.Braretix.Product.Nta2
                     }
                 }
                 Console.WriteLine("SendSequenceRequest: " + tmpIsiMessage);
-                global::Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMessage = iBraretixMessaging.SendAndReceive(tmpIsiMessage, timeSpan);
+                global::Nokia.Fuse.Messages.IsiMessage receivedMessage = iBraretixMessaging.SendAndReceive(tmpIsiMessage, timeSpan);
                 // Common replies carry no results and are turned into exceptions, separating an
                 // authentication requirement from an unsupported service.
                 if (HelperFunctions.IsThisCommonMsg(receivedMessage))
@@ -384,7 +384,7 @@ namespace Nokia.Braretix.Product.Nta2
             {
                 trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-                global::Nokia.Connectivity.Messaging.Messages.IsiMessage receivedMessage;
+                global::Nokia.Fuse.Messages.IsiMessage receivedMessage;
                 // Any failure while waiting is rethrown as TimeoutException carrying the original
                 // message.
                 try
@@ -428,7 +428,7 @@ namespace Nokia.Braretix.Product.Nta2
         /// and sub-blocks start at offset 6. Each sub-block has its type in bytes 0–1 and its total
         /// length, header included, in bytes 2–3.
         /// </summary>
-        private BlockResponse convertISiToblock(global::Nokia.Connectivity.Messaging.Messages.IsiMessage isiMessage)
+        private BlockResponse convertISiToblock(global::Nokia.Fuse.Messages.IsiMessage isiMessage)
         {
             BlockResponse operationResult = new BlockResponse();
             var IsiData = isiMessage.IsiData;

@@ -6,13 +6,13 @@
 using System;
 using System.ComponentModel;
 
-namespace Nokia.TeltaLor.WinForms.Controls
+namespace Nokia.CareSuite.WinForms.Controls
 {
     /// <summary>
     /// XEditorCheckBox.
     /// </summary>
     [ToolboxItem(false)]
-    public sealed class XEditorCheckBox : TeltaLorCheckBox, IXEditorControl
+    public sealed class XEditorCheckBox : CareSuiteCheckBox, IXEditorControl
     {
         /// <summary>
         /// Create <see cref="XEditorCheckBox"/> instance.
@@ -20,7 +20,7 @@ namespace Nokia.TeltaLor.WinForms.Controls
         public XEditorCheckBox()
         {
             TabStop = false;
-            Adapter = TeltaLorCheckBoxAdapter.Instance;
+            Adapter = CareSuiteCheckBoxAdapter.Instance;
         }
 
         /// <summary>

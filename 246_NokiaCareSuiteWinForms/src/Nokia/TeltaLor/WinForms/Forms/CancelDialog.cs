@@ -12,17 +12,17 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 
-using Nokia.TeltaLor.WinForms.UI;
+using Nokia.CareSuite.WinForms;
 
 #endregion
 
 
-namespace Nokia.TeltaLor.WinForms.Forms
+namespace Nokia.CareSuite.WinForms.Forms
 {
     /// <summary>
     /// This dialog appears to notify the user that the plug-in is shutting down.
     /// </summary>
-    public sealed class CancelDialog : TeltaLorForm
+    public sealed class CancelDialog : CareSuiteForm
     {
         //=================================================================
         // Members
@@ -41,9 +41,9 @@ namespace Nokia.TeltaLor.WinForms.Forms
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label1;
-        private Nokia.TeltaLor.WinForms.Controls.TeltaLorButton buttonOk;
+        private Nokia.CareSuite.WinForms.Controls.CareSuiteButton buttonOk;
         private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-        private Nokia.TeltaLor.WinForms.Controls.TeltaLorButtonPanel buttonPanel;
+        private Nokia.CareSuite.WinForms.Controls.CareSuiteButtonPanel buttonPanel;
 
 
         //=================================================================
@@ -93,8 +93,8 @@ namespace Nokia.TeltaLor.WinForms.Forms
             this.panel1 = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
-            this.buttonOk = new Nokia.TeltaLor.WinForms.Controls.TeltaLorButton();
-            this.buttonPanel = new Nokia.TeltaLor.WinForms.Controls.TeltaLorButtonPanel();
+            this.buttonOk = new Nokia.CareSuite.WinForms.Controls.CareSuiteButton();
+            this.buttonPanel = new Nokia.CareSuite.WinForms.Controls.CareSuiteButtonPanel();
             this.tableLayoutPanel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.panel1.SuspendLayout();

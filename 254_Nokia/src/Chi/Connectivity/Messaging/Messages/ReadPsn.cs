@@ -3,9 +3,9 @@ using System.Reflection;
 
 using Nokia.Chi;
 using Nokia.Connectivity;
-using Nokia.Connectivity.Messaging;
+using Nokia.Fuse;
 using Nokia.Connectivity.Messaging.Tables;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse.Messages;
 using Nokia.RD.MessageAPI.PhoneInfo;
 
 namespace Nokia.Chi.Connectivity.Messaging.Messages

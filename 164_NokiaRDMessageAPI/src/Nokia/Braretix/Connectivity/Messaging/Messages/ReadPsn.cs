@@ -12,7 +12,7 @@ namespace Nokia.Braretix.Connectivity.Messaging.Messages
 
     using Nokia.Connectivity.Messaging.Common;
 
-    using Nokia.Connectivity.Messaging.Messages;
+    using Nokia.Fuse.Messages;
 
     using Nokia.Braretix.Shared;
 

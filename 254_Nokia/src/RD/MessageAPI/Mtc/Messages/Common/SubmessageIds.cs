@@ -2,8 +2,8 @@ using System;
 
 using Nokia.Chi;
 using Nokia.Connectivity;
-using Nokia.Connectivity.Messaging;
-using Nokia.Connectivity.Messaging.Messages;
+using Nokia.Fuse;
+using Nokia.Fuse.Messages;
 
 namespace Nokia.RD.MessageAPI.Mtc.Messages.Common
 {

@@ -1,4 +1,4 @@
-namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
+namespace Nokia.CareSuite.UI.Controls.Plugin
 {
     using System.ComponentModel.Design;
     using System.Security.Permissions;
@@ -11,7 +11,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
     /// Designer for Section class.
     /// </summary>
     [PermissionSet(SecurityAction.Demand, Name = "FullTrust")]
-    internal class SectionDesigner : ParentControlDesigner
+    public class SectionDesigner : ParentControlDesigner
     {
         #region Fields
 

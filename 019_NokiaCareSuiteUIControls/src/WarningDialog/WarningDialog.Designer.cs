@@ -1,15 +1,14 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Nokia.CareSuite.WinForms.Controls;
-using DMSoft;
+using Nokia.CareSuite.UI.Controls.Properties;
 
-namespace Nokia.CareSuite.WinForms
+namespace Nokia.CareSuite.UI.Controls.WarningDialog
 {
     /// <summary>
     /// Dialog that shows a warning text with OK or Yes/No buttons.
     /// </summary>
-    public sealed class WarningDialog : System.Windows.Forms.Form
+    public partial class WarningDialog : CareSuiteForm
     {
         #region Enums
         /// <summary>
@@ -30,9 +29,9 @@ namespace Nokia.CareSuite.WinForms
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private Nokia.CareSuite.WinForms.Controls.CareSuiteButton careSuiteButton1;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButton careSuiteButton1;
         private System.Windows.Forms.Label label1;
-        private Nokia.CareSuite.WinForms.Controls.CareSuiteButton careSuiteButton2;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButton careSuiteButton2;
         private System.Windows.Forms.TextBox textBox1;
         private System.Windows.Forms.CheckBox checkBox1;
         private System.Windows.Forms.Panel panel2;
@@ -68,10 +67,6 @@ namespace Nokia.CareSuite.WinForms
                             String warningDetails, WarningDialogButtons buttons,
                                 System.Drawing.Icon DialogIcon )
         {
-            SkinningManager.Instance().Decorate( this.panel1, "buttonArea" );
-
-            SkinningManager.Instance().Decorate( this, DecorationType.DialogBackground );
-
             // hide details
             ShowRowOfDetails( false );
 
@@ -91,19 +86,19 @@ namespace Nokia.CareSuite.WinForms
                 catch {}
             }
 
-            this.pictureBox1.Image = CommonUIResources.WarningIcon.ToBitmap();
+            this.pictureBox1.Image = Resources.Warning_Icon.ToBitmap();
 
             // OK
             if( buttons == WarningDialogButtons.Ok )
             {
-                this.careSuiteButton1.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteErrorDialog_Ok_Button_Text;
+                this.careSuiteButton1.Text = Resources.CareSuiteErrorDialog_Ok_Button_Text;
                 this.careSuiteButton1.Select();
             }
             // YES - NO
             else if( buttons == WarningDialogButtons.YesNo )
             {
-                this.careSuiteButton2.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteClosingDialog_Button_Yes_Text;
-                this.careSuiteButton1.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteClosingDialog_Button_No_Text;
+                this.careSuiteButton2.Text = Resources.CareSuiteClosingDialog_Button_Yes_Text;
+                this.careSuiteButton1.Text = Resources.CareSuiteClosingDialog_Button_No_Text;
                 this.careSuiteButton2.Visible = true;
                 this.careSuiteButton2.DialogResult = System.Windows.Forms.DialogResult.Yes;
                 this.careSuiteButton1.DialogResult = System.Windows.Forms.DialogResult.No;
@@ -278,8 +273,8 @@ namespace Nokia.CareSuite.WinForms
             this.textBox1 = new System.Windows.Forms.TextBox();
             this.panel1 = new System.Windows.Forms.Panel();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
-            this.careSuiteButton2 = new Nokia.CareSuite.WinForms.Controls.CareSuiteButton();
-            this.careSuiteButton1 = new Nokia.CareSuite.WinForms.Controls.CareSuiteButton();
+            this.careSuiteButton2 = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
+            this.careSuiteButton1 = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.panel2 = new System.Windows.Forms.Panel();
             this.tableLayoutPanel1.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();

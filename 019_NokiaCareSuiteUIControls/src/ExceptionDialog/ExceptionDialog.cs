@@ -8,16 +8,15 @@
  */
 using System;
 using System.Windows.Forms;
-using Nokia.TeltaLor.WinForms.UI;
-using Nokia.TeltaLor.WinForms.Controls;
+using Nokia.CareSuite.UI.Controls.Properties;
 
-namespace Nokia.TeltaLor.WinForms.Forms
+namespace Nokia.CareSuite.UI.Controls.ExceptionDialog
 {
     /// <summary>
     ///  Error dialog used to display a custom message to the user
     ///  overrides existing Microsoft alert dialog
     /// </summary>
-    public sealed class ExceptionDialog : TeltaLorForm
+    public sealed partial class ExceptionDialog : CareSuiteForm
     {
         #region GUI Designer Generated Code
         /// <summary>
@@ -28,18 +27,18 @@ namespace Nokia.TeltaLor.WinForms.Forms
         private System.Windows.Forms.TableLayoutPanel tblRoot;
         private System.Windows.Forms.TableLayoutPanel tblMessageContainer;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private TeltaLorButton cmdOk;
+        private CareSuiteButton cmdOk;
         private System.Windows.Forms.Label lblMessage;
         /// <summary>
         /// Holds the detail text and is hidden until chkShowDetails is checked.
         /// </summary>
         private System.Windows.Forms.TextBox txtExceptionDetails;
-        private TeltaLorCheckBox chkShowDetails;
-        private TeltaLorButtonPanel pnlButtonContainer;
+        private CareSuiteCheckBox chkShowDetails;
+        private CareSuiteButtonPanel pnlButtonContainer;
         /// <summary>
         /// Its visibility follows chkShowDetails through the CheckedChanged handler.
         /// </summary>
-        private TeltaLorButton CopyToClipboardButton;
+        private CareSuiteButton CopyToClipboardButton;
         
         /// <summary>
         ///  Clean up any resources being used.
@@ -68,10 +67,10 @@ namespace Nokia.TeltaLor.WinForms.Forms
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.lblMessage = new System.Windows.Forms.Label();
             this.txtExceptionDetails = new System.Windows.Forms.TextBox();
-            this.pnlButtonContainer = new TeltaLorButtonPanel();
-            this.chkShowDetails = new TeltaLorCheckBox();
-            this.cmdOk = new TeltaLorButton();
-            this.CopyToClipboardButton = new Nokia.TeltaLor.WinForms.Controls.TeltaLorButton();
+            this.pnlButtonContainer = new CareSuiteButtonPanel();
+            this.chkShowDetails = new CareSuiteCheckBox();
+            this.cmdOk = new CareSuiteButton();
+            this.CopyToClipboardButton = new CareSuiteButton();
             this.tblRoot.SuspendLayout();
             this.tblMessageContainer.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -232,7 +231,7 @@ namespace Nokia.TeltaLor.WinForms.Forms
         /// </summary>
         private void InitializeTheme()
         {
-            chkShowDetails.Adapter = TeltaLorCheckBoxAdapter.Instance;
+            chkShowDetails.Adapter = CareSuiteCheckBoxAdapter.Instance;
         }
 
 
@@ -268,7 +267,7 @@ namespace Nokia.TeltaLor.WinForms.Forms
             catch
             { }
 
-            pictureBox1.Image = CommonUIResources.ErrorIcon.ToBitmap();
+            pictureBox1.Image = Resources.Error_Icon.ToBitmap();
             Text = title;
             lblMessage.Text = message;
             // After this, the details box starts hidden unless the checkbox is already checked,
@@ -332,7 +331,7 @@ namespace Nokia.TeltaLor.WinForms.Forms
         {
             // For title "Error", message "Failed" and details "X", the copied text is
             // "Error\r\nFailed\r\nX".
-            ClipboardHelper.Copy(string.Format("{0}\r\n{1}\r\n{2}", this.Text, this.lblMessage.Text, this.txtExceptionDetails.Text));
+            Clipboard.SetDataObject(string.Format("{0}\r\n{1}\r\n{2}", this.Text, this.lblMessage.Text, this.txtExceptionDetails.Text), true);
         }
 
         #endregion

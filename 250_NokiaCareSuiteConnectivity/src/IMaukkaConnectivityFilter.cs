@@ -1,0 +1,18 @@
+/*
+ * Decides which Fuse connections the Maukka connectivity leaves out.
+ */
+namespace Nokia.CareSuite.Connectivity
+{
+    /// <summary>
+    /// Contains the logic to determine whether or not the Maukka Connectivity component should treat a connection as eligible or not.
+    /// </summary>
+    public interface IMaukkaConnectivityFilter
+    {
+        /// <summary>
+        /// Invoked by the Maukka Connectivity component in order to determine whether a connection should be filtered out.
+        /// </summary>
+        /// <param name="connection">The connection object to filter.</param>
+        /// <returns>True if the connection is to be filtered out (i.e. it is not eligible), else false.</returns>
+        bool PreFilterConnection(FuseConnectionInternal connection);
+    }
+}

@@ -1,0 +1,152 @@
+/*
+ * Stand-in for the phone behind the USB connectivity server (FuseLib, a Windows COM server that
+ * can't be had here). One simulated phone is seeded from the plain "key = value" file whose path
+ * is in the environment variable STANDIN_PHONE; stubs/README.md lists the keys. Its values stay in
+ * memory for the run, so that what a job writes a later read returns. Family stand-ins answer the
+ * messages sent to the phone by registering a responder here.
+ */
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace FuseLib
+{
+    /// <summary>
+    /// The simulated phone of the run: its key/value state and the responders that answer the
+    /// messages sent to it.
+    /// </summary>
+    public static class StandInPhone
+    {
+        /// <summary>Name of the environment variable that holds the path of the phone file.</summary>
+        public const string EnvironmentVariable = "STANDIN_PHONE";
+
+        private static readonly object SyncRoot = new object();
+        private static readonly List<Func<byte[], byte[]>> Responders = new List<Func<byte[], byte[]>>();
+        private static Dictionary<string, string> values;
+        private static string loadedFrom;
+
+        /// <summary>
+        /// Gets whether the phone file names a device, i.e. whether a phone is connected.
+        /// </summary>
+        public static bool IsConnected
+        {
+            get { return !string.IsNullOrEmpty(Get("device")); }
+        }
+
+        /// <summary>
+        /// Reads a value of the phone; null when the phone has none of that key.
+        /// </summary>
+        public static string Get(string key)
+        {
+            lock (SyncRoot)
+            {
+                string value;
+                return State.TryGetValue(key, out value) ? value : null;
+            }
+        }
+
+        /// <summary>
+        /// Reads a value of the phone, or the given default when the phone has none.
+        /// </summary>
+        public static string Get(string key, string defaultValue)
+        {
+            return Get(key) ?? defaultValue;
+        }
+
+        /// <summary>
+        /// Writes a value of the phone; it stays for the rest of the run.
+        /// </summary>
+        public static void Set(string key, string value)
+        {
+            lock (SyncRoot)
+            {
+                State[key] = value;
+            }
+        }
+
+        /// <summary>
+        /// Adds a responder: it gets each message sent to the phone and returns the answer, or null
+        /// when the message is not one it answers.
+        /// </summary>
+        public static void RegisterResponder(Func<byte[], byte[]> responder)
+        {
+            lock (SyncRoot)
+            {
+                Responders.Add(responder);
+            }
+        }
+
+        /// <summary>
+        /// Hands a message to the responders and returns the first answer; null when none answers.
+        /// </summary>
+        public static byte[] Exchange(byte[] message)
+        {
+            Func<byte[], byte[]>[] responders;
+            lock (SyncRoot)
+            {
+                responders = Responders.ToArray();
+            }
+
+            foreach (var responder in responders)
+            {
+                var answer = responder(message);
+                if (answer != null)
+                {
+                    return answer;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Forgets the state, so that the next read seeds it again from the phone file.
+        /// </summary>
+        public static void Reset()
+        {
+            lock (SyncRoot)
+            {
+                values = null;
+                loadedFrom = null;
+            }
+        }
+
+        private static Dictionary<string, string> State
+        {
+            get
+            {
+                var path = Environment.GetEnvironmentVariable(EnvironmentVariable);
+                if (values == null || !string.Equals(path, loadedFrom, StringComparison.Ordinal))
+                {
+                    values = Load(path);
+                    loadedFrom = path;
+                }
+
+                return values;
+            }
+        }
+
+        private static Dictionary<string, string> Load(string path)
+        {
+            var result = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+            {
+                return result;
+            }
+
+            foreach (var line in File.ReadAllLines(path))
+            {
+                var text = line.Trim();
+                var separator = text.IndexOf('=');
+                if (text.Length == 0 || text.StartsWith("#", StringComparison.Ordinal) || separator <= 0)
+                {
+                    continue;
+                }
+
+                result[text.Substring(0, separator).Trim()] = text.Substring(separator + 1).Trim();
+            }
+
+            return result;
+        }
+    }
+}
