@@ -52,6 +52,8 @@ namespace Nokia.Fuse
         UtidCheck = 1,
         MessageIdCheck = 2,
         FuncResCheck = 4,
+        CheckRecipientObject = 8,
+        CheckObjectId = 16,
     }
 
     /// <summary>

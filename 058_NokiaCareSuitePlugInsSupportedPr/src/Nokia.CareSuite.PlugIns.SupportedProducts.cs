@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Nokia.CareSuite.UI.Controls;
-using Nokia.CareSuite.Configuration.ProductConfiguration;
 
 namespace Nokia.CareSuite.PlugIns.SupportedProducts
 {

@@ -21,7 +21,7 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection
         /// Both arguments may be null. A null connection is shown as the no-connection entry, and a
         /// non-null exception marks a failed connection.
         /// </summary>
-        public ConnectionAdapter(IConnection connection, Exception exception)
+        public ConnectionAdapter(IConnection connection, Exception exception = null)
         {
             Connection = connection;
             Exception = exception;

@@ -21,6 +21,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
 
     using Nokia.CareSuite.PlugIns.FeatureHost;
     using Nokia.CareSuite.PlugIns.FeatureLayout;
+    using Feature = Nokia.CareSuite.PlugIns.FeatureLayout.Feature;
 
     using UI.Controls;
 
@@ -688,8 +689,8 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
                     // 27+27=54 fits, so only the top corners are rounded.
                     featureControl.ButtonItem.RoundCorner =
                         nextTop + featureControl.ButtonItem.Height > this.toolsContainer.Height
-                            ? RoundedCornerState.AllRounded
-                            : RoundedCornerState.PositionTop;
+                            ? RoundedCornerState.All
+                            : RoundedCornerState.TopLeft | RoundedCornerState.TopRight;
                 }
                 else if (iindex == visibleItems.Count - 1
                          || nextTop + featureControl.ButtonItem.Height > this.toolsContainer.Height)
@@ -697,11 +698,11 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
                     // Continuing the example: the third button ends at 81 and 81+27=108 exceeds
                     // 100, so it takes bottom rounding. The fourth ends at 108, also exceeds 100
                     // and also gets bottom rounding, but is then hidden below.
-                    featureControl.ButtonItem.RoundCorner = RoundedCornerState.PositionBottom;
+                    featureControl.ButtonItem.RoundCorner = RoundedCornerState.BottomLeft | RoundedCornerState.BottomRight;
                     }
                 else
                     {
-                    featureControl.ButtonItem.RoundCorner = RoundedCornerState.PositionMiddle;
+                    featureControl.ButtonItem.RoundCorner = RoundedCornerState.None;
                     }
 
                 // Uses the button's bottom edge: in the example the fourth button (bottom 108)
@@ -765,7 +766,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
                 var featureControl = this.featureControls[visibleItems[0]];
                 featureControl.ButtonItem.Top = 0;
                 featureControl.ButtonItem.Width = this.DisplayRectangle.Width;
-                featureControl.ButtonItem.RoundCorner = RoundedCornerState.AllRounded;
+                featureControl.ButtonItem.RoundCorner = RoundedCornerState.All;
 
                 this.SetFeatureControlsVisibilitiesAccordingToAvailableHeight(featureControl,
                                                                               featureControl.ButtonItem.Height);

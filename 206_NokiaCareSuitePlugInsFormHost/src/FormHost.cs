@@ -3,6 +3,7 @@ namespace Nokia.CareSuite.PlugIns.FormHost
     using System;
     using System.Windows.Forms;
 
+    using Nokia.CareSuite.Generic.Primitives;
     using Nokia.CareSuite.PlugIns.FormHost.Primitives;
 
     public sealed class FormHost : IFormHost
@@ -49,7 +50,7 @@ namespace Nokia.CareSuite.PlugIns.FormHost
             PropertyValueOverride iconOverride;
             if (!PropertyValueOverride.TryOverrideValue(form, "Icon", typeof(System.Drawing.Icon), this.Icon, out iconOverride))
             {
-                return Disposable.Empty;
+                return Disposable.None;
             }
 
             return iconOverride;

@@ -4,6 +4,7 @@ namespace Nokia.CareSuite.PlugIns.FormHost
     using System.Drawing;
     using System.Windows.Forms;
 
+    using Nokia.CareSuite.Generic.Primitives;
     using Nokia.CareSuite.PlugIns.FormHost.Primitives;
     using Nokia.CareSuite.UI.Controls;
 

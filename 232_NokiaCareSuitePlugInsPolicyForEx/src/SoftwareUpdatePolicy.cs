@@ -44,16 +44,15 @@ namespace Nokia.CareSuite.PlugIns.PolicyForExternal
             catch (ProductInformationException)
             {
                 // If the software is not normalizable, do not allow its usage
-                result = SoftwareVersionComparisonResult.Greater;
+                result = SoftwareVersionComparisonResult.FirstVersionIsGreater;
             }
 
             switch (result)
             {
-                case SoftwareVersionComparisonResult.Greater:
-                case SoftwareVersionComparisonResult.Equals:
+                case SoftwareVersionComparisonResult.FirstVersionIsGreater:
+                case SoftwareVersionComparisonResult.VersionsAreEqual:
                     return false;
-                case SoftwareVersionComparisonResult.Less:
-                case SoftwareVersionComparisonResult.NotEquals:
+                case SoftwareVersionComparisonResult.SecondVersionIsGreater:
                     return true;
                 default:
                     return false;

@@ -12,6 +12,7 @@ using System.Diagnostics.CodeAnalysis;
 using Nokia.Draco;
 using Nokia.Draco.Pegasus.ProductInformation.Resources;
 using Nokia.Fuse.Crypto;
+using Nokia.Draco.Quasar.ProductInformation;
 namespace Nokia.Draco.Pegasus.ProductInformation
 {
     /// <summary>

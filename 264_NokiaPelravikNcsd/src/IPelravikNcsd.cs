@@ -3,6 +3,7 @@ namespace Nokia.Pelravik.Ncsd
     #region Using Directives
 
     using System.Collections.Generic;
+    using Nokia.Pelravik.Label.Label;
     using Nokia.WindowsPhone8.Definitions;
     using Nokia.WindowsPhone8.Definitions.Ncsd;
     using Nokia.WindowsPhone8.Definitions.OperatingMode;

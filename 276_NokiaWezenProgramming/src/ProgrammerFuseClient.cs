@@ -12,6 +12,7 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using FuseLib;
 using Nokia.Fuse;
+using IConnectionReservation = FuseLib.IConnectionReservation;
 
 namespace Nokia.Wezen.Programming
 {
@@ -78,7 +79,7 @@ namespace Nokia.Wezen.Programming
         /// </summary>
         public void CreateFuseStream(string fuseConnectionId)
         {
-            fuseLoader = new FuseLoader();
+            fuseLoader = new FuseLoaderClass();
 
             this.connectionServices = fuseLoader.CreateConnectionServices();
 

@@ -39,5 +39,26 @@ namespace Connectivities.Tests
                 Assert.Equal("USB", ((IMediaTypeProvider)connection).MediaType);
             }
         }
+
+        [Fact]
+        public void WindowsPhone8IsListedOnceByItsPortThroughTheWp8Connectivity()
+        {
+            using (new StandInPhoneFile("device = RM-820", "media = USB", "port = 6&1A2B3C&0&2", "product.code = 0421 0660"))
+            {
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                var nccdConnectivity = new NccdConnectivity(fuseConnectivity, new DefaultNccdConnectivityFilter());
+                var wp8Connectivity = new Wp8Connectivity(fuseConnectivity, new DefaultWp8ConnectivityFilter());
+                nccdConnectivity.Initialize();
+                wp8Connectivity.Initialize();
+                var connectionManager = new ConnectionManager();
+                connectionManager.Initialize(new List<IConnectivity> { nccdConnectivity, wp8Connectivity });
+
+                var connection = connectionManager.GetAllConnections().Single();
+
+                Assert.IsType<Wp8ConnectionInternal>(connection);
+                Assert.Equal("6&1A2B3C&0", connection.ConnectionId);
+            }
+        }
     }
 }

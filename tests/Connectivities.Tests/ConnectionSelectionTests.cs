@@ -81,8 +81,11 @@ namespace Connectivities.Tests
 
         private static IPreferences CreatePreferences(bool automaticProductSelection)
         {
-            var preferences = new Preferences(new TestApplicationInfo());
-            preferences.DirectoryPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            // The test runner has no entry assembly, so the application preferences are kept in a
+            // shared preferences file of the project's own Preferences service.
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, "<?xml version='1.0' encoding='utf-8' ?><Preferences Name='Connectivities.Tests'></Preferences>");
+            var preferences = new ApplicationPreferencesInFile(new Preferences(new TestApplicationInfo()), path);
             preferences.GetApplicationPreferenceAccessor().Write("AutomaticProductSelectionEnabled", automaticProductSelection);
             return preferences;
         }
@@ -95,6 +98,52 @@ namespace Connectivities.Tests
                 Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "Timed out.");
                 Application.DoEvents();
                 Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>The project's Preferences, with the application preferences in one file.</summary>
+        private sealed class ApplicationPreferencesInFile : IPreferences
+        {
+            private readonly Preferences preferences;
+            private readonly string path;
+
+            public ApplicationPreferencesInFile(Preferences preferences, string path)
+            {
+                this.preferences = preferences;
+                this.path = path;
+            }
+
+            public event EventHandler<PreferenceChangedEventArgs> PreferenceChanged
+            {
+                add { this.preferences.PreferenceChanged += value; }
+                remove { this.preferences.PreferenceChanged -= value; }
+            }
+
+            public ReadErrorPolicy ReadErrorPolicy
+            {
+                get { return this.preferences.ReadErrorPolicy; }
+                set { this.preferences.ReadErrorPolicy = value; }
+            }
+
+            public WriteErrorPolicy WriteErrorPolicy
+            {
+                get { return this.preferences.WriteErrorPolicy; }
+                set { this.preferences.WriteErrorPolicy = value; }
+            }
+
+            public IPreferencesAccessor GetApplicationPreferenceAccessor()
+            {
+                return this.preferences.GetSharedPreferencesAccessor(this.path);
+            }
+
+            public IPreferencesAccessor GetPreferenceAccessor(Type type)
+            {
+                return this.preferences.GetPreferenceAccessor(type);
+            }
+
+            public IPreferencesAccessor GetSharedPreferencesAccessor(string preferencesPath)
+            {
+                return this.preferences.GetSharedPreferencesAccessor(preferencesPath);
             }
         }
 

@@ -75,7 +75,7 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} - {1} - {2}.
+        ///   Looks up a localized string similar to {0} - {1}.
         /// </summary>
         internal static string ConnectionAdapter_ToString_FormatStringWithoutProduct {
             get {
@@ -84,7 +84,7 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to {0} - {1} - {2} - {3}.
+        ///   Looks up a localized string similar to {0} - {1}.
         /// </summary>
         internal static string ConnectionAdapter_ToString_FormatStringWithProduct {
             get {

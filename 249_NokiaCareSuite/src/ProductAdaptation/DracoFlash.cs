@@ -9,6 +9,7 @@ namespace Nokia.CareSuite.ProductAdaptation
     using Fuse;
     using Nokia.Draco.Connectivity;
     using System.Runtime.InteropServices;
+    using IDracoConnection = Nokia.Draco.Connectivity.IDracoConnection;
 
     /// <summary>
     /// Represents a composite component with the ability to communicate

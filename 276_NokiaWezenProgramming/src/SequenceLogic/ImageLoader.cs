@@ -14,6 +14,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
     using Nokia.Wezen.Programming.Logger;
     using Nokia.Wezen.Programming.Messaging;
     using Nokia.Wezen.Programming.Protocol;
+    using OsblVersionInfo = Nokia.Wezen.Programming.Logger.VersionInfo;
 
     internal class ImageLoader : BaseBb6Logic
     {        

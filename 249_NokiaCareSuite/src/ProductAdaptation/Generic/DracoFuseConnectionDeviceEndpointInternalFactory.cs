@@ -25,7 +25,7 @@ namespace Nokia.CareSuite.ProductAdaptation.Generic
         /// </summary>
         /// <param name="fuseService">The FuseService to use.</param>
         public DracoFuseConnectionDeviceEndpointInternalFactory(IFuseService fuseService)
-            : this(fuseService, new ConnectionManagement(fuseService), x => DracoFuseConnection.CreateInstance((Connection)x))
+            : this(fuseService, new ConnectionManagement(fuseService), x => (DracoFuseConnection)DracoFuseConnection.CreateInstance((Connection)x))
         {
         }
 

@@ -63,6 +63,39 @@ namespace Nokia.CareSuite.Configuration.ApplicationConfiguration.Exception
         /// unavaialble or if the network connection to the remote share has been
         /// closed.
         /// </summary>
-        ApplicationConfigurationAccessFailed
+        ApplicationConfigurationAccessFailed,
+
+        // The members below are the ones the callers across the tree raise when a package, or a
+        // file of the expected type in it, is missing.
+
+        /// <summary>
+        /// An exception is raised if the application configuration file was not found.
+        /// </summary>
+        ApplicationConfigurationFileNotFound,
+
+        /// <summary>
+        /// An exception is raised if a configuration was not found.
+        /// </summary>
+        ConfigurationNotFound,
+
+        /// <summary>
+        /// An exception is raised if a file was not found.
+        /// </summary>
+        FileNotFoundException,
+
+        /// <summary>
+        /// An exception is raised if a file of the expected type is not in the package.
+        /// </summary>
+        File_Not_In_Package,
+
+        /// <summary>
+        /// An exception is raised if a file of a package was not found.
+        /// </summary>
+        PackageFileNotFound,
+
+        /// <summary>
+        /// An exception is raised if a package was not delivered with the application.
+        /// </summary>
+        PackageNotDelivered
     }
 }

@@ -1,0 +1,109 @@
+/*
+ * Stand-in for a Draco (Series 40) phone's PN_INFO ISI server: answers the product information
+ * reads that the Draco product libraries send to the simulated phone (product code, model name,
+ * MCU software version) from the phone file, when the phone file names a Draco device. It is
+ * registered with StandInPhone when this assembly loads.
+ */
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace FuseLib
+{
+    /// <summary>
+    /// The PN_INFO server of a simulated Draco phone.
+    /// </summary>
+    public static class DracoPhone
+    {
+        private const byte PnInfo = 0x1B;
+        private const int UtidIndex = 8;
+        private const int MessageIdIndex = 9;
+        private const int FirstDataByteIndex = 10;
+
+        /// <summary>
+        /// Answers a PN_INFO request sent to a Draco phone; null for any other message.
+        /// </summary>
+        public static byte[] Respond(byte[] message)
+        {
+            if (message == null || message.Length < FirstDataByteIndex + 1 || message[3] != PnInfo
+                || !string.Equals(StandInPhone.Get("device"), "Draco", StringComparison.OrdinalIgnoreCase))
+            {
+                return null;
+            }
+
+            byte messageId = message[MessageIdIndex];
+            byte first = message[FirstDataByteIndex];
+            byte second = message.Length > FirstDataByteIndex + 1 ? message[FirstDataByteIndex + 1] : (byte)0;
+            switch (messageId)
+            {
+                case 0x0B: // ProdInfoReq, 16-bit target 0x0002 = product code
+                    return (first << 8 | second) == 0x0002 ? Answer(message, 0x4E, StandInPhone.Get("product.code")) : null;
+                case 0x15: // ProductInfoReq, target 0x01 = name
+                    return first == 0x01 ? Answer(message, 0x01, StandInPhone.Get("product.name")) : null;
+                case 0x07: // VersionReadReq, 16-bit target 0x0001 = MCU SW
+                    return (first << 8 | second) == 0x0001 ? Answer(message, 0x48, StandInPhone.Get("software.version")) : null;
+                default:
+                    return null;
+            }
+        }
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Register()
+        {
+            StandInPhone.RegisterResponder(Respond);
+        }
+
+        /// <summary>
+        /// Builds the response: the PhoNet header with receiver and sender swapped, the same UTID,
+        /// the request's message id plus one, status (0 = OK, 1 = fail) and one string subblock
+        /// (id, length, filler, string length with NUL, characters, NUL, padding to 4 bytes).
+        /// </summary>
+        private static byte[] Answer(byte[] request, byte subblockId, string value)
+        {
+            var data = new List<byte>();
+            if (value == null)
+            {
+                data.Add(0x01);
+                data.Add(0x00);
+            }
+            else
+            {
+                var text = Encoding.ASCII.GetBytes(value.Replace("\\n", "\n"));
+                var subblock = new List<byte> { subblockId, 0, 0, (byte)(text.Length + 1) };
+                subblock.AddRange(text);
+                subblock.Add(0);
+                while (subblock.Count % 4 != 0)
+                {
+                    subblock.Add(0);
+                }
+
+                subblock[1] = (byte)subblock.Count;
+                data.Add(0x00);
+                data.Add(0x01);
+                data.AddRange(subblock);
+            }
+
+            var answer = new List<byte>
+            {
+                request[0], request[2], request[1], request[3], 0, 0, request[7], request[6],
+                request[UtidIndex], (byte)(request[MessageIdIndex] + 1)
+            };
+            answer.AddRange(data);
+            int length = answer.Count - 6;
+            answer[4] = (byte)(length >> 8);
+            answer[5] = (byte)length;
+            return answer.ToArray();
+        }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// Lets the compiler emit module initializers on .NET Framework.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
