@@ -456,7 +456,7 @@ namespace Nokia.Pelravik.Uefi.FlashApp.CoreProgrammerAdaptation
         {
             lock (this.progressData)
             {
-                this.progressData.Add(new KeyValuePair<int, int>(e.Total, e.Current));
+                this.progressData.Add(new KeyValuePair<int, int>((int)e.Total, (int)e.Current));
             }
 
             this.progressDataEvent.Set();
@@ -671,8 +671,8 @@ namespace Nokia.Pelravik.Uefi.FlashApp.CoreProgrammerAdaptation
             {
                 try
                 {
-                    this.pelravikMessaging.Send(request.GetData(), TimeSpan.FromMilliseconds(request.GetSendTimeout()));
-                    responseBuffer = this.WaitForResponse(TimeSpan.FromMilliseconds(request.GetTimeout()));
+                    this.pelravikMessaging.Send(request.GetData(), TimeSpan.FromMilliseconds(request.SendTimeout));
+                    responseBuffer = this.WaitForResponse(TimeSpan.FromMilliseconds(request.Timeout));
                     if (responseBuffer == null)
                     {
                         Tracer<Messaging>.WriteError("Received null response.");

@@ -66,7 +66,7 @@ namespace Nokia.CareSuite.PlugIns.OpenProduct
                 // ConfigurationNotFound. The caller gets that exception, not an empty product
                 // list.
                 throw new ApplicationConfigurationException( "Application configuration file not found",
-                                                             ApplicationConfigurationExceptionReason.ApplicationConfigurationMissing );
+                                                             ApplicationConfigurationExceptionReason.ConfigurationNotFound );
             }
             // The stream is disposed as soon as Read returns, so all parsing happens inside this
             // block.

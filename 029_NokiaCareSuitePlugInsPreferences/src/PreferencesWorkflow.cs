@@ -61,7 +61,7 @@ namespace Nokia.CareSuite.PlugIns.PreferencesWorkflow
                     }
 
                     break;
-                case ProxyType.Direct:
+                case ProxyType.None:
                     selectedProxy.Proxy = Proxies.None;
                     break;
                 case ProxyType.System:

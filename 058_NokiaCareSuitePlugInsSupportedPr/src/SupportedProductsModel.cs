@@ -60,7 +60,7 @@ namespace Nokia.CareSuite.PlugIns.SupportedProducts
                 if ( productSupportConfigurationFile == null )
                 {
                     throw new ApplicationConfigurationException( "Application configuration file not found",
-                                                                 ApplicationConfigurationExceptionReason.ApplicationConfigurationMissing );
+                                                                 ApplicationConfigurationExceptionReason.FileNotFoundException );
                 }
 
                 // The stream is disposed as soon as the reader returns, so parsing must finish
@@ -95,7 +95,7 @@ namespace Nokia.CareSuite.PlugIns.SupportedProducts
             if ( productSupportConfigurationFile == null )
             {
                 throw new ApplicationConfigurationException( "Application configuration file not found",
-                                                             ApplicationConfigurationExceptionReason.ApplicationConfigurationMissing );
+                                                             ApplicationConfigurationExceptionReason.FileNotFoundException );
             }
 
             IProductSupportConfiguration productSupportConfiguration;

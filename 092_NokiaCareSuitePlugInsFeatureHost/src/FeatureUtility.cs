@@ -372,7 +372,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureHost
 
                 if (productSupportFile == null)
                 {
-                    throw new ApplicationConfigurationException("Application configuration file not found", ApplicationConfigurationExceptionReason.ApplicationConfigurationMissing, null);
+                    throw new ApplicationConfigurationException("Application configuration file not found", ApplicationConfigurationExceptionReason.ApplicationConfigurationFileNotFound, null);
                 }
 
                 using (Stream stream = productSupportFile.GetStream())
@@ -394,7 +394,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureHost
 
             if (currentFeatureSupportFile == null)
             {
-                throw new ApplicationConfigurationException("Application configuration file not found", ApplicationConfigurationExceptionReason.ApplicationConfigurationMissing, null);
+                throw new ApplicationConfigurationException("Application configuration file not found", ApplicationConfigurationExceptionReason.ApplicationConfigurationFileNotFound, null);
             }
 
             using (Stream productStream = currentFeatureSupportFile.GetStream())

@@ -318,11 +318,11 @@ namespace Nokia.CareSuite.PlugIns.SignIn
         {
             switch (proxy.ProxyType)
             {
-                case ProxyType.SystemProxy:
+                case ProxyType.System:
                     return System.Net.WebRequest.GetSystemWebProxy();
-                case ProxyType.NoProxy:
+                case ProxyType.None:
                     return null;
-                case ProxyType.ManualProxy:
+                case ProxyType.Manual:
                     ManualProxy manualProxy = proxy as ManualProxy;
                     if (manualProxy == null)
                     {

@@ -219,8 +219,8 @@ namespace FiReRepositoryServer
                 this.sessions.Add(session);
             }
 
-            context.Response.AppendCookie(new Cookie("JSESSIONID", session, "/"));
-            context.Response.AppendCookie(new Cookie("SMSESSION", token != null ? token.Value : session, "/"));
+            context.Response.Headers.Add("Set-Cookie", "JSESSIONID=" + session + "; Path=/");
+            context.Response.Headers.Add("Set-Cookie", "SMSESSION=" + (token != null ? token.Value : session) + "; Path=/");
             WriteText(context, "text/html", "<html><body>Signed in.</body></html>");
         }
 
@@ -249,7 +249,7 @@ namespace FiReRepositoryServer
                     this.signInTokens.Add(token);
                 }
 
-                context.Response.AppendCookie(new Cookie("SMSESSION", token, "/"));
+                context.Response.Headers.Add("Set-Cookie", "SMSESSION=" + token + "; Path=/");
                 WriteText(context, "text/html", "<html><body>Welcome.</body></html>");
             }
             else

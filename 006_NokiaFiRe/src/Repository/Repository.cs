@@ -35,7 +35,27 @@ namespace Nokia.FiRe.Repository
 		/// <summary>
 		/// Authentication method not given; the same as <see cref="None"/>.
 		/// </summary>
-		Undefined = None
+		Undefined = None,
+
+		/// <summary>
+		/// Certificate (NOL access) authentication method; the same as <see cref="Nol"/>.
+		/// </summary>
+		Certificate = Nol,
+
+		/// <summary>
+		/// Case activation (web single sign-on) authentication method; the same as <see cref="WebSso"/>.
+		/// </summary>
+		CaseActivation = WebSso,
+
+		/// <summary>
+		/// Sign-in at the authentication server.
+		/// </summary>
+		AuthServer = 3,
+
+		/// <summary>
+		/// Single sign-on at the authentication server.
+		/// </summary>
+		SingleSignOn = 4
 	}
 
 	/// <summary>

@@ -5,6 +5,6 @@ namespace CoreProgrammer
 {
 	public interface IProgressWrapper
 	{
-		void SendProgress(long total, long current);
+		void SendProgress(int total, int current);
 	}
 }

@@ -451,7 +451,7 @@ namespace Nokia.Draco.Lepton.Security
             
             AsedType type = (AsedType)(asedData.ContainsKey(AsedType.InfineonSimLock2) ? 
                 AsedType.InfineonSimLock2 : asedData.ContainsKey(AsedType.InfineonSimLock3) ? 
-                AsedType.InfineonSimLock3 : AsedType.Empty);
+                AsedType.InfineonSimLock3 : AsedType.Unknown);
             if ((uint)type == 0)
             {
                 throw new SecurityException("No Simlock data present in ASED data");

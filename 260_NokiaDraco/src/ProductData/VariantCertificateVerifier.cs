@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using Nokia.Draco.Connectivity;
 using Nokia.Draco.Connectivity.Messaging;
 using Nokia.Fuse.Messages;

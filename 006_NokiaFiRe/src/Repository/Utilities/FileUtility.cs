@@ -19,6 +19,11 @@ namespace Nokia.FiRe.Repository.Utilities
         /// <param name="file">The file to which temporary attributes will be applied.</param>
         public static void ApplyTemporaryAttributes(FileInfo file)
         {
+            if (!IsAccessControlSupported)
+            {
+                return;
+            }
+
             FileSecurity fileSecurity = file.GetAccessControl();
             FileSystemAccessRule fileTempRule = GetTemporaryFileAccessRule();
             fileSecurity.AddAccessRule(fileTempRule);
@@ -43,6 +48,11 @@ namespace Nokia.FiRe.Repository.Utilities
         /// <param name="file">The file which ownership will be enforced to current identity.</param>
         public static void TakeOwnership(FileInfo file)
         {
+            if (!IsAccessControlSupported)
+            {
+                return;
+            }
+
             FileSecurity fileSecurity = file.GetAccessControl();
             using (WindowsIdentity identity = WindowsIdentity.GetCurrent())
             {
@@ -69,6 +79,11 @@ namespace Nokia.FiRe.Repository.Utilities
         /// <param name="file">The file on which temporary attributes should be removed.</param>
         public static void RevertTemporaryAttributes(FileInfo file)
         {
+            if (!IsAccessControlSupported)
+            {
+                return;
+            }
+
             FileSecurity fileSecurity = file.GetAccessControl();
             FileSystemAccessRule fileTempRule = GetTemporaryFileAccessRule();
             fileSecurity.RemoveAccessRule(fileTempRule);
@@ -85,6 +100,14 @@ namespace Nokia.FiRe.Repository.Utilities
             {
                 // Attribute could not be removed, doesn't influence the main flow.
             }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether files carry Windows access control lists here (not under Mono on other systems).
+        /// </summary>
+        private static bool IsAccessControlSupported
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
         }
 
         private static FileSystemAccessRule GetTemporaryFileAccessRule()

@@ -85,7 +85,7 @@ namespace Nokia.Enterprise.Repository
         /// </summary>
         /// <param name="file"></param>
         internal RepositoryFile(
-          Nokia.Enterprise.Repository.ServiceModel.File file
+          Nokia.Enterprise.Repository.File file
         )
         {
             downloadUrl = file.downloadURL;
@@ -98,7 +98,7 @@ namespace Nokia.Enterprise.Repository
         } // RepositoryFile
 
         internal RepositoryFile(
-            Nokia.Enterprise.Repository.ServiceModel.File4 file
+            Nokia.Enterprise.Repository.File4 file
         )
         {
             this.downloadUrl = file.downloadURL;
@@ -111,7 +111,7 @@ namespace Nokia.Enterprise.Repository
         } // RepositoryFile
 
         internal RepositoryFile(
-            Nokia.Enterprise.Repository.ServiceModel.File5 file
+            Nokia.Enterprise.Repository.File5 file
         )
         {
             this.downloadUrl = file.downloadURL;

@@ -1,7 +1,7 @@
 /*
  * Says how ApplicationConfiguration validates the packages it reads: whether the digest of each
  * package content and of each file must match, and whether a package without a digest is refused.
- * Without SetProperties both checks are on.
+ * Without SetProperties a digest present is verified and none is required.
  */
 namespace Nokia.CareSuite.Configuration.ApplicationConfiguration
 {

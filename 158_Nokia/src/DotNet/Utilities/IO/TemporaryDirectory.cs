@@ -6,8 +6,8 @@
  * directory is gone, whether it was removed by Delete, by Dispose or from outside.
  */
 namespace Nokia.DotNet.Utilities.IO {
-    using System.IO;
-    using System;
+    using global::System.IO;
+    using global::System;
 
     /// <summary>
     /// Wraps a temporary directory path.

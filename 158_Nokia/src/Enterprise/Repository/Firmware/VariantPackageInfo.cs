@@ -32,7 +32,7 @@ namespace Nokia.Enterprise.Repository.Firmware
         /// Optional VPL XML parameter that specifies the VPL XPath expression that is used to identify
         /// optional files. The XPath is relative to the root element.
         /// </param>
-        internal VariantPackageInfo(Enterprise.Repository.ServiceModel.Variant4 variant, string optionalFilesXPath) : 
+        internal VariantPackageInfo(Enterprise.Repository.Variant4 variant, string optionalFilesXPath) : 
             this(variant, null, optionalFilesXPath) 
         {                        
         }
@@ -47,7 +47,7 @@ namespace Nokia.Enterprise.Repository.Firmware
         /// Optional VPL XML parameter that specifies the VPL XPath expression that is used to identify
         /// optional files. The XPath is relative to the root element.
         /// </param>
-        internal VariantPackageInfo(Enterprise.Repository.ServiceModel.Variant5 variant, string optionalFilesXPath) : 
+        internal VariantPackageInfo(Enterprise.Repository.Variant5 variant, string optionalFilesXPath) : 
             this(variant, null, optionalFilesXPath)
         {                     
         }
@@ -62,14 +62,14 @@ namespace Nokia.Enterprise.Repository.Firmware
         /// Optional VPL XML parameter that specifies the VPL XPath expression that is used to identify
         /// optional files. The XPath is relative to the root element.
         /// </param>
-        internal VariantPackageInfo(Enterprise.Repository.ServiceModel.Variant6 variant, string optionalFilesXPath) : 
+        internal VariantPackageInfo(Enterprise.Repository.Variant6 variant, string optionalFilesXPath) : 
             this(variant, null, optionalFilesXPath)
         {                       
         }
 
         private string optionalFilesXPath = "/VariantPackingList/Variant/FileList/File[Optional='true' or Optional='1']/Name";
         
-        internal VariantPackageInfo(Enterprise.Repository.ServiceModel.Variant4 variant, string vplContent, string optionalFilesXPath)
+        internal VariantPackageInfo(Enterprise.Repository.Variant4 variant, string vplContent, string optionalFilesXPath)
         {
             this.name = variant.name;
             this.productCode = variant.productCode;
@@ -87,7 +87,7 @@ namespace Nokia.Enterprise.Repository.Firmware
             UpdateOptionalFilesInfo(vplContent);            
         }
 
-        internal VariantPackageInfo(Enterprise.Repository.ServiceModel.Variant5 variant, string vplContent, string optionalFilesXPath)
+        internal VariantPackageInfo(Enterprise.Repository.Variant5 variant, string vplContent, string optionalFilesXPath)
         {
             this.name = variant.name;
             this.productCode = variant.productCode;
@@ -107,7 +107,7 @@ namespace Nokia.Enterprise.Repository.Firmware
             UpdateOptionalFilesInfo(vplContent);                     
         }
 
-        internal VariantPackageInfo(Enterprise.Repository.ServiceModel.Variant6 variant, string vplContent, string optionalFilesXPath)
+        internal VariantPackageInfo(Enterprise.Repository.Variant6 variant, string vplContent, string optionalFilesXPath)
         {
             this.name = variant.name;
             this.productCode = variant.productCode;

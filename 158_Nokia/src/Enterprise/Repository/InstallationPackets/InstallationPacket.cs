@@ -15,7 +15,7 @@ namespace Nokia.Enterprise.Repository.InstallationPackets {
         private long packetId;
         private string version;
 
-        internal InstallationPacket(ServiceModel.InstallPacket installPacket) {
+        internal InstallationPacket(InstallPacket installPacket) {
             this.applicationId = installPacket.applicationID;
             this.description = installPacket.description;
             this.packetId = installPacket.installPacketID;
@@ -24,7 +24,7 @@ namespace Nokia.Enterprise.Repository.InstallationPackets {
             this.files = new List<RepositoryFile>();
             // The service files array has to be non-null, because foreach over a null array throws
             // NullReferenceException. An empty array gives an empty list.
-            foreach (ServiceModel.File f in installPacket.files) {
+            foreach (File f in installPacket.files) {
                 this.files.Add(new RepositoryFile(f));
             }
         }

@@ -386,11 +386,11 @@ namespace Nokia.CareSuite.PlugIns.CrashFilesUpload
             // WebProxy, and any other type throws NotSupportedException.
             switch (proxy.ProxyType)
             {
-                case ProxyType.SystemProxy:
+                case ProxyType.System:
                     return DefaultWebProxyProvider();
-                case ProxyType.NoProxy:
+                case ProxyType.None:
                     return null;
-                case ProxyType.ManualProxy:
+                case ProxyType.Manual:
                     // A ManualProxy type paired with an object of another class throws rather than
                     // falling back to a default.
                     var manualProxy = proxy as ManualProxy;

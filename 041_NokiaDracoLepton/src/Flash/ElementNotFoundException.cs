@@ -1,0 +1,91 @@
+namespace Nokia.Draco.Lepton.Flash
+{
+    using System;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// An element that is looked for is not in the IFX file
+    /// </summary>
+    [Serializable]
+    public class ElementNotFoundException : Exception
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ElementNotFoundException"/> class.
+        /// </summary>
+        public ElementNotFoundException()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ElementNotFoundException"/> class.
+        /// </summary>
+        /// <param name="message">Exception message</param>
+        public ElementNotFoundException(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ElementNotFoundException"/> class.
+        /// </summary>
+        /// <param name="message">Exception message</param>
+        /// <param name="inner">Inner exception</param>
+        public ElementNotFoundException(string message, Exception inner)
+            : base(message, inner)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ElementNotFoundException"/> class.
+        /// </summary>
+        /// <param name="info">Serialization information</param>
+        /// <param name="context">Context</param>
+        protected ElementNotFoundException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Raised when the IFX file header value is not correct.
+    /// </summary>
+    [Serializable]
+    public class InvalidFileHeaderException : Exception
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
+        /// </summary>
+        public InvalidFileHeaderException()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
+        /// </summary>
+        /// <param name="message">Exception message</param>
+        public InvalidFileHeaderException(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
+        /// </summary>
+        /// <param name="message">Exception message</param>
+        /// <param name="inner">Inner exception</param>
+        public InvalidFileHeaderException(string message, Exception inner)
+            : base(message, inner)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
+        /// </summary>
+        /// <param name="info">Serialization information</param>
+        /// <param name="context">Context</param>
+        protected InvalidFileHeaderException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

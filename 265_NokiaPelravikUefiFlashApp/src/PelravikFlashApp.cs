@@ -1,0 +1,179 @@
+/*
+ * Stand-in for the UEFI flash app of a Pelravik phone (the phone's UEFI flashing application,
+ * reached over the phone's connection). The phone can't be had here: the identity read (the
+ * platform id) answers from the simulated phone of the run (FuseLib.StandInPhone; keys in
+ * stubs/README.md); the other services are not simulated. It sits in this assembly because
+ * IPelravikFlashApp and the code that traces under its name do.
+ */
+namespace Nokia.Pelravik.Uefi.FlashApp
+{
+	using System;
+	using System.Collections.Generic;
+	using FuseLib;
+	using Nokia.Pelravik.Connectivity;
+
+	/// <summary>
+	/// Creates the UEFI flash app object over a Pelravik connection.
+	/// </summary>
+	public sealed class PelravikFlashApp : IPelravikFlashApp
+	{
+		private readonly IPelravikConnection pelravikConnection;
+		private bool initialized;
+
+		private PelravikFlashApp(IPelravikConnection pelravikConnection)
+		{
+			this.pelravikConnection = pelravikConnection;
+		}
+
+		public event EventHandler<ProgressionEventArgs> ProgressChanged;
+
+		public event EventHandler<DiagnosticMessageEventArgs> DiagnosticMessageReceived;
+
+		/// <summary>
+		/// Creates the UEFI flash app object over the given connection.
+		/// </summary>
+		[CLSCompliant(false)]
+		public static IPelravikFlashApp CreateInstance(IPelravikConnection pelravikConnection)
+		{
+			if (pelravikConnection == null) throw new ArgumentNullException("pelravikConnection");
+			return new PelravikFlashApp(pelravikConnection);
+		}
+
+		public void Initialize()
+		{
+			this.initialized = true;
+		}
+
+		public void Release()
+		{
+			this.initialized = false;
+		}
+
+		public void Program(List<String> flashFiles)
+		{
+			throw new NotSupportedException();
+		}
+
+		public void Program(string file, bool skipWrite, bool skipHash, bool skipIdCheck, bool skipSignatureCheck, bool verifyWrite, bool eraseUserArea)
+		{
+			throw new NotSupportedException();
+		}
+
+		public void Program(string file, string rawParameters)
+		{
+			throw new NotSupportedException();
+		}
+
+		public void ProgramSdCard(string file)
+		{
+			throw new NotSupportedException();
+		}
+
+		public void FactoryReset()
+		{
+			throw new NotSupportedException();
+		}
+
+		public void Reboot()
+		{
+			throw new NotSupportedException();
+		}
+
+		public SecurityStatus ReadSecurityStatus()
+		{
+			throw new NotSupportedException();
+		}
+
+		public int ReadSdCardSize()
+		{
+			throw new NotSupportedException();
+		}
+
+		public Nokia.WindowsPhone8.Definitions.Uefi.WindowsPhone8SecureFfuMode ReadSecureFfuMode()
+		{
+			throw new NotSupportedException();
+		}
+
+		public PlatformId ReadPlatformId()
+		{
+			this.CheckPhone();
+			var platformId = new PlatformId();
+			platformId.SetPlatformId(StandInPhone.Get("pelravik.platformid"));
+			return platformId;
+		}
+
+		public FlashAppInfo ReadFlashAppInfo()
+		{
+			throw new NotSupportedException();
+		}
+
+		public void WriteUefiBootFlag(Nokia.WindowsPhone8.Definitions.Uefi.WindowsPhone8UefiBootFlag flag)
+		{
+			throw new NotSupportedException();
+		}
+
+		public byte[] Challenge(byte[] terminalChallenge, byte[] asskMask, int asicIndex)
+		{
+			throw new NotSupportedException();
+		}
+
+		public byte[] ReadCertificate(Nokia.WindowsPhone8.Definitions.Uefi.WindowsPhone8UefiCertificateType certificatetype)
+		{
+			throw new NotSupportedException();
+		}
+
+		public void WriteCertificate(Nokia.WindowsPhone8.Definitions.Uefi.WindowsPhone8UefiCertificateType certificatetype, byte[] certificateData)
+		{
+			throw new NotSupportedException();
+		}
+
+		public void EraseCertificate(Nokia.WindowsPhone8.Definitions.Uefi.WindowsPhone8UefiCertificateType certificatetype)
+		{
+			throw new NotSupportedException();
+		}
+
+		public void DisableTimeouts()
+		{
+			throw new NotSupportedException();
+		}
+
+		public Nokia.WindowsPhone8.Definitions.Uefi.WindowsPhone8FinalConfigStatus ReadFinalConfigStatus()
+		{
+			throw new NotSupportedException();
+		}
+
+		public void ProgramMmosImage(string file)
+		{
+			throw new NotSupportedException();
+		}
+
+		public bool ReadMmosRamSupported()
+		{
+			throw new NotSupportedException();
+		}
+
+		public string ReadManufacturingState()
+		{
+			throw new NotSupportedException();
+		}
+
+		public byte[] ReadRkh()
+		{
+			throw new NotSupportedException();
+		}
+
+		public void SwitchMode(PelravikFlashAppSystemModes targetMode)
+		{
+			throw new NotSupportedException();
+		}
+
+		private void CheckPhone()
+		{
+			if (!this.initialized) throw new InvalidOperationException("Not initialized.");
+			if (!StandInPhone.IsConnected || string.IsNullOrEmpty(this.pelravikConnection.GetConnectionId()))
+			{
+				throw new InvalidOperationException("No phone connected.");
+			}
+		}
+	}
+}
