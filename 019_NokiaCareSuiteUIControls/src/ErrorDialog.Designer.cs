@@ -1,4 +1,4 @@
-namespace Nokia.CareSuite.WinForms.Forms
+namespace Nokia.CareSuite.UI.Controls
 {
     partial class ErrorDialog
     {
@@ -34,11 +34,11 @@ namespace Nokia.CareSuite.WinForms.Forms
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.label1 = new System.Windows.Forms.Label();
             this.textBox1 = new System.Windows.Forms.TextBox();
-            this.buttonPanel = new Nokia.CareSuite.WinForms.Controls.CareSuiteButtonPanel();
-            this.checkBox1 = new Nokia.CareSuite.WinForms.Controls.CareSuiteCheckBox();
-            this.careSuiteButton2 = new Nokia.CareSuite.WinForms.Controls.CareSuiteButton();
-            this.careSuiteButton1 = new Nokia.CareSuite.WinForms.Controls.CareSuiteButton();
-            this.CopyToClipBoardButton = new Nokia.CareSuite.WinForms.Controls.CareSuiteButton();
+            this.buttonPanel = new Nokia.CareSuite.UI.Controls.CareSuiteButtonPanel();
+            this.checkBox1 = new Nokia.CareSuite.UI.Controls.CareSuiteCheckBox();
+            this.careSuiteButton2 = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
+            this.careSuiteButton1 = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
+            this.CopyToClipBoardButton = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.tableLayoutPanel1.SuspendLayout();
             this.tableLayoutPanel2.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -171,12 +171,12 @@ namespace Nokia.CareSuite.WinForms.Forms
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;
         private System.Windows.Forms.PictureBox pictureBox1;
-        private Nokia.CareSuite.WinForms.Controls.CareSuiteButton careSuiteButton1;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButton careSuiteButton1;
         private System.Windows.Forms.Label label1;
-        private Nokia.CareSuite.WinForms.Controls.CareSuiteButton careSuiteButton2;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButton careSuiteButton2;
         private System.Windows.Forms.TextBox textBox1;
-        private Nokia.CareSuite.WinForms.Controls.CareSuiteCheckBox checkBox1;
-        private Nokia.CareSuite.WinForms.Controls.CareSuiteButtonPanel buttonPanel;
-        private Nokia.CareSuite.WinForms.Controls.CareSuiteButton CopyToClipBoardButton;
+        private Nokia.CareSuite.UI.Controls.CareSuiteCheckBox checkBox1;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButtonPanel buttonPanel;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButton CopyToClipBoardButton;
     }
 }

@@ -10,10 +10,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Nokia.CareSuite.WinForms.Controls;
-using Nokia.CareSuite.WinForms.Properties;
+using Nokia.CareSuite.UI.Controls.Properties;
 
-namespace Nokia.CareSuite.WinForms.Forms
+namespace Nokia.CareSuite.UI.Controls
 {
     public sealed partial class ErrorDialog : CareSuiteForm
     {
@@ -125,19 +124,19 @@ namespace Nokia.CareSuite.WinForms.Forms
 
             // The picture inside the dialog is always the shared error icon; DialogIcon only
             // affects the title bar icon.
-            pictureBox1.Image = CommonUIResources.ErrorIcon.ToBitmap();
+            pictureBox1.Image = Resources.Error_Icon.ToBitmap();
 
             // Setup our buttons to what they requested
             if (buttons == ErrorDialogButtons.Ok)
             {
                 // careSuiteButton1 keeps its designer DialogResult of OK in this mode.
-                careSuiteButton1.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteErrorDialog_Ok_Button_Text;
+                careSuiteButton1.Text = Resources.CareSuiteErrorDialog_Ok_Button_Text;
                 careSuiteButton1.Select();
             }
             else if (buttons == ErrorDialogButtons.RetryCancel)
             {
-                careSuiteButton1.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteErrorDialog_Cancel_Button_Text;
-                careSuiteButton2.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteErrorDialog_Retry_Text;
+                careSuiteButton1.Text = Resources.CareSuiteErrorDialog_Cancel_Button_Text;
+                careSuiteButton2.Text = Resources.CareSuiteErrorDialog_Retry_Text;
                 
                 careSuiteButton2.Visible = true;
                 // The designer gives careSuiteButton1 OK and careSuiteButton2 Retry, so only the
@@ -147,9 +146,9 @@ namespace Nokia.CareSuite.WinForms.Forms
             }
             else if (buttons == ErrorDialogButtons.DetailsRetryCancel)
             {
-                careSuiteButton1.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteErrorDialog_Cancel_Button_Text;
-                careSuiteButton2.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteErrorDialog_Retry_Text;
-                checkBox1.Text = Nokia.CareSuite.WinForms.Properties.Resources.CareSuiteErrorDialog_Details_CheckBox_Text;
+                careSuiteButton1.Text = Resources.CareSuiteErrorDialog_Cancel_Button_Text;
+                careSuiteButton2.Text = Resources.CareSuiteErrorDialog_Retry_Text;
+                checkBox1.Text = Resources.CareSuiteErrorDialog_Details_CheckBox_Text;
                 checkBox1.Visible = true;
 
                 // Details text is only loaded in this mode, and the checkbox is the only way to
@@ -319,7 +318,7 @@ namespace Nokia.CareSuite.WinForms.Forms
         {           
             // Joins the title, message and details with CRLF. For example, "Error", "Save failed"
             // and an empty details box give three lines, the last one empty.
-            ClipboardHelper.Copy(string.Format("{0}\r\n{1}\r\n{2}",Text, label1.Text,textBox1.Text));
+            Clipboard.SetDataObject(string.Format("{0}\r\n{1}\r\n{2}",Text, label1.Text,textBox1.Text), true);
         }
     }
 }

@@ -32,6 +32,33 @@ namespace Nokia.CareSuite.PlugIns.SignInWorkflow
         [ThreadStatic] private static bool updatingStateInternally;
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="SignInWorkflow"/> class that shows the sign-in dialog
+        /// when the application goes online.
+        /// </summary>
+        /// <param name="applicationNetworkMode">Application's network mode</param>
+        /// <param name="fiReManager">Manager for the FiRe repository</param>
+        /// <param name="preferences">Reference to preferences</param>
+        /// <param name="selectedProxy">The Proxy</param>
+        /// <param name="applicationInfo">Host application metadata</param>
+        /// <param name="applicationUniqueId">Application executable name. This will be used for credential store access.</param>
+        /// <param name="dialogIcon">The sign in form Icon.</param>
+        public SignInWorkflow(
+            IApplicationNetworkMode applicationNetworkMode,
+            IFiReManager fiReManager,
+            IPreferences preferences,
+            ISelectedProxy selectedProxy,
+            IApplicationInfo applicationInfo,
+            string applicationUniqueId,
+            Icon dialogIcon)
+            : this(applicationNetworkMode, fiReManager, selectedProxy, null, applicationUniqueId)
+        {
+            this.showSignInDialog = delegate(out FiReManagerConfiguration configuration)
+            {
+                return this.ShowSignInDialog(preferences, selectedProxy, applicationInfo, dialogIcon, out configuration);
+            };
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="SignInWorkflow"/> class
         /// </summary>
         /// <param name="applicationNetworkMode">Application's network mode</param>

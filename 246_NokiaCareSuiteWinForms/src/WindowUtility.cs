@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Nokia.CareSuite.WinForms.Interop;
+using RECT = Nokia.CareSuite.UI.Controls.RECT;
 
 
 

@@ -2,7 +2,7 @@ namespace Nokia.Draco.Quark.Flash
 {
     using System;
     using System.Linq;
-    using Nokia.Draco.Quark.Protocol332;
+    using Nokia.Draco.Lepton.Protocol332;
 
     internal class BootEblVersion
     {

@@ -143,7 +143,7 @@ namespace ShellPlugIns.Tests
 
             public ReadOnlyCollection<Feature> GetFeatures()
             {
-                return Array.AsReadOnly(this.features);
+                return System.Array.AsReadOnly(this.features);
             }
 
             public void SetIsActive(string featureName, bool isActive)

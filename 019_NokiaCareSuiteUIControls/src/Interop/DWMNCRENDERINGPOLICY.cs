@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 namespace Nokia.CareSuite.UI.Controls
 {
     [StructLayout(LayoutKind.Sequential)]
-    internal struct DWMNCRENDERINGPOLICY
+    public struct DWMNCRENDERINGPOLICY
     {
         public const int DWMNCRP_USEWINDOWSTYLE = 0;
         public const int DWMNCRP_DISABLED = 1;

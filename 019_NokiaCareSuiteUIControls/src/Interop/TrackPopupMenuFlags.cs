@@ -6,7 +6,7 @@ using System;
 namespace Nokia.CareSuite.UI.Controls
 {
     [Flags]
-    internal enum TrackPopupMenuFlags : uint
+    public enum TrackPopupMenuFlags : uint
     {
         TPM_LEFTALIGN = 0x0000,
         TPM_RETURNCMD = 0x0100

@@ -5,7 +5,7 @@ using System;
 
 namespace Nokia.CareSuite.UI.Controls
 {
-    internal static class WmNCHitTestResult
+    public static class WmNCHitTestResult
     {
         public static readonly IntPtr HTERROR = new IntPtr(-2);
         public static readonly IntPtr HTNOWHERE = new IntPtr(0);

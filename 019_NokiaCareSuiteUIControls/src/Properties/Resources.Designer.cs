@@ -284,11 +284,38 @@ namespace Nokia.CareSuite.UI.Controls.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string CareSuiteErrorDialog_Cancel_Button_Text {
+            get {
+                return ResourceManager.GetString("CareSuiteErrorDialog_Cancel_Button_Text", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Show details.
+        /// </summary>
+        internal static string CareSuiteErrorDialog_Details_CheckBox_Text {
+            get {
+                return ResourceManager.GetString("CareSuiteErrorDialog_Details_CheckBox_Text", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Ok.
         /// </summary>
         internal static string CareSuiteErrorDialog_Ok_Button_Text {
             get {
                 return ResourceManager.GetString("CareSuiteErrorDialog_Ok_Button_Text", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Retry.
+        /// </summary>
+        internal static string CareSuiteErrorDialog_Retry_Text {
+            get {
+                return ResourceManager.GetString("CareSuiteErrorDialog_Retry_Text", resourceCulture);
             }
         }
 
@@ -558,6 +585,15 @@ namespace Nokia.CareSuite.UI.Controls.Properties {
             get {
                 object obj = ResourceManager.GetObject("ImageButtonSelected", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Message.
+        /// </summary>
+        internal static string MessageDialog_Title {
+            get {
+                return ResourceManager.GetString("MessageDialog_Title", resourceCulture);
             }
         }
 

@@ -45,47 +45,4 @@ namespace Nokia.Draco.Lepton.Flash
         {
         }
     }
-
-    /// <summary>
-    /// Raised when the IFX file header value is not correct.
-    /// </summary>
-    [Serializable]
-    public class InvalidFileHeaderException : Exception
-    {
-        /// <summary>
-        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
-        /// </summary>
-        public InvalidFileHeaderException()
-        {
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
-        /// </summary>
-        /// <param name="message">Exception message</param>
-        public InvalidFileHeaderException(string message)
-            : base(message)
-        {
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
-        /// </summary>
-        /// <param name="message">Exception message</param>
-        /// <param name="inner">Inner exception</param>
-        public InvalidFileHeaderException(string message, Exception inner)
-            : base(message, inner)
-        {
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="InvalidFileHeaderException"/> class.
-        /// </summary>
-        /// <param name="info">Serialization information</param>
-        /// <param name="context">Context</param>
-        protected InvalidFileHeaderException(SerializationInfo info, StreamingContext context)
-            : base(info, context)
-        {
-        }
-    }
 }

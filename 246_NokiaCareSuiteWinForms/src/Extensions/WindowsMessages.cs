@@ -1,9 +1,6 @@
 /*
- * The window messages the skinned form handles in its WndProc, and the WM_NCHITTEST results it
- * returns (as message results, hence IntPtr).
+ * The window messages the skinned form handles in its WndProc.
  */
-using System;
-
 namespace Nokia.CareSuite.WinForms.Extensions
 {
     internal enum WindowsMessages
@@ -25,23 +22,5 @@ namespace Nokia.CareSuite.WinForms.Extensions
         WM_MOUSEMOVE = 0x0200,
         WM_LBUTTONDOWN = 0x0201,
         WM_LBUTTONUP = 0x0202
-    }
-
-    internal static class WmNCHitTestResult
-    {
-        public static readonly IntPtr HTERROR = new IntPtr(-2);
-        public static readonly IntPtr HTNOWHERE = new IntPtr(0);
-        public static readonly IntPtr HTCLIENT = new IntPtr(1);
-        public static readonly IntPtr HTCAPTION = new IntPtr(2);
-        public static readonly IntPtr HTSYSMENU = new IntPtr(3);
-        public static readonly IntPtr HTLEFT = new IntPtr(10);
-        public static readonly IntPtr HTRIGHT = new IntPtr(11);
-        public static readonly IntPtr HTTOP = new IntPtr(12);
-        public static readonly IntPtr HTTOPLEFT = new IntPtr(13);
-        public static readonly IntPtr HTTOPRIGHT = new IntPtr(14);
-        public static readonly IntPtr HTBOTTOM = new IntPtr(15);
-        public static readonly IntPtr HTBOTTOMLEFT = new IntPtr(16);
-        public static readonly IntPtr HTBOTTOMRIGHT = new IntPtr(17);
-        public static readonly IntPtr HTBORDER = new IntPtr(18);
     }
 }

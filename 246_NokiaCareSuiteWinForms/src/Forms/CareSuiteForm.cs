@@ -7,6 +7,9 @@ using Nokia.CareSuite.WinForms.Components;
 using Nokia.CareSuite.WinForms.Extensions;
 using Nokia.CareSuite.WinForms.Helpers;
 using Nokia.CareSuite.WinForms.Interop;
+using DWMNCRENDERINGPOLICY = Nokia.CareSuite.UI.Controls.DWMNCRENDERINGPOLICY;
+using RECT = Nokia.CareSuite.UI.Controls.RECT;
+using WmNCHitTestResult = Nokia.CareSuite.UI.Controls.WmNCHitTestResult;
 
 namespace Nokia.CareSuite.WinForms.Forms
 {

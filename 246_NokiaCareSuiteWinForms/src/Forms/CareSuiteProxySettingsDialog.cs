@@ -12,6 +12,7 @@ namespace Nokia.CareSuite.WinForms.Forms
     using System.Windows.Forms;
     using Nokia.CareSuite.Framework.Model;
     using Nokia.CareSuite.WinForms.Controls;
+    using ErrorDialog = Nokia.CareSuite.UI.Controls.ErrorDialog;
 
     public partial class CareSuiteProxySettingsDialog : CareSuiteForm
     {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using Nokia.CareSuite.WinForms.Interop;
+using TrackPopupMenuFlags = Nokia.CareSuite.UI.Controls.TrackPopupMenuFlags;
 
 namespace Nokia.CareSuite.WinForms.Forms {
     public class SystemMenu {

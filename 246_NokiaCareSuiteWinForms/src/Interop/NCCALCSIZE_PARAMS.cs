@@ -1,4 +1,5 @@
 using System;
+using RECT = Nokia.CareSuite.UI.Controls.RECT;
 
 namespace Nokia.CareSuite.WinForms.Interop
 {

@@ -8,6 +8,8 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using RECT = Nokia.CareSuite.UI.Controls.RECT;
+using TrackPopupMenuFlags = Nokia.CareSuite.UI.Controls.TrackPopupMenuFlags;
 
 namespace Nokia.CareSuite.WinForms.Interop
 {
@@ -153,12 +155,5 @@ namespace Nokia.CareSuite.WinForms.Interop
 
         [DllImport("user32.dll")]
         internal static extern IntPtr GetForegroundWindow();
-    }
-
-    [Flags]
-    internal enum TrackPopupMenuFlags : uint
-    {
-        TPM_LEFTALIGN = 0x0000,
-        TPM_RETURNCMD = 0x0100
     }
 }

@@ -40,7 +40,7 @@ namespace Nokia.Draco.SimLockParser
                 {
                     // last number stays as nibble
                     returnValue[i] = Byte.Parse(s.Substring(i * 2, 1), NumberStyles.HexNumber);
-                    returnValue[returnValue.Length - 1] |= 0xF;  // rest of the byte is filled with 1's
+                    returnValue[returnValue.Length - 1] |= 0xF0;  // rest of the byte is filled with 1's
                 }
                 else
                 {

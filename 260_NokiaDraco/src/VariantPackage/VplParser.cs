@@ -1,8 +1,8 @@
 /*
  * Parses a local variant package list (VPL): the XML file that lists the files of a variant
  * package. Files gives its File entries; FilePath resolves a file name against the folder of the
- * VPL. Query evaluates an XPath expression, from the document root, against the VPL and, when
- * asked, against the data configuration package (DCP) XML file that the VPL lists.
+ * VPL. Query evaluates an XPath expression, from the document or its root element, against the VPL
+ * and, when asked, against the data configuration package (DCP) XML file that the VPL lists.
  */
 namespace Nokia.Draco.VariantPackage
 {
@@ -60,22 +60,33 @@ namespace Nokia.Draco.VariantPackage
         }
 
         /// <summary>
-        /// Evaluates an XPath expression from the document root.
+        /// Evaluates an XPath expression from the document or its root element.
         /// </summary>
-        /// <param name="xpath">XPath expression, starting with the root element's name.</param>
+        /// <param name="xpath">XPath expression, starting with the root element or one of its children.</param>
         /// <param name="firstOnly">Return only the first match.</param>
         /// <param name="includeDcp">Search also the DCP file that the VPL lists.</param>
         /// <returns>The matching nodes (elements, attributes or text).</returns>
         /// <exception cref="VplParserNoDcpFileEntryFound">The DCP is asked for but the VPL lists none.</exception>
         public IEnumerable<object> Query(string xpath, bool firstOnly, bool includeDcp)
         {
-            var result = new List<object>(((IEnumerable<object>)this.vpl.XPathEvaluate(xpath)));
+            var result = new List<object>(Evaluate(this.vpl, xpath));
             if (includeDcp)
             {
-                result.AddRange((IEnumerable<object>)this.GetDcp().XPathEvaluate(xpath));
+                result.AddRange(Evaluate(this.GetDcp(), xpath));
             }
 
             return firstOnly ? result.Take(1).ToList() : result;
+        }
+
+        /// <summary>
+        /// The path may start at the root element ("VariantPackingList/...") or below it
+        /// ("SettingsData/..."), so it is evaluated from the document and from its root.
+        /// </summary>
+        private static IEnumerable<object> Evaluate(XDocument document, string xpath)
+        {
+            return ((IEnumerable<object>)document.XPathEvaluate(xpath))
+                .Concat((IEnumerable<object>)document.Root.XPathEvaluate(xpath))
+                .Distinct();
         }
 
         private XDocument GetDcp()

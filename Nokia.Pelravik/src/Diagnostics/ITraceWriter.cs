@@ -1,3 +1,7 @@
+/*
+ * Where the traces of the Pelravik libraries go: the application registers its writers with
+ * TraceManager (the shell forwards them to its own diagnostic log).
+ */
 using System.Diagnostics;
 
 namespace Nokia.Pelravik.Diagnostics

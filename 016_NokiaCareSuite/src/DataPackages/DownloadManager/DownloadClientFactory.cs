@@ -65,7 +65,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
         {
             switch (proxy.ProxyType)
             {
-                case ProxyType.UseSystemProxy:
+                case ProxyType.System:
                     return this.defaultSystemWebProxyProvider.Invoke();
                 case ProxyType.None:
                     return null; // Means no proxy at all

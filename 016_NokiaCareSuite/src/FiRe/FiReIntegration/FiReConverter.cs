@@ -125,7 +125,7 @@ namespace Nokia.CareSuite.FiRe.FiReIntegration
         {
             switch (proxy.ProxyType)
             {
-                case ProxyType.Default:
+                case ProxyType.System:
                     return defaultWebProxyProvider();
                 case ProxyType.None:
                     return null;

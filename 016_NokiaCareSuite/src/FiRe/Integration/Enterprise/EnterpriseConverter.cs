@@ -167,7 +167,7 @@ namespace Nokia.CareSuite.FiRe.Integration.Enterprise
         {
             switch (proxy.ProxyType)
             {
-                case ProxyType.Default:
+                case ProxyType.System:
                     return defaultWebProxyProvider();
                 case ProxyType.None:
                     return null;

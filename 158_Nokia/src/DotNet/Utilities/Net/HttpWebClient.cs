@@ -10,7 +10,7 @@ namespace Nokia.DotNet.Utilities.Net
     /// <summary>
     /// Encapsulate the request and response details for a web request.
     /// </summary>
-  class HttpWebClient : global::System.Net.WebClient
+  class HttpWebClient : System.Net.WebClient
   {
     #region Contructors
 
@@ -32,7 +32,7 @@ namespace Nokia.DotNet.Utilities.Net
     /// <summary>
     /// Gets the <see cref="System.Net.HttpWebRequest"/> for the HTTP web request.
     /// </summary>
-    public global::System.Net.HttpWebRequest Request
+    public System.Net.HttpWebRequest Request
     {
       get
       {

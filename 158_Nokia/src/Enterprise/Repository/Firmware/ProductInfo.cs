@@ -19,7 +19,7 @@ namespace Nokia.Enterprise.Repository.Firmware
             this.salesName = product.marketName;
             this.module = -1;
 
-			foreach (ServiceModel.File prodFile in product.files)
+			foreach (File prodFile in product.files)
 			{
 				if (prodFile.fileName.StartsWith("tpl_M0", System.StringComparison.InvariantCultureIgnoreCase))
 				{
@@ -30,7 +30,7 @@ namespace Nokia.Enterprise.Repository.Firmware
 			}
 
 			this.files = new List<RepositoryFile>();
-			foreach (ServiceModel.File prodFile in product.files)
+			foreach (File prodFile in product.files)
 			{
 				this.files.Add(new RepositoryFile(prodFile));
 			}
