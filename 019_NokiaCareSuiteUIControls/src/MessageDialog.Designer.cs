@@ -92,18 +92,18 @@ namespace Nokia.CareSuite.UI.Controls
             // 
             // buttonPanel
             // 
-            this.buttonPanel.Controls.Add(this.okButton);
             this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.buttonPanel.Margin = new System.Windows.Forms.Padding(0);
-            this.buttonPanel.Name = "buttonPanel";
             this.buttonPanel.Size = new System.Drawing.Size(412, 54);
+            this.buttonPanel.Margin = new System.Windows.Forms.Padding(0);
+            this.buttonPanel.Padding = new System.Windows.Forms.Padding(0, 10, 14, 9);
+            this.buttonPanel.Controls.Add(this.okButton);
+            this.buttonPanel.Name = "buttonPanel";
             // 
             // okButton
             // 
-            this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.okButton.Dock = System.Windows.Forms.DockStyle.Right;
             this.okButton.ForeColor = System.Drawing.Color.FromArgb(17, 17, 17);
-            this.okButton.Location = new System.Drawing.Point(304, 10);
             this.okButton.MaximumSize = new System.Drawing.Size(10000, 35);
             this.okButton.MinimumSize = new System.Drawing.Size(75, 35);
             this.okButton.Name = "okButton";

@@ -211,7 +211,7 @@ namespace Nokia.Draco.Pegasus.ProductInformation
     /// <summary>
     /// Reads product information from the device.
     /// </summary>
-    public interface IProductInfo : IInitializable, IReleasable
+    public interface IProductInfo : IInitializable, IReleasable, Quasar.ProductInformation.IProductInfo
     {
         /// <summary>
         /// The methods that return string give no typed parsing, so any formatting or conversion of

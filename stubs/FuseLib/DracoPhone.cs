@@ -37,7 +37,7 @@ namespace FuseLib
             switch (messageId)
             {
                 case 0x0B: // ProdInfoReq, 16-bit target 0x0002 = product code
-                    return (first << 8 | second) == 0x0002 ? Answer(message, 0x4E, StandInPhone.Get("product.code")) : null;
+                    return (first << 8 | second) == 0x0002 ? Answer(message, 0x4E, StandInPhone.Get("draco.productcode")) : null;
                 case 0x15: // ProductInfoReq, target 0x01 = name
                     return first == 0x01 ? Answer(message, 0x01, StandInPhone.Get("product.name")) : null;
                 case 0x07: // VersionReadReq, 16-bit target 0x0001 = MCU SW

@@ -1,18 +1,17 @@
 /*
  * Stand-in for the NCSd service of a Wezen phone, which answers JSON-RPC 2.0 requests over the
- * phone's USB connection. It answers, from the simulated phone (FuseLib.StandInPhone), the calls
- * that read the phone's identity: GetProductCode (key product.productcode) and GetSwVersion (key
- * software.version). Other methods, and values the phone file doesn't have, get the JSON-RPC
- * "method not found" error, as the real service gives for calls it doesn't know. Messages that
- * are not JSON-RPC requests, or sent while the phone file names no Wezen device, are left to
- * other responders.
+ * phone's USB connection (one raw message of UTF-8 JSON text each way). It answers, from the
+ * simulated phone (FuseLib.StandInPhone), the calls that read the phone's identity: GetProductCode
+ * (key wezen.productcode) and GetSwVersion (key software.version). Other methods, and values the
+ * phone file doesn't have, get the JSON-RPC "method not found" error, as the real service gives
+ * for calls it doesn't know. Messages that are not JSON-RPC requests, or sent while the phone file
+ * names no Wezen device, are left to other responders.
  */
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Web.Script.Serialization;
 using FuseLib;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace WezenPhone
 {
@@ -23,7 +22,7 @@ namespace WezenPhone
     {
         private static readonly Dictionary<string, string> Keys = new Dictionary<string, string>
         {
-            { "GetProductCode", "product.productcode" },
+            { "GetProductCode", "wezen.productcode" },
             { "GetSwVersion", "software.version" },
         };
 
@@ -45,42 +44,55 @@ namespace WezenPhone
             }
         }
 
-        private static byte[] Answer(byte[] message)
+        /// <summary>
+        /// Answers a JSON-RPC request sent to a Wezen phone; null for any other message.
+        /// </summary>
+        public static byte[] Answer(byte[] message)
         {
             if (!string.Equals(StandInPhone.Get("device"), "Wezen", StringComparison.OrdinalIgnoreCase))
             {
                 return null;
             }
 
-            JObject request;
+            var serializer = new JavaScriptSerializer();
+            Dictionary<string, object> request;
             try
             {
-                request = JObject.Parse(Encoding.UTF8.GetString(message));
+                request = serializer.Deserialize<Dictionary<string, object>>(Encoding.UTF8.GetString(message));
             }
-            catch (JsonException)
+            catch (ArgumentException)
+            {
+                return null;
+            }
+            catch (InvalidOperationException)
             {
                 return null;
             }
 
-            if ((string)request["jsonrpc"] != "2.0" || request["method"] == null)
+            object version;
+            object method;
+            if (request == null || !request.TryGetValue("jsonrpc", out version) || !"2.0".Equals(version)
+                || !request.TryGetValue("method", out method) || !(method is string))
             {
                 return null;
             }
 
-            var response = new JObject { { "jsonrpc", "2.0" } };
+            object id;
+            request.TryGetValue("id", out id);
+            var response = new Dictionary<string, object> { { "jsonrpc", "2.0" } };
             string key;
-            string value = Keys.TryGetValue((string)request["method"], out key) ? StandInPhone.Get(key) : null;
+            string value = Keys.TryGetValue((string)method, out key) ? StandInPhone.Get(key) : null;
             if (value != null)
             {
                 response["result"] = value;
             }
             else
             {
-                response["error"] = new JObject { { "code", -32601 }, { "message", "Method not found" } };
+                response["error"] = new Dictionary<string, object> { { "code", -32601 }, { "message", "Method not found" } };
             }
 
-            response["id"] = request["id"];
-            return Encoding.UTF8.GetBytes(response.ToString(Formatting.None));
+            response["id"] = id;
+            return Encoding.UTF8.GetBytes(serializer.Serialize(response));
         }
     }
 }

@@ -38,7 +38,7 @@ namespace WezenAdaptation.Tests
                 "connection.id = " + PhoneId,
                 "product.code = 0421 05EF",
                 "product.name = Wezen 800",
-                "product.productcode = 059K4T1",
+                "wezen.productcode = 059K4T1",
                 "software.version = 1.24.0");
             WezenPhone.NcsdService.Register();
 

@@ -8,7 +8,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.Extensions
         /// Copies only the session id and cookie from the library's authentication result into the
         /// plug-in's own type.
         /// </summary>
-        public static FireAuthenticationData ToFireAuthenticationData(this FiRe.Authentication.AuthenticationData @this)
+        public static FireAuthenticationData ToFireAuthenticationData(this Nokia.FiRe.Authentication.AuthenticationData @this)
         {
             return new FireAuthenticationData(@this.SessionId, @this.Cookie);
         }

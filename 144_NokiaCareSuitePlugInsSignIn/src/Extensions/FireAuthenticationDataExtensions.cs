@@ -8,9 +8,9 @@ namespace Nokia.CareSuite.PlugIns.SignIn.Extensions
         /// Rebuilds the library's authentication data from the session id and cookie held by the
         /// plug-in.
         /// </summary>
-        public static FiRe.Authentication.AuthenticationData ToAuthenticationData(this FireAuthenticationData @this)
+        public static Nokia.FiRe.Authentication.AuthenticationData ToAuthenticationData(this FireAuthenticationData @this)
         {
-            return new FiRe.Authentication.AuthenticationData(@this.SessionId, @this.Cookie);
+            return new Nokia.FiRe.Authentication.AuthenticationData(@this.SessionId, @this.Cookie);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.Fire
                     ServerConfiguration = userGroup.ToServerConfiguration()
                 };
 
-            var authenticationClient = new FiRe.Authentication.AuthenticationClient(serverAccessProperties, tenSeconds);
+            var authenticationClient = new Nokia.FiRe.Authentication.AuthenticationClient(serverAccessProperties, tenSeconds);
             var authenticationData = authenticationClient.GetAuthenticationData();
 
             return authenticationData.ToFireAuthenticationData();

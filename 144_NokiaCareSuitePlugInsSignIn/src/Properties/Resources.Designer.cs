@@ -151,5 +151,131 @@ namespace Nokia.CareSuite.PlugIns.SignIn.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The server returned an invalid response..
+        /// </summary>
+        internal static string InvalidResponseException_Message_ResponseInvalid {
+            get {
+                return ResourceManager.GetString("InvalidResponseException_Message_ResponseInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Your password expires in {0} days. Please change it..
+        /// </summary>
+        internal static string PasswordExpiringFormat {
+            get {
+                return ResourceManager.GetString("PasswordExpiringFormat", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The user name is not valid..
+        /// </summary>
+        internal static string ResetPassword_Error_InvalidUserName {
+            get {
+                return ResourceManager.GetString("ResetPassword_Error_InvalidUserName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The password of this user cannot be reset here..
+        /// </summary>
+        internal static string ResetPassword_Error_UserNotExternal {
+            get {
+                return ResourceManager.GetString("ResetPassword_Error_UserNotExternal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The new password and its confirmation are different..
+        /// </summary>
+        internal static string SetPassword_Error_DifferentNewAndConfirm {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_DifferentNewAndConfirm", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The old password is not correct..
+        /// </summary>
+        internal static string SetPassword_Error_InvalidOldPassword {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_InvalidOldPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The user name is not valid..
+        /// </summary>
+        internal static string SetPassword_Error_InvalidUserName {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_InvalidUserName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The new password must not be one of the three last passwords..
+        /// </summary>
+        internal static string SetPassword_Error_OnOfThreeLastPasswords {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_OnOfThreeLastPasswords", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The password is locked..
+        /// </summary>
+        internal static string SetPassword_Error_PasswordLocked {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_PasswordLocked", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The new password is not allowed..
+        /// </summary>
+        internal static string SetPassword_Error_PasswordNotAllowed {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_PasswordNotAllowed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The new password is too weak..
+        /// </summary>
+        internal static string SetPassword_Error_PasswordTooWeak {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_PasswordTooWeak", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The password of this user cannot be changed here..
+        /// </summary>
+        internal static string SetPassword_Error_UserNotExternal {
+            get {
+                return ResourceManager.GetString("SetPassword_Error_UserNotExternal", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Your password has expired. Please change it..
+        /// </summary>
+        internal static string SignIn_ErrorMessage_PasswordExpired {
+            get {
+                return ResourceManager.GetString("SignIn_ErrorMessage_PasswordExpired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to An unknown error occurred. Please try again..
+        /// </summary>
+        internal static string SignIn_ErrorMessage_UnknownError {
+            get {
+                return ResourceManager.GetString("SignIn_ErrorMessage_UnknownError", resourceCulture);
+            }
+        }
     }
 }

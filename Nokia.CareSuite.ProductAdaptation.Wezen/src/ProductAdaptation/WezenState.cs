@@ -14,7 +14,7 @@ namespace Nokia.CareSuite.ProductAdaptation
 		/// </summary>
 		/// <param name="connectionId">The connection identifier.</param>
 		/// <param name="isProductConnected">if set to <c>true</c> a Wezen product is connected.</param>
-		/// <param name="isReady">if set to <c>true</c> a Wezen product is ready for testing operations.</param>
+		/// <param name="isReady">if set to <c>true</c> a Wezen product is ready for operations.</param>
 		public WezenState(string connectionId, bool isProductConnected, bool isReady)
 		{
 			this.connectionId = connectionId;
@@ -25,7 +25,7 @@ namespace Nokia.CareSuite.ProductAdaptation
 		/// <summary>
 		/// Gets a value indicating whether a Wezen product can be used for operations.
 		/// </summary>
-		/// <value><c>true</c> if a Wezen product is ready for testing operations; otherwise, <c>false</c>.</value>
+		/// <value><c>true</c> if a Wezen product is ready for operations; otherwise, <c>false</c>.</value>
 		public bool IsReady
 		{
 			get

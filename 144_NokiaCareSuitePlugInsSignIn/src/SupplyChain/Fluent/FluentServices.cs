@@ -41,7 +41,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.SupplyChain.Fluent
             {
                 // Returns every filter of the handler, not only those registered with this
                 // builder's predicate.
-                return this.handler.EnumerateFilters();
+                return ((IRequestFilterContainer)this.handler).EnumerateFilters();
             }
         }
 

@@ -99,6 +99,66 @@ namespace Nokia.Enterprise.Repository.Firmware
             End<DownloadTypePackageState>(asyncResult);
         }
 
+        /// <summary>
+        /// Reports the status of a service action (update, refurbish, recovery ...) to the repository.
+        /// </summary>
+        /// <param name="reportStatusArgs">The report; a <see cref="ReportStatus4Parameters"/> carries the further fields.</param>
+        /// <returns>The status the repository answers with.</returns>
+        public int ReportStatus(ReportStatusArgs reportStatusArgs)
+        {
+            var state = new ReportStatusState(this, reportStatusArgs, null, null);
+            var args = state.ReportStatusArgs;
+            var args4 = args as ReportStatus4Parameters ?? new ReportStatus4Parameters();
+            var parameters = new FiReRepository.ReportUpdateStatus4Parameters
+            {
+                OmsiModuleSessionId = args.OmsiModuleSessionId,
+                UserSiteLanguageId = args.UserSiteLanguageID,
+                TimeStamp = args.TimeStamp,
+                IP = args.IP,
+                ApplicationName = args.ApplicationName ?? this.AccessProperties.ApplicationName,
+                ApplicationVersion = args.ApplicationVersion ?? this.AccessProperties.ApplicationVersion,
+                ApplicationVendorName = args.ApplicationVendorName ?? this.AccessProperties.ApplicationVendor,
+                ProductType = args.ProductType,
+                ProductCode = args.ProductCode,
+                BasicProductCode = args.BasicProductCode,
+                HwId = args.HwId,
+                Imei = args.Imei,
+                Imsi = args.Imsi,
+                ActionDescription = args.ActionDescription,
+                FlashDevice = args.FlashDevice,
+                Duration = args.Duration,
+                DownloadDuration = args.DownloadDuration,
+                UpdateDuration = args.UpdateDuration,
+                FirmwareVersionOld = args.FirmwareVersionOld,
+                FirmwareVersionNew = args.FirmwareVersionNew,
+                FwGrading = args.FwGrading,
+                RdInfo = args.RdInfo,
+                CurrentMode = args.CurrentMode,
+                TargetMode = args.TargetMode,
+                LanguagePackageOld = args.LanguagePackageOld,
+                LanguagePackageNew = args.LanguagePackageNew,
+                Uri = args.Uri,
+                UriDescription = args.UriDescription,
+                ApiError = args.ApiError,
+                ApiErrorText = args.ApiErrorText,
+                DebugField = args.DebugField,
+                Ext1 = args.Ext1,
+                Ext2 = args.Ext2,
+                Ext3 = args.Ext3,
+                Ext4 = args4.Ext4,
+                Ext5 = args4.Ext5,
+                Ext6 = args4.Ext6,
+                Ext7 = args4.Ext7,
+                Ext8 = args4.Ext8,
+                Ext9 = args4.Ext9,
+                ServiceLayerInfo = args4.ServiceLayerInfo,
+                SystemInfo = args4.SystemInfo,
+                FlashDeviceInfo = args4.FlashDeviceInfo
+            };
+            state.Status = this.CreateClient().ReportUpdateStatus4(parameters).Status;
+            return state.Status;
+        }
+
         private string OptionalFilesXPath
         {
             get

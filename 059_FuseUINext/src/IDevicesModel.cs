@@ -1,0 +1,9 @@
+namespace FuseUINext
+{
+    /// <summary>
+    /// Model of the devices view.
+    /// </summary>
+    public interface IDevicesModel
+    {
+    }
+}

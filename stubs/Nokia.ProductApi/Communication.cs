@@ -1,0 +1,67 @@
+/*
+ * Stand-in for the communication part of the Product API (PAPI) of the Papi phones: the product
+ * takes the Fuse connection to the phone through IConnectionEx.InternalConnection. Setting it
+ * detects the product while automatic detection is on, as the real library does.
+ */
+namespace Nokia.ProductApi.Communication
+{
+    using FuseLib;
+
+    public interface IConnectionEx
+    {
+        DtlConnection InternalConnection { get; set; }
+    }
+
+    public interface Connection : IConnectionEx
+    {
+    }
+
+    public interface ICommunication
+    {
+        Connection Connection { get; }
+    }
+
+    public interface Communication : ICommunication
+    {
+    }
+
+    internal sealed class CommunicationClass : Communication, Connection
+    {
+        private readonly PapiPhone phone;
+
+        public CommunicationClass(PapiPhone phone)
+        {
+            this.phone = phone;
+        }
+
+        public Connection Connection
+        {
+            get { return this; }
+        }
+
+        public DtlConnection InternalConnection
+        {
+            get
+            {
+                return this.phone.Connection;
+            }
+
+            set
+            {
+                this.phone.Connection = value;
+                this.phone.Detected = false;
+                if (value != null && this.phone.AutomaticDetection)
+                {
+                    try
+                    {
+                        this.phone.Detect();
+                    }
+                    catch (System.Runtime.InteropServices.COMException)
+                    {
+                        // No Papi product on the connection yet: reads fail until one is detected.
+                    }
+                }
+            }
+        }
+    }
+}
