@@ -536,7 +536,7 @@ namespace FuseUINext
                     }
 
                     break;
-                case CollectionChangedAction.Update:
+                case CollectionChangedAction.Modify:
                     this.OnConnectionModified(new ConnectionEventArgs(e.ConnectionIdentifier));
                     break;
                 case CollectionChangedAction.Move:
@@ -626,7 +626,7 @@ namespace FuseUINext
                         case MediaParameterConstraintType.StringArray:
                             strings = parameter.Constraint.StringArrayAllowedValues;
                             break;
-                        case MediaParameterConstraintType.None:
+                        case MediaParameterConstraintType.Unknown:
                             break;
                         default:
                             throw new ArgumentOutOfRangeException();

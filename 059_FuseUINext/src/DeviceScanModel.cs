@@ -83,7 +83,7 @@ namespace FuseUINext
                     case MediaParameterConstraintType.StringArray:
                         stringArrayAllowedValue = parameter.Constraint.StringArrayAllowedValues;
                         break;
-                    case MediaParameterConstraintType.Boolean:
+                    case MediaParameterConstraintType.Unknown:
                         break;
                     default:
                         throw new ArgumentOutOfRangeException();
@@ -101,7 +101,7 @@ namespace FuseUINext
 
         public Task<ConnectivityMediaScanResult> ScanAsync(string scanString, CancellationToken cancellationToken)
         {
-            return mediaScanner.ScanAsync(scanString, cancellationToken);   
+            return mediaScanner.ScanAsync(scanString, cancellationToken).ContinueWith(task => new ConnectivityMediaScanResult(task), TaskContinuationOptions.ExecuteSynchronously);
         }
 
         public void SetConfiguration(FuseMediaConfiguration configuration)

@@ -6,7 +6,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using FuseUINext.Infrastructure;
-using FuseUINext.Tabs.Support;
 
 namespace FuseUINext
 {

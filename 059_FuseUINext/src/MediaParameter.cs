@@ -33,12 +33,12 @@ namespace FuseUINext
             category = fuseMediaParameter.Category;
             switch (fuseMediaParameter.Type)
             {
-                case MediaParameterConstraintType.SINT32_ARRAY:
+                case MediaParameterConstraintType.IntegerArray:
                     availableValues = fuseMediaParameter.IntegerArrayAllowedValues.Select(value =>
                                                                                         value.ToString(CultureInfo.
                                                                                                            InvariantCulture));
                     break;
-                case MediaParameterConstraintType.STRING_ARRAY:
+                case MediaParameterConstraintType.StringArray:
                     availableValues = fuseMediaParameter.StringArrayAllowedValues;
                     break;
                 default:
@@ -144,7 +144,7 @@ namespace FuseUINext
                         return "Illegal characters (space or colon)";
                     }
 
-                    if (fuseMediaParameter.Type == MediaParameterConstraintType.INTEGER)
+                    if (fuseMediaParameter.Type == MediaParameterConstraintType.Integer)
                     {
                         long outNumericValue;
                         if (!long.TryParse(currentValue, out outNumericValue))
@@ -161,7 +161,7 @@ namespace FuseUINext
 
                     }
 
-                    else if (fuseMediaParameter.Type == MediaParameterConstraintType.STRING && currentValue.Length >
+                    else if (fuseMediaParameter.Type == MediaParameterConstraintType.String && currentValue.Length >
                         fuseMediaParameter.MaxLength && fuseMediaParameter.MaxLength != -1)
                     {
                         IsValid = false;

@@ -1,8 +1,8 @@
 using System;
 
-namespace Nokia.CareSuite.PlugIns.PapiProductModeSelection
+namespace Nokia.CareSuite.ProductModeManagement
 {
-    internal interface IPapiProductModeManager
+    public interface IPapiProductModeManager
     {
         event EventHandler<PapiProductModeChangedEventArgs> ProductModeChanged;
 

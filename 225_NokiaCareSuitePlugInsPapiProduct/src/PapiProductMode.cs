@@ -1,4 +1,4 @@
-namespace Nokia.CareSuite.PlugIns.PapiProductModeSelection
+namespace Nokia.CareSuite.ProductModeManagement
 {
     public enum PapiProductMode
     {

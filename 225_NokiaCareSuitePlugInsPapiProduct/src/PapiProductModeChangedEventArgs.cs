@@ -1,8 +1,8 @@
 using System;
 
-namespace Nokia.CareSuite.PlugIns.PapiProductModeSelection
+namespace Nokia.CareSuite.ProductModeManagement
 {
-    internal sealed class PapiProductModeChangedEventArgs : EventArgs
+    public sealed class PapiProductModeChangedEventArgs : EventArgs
     {
         private readonly PapiProductMode productMode;
 

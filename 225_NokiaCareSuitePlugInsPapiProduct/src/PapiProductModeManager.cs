@@ -8,9 +8,9 @@ using EnumProductState = Nokia.ProductApi.ProductInformation.EnumProductState;
 using IProductState = Nokia.ProductApi.ProductInformation.IProductState;
 using IProductState9 = Nokia.ProductApi.ProductInformation.IProductState9;
 
-namespace Nokia.CareSuite.PlugIns.PapiProductModeSelection
+namespace Nokia.CareSuite.ProductModeManagement
 {
-    internal sealed class PapiProductModeManager : IPapiProductModeManager
+    public sealed class PapiProductModeManager : IPapiProductModeManager
     {
         private const int DefaultTimeout = 60 * 1000;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Nokia.CareSuite.PlugIns.ProductModePrimitives;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.ProductModeManagement;
 
 namespace Nokia.CareSuite.PlugIns.PapiProductModeSelection
 {

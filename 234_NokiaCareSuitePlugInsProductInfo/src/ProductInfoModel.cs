@@ -166,7 +166,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfo
                         // Nickname "Y" shows "Y".
                         bool hasModelName = !string.IsNullOrEmpty(productSupport.ModelName);
                         ProductDisplayName = hasModelName ? productSupport.ModelName : productSupport.Nickname;
-                        status = ActionStatus.Completed;
+                        status = ActionStatus.Succeeded;
                         resultString = Resources.Report_Status_SelectedProductChanged_ProductSupported;
                     }
                     else

@@ -175,13 +175,13 @@ namespace Nokia.CareSuite.PlugIns.ProductSoftwareStatus
 
             switch (result)
             {
-                case SoftwareVersionComparisonResult.OutOfDate:
+                case SoftwareVersionComparisonResult.FirstVersionIsGreater:
                     this.SoftwareStatus = SoftwareStatus.NotUpgradeable;
                     return;
-                case SoftwareVersionComparisonResult.Equal:
+                case SoftwareVersionComparisonResult.VersionsAreEqual:
                     this.SoftwareStatus = SoftwareStatus.UpToDate;
                     return;
-                case SoftwareVersionComparisonResult.Different:
+                case SoftwareVersionComparisonResult.SecondVersionIsGreater:
                     this.SoftwareStatus = SoftwareStatus.OutOfDate;
                     return;
                 default:

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the communication part of the Product API (PAPI) of the Papi phones: the product
- * takes the Fuse connection to the phone through IConnectionEx.InternalConnection. Setting it
- * detects the product while automatic detection is on, as the real library does.
+ * takes the Fuse connection to the phone through IConnectionEx.InternalConnection; the product is
+ * read through it once detected (IProductDetectionControl3.DetectProduct).
  */
 namespace Nokia.ProductApi.Communication
 {
@@ -50,17 +50,6 @@ namespace Nokia.ProductApi.Communication
             {
                 this.phone.Connection = value;
                 this.phone.Detected = false;
-                if (value != null && this.phone.AutomaticDetection)
-                {
-                    try
-                    {
-                        this.phone.Detect();
-                    }
-                    catch (System.Runtime.InteropServices.COMException)
-                    {
-                        // No Papi product on the connection yet: reads fail until one is detected.
-                    }
-                }
             }
         }
     }

@@ -17,6 +17,9 @@ namespace Nokia.ProductApi
         /// <summary>Gets or sets the Fuse connection that the product uses.</summary>
         public DtlConnection Connection { get; set; }
 
+        /// <summary>Gets or sets the automatic detection setting of the product (kept only).</summary>
+        public bool AutomaticDetection { get; set; }
+
         /// <summary>Gets or sets whether the product has been detected on the connection.</summary>
         public bool Detected { get; set; }
 

@@ -45,7 +45,7 @@ namespace Nokia.ProductApi.Product
         {
             this.communication = new CommunicationClass(this.phone);
             this.productInformation = new ProductInformationClass(this.phone);
-            this.taFramework = new TaFrameworkClass(this.phone);
+            this.taFramework = new TaFrameworkClass();
         }
 
         public Communication Communication

@@ -19,7 +19,7 @@ namespace DracoAdaptation.Tests
             File.WriteAllLines(path, new[]
             {
                 "device = Draco", "media = USB", "product.series = RM-1035", "product.name = Nokia 220",
-                "product.code = 0421 067B", "draco.productcode = 059W8J1", "software.version = V 10.01.11\\n15-01-14\\nRM-1035",
+                "product.code = 0421 0600", "draco.productcode = 059W8J1", "software.version = V 10.01.11\\n15-01-14\\nRM-1035",
             });
             Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
             StandInPhone.Reset();

@@ -76,7 +76,27 @@ namespace Nokia.FiRe.Repository
 		/// <summary>
 		/// Return all content files.
 		/// </summary>
-		AllFiles
+		AllFiles,
+
+		/// <summary>
+		/// Don't return any content files; the same as <see cref="None"/>.
+		/// </summary>
+		DontInclude = None,
+
+		/// <summary>
+		/// Return the summary (the packing list) only; the same as <see cref="VplOnly"/>.
+		/// </summary>
+		Summary = VplOnly,
+
+		/// <summary>
+		/// Return all content files; the same as <see cref="AllFiles"/>.
+		/// </summary>
+		Full = AllFiles,
+
+		/// <summary>
+		/// Return all content files; the same as <see cref="AllFiles"/>.
+		/// </summary>
+		All = AllFiles
 	}
 
 	/// <summary>
@@ -92,6 +112,26 @@ namespace Nokia.FiRe.Repository
 		/// <summary>
 		/// Return information for all software versions.
 		/// </summary>
-		AllSwVersions
+		AllSwVersions,
+
+		/// <summary>
+		/// Latest software version only; the same as <see cref="LatestSwVersion"/>.
+		/// </summary>
+		None = LatestSwVersion,
+
+		/// <summary>
+		/// Latest software version only; the same as <see cref="LatestSwVersion"/>.
+		/// </summary>
+		LastVersionOnly = LatestSwVersion,
+
+		/// <summary>
+		/// All software versions; the same as <see cref="AllSwVersions"/>.
+		/// </summary>
+		Include = AllSwVersions,
+
+		/// <summary>
+		/// All software versions; the same as <see cref="AllSwVersions"/>.
+		/// </summary>
+		All = AllSwVersions
 	}
 }

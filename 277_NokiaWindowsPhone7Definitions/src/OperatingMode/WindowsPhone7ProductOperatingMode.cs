@@ -49,5 +49,22 @@ namespace Nokia.WindowsPhone7.Definitions.OperatingMode
         /// Value: 0421 065c. MDM mode.
         /// </summary>
         Mdm = 8,
+
+        MassStorage = 9,
+
+        RndisTransit = 10,
+
+        Boot = 11,
+
+        // Names that other parts use for the modes above.
+        Os = Normal,
+
+        NormalOperation = Normal,
+
+        Flash = OSBL,
+
+        Flashing = OSBL,
+
+        FlashingAndRecovery = OSBL,
     }
 }
