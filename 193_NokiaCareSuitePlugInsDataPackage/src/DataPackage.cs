@@ -65,7 +65,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
                                                     variantVersion,
                                                     variantDescription,
                                                     vplPath,
-                                                    onlineStatus == OnlineStatus.Online ? DataPackages.DataPackageOnlineAvailability.Online : DataPackages.DataPackageOnlineAvailability.Offline);
+                                                    onlineStatus == OnlineStatus.Available ? DataPackages.DataPackageOnlineAvailability.Available : DataPackages.DataPackageOnlineAvailability.NotAvailable);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
 {
     internal static class ExceptionUtility
     {
-        public static Exception ExtractOriginalException(AggregateException aggregateException)
+        public static Exception ExtractOriginalException(this AggregateException aggregateException)
         {
             if (aggregateException == null)
             {

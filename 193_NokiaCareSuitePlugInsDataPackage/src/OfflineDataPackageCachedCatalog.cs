@@ -95,7 +95,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
                     String variantVersion = this.localDataPackageAccess.GetVariantVersionFromVpl(localDataPackagePath);
                     String variantDescription = this.localDataPackageAccess.GetVariantDescriptionFromVpl(localDataPackagePath);
                     DataPackageInfo dataPackageInfo = new DataPackageInfo(productType, productCode, softwareVersion,
-                        variantVersion, variantDescription, localDataPackagePath, DataPackageOnlineAvailability.Local);
+                        variantVersion, variantDescription, localDataPackagePath, DataPackageOnlineAvailability.NotAvailable);
                     localDataPackageList.Add(dataPackageInfo);
                 }
             }

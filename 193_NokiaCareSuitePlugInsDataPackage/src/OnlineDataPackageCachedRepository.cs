@@ -157,7 +157,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
                 new DataPackageInfo(productType, (v.ProductCode ?? String.Empty),
                 (v.VariantPackageVersion.SoftwareVersion ?? String.Empty),
                 (v.VariantPackageVersion.VariantVersion ?? String.Empty), (v.Name ?? String.Empty), String.Empty,
-                DataPackageOnlineAvailability.Online)).Distinct(new DefaultDataPackageComparer()).ToArray();
+                DataPackageOnlineAvailability.Available)).Distinct(new DefaultDataPackageComparer()).ToArray();
         }
 
         private GetListOfDataPackagesResultInternal OnGetListOfDataPackagesFaulted(Task<System.Collections.ObjectModel.ReadOnlyCollection<Variant6>> task,

@@ -122,11 +122,11 @@ namespace Nokia.CareSuite.PlugIns.Downloads
                 switch (this.Task.State)
                 {
                     case DownloadTaskState.Completed:
-                        return (this.Task.Error != null) ? ProgressBarState.Error : ProgressBarState.Completed;
+                        return (this.Task.Error != null) ? ProgressBarState.Faulted : ProgressBarState.Completed;
                     case DownloadTaskState.Canceled:
-                        return ProgressBarState.Error;
+                        return ProgressBarState.Faulted;
                     default:
-                        return ProgressBarState.Default;
+                        return ProgressBarState.Normal;
                 }
             }
         }

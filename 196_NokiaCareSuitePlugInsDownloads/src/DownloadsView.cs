@@ -18,7 +18,6 @@ using Nokia.CareSuite.DataPackages.DownloadManager;
 using Nokia.CareSuite.PlugIns.Downloads.Controls;
 using Nokia.CareSuite.PlugIns.Downloads.Properties;
 using Nokia.CareSuite.UI.Controls;
-using Nokia.CareSuite.UI.Enums;
 namespace Nokia.CareSuite.PlugIns.Downloads
 {
 

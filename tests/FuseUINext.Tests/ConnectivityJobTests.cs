@@ -67,9 +67,16 @@ namespace FuseUINext.Tests
             var viewModel = new DeviceScanViewModel(model, new ShowConfirmationWindowCommand(null, new ConfirmationDialogViewModel()));
             var scanned = new ManualResetEventSlim();
             viewModel.PropertyChanged += (sender, e) => { if (e.PropertyName == "SelectedIndex") scanned.Set(); };
+            var testContext = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
-
-            viewModel.StartScanCommand.Execute(null);
+            try
+            {
+                viewModel.StartScanCommand.Execute(null);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(testContext);
+            }
 
             Assert.True(scanned.Wait(10000));
             Assert.Equal("Device Scan - Serial", viewModel.WindowTitle);

@@ -119,6 +119,15 @@ namespace FuseUINext.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The Fuse connectivity server could not be loaded..
+        /// </summary>
+        internal static string LoadingFuse_ErrorMessage {
+            get {
+                return ResourceManager.GetString("LoadingFuse_ErrorMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Fuse Connection Manager.
         /// </summary>
         internal static string MainWindowTitile {

@@ -21,6 +21,7 @@ namespace Nokia.CareSuite.Connectivity
         private readonly FuseLoader fuseLoader;
         private readonly IMarshalHelper marshalHelper;
         private readonly object syncRoot = new object();
+        private readonly DtlConnection dtlConnection;
         private readonly IConnectionServices connectionServices;
         private bool disposed;
         private bool attachedState;

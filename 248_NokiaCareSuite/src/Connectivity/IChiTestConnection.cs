@@ -75,5 +75,7 @@ namespace Nokia.CareSuite.Connectivity
 		/// Updates the connection.
 		/// </summary>
 		void Update();
+
+		DtlConnection GetDtlConnection();
 	}
 }

@@ -30,6 +30,7 @@ namespace Nokia.CareSuite.ProductAdaptation
         private readonly object syncRoot = new object();
         private readonly IChiModemConnection connection;
         private readonly IDataPackage dataPackage;
+        private readonly CreatePelravikFuseConnection createPelravikFuseConnection;
         private IChiFuseConnection pelravikFuseConnection;
         private VariantPackage pelravikVariantPackage;
         private bool disposed;

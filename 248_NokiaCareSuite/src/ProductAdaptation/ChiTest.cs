@@ -22,6 +22,7 @@ namespace Nokia.CareSuite.ProductAdaptation
 		private readonly object syncRoot;
 		private readonly IChiTestConnection connection;
 		private readonly IDataPackage dataPackage;
+		private readonly CreatePelravikFuseConnection createPelravikFuseConnection;
 		private IChiFuseConnection pelravikFuseConnection;
 		private VariantPackage pelravikVariantPackage;
 		private bool disposed;
