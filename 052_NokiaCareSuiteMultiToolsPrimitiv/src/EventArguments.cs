@@ -9,6 +9,13 @@ namespace Nokia.CareSuite.MultiTools.Primitives
         OkCancel,
         RetryCancel,
         AbortRetryIgnore,
+        OK,
+
+        // Names that the family libraries and the refurbish view use for the buttons above.
+        Ok = OK,
+        Okay = OK,
+        OKCancel = OkCancel,
+        RetryCancelIgnore = AbortRetryIgnore,
     }
 
     public class UserInteractionEventArgs : EventArgs

@@ -10,6 +10,24 @@ namespace Nokia.CareSuite.MultiTools.Primitives
         NotUpgradeable,
         NotAvailable,
         Error,
+        DowngradeAvailable,
+
+        // Names that the family libraries and the refurbish view use for the states above.
+        Good = UpToDate,
+        Identical = UpToDate,
+        NoUpgradeAvailable = UpToDate,
+        NeedsUpgrade = OutOfDate,
+        UpgradeAvailable = OutOfDate,
+        NewerVersionAvailable = OutOfDate,
+        Newer = OutOfDate,
+        DowngradeVersionAvailable = DowngradeAvailable,
+        ScriptFail = NotUpgradeable,
+        Faulted = Error,
+        ReadingError = Error,
+        Unknown = NotAvailable,
+        NotKnown = NotAvailable,
+        NotPossibleToDetermine = NotAvailable,
+        NotInAppOfSwVersionsWithOlder = NotAvailable,
     }
 
     public interface IProductInfo

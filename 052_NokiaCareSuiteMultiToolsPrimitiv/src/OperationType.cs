@@ -3,6 +3,11 @@ namespace Nokia.CareSuite.MultiTools.Primitives
     public enum OperationType
     {
         Flashing,
-        Downloading
+        Downloading,
+
+        // Names that the family libraries and the refurbish view use for the operations above.
+        Flash = Flashing,
+        Download = Downloading,
+        Recovery = Downloading
     }
 }

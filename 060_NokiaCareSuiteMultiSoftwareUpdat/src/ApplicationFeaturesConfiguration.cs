@@ -1,5 +1,4 @@
 using Nokia.CareSuite.Configuration.ApplicationConfiguration;
-using Nokia.CareSuite.Configuration.ApplicationConfiguration.Device;
 using Nokia.CareSuite.Configuration.ApplicationConfiguration.Exception;
 using Nokia.CareSuite.Configuration.ApplicationConfiguration.Packaging;
 using Nokia.CareSuite.MultiTools.Primitives;

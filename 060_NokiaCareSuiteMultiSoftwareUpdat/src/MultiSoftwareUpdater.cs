@@ -18,9 +18,10 @@ using Nokia.CareSuite.MultiTools.FuseConnectionManager;
 using Nokia.CareSuite.MultiTools.Pelravik;
 using Nokia.CareSuite.MultiTools.OnlineAccess;
 using Nokia.CareSuite.MultiTools.Papi;
-using Nokia.CareSuite.MultiTools.SplashScreen;
+using Nokia.CareSuite.PlugIns.SplashScreen;
 using Nokia.CareSuite.MultiTools.Wezen;
 using Nokia.CareSuite.Net.SelectedProxy;
+using Nokia.CareSuite.PlugIns.DataPackageAccess;
 using Nokia.CareSuite.PlugIns.FiRe;
 using Nokia.CareSuite.PlugIns.MultiRefurbish;
 using Nokia.CareSuite.PlugIns.PreferencesWorkflow;
@@ -71,12 +72,12 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
                 {
                     ThreadPool.SetMinThreads(32, 32);
                     var fireManager = new FiReManager();
-                    var applicationInfo = new ApplicationInfo();
+                    var applicationInfo = ApplicationInfo.CurrentApplicationInfo;
 
                     var preferences = new Preferences.Preferences(applicationInfo)
                     {
-                        ReadErrorPolicy = ReadErrorPolicy.IgnoreErrors,
-                        WriteErrorPolicy = WriteErrorPolicy.IgnoreErrors
+                        ReadErrorPolicy = ReadErrorPolicy.ReadDefault,
+                        WriteErrorPolicy = WriteErrorPolicy.CreateNewFile
                     };
 
                     IPreferencesAccessor preferenceAccessor =

@@ -3,18 +3,14 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
     using System.Collections.ObjectModel;
     using System.Windows.Forms;
     using Nokia.CareSuite.DataPackages.DownloadManager;
-    using Nokia.CareSuite.Features.FeatureManager;
     using Nokia.CareSuite.Features.Incubation;
     using Nokia.CareSuite.MultiSoftwareUpdater.Properties;
     using Nokia.CareSuite.MultiTools.ActionReportLog;
     using Nokia.CareSuite.MultiTools.ConnectionReservation;
     using Nokia.CareSuite.MultiTools.FeatureHost;
-    using Nokia.CareSuite.MultiTools.PlugInServices.Preferences;
     using Nokia.CareSuite.Net;
-    using Nokia.CareSuite.PlugIns.OnlineAccess;
     using Nokia.CareSuite.PlugIns.PreferencesEditor;
     using Nokia.CareSuite.PlugIns.ProductSupportConfigurationReader;
-    using Nokia.CareSuite.Primitives;
 
     public class MultiSoftwareUpdaterMainFormPresenter
     {

@@ -21,6 +21,7 @@ using Nokia.CareSuite.PlugIns.PreferencesEditor.DataPackagePreferences;
 using Nokia.CareSuite.PlugIns.PreferencesEditor.LogPreferences;
 using Nokia.CareSuite.PlugIns.SupportedProducts;
 using Nokia.CareSuite.PlugIns.ProductSupportConfigurationReader;
+using AboutDialog = Nokia.CareSuite.WinForms.Forms.AboutDialog;
 
 namespace Nokia.CareSuite.MultiSoftwareUpdater
 {

@@ -208,8 +208,8 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher
             // errors.
             var preferences = new Nokia.CareSuite.Preferences.Preferences(applicationInfo)
                               {
-                                  ReadErrorPolicy = Nokia.CareSuite.Preferences.ReadErrorPolicy.ApplyDefaults,
-                                  WriteErrorPolicy = Nokia.CareSuite.Preferences.WriteErrorPolicy.Ignore
+                                  ReadErrorPolicy = Nokia.CareSuite.Preferences.ReadErrorPolicy.ReadDefault,
+                                  WriteErrorPolicy = Nokia.CareSuite.Preferences.WriteErrorPolicy.CreateNewFile
                               };
 
             // The proxy is resolved here, before the update service is created, because update

@@ -16,9 +16,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher
     using System.Diagnostics.CodeAnalysis;
     using System.IO;
     using System.Windows.Forms;
-    using Nokia.CareSuite.Applications.ApplicationLauncher.About;
+    using AboutDialog = Nokia.CareSuite.WinForms.Forms.AboutDialog;
     using Nokia.CareSuite.Applications.ApplicationLauncher.Application;
-    using Nokia.CareSuite.Applications.ApplicationLauncher.Controls.Dialogs;
+    using Nokia.CareSuite.UI.Controls.ExceptionDialog;
+    using Nokia.CareSuite.UI.Controls.WarningDialog;
     using Nokia.CareSuite.Applications.ApplicationLauncher.InfoService;
     using Nokia.CareSuite.Applications.ApplicationLauncher.Model;
     using Nokia.CareSuite.Applications.ApplicationLauncher.Preferences;

@@ -448,7 +448,7 @@ namespace Nokia.CareSuite.MultiTools.FeatureSelection
             // the second begins; the first button is tested with 0, which can never exceed the
             // panel height, so it always stays visible.
             visibleItems[0].ButtonItem.Top = 0;
-            visibleItems[0].ButtonItem.RoundCorner = RoundedCornerState.RightTop;
+            visibleItems[0].ButtonItem.RoundCorner = RoundedCornerState.TopRight;
             visibleItems[0].ButtonItem.Width = this.DisplayRectangle.Width;
             this.SetToolAccessControlsVisibilitiesAccordingToAvailableHeight(visibleItems[0], 0);
             // Middle buttons get Top at the running offset, then the offset grows by their height
@@ -557,7 +557,7 @@ namespace Nokia.CareSuite.MultiTools.FeatureSelection
                 var item = visibleToolItems[0];
                 item.ButtonItem.Top = 0;
                 item.ButtonItem.Width = this.DisplayRectangle.Width;
-                item.ButtonItem.RoundCorner = RoundedCornerState.Full;
+                item.ButtonItem.RoundCorner = RoundedCornerState.All;
                 this.SetToolAccessControlsVisibilitiesAccordingToAvailableHeight(item, item.ButtonItem.Height);
                 return;
             }

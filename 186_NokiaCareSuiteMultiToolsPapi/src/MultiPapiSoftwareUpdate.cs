@@ -44,7 +44,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         {
             // Connections that are not PAPI connections get null, from here and from
             // GetProductInfoReader alike.
-            var connectionInternal = connection as PapiConnectionInternal;
+            var connectionInternal = connection as NccdConnectionInternal;
             if (connectionInternal != null)
             {
                 // The check, create and store steps run under one lock so two callers for the same
@@ -69,7 +69,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
 
         IProductInfoReader IMultiSoftwareUpdate.GetProductInfoReader(IConnection connection)
         {
-            var connectionInternal = connection as PapiConnectionInternal;
+            var connectionInternal = connection as NccdConnectionInternal;
             if (connectionInternal != null)
                 return new PapiProductInfoReader(multiPapi, connectionInternal, new SystemHelper(), dataPackage, applicationNetworkMode);
             return null;

@@ -23,7 +23,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         /// reads one value.
         /// </summary>
         private const int StartOption = 576;
-        private readonly PapiConnectionInternal fuseConnection;
+        private readonly NccdConnectionInternal fuseConnection;
         private readonly IProduct product;
         private readonly ISystemHelper systemHelper;
         private readonly IPapiDataPackage dataPackage;
@@ -51,7 +51,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         #endregion
 
         internal PapiSoftwareUpdate(
-            PapiConnectionInternal fuseConnection,
+            NccdConnectionInternal fuseConnection,
             IProduct product,
             IPapiDataPackage dataPackage,
             IApplicationNetworkMode applicationNetworkMode,
@@ -61,7 +61,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         }
 
         internal PapiSoftwareUpdate(
-            PapiConnectionInternal fuseConnection,
+            NccdConnectionInternal fuseConnection,
             IProduct product,
             IPapiDataPackage dataPackage,
             IApplicationNetworkMode applicationNetworkMode,

@@ -1,4 +1,4 @@
-using Nokia.Wezen.VariantPackage.DataPackage20;
+using Nokia.Packages.VariantPackage.DataPackage20;
 
 namespace Nokia.CareSuite.MultiTools.Wezen
 {

@@ -33,7 +33,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
         private readonly ManualResetEvent userInteractionResetEvent = new ManualResetEvent(false);
         private readonly AutoResetEvent advancedUserInteracionResetEvent = new AutoResetEvent(false);
         private readonly Manager.IDownloadManager downloadManager;
-        private readonly OnlineAccess.IOnlineAccess onlineAccess;
+        private readonly IOnlineAccess onlineAccess;
         private readonly IPreferences preferences;
         private RefurbishLogInformation logInformation;
         private IConnection connection;
@@ -47,12 +47,12 @@ namespace Nokia.CareSuite.MultiTools.Wezen
         private DialogResult advancedUserInteractionResult;
         private Manager.DownloadTask currentDownloadTask;
 
-        public WezenRefurbish(IConnection connection, IWezenConnection wezenConnection, IWezenDataPackage wezenDataPackage, IWezenRefurbishLogPreferences wezenRefurbishLogPreferences, Manager.IDownloadManager downloadManager, IPreferences preferences, OnlineAccess.IOnlineAccess onlineAccess)
+        public WezenRefurbish(IConnection connection, IWezenConnection wezenConnection, IWezenDataPackage wezenDataPackage, IWezenRefurbishLogPreferences wezenRefurbishLogPreferences, Manager.IDownloadManager downloadManager, IPreferences preferences, IOnlineAccess onlineAccess)
             : this(connection, wezenConnection, wezenDataPackage, wezenRefurbishLogPreferences, new WezenFactory(), new ThreadHelper(), new RefurbishLoggerWrapper(), downloadManager, preferences, onlineAccess)
         {
         }
 
-        internal WezenRefurbish(IConnection connection, IWezenConnection wezenConnection, IWezenDataPackage wezenDataPackage, IWezenRefurbishLogPreferences wezenRefurbishLogPreferences, IWezenFactory wezenFactory, IThreadHelper threadHelper, IRefurbishLoggerWrapper refurbishLoggerWrapper, Manager.IDownloadManager downloadManager, IPreferences preferences, OnlineAccess.IOnlineAccess onlineAccess)
+        internal WezenRefurbish(IConnection connection, IWezenConnection wezenConnection, IWezenDataPackage wezenDataPackage, IWezenRefurbishLogPreferences wezenRefurbishLogPreferences, IWezenFactory wezenFactory, IThreadHelper threadHelper, IRefurbishLoggerWrapper refurbishLoggerWrapper, Manager.IDownloadManager downloadManager, IPreferences preferences, IOnlineAccess onlineAccess)
         {
             this.connection = connection;
             this.wezenConnection = wezenConnection;

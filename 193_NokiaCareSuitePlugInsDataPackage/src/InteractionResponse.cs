@@ -13,6 +13,16 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// <summary>
         /// The offline data should not be used.
         /// </summary>
-        DoNotUseOffline
+        DoNotUseOffline,
+
+        /// <summary>
+        /// The name the shell uses for <see cref="UseOffline"/>.
+        /// </summary>
+        Accepted = UseOffline,
+
+        /// <summary>
+        /// The name the shell uses for <see cref="DoNotUseOffline"/>.
+        /// </summary>
+        Rejected = DoNotUseOffline
     }
 }

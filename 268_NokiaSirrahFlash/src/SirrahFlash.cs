@@ -322,19 +322,19 @@ namespace Nokia.Sirrah.Flash
                     switch (efuse)
                     {
                         case EfuseName.EnableSbc:
-                            emptyList.Add(BromEfuseName.BromEnableSbc);
+                            emptyList.Add(BromEfuseName.EnableSBC);
                             break;
                         case EfuseName.EnableDaa:
-                            emptyList.Add(BromEfuseName.BromEnableDaa);
+                            emptyList.Add(BromEfuseName.EnableDAA);
                             break;
                         case EfuseName.EnableSla:
-                            emptyList.Add(BromEfuseName.BromEnableSla);
+                            emptyList.Add(BromEfuseName.EnableSLA);
                             break;
                         case EfuseName.EnableRootCert:
-                            emptyList.Add(BromEfuseName.BromEnableRootCert);
+                            emptyList.Add(BromEfuseName.EnableRootCert);
                             break;
                         case EfuseName.SwControlJtag:
-                            emptyList.Add(BromEfuseName.BromSwControlJtag);
+                            emptyList.Add(BromEfuseName.SwControlJtag);
                             break;
                     }
                 }
@@ -393,13 +393,13 @@ namespace Nokia.Sirrah.Flash
             switch (mode)
             {
                 case SirrahFlashRestartToMode.Normal:
-                    bromMode = BromRestartToMode.BromRestartNormal;
+                    bromMode = BromRestartToMode.Normal;
                     break;
                 case SirrahFlashRestartToMode.Local:
-                    bromMode = BromRestartToMode.BromRestartLocal;
+                    bromMode = BromRestartToMode.Local;
                     break;
                 default:
-                    bromMode = BromRestartToMode.BromRestartDefault;
+                    bromMode = BromRestartToMode.Default;
                     break;
             }
             try
@@ -418,15 +418,15 @@ namespace Nokia.Sirrah.Flash
         /// <param name="formatAction">format action</param>
         public void Format(SirrahFlashFormat formatAction)
         {
-            BromFormat bromFormatAccordingly = BromFormat.BromFrmtUserData;
+            BromFormat bromFormatAccordingly = BromFormat.UserData;
 
             if (formatAction.Equals(SirrahFlashFormat.UserData))
             {
-                bromFormatAccordingly = BromFormat.BromFrmtUserData;
+                bromFormatAccordingly = BromFormat.UserData;
             }
             else if (formatAction.Equals(SirrahFlashFormat.Full))
             {
-                bromFormatAccordingly = BromFormat.BromFrmtFull;
+                bromFormatAccordingly = BromFormat.Full;
             }
             try
             {

@@ -3,7 +3,7 @@ namespace Nokia.Sirrah.Info
     /// <summary>
     /// An interface that defines methods for accessing information via the ISI messaging.
     /// </summary>
-    public interface ISirrahInfoIsi
+    public interface ISirrahInfoIsi : ISirrahInfo
     {
         /// <summary>
         /// Initialize the ISirrahInfoIsi interface

@@ -8,6 +8,11 @@ namespace Nokia.Sirrah.Info
         ProductionSnStrLen = 10,
         ProductCodeStrLen = 16,
         BasicProductCodeStrLen = 16,
-        ModuleCodeStrLen = 16
+        ModuleCodeStrLen = 16,
+        Min = 7,
+        Psn = ProductionSnStrLen,
+        ProductCode = ProductCodeStrLen,
+        BasicProductCode = BasicProductCodeStrLen,
+        ModuleCode = ModuleCodeStrLen
     }
 }

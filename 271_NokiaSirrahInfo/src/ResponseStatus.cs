@@ -7,6 +7,8 @@ namespace Nokia.Sirrah.Info
         Ok = 0,
         Fail = 1,
         NoNumber = 2,
-        NotSupported = 3
+        NotSupported = 3,
+        InfoOK = Ok,
+        InfoFail = Fail
     }
 }

@@ -14,7 +14,7 @@ namespace Nokia.Sirrah.Info
     /// SirrahInfo class.
     /// Used to request various information from target device.
     /// </summary>
-    public class SirrahInfo : ISirrahInfo
+    public partial class SirrahInfo : ISirrahInfo, ISirrahInfoIsi
     {
         // Header length on variable sized response SB's
         private const byte InfoSbSnImeiStrLen = 16;
@@ -55,7 +55,7 @@ namespace Nokia.Sirrah.Info
         /// Creates and returns new instance of this class.
         /// </summary>
         /// <param name="sirrahIsiConnectivity">Sirrah ISI connectivity object</param>
-        public static ISirrahInfo CreateInstance(ISirrahIsiConnectivity sirrahIsiConnectivity)
+        public static ISirrahInfoIsi CreateInstance(ISirrahIsiConnectivity sirrahIsiConnectivity)
         {
             return new SirrahInfo(sirrahIsiConnectivity);
         }

@@ -5,6 +5,9 @@
 //   <folder>/<product type>/product.txt              optional "marketName = ..."
 //   <folder>/<product type>/<product code>/variant.txt   optional "name = ...", "swVersion = ...", "variantVersion = ..."
 //   <folder>/<product type>/<product code>/...       the files of that variant package (subfolders become relative paths)
+//   <folder>/<product type>/*                        files beside the product codes: the product type's service files
+//   <folder>/packets/<application id>/<packet id>/   an installation packet's files; optional "packet.txt" with
+//                                                    "version = ..." and "description = ..."
 //   <folder>/reports/                                the status reports it is sent, one XML file each
 namespace FiReRepositoryServer
 {
@@ -293,6 +296,15 @@ namespace FiReRepositoryServer
                     case "GetListOfAllLatestVariants2":
                         WriteResult(context, method, this.GetProductCodeFolders(args[1], args[2]).Select(d => this.GetVariant6(args[1], d, ParseInt(args[5]))).ToArray());
                         break;
+                    case "GetProductConfigFileList5":
+                        WriteResult(context, method, this.GetServiceFiles(args[1], ParseInt(args[2])).ToArray());
+                        break;
+                    case "GetInstallPacketList":
+                        WriteResult(context, method, this.GetPacketFolders(args[1], null).Select(d => long.Parse(d.Name, CultureInfo.InvariantCulture)).ToArray());
+                        break;
+                    case "GetInstallPacket":
+                        WriteResult(context, method, this.GetInstallPacket(this.GetPacketFolders(null, args[1]).Single()));
+                        break;
                     case "ReportUpdateStatus3":
                         WriteResult(context, method, new ReportMessage3 { status = 0, transactionID = this.KeepReport(call) });
                         break;
@@ -338,7 +350,7 @@ namespace FiReRepositoryServer
         private IEnumerable<DirectoryInfo> GetProductTypeFolders(string productType)
         {
             var folders = new DirectoryInfo(this.Folder).GetDirectories()
-                .Where(d => d.Name != "reports")
+                .Where(d => d.Name != "reports" && d.Name != "packets")
                 .Where(d => string.IsNullOrEmpty(productType) || string.Equals(d.Name, productType, StringComparison.OrdinalIgnoreCase))
                 .OrderBy(d => d.Name, StringComparer.Ordinal)
                 .ToList();
@@ -363,6 +375,65 @@ namespace FiReRepositoryServer
             }
 
             return folders;
+        }
+
+        private IEnumerable<File5> GetServiceFiles(string productType, int fileType)
+        {
+            return this.GetProductTypeFolders(productType)
+                .SelectMany(d => d.GetFiles().Where(f => f.Name != "product.txt").Select(f => new { Folder = d, File = f }))
+                .Select(x =>
+                {
+                    var file = this.GetFile4(x.Folder, x.File);
+                    return new File5
+                    {
+                        fileName = file.fileName,
+                        relativePath = file.relativePath,
+                        fileSize = file.fileSize,
+                        downloadURL = file.downloadURL,
+                        checksum = file.checksum,
+                        checksumType = file.checksumType,
+                        fileType = fileType
+                    };
+                });
+        }
+
+        private IEnumerable<DirectoryInfo> GetPacketFolders(string applicationId, string packetId)
+        {
+            var root = new DirectoryInfo(Path.Combine(this.Folder, "packets"));
+            var folders = (root.Exists ? root.GetDirectories() : new DirectoryInfo[0])
+                .Where(d => applicationId == null || d.Name == applicationId)
+                .SelectMany(d => d.GetDirectories())
+                .Where(d => packetId == null || d.Name == packetId)
+                .OrderBy(d => d.Name, StringComparer.Ordinal)
+                .ToList();
+            if (packetId != null && folders.Count == 0)
+            {
+                throw new KeyNotFoundException("Install packet " + packetId + " was not found.");
+            }
+
+            return folders;
+        }
+
+        private InstallPacket GetInstallPacket(DirectoryInfo folder)
+        {
+            string packetFile = Path.Combine(folder.FullName, "packet.txt");
+            var settings = System.IO.File.Exists(packetFile) ? ReadSettings(packetFile) : new Dictionary<string, string>();
+            return new InstallPacket
+            {
+                installPacketID = long.Parse(folder.Name, CultureInfo.InvariantCulture),
+                applicationID = long.Parse(folder.Parent.Name, CultureInfo.InvariantCulture),
+                version = Setting(settings, "version", "1.0"),
+                description = Setting(settings, "description", string.Empty),
+                files = folder.GetFiles("*", SearchOption.AllDirectories)
+                    .Where(f => f.FullName != packetFile)
+                    .OrderBy(f => f.FullName, StringComparer.Ordinal)
+                    .Select(f =>
+                    {
+                        var file = this.GetFile4(folder, f);
+                        return new Nokia.FiRe.Repository.ServiceModel.File { fileName = file.fileName, relativePath = file.relativePath, fileSize = file.fileSize, downloadURL = file.downloadURL };
+                    })
+                    .ToArray()
+            };
         }
 
         private Variant5 GetVariant5(string productType, DirectoryInfo folder, int includeFileList)

@@ -11,7 +11,7 @@ namespace Nokia.ProductApi
 
     internal sealed class PapiPhone
     {
-        /// <summary>HRESULT of the Product API for a product that is not connected.</summary>
+        /// <summary>HRESULT that the stand-in gives while no Papi product is reachable.</summary>
         private const int ProductNotConnected = unchecked((int)0x80040201);
 
         /// <summary>Gets or sets the Fuse connection that the product uses.</summary>

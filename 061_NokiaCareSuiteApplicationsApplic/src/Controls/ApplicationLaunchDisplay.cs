@@ -77,7 +77,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
             {
                 this.signOutLinkLabel.Visible = false;
             }
-            else if (status == CredentialStatus.Validated)
+            else if (status == CredentialStatus.Saved)
             {
                 this.signOutLinkLabel.Visible = true;
             }

@@ -10,7 +10,7 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Nokia.CareSuite.Applications.ApplicationLauncher.Controls.Dialogs;
+using Nokia.CareSuite.UI.Controls.ExceptionDialog;
 using Nokia.CareSuite.Applications.ApplicationLauncher.Model;
 using Nokia.CareSuite.UI.Controls;
 using Properties = Nokia.CareSuite.Applications.ApplicationLauncher.Properties;
@@ -106,7 +106,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
                 signOutLinkLabel.Visible = false;
                 break;
 
-            case CredentialStatus.Valid:
+            case CredentialStatus.Saved:
                 signOutLinkLabel.Visible = true;
                 break;
             }
@@ -130,7 +130,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
 
             case UpdateStatus.DownloadError:
             case UpdateStatus.InstallError:
-                progressBar.ProgressBarState = ProgressBarState.Error;
+                progressBar.ProgressBarState = ProgressBarState.Faulted;
                 break;
 
             case UpdateStatus.DownloadCompleted:
@@ -145,7 +145,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
                 break;
 
             default:
-                progressBar.ProgressBarState = ProgressBarState.Optional;
+                progressBar.ProgressBarState = ProgressBarState.Normal;
                 break;
             }
 
@@ -359,7 +359,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
             {
                 icon = ApplicationUpdateInfo.ApplicationInfo.Icon;
             }
-            else if (ApplicationUpdateInfo.ApplicationInfo.ApplicationFamily == ApplicationFamily.CareSuite)
+            else if (ApplicationUpdateInfo.ApplicationInfo.ApplicationFamily == ApplicationFamily.NokiaCareSuite)
             {
                 icon = Nokia.CareSuite.Applications.ApplicationLauncher.Properties.Resources.CareSuiteInstallation;
             }
@@ -520,7 +520,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
             this.progressBar.MaximumSize = new System.Drawing.Size(250, 15);
             this.progressBar.MinimumSize = new System.Drawing.Size(0, 10);
             this.progressBar.Name = "progressBar";
-            this.progressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Optional;
+            this.progressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Normal;
             this.progressBar.ShowLabel = false;
             this.progressBar.TabStop = false;
             // 

@@ -150,8 +150,8 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.InfoService
                 try
                 {
                     // Build paths to related files.
-                    string fileNameWithoutExtension = Path.GetDirectoryName(appPackagePath)
-                        + "\\" + Path.GetFileNameWithoutExtension(appPackagePath);
+                    string fileNameWithoutExtension = Path.Combine(Path.GetDirectoryName(appPackagePath),
+                        Path.GetFileNameWithoutExtension(appPackagePath));
                     // Example: C:\Apps\Tool.lnk gives C:\Apps\Tool.info and C:\Apps\Tool.ico.
                     // Matching against the folder listings is an exact string comparison, so the
                     // companion files must carry the shortcut's base name with these lower-case
@@ -202,7 +202,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.InfoService
                         // whose ApplicationFamily is Caresuite. All others, and Caresuite entries
                         // without a matching .ico, take the shortcut file's icon through
                         // IconExtractUtility.
-                        if (appInfo.ApplicationFamily == ApplicationFamily.Caresuite && icons.Contains(iconFileName))
+                        if (appInfo.ApplicationFamily == ApplicationFamily.NokiaCareSuite && icons.Contains(iconFileName))
                         {
                             // The older way to assign the icons is used on Caresuite
                             info.Icon = new Icon(iconFileName, new Size(36, 36)).ToBitmap();

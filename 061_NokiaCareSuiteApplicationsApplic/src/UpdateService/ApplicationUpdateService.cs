@@ -231,7 +231,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
             // Wet it all by hand.
             var serverConfiguration = new ServerConfiguration
                 {
-                    AuthenticationMethod = userCredential.ServerConfiguration.AuthenticationMethod,
+                    AuthenticationMethod = (AuthenticationMethod)userCredential.ServerConfiguration.AuthenticationMethod,
                     AuthenticationRequired = userCredential.ServerConfiguration.AuthenticationRequired,
                     AuthenticationUrl = userCredential.ServerConfiguration.AuthenticationUrl,
                     Name = userCredential.ServerConfiguration.Name,

@@ -157,7 +157,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.View
                 FeatureItemButton featureItem = this.featureControls[visibleItems[0]].ButtonItem;
                 featureItem.Top = 0;
                 featureItem.Width = this.DisplayRectangle.Width;
-                featureItem.RoundCorner = RoundedCornerState.AllCorners;
+                featureItem.RoundCorner = RoundedCornerState.All;
                 featureItem.Visible = true;
             }
             else

@@ -64,7 +64,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
 
             // Only a manual proxy is validated; no-proxy and system-proxy selections are always
             // valid, whatever the fields hold, and show no message.
-            if (proxyType == ProxyType.ManualProxy)
+            if (proxyType == ProxyType.Manual)
             {
                 if (string.IsNullOrEmpty(address))
                 {
@@ -124,15 +124,15 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
             // a manual proxy; a value matching no case leaves both as they were.
             switch (proxyType)
             {
-                case (ProxyType.ManualProxy):
+                case (ProxyType.Manual):
                     view.SetManualProxy();
                     view.EnableManualProxySettingsPanel();
                     break;
-                case (ProxyType.NoProxy):
+                case (ProxyType.None):
                     view.SetNoneProxy();
                     view.DisableManualProxySettingsPanel();
                     break;
-                case (ProxyType.SystemProxy):
+                case (ProxyType.System):
                     view.SetSystemProxy();
                     view.DisableManualProxySettingsPanel();
                     break;

@@ -1,7 +1,7 @@
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.PlugIns.FeatureHost;
 using Nokia.CareSuite.PlugIns.FeatureLayout;
-using PlugInChangedEventArgs = Nokia.CareSuite.PlugIns.ProductSelection.PlugInChangedEventArgs;
+using PlugInChangedEventArgs = Nokia.CareSuite.Applications.ProductSupportToolForStore.PlugInChangedEventArgs;
 
 namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 {

@@ -10,14 +10,14 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
     using Nokia.CareSuite.Connectivity;
     using Nokia.CareSuite.DataPackages.DownloadManager;
     using Nokia.CareSuite.Net;
-    using Nokia.CareSuite.PlugIns.ActionReportLog;
+    using Nokia.CareSuite.MultiTools.ActionReportLog;
     using Nokia.CareSuite.PlugIns.ConnectionSelection;
     using Nokia.CareSuite.PlugIns.DataPackageSelection;
-    using Nokia.CareSuite.PlugIns.DataPackageSelection.Dialogs;
     using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
     using Nokia.CareSuite.PlugIns.Downloads;
     using Nokia.CareSuite.PlugIns.FeatureHost;
     using Nokia.CareSuite.PlugIns.FeatureLayout;
+    using Feature = Nokia.CareSuite.PlugIns.FeatureLayout.Feature;
     using Nokia.CareSuite.PlugIns.FeatureSelection;
     using Nokia.CareSuite.PlugIns.FeatureSupport;
     using Nokia.CareSuite.PlugIns.FirmwareDownload;

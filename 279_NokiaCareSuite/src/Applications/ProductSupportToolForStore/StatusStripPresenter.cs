@@ -4,7 +4,6 @@ using System.Globalization;
 
 using TraceLog = Nokia.Wezen.Diagnostics.Log;
 
-using LogArea = Nokia.Castor.Wezen.LogArea;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DataPackageSelection;
