@@ -2,6 +2,7 @@ using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.CareSuite.PlugIns.SirrahRecovery.EventArgs;

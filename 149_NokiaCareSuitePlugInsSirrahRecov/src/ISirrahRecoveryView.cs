@@ -1,4 +1,5 @@
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 namespace Nokia.CareSuite.PlugIns.DataPackageSelection
 {
     using System;
-    using System.ComponentModel.Composition;
     using System.Threading.Tasks;
     using Nokia.CareSuite.Connectivity;
     using Nokia.CareSuite.DataPackages;
@@ -21,7 +20,6 @@ namespace Nokia.CareSuite.PlugIns.DataPackageSelection
     /// the user where the policy lets local packages be used; in offline mode only the local data
     /// packages are searched.
     /// </summary>
-    [Export(typeof(IDataPackageSelection))]
     public sealed class DataPackageSelection : IDataPackageSelection
     {
         private readonly IDeviceOperationScheduler deviceOperationScheduler;
@@ -41,7 +39,6 @@ namespace Nokia.CareSuite.PlugIns.DataPackageSelection
         /// <summary>
         /// Initializes a new instance of the <see cref="DataPackageSelection"/> class.
         /// </summary>
-        [ImportingConstructor]
         public DataPackageSelection(
             IDeviceOperationScheduler deviceOperationScheduler,
             ISelectedConnection selectedConnection,

@@ -35,22 +35,22 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 switch (swComparisonResult)
                 {
                     case SwVersionComparisonResult.Lower:
-                        return SoftwareVersionComparisonResult.Lower;
+                        return SoftwareVersionComparisonResult.SecondVersionIsGreater;
                         
                     case SwVersionComparisonResult.Higher:
-                        return SoftwareVersionComparisonResult.Higher;
+                        return SoftwareVersionComparisonResult.FirstVersionIsGreater;
 
                     case SwVersionComparisonResult.Equal:
-                        return SoftwareVersionComparisonResult.Equal;
+                        return SoftwareVersionComparisonResult.VersionsAreEqual;
 
                     default:
-                        return SoftwareVersionComparisonResult.Failed;
+                        return SoftwareVersionComparisonResult.ComparisonError;
                 }
             }
             catch (Exception exception)
             {
                 Tracer<SirrahSoftwareVersionComparer>.WriteError(exception);
-                return SoftwareVersionComparisonResult.Failed;
+                return SoftwareVersionComparisonResult.ComparisonError;
             }
         }
 

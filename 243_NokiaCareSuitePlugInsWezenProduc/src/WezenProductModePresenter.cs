@@ -1,6 +1,5 @@
 namespace Nokia.CareSuite.PlugIns.WezenProductMode
 {
-    using Nokia.CareSuite.PlugIns.Common;
 
     internal sealed class WezenProductModePresenter : IActivatable
     {

@@ -68,6 +68,11 @@ namespace MultiSoftwareUpdater.Tests
                 Assert.True(view.AllowClose);
                 Assert.True(preferencesItem.Enabled);
             }
+
+            if (Directory.Exists(preferences.DirectoryPath))
+            {
+                Directory.Delete(preferences.DirectoryPath, true);
+            }
         }
     }
 }

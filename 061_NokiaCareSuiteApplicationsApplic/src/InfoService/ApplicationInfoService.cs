@@ -150,8 +150,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.InfoService
                 try
                 {
                     // Build paths to related files.
-                    string fileNameWithoutExtension = Path.Combine(Path.GetDirectoryName(appPackagePath),
-                        Path.GetFileNameWithoutExtension(appPackagePath));
+                    string fileNameWithoutExtension = Path.ChangeExtension(appPackagePath, null);
                     // Example: C:\Apps\Tool.lnk gives C:\Apps\Tool.info and C:\Apps\Tool.ico.
                     // Matching against the folder listings is an exact string comparison, so the
                     // companion files must carry the shortcut's base name with these lower-case

@@ -227,7 +227,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
         /// <param name="e">Event args.</param>
         [ExcludeFromCodeCoverage]
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "REUSE-LEGACY: Bad code")]
-        private void HandleRecoveryDialogViewLoad(object sender, EventArgs e)
+        private void HandleRecoveryDialogViewLoad(object sender, System.EventArgs e)
         {
             this.Presenter.HandleRecoveryDialogViewLoad();
         }
@@ -239,7 +239,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
         /// <param name="e">Event args.</param>
         [ExcludeFromCodeCoverage]
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "REUSE-LEGACY: Bad code")]
-        private void HandleCancelButtonClick(object sender, EventArgs e)
+        private void HandleCancelButtonClick(object sender, System.EventArgs e)
         {
             this.Presenter.HandleCancelButtonClick();
         }

@@ -56,6 +56,16 @@ namespace Nokia.WindowsPhone7.Definitions.OperatingMode
 
         Boot = 11,
 
+        Adb = 12,
+
+        ServiceTest = 13,
+
+        Build = 14,
+
+        Charge = 15,
+
+        External = 16,
+
         // Names that other parts use for the modes above.
         Os = Normal,
 
@@ -66,5 +76,9 @@ namespace Nokia.WindowsPhone7.Definitions.OperatingMode
         Flashing = OSBL,
 
         FlashingAndRecovery = OSBL,
+
+        NsuCdrom = Ncsd,
+
+        Mass = MassStorage,
     }
 }

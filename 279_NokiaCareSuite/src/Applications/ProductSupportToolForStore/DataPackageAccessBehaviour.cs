@@ -105,7 +105,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         {
             // Only downloads that are already downloaded, downloading or connecting are watched. A
             // download created in any other status never triggers a cache clear through this path.
-            if (e.Download.Status == DownloadStatus.Downloaded || e.Download.Status == DownloadStatus.Downloading || e.Download.Status == DownloadStatus.Connecting)
+            if (e.Download.Status == DownloadStatus.RanToCompletion || e.Download.Status == DownloadStatus.Running || e.Download.Status == DownloadStatus.WaitingForActivation)
             {
                 e.Download.Completed += this.HandleDownloadCompleted;
             }

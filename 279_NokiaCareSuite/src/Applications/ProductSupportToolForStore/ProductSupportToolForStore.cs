@@ -49,12 +49,13 @@ using Nokia.CareSuite.PlugIns.SignInWorkflow;
 using Nokia.CareSuite.PlugIns.SplashScreen;
 using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.ProductAdaptation;
-using Nokia.CareSuite.ProductModeManagement;
+//TMP using Nokia.CareSuite.ProductModeManagement;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.Reporting.FiReReporting;
 using Nokia.CareSuite.UI.Controls.ExceptionDialog;
 using TraceManager = Nokia.CareSuite.Diagnostics.TraceManager;
 using ITraceWriter = Nokia.CareSuite.Diagnostics.ITraceWriter;
+using DataPackage = Nokia.CareSuite.DataPackages.DataPackage;
 
 namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 {
@@ -224,8 +225,8 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         // Controls the access to Preferences.
         Preferences.Preferences preferences = new Preferences.Preferences(application)
         {
-          ReadErrorPolicy = ReadErrorPolicy.DefaultValueReturnStrategy,
-          WriteErrorPolicy = WriteErrorPolicy.SilentIgnoreStrategy
+          ReadErrorPolicy = ReadErrorPolicy.ReadDefault,
+          WriteErrorPolicy = WriteErrorPolicy.CreateNewFile
         };
 
         IPreferencesAccessor applicationPreferenceAccessor =
@@ -345,7 +346,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         Papi papi = new Papi(papiConnection, dataPackage);
         papi.Initialize(SystemHelper.GetRegistryValue(@"Software\Nokia\NokiaCareSuite\Product Support Tool For Store", "PapiPath"));
 
-        Draco draco = new Draco(dracoConnection, dataPackage);
+        ProductAdaptation.Draco draco = new ProductAdaptation.Draco(dracoConnection);
         draco.Initialize();
 
         ProductAdaptation.Wezen wezen = new ProductAdaptation.Wezen(wezenConnection, dataPackage);
@@ -420,8 +421,8 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 
         Tracer<ProductSupportToolForStore>.WriteInformation("Initializing feature host.");
 
-        IPapiProductModeManager productModeManager =
-            new PapiProductModeManager(papi);
+//TMP        IPapiProductModeManager productModeManager =
+//TMP            new PapiProductModeManager(papi);
         IProductSoftwareStatus productSoftwareStatus = new ProductSoftwareStatus(
           deviceOperationScheduler,
           dataPackage,
@@ -454,7 +455,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDataPackage>(dataPackage);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IPapiConnection>(papiConnection);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IWezenConnection>(wezenConnection);
-        plugInsWithMetadataCompositionBatch.AddExportedValue(productModeManager);
+//TMP        plugInsWithMetadataCompositionBatch.AddExportedValue(productModeManager);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IApplicationNetworkMode>(applicationNetworkMode);
         plugInsWithMetadataCompositionBatch.AddExportedValue(fireManager);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDownloadManager>(downloadManager);

@@ -13,6 +13,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
     using Nokia.CareSuite.MultiTools.ActionReportLog;
     using Nokia.CareSuite.PlugIns.ConnectionSelection;
     using Nokia.CareSuite.PlugIns.DataPackageSelection;
+    using Nokia.CareSuite.PlugIns.DataPackageSelection.Dialogs;
     using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
     using Nokia.CareSuite.PlugIns.Downloads;
     using Nokia.CareSuite.PlugIns.FeatureHost;
@@ -34,6 +35,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
     using Nokia.CareSuite.Reporting.ActionReporting;
     using Nokia.CareSuite.UI.Controls;
     using Nokia.CareSuite.UI.Controls.WarningDialog;
+    using AboutDialog = Nokia.CareSuite.WinForms.Forms.AboutDialog;
 
     /// <include file='Documents.xml' path='Documents/Presenter/ProductSupportToolForStoreMainFormView/Summary/*'/>
     public class ProductSupportToolForStoreMainFormView : CareSuiteForm, IProductSupportToolForStoreMainFormView, IStatusStripView

@@ -189,12 +189,12 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 
         void HandleInteractionRequested(object sender, InteractionEventArgs e)
         {
-            string message = e.Request == PlugIns.DataPackageAccess.InteractionRequest.NewerOfflinePackageFound
+            string message = e.Request == PlugIns.DataPackageAccess.InteractionRequest.OlderOnlineNewerOffline
                 ? Resources.NewerOfflineDatapackage
                 : Resources.NoOnlineAndOfflineDatapackage;
 
             DialogResult dialogResult = this.view.ShowInteractionDialog(message);
-            e.Response = dialogResult == DialogResult.Yes ? PlugIns.DataPackageAccess.InteractionResponse.Accepted : PlugIns.DataPackageAccess.InteractionResponse.Rejected;
+            e.Response = dialogResult == DialogResult.Yes ? PlugIns.DataPackageAccess.InteractionResponse.UseOffline : PlugIns.DataPackageAccess.InteractionResponse.DoNotUseOffline;
         }
 
         bool SwitchToOfflineWhenNetworkAvailable(ApplicationNetworkModeInfo modeInfo)

@@ -1,5 +1,5 @@
 /*
- * Native constants of the tooltip control, GetAncestor and InitCommonControlsEx that the balloon tool tip uses.
+ * Native constants of the tooltip control, GetAncestor, InitCommonControlsEx and the mouse messages that the balloon tool tip uses.
  */
 namespace Nokia.CareSuite.Controls.Interop
 {
@@ -36,5 +36,14 @@ namespace Nokia.CareSuite.Controls.Interop
     internal enum INITCOMMONCONTROLSEX_dwICC : uint
     {
         ICC_TAB_CLASSES = 0x00000008
+    }
+
+    /// <summary>
+    /// Window messages (winuser.h) that the tool tip window handles.
+    /// </summary>
+    internal static class NativeMethodsCT
+    {
+        public const int WM_LBUTTONDOWN = 0x0201;
+        public const int WM_RBUTTONDOWN = 0x0204;
     }
 }

@@ -21,6 +21,8 @@ namespace Nokia.Braretix.Connectivity.Messaging
 
     using Nokia.Marvin.Utilities;
 
+    using Nokia.Braretix.Connectivity.MerakAdaptation;
+
     #endregion [ Using Directives ]
 
     /// <summary>
