@@ -32,6 +32,8 @@ using Nokia.Packages.VariantPackage.DataPackage20;
 using Nokia.WindowsPhone8.Definitions.OperatingMode;
 using Nokia.WindowsPhone8.Definitions.Uefi;
 using Label = Nokia.Pelravik.Label.Label;
+using IPelravikNcsd = Nokia.CareSuite.ProductAdaptation.IPelravikNcsd;
+using PelravikNcsd = Nokia.Pelravik.Ncsd.PelravikNcsd;
 
 namespace Nokia.CareSuite.PlugIns.PelravikProductMode
 {
@@ -471,7 +473,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
         {
             // This local shadows the injected field. Device commands go through a fresh instance
             // on the same connection, and the field is not used in this method.
-            IPelravikNcsd pelravikNcsd = null;
+            Nokia.Pelravik.Ncsd.IPelravikNcsd pelravikNcsd = null;
             IPelravikFlashApp pelravikFlashApp = null;
 
             try
@@ -607,7 +609,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
                             downloadManager.RunTaskAsync(Files5DownloadTask.Create(filesToDownload)
                                 .WithDownloadPath(destinationFolder)
                                 .WithDescription("Test Mode Package.")
-                                .WithIncompleteContent().WithCache(), CancellationToken, new Progress<DownloadProgressInfo>(_ => { }), DownloadMode.Normal, downloadTaskFactory)
+                                .WithIncompleteContent().WithCache(), CancellationToken, new Nokia.CareSuite.Downloads.Progress<DownloadProgressInfo>(_ => { }), DownloadMode.Normal, downloadTaskFactory)
                                 .Wait();
                         }
                         catch (Exception ex)
@@ -773,7 +775,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
 
         private void SwitchModeFromNormalToPowerOff()
         {
-            IPelravikNcsd pelravikNcsd = null;
+            Nokia.Pelravik.Ncsd.IPelravikNcsd pelravikNcsd = null;
 
             try
             {

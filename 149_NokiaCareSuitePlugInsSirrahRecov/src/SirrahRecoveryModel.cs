@@ -187,7 +187,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery
             // message follow from that alone.
             if (reportData.Error == null)
             {
-                var actionReport = new ActionReport("WezenRecovery", reportData.ActionDescription, ActionStatus.Successful, Resources.RecoveryCompletedMessage);
+                var actionReport = new ActionReport("WezenRecovery", reportData.ActionDescription, ActionStatus.Succeeded, Resources.RecoveryCompletedMessage);
                 this.reportSender.Send(actionReport);
             }
             else

@@ -9,6 +9,7 @@ namespace Nokia.CareSuite.ProductAdaptation
     using Nokia.Braretix.Connectivity.MerakAdaptation;
     using Nokia.Merak;
     using Nokia.Merak.DeviceInformation;
+    using Nokia.Merak.Primitives;
 
     /// <summary>
     /// BraretixIsi class

@@ -378,7 +378,7 @@ namespace Nokia.Braretix.Product.Accessory
             IsiMessage req, resp;
             req = new IsiMessage();
             req.Resource = AccessoryResource.ResourceId;
-            req.MessageId = AccessoryResourceMessageIds.ACCESSORY_TEST_MODE_REQ;
+            req.MessageId = (byte)MessageIds.ACC_TEST_MODE_REQ;
             // Request payload is the mode byte followed by a zero filler byte.
             req += (byte)modeFlag;
             req += (byte)0x00;
@@ -463,7 +463,7 @@ namespace Nokia.Braretix.Product.Accessory
             IsiMessage req, resp;
             req = new IsiMessage();
             req.Resource = AccessoryResource.ResourceId;
-            req.MessageId = AccessoryResourceMessageIds.ACCESSORY_TEST_REQ;
+            req.MessageId = (byte)MessageIds.ACC_TEST_REQ;
             // Action is narrowed to a byte, so enum values above 255 lose their high bits.
             req += (byte)action;
             req += (byte)0x00;

@@ -445,7 +445,7 @@ namespace Nokia.Braretix.Product.Audio
             Console.WriteLine("\r\naud_test_start_req");
             sendMsg = new IsiMessage();
             sendMsg.Resource = AudioResource.ResourceId;
-            sendMsg.MessageId = (byte)AudioIsiMessageId.AUD_TEST_START_REQ;
+            sendMsg.MessageId = (byte)MessageIds.AUD_TEST_START_REQ;
             // The test type is truncated to one byte and followed by five zero bytes, giving a
             // six-byte payload.
             sendMsg += (byte)testType;
@@ -492,7 +492,7 @@ namespace Nokia.Braretix.Product.Audio
             messageId = recvMsg.MessageId;
             // 255 means the matching response arrived. For any other message the status is the
             // second payload byte, so a caller cannot tell that code from a device status of 255.
-            if (messageId == (byte)AudioIsiMessageId.AUD_TEST_START_RESP)
+            if (messageId == (byte)MessageIds.AUD_TEST_START_OK_RESP)
             {
                 // statusCode
                 statusCode = 255;
@@ -542,7 +542,7 @@ namespace Nokia.Braretix.Product.Audio
             Console.WriteLine("\r\naud_test_start_req");
             sendMsg = new IsiMessage();
             sendMsg.Resource = AudioResource.ResourceId;
-            sendMsg.MessageId = (byte)AudioIsiMessageId.AUD_TEST_STOP_REQ;
+            sendMsg.MessageId = (byte)MessageIds.AUD_TEST_STOP_REQ;
             sendMsg += (byte)testType;
             sendMsg += (byte)0x00;
             trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(sendMsg, true));
@@ -581,7 +581,7 @@ namespace Nokia.Braretix.Product.Audio
             messageId = recvMsg.MessageId;
             // As in aud_test_start_req, 255 means the matching response arrived; otherwise the
             // second payload byte is returned.
-            if (messageId == (byte)AudioIsiMessageId.AUD_TEST_STOP_RESP)
+            if (messageId == (byte)MessageIds.AUD_TEST_STOP_OK_RESP)
             {
                 // statusCode
                 statusCode = 255;
@@ -631,7 +631,7 @@ namespace Nokia.Braretix.Product.Audio
             Console.WriteLine("\r\naud_test_start_req");
             sendMsg = new IsiMessage();
             sendMsg.Resource = AudioResource.ResourceId;
-            sendMsg.MessageId = (byte)AudioIsiMessageId.AUD_REGISTER_IN_REQ;
+            sendMsg.MessageId = (byte)MessageIds.AUD_REGISTER_IN_REQ;
             sendMsg += (byte)clientType;
             sendMsg += (byte)0x00;
             trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(sendMsg, true));
@@ -670,7 +670,7 @@ namespace Nokia.Braretix.Product.Audio
             // clientId stays null unless the matching response arrived, so callers should check it
             // along with the status.
             clientId = null;
-            if (messageId == (byte)AudioIsiMessageId.AUD_REGISTER_IN_RESP)
+            if (messageId == (byte)MessageIds.AUD_REGISTER_IN_OK_RESP)
             {
                 // statusCode
                 statusCode = 255;
@@ -731,7 +731,7 @@ namespace Nokia.Braretix.Product.Audio
             Console.WriteLine("\r\nAudLayerUpdateReq");
             sendMsg = new IsiMessage();
             sendMsg.Resource = AudioResource.ResourceId;
-            sendMsg.MessageId = (byte)AudioIsiMessageId.AUD_LAYER_UPDATE_REQ;
+            sendMsg.MessageId = (byte)MessageIds.AUD_LAYER_UPDATE_REQ;
             sendMsg += request.clientId; //ClientId
             sendMsg += (byte)request.serviceId; //ServiceId
             sendMsg += (byte)0x00;//RFU
@@ -789,7 +789,7 @@ namespace Nokia.Braretix.Product.Audio
             // received message id
             messageId = recvMsg.MessageId;
             respData = null;
-            if (messageId == (byte)AudioIsiMessageId.AUD_LAYER_UPDATE_RESP)
+            if (messageId == (byte)MessageIds.AUD_LAYER_UPDATE_OK_RESP)
             {
                 // statusCode
                 statusCode = 255;
@@ -857,7 +857,7 @@ namespace Nokia.Braretix.Product.Audio
             Console.WriteLine("\r\naud_loopback_req");
             sendMsg = new IsiMessage();
             sendMsg.Resource = AudioResource.ResourceId;
-            sendMsg.MessageId = (byte)AudioIsiMessageId.AUD_LOOPBACK_REQ;
+            sendMsg.MessageId = (byte)MessageIds.AUD_LOOPBACK_REQ;
             sendMsg += (byte)0x00; //Sub blocks
             sendMsg += (byte)0x02; //2 Sub Blocks
             // Each length is the marshalled struct size plus the 3-byte tag header. The cast to
@@ -999,7 +999,7 @@ namespace Nokia.Braretix.Product.Audio
             Console.WriteLine("\r\nAUDIO_LOOPBACK_REQ");
             sendMsg = new IsiMessage();
             sendMsg.Resource = AudioResource.ResourceId;
-            sendMsg.MessageId = (byte)AudioIsiMessageId.AUDIO_LOOPBACK_REQ;
+            sendMsg.MessageId = (byte)MessageIds.AUDIO_LOOPBACK_REQ;
             // The enum values are truncated to one byte each, and three zero bytes follow the
             // volume.
             sendMsg += (byte)inChannel;
@@ -1126,7 +1126,7 @@ namespace Nokia.Braretix.Product.Audio
             cmdIndex = 0;
             // Any other message is consumed and reported as -1, so it is not available to a later
             // wait.
-            if (recvMsg.MessageId == (byte)AudioIsiMessageId.AUDIO_LOOPBACK_RELEASE_IND)
+            if (recvMsg.MessageId == (byte)MessageIds.AUDIO_LOOPBACK_CLOSED_IND)
             {
                 statusCode = recvMsg.IsiData[cmdIndex];
             }

@@ -758,7 +758,7 @@ namespace Nokia.Braretix.Product.Connections
                 int onebitswitch = 1 << num;
                 if (((switchId) & (onebitswitch)) > 0)
                 {
-                    swInfo[rowi].SwitchId = (uint)onebitswitch;
+                    swInfo[rowi].SwitchId = onebitswitch;
                     swInfo[rowi].Status = (((status) & (onebitswitch)) > 0 ? true : false);
                     trace.TraceVerbose("Status index: " + rowi + " SwitchId: " + onebitswitch
                         + " Value: " + swInfo[rowi].Status);
@@ -888,7 +888,7 @@ namespace Nokia.Braretix.Product.Connections
                             trace.TraceVerbose("Added Switch ID: " + onebitswitch);
                             Console.WriteLine("Added Switch ID: " + onebitswitch);
 
-                            supportedSwitches[swStatusRows].SwitchId = (uint)onebitswitch;
+                            supportedSwitches[swStatusRows].SwitchId = onebitswitch;
 
                             swStatusRows++;
                         }

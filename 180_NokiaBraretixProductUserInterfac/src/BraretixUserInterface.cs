@@ -429,7 +429,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += SbTouchpadStart;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -507,7 +507,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += dataType;
             request += (byte)0;
 
-            trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 
             IsiMessage response;
             try
@@ -623,7 +623,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += (byte)0; // Filler
 			
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			IsiMessage response;
 			try
@@ -702,7 +702,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += (byte)1; // Sub Message Type
 			request += (byte)0; // Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 
 			IsiMessage response;
 			try
@@ -781,7 +781,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			// following bytes are extracted from the struct
 			request += HelperFunctions.StructToBytes(ts_sb_touchpad_bist_limit, isBig);
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			IsiMessage response;
 			try
@@ -849,7 +849,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += SbTouchpadConfiguration;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -941,7 +941,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += SbTouchpadResults;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1046,7 +1046,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += SbTouchpadStop;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1139,7 +1139,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += (byte)pattern; // Pattern
             trace.TraceVerbose("Test picture: " + pattern);
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1211,7 +1211,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += SbKeypadTestStart;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1282,7 +1282,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += SbKeypadTestStop;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1358,7 +1358,7 @@ namespace Nokia.Braretix.Product.UserInterface
             request += SbKeypadResults;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1467,7 +1467,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += (byte)0xFF; //Channel
 			request += (byte)0xFF; //ChannelLo
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1543,7 +1543,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			trace.TraceVerbose("Channels to put off: " + channels);
 			
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1631,7 +1631,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			
 			// Logged in binary so the selected channel bits can be seen directly.
 			this.trace.TraceVerbose("Channels: " + Convert.ToString((long)channels, 2));
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			string error;
 			IsiMessage response;
 			try
@@ -1699,7 +1699,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += SbLedConfig;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1839,7 +1839,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += (byte)0; //Filler
 			
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1948,7 +1948,7 @@ namespace Nokia.Braretix.Product.UserInterface
 				request += (byte)0;//Filler
 			}
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2045,7 +2045,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += (byte)colorCalibMode.BacklightIntensity;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2185,7 +2185,7 @@ namespace Nokia.Braretix.Product.UserInterface
 				
 			}
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2253,7 +2253,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += SbReadReference;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2367,7 +2367,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += SbDeleteReference;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;

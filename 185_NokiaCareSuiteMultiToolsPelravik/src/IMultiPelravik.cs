@@ -22,5 +22,12 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
         /// PelravikConnection object. null if connection does not exist.
         /// </returns>
         IPelravikConnection GetUefiConnection(Wp8ConnectionInternal connection);
+
+        /// <summary>
+        /// Gets the connection of the given Fuse connection ID.
+        /// </summary>
+        /// <param name="connectionId">Fuse connection ID.</param>
+        /// <returns>PelravikConnection object.</returns>
+        IPelravikConnection GetConnection(string connectionId);
     }
 }

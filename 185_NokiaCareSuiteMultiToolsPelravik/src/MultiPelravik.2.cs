@@ -93,6 +93,18 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             return pelravikConnection;
         }
 
+        IPelravikConnection IMultiPelravik.GetConnection(string connectionId)
+        {
+            lock (connectionLock)
+            {
+                // register for the fuse events
+                connectionManager.Attach(this, connectionId);
+
+                // get the connection instance created on attach
+                return pelravikConnections[connectionId];
+            }
+        }
+
         void IFuseConnectionClient.Attach(string connectionId, DtlConnection fuseConnection)
         {
             // Attaching an ID that already has an instance reuses it, so repeated Get calls for

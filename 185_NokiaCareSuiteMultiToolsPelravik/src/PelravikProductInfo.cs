@@ -21,6 +21,20 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
         }
 
         /// <summary>
+        /// Product info of an IMEI read: only the IMEI is known.
+        /// </summary>
+        public PelravikProductInfo(string imei)
+            : this(null, null, SoftwareStatus.NotApplicable, new List<DataPackageDescription>())
+        {
+            Imei = imei;
+        }
+
+        /// <summary>
+        /// Gets the IMEI read from the phone.
+        /// </summary>
+        public string Imei { get; private set; }
+
+        /// <summary>
         /// Gets the product code.
         /// </summary>
         /// <value>The product code.</value>

@@ -156,7 +156,11 @@ namespace Nokia.Chi.Product.Selftest
         /// FST test action type
         /// Used by rapu only 
         /// </summary>
-        eSelfTestActionCareTests = 0x80
+        eSelfTestActionCareTests = 0x80,
+        /// <summary>
+        /// No action chosen: the readers return an empty list without asking the phone.
+        /// </summary>
+        eSelfTestActionNotDefined = 0xFF
     };
 
     /// <summary>

@@ -197,7 +197,7 @@ namespace Nokia.Chi.Product.Selftest
                     /* Default value */
                     isTested = TestedStatus.NOT_TESTED;
 
-                    if (item.Result == EnumSelfTestResultCode.eSelfTestResultCodePass)
+                    if (item.Result == EnumSelfTestResultCode.eSelfTestResultCodeOk)
                     {
                         isTested = TestedStatus.PASS;
                     }

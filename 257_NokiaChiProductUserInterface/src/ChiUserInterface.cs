@@ -433,7 +433,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += SbTouchpadStart;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -511,7 +511,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += dataType;
             request += (byte)0;
 
-            trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 
             IsiMessage response;
             try
@@ -627,7 +627,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += (byte)0; // Filler
 			
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			IsiMessage response;
 			try
@@ -668,7 +668,7 @@ namespace Nokia.Chi.Product.UserInterface
 			Console.WriteLine("Response result: " + responseStatus);
 		// Bytes 0 and 1 are the status byte and the byte that follows it, so the struct starts at
 		// offset 2.
-		object dummyObj = HelperFunctions.BytesToStruct(response.IsiData,
+		object dummyObj = Nokia.Braretix.HelperFunctions.BytesToStruct(response.IsiData,
 		                                                2,
 		                                                IsBig,
 		                                                typeof(TS_SB_TOUCHPAD_HWINFO));
@@ -706,7 +706,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += (byte)1; // Sub Message Type
 			request += (byte)0; // Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 
 			IsiMessage response;
 			try
@@ -746,7 +746,7 @@ namespace Nokia.Chi.Product.UserInterface
 			
 			Console.WriteLine("Response result: " + responseStatus);
 			
-		object dummyObj = HelperFunctions.BytesToStruct(response.IsiData,
+		object dummyObj = Nokia.Braretix.HelperFunctions.BytesToStruct(response.IsiData,
 		                                                2,
 		                                                IsBig,
 		                                                typeof(TS_SB_TOUCHPAD_BIST_LIMIT));
@@ -783,9 +783,9 @@ namespace Nokia.Chi.Product.UserInterface
 			request += (byte)2; // Sub Message Type write
 			request += (byte)1; // Sub block length
 			// following bytes are extracted from the struct
-			request += HelperFunctions.StructToBytes(ts_sb_touchpad_bist_limit, isBig);
+			request += Nokia.Braretix.HelperFunctions.StructToBytes(ts_sb_touchpad_bist_limit, isBig);
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			IsiMessage response;
 			try
@@ -853,7 +853,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += SbTouchpadConfiguration;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -945,7 +945,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += SbTouchpadResults;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1050,7 +1050,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += SbTouchpadStop;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1143,7 +1143,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += (byte)pattern; // Pattern
             trace.TraceVerbose("Test picture: " + pattern);
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1215,7 +1215,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += SbKeypadTestStart;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1286,7 +1286,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += SbKeypadTestStop;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1362,7 +1362,7 @@ namespace Nokia.Chi.Product.UserInterface
             request += SbKeypadResults;
             request += (byte)0; // Filler
 
-            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+            trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
             string error;
             IsiMessage response;
@@ -1471,7 +1471,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += (byte)0xFF; //Channel
 			request += (byte)0xFF; //ChannelLo
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1547,7 +1547,7 @@ namespace Nokia.Chi.Product.UserInterface
 			trace.TraceVerbose("Channels to put off: " + channels);
 			
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1635,7 +1635,7 @@ namespace Nokia.Chi.Product.UserInterface
 			
 			// Logged in binary so the selected channel bits can be seen directly.
 			this.trace.TraceVerbose("Channels: " + Convert.ToString((long)channels, 2));
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			string error;
 			IsiMessage response;
 			try
@@ -1703,7 +1703,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += SbLedConfig;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1843,7 +1843,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += (byte)0; //Filler
 			
 			
-			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -1952,7 +1952,7 @@ namespace Nokia.Chi.Product.UserInterface
 				request += (byte)0;//Filler
 			}
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2049,7 +2049,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += (byte)colorCalibMode.BacklightIntensity;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2189,7 +2189,7 @@ namespace Nokia.Chi.Product.UserInterface
 				
 			}
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2257,7 +2257,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += SbReadReference;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;
@@ -2371,7 +2371,7 @@ namespace Nokia.Chi.Product.UserInterface
 			request += SbDeleteReference;
 			request += (byte)0; //Filler
 			
-			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request));
+			this.trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(request, true));
 			
 			string error;
 			IsiMessage response;

@@ -66,7 +66,7 @@ namespace Nokia.Sirrah.Flash
         /// Load file to device
         /// </summary>
         ///<param name="configFilePath"></param>
-        void SetConfigFile(string configFilePath, bool loadRootcertFile);
+        void SetConfigFile(string configFilePath, bool bootEC);
 
         /// <summary>
         /// Set authentication file.
@@ -115,6 +115,29 @@ namespace Nokia.Sirrah.Flash
         /// </summary>
         /// <param name="formatAction">Format mode</param>
         void Format(SirrahFlashFormat formatAction);
+
+        /// <summary>
+        /// Format target according to given parameters
+        /// </summary>
+        /// <param name="formatAction">Format action</param>
+        /// <param name="formatMode">Format mode</param>
+        void Format(SirrahFlashFormat formatAction, SirrahFlashFormatMode formatMode);
+
+        /// <summary>
+        /// BROM protocol initializer for the given product type
+        /// </summary>
+        /// <param name="hostSwitchingAllowed">Whether the host may switch the device to the needed mode</param>
+        /// <param name="productType">Product type to flash</param>
+        void Initialize(bool hostSwitchingAllowed, string productType);
+
+        /// <summary>
+        /// File name of the BROM DLL log
+        /// </summary>
+        string BromDllLoggingFileName
+        {
+            get;
+            set;
+        }
 
         /// <summary>
         /// Select given partition files for download. 

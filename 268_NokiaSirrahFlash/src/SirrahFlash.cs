@@ -12,7 +12,7 @@ namespace Nokia.Sirrah.Flash
     /// <summary>
     /// SirrahFlash encapsulated class for flashing commands.   
     /// </summary>
-    public class SirrahFlash : ISirrahFlash
+    public partial class SirrahFlash : ISirrahFlash
     {
         /// <summary>
         /// ComPort

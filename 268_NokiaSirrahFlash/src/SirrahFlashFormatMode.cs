@@ -7,6 +7,10 @@ namespace Nokia.Sirrah.Flash
     {
         Fast,
 
-        Safe
+        Safe,
+
+        Full,
+
+        AutoSwitch
     }
 }

@@ -6,7 +6,9 @@ namespace Nokia.Sirrah.Flash
     public enum SirrahFlashDeviceMode
     {
         DeviceModeBootRom, // Boot ROM mode
-        DeviceModeFlash    // Flash mode
+        DeviceModeFlash,    // Flash mode
+        Run = DeviceModeFlash, // Flash mode, for running the download
+        Factory = DeviceModeFlash // Flash mode, for the factory download
     }
 
     /// <summary>
@@ -16,7 +18,8 @@ namespace Nokia.Sirrah.Flash
     {
         Default, // Device decides default mode 
         Local,   // Local mode
-        Normal   // normal mode
+        Normal,   // normal mode
+        Run = Normal // normal (run) mode
     }
 
     /// <summary>
@@ -25,6 +28,8 @@ namespace Nokia.Sirrah.Flash
     public enum SirrahFlashFormat
     {
         UserData, 
-        Full  
+        Full,
+        FlashAndCustomerData = Full,
+        FormatAllPartitions = Full
     }
 }

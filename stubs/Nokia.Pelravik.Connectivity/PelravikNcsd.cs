@@ -69,7 +69,7 @@ namespace Nokia.Pelravik.Ncsd
 
         public string ReadImei()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.imei");
         }
 
         public string ReadPsn()

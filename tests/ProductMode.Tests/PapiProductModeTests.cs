@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
 using Nokia.CareSuite.PlugIns.PapiProductModeSelection;
 using Nokia.CareSuite.PlugIns.ProductModePrimitives;
 using Nokia.CareSuite.ProductAdaptation;
@@ -52,7 +54,12 @@ namespace ProductMode.Tests
                 Assert.Equal(new[] { "Normal", "Local", "Test" }, state.QueryAvailableProductModes());
                 Assert.Equal("Normal", state.QueryCurrentMode());
 
-                state.SetCurrentMode("Local");
+                // As the product mode view changes it: in the set mode dialog, on the device scheduler.
+                using (var dialog = new SetModeDialog(new CancellationTokenSource(), state, new DeviceOperationScheduler(), "Local"))
+                {
+                    dialog.ShowDialog();
+                    Assert.Equal(ProductModeChangeResult.Succeeded, dialog.Result);
+                }
 
                 Assert.Equal(new[] { "Local" }, changedModes);
                 Assert.Equal("Local", state.QueryCurrentMode());

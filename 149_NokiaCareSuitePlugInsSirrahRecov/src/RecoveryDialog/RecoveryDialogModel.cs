@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.Diagnostics;
 using Nokia.CareSuite.Preferences;
+using Nokia.CareSuite.PlugIns.DataPackageAccess;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.SirrahRecovery.DataPackages;
 using Nokia.CareSuite.PlugIns.SirrahRecovery.EventArgs;

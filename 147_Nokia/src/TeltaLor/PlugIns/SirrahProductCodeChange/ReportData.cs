@@ -1,6 +1,6 @@
 using System;
 
-namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange
+namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
 {
     /// <summary>
     /// Contains data needed for reporting.

@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading;
 using Microsoft.Win32;
 
-namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange
+namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
 {
     /// <summary>
     /// Represents system helper.

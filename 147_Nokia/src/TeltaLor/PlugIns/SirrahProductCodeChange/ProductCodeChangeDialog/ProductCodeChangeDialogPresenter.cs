@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.EventArgs;
-using Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.Properties;
+using Nokia.CareSuite.PlugIns.SirrahProductCodeChange.EventArgs;
+using Nokia.CareSuite.PlugIns.SirrahProductCodeChange.Properties;
 
-namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
+namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
 {
     /// <summary>
     /// Represents the download presenter.

@@ -2,19 +2,19 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Nokia.TeltaLor.DataPackages;
-using Nokia.TeltaLor.PlugIns.DataPackageDownload;
-using Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.Properties;
-using Nokia.TeltaLor.PlugIns.FormHost;
-using Nokia.TeltaLor.PlugIns.Policy;
-using Nokia.TeltaLor.PlugIns.RefurbishLoggerWrapper;
-using Nokia.TeltaLor.ProductAdaptation;
-using Nokia.TeltaLor.Reporting.FiReReporting;
-using Nokia.TeltaLor.UI.Controls;
-using Nokia.TeltaLor.UI.Controls.Dialogs;
-using Nokia.TeltaLor.UI.Controls.WarningDialog;
+using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.DataPackageDownload;
+using Nokia.CareSuite.PlugIns.SirrahProductCodeChange.Properties;
+using Nokia.CareSuite.PlugIns.FormHost;
+using Nokia.CareSuite.PlugIns.Policy;
+using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
+using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.Reporting.FiReReporting;
+using Nokia.CareSuite.UI.Controls;
+using Nokia.CareSuite.UI.Controls.Dialogs;
+using Nokia.CareSuite.UI.Controls.WarningDialog;
 
-namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
+namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
 {
     /// <summary>
     /// Represents the download dialog view.
@@ -29,11 +29,11 @@ namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
 
         private System.ComponentModel.IContainer components;
 
-        private Nokia.TeltaLor.UI.Controls.PlugInStatus plugInStatus;
+        private Nokia.CareSuite.UI.Controls.PlugInStatus plugInStatus;
 
-        private Nokia.TeltaLor.UI.Controls.TeltaLorButtonPanel teltaLorButtonPanel;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButtonPanel teltaLorButtonPanel;
 
-        private Nokia.TeltaLor.UI.Controls.TeltaLorButton cancelButton;
+        private Nokia.CareSuite.UI.Controls.CareSuiteButton cancelButton;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ProductCodeChangeDialogView"/> class.
@@ -249,9 +249,9 @@ namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProductCodeChangeDialogView));
-            this.plugInStatus = new Nokia.TeltaLor.UI.Controls.PlugInStatus();
-            this.teltaLorButtonPanel = new Nokia.TeltaLor.UI.Controls.TeltaLorButtonPanel();
-            this.cancelButton = new Nokia.TeltaLor.UI.Controls.TeltaLorButton();
+            this.plugInStatus = new Nokia.CareSuite.UI.Controls.PlugInStatus();
+            this.teltaLorButtonPanel = new Nokia.CareSuite.UI.Controls.CareSuiteButtonPanel();
+            this.cancelButton = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.teltaLorButtonPanel.SuspendLayout();
             this.SuspendLayout();
             // 

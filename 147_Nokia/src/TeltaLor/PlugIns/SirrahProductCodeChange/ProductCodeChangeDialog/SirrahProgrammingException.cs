@@ -1,6 +1,6 @@
 using System;
 using Nokia.Sirrah.Flash.Brom;
-namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
+namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog
 {
     /// <summary>
     /// Represents an Exception in Programming the Device with Sirrah

@@ -1,4 +1,4 @@
-namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.Properties {
+namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.Properties {
     using System;
     
     
@@ -29,7 +29,7 @@ namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Nokia.CareSuite.PlugIns.SirrahProductCodeChange.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -4,9 +4,9 @@ using Nokia.Sirrah.Connectivity.Isi;
 using Nokia.Sirrah.Flash;
 using Nokia.Sirrah.Info;
 using Nokia.Sirrah.Mode;
-using Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog;
+using Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialog;
 
-namespace Nokia.TeltaLor.PlugIns.SirrahProductCodeChange.SirrahFactory
+namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.SirrahFactory
 {
     /// <summary>
     /// Represents a sirrah component factory.

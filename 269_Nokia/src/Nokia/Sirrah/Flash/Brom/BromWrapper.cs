@@ -42,6 +42,8 @@ namespace Nokia.Sirrah.Flash.Brom
 
 		public string BromDllLoggingPath { get; set; }
 
+		public string BromDllLoggingFileName { get; set; }
+
 		public bool ConnectWithoutBattery { get; set; }
 
 		public void Initialize()
