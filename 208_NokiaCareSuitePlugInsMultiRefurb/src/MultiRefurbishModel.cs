@@ -13,7 +13,6 @@ using Nokia.CareSuite.Net;
 using Nokia.CareSuite.PlugIns.MultiRefurbish.Properties;
 using Nokia.CareSuite.PlugIns.ProductSupportConfigurationReader;
 using Nokia.CareSuite.Reporting.ActionReporting;
-using Nokia.CareSuite.Reporting.LoggingServiceSource;
 using IAdvancedUserInteraction = Nokia.CareSuite.MultiTools.Primitives.IAdvancedUserInteraction;
 using IInputUserInteraction = Nokia.CareSuite.MultiTools.Primitives.IInputUserInteraction;
 
@@ -123,7 +122,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
                 try
                 {
                     this.connectionManager.RefreshConnection(conn);
-                    reporting.Send(new ActionReport(Resources.Report_FeatureName_MultiRefurbish, "Refresh", ActionStatus.Success, conn.ConnectionId, conn.ConnectionName, "Refresh completed"));
+                    reporting.Send(new ActionReport(Resources.Report_FeatureName_MultiRefurbish, "Refresh", ActionStatus.Succeeded, conn.ConnectionId, conn.ConnectionName, "Refresh completed"));
                 }
                 finally
                 {
@@ -578,7 +577,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
                 message = string.Format("Not supported product identified {0} {1}", connection.ProductType, connection.ProductName);
             }
 
-            var actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_ProductIdentified, ActionStatus.Success, connection.ConnectionId, connection.ConnectionName, message);
+            var actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_ProductIdentified, ActionStatus.Succeeded, connection.ConnectionId, connection.ConnectionName, message);
             this.reporting.Send(actionReport);
         }
 
@@ -588,11 +587,11 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
             if (exception == null)
             {
                 string message = string.Format("Product detected: {0} | PC: {1} | SW: {2}", connection.ProductType, productInfo.ProductCode, productInfo.SoftwareVersion);
-                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_ProductInfo, ActionStatus.Success, connection.ConnectionId, connection.ConnectionName, message);
+                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_ProductInfo, ActionStatus.Succeeded, connection.ConnectionId, connection.ConnectionName, message);
             }
             else
             {
-                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_ProductInfo, ActionStatus.Failure, connection.ConnectionId, connection.ConnectionName, exception, "Error during reading product information.");
+                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_ProductInfo, ActionStatus.Failed, connection.ConnectionId, connection.ConnectionName, exception, "Error during reading product information.");
             }
 
             this.reporting.Send(actionReport);
@@ -603,11 +602,11 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
             ActionReport actionReport;
             if (exception == null)
             {
-                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_Flashing, ActionStatus.Success, connection.ConnectionId, connection.ConnectionName, "Refurbish succeeded");
+                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_Flashing, ActionStatus.Succeeded, connection.ConnectionId, connection.ConnectionName, "Refurbish succeeded");
             }
             else
             {
-                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_Flashing, ActionStatus.Failure, connection.ConnectionId, connection.ConnectionName, exception, "Refurbish failed");
+                actionReport = new ActionReport(Resources.Report_FeatureName_MultiRefurbish, Resources.Report_Flashing, ActionStatus.Failed, connection.ConnectionId, connection.ConnectionName, exception, "Refurbish failed");
             }
 
             this.reporting.Send(actionReport);

@@ -12,9 +12,9 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
     using Nokia.CareSuite.PlugIns.MultiRefurbish.Controls;
     using Nokia.CareSuite.PlugIns.MultiRefurbish.Properties;
     using Nokia.CareSuite.Reporting.ActionReporting;
-    using Nokia.CareSuite.UI.Attributes;
     using Nokia.CareSuite.UI.Controls;
     using Nokia.CareSuite.UI.Controls.WarningDialog;
+    using ProgressBarState = Nokia.CareSuite.PlugIns.MultiRefurbish.Controls.ProgressBarState;
 
     /// <summary>
     /// An instance of this class acts as view for Multi Refurbish.

@@ -49,7 +49,7 @@ using Nokia.CareSuite.PlugIns.SignInWorkflow;
 using Nokia.CareSuite.PlugIns.SplashScreen;
 using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.ProductAdaptation;
-//TMP using Nokia.CareSuite.ProductModeManagement;
+ using Nokia.CareSuite.ProductModeManagement;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.Reporting.FiReReporting;
 using Nokia.CareSuite.UI.Controls.ExceptionDialog;
@@ -421,8 +421,8 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 
         Tracer<ProductSupportToolForStore>.WriteInformation("Initializing feature host.");
 
-//TMP        IPapiProductModeManager productModeManager =
-//TMP            new PapiProductModeManager(papi);
+        IPapiProductModeManager productModeManager =
+            new PapiProductModeManager(papi);
         IProductSoftwareStatus productSoftwareStatus = new ProductSoftwareStatus(
           deviceOperationScheduler,
           dataPackage,
@@ -455,7 +455,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDataPackage>(dataPackage);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IPapiConnection>(papiConnection);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IWezenConnection>(wezenConnection);
-//TMP        plugInsWithMetadataCompositionBatch.AddExportedValue(productModeManager);
+        plugInsWithMetadataCompositionBatch.AddExportedValue(productModeManager);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IApplicationNetworkMode>(applicationNetworkMode);
         plugInsWithMetadataCompositionBatch.AddExportedValue(fireManager);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDownloadManager>(downloadManager);
