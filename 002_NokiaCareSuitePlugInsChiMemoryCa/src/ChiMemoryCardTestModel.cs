@@ -92,11 +92,11 @@ namespace Nokia.CareSuite.PlugIns.ChiMemoryCardTest
             // reading, including NoCard, counts as Success.
             if (status == SwitchStatus.NotExecuted)
             {
-                SendActionReport(Resources.ChiMemoryCardSwitchCheck, ActionStatus.Step, Resources.OperationNotExecuted);
+                SendActionReport(Resources.ChiMemoryCardSwitchCheck, ActionStatus.Failed, Resources.OperationNotExecuted);
             }
             else
             {
-                SendActionReport(Resources.ChiMemoryCardSwitchCheck, ActionStatus.Success, Resources.ReadingSucceded);
+                SendActionReport(Resources.ChiMemoryCardSwitchCheck, ActionStatus.Succeeded, Resources.ReadingSucceded);
             }           
             return PrepareMemoryCardSwitchStatusText(status);
         }
@@ -113,11 +113,11 @@ namespace Nokia.CareSuite.PlugIns.ChiMemoryCardTest
             // CardTestFailed are reported as Success, because the reading itself worked.
             if (status == MemoryCardStatus.CardTestNotExecuted)
             {
-                SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Step, Resources.OperationNotExecuted);
+                SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Failed, Resources.OperationNotExecuted);
             }
             else
             {
-                SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Success, Resources.ReadingSucceded);
+                SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Succeeded, Resources.ReadingSucceded);
             }
             return PrepareMemoryCardTestStatusText(status);
         }
@@ -179,11 +179,11 @@ namespace Nokia.CareSuite.PlugIns.ChiMemoryCardTest
                 }
                 catch (InvalidOperationException ex)
                 {
-                    SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Step, Resources.ChangeProductModeMessage);
+                    SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Failed, Resources.ChangeProductModeMessage);
                     ReportOperationFailed(ex);
                     return;
                 }
-                SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Success, Resources.TestStartedMessage);
+                SendActionReport(Resources.ChiMemoryCardTest, ActionStatus.Succeeded, Resources.TestStartedMessage);
                 Utilities.RaiseEvent(PlugInStarted, this, EventArgs.Empty);
                 return;
             }

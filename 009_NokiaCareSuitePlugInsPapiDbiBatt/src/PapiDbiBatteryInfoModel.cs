@@ -164,7 +164,7 @@ namespace Nokia.CareSuite.PlugIns.PapiDbiBatteryInfo
                 this.OnBatteryStatusReceived(new BatteryStatusReceivedEventArgs { BatteryMeasurements = batteryMeasurements });
                 this.SendActionReport(
                     Resources.ReadBatteryInfoAction,
-                    ActionStatus.Passed,
+                    ActionStatus.Succeeded,
                     Resources.BatteryInfoRead);
             }
             else
@@ -189,7 +189,7 @@ namespace Nokia.CareSuite.PlugIns.PapiDbiBatteryInfo
 
                 this.SendActionReport(
                     Resources.ResetBatteryCounterAction,
-                    ActionStatus.Passed,
+                    ActionStatus.Succeeded,
                     Resources.BatteryCounterReset);
 
                 this.ReadBatteryInfo();

@@ -18,8 +18,8 @@ namespace Nokia.CareSuite.PlugIns.ChiSelftest
             }
 
             var resultCode = new EnumSelfTestResultCode();
-            var selftestIds = Selftest.ReadTestIDs(EnumSelfTestAction.EST_GetExecutable, ref resultCode);
-            var selftestNames = Selftest.ReadTestNames(EnumSelfTestAction.EST_GetExecutable, ref resultCode);
+            var selftestIds = Selftest.ReadTestIDs(EnumSelfTestAction.eSelfTestActionAllPossibleTests, out resultCode);
+            var selftestNames = Selftest.ReadTestNames(EnumSelfTestAction.eSelfTestActionAllPossibleTests, out resultCode);
 
             System.Collections.IEnumerator selftestIdsEnumerator = selftestIds.GetEnumerator();
             var selftestItems = new List<SelftestItem>(selftestNames.Length);
@@ -46,7 +46,7 @@ namespace Nokia.CareSuite.PlugIns.ChiSelftest
         {
             selftestItem.ExtendedResult = Selftest.ReadExtDetailedTestResults(selftestItem.SelftestNumber, true);
             selftestItem.Description = Selftest.ReadSelftestDescription(selftestItem.SelftestNumber);
-            if (selftestItem.ExtendedResult.SelfTestResult == EnumSelfTestResultCode.ESTR_OK)
+            if (selftestItem.ExtendedResult.SelfTestResult == EnumSelfTestResultCode.eSelfTestResultCodeOk)
             {
                 selftestItem.ResultIcon = Properties.Resources.step_ok;
             }

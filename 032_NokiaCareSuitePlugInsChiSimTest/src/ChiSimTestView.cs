@@ -9,7 +9,7 @@ namespace Nokia.CareSuite.PlugIns.ChiSimTest
 	using System;
 	using System.Diagnostics.CodeAnalysis;
 	using System.Windows.Forms;
-	using Connectivity.Messaging;
+	using Fuse;
 	using Nokia.CareSuite.ProductAdaptation;
 	using Nokia.CareSuite.Reporting.ActionReporting;
 	using Nokia.CareSuite.UI.Controls;

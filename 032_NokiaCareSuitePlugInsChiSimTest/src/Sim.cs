@@ -9,7 +9,7 @@ namespace Nokia.CareSuite.PlugIns.ChiSimTest
 	using System;
 	using System.IO;
 	using Chi.Product.Sim;
-	using Connectivity.Messaging;
+	using Fuse;
 	using Nokia.CareSuite.ProductAdaptation;
 
 	public class Sim
@@ -49,7 +49,7 @@ namespace Nokia.CareSuite.PlugIns.ChiSimTest
 					() => this.chiSim.IsSimInserted(Slot, SimIfType),
 					Properties.Resources.OperationFailure);
 
-				return isSimInserted ? SimPresenceStatus.Present : SimPresenceStatus.NotPresent;
+				return isSimInserted ? SimPresenceStatus.SimPresent : SimPresenceStatus.SimNotFound;
 			}
 			catch (InvalidOperationException)
 			{
@@ -67,7 +67,7 @@ namespace Nokia.CareSuite.PlugIns.ChiSimTest
 					Properties.Resources.OperationFailure);
 
 				// Only 0 gives Ok; any nonzero status, such as 3, reads as NotOk.
-				return simTestStatus == 0 ? SimTestStatus.Ok : SimTestStatus.NotOk;
+				return simTestStatus == 0 ? SimTestStatus.SimTestSucceeded : SimTestStatus.SimTestFailed;
 			}
 			catch (InvalidOperationException)
 			{

@@ -116,13 +116,13 @@ namespace Nokia.CareSuite.PlugIns.PapiCameraConfiguration
             {
                 comException = err;
                 Tracer<PapiCameraConfigurationModel>.WriteError(err);
-                WriteActionReportLog("DCC Writing", ActionStatus.Fail, "DCC writing failed");
+                WriteActionReportLog("DCC Writing", ActionStatus.Failed, "DCC writing failed");
                 OnWriteCompleted(new WriteCompletedEventArgs(false, err.Message));
             }
 
             if (comException == null)
             {
-                WriteActionReportLog("DCC Writing", ActionStatus.Success, "DCC writing succeeded");
+                WriteActionReportLog("DCC Writing", ActionStatus.Succeeded, "DCC writing succeeded");
                 OnWriteCompleted(new WriteCompletedEventArgs(true, null));
             }
         }
@@ -154,7 +154,7 @@ namespace Nokia.CareSuite.PlugIns.PapiCameraConfiguration
                 catch (COMException err)
                 {
                     Tracer<PapiCameraConfigurationModel>.WriteError(err);
-                    WriteActionReportLog("Reading camera configuration Id", ActionStatus.Fail, "Reading the camera configuration Id failed");
+                    WriteActionReportLog("Reading camera configuration Id", ActionStatus.Failed, "Reading the camera configuration Id failed");
                 }
             }
         }

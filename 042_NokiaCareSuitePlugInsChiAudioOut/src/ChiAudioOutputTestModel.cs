@@ -131,7 +131,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
                     // plays; no second loop is started.
                     threadSynchronization.SendSignal(ParseChannel(channel));
 
-                    SendActionReport(Resources.PluginName, ActionStatus.Success, Resources.SendingSignalSucceeded);
+                    SendActionReport(Resources.PluginName, ActionStatus.Succeeded, Resources.SendingSignalSucceeded);
 
                     // Raising First here highlights the first label as soon as sending is
                     // requested.
@@ -144,7 +144,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
                 // Only InvalidOperationException is caught. It produces an ErrorOccured event and
                 // then a Fail report, and skips the success report and frequency event above.
                 ReportOperationFailed(ex);
-                SendActionReport(Resources.PluginName, ActionStatus.Fail, Resources.SendingSignalFailed);
+                SendActionReport(Resources.PluginName, ActionStatus.Failed, Resources.SendingSignalFailed);
             }
         }
 
@@ -157,7 +157,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
 
             // The success report is written at once, but the worker finishes the tone step it is
             // in before it leaves its loop.
-            SendActionReport(Resources.PluginName, ActionStatus.Success, Resources.StopingSendingSignalSucceeded);
+            SendActionReport(Resources.PluginName, ActionStatus.Succeeded, Resources.StopingSendingSignalSucceeded);
         }
 
         private static AudioOutputChannel ParseChannel(Channel channel)
@@ -197,13 +197,13 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
                 {
                     // When building fails, the Fail report uses the change-product-mode text, an
                     // error event follows, and PlugInStarted is not raised.
-                    this.SendActionReport(Resources.PluginName, ActionStatus.Fail, Resources.ChangeProductModeMessage);
+                    this.SendActionReport(Resources.PluginName, ActionStatus.Failed, Resources.ChangeProductModeMessage);
                     ReportOperationFailed(ex);
 
                     return;
                 }
 
-                this.SendActionReport(Resources.PluginName, ActionStatus.Success, Resources.TestStarted);
+                this.SendActionReport(Resources.PluginName, ActionStatus.Succeeded, Resources.TestStarted);
 
                 Utilities.RaiseEvent(this.PlugInStarted, this, EventArgs.Empty);
             }

@@ -86,7 +86,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDisplayTest
                 if (display != null)
                 {
                     display.SetTestPattern(pattern);
-                    SendActionReport(Resources.ChiDisplayTest, ActionStatus.Success, Resources.SettingDisplayPatternSucceded);
+                    SendActionReport(Resources.ChiDisplayTest, ActionStatus.Succeeded, Resources.SettingDisplayPatternSucceded);
                 }
             }
             catch (InvalidOperationException ex)
@@ -122,7 +122,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDisplayTest
                     return;
                 }
 
-                SendActionReport(Resources.ChiDisplayTest, ActionStatus.Success, Resources.DisplayTestStarted);
+                SendActionReport(Resources.ChiDisplayTest, ActionStatus.Succeeded, Resources.DisplayTestStarted);
                 Utilities.RaiseEvent(DisplayTestStarted, this, EventArgs.Empty);
             }
             else

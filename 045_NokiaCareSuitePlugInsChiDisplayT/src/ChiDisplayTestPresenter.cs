@@ -46,22 +46,22 @@ namespace Nokia.CareSuite.PlugIns.ChiDisplayTest
 
 		public void SetAllOnPattern()
 		{
-            model.SelectPattern(DisplayPattern.AllPixelsOn);
+            model.SelectPattern(DisplayPattern.AllOn);
 		}
 
 		public void SetAllOffPattern()
 		{
-            model.SelectPattern(DisplayPattern.AllPixelsOff);
+            model.SelectPattern(DisplayPattern.AllOff);
 		}
 
 		public void SetChessPattern()
 		{
-            model.SelectPattern(DisplayPattern.BlackWhiteChess);
+            model.SelectPattern(DisplayPattern.ChessPattern);
 		}
 
 		public void SetRgbPattern()
 		{
-            model.SelectPattern(DisplayPattern.RgbGrid);
+            model.SelectPattern(DisplayPattern.RgbPattern);
 		}
 
         private static void InitializeUIControlsState(IChiDisplayTestView view)

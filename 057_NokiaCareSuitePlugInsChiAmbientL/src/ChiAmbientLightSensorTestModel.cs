@@ -99,7 +99,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest
             stateChanged = false;
             ThreadingWrapper.WorkCompleted += ThreadingWrapperWorkCompleted;
             ThreadingWrapper.StartReadOperation(MeasurementLoop);
-            SendActionReport("ALSTest", ActionStatus.Success, "ALS test started");
+            SendActionReport("ALSTest", ActionStatus.Succeeded, "ALS test started");
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest
             Release();
             if (!stateChanged)
             {
-                SendActionReport("ALSTest", ActionStatus.Success, "ALS test stopped");
+                SendActionReport("ALSTest", ActionStatus.Succeeded, "ALS test stopped");
                 Utilities.InvokeEvent(TestStopped, this, EventArgs.Empty);
             }
         }

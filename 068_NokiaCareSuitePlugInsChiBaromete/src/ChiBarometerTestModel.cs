@@ -75,7 +75,7 @@ namespace Nokia.CareSuite.PlugIns.ChiBarometerTest
             if (pressure >= LowestPressureBound && pressure <= HighestPressureBound)
             {
                 result = Resources.TestPassed;
-                SendActionReport(Resources.ChiBarometerValue, ActionStatus.Passed, Resources.ReadingSucceded);
+                SendActionReport(Resources.ChiBarometerValue, ActionStatus.Succeeded, Resources.ReadingSucceded);
             }
             else
             {
@@ -109,7 +109,7 @@ namespace Nokia.CareSuite.PlugIns.ChiBarometerTest
                 }
 
                 SendActionReport(Resources.Feature_DisplayName,
-                    ActionStatus.Passed, Resources.TestStartedMessage);
+                    ActionStatus.Succeeded, Resources.TestStartedMessage);
 
                 Utilities.RaiseEvent(plugInStarted, this, EventArgs.Empty);
                 return;

@@ -72,7 +72,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDualSimTest
 				this.SendActionReport(Properties.Resources.ChiSimPresenceCheck, ActionStatus.Failed, Properties.Resources.OperationNotExecuted);
 				break;
 			default:
-				this.SendActionReport(Properties.Resources.ChiSimPresenceCheck, ActionStatus.Success, Properties.Resources.ReadingSucceded);
+				this.SendActionReport(Properties.Resources.ChiSimPresenceCheck, ActionStatus.Succeeded, Properties.Resources.ReadingSucceded);
 				break;
 			}
 
@@ -89,7 +89,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDualSimTest
 				this.SendActionReport(Properties.Resources.ChiDualSimTest, ActionStatus.Failed, Properties.Resources.OperationNotExecuted);
 				break;
 			default:
-				this.SendActionReport(Properties.Resources.ChiDualSimTest, ActionStatus.Success, Properties.Resources.ReadingSucceded);
+				this.SendActionReport(Properties.Resources.ChiDualSimTest, ActionStatus.Succeeded, Properties.Resources.ReadingSucceded);
 				break;
 			}
 
@@ -153,7 +153,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDualSimTest
 					this.ReportOperationFailed(ex);
 					return;
 				}
-				this.SendActionReport(Properties.Resources.ChiDualSimTest, ActionStatus.Success, Properties.Resources.TestStartedMessage);
+				this.SendActionReport(Properties.Resources.ChiDualSimTest, ActionStatus.Succeeded, Properties.Resources.TestStartedMessage);
 				Utilities.RaiseEvent(PlugInStarted, this, EventArgs.Empty);
 			}
 			else

@@ -117,7 +117,7 @@ namespace Nokia.CareSuite.PlugIns.DracoMemoryCardTest
             {
                 State state = this.ReadMode();
 
-                if (state != null && state.CurrentState == Mode.DeviceState.LocalInactive)
+                if (state != null && state.CurrentState == Mode.DeviceState.Local)
                 {
                     this.view.SetViewState(ViewState.Normal);
                 }

@@ -13,6 +13,7 @@ using Nokia.Draco;
 using Nokia.Draco.Connectivity;
 using Nokia.Draco.Quasar;
 using Nokia.Draco.Quasar.ProductInformation;
+using ProductInfo = Nokia.Draco.Pegasus.ProductInformation.ProductInfo;
 using Nokia.RD.PlugIn.Attributes;
 
 #endregion

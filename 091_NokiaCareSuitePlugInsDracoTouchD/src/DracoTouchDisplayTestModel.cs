@@ -74,7 +74,7 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
                 deviceMode.Initialize();
                 var state = deviceMode.DeviceStateQuery();
 
-                return state.CurrentState == Nokia.Draco.Mode.Mode.DeviceState.Service;
+                return state.CurrentState == Nokia.Draco.Mode.Mode.DeviceState.Test;
             }
             catch (ModeException)
             {

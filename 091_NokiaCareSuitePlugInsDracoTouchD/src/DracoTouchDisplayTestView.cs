@@ -232,8 +232,8 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
                         // change applies from the next point: dot checked gives DrawDots,
                         // otherwise DrawMatrix.
                         this.touchScreenControl1.Mode = this.radioButtonDot.Checked
-                                                            ? TouchScreenControlMode.DrawDots
-                                                            : TouchScreenControlMode.DrawMatrix;
+                                                            ? TouchScreenControlMode.PointerNoClearScreen
+                                                            : TouchScreenControlMode.PointerPosition;
 
                         // Invariant culture keeps the text independent of the technician's
                         // regional settings; a touch at 120, 45 shows "120" and "45".

@@ -173,7 +173,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorCalibration
                 }
 
                 this.alsCalibration = new AmbientLightSensorCalibration(this.braretixIsi);
-                this.SendActionReport(Properties.Resources.PluginName, ActionStatus.Success, Properties.Resources.PluginStarted);
+                this.SendActionReport(Properties.Resources.PluginName, ActionStatus.Succeeded, Properties.Resources.PluginStarted);
                 Utilities.RaiseEvent<EventArgs>(this.PlugInStarted, this, EventArgs.Empty);
                 this.RefreshReferenceDevices();
             }

@@ -163,7 +163,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
             // new report.
             this.SendActionReport(
                 Properties.Resources.KeyboardTest,
-                ActionStatus.Success,
+                ActionStatus.Succeeded,
                 Properties.Resources.KeyboardTestStarted);
         }
     }

@@ -68,13 +68,13 @@ namespace Nokia.CareSuite.PlugIns.BraretixMemoryCardTest
         {
             try
             {
-                var status = this.memoryCard.ReadMemoryCardSwitchState(MMCardType.MMC);
-                this.SendActionReport(Properties.Resources.BraretixMemoryCardSwitchCheck, ActionStatus.Success, Properties.Resources.ReadingSucceded);
+                var status = this.memoryCard.ReadMemoryCardSwitchState(MMCardType.MemoryCardExt);
+                this.SendActionReport(Properties.Resources.BraretixMemoryCardSwitchCheck, ActionStatus.Succeeded, Properties.Resources.ReadingSucceded);
                 return PrepareMemoryCardSwitchStatusText(status);   
             }
             catch (Exception e)
             {
-                this.SendActionReport(Properties.Resources.BraretixMemoryCardSwitchCheck, ActionStatus.Failure, e.Message);
+                this.SendActionReport(Properties.Resources.BraretixMemoryCardSwitchCheck, ActionStatus.Failed, e.Message);
                 this.ReportOperationFailed(e);    
             }
 
@@ -89,13 +89,13 @@ namespace Nokia.CareSuite.PlugIns.BraretixMemoryCardTest
         {
             try
             {
-                var status = this.memoryCard.TestMemoryCard(MMCardType.MMC);
-                this.SendActionReport(Properties.Resources.BraretixMemoryCardTest, ActionStatus.Success, Properties.Resources.ReadingSucceded);
+                var status = this.memoryCard.TestMemoryCard(MMCardType.MemoryCardExt);
+                this.SendActionReport(Properties.Resources.BraretixMemoryCardTest, ActionStatus.Succeeded, Properties.Resources.ReadingSucceded);
                 return PrepareMemoryCardTestStatusText(status);
             }
             catch (Exception e)
             {
-                this.SendActionReport(Properties.Resources.BraretixMemoryCardTest, ActionStatus.Failure, e.Message);
+                this.SendActionReport(Properties.Resources.BraretixMemoryCardTest, ActionStatus.Failed, e.Message);
                 this.ReportOperationFailed(e);
             }
 
@@ -139,7 +139,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixMemoryCardTest
                 // was built for.
                 memoryCard = new MemoryCard(this.braretix);
 
-                this.SendActionReport(Properties.Resources.BraretixMemoryCardTest, ActionStatus.Success, Properties.Resources.TestStartedMessage);
+                this.SendActionReport(Properties.Resources.BraretixMemoryCardTest, ActionStatus.Succeeded, Properties.Resources.TestStartedMessage);
                 Utilities.RaiseEvent(this.PlugInStarted, this, EventArgs.Empty);
                 return;
             }

@@ -76,7 +76,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest
 
                     try
                     {
-                        if (slotNumber != TsSimSlotNum.SimSlotFirst)
+                        if (slotNumber != TsSimSlotNum.TEST_SIM_SLOT_1)
                         {
                             cardPresenceStatus = this.ReadSimPresenceStatus(slotNumber, braretixSim);
                         }
@@ -136,7 +136,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest
                 }
             }
 
-            if (slotNumber != TsSimSlotNum.SimSlotFirst)
+            if (slotNumber != TsSimSlotNum.TEST_SIM_SLOT_1)
             {
                 view.SetSimPresenceStatus(slotNumber, cardPresenceStatus);    
             }
@@ -189,9 +189,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest
                     ViewState.WarningWithoutProperties,
                     Properties.Resources.SimTest_ProductNotConnected);
 
-                this.view.SetSimPresenceStatus(TsSimSlotNum.SimSlotSecond, "-");
-                this.view.SetSimTestStatus(TsSimSlotNum.SimSlotFirst, "-");
-                this.view.SetSimTestStatus(TsSimSlotNum.SimSlotSecond, "-");
+                this.view.SetSimPresenceStatus(TsSimSlotNum.TEST_SIM_SLOT_2, "-");
+                this.view.SetSimTestStatus(TsSimSlotNum.TEST_SIM_SLOT_1, "-");
+                this.view.SetSimTestStatus(TsSimSlotNum.TEST_SIM_SLOT_2, "-");
             }
         }
     }

@@ -122,7 +122,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest
                 return;
             }
 
-            if (slotNumber == TsSimSlotNum.SimSlotFirst)
+            if (slotNumber == TsSimSlotNum.TEST_SIM_SLOT_1)
             {
                 labelCardTestStatus.Text = status; 
             }
@@ -140,7 +140,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest
                 return;
             }
 
-            if (slotNumber == TsSimSlotNum.SimSlotSecond)
+            if (slotNumber == TsSimSlotNum.TEST_SIM_SLOT_2)
             {
                 labelCardPresenceStatus2.Text = status;
             }
@@ -170,12 +170,12 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest
 
         private void ButtonReadSimStatusClick(object sender, EventArgs e)
         {
-            model.HandleReadSimStatusButtonClicked(TsSimSlotNum.SimSlotFirst);
+            model.HandleReadSimStatusButtonClicked(TsSimSlotNum.TEST_SIM_SLOT_1);
         }
 
         private void ButtonRead2SimStatusClick(object sender, EventArgs e)
         {
-            model.HandleReadSimStatusButtonClicked(TsSimSlotNum.SimSlotSecond);
+            model.HandleReadSimStatusButtonClicked(TsSimSlotNum.TEST_SIM_SLOT_2);
         }
 
         /// <summary>

@@ -99,13 +99,13 @@ namespace Nokia.CareSuite.PlugIns.BraretixVibraTest
                         this.vibra.SetVibrationLevel(value);
                     }
 
-                    this.SendActionReport(Resources.BraretixVibraTest, ActionStatus.Pass, Resources.SettingVibraSucceded);
+                    this.SendActionReport(Resources.BraretixVibraTest, ActionStatus.Succeeded, Resources.SettingVibraSucceded);
                 }
             }
             catch (InvalidOperationException ex)
             {
                 this.ReportOperationFailed(ex);
-                this.SendActionReport(Resources.BraretixVibraTest, ActionStatus.Fail, Resources.SettingVibraFailed);
+                this.SendActionReport(Resources.BraretixVibraTest, ActionStatus.Failed, Resources.SettingVibraFailed);
             }
         }
 
@@ -124,7 +124,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixVibraTest
             if (args.NewState != null && args.NewState.IsReady)
             {
                 this.vibra = new Vibra(this.braretix);
-                this.SendActionReport(Resources.BraretixVibraTest, ActionStatus.Pass, Resources.VibraTestStarted);
+                this.SendActionReport(Resources.BraretixVibraTest, ActionStatus.Succeeded, Resources.VibraTestStarted);
                 Utilities.RaiseEvent(this.VibraTestStarted, this, EventArgs.Empty);
             }
             else

@@ -62,7 +62,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit
 
 				// The report is Ok even with some failed fields; partial failure is shown only in
 				// the view.
-				model.SendReport(Properties.Resources.Action_ReadProductData, ActionStatus.Ok, Properties.Resources.Action_ReadProductDataSuccessful);
+				model.SendReport(Properties.Resources.Action_ReadProductData, ActionStatus.Succeeded, Properties.Resources.Action_ReadProductDataSuccessful);
 
 				// Example: two failed fields give a partial-success message with the count 2.
 				if(info.WarningsCount > 0)
@@ -76,7 +76,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit
 			}
 			catch (InvalidOperationException exception)
 			{
-				model.SendReport(Properties.Resources.Action_ReadProductData, ActionStatus.Nok, Properties.Resources.Action_ReadProductDataFailure);
+				model.SendReport(Properties.Resources.Action_ReadProductData, ActionStatus.Failed, Properties.Resources.Action_ReadProductDataFailure);
 
 				view.ShowWarning(exception.Message);
 				view.ShowResult(false, Properties.Resources.Action_ReadProductDataFailure);
@@ -123,7 +123,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit
 					view.ClearErrorMessages();
 
 					model.WriteProductInformation(info);
-					model.SendReport(Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit.Properties.Resources.Action_WriteProductData, ActionStatus.Ok, Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit.Properties.Resources.Action_WriteProductDataSuccessful);
+					model.SendReport(Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit.Properties.Resources.Action_WriteProductData, ActionStatus.Succeeded, Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit.Properties.Resources.Action_WriteProductDataSuccessful);
 
 					view.ShowResult(true, Properties.Resources.Action_WriteProductDataSuccessful);
 				}
@@ -146,21 +146,21 @@ namespace Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit
 					errorMessage = exception.InnerException.Message;
 				}
 
-				model.SendReport(Properties.Resources.Action_WriteProductData, ActionStatus.Nok, Properties.Resources.Action_WriteProductDataFailure);
+				model.SendReport(Properties.Resources.Action_WriteProductData, ActionStatus.Failed, Properties.Resources.Action_WriteProductDataFailure);
 				view.ShowWarning(errorMessage);
 				view.ShowResult(false, Properties.Resources.Action_WriteProductDataFailure);
 			}
 			catch (InvalidOperationException exception)
 			{
 				// Also catches the not-ready check above, which is reported as a write failure.
-				model.SendReport(Properties.Resources.Action_WriteProductData, ActionStatus.Nok, Properties.Resources.Action_WriteProductDataFailure);
+				model.SendReport(Properties.Resources.Action_WriteProductData, ActionStatus.Failed, Properties.Resources.Action_WriteProductDataFailure);
 				view.ShowWarning(exception.Message);
 				view.ShowResult(false, Properties.Resources.Action_WriteProductDataFailure);
 			}
 			catch (ArgumentException exception)
 			{
 				// Catches the semicolon validation failure from ValidateProductInfo.
-				model.SendReport(Properties.Resources.Action_WriteProductData, ActionStatus.Nok, Properties.Resources.Action_WriteProductDataFailure);
+				model.SendReport(Properties.Resources.Action_WriteProductData, ActionStatus.Failed, Properties.Resources.Action_WriteProductDataFailure);
 				view.ShowWarning(exception.Message);
 				view.ShowResult(false, Properties.Resources.Action_WriteProductDataFailure);
 			}

@@ -99,7 +99,7 @@ namespace Nokia.CareSuite.PlugIns.PapiMemoryCardTest
                 return;
             }
 
-            if (e.Mode != PapiProductMode.ProductModeNormal)
+            if (e.Mode != PapiProductMode.Normal)
             {
                 view.SetViewState(ViewState.Warning, Resources.MemoryCardTest_ChangeProductMode);
                 view.SetLabel("-");

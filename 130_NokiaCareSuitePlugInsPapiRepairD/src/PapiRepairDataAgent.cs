@@ -12,7 +12,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRepairDataAgent
     using Nokia.RD.PlugIn.Attributes;
 
     [PlugIn]
-    [Feature("Repair Data Agent", typeof (Properties.Resources), "Feature_DisplayName")]
+    [Feature("Repair Data Agent", typeof (Properties.Resources), "Feature_DisplayName", null)]
     public sealed class PapiRepairDataAgent : RepairDataAgentBase
     {
         public PapiRepairDataAgent(IPreferences preferences, IPapi papi, IDeviceOperationScheduler deviceOperationScheduler) :

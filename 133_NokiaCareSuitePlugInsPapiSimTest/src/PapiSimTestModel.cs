@@ -85,7 +85,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSimTest
 
         private PapiProductMode Mode()
         {
-            var mode = PapiProductMode.Unspecified;
+            var mode = PapiProductMode.Unknown;
 
             try
             {

@@ -5,7 +5,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish
     /// <summary>
     /// Event arguments for the RefurbishActionRequest event.
     /// </summary>
-    internal sealed class RefurbishActionRequestEventArgs : EventArgs
+    internal sealed class RefurbishActionRequestEventArgs : System.EventArgs
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="RefurbishActionRequestEventArgs"/> class.

@@ -5,7 +5,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish
     /// <summary>
     /// Event data for warning events.
     /// </summary>
-    public class RefurbishWarningEventArgs : EventArgs
+    public class RefurbishWarningEventArgs : System.EventArgs
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="RefurbishWarningEventArgs"/> class.

@@ -166,7 +166,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish
                     ActionReport report = new ActionReport(
                         "SirrahRefurbish",
                         "Refurbish",
-                        ActionStatus.Successful,
+                        ActionStatus.Succeeded,
                         Resources.RefurbishCompletedMessage);
                     this.actionReportSender.Send(report);
                 }

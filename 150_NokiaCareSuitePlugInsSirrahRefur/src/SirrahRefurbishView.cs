@@ -207,7 +207,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish
             presenter.Deactivate();
         }
 
-        private void HandleRefurbishButtonClick(object sender, EventArgs e)
+        private void HandleRefurbishButtonClick(object sender, System.EventArgs e)
         {
             presenter.HandleRefurbishButtonClick();
         }

@@ -25,7 +25,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRepairDataAgent
         public WezenRepairDataAgent([System.ComponentModel.Composition.Import(AllowDefault = false, AllowRecomposition = true)] IPreferences preferences,
                                     [System.ComponentModel.Composition.Import(AllowDefault = false, AllowRecomposition = true)] IWezen wezen,
                                     [System.ComponentModel.Composition.Import(AllowDefault = false, AllowRecomposition = true)] IDeviceOperationScheduler deviceOperationScheduler)
-            : base(new WezenRepairDataAgentState(preferences, wezen), isAvailableForProductsWithoutOperationMode: true, deviceOperationScheduler: deviceOperationScheduler)
+            : base(new WezenRepairDataAgentState(preferences, wezen), ownsState: true, deviceOperationScheduler: deviceOperationScheduler)
         {
 
         }

@@ -374,7 +374,7 @@ namespace Nokia.Braretix
                 byte data = Rdata[i];
                 if (!firstStep)
                 {
-                    Console.Write(String.Format(",", null));
+                    Console.Write(",");
                     output += ",";
                 }
                 firstStep = false;

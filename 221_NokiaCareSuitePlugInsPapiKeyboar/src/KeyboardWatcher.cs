@@ -6,6 +6,7 @@ using System.Text;
 using System.Threading;
 using Nokia.CareSuite.PlugIns.PapiKeyboardTest.Properties;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.PlugIns.PapiKeyboardTest.Utils;
 using Nokia.ProductApi.KeyboardTest;
 using Nokia.ProductApi.Product;
 

@@ -573,14 +573,14 @@ namespace Nokia.CareSuite.PlugIns.WezenCdmaProductInfo
         /// <param name="e">Arguments of the event</param>
         private void HandleReadBasicProductInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Failure;
+            ActionStatus status = ActionStatus.Failed;
             string failMessage = Properties.Resources.ReadingBasicInfoFailedMessage;
             List<ProductInfoItem> list = new List<ProductInfoItem>(e.Information);
             this.cachedBasicInfo = list; // for sake of SoftwareStatus change
 
             if (list.Find(info => info.Error != null) == null)
             {
-                status = ActionStatus.Success;
+                status = ActionStatus.Succeeded;
                 failMessage = Properties.Resources.ReadingBasicInfoCompletedMessage;
                 this.currentBasicInfo = list;
             }
@@ -607,13 +607,13 @@ namespace Nokia.CareSuite.PlugIns.WezenCdmaProductInfo
         /// <param name="e">Arguments of the event</param>
         private void HandleReadExtendedProductInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Failure;
+            ActionStatus status = ActionStatus.Failed;
             string failMessage = Properties.Resources.ReadingExtendedInfoFailedMessage;
             List<ProductInfoItem> list = new List<ProductInfoItem>(e.Information);
 
             if (list.Find(info => info.Error != null) == null)
             {
-                status = ActionStatus.Success;
+                status = ActionStatus.Succeeded;
                 failMessage = Properties.Resources.ReadingExtendedInfoCompletedMessage;
                 this.currentExtendedInfo = e.Information;
             }
@@ -631,13 +631,13 @@ namespace Nokia.CareSuite.PlugIns.WezenCdmaProductInfo
         /// <param name="e">Arguments of the event</param>
         private void HandleReadLifeTimerInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Failure;
+            ActionStatus status = ActionStatus.Failed;
             string failMessage = Properties.Resources.ReadingLifeTimerInfoFailedMessage;
             List<ProductInfoItem> list = new List<ProductInfoItem>(e.Information);
 
             if (list.Find(info => info.Error != null) == null)
             {
-                status = ActionStatus.Success;
+                status = ActionStatus.Succeeded;
                 failMessage = Properties.Resources.ReadingLifeTimerInfoCompletedMessage;
                 this.currentLifeTimerInfo = e.Information;
             }
@@ -655,7 +655,7 @@ namespace Nokia.CareSuite.PlugIns.WezenCdmaProductInfo
         /// <param name="e">Arguments of the event</param>
         private void HandleReadCdmaInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Success;
+            ActionStatus status = ActionStatus.Succeeded;
             string failMessage = Properties.Resources.ReadCdmaInfoSuceeded;
             this.currentCdmaInfo = e.Information;
 
@@ -663,7 +663,7 @@ namespace Nokia.CareSuite.PlugIns.WezenCdmaProductInfo
             {
                 if (item.Error != null)
                 {
-                    status = ActionStatus.Failure;
+                    status = ActionStatus.Failed;
                     failMessage = Properties.Resources.ReadCdmaInfoFailed;
 
                     break;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Nokia.CareSuite.Diagnostics;
 using Nokia.CareSuite.ProductAdaptation;
-using Nokia.CareSuite.ProductAdaptation.Wezen;
 using Nokia.Wezen.Product.Information;
 
 namespace Nokia.CareSuite.PlugIns.WezenProductInfo

@@ -11,6 +11,10 @@ namespace Nokia.Sirrah.Flash
 
         Full,
 
-        AutoSwitch
+        AutoSwitch,
+
+        SdsRefurb,
+
+        HISIR_FORMAT_MODE_AUTO = AutoSwitch
     }
 }

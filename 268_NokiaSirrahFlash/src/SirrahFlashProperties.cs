@@ -8,7 +8,9 @@ namespace Nokia.Sirrah.Flash
         DeviceModeBootRom, // Boot ROM mode
         DeviceModeFlash,    // Flash mode
         Run = DeviceModeFlash, // Flash mode, for running the download
-        Factory = DeviceModeFlash // Flash mode, for the factory download
+        Factory = DeviceModeFlash, // Flash mode, for the factory download
+        Flash = DeviceModeFlash, // Flash mode
+        HISIR_DEVICE_MODE_FLASH = DeviceModeFlash // Flash mode (native name)
     }
 
     /// <summary>
@@ -19,7 +21,9 @@ namespace Nokia.Sirrah.Flash
         Default, // Device decides default mode 
         Local,   // Local mode
         Normal,   // normal mode
-        Run = Normal // normal (run) mode
+        Run = Normal, // normal (run) mode
+        SirrahDefault = Default, // Device decides default mode
+        HISIR_DEVICE_MODE_NORMAL = Normal // normal mode (native name)
     }
 
     /// <summary>
@@ -30,6 +34,8 @@ namespace Nokia.Sirrah.Flash
         UserData, 
         Full,
         FlashAndCustomerData = Full,
-        FormatAllPartitions = Full
+        FormatAllPartitions = Full,
+        C_Drive = UserData,
+        HISIR_FORMAT_FULL_FLASH = Full
     }
 }

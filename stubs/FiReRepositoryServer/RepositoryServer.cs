@@ -291,10 +291,11 @@ namespace FiReRepositoryServer
                         WriteResult(context, method, this.GetProductCodeFolders(args[1], null).Select(d => d.Name).ToArray());
                         break;
                     case "GetListOfAllLatestVariants":
-                        WriteResult(context, method, this.GetProductCodeFolders(args[1], args[2]).Select(d => this.GetVariant5(args[1], d, ParseInt(args[5]))).ToArray());
+                        // The file list inclusion is the last argument; a null string before it is left out of the call.
+                        WriteResult(context, method, this.GetProductCodeFolders(args[1], args[2]).Select(d => this.GetVariant5(args[1], d, ParseInt(args[args.Length - 1]))).ToArray());
                         break;
                     case "GetListOfAllLatestVariants2":
-                        WriteResult(context, method, this.GetProductCodeFolders(args[1], args[2]).Select(d => this.GetVariant6(args[1], d, ParseInt(args[5]))).ToArray());
+                        WriteResult(context, method, this.GetProductCodeFolders(args[1], args[2]).Select(d => this.GetVariant6(args[1], d, ParseInt(args[args.Length - 1]))).ToArray());
                         break;
                     case "GetProductConfigFileList5":
                         WriteResult(context, method, this.GetServiceFiles(args[1], ParseInt(args[2])).ToArray());

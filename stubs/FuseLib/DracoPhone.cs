@@ -1,7 +1,8 @@
 /*
  * Stand-in for a Draco (Series 40) phone's PN_INFO ISI server: answers the product information
  * reads that the Draco product libraries send to the simulated phone (product code, model name,
- * MCU software version) from the phone file, when the phone file names a Draco device. It is
+ * MCU software version) from the phone file, when the phone file names a Draco device, and its
+ * PN_MTC server: the product mode query and change of a Pegasus phone (draco.productmode). It is
  * registered with StandInPhone when this assembly loads.
  */
 using System;
@@ -11,24 +12,38 @@ using System.Text;
 namespace FuseLib
 {
     /// <summary>
-    /// The PN_INFO server of a simulated Draco phone.
+    /// The PN_INFO and PN_MTC servers of a simulated Draco phone.
     /// </summary>
     public static class DracoPhone
     {
         private const byte PnInfo = 0x1B;
+        private const byte PnMtc = 0x15;
         private const int UtidIndex = 8;
         private const int MessageIdIndex = 9;
         private const int FirstDataByteIndex = 10;
 
         /// <summary>
-        /// Answers a PN_INFO request sent to a Draco phone; null for any other message.
+        /// MTC state bytes of the product modes that the phone file names in draco.productmode.
+        /// </summary>
+        private static readonly Dictionary<string, byte> MtcStates = new Dictionary<string, byte>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "NotInitialized", 0x00 }, { "Operational", 0x01 }, { "UUT", 0x04 }, { "LocalPP", 0x05 },
+        };
+
+        /// <summary>
+        /// Answers a PN_INFO or PN_MTC request sent to a Draco phone; null for any other message.
         /// </summary>
         public static byte[] Respond(byte[] message)
         {
-            if (message == null || message.Length < FirstDataByteIndex + 1 || message[3] != PnInfo
+            if (message == null || message.Length < FirstDataByteIndex + 1 || (message[3] != PnInfo && message[3] != PnMtc)
                 || !string.Equals(StandInPhone.Get("device"), "Draco", StringComparison.OrdinalIgnoreCase))
             {
                 return null;
+            }
+
+            if (message[3] == PnMtc)
+            {
+                return RespondMtc(message);
             }
 
             byte messageId = message[MessageIdIndex];
@@ -47,6 +62,33 @@ namespace FuseLib
             }
         }
 
+        /// <summary>
+        /// MTC_STATE_QUERY_REQ (0x02) answers (0x65) status, current and target state; MTC_STATE_REQ
+        /// (0x01) with a known state writes it as the phone's mode and answers (0x64) status 0, else 1.
+        /// </summary>
+        private static byte[] RespondMtc(byte[] message)
+        {
+            byte current = MtcStates[StandInPhone.Get("draco.productmode", "Operational")];
+            switch (message[MessageIdIndex])
+            {
+                case 0x02:
+                    return Reply(message, 0x65, new byte[] { 0x00, current, current, 0x00 });
+                case 0x01:
+                    foreach (var state in MtcStates)
+                    {
+                        if (state.Value == message[FirstDataByteIndex])
+                        {
+                            StandInPhone.Set("draco.productmode", state.Key);
+                            return Reply(message, 0x64, new byte[] { 0x00, 0x00 });
+                        }
+                    }
+
+                    return Reply(message, 0x64, new byte[] { 0x01, 0x00 });
+                default:
+                    return null;
+            }
+        }
+
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Register()
         {
@@ -54,8 +96,7 @@ namespace FuseLib
         }
 
         /// <summary>
-        /// Builds the response: the PhoNet header with receiver and sender swapped, the same UTID,
-        /// the request's message id plus one, status (0 = OK, 1 = fail) and one string subblock
+        /// Builds the response: status (0 = OK, 1 = fail) and one string subblock
         /// (id, length, filler, string length with NUL, characters, NUL, padding to 4 bytes).
         /// </summary>
         private static byte[] Answer(byte[] request, byte subblockId, string value)
@@ -83,10 +124,19 @@ namespace FuseLib
                 data.AddRange(subblock);
             }
 
+            return Reply(request, (byte)(request[MessageIdIndex] + 1), data.ToArray());
+        }
+
+        /// <summary>
+        /// Builds a response with the data: the PhoNet header with receiver and sender swapped, the
+        /// same UTID and the response's message id.
+        /// </summary>
+        private static byte[] Reply(byte[] request, byte messageId, byte[] data)
+        {
             var answer = new List<byte>
             {
                 request[0], request[2], request[1], request[3], 0, 0, request[7], request[6],
-                request[UtidIndex], (byte)(request[MessageIdIndex] + 1)
+                request[UtidIndex], messageId
             };
             answer.AddRange(data);
             int length = answer.Count - 6;

@@ -47,7 +47,7 @@ namespace Nokia.Merak.DeviceInformation
         public DeviceInfo GetDevice(string path)
         {
             return PhoneDevices.Present(this.DeviceTypeMap).FirstOrDefault(device => string.Equals(device.Path, path, StringComparison.OrdinalIgnoreCase))
-                   ?? new DeviceInfo(path, DeviceType.None, PhoneDevices.Location(), null);
+                   ?? new DeviceInfo(path, DeviceType.None, PhoneDevices.Location(), null) { Map = this.DeviceTypeMap };
         }
     }
 
@@ -68,6 +68,9 @@ namespace Nokia.Merak.DeviceInformation
         public string Path { get; private set; }
 
         public DeviceType DeviceType { get; private set; }
+
+        /// <summary>The map of the device info set that listed the device (its children are listed with it).</summary>
+        internal DeviceTypeMap Map { get; set; }
 
         public bool ReadIsPresent()
         {
@@ -98,7 +101,7 @@ namespace Nokia.Merak.DeviceInformation
 
         public string[] ReadChildInstanceIds()
         {
-            return PhoneDevices.Present(null)
+            return PhoneDevices.Present(this.Map)
                 .Where(device => device.DeviceType == DeviceType.DeviceInterface)
                 .Select(device => device.ReadInstanceId())
                 .ToArray();
@@ -132,10 +135,13 @@ namespace Nokia.Merak.DeviceInformation
                 : map.Mappings;
 
             return mappings.Select(mapping => new DeviceInfo(
-                Path(mapping.Key),
+                Path(mapping.Key, mapping.Value),
                 mapping.Value,
                 Location(),
-                StandInPhone.Get("usb.description", StandInPhone.Get("product.series", string.Empty) + "|" + StandInPhone.Get("product.name", StandInPhone.Get("device"))))).ToList();
+                StandInPhone.Get("usb.description", StandInPhone.Get("product.series", string.Empty) + "|" + StandInPhone.Get("product.name", StandInPhone.Get("device"))))
+            {
+                Map = map
+            }).ToList();
         }
 
         internal static string Location()
@@ -145,14 +151,21 @@ namespace Nokia.Merak.DeviceInformation
 
         /// <summary>
         /// Builds the device path from the phone's USB ids: the keys usb.vid and usb.pid, else the
-        /// product code in the form "VVVV PPPP".
+        /// product code in the form "VVVV PPPP". With the key usb.interface (e.g. "00") the phone is
+        /// a composite device: its interface devices (DeviceInterface) carry "&amp;MI_xx" after the PID.
         /// </summary>
-        private static string Path(Guid interfaceClass)
+        private static string Path(Guid interfaceClass, DeviceType deviceType)
         {
             var code = (StandInPhone.Get("product.code") ?? string.Empty).Split(' ');
             var vid = StandInPhone.Get("usb.vid", code.Length == 2 ? code[0] : "0421");
             var pid = StandInPhone.Get("usb.pid", code.Length == 2 ? code[1] : "0000");
             var serial = StandInPhone.Get("usb.serial", StandInPhone.Get("device"));
+            var mi = StandInPhone.Get("usb.interface");
+            if (deviceType == DeviceType.DeviceInterface && !string.IsNullOrEmpty(mi))
+            {
+                pid += "&MI_" + mi;
+            }
+
             return string.Format(CultureInfo.InvariantCulture, @"\\?\USB#VID_{0}&PID_{1}#{2}#{3}", vid, pid, serial, interfaceClass.ToString("B")).ToLowerInvariant();
         }
     }

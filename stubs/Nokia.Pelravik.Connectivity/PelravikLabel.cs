@@ -71,12 +71,12 @@ namespace Nokia.Pelravik.Label.Label
 
         public string ReadPSN()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.psn");
         }
 
         public void WritePSN(string psn)
         {
-            throw new NotSupportedException();
+            Write("pelravik.psn", psn);
         }
 
         public string ReadProductCode()
@@ -91,22 +91,22 @@ namespace Nokia.Pelravik.Label.Label
 
         public string ReadBasicProductCode()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.basicproductcode");
         }
 
         public void WriteBasicProductCode(string basicProductCode)
         {
-            throw new NotSupportedException();
+            Write("pelravik.basicproductcode", basicProductCode);
         }
 
         public string ReadModuleCode()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.modulecode");
         }
 
         public void WriteModuleCode(string moduleCode)
         {
-            throw new NotSupportedException();
+            Write("pelravik.modulecode", moduleCode);
         }
 
         public string ReadSwVersion()
@@ -116,17 +116,17 @@ namespace Nokia.Pelravik.Label.Label
 
         public string ReadSerialNumber()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.serialnumber");
         }
 
         public string ReadHWVersion()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.hwversion");
         }
 
         public void WriteHWVersion(string hwVersion)
         {
-            throw new NotSupportedException();
+            Write("pelravik.hwversion", hwVersion);
         }
 
         public void WritePaData(byte[] paData, byte[] asskMask, int asicIndex)
@@ -221,17 +221,18 @@ namespace Nokia.Pelravik.Label.Label
 
         public string ReadPublicId()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.publicid");
         }
 
         public IList<string> ReadWlanMacAddress()
         {
-            throw new NotSupportedException();
+            var macs = Read("pelravik.wlanmac");
+            return macs == null ? null : new List<string>(macs.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         public string ReadBtId()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.btid");
         }
 
         public void WriteCoverColor(string color)

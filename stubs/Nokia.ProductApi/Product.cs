@@ -5,8 +5,13 @@
  */
 namespace Nokia.ProductApi.Product
 {
+    using Nokia.ProductApi.AudioVisual;
     using Nokia.ProductApi.Communication;
+    using Nokia.ProductApi.EnergyManagement;
+    using Nokia.ProductApi.Firmware;
     using Nokia.ProductApi.Framework;
+    using Nokia.ProductApi.HardwareTest;
+    using Nokia.ProductApi.KeyboardTest;
     using Nokia.ProductApi.ProductInformation;
 
     public interface IProduct
@@ -16,10 +21,15 @@ namespace Nokia.ProductApi.Product
         ProductInformation ProductInformation { get; }
 
         TaFramework TaFramework { get; }
+
+        EnergyManagement EnergyManagement { get; }
+
+        Firmware Firmware { get; }
     }
 
     public interface IProduct5 : IProduct
     {
+        KeyboardTest KeyboardTest { get; }
     }
 
     public interface IProduct6 : IProduct5
@@ -28,6 +38,9 @@ namespace Nokia.ProductApi.Product
 
     public interface IProduct7 : IProduct6
     {
+        IHardwareTest6 HardwareTest { get; }
+
+        AudioVisual AudioVisual { get; }
     }
 
     public interface Product : IProduct7
@@ -40,12 +53,22 @@ namespace Nokia.ProductApi.Product
         private readonly CommunicationClass communication;
         private readonly ProductInformationClass productInformation;
         private readonly TaFrameworkClass taFramework;
+        private readonly HardwareTestClass hardwareTest;
+        private readonly EnergyManagementClass energyManagement;
+        private readonly FirmwareClass firmware;
+        private readonly AudioVisualClass audioVisual;
+        private readonly KeyboardTestClass keyboardTest;
 
         public ProductClass()
         {
             this.communication = new CommunicationClass(this.phone);
             this.productInformation = new ProductInformationClass(this.phone);
             this.taFramework = new TaFrameworkClass();
+            this.hardwareTest = new HardwareTestClass(this.phone);
+            this.energyManagement = new EnergyManagementClass(this.phone);
+            this.firmware = new FirmwareClass(this.phone, this.taFramework);
+            this.audioVisual = new AudioVisualClass(this.phone);
+            this.keyboardTest = new KeyboardTestClass(this.phone);
         }
 
         public Communication Communication
@@ -61,6 +84,31 @@ namespace Nokia.ProductApi.Product
         public TaFramework TaFramework
         {
             get { return this.taFramework; }
+        }
+
+        public EnergyManagement EnergyManagement
+        {
+            get { return this.energyManagement; }
+        }
+
+        public Firmware Firmware
+        {
+            get { return this.firmware; }
+        }
+
+        public KeyboardTest KeyboardTest
+        {
+            get { return this.keyboardTest; }
+        }
+
+        public AudioVisual AudioVisual
+        {
+            get { return this.audioVisual; }
+        }
+
+        public IHardwareTest6 HardwareTest
+        {
+            get { return this.hardwareTest; }
         }
     }
 }

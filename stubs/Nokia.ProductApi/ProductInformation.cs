@@ -54,6 +54,12 @@ namespace Nokia.ProductApi.ProductInformation
         ProductInfo ProductInfo { get; }
 
         IProductState ProductState { get; }
+
+        Rpc0 Rpc0 { get; }
+
+        MobileCrash MobileCrash { get; }
+
+        XFile XFile { get; }
     }
 
     public interface ProductInformation : IProductInformation
@@ -62,7 +68,7 @@ namespace Nokia.ProductApi.ProductInformation
 
     public interface IProductDetection
     {
-        object ProductDetectionInformation { get; }
+        ProductDetectionInformation ProductDetectionInformation { get; }
     }
 
     public interface IProductDetection3 : IProductDetection
@@ -98,6 +104,12 @@ namespace Nokia.ProductApi.ProductInformation
         string SwVersion { get; }
 
         string SwVersionParsed { get; }
+
+        bool IsSosSupported { get; }
+    }
+
+    public interface ProductDetectionInformation : IProductDetectionInformation3
+    {
     }
 
     public interface IProductInfo
@@ -105,7 +117,7 @@ namespace Nokia.ProductApi.ProductInformation
         string ReadProductInfo(EnumInfoProduct info);
     }
 
-    public interface ProductInfo : IProductInfo
+    public interface ProductInfo : IProductInfo17
     {
     }
 
@@ -121,7 +133,7 @@ namespace Nokia.ProductApi.ProductInformation
         void StartSetState(EnumProductState state);
     }
 
-    internal sealed class ProductInformationClass : ProductInformation, ProductDetection, IProductDetectionInformation3, ProductInfo, IProductState9
+    internal sealed partial class ProductInformationClass : ProductInformation, ProductDetection, ProductDetectionInformation, ProductInfo, IProductState9
     {
         private static readonly Dictionary<EnumInfoProduct, string> InfoKeys = new Dictionary<EnumInfoProduct, string>
         {
@@ -153,7 +165,7 @@ namespace Nokia.ProductApi.ProductInformation
             get { return this; }
         }
 
-        public object ProductDetectionInformation
+        public ProductDetectionInformation ProductDetectionInformation
         {
             get { return this; }
         }
@@ -185,6 +197,12 @@ namespace Nokia.ProductApi.ProductInformation
         public string SwVersionParsed
         {
             get { return this.ParseSwVersion(this.SwVersion); }
+        }
+
+        /// <summary>Whether the product supports SOS (papi.sos = true).</summary>
+        public bool IsSosSupported
+        {
+            get { return string.Equals(this.phone.Read("papi.sos"), "true", StringComparison.OrdinalIgnoreCase); }
         }
 
         public void SetRetryValues(EnumProductInformationType informationType, int retries, int delay)

@@ -27,7 +27,8 @@ namespace FiRe.Tests
             File.WriteAllText(Path.Combine(this.Folder, "users.txt"), UserName + " = " + Password + "\n");
             File.WriteAllText(Path.Combine(this.Folder, ProductType, "product.txt"), "marketName = Test Phone 1001\n");
             File.WriteAllText(Path.Combine(variantFolder, "variant.txt"), "name = Europe\nswVersion = 10.2.3\n");
-            File.WriteAllText(Path.Combine(variantFolder, ProductCode + ".vpl"), "<VariantPackingList />");
+            File.WriteAllText(Path.Combine(variantFolder, ProductCode + ".vpl"),
+                "<VariantPackingList><Variant><VariantIdentification><TypeDesignator>" + ProductType + "</TypeDesignator></VariantIdentification></Variant></VariantPackingList>");
             var random = new Random(7);
             var image = new byte[300000];
             random.NextBytes(image);

@@ -4,6 +4,7 @@ namespace Nokia.CareSuite.Downloads
     {
         ForceNew,
         CreateOrCancel,
-        OpenOrCreate
+        OpenOrCreate,
+        Normal = OpenOrCreate
     }
 }

@@ -41,6 +41,11 @@ namespace Nokia.CareSuite.PlugIns
             this.featureIconResourceKey = featureIconResourceKey;
         }
 
+        public FeatureAttribute(string featureName, Type resourceSource, string featureDisplayNameResourceKey) :
+            this(featureName, resourceSource, featureDisplayNameResourceKey, null)
+        {
+        }
+
         public FeatureAttribute(string featureName, Type resourceSource, string featureDisplayNameResourceKey, string featureIconResourceKey)
         {
             if (featureName == null)

@@ -12,6 +12,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
     using Nokia.CareSuite.Preferences;
     using Nokia.CareSuite.ProductAdaptation;
     using Nokia.CareSuite.PlugIns.DataPackageAccess;
+    using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
     using Nokia.CareSuite.PlugIns.DataPackageDownload;
     using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
     using Nokia.CareSuite.PlugIns.Policy;
@@ -413,7 +414,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
             // its own.
             if (reportData.Error == null)
             {
-                var succeededReport = new ActionReport("SirrahProductCodeChange", reportData.ActionDescription, ActionStatus.Succeed, Properties.Resources.ProductCodeChangeCompletedMessage);
+                var succeededReport = new ActionReport("SirrahProductCodeChange", reportData.ActionDescription, ActionStatus.Succeeded, Properties.Resources.ProductCodeChangeCompletedMessage);
                 this.reportSender.Send(succeededReport);
             }
             else

@@ -1,10 +1,10 @@
 using Nokia.CareSuite.Diagnostics;
 using Nokia.CareSuite.Preferences;
-using Nokia.CareSuite.System;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.SirrahProductCodeChange.EventArgs;
 using Nokia.CareSuite.PlugIns.SirrahProductCodeChange.Properties;

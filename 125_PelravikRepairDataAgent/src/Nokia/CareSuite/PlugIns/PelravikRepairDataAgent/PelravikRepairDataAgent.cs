@@ -20,7 +20,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRepairDataAgent
   /// Pelravik Repair Data Agent class.
   /// </summary>
   [PlugIn]
-  [Feature("Repair Data Agent", typeof(Resources), "Feature_DisplayName")]
+  [Feature("Repair Data Agent", typeof(Resources), "Feature_DisplayName", null)]
   public sealed class PelravikRepairDataAgent : RepairDataAgentBase
   {
     #region Constructors

@@ -158,7 +158,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
             return null;
         }
 
-        private void HandleDownloadProgressChanged(object sender, DataPackageDownload.ProgressChangedEventArgs e)
+        private void HandleDownloadProgressChanged(object sender, Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs e)
         {
             var progressChangedEventArgs = new ProductCodeChangeProgressChangedEventArgs(e.ProgressPercentage, e.ProgressMessage, ProgressType.Normal);
             this.OnProgressChanged(progressChangedEventArgs);
@@ -191,7 +191,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
                 throw new ArgumentNullException("paths");
             }
 
-            var localPackageAccessor = new LocalDataPackageAccessor(new Nokia.CareSuite.DataPackages.LocalDataPackageAccess());
+            var localPackageAccessor = new LocalDataPackageAccessor(new Nokia.CareSuite.PlugIns.DataPackageAccess.LocalDataPackageAccess());
             return localPackageAccessor.GetDataPackages(this.DataPackageInfo.ProductType, paths);
         }
 

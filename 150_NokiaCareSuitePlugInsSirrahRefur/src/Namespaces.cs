@@ -1,0 +1,6 @@
+/*
+ * The shared refurbish namespace that the view imports; nothing of it is used.
+ */
+namespace Nokia.CareSuite.PlugIns.Refurbish
+{
+}

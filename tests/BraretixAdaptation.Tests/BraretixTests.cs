@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FuseLib;
+using Nokia.Braretix.Connectivity;
+using Nokia.Braretix.Connectivity.MerakAdaptation;
+using Nokia.Braretix.Product.Information;
+using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.ProductAdaptation;
+using Xunit;
+
+namespace BraretixAdaptation.Tests
+{
+    public class BraretixTests
+    {
+        [Fact]
+        public void BraretixPhoneIsReadyAndTellsItsIdentityThenGoesBackWhenUnplugged()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[]
+            {
+                "device = Braretix", "media = USB", "product.code = 0421 0710", "usb.interface = 00",
+                "product.series = RM-0000", "product.name = Braretix Phone", "braretix.productcode = 059V3F5",
+                "software.version = 02540.00019.14446.39001",
+            });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
+            StandInPhone.Reset();
+            try
+            {
+                var merakConnectivity = new MerakConnectivity(new DefaultMerakConnectivityFilter());
+                merakConnectivity.Initialize();
+                var selectedConnection = new SelectedConnection();
+                var braretix = new BraretixIsi(
+                    selectedConnection,
+                    devicePath =>
+                    {
+                        var connection = BraretixMerakConnection.CreateInstance(devicePath);
+                        connection.Initialize();
+                        return connection;
+                    },
+                    connection => connection.Release());
+                braretix.Initialize();
+                var states = new List<BraretixIsiState>();
+                braretix.StateChanged += (sender, e) => states.Add(e.NewState);
+
+                selectedConnection.Connection = merakConnectivity.GetAllConnections().Single();
+
+                Assert.True(states.Last().IsReady);
+                Assert.Equal("Braretix Phone", selectedConnection.Connection.ProductName);
+                using (ConnectivityProvider provider = braretix.GetIsiConnectivity())
+                {
+                    IBraretixInformation information = BraretixInformation.CreateInstance(provider.Connection);
+                    information.Initialize();
+                    Assert.Equal("059V3F5", information.GetProductCode());
+                    Assert.Equal("02540.00019.14446.39001", information.GetSwVersion());
+                    information.Release();
+                }
+
+                selectedConnection.Connection = null;
+
+                Assert.False(states.Last().IsReady);
+                Assert.False(states.Last().IsProductConnected);
+                braretix.Dispose();
+                merakConnectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(path);
+            }
+        }
+    }
+}

@@ -1,0 +1,107 @@
+/*
+ * Starts the shell program as a user would (mono, from its folder, on the test's X display) and finds
+ * its top-level windows by their titles with xwininfo. Install/Uninstall set the registry value that the
+ * installation of the Product API leaves (its folder), which the program reads at start.
+ */
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Microsoft.Win32;
+
+namespace Shell.Tests
+{
+    internal sealed class ShellProgram : IDisposable
+    {
+        private readonly Process process;
+
+        public ShellProgram(string phoneFile)
+        {
+            var startInfo = new ProcessStartInfo("mono", "\"" + ExePath + "\"")
+            {
+                UseShellExecute = false,
+                WorkingDirectory = Path.GetDirectoryName(ExePath)
+            };
+            startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
+            startInfo.EnvironmentVariables.Remove("STANDIN_PHONE");
+            if (phoneFile != null)
+            {
+                startInfo.EnvironmentVariables["STANDIN_PHONE"] = phoneFile;
+            }
+            process = Process.Start(startInfo);
+        }
+
+        public static string ExePath
+        {
+            get
+            {
+                string testDirectory = Path.GetDirectoryName(typeof(ShellProgram).Assembly.Location);
+                return Path.GetFullPath(Path.Combine(testDirectory, "..", "..", "..", "..", "..",
+                    "279_NokiaCareSuite", "bin", "Debug", "net48", "ProductSupportToolForStore.exe"));
+            }
+        }
+
+        private const string ProgramKey = @"Software\Nokia\NokiaCareSuite\Product Support Tool For Store";
+
+        public static void InstallProductApi()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ProgramKey))
+            {
+                key.SetValue("PapiPath", Path.GetDirectoryName(ExePath));
+            }
+        }
+
+        public static void UninstallProductApi()
+        {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ProgramKey))
+            {
+                key.DeleteValue("PapiPath", false);
+            }
+        }
+
+        public bool HasExited
+        {
+            get { return process.HasExited; }
+        }
+
+        /// <summary>Waits until a top-level window whose title contains the text is shown.</summary>
+        public bool WaitForWindow(string title, TimeSpan timeout)
+        {
+            DateTime end = DateTime.UtcNow + timeout;
+            while (DateTime.UtcNow < end && !process.HasExited)
+            {
+                if (WindowTitles().Contains("\"" + title))
+                {
+                    return true;
+                }
+                Thread.Sleep(1000);
+            }
+            return false;
+        }
+
+        private static string WindowTitles()
+        {
+            var startInfo = new ProcessStartInfo("xwininfo", "-root -tree")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            };
+            using (Process xwininfo = Process.Start(startInfo))
+            {
+                string output = xwininfo.StandardOutput.ReadToEnd();
+                xwininfo.WaitForExit();
+                return output;
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!process.HasExited)
+            {
+                process.Kill();
+                process.WaitForExit();
+            }
+            process.Dispose();
+        }
+    }
+}
