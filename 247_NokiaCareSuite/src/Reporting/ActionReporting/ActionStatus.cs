@@ -6,6 +6,10 @@ namespace Nokia.CareSuite.Reporting.ActionReporting
     public enum ActionStatus
     {
         Failed,
-        Succeeded
+        Succeeded,
+        None,
+        Started,
+        Information,
+        Canceled
     }
 }
