@@ -30,19 +30,19 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 switch (SwVersionComparer.CompareVersions(software1, software2))
                 {
                     case SwVersionComparisonResult.FirstIsGreater:
-                        result = SoftwareVersionComparisonResult.FirstIsGreater;
+                        result = SoftwareVersionComparisonResult.FirstVersionIsGreater;
                         break;
 
                     case SwVersionComparisonResult.SecondIsGreater:
-                        result = SoftwareVersionComparisonResult.SecondIsGreater;
+                        result = SoftwareVersionComparisonResult.SecondVersionIsGreater;
                         break;
 
                     case SwVersionComparisonResult.NumbersAreEqual:
-                        result = SoftwareVersionComparisonResult.NumbersAreEqual;
+                        result = SoftwareVersionComparisonResult.VersionsAreEqual;
                         break;
 
                     default:
-                        result = SoftwareVersionComparisonResult.UnableToCompare;
+                        result = SoftwareVersionComparisonResult.ComparisonError;
                         break;
                 }
             }
@@ -51,7 +51,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 // Logged as an error because the caller only gets UnableToCompare and loses the
                 // cause.
                 Tracer<DeltaSoftwareVersionComparer>.WriteError(exc);
-                result = SoftwareVersionComparisonResult.UnableToCompare;
+                result = SoftwareVersionComparisonResult.ComparisonError;
             }
 
             return result;

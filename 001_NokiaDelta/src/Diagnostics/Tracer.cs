@@ -2,6 +2,7 @@
  * Per-type trace source for the Delta libraries: Tracer<T> writes through a TraceSource named after
  * T, so listeners attached in the configuration file by that name receive the type's traces.
  */
+using System;
 using System.Diagnostics;
 
 namespace Nokia.Delta.Diagnostics
@@ -24,6 +25,11 @@ namespace Nokia.Delta.Diagnostics
         public static void WriteWarning(string format, params object[] args)
         {
             Write(TraceEventType.Warning, format, args);
+        }
+
+        public static void WriteWarning(Exception exception)
+        {
+            Write(TraceEventType.Warning, "{0}", new object[] { exception });
         }
 
         public static void WriteInformation(string format, params object[] args)
