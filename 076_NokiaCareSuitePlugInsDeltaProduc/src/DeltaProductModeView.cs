@@ -13,10 +13,10 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductMode
     /// <summary>
     /// Delta Product Mode view.
     /// </summary>
-    [Feature( name: "Product Mode",
-              type: typeof( Properties.Resources ),
-              displayNameProperty:"Feature_DisplayName",
-              imageProperty:"Feature_Icon")]
+    [Feature( "Product Mode",
+              typeof( Properties.Resources ),
+              "Feature_DisplayName",
+              "Feature_Icon")]
     [PlugIn()]
     [FeatureImplementation("Delta")]
     public sealed class DeltaProductModeView : ProductModeViewBase

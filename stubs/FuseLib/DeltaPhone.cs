@@ -26,7 +26,7 @@ namespace FuseLib
         /// <summary>Product modes by their PN_MTC state byte.</summary>
         private static readonly Dictionary<byte, string> Modes = new Dictionary<byte, string>
         {
-            { 0x01, "Normal" }, { 0x04, "Test" }, { 0x05, "Local" }
+            { 0x01, "Normal" }, { 0x04, "Test" }, { 0x05, "Local" }, { 0x07, "ServiceShort" }
         };
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace FuseLib
 
         /// <summary>
         /// PN_MTC: the state query answers the mode (delta.productmode) as current and target
-        /// state; a state change to Normal, Test or Local writes it.
+        /// state; a state change to Normal, Test, Local or ServiceShort writes it.
         /// </summary>
         private static byte[] Mtc(byte[] message, byte id)
         {

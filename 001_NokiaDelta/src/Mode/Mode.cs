@@ -56,6 +56,11 @@ namespace Nokia.Delta.Mode
             TestServerShutdown = 0x06,
 
             /// <summary>
+            /// Service mode that the product mode plug-in offers beside Normal.
+            /// </summary>
+            ServiceShort = 0x07,
+
+            /// <summary>
             /// RF in-active
             /// </summary>
             RfInactive = 0x0A,
