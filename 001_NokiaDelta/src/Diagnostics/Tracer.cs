@@ -32,6 +32,11 @@ namespace Nokia.Delta.Diagnostics
             Write(TraceEventType.Warning, "{0}", new object[] { exception });
         }
 
+        public static void WriteWarning(Exception exception, string format, params object[] args)
+        {
+            Write(TraceEventType.Warning, string.Format(format, args) + " {0}", new object[] { exception });
+        }
+
         public static void WriteInformation(string format, params object[] args)
         {
             Write(TraceEventType.Information, format, args);
