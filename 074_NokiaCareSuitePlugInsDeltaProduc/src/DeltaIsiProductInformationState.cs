@@ -229,7 +229,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductInfo
             }
             try
             {
-                using (ConnectivityProvider connectivity = this.braretixIsi.GetIsiConnectivity())
+                using (var connectivity = this.braretixIsi.GetIsiConnectivity())
                 {
                     IBraretixInformation braretixInfo = BraretixInformation.CreateInstance(connectivity.Connection);
                     try
