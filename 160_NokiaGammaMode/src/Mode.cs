@@ -46,7 +46,27 @@ namespace Nokia.Gamma.Mode
             /// <summary>
             /// Mtc fastboot
             /// </summary>
-            MtcFastboot = 0x0F
+            MtcFastboot = 0x0F,
+
+            /// <summary>
+            /// Download mode: the phone restarts into fastboot.
+            /// </summary>
+            Download = MtcFastboot,
+
+            /// <summary>
+            /// DFU (device firmware update) mode: the phone restarts into fastboot.
+            /// </summary>
+            DFU = MtcFastboot,
+
+            /// <summary>
+            /// R&amp;D boot flag: the phone restarts into fastboot in R&amp;D mode.
+            /// </summary>
+            Rdboot = 0x10,
+
+            /// <summary>
+            /// Flag that disables the connection authentication after the restart.
+            /// </summary>
+            DisbConnAuth = 0x40
         }
 
         internal enum MessageId : byte
