@@ -37,16 +37,16 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 switch (sw1SwVersionComparisonResult)
                 {
                     case SwVersionComparisonResult.FirstIsGreater:
-                        result = SoftwareVersionComparisonResult.FirstIsGreater;
+                        result = SoftwareVersionComparisonResult.FirstVersionIsGreater;
                         break;
                     case SwVersionComparisonResult.SecondIsGreater:
-                        result = SoftwareVersionComparisonResult.SecondIsGreater;
+                        result = SoftwareVersionComparisonResult.SecondVersionIsGreater;
                         break;
                     case SwVersionComparisonResult.NumbersAreEqual:
-                        result = SoftwareVersionComparisonResult.NumbersAreEqual;
+                        result = SoftwareVersionComparisonResult.VersionsAreEqual;
                         break;
                     default:
-                        result = SoftwareVersionComparisonResult.UnableToCompare;
+                        result = SoftwareVersionComparisonResult.ComparisonError;
                         break;
                 }
 
@@ -55,7 +55,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
             catch (System.Exception ex)
             {
                 Tracer<GammaSoftwareVersionComparer>.WriteError(ex);
-                return SoftwareVersionComparisonResult.UnableToCompare;
+                return SoftwareVersionComparisonResult.ComparisonError;
             }
         }
     }
