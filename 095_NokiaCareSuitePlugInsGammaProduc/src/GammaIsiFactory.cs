@@ -3,6 +3,8 @@ using Nokia.Gamma.ProductInformation;
 
 namespace Nokia.CareSuite.PlugIns.GammaProductInfo
 {
+    using ProductInformation = Nokia.Gamma.ProductInformation.ProductInformation;
+
     internal interface IGammaIsiFactory
     {
         ProductInformation CreateGammaIsiInformation(IGammaIsiConnectivity gammaIsiConnectivity);
