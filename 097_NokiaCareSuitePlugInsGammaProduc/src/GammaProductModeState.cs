@@ -87,6 +87,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductMode
             }
 
             var flash = new Flash();
+            flash.Initialize(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fastboot.exe"));
             flash.Progress += (sender, args) => { };
 
             // A zero timeout makes this a single immediate check rather than a wait.
@@ -111,6 +112,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductMode
                 gammaIsi.SuppressEvents();
 
                 var flash = new Flash();
+                flash.Initialize(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "fastboot.exe"));
                 // An empty handler keeps the progress event subscribed while its reports are
                 // ignored.
                 flash.Progress += (sender, args) => { };
