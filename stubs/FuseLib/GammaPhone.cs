@@ -5,11 +5,13 @@
  * gamma.hwid), the production data read and write (PSN gamma.psn, product code gamma.productcode),
  * the product name read (product.name) and the rooting detection (gamma.rooting, in one chunk);
  * the energy server the battery percentage (gamma.battery); the MTC server the state change into
- * fastboot (gamma.productmode). It answers only when the phone file names a Gamma device, and is
- * registered with StandInPhone when this assembly loads.
+ * fastboot (gamma.productmode). It answers only when the phone file names a Gamma device that is
+ * not in fastboot, and is registered with StandInPhone when this assembly loads. The mode is also
+ * kept beside the phone file, where the fastboot stand-in (its own process) reads and writes it.
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 
 namespace FuseLib
@@ -47,12 +49,44 @@ namespace FuseLib
         private static readonly Dictionary<byte, string> Writes = new Dictionary<byte, string> { { 0x4D, "gamma.psn" }, { 0x4E, "gamma.productcode" } };
 
         /// <summary>
+        /// Gets or sets the mode of the phone, <c>Normal</c> or <c>Fastboot</c>: the one kept in
+        /// the file beside the phone file (<c>&lt;phone file&gt;.gamma-mode</c>), else gamma.productmode.
+        /// </summary>
+        public static string Mode
+        {
+            get
+            {
+                string file = ModeFile;
+                return file != null && File.Exists(file) ? File.ReadAllText(file).Trim() : StandInPhone.Get("gamma.productmode", "Normal");
+            }
+
+            set
+            {
+                StandInPhone.Set("gamma.productmode", value);
+                if (ModeFile != null)
+                {
+                    File.WriteAllText(ModeFile, value);
+                }
+            }
+        }
+
+        private static string ModeFile
+        {
+            get
+            {
+                string path = Environment.GetEnvironmentVariable(StandInPhone.EnvironmentVariable);
+                return string.IsNullOrEmpty(path) ? null : path + ".gamma-mode";
+            }
+        }
+
+        /// <summary>
         /// Answers a request sent to a Gamma phone; null for any other message.
         /// </summary>
         public static byte[] Respond(byte[] message)
         {
             if (message == null || message.Length <= FirstDataByteIndex
-                || !string.Equals(StandInPhone.Get("device"), "Gamma", StringComparison.OrdinalIgnoreCase))
+                || !string.Equals(StandInPhone.Get("device"), "Gamma", StringComparison.OrdinalIgnoreCase)
+                || string.Equals(Mode, "Fastboot", StringComparison.OrdinalIgnoreCase))
             {
                 return null;
             }
@@ -72,7 +106,7 @@ namespace FuseLib
                     bool fastboot = first == 0x0F || (first & 0x10) != 0;
                     if (fastboot)
                     {
-                        StandInPhone.Set("gamma.productmode", "Fastboot");
+                        Mode = "Fastboot";
                     }
 
                     return Reply(message, 0x64, new byte[] { fastboot ? (byte)0x00 : (byte)0x01, 0x00 });
