@@ -231,25 +231,25 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
             {
                 // Any exception from the library comparison is logged as an error and turned into
                 // an Error result, so callers always get a value.
-                var comparisonResult = Nokia.Draco.VariantPackage.SwVersionComparer.CompareVersions(software1, software2);
+                var comparisonResult = Nokia.Packages.VariantPackage.DataPackage20.SwVersionComparer.CompareVersions(software1, software2);
                 switch (comparisonResult)
                 {
-                    case Nokia.Draco.VariantPackage.SwVersionComparisonResult.Smaller:
-                        return SoftwareVersionComparisonResult.LessThan;
-                    case Nokia.Draco.VariantPackage.SwVersionComparisonResult.Higher:
-                        return SoftwareVersionComparisonResult.GreaterThan;
-                    case Nokia.Draco.VariantPackage.SwVersionComparisonResult.Equal:
-                        return SoftwareVersionComparisonResult.Equal;
+                    case Nokia.Packages.VariantPackage.DataPackage20.SwVersionComparisonResult.Lower:
+                        return SoftwareVersionComparisonResult.SecondVersionIsGreater;
+                    case Nokia.Packages.VariantPackage.DataPackage20.SwVersionComparisonResult.Higher:
+                        return SoftwareVersionComparisonResult.FirstVersionIsGreater;
+                    case Nokia.Packages.VariantPackage.DataPackage20.SwVersionComparisonResult.Equal:
+                        return SoftwareVersionComparisonResult.VersionsAreEqual;
                     // Any comparison value other than the three orderings also maps to Error, so
                     // callers must handle Error alongside LessThan, GreaterThan and Equal.
                     default:
-                        return SoftwareVersionComparisonResult.Error;
+                        return SoftwareVersionComparisonResult.ComparisonError;
                 }
             }
             catch (Exception ex)
             {
                 Tracer<DracoPegasusSoftwareVersionComparer>.WriteError(ex);
-                return SoftwareVersionComparisonResult.Error;
+                return SoftwareVersionComparisonResult.ComparisonError;
             }
         }
     }

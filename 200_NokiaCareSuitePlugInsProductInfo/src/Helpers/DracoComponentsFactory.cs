@@ -9,6 +9,8 @@ using Nokia.Draco.Pegasus.ProductInformation;
 
 namespace Nokia.CareSuite.PlugIns.ProductInformation.Helpers
 {
+    using IProductInfo = Nokia.Draco.Pegasus.ProductInformation.IProductInfo;
+
     internal interface IDracoComponentsFactory
     {
         IProductInfo CreateProductInformationComponent(IDracoConnection dracoConnection);
