@@ -16,6 +16,20 @@ namespace Nokia.Draco.Pegasus.ProductInformation.Resources
     /// </summary>
     public sealed class ProductSpecificData
     {
+        /// <summary>Gets or sets the self test status.</summary>
+        public string SelfTestStatus { get; set; }
+
+        /// <summary>Gets or sets the project.</summary>
+        public string Project { get; set; }
+
+        /// <summary>Gets or sets the customer.</summary>
+        public string Customer { get; set; }
+
+        /// <summary>Gets or sets the CS type.</summary>
+        public string CsType { get; set; }
+
+        /// <summary>Gets or sets the revision level.</summary>
+        public string RevisionLevel { get; set; }
     }
 
     /// <summary>
