@@ -219,6 +219,8 @@ namespace Nokia.Pelravik.Label.Label
 
         string ReadBtId();
 
+        string ReadLabelAppVersion();
+
         void WriteCoverColor(string color);
 
         void SetSecurityMode(string mode);

@@ -235,6 +235,11 @@ namespace Nokia.Pelravik.Label.Label
             return Read("pelravik.btid");
         }
 
+        public string ReadLabelAppVersion()
+        {
+            return Read("pelravik.labelappversion");
+        }
+
         public void WriteCoverColor(string color)
         {
             throw new NotSupportedException();
