@@ -27,20 +27,20 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 var result = SwVersionComparer.CompareVersions(software1, software2);
                 switch (result)
                 {
-                    case SwVersionComparisonResult.V1GreaterThenV2:
-                        return SoftwareVersionComparisonResult.FirstIsGreater;
-                    case SwVersionComparisonResult.V1LowerThenV2:
-                        return SoftwareVersionComparisonResult.SecondIsGreater;
-                    case SwVersionComparisonResult.V1EqualsToV2:
-                        return SoftwareVersionComparisonResult.AreEqual;
+                    case SwVersionComparisonResult.Higher:
+                        return SoftwareVersionComparisonResult.FirstVersionIsGreater;
+                    case SwVersionComparisonResult.Lower:
+                        return SoftwareVersionComparisonResult.SecondVersionIsGreater;
+                    case SwVersionComparisonResult.Equal:
+                        return SoftwareVersionComparisonResult.VersionsAreEqual;
                     default:
-                        return SoftwareVersionComparisonResult.UnknownComparison;
+                        return SoftwareVersionComparisonResult.ComparisonError;
                 }
             }
             catch (Exception e)
             {
                 Tracer<PelravikSoftwareVersionComparer>.WriteError(e);
-                return SoftwareVersionComparisonResult.UnknownComparison;
+                return SoftwareVersionComparisonResult.ComparisonError;
             }
         }
     }
