@@ -2,10 +2,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 
 using Nokia.CareSuite.Generic;
-using Nokia.CareSuite.UI.Common.Helpers;
 using Nokia.CareSuite.UI.Controls;
 using Nokia.CareSuite.UI.Controls.Buttons;
-using Nokia.CareSuite.UI.PlattformInput;
 using Nokia.CareSuite.PlugIns.DracoAccelerometerTest.Properties;
 using Nokia.Draco.Common;
 using Nokia.Draco.Common.Models.Events;
