@@ -60,6 +60,16 @@ namespace Nokia.Draco.Mode
             Test = 0x04,
 
             /// <summary>
+            /// Test state, as the keyboard test names it.
+            /// </summary>
+            TestMode = Test,
+
+            /// <summary>
+            /// Test state, as the audio input test names it (engineering mode).
+            /// </summary>
+            Engineering = Test,
+
+            /// <summary>
             /// Local state.
             /// </summary>
             Local = 0x05,
