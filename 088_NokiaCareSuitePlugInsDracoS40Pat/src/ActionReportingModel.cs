@@ -77,7 +77,7 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                 new ActionReport(
                     Properties.Resources.DisplayTest_DisplayName,
                     action,
-                    ActionStatus.Failure,
+                    ActionStatus.Failed,
                     null,
                     null,
                     this.productAccessor.ProductType,
@@ -91,7 +91,7 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                 new ActionReport(
                     Properties.Resources.DisplayTest_DisplayName,
                     action,
-                    ActionStatus.Success,
+                    ActionStatus.Succeeded,
                     null,
                     null,
                     this.productAccessor.ProductType,

@@ -40,6 +40,11 @@ namespace Nokia.Draco.Mode
             PowerOff = 0x00,
 
             /// <summary>
+            /// No state read.
+            /// </summary>
+            Unknown = 0xFF,
+
+            /// <summary>
             /// Normal state.
             /// </summary>
             Normal = 0x01,
@@ -70,9 +75,19 @@ namespace Nokia.Draco.Mode
             Engineering = Test,
 
             /// <summary>
+            /// Test state, as the pattern test names it (RF test).
+            /// </summary>
+            RFTest = Test,
+
+            /// <summary>
             /// Local state.
             /// </summary>
             Local = 0x05,
+
+            /// <summary>
+            /// Local state, as the pattern test names it (self test).
+            /// </summary>
+            SelfTest = Local,
 
             /// <summary>
             /// Warranty state.
