@@ -18,6 +18,7 @@ using Nokia.Draco.Connectivity;
 using Nokia.Draco.Connectivity.Messaging;
 using Nokia.Draco.Mode;
 using Nokia.Draco.Quasar.DeviceTests.SelfTests;
+using Nokia.Draco.SelfTests;
 using Nokia.Draco.VariantPackage;
 using Nokia.Fuse.Messages;
 

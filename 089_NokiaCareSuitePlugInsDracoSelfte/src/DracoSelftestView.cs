@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 
-using Nokia.CareSuite.Colibri.ServiceUsage;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.Generic;
 using Nokia.CareSuite.PlugIns.DracoSelftest.Properties;
