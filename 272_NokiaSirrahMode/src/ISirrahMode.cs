@@ -3,7 +3,8 @@ namespace Nokia.Sirrah.Mode
     public enum ProductMode
     {
         Local,
-        Normal
+        Normal,
+        Flash
     }
 
     public interface ISirrahMode

@@ -379,7 +379,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
                 // not by this call.
                 try
                 {
-                    sirrahMode.ModeChange(Nokia.Sirrah.Mode.ProductMode.BRom);
+                    sirrahMode.ModeChange(Nokia.Sirrah.Mode.ProductMode.Flash);
                 }
                 catch (Exception ex)
                 {
