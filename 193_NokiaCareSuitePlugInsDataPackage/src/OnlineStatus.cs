@@ -21,6 +21,16 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// <summary>
         /// There is an error and status cannot be determined.
         /// </summary>
-        Unknown
+        Unknown,
+
+        /// <summary>
+        /// The DataPackage is stored locally (downloaded).
+        /// </summary>
+        Local,
+
+        /// <summary>
+        /// The DataPackage is listed online, but its VPL (XML) is not downloaded.
+        /// </summary>
+        OnlineNoXml
     }
 }

@@ -45,6 +45,18 @@ namespace Nokia.CareSuite.DataPackages
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="DataPackageInfo"/> class that names only
+        /// the product and its software version.
+        /// </summary>
+        /// <param name="productType">Type of the product.</param>
+        /// <param name="productCode">The product code.</param>
+        /// <param name="softwareVersion">The software version.</param>
+        public DataPackageInfo(string productType, string productCode, string softwareVersion)
+            : this(productType, productCode, softwareVersion, null, null, null, DataPackageOnlineAvailability.NotAvailable)
+        {
+        }
+
+        /// <summary>
         /// Gets the type of the product.
         /// </summary>
         /// <value>

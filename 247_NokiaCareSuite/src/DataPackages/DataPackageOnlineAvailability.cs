@@ -13,6 +13,16 @@ namespace Nokia.CareSuite.DataPackages
         /// <summary>
         /// CareSuite level 3 is unavailable or the DataPackage does not have a CareSuite UID.
         /// </summary>
-        NotAvailable
+        NotAvailable,
+
+        /// <summary>
+        /// The DataPackage is available online, and its mandatory files were fetched without its VPL.
+        /// </summary>
+        AvailableNoXml,
+
+        /// <summary>
+        /// The DataPackage was not found online.
+        /// </summary>
+        NotFound
     }
 }

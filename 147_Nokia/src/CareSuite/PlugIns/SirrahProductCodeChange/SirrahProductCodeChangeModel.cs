@@ -738,9 +738,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
                 
                 // Only a downgrade blocks the change; any other compare result, including an equal
                 // version, allows it.
-                matchingSoftwareType = softwareVersionCompareResult != SoftwareVersionCompareResult.Downgrade;
+                matchingSoftwareType = softwareVersionCompareResult != SoftwareVersionCompareResult.FirstVersionIsGreater;
 
-                if (softwareVersionCompareResult == SoftwareVersionCompareResult.Downgrade)
+                if (softwareVersionCompareResult == SoftwareVersionCompareResult.FirstVersionIsGreater)
                 {
                     // This message is kept when RefurbishAvailable is set to false right after,
                     // and it travels in the changed event.

@@ -353,8 +353,8 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
                 dataPackages
                     .Where(d =>
                     DataPackageUtility.IsSupportedSoftwareVersion(d.GetDataPackageInfo().SoftwareVersion)
-                    && (DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.IsNewerVersion
-                        || DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.SoftwareVersionsAreEqual))
+                    && (DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.FirstVersionIsGreater
+                        || DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.VersionsAreEqual))
                     .ToList();
 
             // candidateDataPackages is built before this check but is used only on this branch.

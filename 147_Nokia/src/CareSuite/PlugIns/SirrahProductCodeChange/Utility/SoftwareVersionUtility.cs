@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Nokia.CareSuite.PlugIns.DataPackageAccess;
 
 namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.Utility
 {

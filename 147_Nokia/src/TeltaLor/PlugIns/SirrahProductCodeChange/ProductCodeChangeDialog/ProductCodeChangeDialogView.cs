@@ -164,10 +164,10 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
                 switch (progressType)
                 {
                     case ProgressType.Completed:
-                        this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Finished;
+                        this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Completed;
                         break;
                     case ProgressType.Faulted:
-                        this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Failed;
+                        this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Faulted;
                         break;
                     default:
                         this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Normal;
