@@ -28,6 +28,11 @@ namespace Nokia.CareSuite.MultiTools.Primitives
         NotKnown = NotAvailable,
         NotPossibleToDetermine = NotAvailable,
         NotInAppOfSwVersionsWithOlder = NotAvailable,
+        NoDPForProductType = NotAvailable,
+        InstallationOk = UpToDate,
+        UpgradeRequired = OutOfDate,
+        DowngradeRequired = DowngradeAvailable,
+        NotOk = Error,
     }
 
     public interface IProductInfo

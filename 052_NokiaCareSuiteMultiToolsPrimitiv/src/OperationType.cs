@@ -8,6 +8,9 @@ namespace Nokia.CareSuite.MultiTools.Primitives
         // Names that the family libraries and the refurbish view use for the operations above.
         Flash = Flashing,
         Download = Downloading,
-        Recovery = Downloading
+        Recovery = Downloading,
+        FormatC = Flashing,
+        Programm = Flashing,
+        FormatDATA = Flashing
     }
 }
