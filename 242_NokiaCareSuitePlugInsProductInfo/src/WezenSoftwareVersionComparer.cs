@@ -8,6 +8,7 @@ using System;
 using Nokia.CareSuite.Diagnostics;
 using Nokia.RD.PlugIn.Attributes;
 using Nokia.Wezen.VariantPackage.DataPackage20;
+using Nokia.Packages.VariantPackage.DataPackage20;
 
 namespace Nokia.CareSuite.PlugIns.ProductInformation
 {
@@ -23,15 +24,15 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 switch (comparisonResult)
                 {
                     case SwVersionComparisonResult.FirstBigger:
-                        return SoftwareVersionComparisonResult.FirstIsBigger;
+                        return SoftwareVersionComparisonResult.FirstVersionIsGreater;
                     case SwVersionComparisonResult.SecondBigger:
-                        return SoftwareVersionComparisonResult.SecondIsBigger;
+                        return SoftwareVersionComparisonResult.SecondVersionIsGreater;
                     case SwVersionComparisonResult.Equal:
-                        return SoftwareVersionComparisonResult.Equal;
+                        return SoftwareVersionComparisonResult.VersionsAreEqual;
                     // Catches any other value of the library enum, so an unexpected result is
                     // reported as an error rather than guessed.
                     default:
-                        return SoftwareVersionComparisonResult.ComparisionError;
+                        return SoftwareVersionComparisonResult.ComparisonError;
                 }
             }
             catch (Exception exception)
@@ -39,7 +40,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 // The exception is traced at error level and not rethrown, so callers see only the
                 // error result.
                 Tracer<WezenSoftwareVersionComparer>.WriteError(exception);
-                return SoftwareVersionComparisonResult.ComparisionError;
+                return SoftwareVersionComparisonResult.ComparisonError;
             }
         }
     }

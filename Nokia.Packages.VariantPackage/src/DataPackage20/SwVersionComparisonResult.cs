@@ -64,6 +64,11 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         CheckReflashProvidedSoftware = Higher,
 
         /// <summary>
+        /// The first version is higher than the second.
+        /// </summary>
+        FirstBigger = Higher,
+
+        /// <summary>
         /// The first version is lower than the second.
         /// </summary>
         Lower = 3,
@@ -88,5 +93,10 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         /// required.
         /// </summary>
         FlashRequired = Lower,
+
+        /// <summary>
+        /// The first version is lower than the second.
+        /// </summary>
+        SecondBigger = Lower,
     }
 }
