@@ -18,6 +18,7 @@ using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.Reporting.FiReReporting;
 using Nokia.Wezen.VariantPackage.DataPackage20;
+using Nokia.Packages.VariantPackage.DataPackage20;
 
 namespace Nokia.CareSuite.PlugIns.WezenRecovery
 {
@@ -236,7 +237,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
                 var actionReport = new ActionReport(
                         "WezenRecovery",
                         reportData.ActionDescription,
-                        ActionStatus.Ok,
+                        ActionStatus.Succeeded,
                         Resources.RecoveryCompletedMessage);
 
                 reportSender.Send(actionReport);
@@ -246,7 +247,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
                 var actionReport = new ActionReport(
                     "WezenRecovery",
                     reportData.ActionDescription,
-                    ActionStatus.Fail,
+                    ActionStatus.Failed,
                     reportData.Error,
                     Resources.RecoveryFailedMessage);
 

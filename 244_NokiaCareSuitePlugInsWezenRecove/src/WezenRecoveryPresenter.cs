@@ -107,7 +107,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
                     string.Empty,
                     string.Empty,
                     datapackagePath,
-                    model.IsOnlineModeAndNetworkAvailable && isDownloadDirectory ? DataPackageOnlineAvailability.PackageIsAvailable : DataPackageOnlineAvailability.PackageIsNotAvailable);
+                    model.IsOnlineModeAndNetworkAvailable && isDownloadDirectory ? DataPackageOnlineAvailability.Available : DataPackageOnlineAvailability.NotAvailable);
                 view.ShowRecoveryDialog(dataPackageInfo, connection, downloadPlugIn, prefs);
             }
             finally

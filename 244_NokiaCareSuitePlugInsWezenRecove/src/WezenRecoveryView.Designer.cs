@@ -2,6 +2,7 @@ using Nokia.CareSuite.UI.Controls;
 using Nokia.CareSuite.PlugIns.WezenRecovery.Properties;
 using Nokia.CareSuite.UI.Controls.Plugin;
 using Nokia.CareSuite.PlugIns.WezenRecovery.Controls;
+using Nokia.CareSuite.UI.Controls.Buttons;
 
 namespace Nokia.CareSuite.PlugIns.WezenRecovery
 {

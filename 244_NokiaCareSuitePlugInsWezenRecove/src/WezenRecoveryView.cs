@@ -13,6 +13,7 @@ using Nokia.CareSuite.UI.Controls;
 using Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog;
 using Nokia.CareSuite.PlugIns.Policy;
 using Nokia.CareSuite.UI.Controls.WarningDialog;
+using Nokia.CareSuite.UI.Controls.ExceptionDialog;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.WezenRecovery.Properties;
 using Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog;
@@ -219,7 +220,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
             }
         }
 
-        private void OnFilterTextChanged(object sender, EventArgs e)
+        private void OnFilterTextChanged(object sender, System.EventArgs e)
         {
             foreach (DataGridViewRow row in packagesDataGridView.Rows)
             {
@@ -238,28 +239,28 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
             }
         }
 
-        private void HandleStartButtonClick(object sender, EventArgs e)
+        private void HandleStartButtonClick(object sender, System.EventArgs e)
         {
             var selectedPackage = installedDataPackages.SelectedDataPackage;
             presenter.HandleRecoverButtonClick(selectedPackage.ProductCode, selectedPackage.Version, (string) selectedPackage.Value);
         }
 
-        private void HandleAutoCheckBoxCheckedChanged(object sender, EventArgs e)
+        private void HandleAutoCheckBoxCheckedChanged(object sender, System.EventArgs e)
         {
             presenter.AutoUpdateList = autoCheckBox.Checked;
         }
 
-        private void HandleUpdateListButtonClick(object sender, EventArgs e)
+        private void HandleUpdateListButtonClick(object sender, System.EventArgs e)
         {
             presenter.HandleUpdateListButtonClick();
         }
 
-        private void HandleFindOnlineButtonClick(object sender, EventArgs e)
+        private void HandleFindOnlineButtonClick(object sender, System.EventArgs e)
         {
             presenter.HandleFindOnlineButtonClick();
         }
 
-        private void HandleGridSelectionChanged(object sender, EventArgs e)
+        private void HandleGridSelectionChanged(object sender, System.EventArgs e)
         {
             presenter.HandleSoftwareVersionSelected(installedDataPackages.SelectedDataPackage);
         }

@@ -18,5 +18,15 @@ namespace Nokia.CareSuite.UI.Controls.ExceptionDialog
             : this(Resources.ExceptionDialog_Title, exception.Message, exception)
         {
         }
+
+        /// <summary>
+        ///  Construct new <see cref="ExceptionDialog"/> for an exception, with a message of its own.
+        /// </summary>
+        /// <param name="message"> Error dialog message. </param>
+        /// <param name="exception"> Caught exception. </param>
+        public ExceptionDialog(string message, Exception exception)
+            : this(Resources.ExceptionDialog_Title, message, exception)
+        {
+        }
     }
 }

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog {
+    using EventArgs = System.EventArgs;
+
     public class OnlineDataPackagesDialogPresenter {
         private bool cancellationPending;
 

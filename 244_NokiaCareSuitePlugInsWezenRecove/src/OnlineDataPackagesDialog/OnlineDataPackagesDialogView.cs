@@ -7,11 +7,13 @@ using Nokia.CareSuite.UI.Controls.WarningDialog;
 
 namespace Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog
 {
+    using EventArgs = System.EventArgs;
+
     internal class OnlineDataPackagesDialogView : WorkerDialog, IOnlineDataPackagesDialogView
     {
         private IDataPackageList dataPackages;
         private System.ComponentModel.IContainer components;
-        private Nokia.CareSuite.PlugIns.WezenRecovery.Controls.CareSuiteDataGridView dgvDataPackages;
+        private Nokia.CareSuite.UI.Controls.Buttons.CareSuiteDataGridView dgvDataPackages;
         private Nokia.CareSuite.UI.Controls.CareSuiteButton btnDownload;
         private System.Windows.Forms.Panel panel1;
         private Nokia.CareSuite.PlugIns.WezenRecovery.Controls.DataGridViewFilteredColumn ProductCode;
@@ -67,7 +69,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog
         {
             set
             {
-                InvokeIfNeeded(() =>this.loadingProgress.Visible = value);
+                this.InvokeIfNeeded(() =>this.loadingProgress.Visible = value);
             }
         }
 
@@ -195,7 +197,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog
             this.loadingProgress = new Nokia.CareSuite.PlugIns.WezenRecovery.Controls.LoadingProgress();
             this.btnDownload = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.dgvDataPackages = new Nokia.CareSuite.PlugIns.WezenRecovery.Controls.CareSuiteDataGridView();
+            this.dgvDataPackages = new Nokia.CareSuite.UI.Controls.Buttons.CareSuiteDataGridView();
             this.ProductCode = new Nokia.CareSuite.PlugIns.WezenRecovery.Controls.DataGridViewFilteredColumn();
             this.VariantName = new Nokia.CareSuite.PlugIns.WezenRecovery.Controls.DataGridViewFilteredColumn();
             this.SoftwareVersion = new Nokia.CareSuite.PlugIns.WezenRecovery.Controls.DataGridViewFilteredColumn();

@@ -24,6 +24,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
     using Nokia.WindowsPhone7.Definitions;
     using Nokia.WindowsPhone7.Definitions.OperatingMode;
 
+    using IWezenConnection = Nokia.Wezen.Connectivity.IWezenConnection;
     using ProgressChangedEventArgs = Nokia.CareSuite.PlugIns.WezenRecovery.EventArgs.RecoveryProgressChangedEventArgs;
 
     [DefaultPreferencesAttribute(
@@ -62,7 +63,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
             this.Preferences = preferences;
         }
 
-        public event EventHandler<DataPackageDownload.ProgressChangedEventArgs> DownloadProgressChanged;
+        public event EventHandler<Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs> DownloadProgressChanged;
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
         public event EventHandler<UserActionRequestEventArgs> UserActionRequested;
         public event EventHandler<RecoveryCompletedEventArgs> RecoveryCompleted;
@@ -140,7 +141,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
             return interactionText;
         }
 
-        private void HandleDownloadProgressChanged(object sender, DataPackageDownload.ProgressChangedEventArgs e)
+        private void HandleDownloadProgressChanged(object sender, Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs e)
         {
             this.OnDownloadProgressChanged(e);
 
@@ -379,9 +380,9 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
             }
         }
 
-        private void OnDownloadProgressChanged(DataPackageDownload.ProgressChangedEventArgs progressChangedEventArgs)
+        private void OnDownloadProgressChanged(Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs progressChangedEventArgs)
         {
-            EventHandler<DataPackageDownload.ProgressChangedEventArgs> eventHandler = this.DownloadProgressChanged;
+            EventHandler<Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs> eventHandler = this.DownloadProgressChanged;
             if (eventHandler != null)
             {
                 eventHandler(this, progressChangedEventArgs);

@@ -13,6 +13,8 @@ using Nokia.CareSuite.PlugIns.DataPackageDownload;
 
 namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
 {
+    using EventArgs = System.EventArgs;
+
     /// <summary>
     /// The Recovery Dialog View.
     /// </summary>
@@ -123,10 +125,10 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
                 switch (progressType)
                 {
                     case ProgressType.Completed:
-                        plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Success;
+                        plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Completed;
                         break;
                     case ProgressType.Faulted:
-                        plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Error;
+                        plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Faulted;
                         break;             
                     default:
                         plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Normal;

@@ -69,6 +69,11 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         FirstBigger = Higher,
 
         /// <summary>
+        /// The first version is newer than the second.
+        /// </summary>
+        NEWER_VERSION = Higher,
+
+        /// <summary>
         /// The first version is lower than the second.
         /// </summary>
         Lower = 3,
@@ -98,5 +103,10 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         /// The first version is lower than the second.
         /// </summary>
         SecondBigger = Lower,
+
+        /// <summary>
+        /// The first version is older than the second.
+        /// </summary>
+        OLDER_VERSION = Lower,
     }
 }
