@@ -10,7 +10,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
     /// <summary>
     /// Interface for Wezen component factory used for Unit test.
     /// </summary>
-    internal interface IWezenComponentsFactory
+    public interface IWezenComponentsFactory
     {
         /// <summary>
         /// Creates Wezen Refurbish component.

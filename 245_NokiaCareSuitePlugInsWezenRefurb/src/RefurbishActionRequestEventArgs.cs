@@ -5,7 +5,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
     /// <summary>
     /// Event argument class for Request Action event from plugin.
     /// </summary>
-    internal sealed class RefurbishActionRequestEventArgs : EventArgs
+    internal sealed class RefurbishActionRequestEventArgs : System.EventArgs
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="RefurbishActionRequestEventArgs"/> class.

@@ -5,7 +5,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
     /// <summary>
     /// Event argument class for Warning event from plugin.
     /// </summary>
-    public class RefurbishWarningEventArgs : EventArgs
+    public class RefurbishWarningEventArgs : System.EventArgs
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="RefurbishWarningEventArgs"/> class.

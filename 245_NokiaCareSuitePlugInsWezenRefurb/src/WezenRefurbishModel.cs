@@ -129,7 +129,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
             }
             else if (exception == null)
             {
-                actionReport = new ActionReport("WezenRefurbish", "Refurbish", ActionStatus.Passed, Resources.RefurbishCompletedMessage);
+                actionReport = new ActionReport("WezenRefurbish", "Refurbish", ActionStatus.Succeeded, Resources.RefurbishCompletedMessage);
                 actionReportSender.Send(actionReport);
             }
             else

@@ -19,6 +19,7 @@ using Nokia.Wezen.Product.Information;
 using Nokia.Wezen.Product.OperatingMode;
 using Nokia.Wezen.Product.Programming.FirmwareUpdate;
 using Nokia.Wezen.VariantPackage.DataPackage20;
+using Nokia.Packages.VariantPackage.DataPackage20;
 using Nokia.WindowsPhone7.Definitions.OperatingMode;
 using Nokia.Wezen.Connectivity.FuseAdaptation;
 

@@ -70,7 +70,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
         }
 
         private void HandleDownloadProgressChanged(
-            object sender, System.ComponentModel.ProgressChangedEventArgs e)
+            object sender, Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs e)
         {
             view.SetProgress(0, Resources.Dialog_SetProgress_Verification);
             view.SetCancelButtonEnabled(true);

@@ -102,12 +102,12 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
             }
         }
 
-        private void HandleRefurbishDialogViewLoad(object sender, EventArgs e)
+        private void HandleRefurbishDialogViewLoad(object sender, System.EventArgs e)
         {
             presenter.OnRefurbishDialogLoad();
         }
 
-        private void HandleCancelButtonClick(object sender, EventArgs e)
+        private void HandleCancelButtonClick(object sender, System.EventArgs e)
         {
             presenter.OnCancelButtonClick();
         }

@@ -80,5 +80,11 @@ namespace Nokia.WindowsPhone7.Definitions.OperatingMode
         NsuCdrom = Ncsd,
 
         Mass = MassStorage,
+
+        NseriesFlashMode = Ncsd,
+
+        Bootloader = Boot,
+
+        BatteryCharging = Charge,
     }
 }

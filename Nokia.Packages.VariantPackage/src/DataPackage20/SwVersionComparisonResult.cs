@@ -108,5 +108,10 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         /// The first version is older than the second.
         /// </summary>
         OLDER_VERSION = Lower,
+
+        /// <summary>
+        /// The first version is older than the second.
+        /// </summary>
+        Older = Lower,
     }
 }
