@@ -16,7 +16,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         /// </summary>
         /// <param name="control">Control to perform invocation on.</param>
         /// <param name="method">Method to invoke.</param>
-        public static void InvokeIfNeeded(Control control, MethodInvoker method)
+        public static void InvokeIfNeeded(this Control control, MethodInvoker method)
         {
             // The method must not be null. The control must have a handle when invoked across
             // threads, or Invoke throws.

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls;
 using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs;

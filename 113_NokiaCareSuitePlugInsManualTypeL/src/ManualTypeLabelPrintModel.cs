@@ -6,6 +6,7 @@ using System.Linq;
 using System.Xml;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.PlugIns.ProductSelection;

@@ -602,13 +602,13 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         private ActionReport CreateSuccessReport(string action, string text)
         {
             return new ActionReport(
-                Resources.TypeLabelPrinting_DisplayName, action, ActionStatus.Success, null, null, this.GetProductType(), null, text);
+                Resources.TypeLabelPrinting_DisplayName, action, ActionStatus.Succeeded, null, null, this.GetProductType(), null, text);
         }
 
         private ActionReport CreateFailureReport(string action, Exception exception, string text)
         {
             return new ActionReport(
-                Resources.TypeLabelPrinting_DisplayName, action, ActionStatus.Failure, null, null, this.GetProductType(), exception, text);
+                Resources.TypeLabelPrinting_DisplayName, action, ActionStatus.Failed, null, null, this.GetProductType(), exception, text);
         }
 
         /// <summary>

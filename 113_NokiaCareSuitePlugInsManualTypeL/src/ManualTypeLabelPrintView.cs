@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.FormHost;
 using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls;
 using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs;
@@ -813,7 +814,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
                         image = Resources.DataPackageAvailableOnline;
                         tooltip = Resources.Browser_DataPackagesGrid_OnlineAvailable;
                         break;
-                    case OnlineStatus.Unavailable:
+                    case OnlineStatus.NotAvailable:
                         image = Resources.DataPackageAvailableOffline;
                         tooltip = Resources.Browser_DataPackagesGrid_OfflineAvailable;
                         break;
@@ -987,7 +988,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
             this.settingsButton = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.pluginProperties = new System.Windows.Forms.Panel();
             this.dataPackageSection = new Nokia.CareSuite.UI.Controls.Plugin.Section();
-            this.dgvDataPackages = new Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.CareSuiteDataGridView();
+            this.dgvDataPackages = new Nokia.CareSuite.UI.Controls.Buttons.CareSuiteDataGridView();
             this.OnlineAvailable = new System.Windows.Forms.DataGridViewImageColumn();
             this.ProductCode = new Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn();
             this.SoftwareVersion = new Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn();
@@ -1669,7 +1670,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         #endregion
 
         private System.ComponentModel.IContainer components;
-        private Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.CareSuiteDataGridView dgvDataPackages;
+        private Nokia.CareSuite.UI.Controls.Buttons.CareSuiteDataGridView dgvDataPackages;
         private Nokia.CareSuite.UI.Controls.CareSuiteCheckBox ckAutoVariantsUpdate;
         private Nokia.CareSuite.UI.Controls.PlugInOverview plugInOverview;
         private Nokia.CareSuite.UI.Controls.CareSuiteButton settingsButton;

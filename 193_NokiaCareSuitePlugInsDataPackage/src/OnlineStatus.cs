@@ -31,6 +31,11 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// <summary>
         /// The DataPackage is listed online, but its VPL (XML) is not downloaded.
         /// </summary>
-        OnlineNoXml
+        OnlineNoXml,
+
+        /// <summary>
+        /// The DataPackage is available offline (stored locally).
+        /// </summary>
+        Offline = Local
     }
 }

@@ -16,7 +16,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Utility
         /// </summary>
         /// <param name="aggregateException">Aggregate exception.</param>
         /// <returns>Exception.</returns>
-        public static Exception ExtractOriginalException(AggregateException aggregateException)
+        public static Exception ExtractOriginalException(this AggregateException aggregateException)
         {
             if (aggregateException == null)
             {
