@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FuseLib;
+using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.PolicyForExternal;
+using Nokia.CareSuite.PlugIns.ProductInformation;
+using Nokia.CareSuite.PlugIns.WezenRefurbish;
+using Nokia.CareSuite.ProductAdaptation;
+using Xunit;
+
+namespace DracoWezenPlugIns.Tests
+{
+    [Collection("Simulated phone")]
+    public class WezenPlugInsTests : IDisposable
+    {
+        private readonly string phone = Path.GetTempFileName();
+        private readonly SelectedConnection selectedConnection = new SelectedConnection();
+        private readonly Wezen wezen;
+
+        public WezenPlugInsTests()
+        {
+            File.WriteAllLines(this.phone, new[]
+            {
+                "device = Wezen", "connection.id = {3E0C1D77-2B1A-4C5E-9F60-5A7E00000012}", "product.code = 0421 05EF",
+                "product.name = Wezen 800", "wezen.productcode = 059K4T1", "software.version = 1.24.0",
+            });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, this.phone);
+            StandInPhone.Reset();
+            WezenPhone.NcsdService.Register();
+
+            // As the shell's RunInternal joins the Wezen adaptation.
+            var fuseConnectivity = new FuseConnectivity();
+            fuseConnectivity.LoadFuse();
+            var wp7Connectivity = new Wp7Connectivity(fuseConnectivity, new DefaultWp7ConnectivityFilter());
+            wp7Connectivity.Initialize();
+            var connectionManager = new ConnectionManager();
+            connectionManager.Initialize(new List<IConnectivity> { wp7Connectivity });
+            var wezenConnection = new WezenConnection(this.selectedConnection);
+            wezenConnection.Initialize();
+            this.wezen = new Wezen(wezenConnection, new DataPackage());
+            this.wezen.Initialize();
+            this.selectedConnection.Connection = connectionManager.GetAllConnections().Single();
+        }
+
+        public void Dispose()
+        {
+            this.selectedConnection.Connection = null;
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+            StandInPhone.Reset();
+            File.Delete(this.phone);
+        }
+
+        [Fact]
+        public void ProductInformationReaderReadsTheConnectedPhoneAndRefusesWhenItIsGone()
+        {
+            var reader = new WezenProductInformationReader(this.wezen);
+
+            Assert.Equal("059K4T1", reader.GetProductCode());
+            Assert.Equal("1.24.0", reader.GetSoftwareVersion());
+
+            this.selectedConnection.Connection = null;
+            Assert.Throws<ProductInformationException>(() => reader.GetProductCode());
+        }
+
+        [Fact]
+        public void RefurbishIsOfferedOnlyForADataPackageWithNewerSoftwareThanThePhones()
+        {
+            // The external policy compares with the Wezen product information's comparer.
+            var policy = new SoftwareUpdatePolicy(new WezenProductInformation());
+            var dataPackage = new DataPackage();
+            var model = new WezenRefurbishModel(this.wezen, dataPackage, null, policy, new WezenComponentsFactory(), new SystemContext());
+            model.Activate();
+            Assert.Equal("1.24.0", model.CurrentSoftwareVersion);
+
+            dataPackage.CurrentDataPackage = new DataPackageInfo("RM-800", "059K4T1", "1.25.0", "1", "Wezen 800", "/tmp/rm800.vpl", DataPackageOnlineAvailability.Available);
+            Assert.True(model.RefurbishAvailable);
+
+            dataPackage.CurrentDataPackage = new DataPackageInfo("RM-800", "059K4T1", "1.9.0", "1", "Wezen 800", "/tmp/rm800.vpl", DataPackageOnlineAvailability.Available);
+            Assert.False(model.RefurbishAvailable);
+            model.Deactivate();
+        }
+
+        private sealed class WezenProductInformation : IProductInformation
+        {
+            public IProductInformationReader GetReader() { return null; }
+            public ISoftwareVersionComparer GetSoftwareComparer() { return new WezenSoftwareVersionComparer(); }
+            public ISoftwareVersionNormalizer GetSoftwareNormalizer() { return new WezenSoftwareVersionNormalizer(); }
+        }
+    }
+}
