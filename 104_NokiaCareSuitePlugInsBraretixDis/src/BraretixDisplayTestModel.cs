@@ -148,15 +148,15 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
             {
                 List<Pattern> patternTests = new List<Pattern>
                     {
-                        new Pattern(DisplayPattern.FillScreenBlue,
+                        new Pattern(DisplayPattern.AllBlue,
                             "All pixels BLUE"),
-                        new Pattern(DisplayPattern.FillScreenGreen,
+                        new Pattern(DisplayPattern.AllGreen,
                             "All pixels GREEN"),
-                        new Pattern(DisplayPattern.FillScreenRed,
+                        new Pattern(DisplayPattern.AllRed,
                             "All pixels RED"),
-                        new Pattern(DisplayPattern.MultimediaColorsTestPattern,
+                        new Pattern(DisplayPattern.RgbPattern,
                             "RGB test pattern"),
-                        new Pattern(DisplayPattern.SetMainLCDOn,
+                        new Pattern(DisplayPattern.AllOn,
                             "All pixels ON"),
                     };
 
@@ -186,7 +186,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
             {
                 try
                 {
-                    display.SetTestPattern(DisplayPattern.SetMainLCDOff);
+                    display.SetTestPattern(DisplayPattern.AllOff);
                 }
                 catch (InvalidOperationException)
                 {
@@ -211,7 +211,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
                 }
 
                 display.SetTestPattern(pattern);
-                this.SendActionReport(Resources.BraretixDisplayTest, ActionStatus.Info, Resources.SettingDisplayPatternSucceded);
+                this.SendActionReport(Resources.BraretixDisplayTest, ActionStatus.Information, Resources.SettingDisplayPatternSucceded);
             }
             catch (InvalidOperationException ex)
             {
@@ -238,7 +238,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
                     return;
                 }
 
-                this.SendActionReport(Resources.BraretixDisplayTest, ActionStatus.Info, Resources.DisplayTestStarted);
+                this.SendActionReport(Resources.BraretixDisplayTest, ActionStatus.Information, Resources.DisplayTestStarted);
                 // The presenter reacts by showing the list and sending the selected pattern
                 // straight away.
                 this.displayTestStartedHandler.RaiseEvent(this, EventArgs.Empty);

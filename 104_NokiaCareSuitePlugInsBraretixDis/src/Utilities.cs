@@ -9,14 +9,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
     /// <summary>
     /// General utilities for easier programming.
     /// </summary>
-    public sealed class Utilities
+    public static class Utilities
     {
-        /// <summary>
-        /// Utilities class should not be instantiated.
-        /// </summary>
-        [ExcludeFromCodeCoverage]
-        private Utilities() { }
-
         /// <summary>
         /// Invokes the method to control, if needed.
         /// </summary>
@@ -38,7 +32,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
         /// <typeparam name="T">The type of the control to be invoked.</typeparam>
         /// <param name="control">The control.</param>
         /// <param name="method">The method.</param>
-        public static void InvokeIfNeeded<T>(T control, Action<T> method) where T : ISynchronizeInvoke
+        public static void InvokeIfNeeded<T>(this T control, Action<T> method) where T : ISynchronizeInvoke
         {
             if (control.InvokeRequired)
             {
@@ -56,7 +50,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
         /// <param name="sender">The sender of the event.</param>
         /// <param name="args">The event arguments.</param>
         [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate", Justification = "This is a helper method and it is benefitial to keep this name against common rule.")]
-        public static void RaiseEvent<T>(EventHandler<T> eventHandler, object sender, T args) where T : EventArgs
+        public static void RaiseEvent<T>(this EventHandler<T> eventHandler, object sender, T args) where T : EventArgs
         {
             if (eventHandler != null)
                 eventHandler(sender, args);
