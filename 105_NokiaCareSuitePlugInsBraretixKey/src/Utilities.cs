@@ -7,23 +7,15 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
     /// <summary>
     /// Utility class that contains methods to help when using Visual Studio tools, such as threading.
     /// </summary>
-    public sealed class Utilities
+    public static class Utilities
     {
-        /// <summary>
-        /// Prevents a default instance of the <see cref="Utilities"/> class from being created.
-        /// </summary>
-        [ExcludeFromCodeCoverage]
-        private Utilities()
-        {
-        }
-
         /// <summary> 
         /// Safely invokes the method in form thread if this method is called from different thread.
         /// </summary>
         /// <typeparam name="T">Type of control to invoke or not invoke.</typeparam>
         /// <param name="control">Control to invoke or not invoke.</param>
         /// <param name="method">Method to invoke or not invoke.</param>
-        public static void InvokeIfNeeded<T>(T control, Action<T> method)
+        public static void InvokeIfNeeded<T>(this T control, Action<T> method)
             where T : ISynchronizeInvoke
         {
             // On the owning thread the method runs directly; otherwise it is marshalled there.
@@ -48,7 +40,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
         /// <param name="sender">Event sender.</param>
         /// <param name="args">Event arguments.</param>
         [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate", Justification = "This is a helper method and it is benefitial to keep this name against common rule.")]
-        public static void RaiseEvent<T>(EventHandler<T> eventHandler, object sender, T args)
+        public static void RaiseEvent<T>(this EventHandler<T> eventHandler, object sender, T args)
             where T : EventArgs
         {
             // The null check covers an event with no subscribers; the delegate is passed in as a

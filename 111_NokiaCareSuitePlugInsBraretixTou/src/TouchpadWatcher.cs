@@ -160,11 +160,11 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
                     {
                         // The count is passed by reference and carried across reads, so it
                         // persists between polls instead of restarting at zero.
-                        var touchEvents = userInterface.TouchTestResultRead(ref touchEventCount);
+                        var touchEvents = userInterface.TouchTestResultRead(out touchEventCount);
 
                         foreach (var touchEvent in touchEvents)
                         {
-                            if (touchEvent.TouchState == TouchEvent.TouchStates.Released)
+                            if (touchEvent.TouchState == TouchEvent.TouchStates.TouchReleased)
                             {
                                 this.TouchpadReleased.RaiseEvent(this, EventArgs.Empty);
                             }

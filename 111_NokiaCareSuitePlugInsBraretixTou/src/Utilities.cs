@@ -44,7 +44,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
     /// <param name="sender">The sender of the event.</param>
     /// <param name="args">Event arguments to be passed to the event.</param>
     [SuppressMessage("Microsoft.Design", "CA1030:UseEventsWhereAppropriate", Justification = "This is a helper method and it is benefitial to keep this name against common rule.")]
-    public static void RaiseEvent<T>(EventHandler<T> eventHandler, object sender, T args) where T : EventArgs
+    public static void RaiseEvent<T>(this EventHandler<T> eventHandler, object sender, T args) where T : EventArgs
     {
       // An event with no subscribers is null, so raising it without this check would throw.
       if (eventHandler != null)
