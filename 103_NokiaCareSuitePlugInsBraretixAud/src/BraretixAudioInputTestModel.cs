@@ -155,7 +155,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixAudioInputTest {
                 int presence;
                 // Asks the device for the audio-video plug presence; the result comes back as an
                 // integer code in presence.
-                var result = braretixAccessory.acc_test_req(Nokia.RD.MessageAPI.Accessory.Action.AV_PRESENCE, out presence);
+                var result = braretixAccessory.acc_test_req(Nokia.RD.MessageAPI.Accessory.Action.ACC_READ_AV_PLUG_STATE, out presence);
                 if (result != BraretixResult.OK) {
                     throw new BraretixDeviceException("Device responded fail.");
                 }
@@ -194,18 +194,18 @@ namespace Nokia.CareSuite.PlugIns.BraretixAudioInputTest {
             switch (braretixAudioLoop) {
                 case BraretixAudioLoop.HeadsetInEarOut:
                     return new LoopbackChannel {
-                        LoopbackInputChannel = LoopbackInputChannel.Headset, 
-                        LoopbackOutputChannel = LoopbackOutputChannel.EarPiece 
+                        LoopbackInputChannel = LoopbackInputChannel.AUDIO_LOOPBACK_IN_HS_MIC, 
+                        LoopbackOutputChannel = LoopbackOutputChannel.AUDIO_LOOPBACK_OUT_HP 
                     };
                 case BraretixAudioLoop.HeadsetInIhfOut:
                     return new LoopbackChannel {
-                        LoopbackInputChannel = LoopbackInputChannel.Headset, 
-                        LoopbackOutputChannel = LoopbackOutputChannel.Ihf 
+                        LoopbackInputChannel = LoopbackInputChannel.AUDIO_LOOPBACK_IN_HS_MIC, 
+                        LoopbackOutputChannel = LoopbackOutputChannel.AUDIO_LOOPBACK_OUT_IHF 
                     };
                 case BraretixAudioLoop.PhoneInEarOut:
                     return new LoopbackChannel {
-                        LoopbackInputChannel = LoopbackInputChannel.Microphone, 
-                        LoopbackOutputChannel = LoopbackOutputChannel.EarPieceWithEarPhone 
+                        LoopbackInputChannel = LoopbackInputChannel.AUDIO_LOOPBACK_IN_HP_MIC, 
+                        LoopbackOutputChannel = LoopbackOutputChannel.AUDIO_LOOPBACK_OUT_HS 
                     };
                 // A loop value with no case gets the default input and output channels instead of
                 // an exception.
