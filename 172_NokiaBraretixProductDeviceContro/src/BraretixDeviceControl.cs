@@ -766,7 +766,7 @@ namespace Nokia.Braretix.Product.DeviceControl
                 {
                     try
                     {
-                        iBraretixMessaging.WaitIndAsync(new TimeSpan(0, 0, 0, 0, 100));
+                        iBraretixMessaging.WaitIndAsync(new TimeSpan(0, 0, 0, 0, 100), true);
                     }
                     catch (Exception)
                     {
@@ -787,7 +787,7 @@ namespace Nokia.Braretix.Product.DeviceControl
             {
                 try
                 {
-                    response = iBraretixMessaging.WaitIndAsync(myTimeout);
+                    response = iBraretixMessaging.WaitIndAsync(myTimeout, true);
                 }
                 catch (Exception e)
                 {
@@ -1874,7 +1874,7 @@ namespace Nokia.Braretix.Product.DeviceControl
             {
                 try
                 {
-                    responseIndicator = iBraretixMessaging.WaitIndAsync(myTimeSpan);
+                    responseIndicator = iBraretixMessaging.WaitIndAsync(myTimeSpan, true);
                 }
                 catch (Exception e)
                 {

@@ -56,6 +56,13 @@ namespace Nokia.RD.MessageAPI.Mtc.Tables
 		MTC_TEST = 4,
 		MTC_RF_INACTIVE = 10,
 		MTC_EXPOSE_FLASHPORT = 10,
+		// The states that device control requests and reads besides the above; off, normal and
+		// shutdown take the numbers of its DeviceMode, WRONGTOKEN is no state of the phone.
+		MTC_OFF = 0,
+		MTC_NORMAL = 1,
+		MTC_SHUTDOWN = 6,
+		MTC_SIMPROTECT = 8,
+		WRONGTOKEN = -1,
 	}
 
 	[Serializable]
