@@ -14,6 +14,12 @@ namespace Nokia.Braretix
     [CLSCompliantAttribute(false) ]
     public class HelperFunctions
     {
+        /// <summary>
+        /// Length of the PhoNet header with the receiver and sender objects: the index in the
+        /// message where its Data block starts.
+        /// </summary>
+        public const int COMMON_HEADER_SIZE = 8;
+
         public delegate void AppendTraceTextCallBackDelegate(string text);
         private static AppendTraceTextCallBackDelegate traceTextCallBack = null;
 

@@ -1714,10 +1714,10 @@ namespace Nokia.Braretix.Product.Selftest
             {
                 int subBlockHeaderPointer = pointer;
                 //Id
-                UInt16 id = HelperFunctions.MsLsToWord(response.IsiData[pointer], response.IsiData[subBlockHeaderPointer + 1]);
+                UInt16 id = HelperFunctions.UMsLsToWord(response.IsiData[pointer], response.IsiData[subBlockHeaderPointer + 1]);
                 subBlockHeaderPointer += 2;
                 //Length
-                UInt16 dataLength = HelperFunctions.MsLsToWord(response.IsiData[subBlockHeaderPointer], response.IsiData[subBlockHeaderPointer + 1]);
+                UInt16 dataLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer], response.IsiData[subBlockHeaderPointer + 1]);
                 subBlockHeaderPointer += 2;
                 //Pad
                 subBlockHeaderPointer++;
@@ -1747,7 +1747,7 @@ namespace Nokia.Braretix.Product.Selftest
                             subBlockHeaderPointer++; //padding
 
                             // Sub-block length biger than 254 bytes use last byte as extension
-                            UInt16 nStDescriptionLength = HelperFunctions.MsLsToWord(response.IsiData[subBlockHeaderPointer],
+                            UInt16 nStDescriptionLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer],
                                                                                     response.IsiData[subBlockHeaderPointer+1]);
                             subBlockHeaderPointer = subBlockHeaderPointer + 2;
 
@@ -1765,7 +1765,7 @@ namespace Nokia.Braretix.Product.Selftest
                             subBlockHeaderPointer++; //padding
 
                             // Sub-block length biger than 254 bytes use last byte as extension
-                            UInt16 nStMethodDescriptionLength = HelperFunctions.MsLsToWord(response.IsiData[subBlockHeaderPointer],
+                            UInt16 nStMethodDescriptionLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer],
                                                                                            response.IsiData[subBlockHeaderPointer + 1]);
 
                             subBlockHeaderPointer += 2;
@@ -1782,7 +1782,7 @@ namespace Nokia.Braretix.Product.Selftest
                             subBlockHeaderPointer++; //padding
 
                             // Sub-block length biger than 254 bytes use last byte as extension
-                            UInt16 nStDetailDataStringLength = HelperFunctions.MsLsToWord(response.IsiData[subBlockHeaderPointer],
+                            UInt16 nStDetailDataStringLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer],
                                                                                           response.IsiData[subBlockHeaderPointer + 1]);
                             subBlockHeaderPointer += 2;
 
