@@ -42,8 +42,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
                 // IDs and names are read as two separate arrays and paired by position, so both
                 // must come back in the same order and the ID array must be at least as long as
                 // the name array.
-                Array testIDs = selftest.ReadTestIDs(EnumSelfTestAction.StCuExtendedResult, ref selfTestResult);
-                Array testNames = selftest.ReadTestNames(EnumSelfTestAction.StCuExtendedResult, ref selfTestResult);
+                Array testIDs = selftest.ReadTestIDs(EnumSelfTestAction.eSelfTestActionCareTests, out selfTestResult);
+                Array testNames = selftest.ReadTestNames(EnumSelfTestAction.eSelfTestActionCareTests, out selfTestResult);
 
                 // The ID enumerator is advanced once per name, before any skip, so skipping a test
                 // never shifts the pairing of later names and IDs.
@@ -124,7 +124,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
                 selftestItem.Description = selftest.ReadSelftestDescription(selftestItem.SelftestNumber);
 
                 // Any result code other than OK, including unknown codes, is shown as failed.
-                if (selftestItem.ExtendedResult.SelfTestResult == EnumSelfTestResultCode.OK)
+                if (selftestItem.ExtendedResult.SelfTestResult == EnumSelfTestResultCode.eSelfTestResultCodeOk)
                 {
                     selftestItem.ResultIcon = Resources.step_ok;
                 }

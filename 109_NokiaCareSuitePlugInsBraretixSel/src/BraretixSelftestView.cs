@@ -291,7 +291,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
                 var test = (SelftestItem)item.DataBoundItem;
                 // Tests with no ExtendedResult, that is tests not run, are not counted as failed.
                 // Only a result other than OK counts.
-                return test.ExtendedResult != null && (test.ExtendedResult.SelfTestResult != EnumSelfTestResultCode.OK);
+                return test.ExtendedResult != null && (test.ExtendedResult.SelfTestResult != EnumSelfTestResultCode.eSelfTestResultCodeOk);
             });
 
             // The text is replaced, not appended, so any test details shown earlier are discarded.
