@@ -2,8 +2,10 @@
  * Stand-in for a Braretix phone's PhoneInfo ISI server (INFO_SERVER, resource 0x1B): answers the
  * product code read (INFO_GENERAL_READ_REQ, target 0x0002) and the software version read
  * (INFO_VERSION_READ_REQ, target 0x0001) that the Braretix product information library sends to
- * the simulated phone, from the phone file, when the phone file names a Braretix device. It is
- * registered with StandInPhone when this assembly loads.
+ * the simulated phone, from the phone file, when the phone file names a Braretix device. It also
+ * stands in for the phone's SOS test server (resource 0x58: the display test picture) and audio
+ * server (resource 0x0B: the audio loopback), which keep what they were asked to show or loop in
+ * the phone's state. It is registered with StandInPhone when this assembly loads.
  */
 using System;
 using System.Collections.Generic;
@@ -17,6 +19,8 @@ namespace FuseLib
     public static class BraretixPhone
     {
         private const byte InfoServer = 0x1B;
+        private const byte SosTestServer = 0x58;
+        private const byte AudioServer = 0x0B;
         private const int UtidIndex = 8;
         private const int MessageIdIndex = 9;
         private const int FirstDataByteIndex = 10;
@@ -26,8 +30,28 @@ namespace FuseLib
         /// </summary>
         public static byte[] Respond(byte[] message)
         {
-            if (message == null || message.Length < FirstDataByteIndex + 2 || message[3] != InfoServer
+            if (message == null || message.Length < FirstDataByteIndex + 2
                 || !string.Equals(StandInPhone.Get("device"), "Braretix", StringComparison.OrdinalIgnoreCase))
+            {
+                return null;
+            }
+
+            if (message[3] == SosTestServer && message[MessageIdIndex] == 0x02)
+            {
+                // Display test picture: display id, pattern code; the phone shows it and answers OK.
+                StandInPhone.Set("braretix.display.pattern", message[FirstDataByteIndex + 1].ToString());
+                return Reply(message, new byte[] { 0x00 });
+            }
+
+            if (message[3] == AudioServer && message[MessageIdIndex] == 0x01 && message.Length >= FirstDataByteIndex + 3)
+            {
+                // Audio loopback: input channel, output channel, volume; the phone starts the loop.
+                StandInPhone.Set("braretix.audio.loopback", string.Format(
+                    "{0},{1},{2}", message[FirstDataByteIndex], message[FirstDataByteIndex + 1], message[FirstDataByteIndex + 2]));
+                return Reply(message, new byte[] { 0x00 });
+            }
+
+            if (message[3] != InfoServer)
             {
                 return null;
             }
@@ -90,6 +114,15 @@ namespace FuseLib
                 data.AddRange(subblock);
             }
 
+            return Reply(request, data.ToArray());
+        }
+
+        /// <summary>
+        /// Builds a response with the given data: the PhoNet header with receiver and sender
+        /// swapped, the same UTID and the request's message id plus one.
+        /// </summary>
+        private static byte[] Reply(byte[] request, byte[] data)
+        {
             var answer = new List<byte>
             {
                 request[0], request[2], request[1], request[3], 0, 0, request[7], request[6],
