@@ -3,9 +3,9 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using System;
     using System.Reflection;
 
-    using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
-    using Nokia.Marvin.Utilities;
-    using Nokia.NtaBlockLibrary;
+    using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+    using global::Nokia.Marvin.Utilities;
+    using global::Nokia.NtaBlockLibrary;
 
     /// <summary>
     /// This class represents Gsm Rx Align Request Conversion.

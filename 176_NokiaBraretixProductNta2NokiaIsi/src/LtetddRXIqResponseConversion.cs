@@ -10,7 +10,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     public class LtetddRXIqResponseConversion : INta2ResponseSubblockConverter
     {
         private MarvinTraceSource trace;
-        public Nokia.NtaBlockLibrary.ResponseSubBlock ToResponseSublock(byte[] bytes)
+        public global::Nokia.NtaBlockLibrary.ResponseSubBlock ToResponseSublock(byte[] bytes)
         {
             MethodBase currentMethodDescr = MethodBase.GetCurrentMethod();
             trace = new MarvinTraceSource(currentMethodDescr.DeclaringType.Namespace);

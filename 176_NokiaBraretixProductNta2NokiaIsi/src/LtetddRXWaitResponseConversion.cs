@@ -13,7 +13,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     public class LtetddRXWaitResponseConversion : INta2ResponseSubblockConverter
     {
         private MarvinTraceSource trace;
-        public Nokia.NtaBlockLibrary.ResponseSubBlock ToResponseSublock(byte[] bytes)
+        public global::Nokia.NtaBlockLibrary.ResponseSubBlock ToResponseSublock(byte[] bytes)
         {
             MethodBase currentMethodDescr = MethodBase.GetCurrentMethod();
             trace = new MarvinTraceSource(currentMethodDescr.DeclaringType.Namespace);

@@ -43,6 +43,7 @@ namespace Nokia.NtaBlockLibrary
         GsmTXAlignRequest,
         GsmTXDacRequest,
         GsmTXPclRequest,
+        InformationSubBlock,
         LteRXAlignRequest,
         LteRXRssiResponse,
         LteRXSnrResponse,

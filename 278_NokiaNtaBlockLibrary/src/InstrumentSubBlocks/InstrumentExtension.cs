@@ -11,6 +11,7 @@ namespace Nokia.NtaBlockLibrary.InstrumentSubBlocks
     {
         AudioCWSignal,
         AudioThdMeasure,
+        CONF_EXT_CAPABILITY_REQ,
         GsmTXOrfsMeasure,
         GsmTXPvtMeasure,
         LteTXSemMeasure,
