@@ -1,4 +1,4 @@
-using Nokia.RD.Plugin;
+using Nokia.RD.PlugIn;
 
 namespace Nokia.CareSuite.PlugIns.PapiToneGenerator
 {

@@ -214,7 +214,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
 
         private void HandleTestCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            this.reportSender.Send(new ActionReport("AudioInputTest", "Audio Input Test", ActionStatus.Error, Resources.AudioInputTestEndedWithError));
+            this.reportSender.Send(new ActionReport("AudioInputTest", "Audio Input Test", ActionStatus.Failed, Resources.AudioInputTestEndedWithError));
             this.test.StopTestAsync();
             // When there is an error, the handler is detached and the exception goes to
             // ErrorOccured listeners. Without an error, the handler stays attached to the test.

@@ -128,7 +128,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
 
             // The dialog is modal and is disposed as soon as the user closes it; a caller on
             // another thread waits inside Invoke until then.
-            using (WarningDialog.WarningDialog errorDialog = new WarningDialog.WarningDialog(
+            using (UI.Controls.WarningDialog.WarningDialog errorDialog = new UI.Controls.WarningDialog.WarningDialog(
                 message,
                 MessageBoxButtons.OK))
             {

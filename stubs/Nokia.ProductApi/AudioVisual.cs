@@ -1,7 +1,8 @@
 /*
  * Stand-in for the audio/visual part of the Product API (PAPI) of the Papi phones: the dynamic
- * camera configuration (DCC) of the phone's cameras, answered from the simulated phone of
- * STANDIN_PHONE (stubs/README.md lists the keys). Only the members that the code calls.
+ * camera configuration (DCC) of the phone's cameras and the audio tests (loop tests and the tone
+ * generator of the audio server), answered from and kept in the simulated phone of STANDIN_PHONE
+ * (stubs/README.md lists the keys). Only the members that the code calls.
  */
 namespace Nokia.ProductApi.AudioVisual
 {
@@ -19,6 +20,78 @@ namespace Nokia.ProductApi.AudioVisual
         void WriteCameraConfigurationData(int cameraId, string configurationId);
     }
 
+    public enum EnumAudioTest
+    {
+        UL1HpAv = 0,
+        UL1AvHp = 1,
+    }
+
+    public enum EnumAudioToneNumber
+    {
+        eAudioTone1 = 0,
+    }
+
+    public enum EnumAudioToneState
+    {
+        eAudioToneStateOff = 0,
+        eAudioToneStateOn = 1,
+    }
+
+    public enum EnumAudioToneVol
+    {
+        eAudioToneVol0 = 0,
+    }
+
+    public enum EnumAudioMixerToneOut
+    {
+        eMixerToneOutToSpeaker = 0,
+        eMixerToneOutToBuzzer = 1,
+    }
+
+    public interface IAudioServer
+    {
+        void AudioRegisterIn();
+
+        void AudioRegisterOut();
+
+        void SetMixerToneOutSelect(EnumAudioMixerToneOut toneOut);
+
+        void SetToneSwitch(EnumAudioToneNumber tone, EnumAudioToneState state);
+
+        void SetToneFrequency(EnumAudioToneNumber tone, int frequency);
+
+        void SetToneVolumeLevel(EnumAudioToneNumber tone, EnumAudioToneVol volume);
+    }
+
+    public interface AudioServer : IAudioServer
+    {
+    }
+
+    public interface IAudioControl8
+    {
+        void RegisterInToAudioServer();
+
+        void RegisterOutFromAudioServer();
+
+        void StartAudioTest(EnumAudioTest test, int parameter1, int parameter2);
+
+        void StopAudioTest(EnumAudioTest test);
+    }
+
+    public interface IAudioTests
+    {
+        AudioServer AudioServer { get; }
+    }
+
+    public interface IAudioTests2 : IAudioTests
+    {
+        object AudioControl { get; }
+    }
+
+    public interface AudioTests : IAudioTests2
+    {
+    }
+
     public interface IVisualTests
     {
         IDynamicCameraConfiguration3 DynamicCameraConfiguration { get; }
@@ -31,15 +104,21 @@ namespace Nokia.ProductApi.AudioVisual
     public interface IAudioVisual
     {
         VisualTests VisualTests { get; }
+
+        AudioTests AudioTests { get; }
     }
 
     public interface AudioVisual : IAudioVisual
     {
     }
 
-    internal sealed class AudioVisualClass : AudioVisual, VisualTests, IDynamicCameraConfiguration3
+    internal sealed class AudioVisualClass : AudioVisual, VisualTests, IDynamicCameraConfiguration3, AudioTests, AudioServer, IAudioControl8
     {
+        /// <summary>HRESULT of the real library for an audio call without a registration at the audio server.</summary>
+        private const int NotRegistered = unchecked((int)0x80004005);
+
         private readonly PapiPhone phone;
+        private bool registered;
 
         public AudioVisualClass(PapiPhone phone)
         {
@@ -54,6 +133,78 @@ namespace Nokia.ProductApi.AudioVisual
         public IDynamicCameraConfiguration3 DynamicCameraConfiguration
         {
             get { return this; }
+        }
+
+        public AudioTests AudioTests
+        {
+            get { return this; }
+        }
+
+        public AudioServer AudioServer
+        {
+            get { return this; }
+        }
+
+        public object AudioControl
+        {
+            get { return this; }
+        }
+
+        public void AudioRegisterIn()
+        {
+            this.phone.Read("device");
+            this.registered = true;
+        }
+
+        public void AudioRegisterOut()
+        {
+            this.registered = false;
+        }
+
+        public void RegisterInToAudioServer()
+        {
+            this.AudioRegisterIn();
+        }
+
+        public void RegisterOutFromAudioServer()
+        {
+            this.AudioRegisterOut();
+        }
+
+        /// <summary>The output of the tone generator: papi.audio.toneout.</summary>
+        public void SetMixerToneOutSelect(EnumAudioMixerToneOut toneOut)
+        {
+            this.WriteAudio("papi.audio.toneout", toneOut.ToString());
+        }
+
+        /// <summary>The tone generator on or off: papi.audio.tone.</summary>
+        public void SetToneSwitch(EnumAudioToneNumber tone, EnumAudioToneState state)
+        {
+            this.WriteAudio("papi.audio.tone", state == EnumAudioToneState.eAudioToneStateOn ? "On" : "Off");
+        }
+
+        /// <summary>The frequency of the tone in Hz: papi.audio.tonefrequency.</summary>
+        public void SetToneFrequency(EnumAudioToneNumber tone, int frequency)
+        {
+            this.WriteAudio("papi.audio.tonefrequency", frequency.ToString(CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>The volume level of the tone: papi.audio.tonevolume.</summary>
+        public void SetToneVolumeLevel(EnumAudioToneNumber tone, EnumAudioToneVol volume)
+        {
+            this.WriteAudio("papi.audio.tonevolume", ((int)volume).ToString(CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>Starts an audio loop test: papi.audio.test holds the running test.</summary>
+        public void StartAudioTest(EnumAudioTest test, int parameter1, int parameter2)
+        {
+            this.WriteAudio("papi.audio.test", test.ToString());
+        }
+
+        /// <summary>Stops an audio loop test.</summary>
+        public void StopAudioTest(EnumAudioTest test)
+        {
+            this.WriteAudio("papi.audio.test", string.Empty);
         }
 
         /// <summary>The configuration id of a camera: papi.camera&lt;n&gt;.configurationid.</summary>
@@ -78,6 +229,16 @@ namespace Nokia.ProductApi.AudioVisual
         public void WriteCameraConfigurationData(int cameraId, string configurationId)
         {
             this.phone.Write(CameraKey(cameraId, "dccversion"), this.GetConfigurationVersion(configurationId));
+        }
+
+        private void WriteAudio(string key, string value)
+        {
+            if (!this.registered)
+            {
+                throw new COMException("Not registered to the audio server.", NotRegistered);
+            }
+
+            this.phone.Write(key, value);
         }
 
         private static string CameraKey(int cameraId, string name)

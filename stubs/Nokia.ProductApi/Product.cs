@@ -25,6 +25,8 @@ namespace Nokia.ProductApi.Product
         EnergyManagement EnergyManagement { get; }
 
         Firmware Firmware { get; }
+
+        AudioVisual AudioVisual { get; }
     }
 
     public interface IProduct5 : IProduct
@@ -39,8 +41,6 @@ namespace Nokia.ProductApi.Product
     public interface IProduct7 : IProduct6
     {
         IHardwareTest6 HardwareTest { get; }
-
-        AudioVisual AudioVisual { get; }
     }
 
     public interface Product : IProduct7
