@@ -27,6 +27,12 @@ namespace Nokia.CareSuite.MultiTools.Primitives
             MessageBoxButtons = buttons;
         }
 
+        /// <summary>A message that the user confirms with OK.</summary>
+        public UserInteractionEventArgs(IConnection connection, string message)
+            : this(connection, message, CareMessageBoxButtons.OK)
+        {
+        }
+
         public CareMessageBoxButtons MessageBoxButtons { get; private set; }
         public IConnection Connection { get; private set; }
         public string Message { get; private set; }

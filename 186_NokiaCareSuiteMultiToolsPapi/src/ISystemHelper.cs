@@ -1,6 +1,7 @@
 namespace Nokia.CareSuite.MultiTools.Papi
 {
     using System.IO;
+    using System.Threading;
 
     internal interface ISystemHelper
     {
@@ -9,5 +10,17 @@ namespace Nokia.CareSuite.MultiTools.Papi
         bool FileExists(string path);
 
         Stream GetStream(string path);
+
+        void QueueWorkItem(WaitCallback callback, object state);
+
+        void Sleep(int time);
+
+        void SetAutoResetEvent();
+
+        void WaitOneAutoResetEvent();
+
+        void SetManualResetEvent();
+
+        void WaitOneManualResetEvent();
     }
 }

@@ -1,6 +1,7 @@
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.DataPackages.DownloadManager;
+using Nokia.CareSuite.MultiTools.OnlineAccess;
 using Nokia.CareSuite.MultiTools.Primitives;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.Preferences;
@@ -19,17 +20,19 @@ namespace Nokia.CareSuite.MultiTools.Papi
     {
         readonly IMultiPapi multiPapi;
         readonly IApplicationNetworkMode applicationNetworkMode;
+        readonly IOnlineAccess onlineAccess;
         readonly IDownloadManager downloadManager;
         readonly IPapiDataPackage dataPackage;
         Dictionary<string, PapiSoftwareUpdate> softwareUpdates;
         readonly object softwareUpdatesListLocker = new object();
 
-        public MultiPapiSoftwareUpdate(MultiPapi multiPapi, IApplicationNetworkMode applicationNetworkMode, IDownloadManager downloadManager, IPreferences preferences, ILocalDataPackageAccess localDataPackageAccess)
+        public MultiPapiSoftwareUpdate(MultiPapi multiPapi, IOnlineAccess onlineAccess, IDownloadManager downloadManager, IPreferences preferences, ILocalDataPackageAccess localDataPackageAccess)
         {
             this.multiPapi = multiPapi;
-            this.applicationNetworkMode = applicationNetworkMode;
+            this.onlineAccess = onlineAccess;
+            this.applicationNetworkMode = onlineAccess.ApplicationNetworkMode;
             this.downloadManager = downloadManager;
-            this.dataPackage = new PapiDataPackage(localDataPackageAccess, preferences);
+            this.dataPackage = new PapiDataPackage(localDataPackageAccess, preferences.GetApplicationPreferenceAccessor(), new DataPackageChecker());
             // Keys are connection ids compared ignoring case, so ids differing only in letter case
             // share one session.
             this.softwareUpdates = new Dictionary<string, PapiSoftwareUpdate>(4, StringComparer.OrdinalIgnoreCase);
@@ -71,7 +74,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         {
             var connectionInternal = connection as NccdConnectionInternal;
             if (connectionInternal != null)
-                return new PapiProductInfoReader(multiPapi, connectionInternal, new SystemHelper(), dataPackage, applicationNetworkMode);
+                return new PapiProductInfoReader(multiPapi, connectionInternal, new ThreadHelper(), dataPackage, onlineAccess);
             return null;
         }
 

@@ -16,6 +16,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
     using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
     using Nokia.ProductApi.EnergyManagement;
     using Nokia.ProductApi.Firmware;
+    using Nokia.ProductApi.Framework;
     using Nokia.ProductApi.Product;
 
     internal sealed class PapiRefurbish : IRefurbish, IAdvancedUserInteraction
@@ -198,6 +199,50 @@ namespace Nokia.CareSuite.MultiTools.Papi
         #endregion
 
         #region Private Methods
+
+        private void Refurbish(DataPackageDescription dataPackageDescription)
+        {
+            refurbishLogInformation = CollectRefurbishLogInformation(dataPackageDescription);
+            Exception exception = null;
+
+            try
+            {
+                PrepareDataPackage(dataPackageDescription);
+                VerifyBatteryLevel();
+
+                firmwareUpdate = (IFirmwareUpdate7)product.Firmware.FirmwareUpdate;
+                firmwareUpdate.OnProgressEvent += HandleFirmwareUpdateOnProgressEvent;
+                firmwareUpdate.OnUserActionRequest += HandleFirmwareUpdateOnUserActionRequest;
+                var firmware = firmwareUpdate;
+                try
+                {
+                    ((ITaFramework8)product.TaFramework).TaDataPackageControl.LoadVariantConfiguration(dataPackageDescription.VplPath);
+                    var files = LoadFlashingFiles();
+                    if (files == null)
+                    {
+                        throw new InvalidOperationException(Resources.DataPackageError);
+                    }
+
+                    ProgramPhone(files);
+                }
+                finally
+                {
+                    firmware.OnProgressEvent -= HandleFirmwareUpdateOnProgressEvent;
+                    firmware.OnUserActionRequest -= HandleFirmwareUpdateOnUserActionRequest;
+                }
+
+                refurbishLogInformation.RefurbishSucceed = true;
+            }
+            catch (Exception ex)
+            {
+                exception = ex;
+                refurbishLogInformation.RefurbishErrorText = ex.Message;
+                Tracer<PapiRefurbish>.WriteError(ex);
+            }
+
+            RiseOnCompletedEvent(new FlashingCompletedEventArgs(fuseConnection, exception));
+            WriteRefurbishLog();
+        }
 
         private static EnumLogFileFormat ParseFileFormat(string format)
         {

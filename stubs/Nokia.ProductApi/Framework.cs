@@ -1,12 +1,15 @@
 /*
  * Stand-in for the test framework part of the Product API (PAPI) of the Papi phones: the data
- * package (variant configuration) that the product works with. The stand-in keeps the path of the
- * loaded variant configuration; it reads nothing from it. Only the members that the code calls.
+ * package (variant configuration) that the product works with, and the Product API's own
+ * configuration (ProductApiConfiguration.xml beside this assembly, as the installation holds it; an
+ * empty one without the file), read with XPath. The stand-in keeps the path of the loaded variant
+ * configuration; it reads nothing from it. Only the members that the code calls.
  */
 namespace Nokia.ProductApi.Framework
 {
     using System.IO;
     using System.Runtime.InteropServices;
+    using System.Xml;
 
     public interface ITaDataPackageControl2
     {
@@ -31,8 +34,20 @@ namespace Nokia.ProductApi.Framework
         ITaDataPackageAccess TaDataPackageAccess { get; }
     }
 
+    public interface ITaConfiguration
+    {
+        TaConfiguration GetNode(string xpath);
+
+        string GetString(string xpath);
+    }
+
+    public interface TaConfiguration : ITaConfiguration
+    {
+    }
+
     public interface ITaFramework8 : ITaFramework4
     {
+        TaConfiguration TaApiConfiguration { get; }
     }
 
     public interface TaFramework : ITaFramework8
@@ -60,6 +75,25 @@ namespace Nokia.ProductApi.Framework
             get { return this; }
         }
 
+        public TaConfiguration TaApiConfiguration
+        {
+            get
+            {
+                var document = new XmlDocument();
+                var path = Path.Combine(Path.GetDirectoryName(typeof(TaFrameworkClass).Assembly.Location), "ProductApiConfiguration.xml");
+                if (File.Exists(path))
+                {
+                    document.Load(path);
+                }
+                else
+                {
+                    document.LoadXml("<ProductApiConfiguration/>");
+                }
+
+                return new TaConfigurationNode(document);
+            }
+        }
+
         /// <summary>The loaded data package; a COMException while none is loaded.</summary>
         public TaDataPackage CurrentDataPackage
         {
@@ -82,6 +116,46 @@ namespace Nokia.ProductApi.Framework
             }
 
             this.variantConfigurationPath = path;
+        }
+    }
+}
+
+namespace Nokia.ProductApi.Framework
+{
+    using System.Runtime.InteropServices;
+    using System.Xml;
+
+    /// <summary>A node of a configuration document; reads fail with a COMException where the path finds nothing.</summary>
+    internal sealed class TaConfigurationNode : TaConfiguration
+    {
+        private const int NodeNotFound = unchecked((int)0x80004005);
+
+        private readonly XmlNode node;
+
+        public TaConfigurationNode(XmlNode node)
+        {
+            this.node = node;
+        }
+
+        public TaConfiguration GetNode(string xpath)
+        {
+            return new TaConfigurationNode(this.Select(xpath));
+        }
+
+        public string GetString(string xpath)
+        {
+            return this.Select(xpath).InnerText;
+        }
+
+        private XmlNode Select(string xpath)
+        {
+            var found = this.node.SelectSingleNode(xpath);
+            if (found == null)
+            {
+                throw new COMException("No configuration node " + xpath, NodeNotFound);
+            }
+
+            return found;
         }
     }
 }

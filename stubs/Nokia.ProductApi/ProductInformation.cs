@@ -47,6 +47,16 @@ namespace Nokia.ProductApi.ProductInformation
         PRODUCT_STATE_WARRANTY,
     }
 
+    public enum EnumSwVersionCompareResult
+    {
+        EnumSwVersionCompareResultLessThan = 0,
+        EnumSwVersionCompareResultEqual = 1,
+        EnumSwVersionCompareResultGreaterThan = 2,
+        CompareResultDevSwIsOlder = EnumSwVersionCompareResultLessThan,
+        CompareResultDevSwIsSame = EnumSwVersionCompareResultEqual,
+        CompareResultDevSwIsNewer = EnumSwVersionCompareResultGreaterThan,
+    }
+
     public interface IProductInformation
     {
         ProductDetection ProductDetection { get; }
@@ -76,6 +86,8 @@ namespace Nokia.ProductApi.ProductInformation
         void SetRetryValues(EnumProductInformationType informationType, int retries, int delay);
 
         string ParseSwVersion(string swVersion);
+
+        EnumSwVersionCompareResult CompareVersions(string swVersion1, string swVersion2);
     }
 
     public interface IProductDetectionControl3
@@ -218,6 +230,26 @@ namespace Nokia.ProductApi.ProductInformation
 
             var version = swVersion.Replace("\\n", "\n").Split('\n')[0].Trim();
             return version.StartsWith("V ", StringComparison.Ordinal) ? version.Substring(2).Trim() : version;
+        }
+
+        /// <summary>Compares two parsed versions part by part (numbers as numbers), e.g. 10.50 is newer than 9.70.</summary>
+        public EnumSwVersionCompareResult CompareVersions(string swVersion1, string swVersion2)
+        {
+            var left = swVersion1.Split('.', ' ');
+            var right = swVersion2.Split('.', ' ');
+            for (var i = 0; i < Math.Max(left.Length, right.Length); i++)
+            {
+                var a = i < left.Length ? left[i] : string.Empty;
+                var b = i < right.Length ? right[i] : string.Empty;
+                int x, y;
+                var result = int.TryParse(a, out x) && int.TryParse(b, out y) ? x.CompareTo(y) : string.CompareOrdinal(a, b);
+                if (result != 0)
+                {
+                    return result < 0 ? EnumSwVersionCompareResult.EnumSwVersionCompareResultLessThan : EnumSwVersionCompareResult.EnumSwVersionCompareResultGreaterThan;
+                }
+            }
+
+            return EnumSwVersionCompareResult.EnumSwVersionCompareResultEqual;
         }
 
         public void ClearForcedOption(EnumProductDetectionOption option)
