@@ -1,8 +1,9 @@
 /*
  * Stand-in for the audio/visual part of the Product API (PAPI) of the Papi phones: the dynamic
- * camera configuration (DCC) of the phone's cameras and the audio tests (loop tests and the tone
- * generator of the audio server), answered from and kept in the simulated phone of STANDIN_PHONE
- * (stubs/README.md lists the keys). Only the members that the code calls.
+ * camera configuration (DCC) of the phone's cameras, the audio tests (loop tests and the tone
+ * generator of the audio server), the lights, the display test patterns and the vibra, answered
+ * from and kept in the simulated phone of STANDIN_PHONE (stubs/README.md lists the keys). Only the
+ * members that the code calls.
  */
 namespace Nokia.ProductApi.AudioVisual
 {
@@ -92,12 +93,79 @@ namespace Nokia.ProductApi.AudioVisual
     {
     }
 
+    public enum EnumDisplayPatternType
+    {
+        DisplayPatternTypeUnknown = 0,
+        DisplayPatternTypeNokia = 1,
+        DisplayPatternTypeSos = 2,
+    }
+
+    public interface IDisplayPatterns
+    {
+        EnumDisplayPatternType TestType { get; set; }
+
+        int DisplayNumber { get; set; }
+
+        void Start();
+
+        void Show(int patternId);
+
+        void Stop();
+    }
+
+    public interface ILightControlNames
+    {
+        int Count { get; }
+
+        string this[int index] { get; }
+    }
+
+    public interface ILightControlValues2
+    {
+        void Clear();
+
+        void Add(string lightName, int intensity);
+
+        void SetRgbForLight(string lightName, byte red, byte green, byte blue);
+    }
+
+    public interface ILightControl2
+    {
+        ILightControlValues2 CreateLightControlValues();
+
+        void SetLights(ILightControlValues2 values);
+    }
+
+    public interface ILightControl4 : ILightControl2
+    {
+        ILightControlNames GetLightNames();
+    }
+
+    public interface IVibraControl
+    {
+        void SetVibra(int intensity);
+    }
+
     public interface IVisualTests
     {
         IDynamicCameraConfiguration3 DynamicCameraConfiguration { get; }
     }
 
-    public interface VisualTests : IVisualTests
+    public interface IVisualTests6 : IVisualTests
+    {
+        IDisplayPatterns DisplayPatterns { get; }
+    }
+
+    public interface IVisualTests7 : IVisualTests6
+    {
+        ILightControl4 LightControl { get; }
+    }
+
+    public interface IVisualTests9 : IVisualTests7
+    {
+    }
+
+    public interface VisualTests : IVisualTests9
     {
     }
 
@@ -108,11 +176,16 @@ namespace Nokia.ProductApi.AudioVisual
         AudioTests AudioTests { get; }
     }
 
-    public interface AudioVisual : IAudioVisual
+    public interface IAudioVisual3 : IAudioVisual
+    {
+        IVibraControl VibraControl { get; }
+    }
+
+    public interface AudioVisual : IAudioVisual3
     {
     }
 
-    internal sealed class AudioVisualClass : AudioVisual, VisualTests, IDynamicCameraConfiguration3, AudioTests, AudioServer, IAudioControl8
+    internal sealed partial class AudioVisualClass : AudioVisual, VisualTests, IDynamicCameraConfiguration3, AudioTests, AudioServer, IAudioControl8
     {
         /// <summary>HRESULT of the real library for an audio call without a registration at the audio server.</summary>
         private const int NotRegistered = unchecked((int)0x80004005);
