@@ -143,7 +143,7 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
                 new ActionReport(
                     Resources.DisplayTest_DisplayName,
                     action,
-                    ActionStatus.Success,
+                    ActionStatus.Succeeded,
                     null,
                     null,
                     this.productAccessor.ProductType,

@@ -1,8 +1,6 @@
 using System;
-using Nokia.CareSuite.Papi;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.ProductModeManagement;
-using Nokia.CareSuite.Disturbance;
 
 namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Nokia.CareSuite.Papi;
 using Nokia.CareSuite.ProductAdaptation;
 
 namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest

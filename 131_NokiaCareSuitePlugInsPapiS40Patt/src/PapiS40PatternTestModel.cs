@@ -157,7 +157,7 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
 
             // Outside service mode the call returns quietly, with no report and no exception, even
             // for a null pattern.
-            if (mode != PapiProductMode.ServiceMode)
+            if (mode != PapiProductMode.Test)
             {
                 return;
             }
@@ -221,7 +221,7 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
             // The availability event always carries null patterns, so the presenter always sets
             // PatternTestAvailable to false.
             ICollection<Pattern> patterns = null;
-            var isTestMode = productMode == PapiProductMode.ServiceMode;
+            var isTestMode = productMode == PapiProductMode.Test;
 
             this.OnTestingAvailabilityChanged(new TestingAvailabilityChangedEventArgs(isTestMode, patterns));
         }

@@ -108,7 +108,7 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
                 return;
             }
 
-            if (e.Mode == PapiProductMode.ServiceMode)
+            if (e.Mode == PapiProductMode.Test)
             {
                 this.view.SetViewState(ViewState.Normal);
                 return;

@@ -95,8 +95,9 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
             {
                 if (data.DisplayPatterns != null)
                 {
-                    this.patternTestControl.DataSource = data.DisplayPatterns;
+                    // The member first: Mono paints the list as soon as the source is set.
                     this.patternTestControl.DisplayMember = "Name";
+                    this.patternTestControl.DataSource = data.DisplayPatterns;
                     this.PapiPatternTestViewSizeChanged(this.patternTestControl, EventArgs.Empty);
                 }
             }));

@@ -2,8 +2,10 @@
  * Stand-in for the test framework part of the Product API (PAPI) of the Papi phones: the data
  * package (variant configuration) that the product works with, and the Product API's own
  * configuration (ProductApiConfiguration.xml beside this assembly, as the installation holds it; an
- * empty one without the file), read with XPath. The stand-in keeps the path of the loaded variant
- * configuration; it reads nothing from it. Only the members that the code calls.
+ * empty one without the file), read with XPath. The loaded data package is the variant packing list
+ * (VPL) whose path the caller gives; its product configuration and variant configuration are the
+ * XML files that the VPL lists with FileSubType ProductConfiguration and VariantConfiguration, beside
+ * it. Only the members that the code calls.
  */
 namespace Nokia.ProductApi.Framework
 {
@@ -18,7 +20,21 @@ namespace Nokia.ProductApi.Framework
         void LoadVariantConfiguration(string path);
     }
 
-    public interface TaDataPackage
+    public interface ITaVariantConfiguration
+    {
+        TaConfiguration PackingList { get; }
+
+        TaConfiguration Configuration { get; }
+    }
+
+    public interface ITaDataPackage
+    {
+        TaConfiguration ProductConfiguration { get; }
+
+        ITaVariantConfiguration VariantConfiguration { get; }
+    }
+
+    public interface TaDataPackage : ITaDataPackage
     {
     }
 
@@ -39,9 +55,24 @@ namespace Nokia.ProductApi.Framework
         TaConfiguration GetNode(string xpath);
 
         string GetString(string xpath);
+
+        bool GetBoolean(string xpath);
+
+        TaConfigurationNodes GetNodes(string xpath);
     }
 
     public interface TaConfiguration : ITaConfiguration
+    {
+    }
+
+    public interface ITaConfigurationNodes
+    {
+        int Count { get; }
+
+        TaConfiguration Item(int index);
+    }
+
+    public interface TaConfigurationNodes : ITaConfigurationNodes
     {
     }
 
@@ -54,7 +85,7 @@ namespace Nokia.ProductApi.Framework
     {
     }
 
-    internal sealed class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage
+    internal sealed class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage, ITaVariantConfiguration
     {
         private string variantConfigurationPath;
 
@@ -108,6 +139,26 @@ namespace Nokia.ProductApi.Framework
             }
         }
 
+        public TaConfiguration ProductConfiguration
+        {
+            get { return this.ListedFile("ProductConfiguration"); }
+        }
+
+        public ITaVariantConfiguration VariantConfiguration
+        {
+            get { return this; }
+        }
+
+        public TaConfiguration PackingList
+        {
+            get { return new TaConfigurationNode(Load(this.CurrentDataPackage == null ? null : this.variantConfigurationPath)); }
+        }
+
+        public TaConfiguration Configuration
+        {
+            get { return this.ListedFile("VariantConfiguration"); }
+        }
+
         public void LoadVariantConfiguration(string path)
         {
             if (!File.Exists(path))
@@ -116,6 +167,26 @@ namespace Nokia.ProductApi.Framework
             }
 
             this.variantConfigurationPath = path;
+        }
+
+        private static XmlDocument Load(string path)
+        {
+            var document = new XmlDocument();
+            document.Load(path);
+            return document;
+        }
+
+        /// <summary>A file that the loaded VPL lists with the given FileSubType; a COMException where there is none.</summary>
+        private TaConfiguration ListedFile(string fileSubType)
+        {
+            var name = this.PackingList.GetString("/VariantPackingList/Variant/FileList/File[FileSubType='" + fileSubType + "']/Name");
+            var path = Path.Combine(Path.GetDirectoryName(this.variantConfigurationPath), name);
+            if (!File.Exists(path))
+            {
+                throw new COMException("Data package file not found: " + path, unchecked((int)0x80070002));
+            }
+
+            return new TaConfigurationNode(Load(path));
         }
     }
 }
@@ -147,6 +218,16 @@ namespace Nokia.ProductApi.Framework
             return this.Select(xpath).InnerText;
         }
 
+        public bool GetBoolean(string xpath)
+        {
+            return XmlConvert.ToBoolean(this.GetString(xpath).Trim().ToLowerInvariant());
+        }
+
+        public TaConfigurationNodes GetNodes(string xpath)
+        {
+            return new Nodes(this.node.SelectNodes(xpath));
+        }
+
         private XmlNode Select(string xpath)
         {
             var found = this.node.SelectSingleNode(xpath);
@@ -156,6 +237,26 @@ namespace Nokia.ProductApi.Framework
             }
 
             return found;
+        }
+
+        private sealed class Nodes : TaConfigurationNodes
+        {
+            private readonly XmlNodeList list;
+
+            public Nodes(XmlNodeList list)
+            {
+                this.list = list;
+            }
+
+            public int Count
+            {
+                get { return this.list.Count; }
+            }
+
+            public TaConfiguration Item(int index)
+            {
+                return new TaConfigurationNode(this.list[index]);
+            }
         }
     }
 }
