@@ -199,14 +199,42 @@ namespace Nokia.Chi.Connectivity
         }
 
         /// <summary>
+        /// Sends the request as SendAndReceiveAsync(req, timeSpan) does.
+        /// </summary>
+        public byte[] SendAndReceiveAsync(Message req, TimeSpan timeSpan, bool leaveFilterFalse)
+        {
+            return SendAndReceiveAsync(req, timeSpan);
+        }
+
+        /// <summary>
         /// Waits for the indication after SendAndReceiveAsync, then turns the object id filter back on.
         /// </summary>
         public byte[] WaitIndAsync(TimeSpan timeSpan)
         {
+            return WaitIndAsync(timeSpan, false);
+        }
+
+        /// <summary>
+        /// Waits for the indication after SendAndReceiveAsync; unless leaveFilterFalse, turns the object id filter back on.
+        /// </summary>
+        public byte[] WaitIndAsync(TimeSpan timeSpan, bool leaveFilterFalse)
+        {
             byte[] receiveData = WaitAsync(timeSpan);
-            messageStream.SetObjectIdFilterState(true);
+            if (!leaveFilterFalse)
+            {
+                messageStream.SetObjectIdFilterState(true);
+            }
+
             messageStream.Received -= MessageStreamReceived;
             return receiveData;
+        }
+
+        /// <summary>
+        /// Waits for a message received after SendAndReceiveAsync, as WaitAsync(timeSpan) does.
+        /// </summary>
+        public byte[] WaitAsync(TimeSpan timeSpan, bool leaveFilterFalse)
+        {
+            return WaitAsync(timeSpan);
         }
 
         /// <summary>

@@ -66,5 +66,23 @@ namespace Nokia.Chi.Connectivity
         /// </summary>
         /// <param name="timeSpan">time span of the wait</param>
         byte[] WaitAsync(TimeSpan timeSpan);
+    
+        /// <summary>
+        /// Sends BPM message and waits for response, as SendAndReceiveAsync(req, timeSpan).
+        /// </summary>
+        /// <param name="leaveFilterFalse">Filter handling flag passed to the messaging layer.</param>
+        byte[] SendAndReceiveAsync(Message req, TimeSpan timeSpan, bool leaveFilterFalse);
+
+        /// <summary>
+        /// Waits for the indication after SendAndReceiveAsync; with leaveFilterFalse the message filters stay off.
+        /// </summary>
+        /// <param name="leaveFilterFalse">Filter handling flag passed to the messaging layer.</param>
+        byte[] WaitIndAsync(TimeSpan timeSpan, bool leaveFilterFalse);
+
+        /// <summary>
+        /// Waits for a message received after SendAndReceiveAsync, as WaitAsync(timeSpan).
+        /// </summary>
+        /// <param name="leaveFilterFalse">Filter handling flag passed to the messaging layer.</param>
+        byte[] WaitAsync(TimeSpan timeSpan, bool leaveFilterFalse);
     }
 }

@@ -9,5 +9,10 @@ namespace Nokia.Chi.Connectivity
     public interface IChiConnection
     {
         string GetConnectionId();
+
+        /// <summary>
+        /// Gets the kind of the connection.
+        /// </summary>
+        ConnectionType ConnectionTypeGet();
     }
 }

@@ -186,6 +186,15 @@ namespace Nokia.Chi.Connectivity.FuseAdaptation
         }
 
         /// <summary>
+        /// Gets the kind of the connection: a Fuse connection.
+        /// </summary>
+        /// <returns>ConnectionType.FuseSocGANRF</returns>
+        public ConnectionType ConnectionTypeGet()
+        {
+            return ConnectionType.FuseSocGANRF;
+        }
+
+        /// <summary>
         /// Method to access to BaseMessaging object.
         /// </summary>
         /// <returns>IBaseMessaging object</returns>
