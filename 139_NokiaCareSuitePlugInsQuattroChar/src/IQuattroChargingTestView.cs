@@ -3,7 +3,6 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
     #region Using Directives
 
 
-    using Nokia.Castor.UI;
 
     #endregion
 

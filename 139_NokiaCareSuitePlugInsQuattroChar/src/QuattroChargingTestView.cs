@@ -11,8 +11,6 @@ using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.UI.Controls;
 using Nokia.CareSuite.UI.Controls.Buttons;
 using Nokia.Chi.Connectivity;
-using Nokia.Castor;
-using Nokia.Castor.UI;
 
 using MessageBox = System.Windows.Forms.MessageBox;
 using System.ComponentModel;
