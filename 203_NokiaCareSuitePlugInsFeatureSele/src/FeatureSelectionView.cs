@@ -53,6 +53,11 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
             // AddMenuFeatureItem are plain ContextMenuStrip instances and keep the default
             // renderer.
             this.contextMenuMoreItems.Renderer = new Nokia.CareSuite.UI.Controls.CareSuiteMenuStripRenderer();
+            // The handle is made here, on the thread that builds the window, so that the
+            // InvokeRequired checks below send a feature list that arrives from another thread
+            // before the view is shown to this thread (Mono makes each pop-up's window when the
+            // pop-up is constructed, and one made on another thread stays empty).
+            this.CreateHandle();
         }
 
         /// <summary>
