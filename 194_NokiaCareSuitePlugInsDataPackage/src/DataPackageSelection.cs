@@ -110,12 +110,15 @@ namespace Nokia.CareSuite.PlugIns.DataPackageSelection
             if (connection == null || !connection.ProductIdentified)
             {
                 this.SetSelectedDataPackage(null);
+                this.RaiseEvent(this.SelectionCompleted, new DataPackageSelectionCompletedEventArgs(null, null));
                 return;
             }
 
             var productInformationReader = this.productInformation.GetReader();
             if (productInformationReader == null)
             {
+                this.SetSelectedDataPackage(null);
+                this.RaiseEvent(this.SelectionCompleted, new DataPackageSelectionCompletedEventArgs(null, null));
                 return;
             }
 
