@@ -91,3 +91,23 @@ namespace DracoWezenPlugIns.Tests
         }
     }
 }
+
+namespace DracoWezenPlugIns.Tests
+{
+    using Nokia.CareSuite.PlugIns.WezenRecovery;
+
+    public class WezenRecoveryTests
+    {
+        [Fact]
+        public void RecoveryOrdersAnOlderSoftwareBeforeANewerOne()
+        {
+            // The presenter drops every package that another of the same product code orders after.
+            var model = new WezenRecoveryModel(null, null, null, null, null, null, null, null, null, null, null, null);
+            var older = new SoftwareVersionItem("059K4T1", "Wezen 800", "1.9.0", "1", null);
+            var newer = new SoftwareVersionItem("059K4T1", "Wezen 800", "1.24.0", "1", null);
+
+            Assert.True(model.CompareSoftwareVersions(older, newer) < 0);
+            Assert.True(model.CompareSoftwareVersions(newer, older) > 0);
+        }
+    }
+}

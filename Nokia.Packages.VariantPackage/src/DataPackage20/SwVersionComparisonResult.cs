@@ -69,9 +69,9 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         FirstBigger = Higher,
 
         /// <summary>
-        /// The first version is newer than the second.
+        /// The second version is older than the first.
         /// </summary>
-        NEWER_VERSION = Higher,
+        OLDER_VERSION = Higher,
 
         /// <summary>
         /// The first version is lower than the second.
@@ -105,9 +105,9 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         SecondBigger = Lower,
 
         /// <summary>
-        /// The first version is older than the second.
+        /// The second version is newer than the first.
         /// </summary>
-        OLDER_VERSION = Lower,
+        NEWER_VERSION = Lower,
 
         /// <summary>
         /// The first version is older than the second.
