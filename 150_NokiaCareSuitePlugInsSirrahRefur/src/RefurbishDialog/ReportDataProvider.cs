@@ -109,10 +109,10 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
             switch (compareResult)
             {
                 case SoftwareVersionCompareResult.FirstVersionIsGreater:
-                    return FirmwareGrading.Upgrade;
+                    return FirmwareGrading.Downgrade;
 
                 case SoftwareVersionCompareResult.SecondVersionIsGreater:
-                    return FirmwareGrading.Downgrade;
+                    return FirmwareGrading.Upgrade;
 
                 case SoftwareVersionCompareResult.VersionsAreEqual:
                     return FirmwareGrading.Refurbish;
