@@ -3,9 +3,10 @@
  * product code read (INFO_GENERAL_READ_REQ, target 0x0002) and the software version read
  * (INFO_VERSION_READ_REQ, target 0x0001) that the Braretix product information library sends to
  * the simulated phone, from the phone file, when the phone file names a Braretix device. It also
- * stands in for the phone's SOS test server (resource 0x58: the display test picture) and audio
- * server (resource 0x0B: the audio loopback), which keep what they were asked to show or loop in
- * the phone's state. It is registered with StandInPhone when this assembly loads.
+ * stands in for the phone's SOS test server (resource 0x58: the display test picture, the keypad
+ * and touch tests) and audio server (resource 0x0B: the audio loopback), which keep what they were
+ * asked to show or loop in the phone's state and hand over the key and touch events that the phone
+ * file queues. It is registered with StandInPhone when this assembly loads.
  */
 using System;
 using System.Collections.Generic;
@@ -43,6 +44,11 @@ namespace FuseLib
                 return Reply(message, new byte[] { 0x00 });
             }
 
+            if (message[3] == SosTestServer && (message[MessageIdIndex] == 0x00 || message[MessageIdIndex] == 0x09))
+            {
+                return RespondTest(message, message[MessageIdIndex] == 0x00 ? "keypad" : "touch");
+            }
+
             if (message[3] == AudioServer && message[MessageIdIndex] == 0x01 && message.Length >= FirstDataByteIndex + 3)
             {
                 // Audio loopback: input channel, output channel, volume; the phone starts the loop.
@@ -66,6 +72,62 @@ namespace FuseLib
                 default:
                     return null;
             }
+        }
+
+        /// <summary>
+        /// Keypad test (message 0x00: sub block 0x0F start, 0x10 stop, 0x0E results) and touch test
+        /// (message 0x09: 0x00 start, 0x02 stop, 0x01 results, 0x05 configuration). Start and stop
+        /// switch the test in braretix.keypad.test / braretix.touch.test; a results read while the
+        /// test runs hands over and clears the queued events (braretix.keypad.events as
+        /// "scancode:state,...", braretix.touch.events as "x:y:state,..."); the configuration is the
+        /// touch size braretix.touch.size ("xmax,ymax").
+        /// </summary>
+        private static byte[] RespondTest(byte[] message, string test)
+        {
+            byte subblock = message[FirstDataByteIndex];
+            bool keypad = test == "keypad";
+            string running = "braretix." + test + ".test";
+            if (subblock == (keypad ? 0x0F : 0x00) || subblock == (keypad ? 0x10 : 0x02))
+            {
+                StandInPhone.Set(running, subblock == (keypad ? 0x0F : 0x00) ? "on" : "off");
+                return Reply(message, new byte[] { 0x00 });
+            }
+
+            if (!keypad && subblock == 0x05)
+            {
+                string[] size = (StandInPhone.Get("braretix.touch.size") ?? string.Empty).Split(',');
+                if (size.Length != 2)
+                {
+                    return Reply(message, new byte[] { 0x01, 0x00 });
+                }
+
+                ushort x = ushort.Parse(size[0].Trim()), y = ushort.Parse(size[1].Trim());
+                return Reply(message, new byte[] { 0x00, 0x01, 0x05, 0x08, 0x00, 0x00, (byte)(x >> 8), (byte)x, (byte)(y >> 8), (byte)y });
+            }
+
+            if (StandInPhone.Get(running) != "on")
+            {
+                return Reply(message, new byte[] { 0x01, 0x00 });
+            }
+
+            string key = "braretix." + test + ".events";
+            string[] events = (StandInPhone.Get(key) ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            StandInPhone.Set(key, string.Empty);
+            var data = new List<byte> { 0x00, keypad ? (byte)0x01 : (byte)events.Length };
+            if (keypad)
+            {
+                data.AddRange(new byte[] { 0x0E, (byte)(6 + 4 * events.Length), 0x00, (byte)events.Length });
+            }
+
+            foreach (string item in events)
+            {
+                int[] v = Array.ConvertAll(item.Split(':'), part => int.Parse(part.Trim()));
+                data.AddRange(keypad
+                    ? new[] { (byte)(v[0] >> 8), (byte)v[0], (byte)0, (byte)v[1] }
+                    : new[] { (byte)0x01, (byte)8, (byte)(v[0] >> 8), (byte)v[0], (byte)(v[1] >> 8), (byte)v[1], (byte)0, (byte)v[2] });
+            }
+
+            return Reply(message, data.ToArray());
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]

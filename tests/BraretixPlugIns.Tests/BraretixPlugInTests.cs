@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using FuseLib;
 using Nokia.Braretix.Connectivity.MerakAdaptation;
 using Nokia.Braretix.Product.UserInterface;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.PlugIns.BraretixAudioInputTest;
 using Nokia.CareSuite.PlugIns.BraretixDisplayTest;
+using Nokia.CareSuite.PlugIns.BraretixKeyboardTest;
+using Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Xunit;
@@ -83,6 +86,53 @@ namespace BraretixPlugIns.Tests
             Assert.Equal("2,2,7", StandInPhone.Get("braretix.audio.loopback"));
             Assert.False(view.WarningVisible);
             Assert.True(view.StopEnabled);
+        }
+
+        [Fact]
+        public void KeyboardTestReportsTheKeysPressedOnThePhone()
+        {
+            var model = new BraretixKeyboardTestModel(this.braretix, new ActionReporting());
+            var started = new ManualResetEventSlim();
+            var keys = new List<KeyStatusEventArgs>();
+            var received = new ManualResetEventSlim();
+            model.PlugInStarted += (sender, e) => started.Set();
+            model.KeyEventReceived += (sender, e) => { keys.Add(e); received.Set(); };
+            model.Activate();
+            Assert.True(started.Wait(5000));
+
+            // The watcher drops what its first read after the start returns, so the user presses
+            // the key again until it is seen.
+            for (int i = 0; i < 5 && !received.Wait(500); i++)
+            {
+                StandInPhone.Set("braretix.keypad.events", "37:1,37:2");
+            }
+
+            Thread.Sleep(200);
+            model.Deactivate();
+            Assert.Equal(new[] { 37, 37 }, keys.Take(2).Select(k => k.KeyCode));
+            Assert.Equal(KeypadState.KeyReleased, keys[1].State);
+            Assert.Equal("off", StandInPhone.Get("braretix.keypad.test"));
+        }
+
+        [Fact]
+        public void TouchDisplayTestReportsTheTouchedPointWithinTheScreen()
+        {
+            StandInPhone.Set("braretix.touch.size", "480,800");
+            var model = new BraretixTouchDisplayTestModel(this.braretix, new ActionReporting());
+            var started = new ManualResetEventSlim();
+            var received = new ManualResetEventSlim();
+            var points = new List<TouchpadPositionEventArgs>();
+            model.TouchpadWatcherStarted += (sender, e) => started.Set();
+            model.CoordinatesReceived += (sender, e) => { points.Add(e); received.Set(); };
+            model.Activate();
+            Assert.True(started.Wait(5000));
+
+            StandInPhone.Set("braretix.touch.events", "120:900:0");
+
+            Assert.True(received.Wait(5000));
+            model.Deactivate();
+            Assert.Equal(120, points[0].XPosition);
+            Assert.Equal(800, points[0].YPosition);
         }
 
         private sealed class AudioView : IBraretixAudioInputTestView
