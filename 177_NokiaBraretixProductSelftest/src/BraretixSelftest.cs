@@ -1704,20 +1704,20 @@ namespace Nokia.Braretix.Product.Selftest
             int pointer = HelperFunctions.COMMON_HEADER_SIZE + 2;
             
             // status
-            EnumSelfTestResultCode status = (EnumSelfTestResultCode)response.IsiData[pointer];
+            EnumSelfTestResultCode status = (EnumSelfTestResultCode)response[pointer];
             pointer = HelperFunctions.COMMON_HEADER_SIZE + 3;
 
             //subblock count
-            int subblockCount = response.IsiData[pointer++];
+            int subblockCount = response[pointer++];
 
             for (int i = 0; i < subblockCount; i++)
             {
                 int subBlockHeaderPointer = pointer;
                 //Id
-                UInt16 id = HelperFunctions.UMsLsToWord(response.IsiData[pointer], response.IsiData[subBlockHeaderPointer + 1]);
+                UInt16 id = HelperFunctions.UMsLsToWord(response[pointer], response[subBlockHeaderPointer + 1]);
                 subBlockHeaderPointer += 2;
                 //Length
-                UInt16 dataLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer], response.IsiData[subBlockHeaderPointer + 1]);
+                UInt16 dataLength = HelperFunctions.UMsLsToWord(response[subBlockHeaderPointer], response[subBlockHeaderPointer + 1]);
                 subBlockHeaderPointer += 2;
                 //Pad
                 subBlockHeaderPointer++;
@@ -1729,7 +1729,7 @@ namespace Nokia.Braretix.Product.Selftest
                     case RD.MessageAPI.Selftest.SubblockIds.ST_SB_FRIENDLY_NAME:
                         {
                             // Max. length of the friendly name is 32 characters + 1 character string terminator.
-                            int FriendlyNameLength = response.IsiData[subBlockHeaderPointer++];
+                            int FriendlyNameLength = response[subBlockHeaderPointer++];
 
                             byte[] tmpData = new byte[FriendlyNameLength];
                             // Data is offset from IsiData by COMMON_HEADER_SIZE, so the same
@@ -1747,8 +1747,8 @@ namespace Nokia.Braretix.Product.Selftest
                             subBlockHeaderPointer++; //padding
 
                             // Sub-block length biger than 254 bytes use last byte as extension
-                            UInt16 nStDescriptionLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer],
-                                                                                    response.IsiData[subBlockHeaderPointer+1]);
+                            UInt16 nStDescriptionLength = HelperFunctions.UMsLsToWord(response[subBlockHeaderPointer],
+                                                                                    response[subBlockHeaderPointer+1]);
                             subBlockHeaderPointer = subBlockHeaderPointer + 2;
 
                             byte[] tmpData = new byte[nStDescriptionLength];
@@ -1765,8 +1765,8 @@ namespace Nokia.Braretix.Product.Selftest
                             subBlockHeaderPointer++; //padding
 
                             // Sub-block length biger than 254 bytes use last byte as extension
-                            UInt16 nStMethodDescriptionLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer],
-                                                                                           response.IsiData[subBlockHeaderPointer + 1]);
+                            UInt16 nStMethodDescriptionLength = HelperFunctions.UMsLsToWord(response[subBlockHeaderPointer],
+                                                                                           response[subBlockHeaderPointer + 1]);
 
                             subBlockHeaderPointer += 2;
 
@@ -1782,8 +1782,8 @@ namespace Nokia.Braretix.Product.Selftest
                             subBlockHeaderPointer++; //padding
 
                             // Sub-block length biger than 254 bytes use last byte as extension
-                            UInt16 nStDetailDataStringLength = HelperFunctions.UMsLsToWord(response.IsiData[subBlockHeaderPointer],
-                                                                                          response.IsiData[subBlockHeaderPointer + 1]);
+                            UInt16 nStDetailDataStringLength = HelperFunctions.UMsLsToWord(response[subBlockHeaderPointer],
+                                                                                          response[subBlockHeaderPointer + 1]);
                             subBlockHeaderPointer += 2;
 
                             byte[] tmpData = new byte[nStDetailDataStringLength];

@@ -4,7 +4,8 @@
  * (INFO_VERSION_READ_REQ, target 0x0001) that the Braretix product information library sends to
  * the simulated phone, from the phone file, when the phone file names a Braretix device. It also
  * stands in for the phone's SOS test server (resource 0x58: the display test picture, the keypad
- * and touch tests) and audio server (resource 0x0B: the audio loopback), which keep what they were
+ * and touch tests), audio server (resource 0x0B: the audio loopback) and selftest server (resource
+ * 0x35: the care tests' ids and names, their results and descriptions), which keep what they were
  * asked to show or loop in the phone's state and hand over the key and touch events that the phone
  * file queues. It is registered with StandInPhone when this assembly loads.
  */
@@ -22,6 +23,7 @@ namespace FuseLib
         private const byte InfoServer = 0x1B;
         private const byte SosTestServer = 0x58;
         private const byte AudioServer = 0x0B;
+        private const byte SelftestServer = 0x35;
         private const int UtidIndex = 8;
         private const int MessageIdIndex = 9;
         private const int FirstDataByteIndex = 10;
@@ -31,13 +33,13 @@ namespace FuseLib
         /// </summary>
         public static byte[] Respond(byte[] message)
         {
-            if (message == null || message.Length < FirstDataByteIndex + 2
+            if (message == null || message.Length < FirstDataByteIndex + 1
                 || !string.Equals(StandInPhone.Get("device"), "Braretix", StringComparison.OrdinalIgnoreCase))
             {
                 return null;
             }
 
-            if (message[3] == SosTestServer && message[MessageIdIndex] == 0x02)
+            if (message[3] == SosTestServer && message[MessageIdIndex] == 0x02 && message.Length >= FirstDataByteIndex + 2)
             {
                 // Display test picture: display id, pattern code; the phone shows it and answers OK.
                 StandInPhone.Set("braretix.display.pattern", message[FirstDataByteIndex + 1].ToString());
@@ -49,6 +51,11 @@ namespace FuseLib
                 return RespondTest(message, message[MessageIdIndex] == 0x00 ? "keypad" : "touch");
             }
 
+            if (message[3] == SelftestServer)
+            {
+                return RespondSelftest(message);
+            }
+
             if (message[3] == AudioServer && message[MessageIdIndex] == 0x01 && message.Length >= FirstDataByteIndex + 3)
             {
                 // Audio loopback: input channel, output channel, volume; the phone starts the loop.
@@ -57,7 +64,7 @@ namespace FuseLib
                 return Reply(message, new byte[] { 0x00 });
             }
 
-            if (message[3] != InfoServer)
+            if (message[3] != InfoServer || message.Length < FirstDataByteIndex + 2)
             {
                 return null;
             }
@@ -128,6 +135,69 @@ namespace FuseLib
             }
 
             return Reply(message, data.ToArray());
+        }
+
+        /// <summary>
+        /// Selftest server: the phone's care tests are braretix.selftests, "id:name:result,..." with
+        /// the result code of each test (0 = OK). Test ids (message 0x04) and names (0x06, of all
+        /// tests or of the listed ids) are read from it, an extended result read (0xA0) runs the
+        /// test and answers its result code with no detail data, and a description read (0xA2)
+        /// answers no description sub blocks.
+        /// </summary>
+        private static byte[] RespondSelftest(byte[] message)
+        {
+            var tests = new List<string[]>();
+            foreach (string item in (StandInPhone.Get("braretix.selftests") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                tests.Add(item.Trim().Split(':'));
+            }
+
+            int dataLength = message.Length - FirstDataByteIndex;
+            switch (message[MessageIdIndex])
+            {
+                case 0x04:
+                    var ids = new List<byte> { 0x00, 0x01, 0x00, (byte)(6 + tests.Count), (byte)tests.Count, 0x00 };
+                    tests.ForEach(test => ids.Add(byte.Parse(test[0])));
+                    return Reply(message, ids.ToArray());
+                case 0x06:
+                    var listed = new List<byte>();
+                    for (int i = FirstDataByteIndex + 6; dataLength > 2 && i < FirstDataByteIndex + 6 + message[FirstDataByteIndex + 4]; i++)
+                    {
+                        listed.Add(message[i]);
+                    }
+
+                    var names = new List<byte> { 0x00, 0x00 };
+                    foreach (string[] test in tests)
+                    {
+                        if (dataLength > 2 && !listed.Contains(byte.Parse(test[0])))
+                        {
+                            continue;
+                        }
+
+                        var block = new List<byte> { 0x02, 0x00, 0x00, (byte)(test[1].Length + 1) };
+                        block.AddRange(Encoding.ASCII.GetBytes(test[1]));
+                        block.Add(0);
+                        while (block.Count % 4 != 0)
+                        {
+                            block.Add(0);
+                        }
+
+                        block[1] = (byte)block.Count;
+                        names.AddRange(block);
+                        names[1]++;
+                    }
+
+                    return Reply(message, names.ToArray());
+                case 0xA0:
+                    byte id = message[FirstDataByteIndex + 6];
+                    string[] run = tests.Find(test => byte.Parse(test[0]) == id);
+                    byte result = run == null ? (byte)0x04 : byte.Parse(run[2]);
+                    return Reply(message, new byte[] { result, 0x01, 0x00, 0x00, 0x00, 0x0C, 0x00, id, result, 0xFF, 0x00, 0x00 });
+                case 0xA2:
+                    return Reply(message, new byte[] { 0x00, 0x00 });
+                default:
+                    return null;
+            }
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]

@@ -9,7 +9,9 @@ using Nokia.Braretix.Product.UserInterface;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.PlugIns.BraretixAudioInputTest;
 using Nokia.CareSuite.PlugIns.BraretixDisplayTest;
+using Nokia.Braretix.Product.Selftest;
 using Nokia.CareSuite.PlugIns.BraretixKeyboardTest;
+using Nokia.CareSuite.PlugIns.BraretixSelftest;
 using Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.ActionReporting;
@@ -133,6 +135,21 @@ namespace BraretixPlugIns.Tests
             model.Deactivate();
             Assert.Equal(120, points[0].XPosition);
             Assert.Equal(800, points[0].YPosition);
+        }
+
+        [Fact]
+        public void SelftestListsThePhonesCareTestsWithoutTheFlashTxPowerTestAndRunsOne()
+        {
+            StandInPhone.Set("braretix.selftests", "104:ST_ACCEL_IF_TEST:0, 112:ST_CAMERA_FLASH_GSM_TX_POWER_TEST:0, 49:ST_VIBRA_TEST:1");
+            var execution = new BraretixSelftestExecution { BraretixIsi = this.braretix };
+
+            var tests = execution.ReadTests();
+            execution.RunTest(tests[1]);
+
+            Assert.Equal(new[] { "ST_ACCEL_IF_TEST", "ST_VIBRA_TEST" }, tests.Select(t => t.SelftestName));
+            Assert.Equal(49, tests[1].SelftestNumber);
+            Assert.Equal(EnumSelfTestResultCode.eSelfTestResultCodeFail, tests[1].ExtendedResult.SelfTestResult);
+            Assert.Equal("ST_VIBRA_TEST", tests[1].Description.Name);
         }
 
         private sealed class AudioView : IBraretixAudioInputTestView
