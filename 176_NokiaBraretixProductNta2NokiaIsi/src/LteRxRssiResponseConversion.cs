@@ -60,7 +60,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             byteCounter += 2;
 
             // The channel is read unsigned, so channels above 32767 do not turn negative.
-            response.LteChannel = HelperFunctions.UMsLsToWord(bytes[byteCounter], bytes[byteCounter + 1]);
+            response.Channel = HelperFunctions.UMsLsToWord(bytes[byteCounter], bytes[byteCounter + 1]);
             byteCounter += 2;
 
             // Ten signed RSSI words follow, one per subframe 0 to 9, starting at offset 12.

@@ -45,7 +45,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             i += 2;
             response.RFBand = (NtaBlockLibrary.LteBand)HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
             i += 2;
-            response.LteChannel = HelperFunctions.UMsLsToWord(bytes[i], bytes[i + 1]);
+            response.Channel = HelperFunctions.UMsLsToWord(bytes[i], bytes[i + 1]);
 
             return response;
         }

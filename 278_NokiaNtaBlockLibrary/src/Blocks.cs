@@ -1,6 +1,6 @@
 /*
  * Band and channel bases of the GSM and CDMA2000 request blocks and of the LTE and TD-SCDMA
- * response blocks, the GSM and CDMA2000 receive points of the point lists, and the WLAN receive
+ * response blocks, the GSM, TD-SCDMA and CDMA2000 receive points of the point lists, and the WLAN receive
  * trigger and RSSI requests.
  */
 using System;
@@ -147,6 +147,33 @@ namespace Nokia.NtaBlockLibrary
 
         [PropertyOrder(4)]
         public uint Time { get; set; }
+
+        [PropertyOrder(5)]
+        public RFSignalPath RFSignalPath { get; set; }
+    }
+
+    /// <summary>
+    /// One expected TD-SCDMA receive point: band, channel, Q8 level, time and signal path.
+    /// </summary>
+    [Serializable]
+    [TypeConverter(typeof(PropertySorter))]
+    public class TdScdmaRXPoint
+    {
+        [PropertyOrder(1)]
+        public TdScdmaBand RFBand { get; set; }
+
+        [PropertyOrder(2)]
+        public string Channel { get; set; }
+
+        [PropertyOrder(3)]
+        [TypeConverter(typeof(Q8dBmTypeConverter))]
+        public short Level { get; set; }
+
+        [PropertyOrder(4)]
+        public uint Time { get; set; }
+
+        [PropertyOrder(5)]
+        public RFSignalPath RFSignalPath { get; set; }
     }
 
     /// <summary>
@@ -168,6 +195,9 @@ namespace Nokia.NtaBlockLibrary
 
         [PropertyOrder(4)]
         public uint Time { get; set; }
+
+        [PropertyOrder(5)]
+        public RFSignalPath RFSignalPath { get; set; }
     }
 
     /// <summary>

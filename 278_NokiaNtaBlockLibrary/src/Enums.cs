@@ -170,9 +170,23 @@ namespace Nokia.NtaBlockLibrary
     /// <summary>I or Q samples of an IQ measurement.</summary>
     public enum IQSelect
     {
-        I = 0,
-        Q = 1,
-        IQ = 2,
+        IQ_INVALID = 0,
+        I = 1,
+        Q = 2,
+        IQ = 3,
+        IQ_I = I,
+        IQ_SELECT_I = I,
+        IValue = I,
+        ValueI = I,
+        ISelect = I,
+        IQ_Q = Q,
+        IQ_SELECT_Q = Q,
+        QValue = Q,
+        ValueQ = Q,
+        QSelect = Q,
+        IQ_SELECT_I_Q = IQ,
+        IAndQValue = IQ,
+        ValueIAndQ = IQ,
     }
 
     /// <summary>Audio input channels, one bit each.</summary>

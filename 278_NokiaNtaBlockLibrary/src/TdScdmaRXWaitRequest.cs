@@ -21,6 +21,11 @@ namespace Nokia.NtaBlockLibrary
   public sealed class TdScdmaRXWaitRequest : TdScdmaSubBlock, ISerializable
   {
     /// <summary>
+    /// Id of the sub block in the NTA RF test server's messages.
+    /// </summary>
+    public const ushort SUBBLOCK_ID = 0x1019;
+
+    /// <summary>
     /// Time out value.
     /// </summary>
     [NonSerialized]
