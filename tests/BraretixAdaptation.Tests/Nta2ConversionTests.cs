@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions;
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation.Converter;
+using Nokia.Marvin.Media;
+using Nokia.NtaBlockLibrary;
+using Xunit;
+
+namespace BraretixAdaptation.Tests
+{
+    public class Nta2ConversionTests
+    {
+        [Fact]
+        public void WcdmaRssiRequestGoesOutAsItsSubBlockAndTheResponseComesBackAsABlock()
+        {
+            var converter = new IsiConverter();
+            converter.AddSubblockConverters(new Dictionary<SubBlockType, INta2SubblockConverter>
+            {
+                { SubBlockType.WcdmaRXRssiRequest, new WcdmaRXRssiRequestConversion() },
+            });
+            converter.AddResponseConverters(new Dictionary<int, INta2ResponseSubblockConverter>
+            {
+                { (int)WcdmaPdsSubblockId.WCDMA_RX_RSSI_RESP, new WcdmaRxRssiResponseConversion() },
+            });
+            var request = new WcdmaRXRssiRequest
+            {
+                RFBand = WcdmaBand.band_II, Channel = "9800", RFSignalPath = RFSignalPath.DiversityPath,
+                Duration = 10, IQSelect = IQSelect.IQ, ExpectedLevel = -0x3C00,
+            };
+
+            byte[] bytes = converter.Block2Isi(request);
+            ushort id = (ushort)WcdmaPdsSubblockId.WCDMA_RX_RSSI_RESP;
+            var response = (WcdmaRXRssiResponse)converter.IsiSubblockToBlockrespose(new byte[]
+            {
+                (byte)(id >> 8), (byte)id, 0, 14, 0, 0, 0, 0, 0, 1, 0x26, 0x48, 0xC4, 0x80,
+            });
+
+            Assert.Equal(new byte[] { 0, 16, 0, 1, 0x26, 0x48, 0, 1, 0, 10, 0, 3, 0xC4, 0x00 }, bytes.Skip(2));
+            Assert.Equal(WcdmaBand.band_II, response.RFBand);
+            Assert.Equal((ushort)9800, response.Channel);
+            Assert.Equal(unchecked((short)0xC480), response.RSSIValue);
+        }
+    }
+}
