@@ -203,9 +203,9 @@ namespace Nokia.NtaBlockLibrary
         {
         }
 
-        public Cdma2kRXIQResponse(Cdma2kBand rFBand, string channel, IQSelect iqSelect, List<short> ivalues, List<short> qvalues)
+        public Cdma2kRXIQResponse(Cdma2kBand rfBand, string channel, IQSelect iqSelect, List<short> ivalues, List<short> qvalues)
         {
-            this.RFBand = rFBand;
+            this.RFBand = rfBand;
             this.Channel = channel;
             this.IqSelect = iqSelect;
             this.Ivalues = ivalues;
@@ -598,7 +598,7 @@ namespace Nokia.NtaBlockLibrary
 
         public GsmRXIqResponse(GsmBand band, ushort channel, GsmTimeSlots activeTS, List<short> iValues0, List<short> qValues0, List<short> iValues1, List<short> qValues1, List<short> iValues2, List<short> qValues2, List<short> iValues3, List<short> qValues3, List<short> iValues4, List<short> qValues4, List<short> iValues5, List<short> qValues5, List<short> iValues6, List<short> qValues6, List<short> iValues7, List<short> qValues7)
         {
-            this.Band = band;
+            this.RFBand = band;
             this.Channel = channel;
             this.ActiveTS = activeTS;
             this.IValues0 = iValues0;
@@ -624,7 +624,7 @@ namespace Nokia.NtaBlockLibrary
             get { return SubBlockType.GsmRXIqResponse; }
         }
 
-        public GsmBand Band { get; set; }
+        public GsmBand RFBand { get; set; }
 
         public ushort Channel { get; set; }
 
@@ -951,7 +951,7 @@ namespace Nokia.NtaBlockLibrary
 
         public LteRXIqResponse(LteBand band, ushort channel, LteSubFrames subframes, List<short> existiqItemsI0, List<short> existiqItemsQ0, List<short> existiqItemsI1, List<short> existiqItemsQ1, List<short> existiqItemsI2, List<short> existiqItemsQ2, List<short> existiqItemsI3, List<short> existiqItemsQ3, List<short> existiqItemsI4, List<short> existiqItemsQ4, List<short> existiqItemsI5, List<short> existiqItemsQ5, List<short> existiqItemsI6, List<short> existiqItemsQ6, List<short> existiqItemsI7, List<short> existiqItemsQ7, List<short> existiqItemsI8, List<short> existiqItemsQ8, List<short> existiqItemsI9, List<short> existiqItemsQ9)
         {
-            this.Band = band;
+            this.RFBand = band;
             this.Channel = channel;
             this.Subframes = subframes;
             this.ExistiqItemsI0 = existiqItemsI0;
@@ -981,7 +981,7 @@ namespace Nokia.NtaBlockLibrary
             get { return SubBlockType.LteRXIqResponse; }
         }
 
-        public LteBand Band { get; set; }
+        public LteBand RFBand { get; set; }
 
         public ushort Channel { get; set; }
 
@@ -1492,8 +1492,8 @@ namespace Nokia.NtaBlockLibrary
 
         public LtetddRXIqResponse(LteBand band, ushort chan, LteSubFrames sfn, List<short> itemsSf0, List<short> itemsQf0, List<short> itemsSf1, List<short> itemsQf1, List<short> itemsSf2, List<short> itemsQf2, List<short> itemsSf3, List<short> itemsQf3, List<short> itemsSf4, List<short> itemsQf4, List<short> itemsSf5, List<short> itemsQf5, List<short> itemsSf6, List<short> itemsQf6, List<short> itemsSf7, List<short> itemsQf7, List<short> itemsSf8, List<short> itemsQf8, List<short> itemsSf9, List<short> itemsQf9)
         {
-            this.Band = band;
-            this.Chan = chan;
+            this.RFBand = band;
+            this.Channel = chan;
             this.Sfn = sfn;
             this.ItemsSf0 = itemsSf0;
             this.ItemsQf0 = itemsQf0;
@@ -1522,9 +1522,9 @@ namespace Nokia.NtaBlockLibrary
             get { return SubBlockType.LtetddRXIqResponse; }
         }
 
-        public LteBand Band { get; set; }
+        public LteBand RFBand { get; set; }
 
-        public ushort Chan { get; set; }
+        public ushort Channel { get; set; }
 
         public LteSubFrames Sfn { get; set; }
 
