@@ -99,9 +99,9 @@ namespace Nokia.NtaBlockLibrary.UISupport
     }
 
     /// <summary>
-    /// Edits a flag enum with a check box a flag.
+    /// Edits an enum value in a list that drops down below the property.
     /// </summary>
-    public class FlagEnumUIEditor : UITypeEditor
+    public abstract class EnumDropDownEditor : UITypeEditor
     {
         /// <summary>
         /// The editor drops down below the property.
@@ -112,16 +112,30 @@ namespace Nokia.NtaBlockLibrary.UISupport
         }
 
         /// <summary>
-        /// Shows the flags of the value's enum and returns the checked ones.
+        /// Shows the list of the value's enum and returns the value chosen in it.
         /// </summary>
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             var service = provider == null ? null : (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
-            if (service == null || value == null)
-            {
-                return value;
-            }
+            return service == null || value == null ? value : this.Edit(service, value);
+        }
 
+        /// <summary>
+        /// Shows the list for the value and returns the chosen value.
+        /// </summary>
+        protected abstract object Edit(IWindowsFormsEditorService service, object value);
+    }
+
+    /// <summary>
+    /// Edits a flag enum with a check box a flag.
+    /// </summary>
+    public class FlagEnumUIEditor : EnumDropDownEditor
+    {
+        /// <summary>
+        /// Shows the flags of the value's enum and returns the checked ones.
+        /// </summary>
+        protected override object Edit(IWindowsFormsEditorService service, object value)
+        {
             Type type = value.GetType();
             long current = Convert.ToInt64(value, CultureInfo.InvariantCulture);
             var list = new CheckedListBox { CheckOnClick = true };
@@ -148,27 +162,13 @@ namespace Nokia.NtaBlockLibrary.UISupport
     /// <summary>
     /// Edits an enum property with a list of its names.
     /// </summary>
-    public class EnumPropertyUiEditor : UITypeEditor
+    public class EnumPropertyUiEditor : EnumDropDownEditor
     {
-        /// <summary>
-        /// The editor drops down below the property.
-        /// </summary>
-        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
-        {
-            return UITypeEditorEditStyle.DropDown;
-        }
-
         /// <summary>
         /// Shows the names of the value's enum and returns the chosen one.
         /// </summary>
-        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        protected override object Edit(IWindowsFormsEditorService service, object value)
         {
-            var service = provider == null ? null : (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
-            if (service == null || value == null)
-            {
-                return value;
-            }
-
             var list = new ListBox();
             list.Items.AddRange(Enum.GetValues(value.GetType()).Cast<object>().ToArray());
             list.SelectedItem = value;
