@@ -1,0 +1,9 @@
+namespace Nokia.Delta.Common
+{
+    /// <summary>
+    /// The Delta plug-ins import this namespace; it holds no types of its own.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}
