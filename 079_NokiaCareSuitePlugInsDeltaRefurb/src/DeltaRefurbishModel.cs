@@ -135,7 +135,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish
             }
             if (exception == null)
             {
-                ActionReport completedMessage = new ActionReport("DeltaRefurbish", "Refurbish", ActionStatus.Completed, Nokia.CareSuite.PlugIns.DeltaRefurbish.Properties.Resources.RefurbishCompletedMessage);
+                ActionReport completedMessage = new ActionReport("DeltaRefurbish", "Refurbish", ActionStatus.Succeeded, Nokia.CareSuite.PlugIns.DeltaRefurbish.Properties.Resources.RefurbishCompletedMessage);
                 this.actionReportSender.Send(completedMessage);
             }
             else

@@ -145,7 +145,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish
                 return;
             }
 
-            formHost.ShowMessageDialog(this, Resources.Feature_DisplayName, message, success ? DialogImage.Success : DialogImage.Error);
+            formHost.ShowMessageDialog(this, Resources.Feature_DisplayName, message, success ? DialogImage.Completion : DialogImage.Error);
         }
         
         /// <summary>

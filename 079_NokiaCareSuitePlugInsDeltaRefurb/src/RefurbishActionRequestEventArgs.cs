@@ -6,7 +6,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish
     /// Event data for asking the user whether a refurbish action may go ahead; handlers clear
     /// ContinueAction to stop it.
     /// </summary>
-    internal sealed class RefurbishActionRequestEventArgs: EventArgs
+    internal sealed class RefurbishActionRequestEventArgs: System.EventArgs
     {
         public RefurbishActionRequestEventArgs(RefurbishActionRequest actionRequest)
         {

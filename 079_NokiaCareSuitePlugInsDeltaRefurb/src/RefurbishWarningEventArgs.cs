@@ -5,7 +5,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish
     /// <summary>
     /// Carries an exception that is shown as a warning instead of ending the refurbish.
     /// </summary>
-    public class RefurbishWarningEventArgs: EventArgs
+    public class RefurbishWarningEventArgs: System.EventArgs
     {
         public RefurbishWarningEventArgs(Exception exception)
         {

@@ -34,7 +34,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish.RefurbishDialog
         /// <summary>
         /// Raised when the data package download progress changes.
         /// </summary>
-        event EventHandler<DataPackageDownload.ProgressChangedEventArgs> DownloadProgressChanged;
+        event EventHandler<Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs> DownloadProgressChanged;
 
         /// <summary>
         /// Raised when the refurbish logger reports a warning; the presenter shows its message to

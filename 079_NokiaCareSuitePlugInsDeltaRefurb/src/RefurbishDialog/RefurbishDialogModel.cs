@@ -18,9 +18,9 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish.RefurbishDialog
     using Nokia.Delta.Gemini.Security;
     using Nokia.Delta.Mode;
     using Nokia.Delta.ProductInformation;
-    using Nokia.Delta.VariantPackage;
+    using Nokia.Draco.VariantPackage;
     using Nokia.CareSuite.Preferences;
-    using File = Nokia.Delta.VariantPackage.File;
+    using File = Nokia.Draco.VariantPackage.File;
     using ProgressChangedEventArgs = Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs;
 
     [DefaultPreferences("Nokia.CareSuite.PlugIns.DeltaRefurbish.Properties.Resources", "DeltaRefurbishPreferences")]
@@ -421,7 +421,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish.RefurbishDialog
                 // the port never appears.
                 try
                 {
-                    mode.SetDeviceState(Mode.DeviceState.DM_SW_RST_FLASH);
+                    mode.SetDeviceState(Mode.DeviceState.ExposeFlashPort);
                 }
                 catch (Exception ex)
                 {

@@ -143,7 +143,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish.RefurbishDialog
         /// </summary>
         /// <param name="sender">The source of the event.</param>
         /// <param name="e">The <see cref="Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs"/> instance containing the event data.</param>
-        private void HandleDownloadProgressChanged(object sender, DataPackageDownload.ProgressChangedEventArgs e)
+        private void HandleDownloadProgressChanged(object sender, Nokia.CareSuite.PlugIns.DataPackageDownload.ProgressChangedEventArgs e)
         {
             // Detaches on the first progress event, so the button is re-enabled once per download
             // rather than on every update.

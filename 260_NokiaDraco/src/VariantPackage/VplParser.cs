@@ -50,6 +50,16 @@ namespace Nokia.Draco.VariantPackage
         }
 
         /// <summary>
+        /// Gets the files of the VPL that a use case (for example CareFlash) flashes.
+        /// </summary>
+        /// <param name="useCase">Name of the use case.</param>
+        /// <returns>The files that list the use case.</returns>
+        public IEnumerable<File> FlashFiles(string useCase)
+        {
+            return this.Files.Where(f => f.UseCases.Contains(useCase)).ToList();
+        }
+
+        /// <summary>
         /// Returns the path of a file of the package: the files lie beside the VPL.
         /// </summary>
         /// <param name="fileName">Name of the file in the VPL.</param>
