@@ -1,0 +1,63 @@
+using System;
+using FuseLib;
+using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.DeltaIntegrityCheck;
+using Nokia.CareSuite.PlugIns.DeltaIntegrityCheck.EventArgs;
+using Nokia.CareSuite.PlugIns.DeltaProductMode;
+using Nokia.CareSuite.PlugIns.ProductInformation;
+using Nokia.CareSuite.Reporting.ActionReporting;
+using Xunit;
+
+namespace DeltaPlugIns.Tests
+{
+    // One simulated phone per process: the tests that plug one in run one after another.
+    [Collection("Simulated phone")]
+    public class DeltaPlugInsTests
+    {
+        [Fact]
+        public void ProductInformationReaderTellsTheConnectedDeltaPhonesIdentity()
+        {
+            using (var phone = new DeltaPhoneFixture())
+            {
+                Assert.True(phone.DeltaIsi.GetState().IsReady);
+                var reader = new DeltaProductInformationReader(phone.DeltaIsi);
+
+                Assert.Equal("059V1T0", reader.GetProductCode());
+                Assert.Equal("RM-980", reader.GetProductType());
+                Assert.Equal("1.2.4.1", reader.GetSoftwareVersion());
+                Assert.Equal("356789012345678", reader.GetImei());
+            }
+        }
+
+        [Fact]
+        public void ProductModeSwitchesThePhoneToServiceModeAndReadsItBack()
+        {
+            using (var phone = new DeltaPhoneFixture())
+            {
+                var state = new DeltaProductModeState(phone.DeltaIsi);
+                Assert.Equal("Normal", state.QueryCurrentMode());
+
+                state.SetCurrentMode("ServiceShort");
+
+                Assert.Equal("ServiceShort", StandInPhone.Get("delta.productmode"));
+                Assert.Equal("ServiceShort", state.QueryCurrentMode());
+            }
+        }
+
+        [Fact]
+        public void IntegrityCheckReportsAFailedCheckOfThePhonesSoftware()
+        {
+            using (var phone = new DeltaPhoneFixture("delta.integrity = FAIL"))
+            {
+                var model = new DeltaIntegrityCheckModel(phone.DeltaIsi, new DataPackage(), new ActionReporting(), null, new Nokia.CareSuite.PlugIns.DeltaIntegrityCheck.DeltaComponentsFactory(), new SystemContext());
+                ProcessCompletedEventArgs completed = null;
+                model.ProcessCompleted += (sender, e) => completed = e;
+
+                model.StartOsIntegrityCheck();
+
+                Assert.Null(completed.Exception);
+                Assert.False(completed.Status);
+            }
+        }
+    }
+}
