@@ -10,6 +10,7 @@ using Nokia.Delta.ProductInformation;
 using Nokia.Delta.Constants;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
 using Nokia.CareSuite.Reporting.FiReReporting;
 using Nokia.CareSuite.PlugIns.Policy;
@@ -187,13 +188,13 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
             // attached to the action report.
             if (reportData.Error == null)
             {
-                var report = new ActionReport("DeltaProductCodeChange", reportData.ActionDescription, ActionStatus.Success,
+                var report = new ActionReport("DeltaProductCodeChange", reportData.ActionDescription, ActionStatus.Succeeded,
                     Properties.Resources.ProductCodeChangeCompletedMessage);
                 this.reportSender.Send(report);
             }
             else
             {
-                var report = new ActionReport("DeltaProductCodeChange", reportData.ActionDescription, ActionStatus.Error,
+                var report = new ActionReport("DeltaProductCodeChange", reportData.ActionDescription, ActionStatus.Failed,
                     reportData.Error, Properties.Resources.ProductCodeChangeFailedMessage);
                 this.reportSender.Send(report);
             }

@@ -10,6 +10,7 @@ using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.Diagnostics;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.DeltaProductCodeChange.Properties;
 using Nokia.CareSuite.PlugIns.DeltaProductCodeChange.Utility;
@@ -93,7 +94,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
             // packages that are not LocalOnly it completes at once and the package info is used
             // unchanged.
             Task mandatoryFileTask = Task.Factory.StartNew(() => false);
-            if (this.view.SelectedDataPackage.OnlineStatus == OnlineStatus.LocalOnly)
+            if (this.view.SelectedDataPackage.OnlineStatus == OnlineStatus.NotAvailable)
             {
                 Task<Boolean> getUpdateMandatoryFilesTask = this.GetUpdateMandatoryFilesAsync(newDataPackage);
                 mandatoryFileTask = getUpdateMandatoryFilesTask.ContinueWith(
@@ -111,7 +112,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
                             newDataPackage.VariantVersion,
                             newDataPackage.VariantDescription,
                             newDataPackage.VplPath,
-                            isMandatoryFilesExist ? DataPackageOnlineAvailability.LocalOnline : DataPackageOnlineAvailability.LocalOnly);
+                            isMandatoryFilesExist ? DataPackageOnlineAvailability.Available : DataPackageOnlineAvailability.NotAvailable);
                     });
             }
 
@@ -262,15 +263,15 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
                 null,
                 null,
                 null,
-                DataPackageOnlineAvailability.LocalOnline);
+                DataPackageOnlineAvailability.Available);
             // The current device's values are wrapped in a DataPackageInfo so that their software
             // version can be compared with each package's version.
             bool canUseOlder = this.model.DataPackagesPolicyCanUseOlderPackages();
 
             IList<DataPackage> matchingPackages = this.dataPackages.Where(
                 d => DataPackageUtility.IsSupportedSoftwareVersion(d.GetDataPackageInfo().SoftwareVersion)
-                     && (DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.Upgrade
-                         || DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.Same)).ToList();
+                     && (DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.FirstVersionIsGreater
+                         || DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) == SoftwareVersionCompareResult.VersionsAreEqual)).ToList();
 
             // When the policy allows older packages, the whole list is returned unfiltered,
             // including versions marked unsupported. Otherwise only supported versions that are
@@ -419,7 +420,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
                 // In online mode the label shows two numbers: the total number of matching
                 // packages and how many of them are also stored locally. For example, 5 packages
                 // of which 2 are LocalOnline gives format arguments (5, 2).
-                int localonlinePackage = dps.Count(dp => dp.OnlineStatus == OnlineStatus.LocalOnline);
+                int localonlinePackage = dps.Count(dp => dp.OnlineStatus == OnlineStatus.Available);
                 int count = dps.Count();
                 string information = string.Format(
                     CultureInfo.CurrentCulture,
@@ -438,7 +439,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
             }
         }
 
-        private void OnAutomaticUpdateChanged(object sender, EventArgs e)
+        private void OnAutomaticUpdateChanged(object sender, System.EventArgs e)
         {
             this.model.AutoUpdateList = this.view.AutomaticUpdate;
 
@@ -450,7 +451,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
             }
         }
 
-        private void OnDataPackageSelectionChanged(object sender, EventArgs e)
+        private void OnDataPackageSelectionChanged(object sender, System.EventArgs e)
         {
             // The change can only be started while a package is selected.
             this.view.StartEnabled = this.view.SelectedDataPackage != null;

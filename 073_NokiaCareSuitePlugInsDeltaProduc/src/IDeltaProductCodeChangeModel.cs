@@ -5,6 +5,7 @@ using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
 using Nokia.CareSuite.Preferences;

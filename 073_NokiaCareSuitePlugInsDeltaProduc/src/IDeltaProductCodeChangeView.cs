@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Threading.Tasks;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.Preferences;
 
@@ -17,12 +18,12 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
         /// <summary>
         /// Occurs when automatic update changes
         /// </summary>
-        event EventHandler<EventArgs> AutomaticUpdateChanged;
+        event EventHandler<System.EventArgs> AutomaticUpdateChanged;
 
         /// <summary>
         /// Occurs when data package selection changes
         /// </summary>
-        event EventHandler<EventArgs> DataPackageSelectionChanged;
+        event EventHandler<System.EventArgs> DataPackageSelectionChanged;
 
         /// <summary>
         /// Gets or sets a value indicating whether automatic update functionality is enabled

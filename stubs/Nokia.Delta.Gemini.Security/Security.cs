@@ -32,7 +32,7 @@ namespace Nokia.Delta.Gemini.Security
         }
 
         /// <summary>Creates the security access over a Delta connection.</summary>
-        public static Security CreateInstance(Connection connection, ITraceWriter traceWriter)
+        public static Security CreateInstance(Connection connection, ITraceWriter traceWriter = null)
         {
             return new Security(connection);
         }

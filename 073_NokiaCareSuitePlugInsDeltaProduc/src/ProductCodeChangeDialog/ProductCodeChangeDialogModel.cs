@@ -17,7 +17,7 @@ using Nokia.Delta.Gemini.Security;
 using Nokia.Delta.Mode;
 using Nokia.Delta.ProductInformation;
 using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
-using Nokia.Delta.VariantPackage;
+using Nokia.Draco.VariantPackage;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.ProductAdaptation;
 
@@ -197,7 +197,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
                 throw new ArgumentNullException("paths");
             }
 
-            var locaDataPackageAccessor = new LocalDataPackageAccessor(new CareSuite.DataPackages.LocalDataPackageAccess());
+            var locaDataPackageAccessor = new LocalDataPackageAccessor(new Nokia.CareSuite.PlugIns.DataPackageAccess.LocalDataPackageAccess());
             return locaDataPackageAccessor.GetDataPackages(DataPackageInfo.ProductType, paths);
         }
         
@@ -483,7 +483,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
                     // The device reboots into boot mode here and the ISI link drops, so an
                     // exception from this call is expected and only logged as a warning; whether
                     // the reboot worked is judged by waiting for the flash port below.
-                    deltaMode.SetDeviceState(Mode.DeviceState.RestartIntoBootModeWillRebootWithoutIsi);
+                    deltaMode.SetDeviceState(Mode.DeviceState.ExposeFlashPort);
 
                 }
                 catch (Exception ex)

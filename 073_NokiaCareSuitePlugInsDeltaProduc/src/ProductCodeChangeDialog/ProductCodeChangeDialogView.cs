@@ -111,7 +111,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
                         buttons);
             }
 
-            using (var dialog = new ImageDialog(message, image, title, buttons, Resources.UsbProductCodeChange))
+            using (var dialog = new Nokia.CareSuite.UI.Controls.Dialogs.ImageDialog(message, image, title, buttons, Resources.UsbProductCodeChange))
             {
                 DialogResult result = formHost.ShowDialog(dialog);
                 return result;
@@ -137,10 +137,10 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
             switch (progressType)
             {
                 case ProgressType.Completed:
-                    this.plugInStatus.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Success;
+                    this.plugInStatus.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Completed;
                     break;
                 case ProgressType.Faulted:
-                    this.plugInStatus.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Error;
+                    this.plugInStatus.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Faulted;
                     break;
                 default:
                     this.plugInStatus.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Normal;

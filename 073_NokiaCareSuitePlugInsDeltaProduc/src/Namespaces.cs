@@ -1,0 +1,7 @@
+/*
+ * Namespace that the product code change code imports but takes nothing from: the preference
+ * attributes of the suite.
+ */
+namespace Nokia.CareSuite.Preferences.Attributes
+{
+}
