@@ -6,6 +6,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery
     using Nokia.CareSuite.Connectivity;
     using Nokia.CareSuite.Net;
     using Nokia.CareSuite.PlugIns.DataPackageAccess;
+    using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
     using Nokia.CareSuite.PlugIns.DataPackageDownload;
     using Nokia.CareSuite.PlugIns.ProductSelection;
     using Nokia.CareSuite.Preferences;

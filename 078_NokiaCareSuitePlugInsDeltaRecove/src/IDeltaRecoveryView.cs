@@ -6,6 +6,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery
     using System.Threading.Tasks;
     using Nokia.CareSuite.DataPackages;
     using Nokia.CareSuite.PlugIns.DataPackageAccess;
+    using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
     using Nokia.CareSuite.PlugIns.DataPackageDownload;
     using Nokia.CareSuite.Preferences;
 
@@ -15,9 +16,9 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery
     /// </summary>
     internal interface IDeltaRecoveryView
     {
-        event EventHandler<EventArgs> AutomaticUpdateChanged;
+        event EventHandler<System.EventArgs> AutomaticUpdateChanged;
         
-        event EventHandler<EventArgs> DataPackageSelectionChanged;
+        event EventHandler<System.EventArgs> DataPackageSelectionChanged;
 
         bool AutomaticUpdate { get; set; }
         

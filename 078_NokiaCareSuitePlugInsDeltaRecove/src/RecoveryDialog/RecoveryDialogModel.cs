@@ -9,7 +9,7 @@ using Nokia.CareSuite.Preferences;
 using Nokia.Delta;
 using Nokia.Delta.Connectivity;
 using Nokia.Delta.Gemini.EmergencyDownload;
-using Nokia.Delta.VariantPackage;
+using Nokia.Draco.VariantPackage;
 using Nokia.Merak;
 using Nokia.Merak.DeviceInformation;
 using Nokia.Merak.Primitives;
@@ -139,7 +139,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
                 throw new ArgumentNullException("paths");
             }
 
-            LocalDataPackageAccessor accessor = new LocalDataPackageAccessor(new Nokia.CareSuite.DataPackages.LocalDataPackageAccess());
+            LocalDataPackageAccessor accessor = new LocalDataPackageAccessor(new Nokia.CareSuite.PlugIns.DataPackageAccess.LocalDataPackageAccess());
             return accessor.GetDataPackages(this.DataPackageInfo.ProductType, paths);
         }
 
@@ -270,7 +270,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
         {
             VplParser parser = VplParser.ParseVpl(this.DataPackageInfo.VplPath);
 
-            IEnumerable<Nokia.Delta.VariantPackage.File> flashFiles = parser.FlashFiles("CareFlash");
+            IEnumerable<Nokia.Draco.VariantPackage.File> flashFiles = parser.FlashFiles("CareFlash");
 
             // Each pair is (FileSubType, path from the parser). This list is checked here and
             // later handed to SetFiles in the same order.

@@ -136,11 +136,11 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
             switch (progressType)
             {
                 case ProgressType.Completed:
-                    plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Complete;
+                    plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Completed;
                     break;
 
                 case ProgressType.Faulted:
-                    plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Error;
+                    plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Faulted;
                     break;
 
                 // Any progress type other than Completed or Faulted resets the bar to its normal
