@@ -15,7 +15,7 @@ namespace DeltaPlugIns.Tests
     {
         private readonly string path = Path.GetTempFileName();
         private readonly MerakConnectivity merakConnectivity;
-        private readonly SelectedConnection selectedConnection = new SelectedConnection();
+        private readonly SelectedConnection selectedConnection;
 
         public DeltaPhoneFixture(params string[] extraKeys)
         {
@@ -29,6 +29,7 @@ namespace DeltaPlugIns.Tests
             StandInPhone.Reset();
             this.merakConnectivity = new MerakConnectivity(new DefaultMerakConnectivityFilter());
             this.merakConnectivity.Initialize();
+            this.selectedConnection = new SelectedConnection();
             this.DeltaIsi = new DeltaIsi(this.selectedConnection);
             this.DeltaIsi.Initialize();
             this.selectedConnection.Connection = this.merakConnectivity.GetAllConnections().Single();

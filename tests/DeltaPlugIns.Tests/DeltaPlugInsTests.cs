@@ -1,10 +1,16 @@
 using System;
+using System.Threading;
 using FuseLib;
+using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DeltaIntegrityCheck;
 using Nokia.CareSuite.PlugIns.DeltaIntegrityCheck.EventArgs;
+using Nokia.CareSuite.PlugIns.DeltaProductInfo;
 using Nokia.CareSuite.PlugIns.DeltaProductMode;
+using Nokia.CareSuite.PlugIns.PolicyForExternal;
+using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
 using Nokia.CareSuite.PlugIns.ProductInformation;
+using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Xunit;
 
@@ -26,6 +32,22 @@ namespace DeltaPlugIns.Tests
                 Assert.Equal("RM-980", reader.GetProductType());
                 Assert.Equal("1.2.4.1", reader.GetSoftwareVersion());
                 Assert.Equal("356789012345678", reader.GetImei());
+            }
+        }
+
+        [Fact]
+        public void ProductInfoShowsTheExtendedInformationOfTheDeltaPhone()
+        {
+            using (var phone = new DeltaPhoneFixture("delta.btid = 0022FD112233"))
+            {
+                var state = new DeltaIsiProductInformationState(phone.DeltaIsi, null, new DisplayPolicy(),
+                    new ProductSoftwareStatus(new DeviceOperationScheduler(), new DataPackage(), new ProductInformation(), new SelectedConnection()));
+                Assert.True(state.QueryProductInformationAvailable());
+
+                var items = state.QueryProductInformation(state.QuerySectionsNames()[1], CancellationToken.None);
+
+                Assert.Contains(items, item => item.Value == "AB1234567");
+                Assert.Contains(items, item => item.Value == "0022FD112233");
             }
         }
 
