@@ -102,7 +102,8 @@ namespace FuseLib
 
         /// <summary>
         /// PN_MTC: the state query answers the mode (delta.productmode) as current and target
-        /// state; a state change to Normal, Test, Local or ServiceShort writes it.
+        /// state; a state change to Normal, Test, Local or ServiceShort writes it; exposing the
+        /// flash port restarts the phone in emergency download mode (product.code 05C6 9008).
         /// </summary>
         private static byte[] Mtc(byte[] message, byte id)
         {
@@ -124,6 +125,13 @@ namespace FuseLib
             if (id == 0x01)
             {
                 string mode;
+                if (message[FirstDataByteIndex] == 0x0B)
+                {
+                    // Expose flash port: the phone restarts in emergency download mode.
+                    StandInPhone.Set("product.code", "05C6 9008");
+                    return Answer(message, 0x64, 0x00);
+                }
+
                 if (!Modes.TryGetValue(message[FirstDataByteIndex], out mode))
                 {
                     return Answer(message, 0x64, 0x01);
