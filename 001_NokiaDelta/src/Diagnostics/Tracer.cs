@@ -29,12 +29,12 @@ namespace Nokia.Delta.Diagnostics
 
         public static void WriteWarning(Exception exception)
         {
-            Write(TraceEventType.Warning, "{0}", new object[] { exception });
+            Write(TraceEventType.Warning, exception.ToString(), null);
         }
 
         public static void WriteWarning(Exception exception, string format, params object[] args)
         {
-            Write(TraceEventType.Warning, string.Format(format, args) + " {0}", new object[] { exception });
+            Write(TraceEventType.Warning, string.Format(format, args) + " " + exception, null);
         }
 
         public static void WriteInformation(string format, params object[] args)
