@@ -1,12 +1,16 @@
 using System;
 using System.Threading;
 using FuseLib;
+using Nokia.CareSuite.Applications;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DeltaIntegrityCheck;
 using Nokia.CareSuite.PlugIns.DeltaIntegrityCheck.EventArgs;
 using Nokia.CareSuite.PlugIns.DeltaProductInfo;
 using Nokia.CareSuite.PlugIns.DeltaProductMode;
+using Nokia.CareSuite.PlugIns.DeltaRepairDataAgent;
+using Nokia.CareSuite.PlugIns.RepairDataAgent;
+using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.PlugIns.PolicyForExternal;
 using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
 using Nokia.CareSuite.PlugIns.ProductInformation;
@@ -48,6 +52,25 @@ namespace DeltaPlugIns.Tests
 
                 Assert.Contains(items, item => item.Value == "AB1234567");
                 Assert.Contains(items, item => item.Value == "0022FD112233");
+            }
+        }
+
+        [Fact]
+        public void RepairDataAgentReadsTheDeltaPhonesIdentity()
+        {
+            using (var phone = new DeltaPhoneFixture("delta.hwid = 1001"))
+            using (var state = new DeltaRepairDataAgent.DeltaRepairDataAgentState(new Preferences(ApplicationInfo.FromAssembly(typeof(DeltaPlugInsTests).Assembly)), phone.DeltaIsi))
+            {
+                Assert.True(state.QueryRepairDataAvailable());
+                var repairData = new RepairData();
+
+                state.QueryRepairData(repairData, CancellationToken.None);
+
+                Assert.Equal("AB1234567", repairData.ProductionSerialNumber);
+                Assert.Equal("356789012345678", repairData.SerialNumber);
+                Assert.Equal("059V1T0", repairData.ProductCode);
+                Assert.Equal("RM-980", repairData.ProductType);
+                Assert.Equal("1001", repairData.HardwareVersion);
             }
         }
 
