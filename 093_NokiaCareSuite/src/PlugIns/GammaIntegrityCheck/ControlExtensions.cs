@@ -13,7 +13,7 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
         /// </summary>
         /// <param name="control">The control.</param>
         /// <param name="method">The method.</param>
-        public static void InvokeIfNeeded(Control control,MethodInvoker method)
+        public static void InvokeIfNeeded(this Control control,MethodInvoker method)
         {
             // When called off the UI thread, the call is marshalled synchronously to the control's
             // thread and re-enters here, where InvokeRequired is false, so the method runs once on

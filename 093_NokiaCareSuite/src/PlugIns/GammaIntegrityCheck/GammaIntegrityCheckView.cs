@@ -13,6 +13,7 @@ using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.Reporting.FiReReporting;
 using Nokia.CareSuite.UI.Controls;
+using Nokia.CareSuite.UI.Controls.Plugin;
 using Nokia.Gamma.Common;
 using Nokia.Gamma.Flash.Events;
 using Nokia.RD.PlugIn.Attributes;
@@ -23,7 +24,7 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
     [PlugIn]
     [Feature("OS Integrity Check", typeof (Resources), "Feature_DisplayName", "Feature_Icon")]
     [FeatureImplementation("Gamma")]
-    public class GammaIntegrityCheckView : PlugInArea, IGammaIntegrityCheckView, IActivatable
+    public partial class GammaIntegrityCheckView : PlugInArea, IGammaIntegrityCheckView, IActivatable
     {
         const int CollapsedSectionHeight = 23;
 

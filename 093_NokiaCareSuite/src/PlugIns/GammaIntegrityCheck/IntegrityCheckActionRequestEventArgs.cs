@@ -5,7 +5,7 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
     /// <summary>
     /// Provides required information regarding an IntegrityCheck action request
     /// </summary>
-    internal sealed class IntegrityCheckActionRequestEventArgs : EventArgs
+    internal sealed class IntegrityCheckActionRequestEventArgs : System.EventArgs
     {
         /// <summary>
         /// The constructor of IntegrityCheckActionRequestEventArgs class

@@ -5,7 +5,7 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
     /// <summary>
     /// Provides required information regarding an event in the Logger process
     /// </summary>
-    public class IntegrityCheckWarningEventArgs : EventArgs
+    public class IntegrityCheckWarningEventArgs : System.EventArgs
     {
         /// <summary>
         /// The constructor of IntegrityCheckWarningEventArgs class
