@@ -3,7 +3,7 @@
  * libraries reach: the PN_INFO server answers the serial number reads (IMEI gamma.imei, IMEI2
  * gamma.imei2, serial number gamma.serialnumber), the version reads (MCU SW software.version, HW id
  * gamma.hwid), the production data read and write (PSN gamma.psn, product code gamma.productcode),
- * the product name read (product.name) and the rooting detection (gamma.rooting, in one chunk);
+ * the product name read (product.name) and the rooting detection report (gamma.rooting, in one chunk);
  * the energy server the battery percentage (gamma.battery); the MTC server the state change into
  * fastboot (gamma.productmode). It answers only when the phone file names a Gamma device that is
  * not in fastboot, and is registered with StandInPhone when this assembly loads. The mode is also
@@ -84,7 +84,7 @@ namespace FuseLib
         /// </summary>
         public static byte[] Respond(byte[] message)
         {
-            if (message == null || message.Length <= FirstDataByteIndex
+            if (message == null || message.Length < FirstDataByteIndex
                 || !string.Equals(StandInPhone.Get("device"), "Gamma", StringComparison.OrdinalIgnoreCase)
                 || string.Equals(Mode, "Fastboot", StringComparison.OrdinalIgnoreCase))
             {
@@ -92,7 +92,7 @@ namespace FuseLib
             }
 
             byte messageId = message[MessageIdIndex];
-            byte first = message[FirstDataByteIndex];
+            byte first = message.Length > FirstDataByteIndex ? message[FirstDataByteIndex] : (byte)0;
             byte second = message.Length > FirstDataByteIndex + 1 ? message[FirstDataByteIndex + 1] : (byte)0;
             switch (message[3])
             {
@@ -149,19 +149,16 @@ namespace FuseLib
 
                     StandInPhone.Set(key, Encoding.ASCII.GetString(message, FirstDataByteIndex + 6, message[FirstDataByteIndex + 5] - 1));
                     return Reply(message, 0x0E, new byte[] { 0x00, 0x00 });
-                case 0x44: // rooting detection: status 1 = last chunk, 16-bit chunk length, the data (hex)
+                case 0x44: // rooting detection: status 1 = last chunk, 16-bit chunk length, the report
                     string rooting = StandInPhone.Get("gamma.rooting");
                     if (rooting == null)
                     {
                         return Reply(message, 0x45, new byte[] { 0x00 });
                     }
 
-                    var data = new List<byte> { 0x01, 0, (byte)(rooting.Length / 2) };
-                    for (int i = 0; i + 1 < rooting.Length; i += 2)
-                    {
-                        data.Add(Convert.ToByte(rooting.Substring(i, 2), 16));
-                    }
-
+                    var report = Encoding.ASCII.GetBytes(rooting);
+                    var data = new List<byte> { 0x01, (byte)(report.Length >> 8), (byte)report.Length };
+                    data.AddRange(report);
                     return Reply(message, 0x45, data.ToArray());
                 default:
                     return null;
