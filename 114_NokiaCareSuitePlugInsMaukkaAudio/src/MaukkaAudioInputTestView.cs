@@ -15,10 +15,10 @@ namespace Nokia.CareSuite.PlugIns.MaukkaAudioInputTest
     [ExcludeFromCodeCoverage]
     [PlugInAttribute()]
     [Feature(
-        name: "Audio Input Test",
-        resourceType: typeof(Properties.Resources),
-        nameResourceId: "Feature_DisplayName",
-        iconResourceId: "Feature_Icon")]
+        "Audio Input Test",
+        typeof(Properties.Resources),
+        "Feature_DisplayName",
+        "Feature_Icon")]
     public class MaukkaAudioInputTestView : PlugInArea, IActivatable, IMaukkaAudioInputTestView
     {
         #region Private fields

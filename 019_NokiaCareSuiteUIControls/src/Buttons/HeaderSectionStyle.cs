@@ -51,6 +51,7 @@ namespace Nokia.CareSuite.UI.Controls.Buttons
         InverterWhite,
         Orange,
         White,
-        Ethernet
+        Ethernet,
+        PlugIn_Tree_SectionHeader
     }
 }

@@ -6,7 +6,7 @@ using System;
 using System.Text;
 using Nokia.Fuse.Messages;
 
-namespace Nokia.Sirrah.Connectivity.At
+namespace Nokia.CareSuite.PlugIns.FornaxCommons
 {
     /// <summary>
     /// Final result of an AT command.
