@@ -1,0 +1,102 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using FuseLib;
+using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.MaukkaLightTest;
+using Nokia.CareSuite.PlugIns.MaukkaMemoryCardTest;
+using Nokia.CareSuite.ProductAdaptation;
+using Xunit;
+
+namespace MaukkaPlugIns.Tests
+{
+    public class MaukkaTests
+    {
+        [Fact]
+        public void LightTestSwitchesTheTorchlightOfTheSirrahPhone()
+        {
+            WithSirrahPhone(new string[0], sirrahAt =>
+            {
+                var model = new MaukkaLightTestModel(sirrahAt, new MaukkaLightTestView(sirrahAt));
+
+                Assert.Equal(Nokia.CareSuite.PlugIns.MaukkaLightTest.MaukkaTestStatus.Ok, model.SetLightState(10, 1));
+                Assert.Equal("1", StandInPhone.Get("maukka.light.10"));
+            });
+        }
+
+        [Fact]
+        public void MemoryCardTestFindsTheCardAndPassesTheFunctionalTest()
+        {
+            WithSirrahPhone(new[] { "maukka.memorycard = present" }, sirrahAt =>
+            {
+                var view = new RecordingMemoryCardView();
+                var model = new MaukkaMemoryCardTestModel(sirrahAt, view);
+
+                model.OnRunTest();
+
+                Assert.Equal("Detected", view.CardPresence);
+                Assert.Equal("Passed", view.FunctionalTest);
+            });
+        }
+
+        /// <summary>
+        /// Runs the action with a simulated Sirrah phone on its AT endpoint, selected as the shell
+        /// joins it, and the Sirrah AT adaptation on it.
+        /// </summary>
+        private static void WithSirrahPhone(string[] keys, Action<SirrahAt> action)
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[] { "device = Sirrah", "media = USB", "port = USB1&2", "product.name = Nokia 130", "product.code = 0421 069A" }.Concat(keys));
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
+            StandInPhone.Reset();
+            try
+            {
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                using (var maukkaConnectivity = new MaukkaConnectivity(fuseConnectivity, new DefaultMaukkaConnectivityFilter()))
+                {
+                    maukkaConnectivity.Initialize();
+                    var selectedConnection = new SelectedConnection();
+                    using (var sirrahAt = new SirrahAt(selectedConnection, new DataPackage()))
+                    {
+                        sirrahAt.Initialize();
+                        selectedConnection.Connection = maukkaConnectivity.GetAllConnections().Single();
+                        action(sirrahAt);
+                        selectedConnection.Connection = null;
+                    }
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(path);
+            }
+        }
+
+        private sealed class RecordingMemoryCardView : IMaukkaMemoryCardTestView
+        {
+            public string CardPresence { get; private set; }
+
+            public string FunctionalTest { get; private set; }
+
+            public void SetCardPresence(string text, Color color) { this.CardPresence = text; }
+
+            public void SetFunctionalTest(string text, Color color) { this.FunctionalTest = text; }
+
+            public void SetPlugInName(string name) { }
+
+            public void SetOverviewText(string text) { }
+
+            public void SetHeaderText(string text) { }
+
+            public void SetWarningVisible(bool visible) { }
+
+            public void SetWarningText(string text) { }
+
+            public void EnableControls(bool enabled) { }
+        }
+    }
+}
