@@ -1,8 +1,10 @@
 /*
  * Stand-in for the AT command server of a Sirrah (MediaTek-based, "Maukka") phone that the Maukka
  * test plug-ins reach over its AT endpoint (port ending &2): the light control AT+EDFT=<light>,<level>
- * (writes maukka.light.<light>) and the memory card slot AT+MSDC (maukka.memorycard: present or
- * absent; the slot's power state maukka.msdc). Other commands get ERROR. It answers only when the
+ * (writes maukka.light.<light>), the memory card slot AT+MSDC (maukka.memorycard: present or
+ * absent; the slot's power state maukka.msdc), the SIM detection AT+ETSM? (maukka.sim) and the
+ * camera illumination read AT+ECMFP=2 (maukka.camera). Other commands get ERROR. As with echo on,
+ * each answer starts with the command. It answers only when the
  * phone file names a Sirrah device, and is registered with StandInPhone when this assembly loads.
  */
 using System;
@@ -29,7 +31,7 @@ namespace FuseLib
             }
 
             string command = Encoding.ASCII.GetString(message).TrimEnd('\r');
-            return Encoding.ASCII.GetBytes(Answer(command) + "\r\n");
+            return Encoding.ASCII.GetBytes(command + "\r\n" + Answer(command) + "\r\n");
         }
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -54,8 +56,14 @@ namespace FuseLib
             }
 
             string card = StandInPhone.Get("maukka.memorycard");
+            string sim = StandInPhone.Get("maukka.sim");
+            string camera = StandInPhone.Get("maukka.camera");
             switch (command)
             {
+                case "AT+ETSM?":
+                    return sim == null ? "ERROR" : "+ETSM: " + sim + "\r\nOK";
+                case "AT+ECMFP=2":
+                    return camera == null ? "ERROR" : "+ECMFP: " + camera + "\r\nOK";
                 case "AT+MSDC=0":
                 case "AT+MSDC=2":
                     StandInPhone.Set("maukka.msdc", command.Substring(8));

@@ -5,8 +5,10 @@ using System.Linq;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.MaukkaCameraTest;
 using Nokia.CareSuite.PlugIns.MaukkaLightTest;
 using Nokia.CareSuite.PlugIns.MaukkaMemoryCardTest;
+using Nokia.CareSuite.PlugIns.MaukkaSimTest;
 using Nokia.CareSuite.ProductAdaptation;
 using Xunit;
 
@@ -38,6 +40,30 @@ namespace MaukkaPlugIns.Tests
 
                 Assert.Equal("Detected", view.CardPresence);
                 Assert.Equal("Passed", view.FunctionalTest);
+            });
+        }
+
+        [Fact]
+        public void SimTestFindsTheSimCardsOfTheSirrahPhone()
+        {
+            WithSirrahPhone(new[] { "maukka.sim = 2" }, sirrahAt =>
+            {
+                var model = new MaukkaSimTestModel(sirrahAt, new MaukkaSimTestView(sirrahAt));
+
+                Assert.Equal(MaukkaSimStatus.Sim2Found, model.ReadSimStatus());
+            });
+        }
+
+        [Fact]
+        public void CameraTestShowsTheIlluminationsRelativeToTheReference()
+        {
+            WithSirrahPhone(new[] { "maukka.camera = 40,60,80,100,200" }, sirrahAt =>
+            {
+                var model = new MaukkaCameraTestModel(sirrahAt, new MaukkaCameraTestView(sirrahAt));
+
+                Assert.Equal(
+                    new[] { "E1 40 20%", "E2 60 30%", "E3 80 40%", "E4 100 50%", "C 200 100%" },
+                    model.ReadIlluminations().Select(row => string.Join(" ", row.Select(value => value.Trim()))));
             });
         }
 
