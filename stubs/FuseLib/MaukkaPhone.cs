@@ -3,7 +3,8 @@
  * test plug-ins reach over its AT endpoint (port ending &2): the light control AT+EDFT=<light>,<level>
  * (writes maukka.light.<light>), the memory card slot AT+MSDC (maukka.memorycard: present or
  * absent; the slot's power state maukka.msdc), the SIM detection AT+ETSM? (maukka.sim) and the
- * camera illumination read AT+ECMFP=2 (maukka.camera). Other commands get ERROR. As with echo on,
+ * camera illumination read AT+ECMFP=2 (maukka.camera), the audio loop AT+EMAUDIO=<loop> (writes
+ * maukka.audioloop) and the earphone status AT+ERPTST (maukka.earphone). Other commands get ERROR. As with echo on,
  * each answer starts with the command. It answers only when the
  * phone file names a Sirrah device, and is registered with StandInPhone when this assembly loads.
  */
@@ -55,6 +56,12 @@ namespace FuseLib
                 return "OK";
             }
 
+            if (command.StartsWith("AT+EMAUDIO=", StringComparison.Ordinal))
+            {
+                StandInPhone.Set("maukka.audioloop", command.Substring(11));
+                return "OK";
+            }
+
             string card = StandInPhone.Get("maukka.memorycard");
             string sim = StandInPhone.Get("maukka.sim");
             string camera = StandInPhone.Get("maukka.camera");
@@ -62,6 +69,9 @@ namespace FuseLib
             {
                 case "AT+ETSM?":
                     return sim == null ? "ERROR" : "+ETSM: " + sim + "\r\nOK";
+                case "AT+ERPTST":
+                    string earphone = StandInPhone.Get("maukka.earphone");
+                    return earphone == null ? "ERROR" : "+ERPTST: " + earphone + "\r\nOK";
                 case "AT+ECMFP=2":
                     return camera == null ? "ERROR" : "+ECMFP: " + camera + "\r\nOK";
                 case "AT+MSDC=0":

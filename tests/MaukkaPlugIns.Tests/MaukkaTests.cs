@@ -5,6 +5,7 @@ using System.Linq;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.MaukkaAudioInputTest;
 using Nokia.CareSuite.PlugIns.MaukkaCameraTest;
 using Nokia.CareSuite.PlugIns.MaukkaLightTest;
 using Nokia.CareSuite.PlugIns.MaukkaMemoryCardTest;
@@ -64,6 +65,19 @@ namespace MaukkaPlugIns.Tests
                 Assert.Equal(
                     new[] { "E1 40 20%", "E2 60 30%", "E3 80 40%", "E4 100 50%", "C 200 100%" },
                     model.ReadIlluminations().Select(row => string.Join(" ", row.Select(value => value.Trim()))));
+            });
+        }
+
+        [Fact]
+        public void AudioInputTestLoopsTheHeadsetToTheEarpieceWithTheEarphoneIn()
+        {
+            WithSirrahPhone(new[] { "maukka.earphone = 1" }, sirrahAt =>
+            {
+                var model = new MaukkaAudioInputTestModel(sirrahAt, new MaukkaAudioInputTestView(sirrahAt));
+
+                Assert.Equal(MaukkaEarphoneStatus.EarphoneIn, model.ReadEarphoneStatus());
+                Assert.Equal(Nokia.CareSuite.PlugIns.MaukkaAudioInputTest.MaukkaTestStatus.Ok, model.SetLoopback(MaukkaAudioLoop.HeadsetInEarOut));
+                Assert.Equal("2", StandInPhone.Get("maukka.audioloop"));
             });
         }
 
