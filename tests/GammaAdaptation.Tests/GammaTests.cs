@@ -46,6 +46,13 @@ namespace GammaAdaptation.Tests
                 Assert.Equal("RM-980", information.ReadTypeDesignator());
                 Assert.Equal("Nokia X", information.ReadProductName());
 
+                // A product code write is read back; one longer than the 15 characters that fit is
+                // refused before anything is sent.
+                information.WriteProductCode("059W300");
+                Assert.Equal("059W300", information.ReadProductCode());
+                Assert.Throws<ArgumentException>(() => information.WriteProductCode("059W3001234567890"));
+                Assert.Equal("059W300", StandInPhone.Get("gamma.productcode"));
+
                 selectedConnection.Connection = null;
 
                 Assert.False(states.Last().IsReady);
