@@ -17,6 +17,7 @@ using Nokia.CareSuite.PlugIns.GammaProductCodeChange.Properties;
 using Nokia.Gamma.ProductInformation;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.Reporting.FiReReporting;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 
 namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
 {

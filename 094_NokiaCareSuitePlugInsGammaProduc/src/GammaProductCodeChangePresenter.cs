@@ -11,6 +11,7 @@ using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 
 namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
 {
@@ -449,12 +450,12 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
             }
         }
 
-        private void OnAutomaticUpdateChanged(object sender, EventArgs e)
+        private void OnAutomaticUpdateChanged(object sender, System.EventArgs e)
         {
             model.AutoUpdateList = view.AutomaticUpdate;
         }
 
-        private void OnDataPackageSelectionChanged(object sender, EventArgs e)
+        private void OnDataPackageSelectionChanged(object sender, System.EventArgs e)
         {
             // Start is enabled only while a package is selected.
             view.StartEnabled = view.SelectedDataPackage != null;

@@ -10,6 +10,7 @@ using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.FiReReporting;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 
 namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
 {

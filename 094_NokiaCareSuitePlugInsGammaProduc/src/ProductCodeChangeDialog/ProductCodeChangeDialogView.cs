@@ -38,7 +38,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
         [System.CLSCompliant(false)]
         public ProductCodeChangeDialogView(
             IGammaIsi gammaIsi,
-            DataPackages.DataPackageInfo dataPackageInfo,
+            Nokia.CareSuite.DataPackages.DataPackageInfo dataPackageInfo,
             IDataPackageDownload dataPackageDownload,
             IPreferences preferences,
             IFiReReporting fiReReporting,
