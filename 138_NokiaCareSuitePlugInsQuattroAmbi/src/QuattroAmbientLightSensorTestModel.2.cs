@@ -137,7 +137,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
                         stopped = true;
                         ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = ex.Message });
                     }
-                    SendActionReport(TestLabelText, ActionStatus.Error, ex.Message);
+                    SendActionReport(TestLabelText, ActionStatus.Failed, ex.Message);
                 }
                 catch (TimeoutException ex)
                 {
@@ -146,7 +146,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
                         stopped = true;
                         ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = ex.Message });
                     }
-                    SendActionReport(TestLabelText, ActionStatus.Error, ex.Message);
+                    SendActionReport(TestLabelText, ActionStatus.Failed, ex.Message);
                 }
                 catch (InvalidDataException ex)
                 {
@@ -155,7 +155,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
                         stopped = true;
                         ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = ex.Message });
                     }
-                    SendActionReport(TestLabelText, ActionStatus.Error, ex.Message);
+                    SendActionReport(TestLabelText, ActionStatus.Failed, ex.Message);
                 }
                 catch (ArgumentOutOfRangeException ex)
                 {
@@ -164,7 +164,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
                         stopped = true;
                         ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = ex.Message });
                     }
-                    SendActionReport(TestLabelText, ActionStatus.Error, ex.Message);
+                    SendActionReport(TestLabelText, ActionStatus.Failed, ex.Message);
                 }
             }
         }
