@@ -44,6 +44,26 @@ namespace Nokia.CareSuite.PlugIns.ChiGyroscopeCalibration
             get;
             set;
         } 
+
+        public String TemperatureDelta        {
+            get;
+            set;
+        }
+
+        public String ZRLvsTempCoefficientX        {
+            get;
+            set;
+        }
+
+        public String ZRLvsTempCoefficientY        {
+            get;
+            set;
+        }
+
+        public String ZRLvsTempCoefficientZ        {
+            get;
+            set;
+        }
         #endregion
     }
 }

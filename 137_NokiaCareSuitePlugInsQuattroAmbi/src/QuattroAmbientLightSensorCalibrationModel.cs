@@ -188,7 +188,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
                 // Must be set before RefreshReferenceDevices, whose job reads ConnectionId from
                 // it.
                 this.alsCalibration = new AmbientLightSensorCalibration(chiTest);
-                this.SendActionReport(Resources.PluginName, ActionStatus.Ok, Resources.PluginStarted);
+                this.SendActionReport(Resources.PluginName, ActionStatus.Succeeded, Resources.PluginStarted);
                 Utilities.RaiseEvent(this.PlugInStarted, this, EventArgs.Empty);
                 this.RefreshReferenceDevices();
             }

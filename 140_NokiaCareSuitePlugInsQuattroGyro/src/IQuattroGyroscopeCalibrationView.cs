@@ -1,3 +1,5 @@
+using Nokia.CareSuite.PlugIns.ChiGyroscopeCalibration;
+
 namespace Nokia.CareSuite.PlugIns.QuattroGyroscopeCalibration
 {
     /// <summary>

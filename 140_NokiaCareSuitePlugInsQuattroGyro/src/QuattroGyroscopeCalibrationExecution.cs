@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
+using Nokia.CareSuite.PlugIns.ChiGyroscopeCalibration;
 using Nokia.CareSuite.PlugIns.QuattroGyroscopeCalibration.Properties;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.Chi;

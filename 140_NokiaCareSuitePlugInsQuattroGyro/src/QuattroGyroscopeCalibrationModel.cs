@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Nokia.CareSuite.PlugIns.FornaxCommons;
+using Nokia.CareSuite.PlugIns.ChiGyroscopeCalibration;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.Chi.Connectivity;
 using Nokia.Fuse;
