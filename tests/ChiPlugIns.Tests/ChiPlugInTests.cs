@@ -1,0 +1,107 @@
+using System.Linq;
+using FuseLib;
+using Nokia.CareSuite.PlugIns.ChiBarometerTest;
+using Nokia.CareSuite.PlugIns.ChiDisplayTest;
+using Nokia.CareSuite.PlugIns.ChiIhfCalibration;
+using Nokia.CareSuite.PlugIns.ChiLightTest;
+using Nokia.CareSuite.PlugIns.ChiMemoryCardTest;
+using Nokia.CareSuite.PlugIns.ChiSimTest;
+using Nokia.CareSuite.Reporting.ActionReporting;
+using Nokia.Chi.Product.UserInterface;
+using Xunit;
+
+namespace ChiPlugIns.Tests
+{
+    public class ChiPlugInTests
+    {
+        [Fact]
+        public void MemoryCardTestPassesWhenThePhonesCardTestSucceeds()
+        {
+            using (var phone = new ChiPhone("chi.memorycard1.status = 0"))
+            {
+                var model = new ChiMemoryCardTestModel(phone.ChiTest, new ActionReporting());
+                model.Activate();
+
+                Assert.Equal("Memory card test successful", model.TestMemoryCard());
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void SimTestReadsSimPresenceFromThePhonesSosTestServer()
+        {
+            using (var phone = new ChiPhone("chi.sim1.inserted = true"))
+            {
+                var model = new ChiSimTestModel(phone.ChiTest, new ActionReporting());
+                model.Activate();
+
+                Assert.Equal("SIM Present", model.ReadSimPresenceStatus());
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void DisplayTestShowsTheSelectedPatternOnThePhone()
+        {
+            using (var phone = new ChiPhone())
+            {
+                var model = new ChiDisplayTestModel(phone.ChiTest, new ActionReporting());
+                model.Activate();
+
+                model.SelectPattern(DisplayPattern.ChessPattern);
+
+                Assert.Equal("ChessPattern", StandInPhone.Get("chi.display0.pattern"));
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void LightTestListsThePhonesChannelsAndLightsTheChosenOnes()
+        {
+            using (var phone = new ChiPhone("chi.led.channels = Keyboard:1, Display:2, Flash:3"))
+            using (var model = new ChiLightTestModel(phone.ChiTest))
+            {
+                model.Activate();
+
+                var channels = model.Channels();
+                model.ChannelsOn(new System.Collections.ObjectModel.ReadOnlyCollection<LightChannel>(channels.Where(c => c.Name != "Display").ToList()));
+
+                Assert.Equal(new[] { "Keyboard", "Display", "Flash" }, channels.Select(c => c.Name));
+                Assert.Equal("5", StandInPhone.Get("chi.led.on"));
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void BarometerTestPassesAPressureWithinTheBoundsOnly()
+        {
+            using (var phone = new ChiPhone("chi.barometer.pressure = 101325"))
+            {
+                var model = new ChiBarometerTestModel(phone.ChiTest, new ActionReporting());
+                model.Activate();
+                Assert.Equal("Test Passed", model.ReadBarometerTestResult());
+
+                StandInPhone.Set("chi.barometer.pressure", "120000");
+                Assert.NotEqual("Test Passed", model.ReadBarometerTestResult());
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void IhfCalibrationReportsANotReadyPhone()
+        {
+            using (var phone = new ChiPhone("chi.ihf.calibration = 67"))
+            {
+                var model = new ChiIhfCalibrationModel(phone.ChiTest);
+                string finished = null;
+                model.CalibrationFinished += (sender, e) => finished = e.Message;
+                model.Activate();
+
+                model.Calibrate();
+
+                Assert.Equal("Calibration not ready. Check that the product is in place and try again.", finished);
+                model.Deactivate();
+            }
+        }
+    }
+}
