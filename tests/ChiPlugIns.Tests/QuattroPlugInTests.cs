@@ -1,0 +1,117 @@
+using System;
+using System.Threading;
+using Nokia.CareSuite.PlugIns.QuattroAccelerometerTest;
+using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest;
+using Nokia.CareSuite.PlugIns.QuattroChargingTest;
+using Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration;
+using Nokia.CareSuite.PlugIns.QuattroProximitySensorTest;
+using Nokia.CareSuite.Reporting.ActionReporting;
+using Xunit;
+
+namespace ChiPlugIns.Tests
+{
+    public class QuattroPlugInTests
+    {
+        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(20);
+
+        [Fact]
+        public void AccelerometerTestReportsThePhonesGravity()
+        {
+            using (var phone = new ChiPhone("chi.accelerometer = 0.1, -0.2, 9.8"))
+            using (var model = new QuattroAccelerometerTestModel(phone.ChiTest))
+            using (var received = new ManualResetEventSlim())
+            {
+                AccelerometerCoordinates coordinates = null;
+                model.AccelerometerCoordinatesReceived += (sender, e) => { coordinates = e.AccelerometerCoordinates; received.Set(); };
+                model.Activate();
+
+                model.StartTest();
+
+                Assert.True(received.Wait(Timeout));
+                model.StopTest();
+                Assert.Equal(9.8, coordinates.GravityZ);
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void AmbientLightSensorTestReportsThePhonesBrightness()
+        {
+            using (var phone = new ChiPhone("chi.als = 350"))
+            using (var model = new QuattroAmbientLightSensorTestModel(phone.ChiTest, (IThreadingWrapper)Activator.CreateInstance(typeof(Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest.ThreadingWrapper), true), new ActionReporting()))
+            using (var received = new ManualResetEventSlim())
+            {
+                long brightness = 0;
+                model.BrightnessReadReport += (sender, e) => { brightness = e.Brightness; received.Set(); };
+                model.Activate();
+                model.Initialize();
+
+                model.StartTest();
+
+                Assert.True(received.Wait(Timeout));
+                model.StopTest();
+                Assert.Equal(350, brightness);
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void ChargingTestFindsNoWirelessChargerOnAPhoneWithoutOne()
+        {
+            using (var phone = new ChiPhone("chi.battery.voltage = 3900"))
+            using (var received = new ManualResetEventSlim())
+            {
+                var model = new QuattroChargingTestModel(phone.ChiTest);
+                var states = new System.Collections.Concurrent.ConcurrentQueue<ChargingState>();
+                model.ChargingStatusChanged += (sender, e) => { states.Enqueue(e.ChargingState); received.Set(); };
+                model.Activate();
+
+                Assert.Equal(3900, model.ReadBatteryStatus().BatteryVoltage);
+                model.StartWirelessTest();
+
+                Assert.True(received.Wait(Timeout));
+                Assert.Equal(new[] { ChargingState.ChargerNotRecognized }, states.ToArray());
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void ProximityCalibrationSetsTheThresholdsAboveTheCrosstalk()
+        {
+            using (var phone = new ChiPhone("chi.proximity.raw = 120", "chi.proximity.threshold = 50"))
+            using (var received = new ManualResetEventSlim())
+            {
+                var model = new QuattroProximitySensorCalibrationModel(phone.ChiTest);
+                ProximitySensorCalibrationResults results = null;
+                model.CalibrationFinished += (sender, e) => { results = e.Results; received.Set(); };
+                model.Activate();
+
+                model.Calibrate();
+
+                Assert.True(received.Wait(Timeout));
+                Assert.Equal(new[] { "120", "170", "145" }, new[] { results.Crosstalk, results.FarToNear, results.NearToFar });
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void ProximityTestSeesACoveredSensor()
+        {
+            using (var phone = new ChiPhone("chi.proximity.raw = 900", "chi.proximity.threshold = 500"))
+            using (var received = new ManualResetEventSlim())
+            {
+                var model = new QuattroProximitySensorTestModel(phone.ChiTest);
+                ProximitySensorStatus status = null;
+                model.QuattroProximitySensorTestEvent += (sender, e) => { status = e.Status; received.Set(); };
+                model.Activate();
+
+                model.StartTest();
+
+                Assert.True(received.Wait(Timeout));
+                model.StopTest();
+                Assert.True(status.IsCovered);
+                model.Deactivate();
+            }
+        }
+    }
+}
