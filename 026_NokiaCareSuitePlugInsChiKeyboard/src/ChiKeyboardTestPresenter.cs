@@ -2,7 +2,7 @@ namespace Nokia.CareSuite.PlugIns.ChiKeyboardTest
 {
     using System;
     using System.Globalization;
-    using Nokia.CareSuite.ProductAdaptation.ChiTest;
+    using Nokia.CareSuite.ProductAdaptation;
     using Nokia.CareSuite.PlugIns.ChiKeyboardTest.Properties;
     using ErrorEventArgs = ChiKeyboardTest.ErrorEventArgs;
 
