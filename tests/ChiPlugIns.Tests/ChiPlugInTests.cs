@@ -2,6 +2,7 @@ using System.Linq;
 using FuseLib;
 using Nokia.CareSuite.PlugIns.ChiBarometerTest;
 using Nokia.CareSuite.PlugIns.ChiDisplayTest;
+using Nokia.CareSuite.PlugIns.ChiDualSimTest;
 using Nokia.CareSuite.PlugIns.ChiIhfCalibration;
 using Nokia.CareSuite.PlugIns.ChiLightTest;
 using Nokia.CareSuite.PlugIns.ChiMemoryCardTest;
@@ -36,6 +37,20 @@ namespace ChiPlugIns.Tests
                 model.Activate();
 
                 Assert.Equal("SIM Present", model.ReadSimPresenceStatus());
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void DualSimTestReadsTheSimStateOfEachSlot()
+        {
+            using (var phone = new ChiPhone("chi.sim0.state = 0", "chi.sim1.state = 3"))
+            {
+                var model = new ChiDualSimTestModel(phone.ChiTest, new ActionReporting());
+                model.Activate();
+
+                Assert.Equal("SIM check and Dual SIM succeeded.", model.ReadSimTestStatus(0));
+                Assert.Equal("SIM check and Dual SIM failed.", model.ReadSimTestStatus(1));
                 model.Deactivate();
             }
         }
@@ -84,6 +99,32 @@ namespace ChiPlugIns.Tests
                 StandInPhone.Set("chi.barometer.pressure", "120000");
                 Assert.NotEqual("Test Passed", model.ReadBarometerTestResult());
                 model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void IhfCalibrationViewCalibratesAReadyPhoneFromItsButton()
+        {
+            using (var phone = new ChiPhone("chi.ihf.calibration = 0"))
+            using (var form = new System.Windows.Forms.Form())
+            using (var view = new ChiIhfCalibrationView(phone.ChiTest))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Activate();
+                var button = (System.Windows.Forms.Button)view.Controls.Find("button1", true).Single();
+                var status = view.Controls.Find("labelStatus", true).Single();
+                Assert.True(button.Enabled);
+
+                button.PerformClick();
+                for (int i = 0; i < 200 && status.Text != "Calibration finished successfully."; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+
+                Assert.Equal("Calibration finished successfully.", status.Text);
+                view.Deactivate();
             }
         }
 
