@@ -7,6 +7,7 @@ using Nokia.CareSuite.PlugIns.ChiIhfCalibration;
 using Nokia.CareSuite.PlugIns.ChiLightTest;
 using Nokia.CareSuite.PlugIns.ChiMemoryCardTest;
 using Nokia.CareSuite.PlugIns.ChiSimTest;
+using Nokia.CareSuite.PlugIns.ChiTouchDisplayTest;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.Chi.Product.UserInterface;
 using Xunit;
@@ -52,6 +53,28 @@ namespace ChiPlugIns.Tests
                 Assert.Equal("SIM check and Dual SIM succeeded.", model.ReadSimTestStatus(0));
                 Assert.Equal("SIM check and Dual SIM failed.", model.ReadSimTestStatus(1));
                 model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void TouchDisplayTestReportsTouchesWithinTheTouchArea()
+        {
+            using (var phone = new ChiPhone("chi.touch.size = 480x800", "chi.touch.events = 500,200,Pressed;0,0,Released"))
+            using (var released = new System.Threading.ManualResetEventSlim())
+            {
+                var watcher = new TouchpadWatcher(phone.ChiTest);
+                System.Drawing.Size size = System.Drawing.Size.Empty;
+                TouchpadPositionEventArgs touch = null;
+                watcher.Starting += (sender, e) => size = e.TouchpadSize;
+                watcher.TouchpadTouched += (sender, e) => touch = e;
+                watcher.TouchpadReleased += (sender, e) => released.Set();
+
+                watcher.StartPolling();
+
+                Assert.True(released.Wait(System.TimeSpan.FromSeconds(20)));
+                watcher.StopPolling();
+                Assert.Equal(new System.Drawing.Size(480, 800), size);
+                Assert.Equal(new[] { 480, 200 }, new[] { touch.XPosition, touch.YPosition });
             }
         }
 
