@@ -21,6 +21,21 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// <summary>
         /// There is an error and status cannot be determined.
         /// </summary>
-        Unknown
+        Unknown,
+
+        /// <summary>
+        /// The DataPackage is stored locally (downloaded).
+        /// </summary>
+        Local,
+
+        /// <summary>
+        /// The DataPackage is listed online, but its VPL (XML) is not downloaded.
+        /// </summary>
+        OnlineNoXml,
+
+        /// <summary>
+        /// The DataPackage is available offline (stored locally).
+        /// </summary>
+        Offline = Local
     }
 }

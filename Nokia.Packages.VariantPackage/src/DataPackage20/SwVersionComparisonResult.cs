@@ -64,6 +64,16 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         CheckReflashProvidedSoftware = Higher,
 
         /// <summary>
+        /// The first version is higher than the second.
+        /// </summary>
+        FirstBigger = Higher,
+
+        /// <summary>
+        /// The first version is newer than the second.
+        /// </summary>
+        NEWER_VERSION = Higher,
+
+        /// <summary>
         /// The first version is lower than the second.
         /// </summary>
         Lower = 3,
@@ -88,5 +98,20 @@ namespace Nokia.Packages.VariantPackage.DataPackage20
         /// required.
         /// </summary>
         FlashRequired = Lower,
+
+        /// <summary>
+        /// The first version is lower than the second.
+        /// </summary>
+        SecondBigger = Lower,
+
+        /// <summary>
+        /// The first version is older than the second.
+        /// </summary>
+        OLDER_VERSION = Lower,
+
+        /// <summary>
+        /// The first version is older than the second.
+        /// </summary>
+        Older = Lower,
     }
 }
