@@ -18,6 +18,7 @@ namespace Nokia.NtaBlockLibrary
     {
         ALSRawMeasurementResponse,
         AccelerometerRawMeasureRequest,
+        AccelerometerUnitMeasureRequest,
         AccelerometerUnitMeasureResponse,
         AudioRXTriggerResponse,
         AudioRecordRequest,

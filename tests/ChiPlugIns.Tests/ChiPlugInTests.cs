@@ -1,5 +1,6 @@
 using System.Linq;
 using FuseLib;
+using Nokia.CareSuite.PlugIns.ChiAccelerometerTest;
 using Nokia.CareSuite.PlugIns.ChiBarometerTest;
 using Nokia.CareSuite.PlugIns.ChiDisplayTest;
 using Nokia.CareSuite.PlugIns.ChiDualSimTest;
@@ -75,6 +76,26 @@ namespace ChiPlugIns.Tests
                 watcher.StopPolling();
                 Assert.Equal(new System.Drawing.Size(480, 800), size);
                 Assert.Equal(new[] { 480, 200 }, new[] { touch.XPosition, touch.YPosition });
+            }
+        }
+
+        [Fact]
+        public void AccelerometerTestReadsGravityThroughAnNta2Sequence()
+        {
+            using (var phone = new ChiPhone("chi.accelerometer = 10, -20, 980"))
+            using (var received = new System.Threading.ManualResetEventSlim())
+            {
+                var model = new ChiAccelerometerTestModel(phone.ChiTest);
+                AccelerometerCoordinates coordinates = null;
+                model.AccelerometerCoordinatesReceived += (sender, e) => { coordinates = e.AccelerometerCoordinates; received.Set(); };
+                model.Activate();
+
+                model.StartTest();
+
+                Assert.True(received.Wait(System.TimeSpan.FromSeconds(20)));
+                model.StopTest();
+                Assert.Equal(new[] { 10.0, -20.0, 980.0 }, new[] { coordinates.GravityX, coordinates.GravityY, coordinates.GravityZ });
+                model.Deactivate();
             }
         }
 

@@ -1,0 +1,131 @@
+/*
+ * Stand-in for the Chi NTA2 test sequence library (Nokia.Chi.Product.Nta2, which sends the NTA2
+ * test server messages to the phone): a sequence request is accepted when its converter knows its
+ * sub blocks, and its results answer from the simulated phone (STANDIN_PHONE, chi.* keys in
+ * stubs/README.md) through FuseLib.ChiPhone.
+ */
+using System;
+using System.Globalization;
+using FuseLib;
+using Nokia.Chi.Connectivity;
+using Nokia.Chi.Product.Nta2.Nokia.Nta2.IsiAdaptation.Converter;
+using Nokia.NtaBlockLibrary;
+
+namespace Nokia.Chi.Product.Nta2
+{
+    /// <summary>
+    /// NTA2 test sequences on a Chi product.
+    /// </summary>
+    public interface IChiNta2 : IInitializable, IReleasable
+    {
+        void Initialize(IsiConverter converter);
+
+        BlockResponse SendSequenceRequest(BlockSequence seq, TimeSpan timespan);
+
+        BlockResponse WaitForResults(TimeSpan timespan);
+    }
+
+    /// <summary>
+    /// NTA2 test sequences on a Chi connection.
+    /// </summary>
+    public class ChiNta2 : IChiNta2
+    {
+        /// <summary>Status of a request that the test server runs and answers later.</summary>
+        private const int AsynchHandling = 95;
+
+        private IsiConverter isiConverter;
+        private BlockSequence pending;
+
+        protected ChiNta2(IChiConnection chiConnection)
+        {
+            if (chiConnection == null)
+            {
+                throw new ArgumentNullException("chiConnection");
+            }
+        }
+
+        /// <summary>
+        /// Creates the NTA2 test sequences on a Chi connection.
+        /// </summary>
+        [CLSCompliant(false)]
+        public static IChiNta2 CreateInstance(IChiConnection chiConnection)
+        {
+            return new ChiNta2(chiConnection);
+        }
+
+        public void Initialize()
+        {
+            Initialize(new IsiConverter());
+        }
+
+        public void Initialize(IsiConverter converter)
+        {
+            ChiPhone.CheckConnected();
+            isiConverter = converter;
+        }
+
+        public void Release()
+        {
+            isiConverter = null;
+            pending = null;
+        }
+
+        /// <summary>
+        /// Sends a test sequence; the test server takes it when the converter knows each of its
+        /// requests (status 95, asynchronous handling).
+        /// </summary>
+        public BlockResponse SendSequenceRequest(BlockSequence seq, TimeSpan timespan)
+        {
+            if (isiConverter == null)
+            {
+                throw new InvalidOperationException("Not initialized.");
+            }
+
+            ChiPhone.CheckConnected();
+            foreach (BlockItem item in seq.Items)
+            {
+                if (!isiConverter.CanConvert(item.SubBlock.SubBlockType, ResponseType(item.SubBlock.SubBlockType)))
+                {
+                    throw new NotSupportedException("No converter for sub block " + item.SubBlock.SubBlockType);
+                }
+            }
+
+            pending = seq;
+            return new BlockResponse { Status = AsynchHandling };
+        }
+
+        /// <summary>
+        /// Waits for the results of the sequence sent: one response sub block per request, in order.
+        /// </summary>
+        public BlockResponse WaitForResults(TimeSpan timespan)
+        {
+            if (pending == null)
+            {
+                throw new TimeoutException("No test sequence results from the Chi phone.");
+            }
+
+            var results = new BlockResponse();
+            foreach (BlockItem item in pending.Items)
+            {
+                results.Items.Add(new BlockItem(item.Name, Measure(item.SubBlock)));
+            }
+
+            pending = null;
+            return results;
+        }
+
+        private static SubBlockType ResponseType(SubBlockType request)
+        {
+            return request == SubBlockType.AccelerometerUnitMeasureRequest ? SubBlockType.AccelerometerUnitMeasureResponse : request;
+        }
+
+        /// <summary>
+        /// Answers a request sub block: the accelerometer's gravity x,y,z (chi.accelerometer).
+        /// </summary>
+        private static SubBlock Measure(SubBlock request)
+        {
+            double[] axes = ChiPhone.ReadDoubles("chi.accelerometer");
+            return new AccelerometerUnitMeasureResponse(0, 0, (int)axes[0], (int)axes[1], (int)axes[2]);
+        }
+    }
+}
