@@ -7,6 +7,7 @@ using Nokia.CareSuite.PlugIns.ChiDualSimTest;
 using Nokia.CareSuite.PlugIns.ChiIhfCalibration;
 using Nokia.CareSuite.PlugIns.ChiLightTest;
 using Nokia.CareSuite.PlugIns.ChiMemoryCardTest;
+using Nokia.CareSuite.PlugIns.ChiProximitySensorTest;
 using Nokia.CareSuite.PlugIns.ChiSimTest;
 using Nokia.CareSuite.PlugIns.ChiTouchDisplayTest;
 using Nokia.CareSuite.Reporting.ActionReporting;
@@ -96,6 +97,27 @@ namespace ChiPlugIns.Tests
                 model.StopTest();
                 Assert.Equal(new[] { 10.0, -20.0, 980.0 }, new[] { coordinates.GravityX, coordinates.GravityY, coordinates.GravityZ });
                 model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void ProximitySensorTestReadsCrosstalkAndCoverThroughAnNta2Sequence()
+        {
+            using (var phone = new ChiPhone("chi.proximity.raw = 300", "chi.proximity.threshold = 200"))
+            using (var received = new System.Threading.ManualResetEventSlim())
+            {
+                var nta2 = Nokia.Chi.Product.Nta2.ChiNta2.CreateInstance(phone.ChiTest.GetConnection());
+                var worker = new ChiProximitySensorTestWorker { Execution = new ChiProximitySensorTestExecution(nta2) };
+                Nokia.CareSuite.PlugIns.ChiProximitySensorTest.ProximitySensorStatus status = null;
+                worker.ChiProximitySensorTestEvent += (sender, e) => { status = e.Status; received.Set(); };
+                worker.MethodToRun = worker.Start;
+
+                worker.StartTest(worker);
+
+                Assert.True(received.Wait(System.TimeSpan.FromSeconds(20)));
+                worker.StopTest();
+                Assert.True(status.IsCovered);
+                Assert.Equal(300, status.Crosstalk);
             }
         }
 

@@ -5,7 +5,7 @@
  * stubs/README.md) through FuseLib.ChiPhone.
  */
 using System;
-using System.Globalization;
+using System.Collections.Generic;
 using FuseLib;
 using Nokia.Chi.Connectivity;
 using Nokia.Chi.Product.Nta2.Nokia.Nta2.IsiAdaptation.Converter;
@@ -116,16 +116,39 @@ namespace Nokia.Chi.Product.Nta2
 
         private static SubBlockType ResponseType(SubBlockType request)
         {
-            return request == SubBlockType.AccelerometerUnitMeasureRequest ? SubBlockType.AccelerometerUnitMeasureResponse : request;
+            switch (request)
+            {
+                case SubBlockType.AccelerometerUnitMeasureRequest:
+                    return SubBlockType.AccelerometerUnitMeasureResponse;
+                case SubBlockType.ProximityRawMeasureRequest:
+                    return SubBlockType.ProximityRawMeasureResponse;
+                case SubBlockType.ProximityUnitMeasureRequest:
+                    return SubBlockType.ProximityUnitMeasureResponse;
+                default:
+                    return request;
+            }
         }
 
         /// <summary>
-        /// Answers a request sub block: the accelerometer's gravity x,y,z (chi.accelerometer).
+        /// Answers a request sub block: the accelerometer's gravity x,y,z (chi.accelerometer), the
+        /// proximity sensor's raw reading (chi.proximity.raw, low byte first) and whether it sees an
+        /// object (the raw reading at chi.proximity.threshold or above).
         /// </summary>
         private static SubBlock Measure(SubBlock request)
         {
-            double[] axes = ChiPhone.ReadDoubles("chi.accelerometer");
-            return new AccelerometerUnitMeasureResponse(0, 0, (int)axes[0], (int)axes[1], (int)axes[2]);
+            if (request.SubBlockType == SubBlockType.AccelerometerUnitMeasureRequest)
+            {
+                double[] axes = ChiPhone.ReadDoubles("chi.accelerometer");
+                return new AccelerometerUnitMeasureResponse(0, 0, (int)axes[0], (int)axes[1], (int)axes[2]);
+            }
+
+            int raw = ChiPhone.ReadInt("chi.proximity.raw");
+            if (request.SubBlockType == SubBlockType.ProximityRawMeasureRequest)
+            {
+                return new ProximityRawMeasureResponse(0, 0, new List<byte> { (byte)raw, (byte)(raw >> 8) });
+            }
+
+            return new ProximityUnitMeasureResponse(0, 0, raw >= ChiPhone.ReadInt("chi.proximity.threshold") ? 1 : 0);
         }
     }
 }

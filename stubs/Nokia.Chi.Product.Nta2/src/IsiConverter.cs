@@ -44,8 +44,14 @@ namespace Nokia.Chi.Product.Nta2.Nokia.IsiAdaptation.Conversions
     /// </summary>
     public static class ChiNta2SensorsConversions
     {
-        public static readonly SubBlockType[] INta2SensorsSubblockConverterConverters = { SubBlockType.AccelerometerUnitMeasureRequest };
+        public static readonly SubBlockType[] INta2SensorsSubblockConverterConverters =
+        {
+            SubBlockType.AccelerometerUnitMeasureRequest, SubBlockType.ProximityRawMeasureRequest, SubBlockType.ProximityUnitMeasureRequest,
+        };
 
-        public static readonly SubBlockType[] INta2SensorsResponseSubblocConverters = { SubBlockType.AccelerometerUnitMeasureResponse };
+        public static readonly SubBlockType[] INta2SensorsResponseSubblocConverters =
+        {
+            SubBlockType.AccelerometerUnitMeasureResponse, SubBlockType.ProximityRawMeasureResponse, SubBlockType.ProximityUnitMeasureResponse,
+        };
     }
 }
