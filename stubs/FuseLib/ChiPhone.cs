@@ -3,7 +3,8 @@
  * library stand-ins reach them: reads and writes of the phone's chi.* values, answered only while
  * the phone file names a Chi device. No answer (no Chi phone) is a timeout, a value the phone file
  * doesn't have is a request the phone doesn't recognize. It also answers the SIM request of the
- * SOS test ISI server (resource 88, message 134) that the Chi SIM library (256) sends, and is
+ * SOS test ISI server (resource 88, message 134) that the Chi SIM library (256) sends and the
+ * selftest server's reads (resource 53) that the Chi selftest library (255) sends, and is
  * registered with StandInPhone when this assembly loads.
  */
 using System;
@@ -18,6 +19,7 @@ namespace FuseLib
     /// </summary>
     public static class ChiPhone
     {
+        private const byte SelftestServer = 53;
         private const byte SosTestServer = 88;
         private const byte SimRequest = 134;
         private const int UtidIndex = 8;
@@ -32,9 +34,18 @@ namespace FuseLib
         /// </summary>
         public static byte[] Respond(byte[] message)
         {
-            if (message == null || message.Length < FirstDataByteIndex + 3 || message[3] != SosTestServer
-                || message[MessageIdIndex] != SimRequest
+            if (message == null || message.Length < FirstDataByteIndex + 1
                 || !string.Equals(StandInPhone.Get("device"), "Chi", StringComparison.OrdinalIgnoreCase))
+            {
+                return null;
+            }
+
+            if (message[3] == SelftestServer)
+            {
+                return Selftest(message);
+            }
+
+            if (message.Length < FirstDataByteIndex + 3 || message[3] != SosTestServer || message[MessageIdIndex] != SimRequest)
             {
                 return null;
             }
@@ -52,11 +63,79 @@ namespace FuseLib
                 ok = byte.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out answer);
             }
 
+            return Answer(message, new List<byte> { (byte)(ok ? 0 : 1), 0, 0, 0, answer });
+        }
+
+        /// <summary>
+        /// Answers the selftest server from chi.selftests (id:name:result, comma separated; result
+        /// 0 = OK): the ids of all tests (message 4), their names, all or listed (6), the result of
+        /// running one test (160) and its description (162, no detail blocks). Null for other requests.
+        /// </summary>
+        private static byte[] Selftest(byte[] message)
+        {
+            var tests = new List<string[]>();
+            foreach (string test in (StandInPhone.Get("chi.selftests") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                tests.Add(test.Trim().Split(':'));
+            }
+
+            var data = new List<byte>();
+            switch (message[MessageIdIndex])
+            {
+                case 4:
+                    data.AddRange(new byte[] { 0, 0, 0, 0, (byte)tests.Count, 0 });
+                    tests.ForEach(t => data.Add(byte.Parse(t[0], CultureInfo.InvariantCulture)));
+                    break;
+                case 6:
+                    var listed = tests;
+                    if (message[FirstDataByteIndex + 1] == 1)
+                    {
+                        var ids = new List<byte>(message).GetRange(FirstDataByteIndex + 6, message[FirstDataByteIndex + 4]);
+                        listed = tests.FindAll(t => ids.Contains(byte.Parse(t[0], CultureInfo.InvariantCulture)));
+                    }
+
+                    data.AddRange(new byte[] { 0, (byte)listed.Count });
+                    foreach (string[] test in listed)
+                    {
+                        var subblock = new List<byte> { byte.Parse(test[0], CultureInfo.InvariantCulture), 0, 0, (byte)(test[1].Length + 1) };
+                        subblock.AddRange(System.Text.Encoding.ASCII.GetBytes(test[1]));
+                        subblock.Add(0);
+                        while (subblock.Count % 4 != 0)
+                        {
+                            subblock.Add(0);
+                        }
+
+                        subblock[1] = (byte)subblock.Count;
+                        data.AddRange(subblock);
+                    }
+
+                    break;
+                case 160:
+                    string[] run = tests.Find(t => byte.Parse(t[0], CultureInfo.InvariantCulture) == message[FirstDataByteIndex + 6]);
+                    data.AddRange(new byte[] { run == null ? (byte)1 : byte.Parse(run[2], CultureInfo.InvariantCulture), 0 });
+                    break;
+                case 162:
+                    data.AddRange(new byte[] { 0, 0 });
+                    break;
+                default:
+                    return null;
+            }
+
+            return Answer(message, data);
+        }
+
+        /// <summary>
+        /// Builds the response: the PhoNet header with receiver and sender swapped, the same UTID,
+        /// the request's message id plus one and the data.
+        /// </summary>
+        private static byte[] Answer(byte[] message, List<byte> data)
+        {
             var response = new List<byte>
             {
                 message[0], message[2], message[1], message[3], 0, 0, message[7], message[6],
-                message[UtidIndex], (byte)(message[MessageIdIndex] + 1), (byte)(ok ? 0 : 1), 0, 0, 0, answer,
+                message[UtidIndex], (byte)(message[MessageIdIndex] + 1),
             };
+            response.AddRange(data);
             int length = response.Count - 6;
             response[4] = (byte)(length >> 8);
             response[5] = (byte)length;

@@ -8,6 +8,7 @@ using Nokia.CareSuite.PlugIns.ChiIhfCalibration;
 using Nokia.CareSuite.PlugIns.ChiLightTest;
 using Nokia.CareSuite.PlugIns.ChiMemoryCardTest;
 using Nokia.CareSuite.PlugIns.ChiProximitySensorTest;
+using Nokia.CareSuite.PlugIns.ChiSelftest;
 using Nokia.CareSuite.PlugIns.ChiSimTest;
 using Nokia.CareSuite.PlugIns.ChiTouchDisplayTest;
 using Nokia.CareSuite.Reporting.ActionReporting;
@@ -118,6 +119,29 @@ namespace ChiPlugIns.Tests
                 worker.StopTest();
                 Assert.True(status.IsCovered);
                 Assert.Equal(300, status.Crosstalk);
+            }
+        }
+
+        [Fact]
+        public void SelftestRunsThePhonesSelftestsButTheCameraFlashOne()
+        {
+            using (var phone = new ChiPhone("chi.selftests = 1:ST_LCD_TEST:0, 112:ST_CAMERA_FLASH_TEST:0, 5:ST_BATTERY_TEST:1"))
+            using (var threadWrapper = new ThreadWrapper())
+            using (var model = new ChiSelftestModel(phone.ChiTest, threadWrapper))
+            using (var finished = new System.Threading.ManualResetEventSlim())
+            {
+                model.ExecutionFinished += (sender, e) => finished.Set();
+                model.Activate();
+
+                model.RunAllTests();
+
+                bool done = finished.Wait(System.TimeSpan.FromSeconds(20));
+                model.Deactivate();
+                Assert.True(done);
+                Assert.Equal(new[] { "ST_LCD_TEST", "ST_BATTERY_TEST" }, model.SelftestItems.Select(i => i.SelftestName));
+                Assert.Equal(
+                    new[] { Nokia.Chi.Product.Selftest.EnumSelfTestResultCode.eSelfTestResultCodeOk, Nokia.Chi.Product.Selftest.EnumSelfTestResultCode.eSelfTestResultCodeFail },
+                    model.SelftestItems.Select(i => i.ExtendedResult.SelfTestResult).ToArray());
             }
         }
 
