@@ -1,7 +1,6 @@
 namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
 {
     using System;
-    using Nokia.CareSuite.Shell.Interface;
 
     /// <summary>
     /// Provides functionality for papi switch test application.

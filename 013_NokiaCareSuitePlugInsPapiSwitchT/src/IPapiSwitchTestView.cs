@@ -1,5 +1,3 @@
-using Nokia.CareSuite.Adaptation;
-using Nokia.CareSuite.Adaptation.Papi;
 using System.Collections.Generic;
 
 namespace Nokia.CareSuite.PlugIns.PapiSwitchTest

@@ -137,7 +137,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
         public bool IsProductInTestMode()
         {
             // Starts as NotDetermined so a failed query below reads as not in test mode.
-            PapiProductMode productMode = PapiProductMode.NotDetermined;
+            PapiProductMode productMode = PapiProductMode.Unknown;
             try
             {
                 // InvalidOperationException is swallowed, so when the mode can't be read the

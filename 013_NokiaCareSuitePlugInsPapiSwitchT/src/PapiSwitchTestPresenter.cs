@@ -10,7 +10,6 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
 {
     using System.Collections.Generic;
     using System.Diagnostics.CodeAnalysis;
-    using Nokia.CareSuite.Shell.Interface;
 
     /// <summary>
     /// Presenter for papi switch test application.

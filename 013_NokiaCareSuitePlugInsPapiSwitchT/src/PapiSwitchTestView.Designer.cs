@@ -7,8 +7,8 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
     using Nokia.CareSuite.PlugIns.PapiSwitchTest.Properties;
     using Nokia.CareSuite.ProductAdaptation;
     using Nokia.CareSuite.ProductModeManagement;
-    using Nokia.CareSuite.Shell.Interface;
     using Nokia.CareSuite.UI.Controls;
+    using Nokia.CareSuite.UI.Controls.Buttons;
     using Nokia.RD.PlugIn.Attributes;
     using Section = Nokia.CareSuite.UI.Controls.Plugin.Section;
 
@@ -55,7 +55,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
             this.buttonRead = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.ControlsContainer = new System.Windows.Forms.Panel();
             this.section1 = new Nokia.CareSuite.UI.Controls.Plugin.Section();
-            this.dataGridViewSwitches = new Nokia.CareSuite.PlugIns.PapiSwitchTest.CareSuiteDataGridView();
+            this.dataGridViewSwitches = new Nokia.CareSuite.UI.Controls.Buttons.CareSuiteDataGridView();
             this.SwitchName = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.SwitchStatus = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.plugInOverview = new Nokia.CareSuite.UI.Controls.PlugInOverview();

@@ -16,7 +16,6 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
     using Nokia.CareSuite.Preferences;
     using Nokia.CareSuite.ProductAdaptation;
     using Nokia.CareSuite.ProductModeManagement;
-    using Nokia.CareSuite.Shell.Interface;
     using Nokia.RD.PlugIn.Attributes;
 
     /// <summary>

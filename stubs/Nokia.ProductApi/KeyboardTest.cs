@@ -2,7 +2,9 @@
  * Stand-in for the keyboard test part of the Product API (PAPI) of the Papi phones: the key test
  * reports the keys pressed on the phone, read from the simulated phone of STANDIN_PHONE
  * (papi.keys: entries code:name:status separated by ';', status as the phone gives it, 0 for a
- * key not pressed). Only the members that the code calls.
+ * key not pressed), and the switch test reads the phone's switches (papi.switches.supported: the
+ * bits of the switches the phone has; papi.switches.state: the bits of the closed ones). Only the
+ * members that the code calls.
  */
 namespace Nokia.ProductApi.KeyboardTest
 {
@@ -44,9 +46,24 @@ namespace Nokia.ProductApi.KeyboardTest
         IKeyItems GetResults(IKeyItems keyItems);
     }
 
+    public enum EnumSwitchTestType
+    {
+        Oem30Nos = 0,
+        Oem40Sos = 1,
+    }
+
+    public interface ISwitchTest
+    {
+        EnumSwitchTestType TestType { get; set; }
+
+        int ReadValues(int mask, out int supportedSwitches);
+    }
+
     public interface IKeyboardTest
     {
         IKeyTest2 KeyTest { get; }
+
+        ISwitchTest SwitchTest { get; }
     }
 
     public interface KeyboardTest : IKeyboardTest
@@ -72,7 +89,7 @@ namespace Nokia.ProductApi.KeyboardTest
         }
     }
 
-    internal sealed class KeyboardTestClass : KeyboardTest, IKeyTest2
+    internal sealed class KeyboardTestClass : KeyboardTest, IKeyTest2, ISwitchTest
     {
         private readonly PapiPhone phone;
         private bool started;
@@ -88,6 +105,20 @@ namespace Nokia.ProductApi.KeyboardTest
         }
 
         public EnumKeyTestType TestType { get; set; }
+
+        public ISwitchTest SwitchTest
+        {
+            get { return this; }
+        }
+
+        EnumSwitchTestType ISwitchTest.TestType { get; set; }
+
+        /// <summary>The closed switches (papi.switches.state) within the mask; the switches the phone has (papi.switches.supported) go out.</summary>
+        public int ReadValues(int mask, out int supportedSwitches)
+        {
+            supportedSwitches = this.ReadBits("papi.switches.supported") & mask;
+            return this.ReadBits("papi.switches.state") & mask;
+        }
 
         public IKeyItems CreateKeyItems()
         {
@@ -108,6 +139,12 @@ namespace Nokia.ProductApi.KeyboardTest
         public void Stop()
         {
             this.started = false;
+        }
+
+        private int ReadBits(string key)
+        {
+            var value = this.phone.Read(key);
+            return string.IsNullOrEmpty(value) ? 0 : int.Parse(value.Trim(), CultureInfo.InvariantCulture);
         }
 
         /// <summary>The keys of the phone as papi.keys gives them.</summary>

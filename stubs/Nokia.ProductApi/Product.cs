@@ -27,11 +27,12 @@ namespace Nokia.ProductApi.Product
         Firmware Firmware { get; }
 
         AudioVisual AudioVisual { get; }
+
+        KeyboardTest KeyboardTest { get; }
     }
 
     public interface IProduct5 : IProduct
     {
-        KeyboardTest KeyboardTest { get; }
     }
 
     public interface IProduct6 : IProduct5

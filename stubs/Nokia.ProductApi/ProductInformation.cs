@@ -105,6 +105,7 @@ namespace Nokia.ProductApi.ProductInformation
 
     public interface IProductDetectionInformation
     {
+        bool IsSosSupported { get; }
     }
 
     public interface IProductDetectionInformation3 : IProductDetectionInformation
@@ -116,8 +117,6 @@ namespace Nokia.ProductApi.ProductInformation
         string SwVersion { get; }
 
         string SwVersionParsed { get; }
-
-        bool IsSosSupported { get; }
     }
 
     public interface ProductDetectionInformation : IProductDetectionInformation3
