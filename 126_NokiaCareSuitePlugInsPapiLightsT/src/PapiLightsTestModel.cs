@@ -335,7 +335,7 @@ namespace Nokia.CareSuite.PlugIns.PapiLightsTest
         {
             // The mode is sent as Engineering rather than read from e, so the presenter shows the
             // normal view on every mode change.
-            this.OnProductStateChanged(new ProductStateChangedEventArgs(this.papi.IsReady, PapiProductMode.Engineering));
+            this.OnProductStateChanged(new ProductStateChangedEventArgs(this.papi.IsReady, PapiProductMode.Test));
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace Nokia.CareSuite.PlugIns.PapiLightsTest
             {
                 this.view.SetViewState(ViewState.WarningWithoutProperties, Resources.LightsTest_ProductNotConnected);
             }
-            else if (e.Mode == PapiProductMode.Mass || e.Mode == PapiProductMode.Engineering)
+            else if (e.Mode == PapiProductMode.Local || e.Mode == PapiProductMode.Test)
             {
                 this.view.SetViewState(ViewState.Normal);
             }
