@@ -65,6 +65,8 @@ namespace Nokia.CareSuite.PlugIns.PapiLightTest
         protected void SendFailureReport(string action, Exception exception, string text)
         {
             reportSender.Send(new ActionReport(Properties.Resources.DisplayTest_DisplayName, action, ActionStatus.Failed,
+                connectionId: null,
+                connectionName: null,
                 text: text,
                 exception: exception,
                 productType: productAccessor.ProductType));
@@ -76,6 +78,9 @@ namespace Nokia.CareSuite.PlugIns.PapiLightTest
         private void SendSuccessfulReport(string action, string text)
         {
             reportSender.Send(new ActionReport(Properties.Resources.DisplayTest_DisplayName, action, ActionStatus.Succeeded,
+                connectionId: null,
+                connectionName: null,
+                exception: null,
                 text: text,
                 productType: productAccessor.ProductType));
         }

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using FuseLib;
 using Nokia.CareSuite.PlugIns;
+using Nokia.CareSuite.PlugIns.PapiLightTest;
 using Nokia.CareSuite.PlugIns.PapiLightsTest;
 using Nokia.CareSuite.PlugIns.PapiProximitySensorTest;
 using Nokia.CareSuite.Reporting.ActionReporting;
@@ -32,6 +33,34 @@ namespace PapiPlugIns.Tests
 
                 ((CheckBox)view.Controls.Find("checkBoxFlash", true).Single()).Checked = true;
                 Assert.Equal("On", StandInPhone.Get("papi.torch"));
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
+        // The light test lights the chosen light of the phone fully in white, and turns it off.
+        [Fact]
+        public void LightTestLightsTheChosenLightUntilTurnedOff()
+        {
+            using (var session = new PapiPhoneSession("papi.lights = KEYBOARD, DISPLAY"))
+            using (var form = new Form())
+            using (var view = new PapiLightTestView(session.Papi, session.DataPackage, new ActionReporting(), session.ModeManager))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+                var target = (ComboBox)view.Controls.Find("targetComboBox", true).Single();
+                var state = (ComboBox)view.Controls.Find("stateComboBox", true).Single();
+                var apply = (Button)view.Controls.Find("applyButton", true).Single();
+                Assert.True(PapiPhoneSession.Until(() => target.Items.Count == 2));
+
+                target.SelectedIndex = 1;
+                state.SelectedItem = "On";
+                apply.PerformClick();
+                Assert.Equal("10000 #FFFFFF", StandInPhone.Get("papi.light.display"));
+
+                state.SelectedItem = "Off";
+                apply.PerformClick();
+                Assert.Equal("0", StandInPhone.Get("papi.light.display"));
                 ((IActivatable)view).Deactivate();
             }
         }
