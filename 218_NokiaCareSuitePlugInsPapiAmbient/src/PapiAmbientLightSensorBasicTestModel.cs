@@ -141,7 +141,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorBasicTest
 		{
 			PapiProductMode productMode = papi.IsProductConnected
 											? productModeManager.GetProductMode()
-											: PapiProductMode.INVALID;
+											: PapiProductMode.Unknown;
 
 			CheckTestingAvailability(dataPackageInfo, productMode);
 		}
@@ -149,7 +149,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorBasicTest
 		private void CheckTestingAvailability(DataPackageInfo dataPackageInfo, PapiProductMode productMode)
 		{
 			bool dataPackageAvailable = dataPackageInfo != null;
-			bool modeValid = productMode == PapiProductMode.USER || productMode == PapiProductMode.FIELD_SERVICE;
+			bool modeValid = productMode == PapiProductMode.Normal || productMode == PapiProductMode.Test;
 			bool ambientLightSensorPresent = dataPackageInfo != null && productAccessor.HasProductAmbientLightSensor;
 
 			OnTestingAvailabilityChanged(new TestingAvailabilityChangedEventArgs(
@@ -173,8 +173,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorBasicTest
 				Resources.Feature_DisplayName,
 				action,
 				ActionStatus.Failed,
+				connectionId: null,
+				connectionName: null,
 				exception: exception,
-				toolVersionAndBuildNumber: productAccessor.ProductType,
+				productType: productAccessor.ProductType,
 				text: text
 			));
 		}
@@ -184,8 +186,11 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorBasicTest
 			reportSender.Send(new ActionReport(
 				Resources.Feature_DisplayName,
 				action,
-				ActionStatus.Ok,
-				toolVersionAndBuildNumber: productAccessor.ProductType,
+				ActionStatus.Succeeded,
+				connectionId: null,
+				connectionName: null,
+				exception: null,
+				productType: productAccessor.ProductType,
 				text: text
 			));
 		}

@@ -1,11 +1,15 @@
 /*
  * Stand-in for the hardware test part of the Product API (PAPI) of the Papi phones: the SIM status
- * and memory card tests, answered from the simulated phone of STANDIN_PHONE (stubs/README.md lists the keys). Only
- * the members that the code calls.
+ * and memory card tests and the ambient light sensor, answered from the simulated phone of
+ * STANDIN_PHONE (stubs/README.md lists the keys). Only the members that the code calls.
  */
 namespace Nokia.ProductApi.HardwareTest
 {
     using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.Linq;
     using System.Runtime.InteropServices;
 
     public enum EnumSimSlot
@@ -62,11 +66,50 @@ namespace Nokia.ProductApi.HardwareTest
         EnumDualSimStatus GetDualSimStatus2(EnumSimSlot simSlot, EnumSimIfType simIfType);
     }
 
+    public enum EnumAmbientLightSensorValue
+    {
+        Luminance = 0,
+        ReferenceValueChannel0 = 1,
+        ReferenceValueChannel1 = 2,
+        CalibrationCoefficientChannel0 = 3,
+        CalibrationCoefficientChannel1 = 4,
+    }
+
+    public interface IAmbientLightSensorValue
+    {
+        EnumAmbientLightSensorValue Type { get; }
+
+        int Value { get; }
+    }
+
+    public interface IAmbientLightSensorValues : IEnumerable
+    {
+        void AddValue(EnumAmbientLightSensorValue type, int value);
+    }
+
+    public interface IAmbientLightSensorCalibration
+    {
+        IAmbientLightSensorValues CreateSensorValues();
+
+        IAmbientLightSensorValues ReadSensorValues();
+
+        void WriteSensorValues(IAmbientLightSensorValues values);
+    }
+
+    public interface IAmbientLightSensor
+    {
+        int Mode { get; set; }
+
+        IAmbientLightSensorCalibration AmbientLightSensorCalibration { get; }
+    }
+
     public interface IHardwareTest
     {
         object SimStatus { get; }
 
         object MmcTest { get; }
+
+        IAmbientLightSensor AmbientLightSensor { get; }
     }
 
     public interface IHardwareTest6 : IHardwareTest
@@ -77,7 +120,7 @@ namespace Nokia.ProductApi.HardwareTest
     {
     }
 
-    internal sealed class HardwareTestClass : HardwareTest, ISimStatus4, IMmcTest3
+    internal sealed class HardwareTestClass : HardwareTest, ISimStatus4, IMmcTest3, IAmbientLightSensor, IAmbientLightSensorCalibration
     {
         /// <summary>HRESULT of the real library for a SIM slot that the product doesn't have.</summary>
         private const int SimSlotNotAvailable = unchecked((int)0x840F0C04);
@@ -100,6 +143,65 @@ namespace Nokia.ProductApi.HardwareTest
         }
 
         public EnumCardTestTypes TestType { get; set; }
+
+        public IAmbientLightSensor AmbientLightSensor
+        {
+            get { return this; }
+        }
+
+        public IAmbientLightSensorCalibration AmbientLightSensorCalibration
+        {
+            get { return this; }
+        }
+
+        /// <summary>The sensor's mode: papi.als.mode (0 without a value).</summary>
+        public int Mode
+        {
+            get
+            {
+                var value = this.phone.Read("papi.als.mode");
+                return string.IsNullOrEmpty(value) ? 0 : int.Parse(value.Trim(), CultureInfo.InvariantCulture);
+            }
+
+            set
+            {
+                this.phone.Write("papi.als.mode", value.ToString(CultureInfo.InvariantCulture));
+            }
+        }
+
+        public IAmbientLightSensorValues CreateSensorValues()
+        {
+            return new SensorValues();
+        }
+
+        /// <summary>The sensor's values that the phone has: papi.als.luminance, papi.als.referencevaluechannel0, ...</summary>
+        public IAmbientLightSensorValues ReadSensorValues()
+        {
+            var values = new SensorValues();
+            foreach (EnumAmbientLightSensorValue type in Enum.GetValues(typeof(EnumAmbientLightSensorValue)))
+            {
+                var value = this.phone.Read(SensorKey(type));
+                if (!string.IsNullOrEmpty(value))
+                {
+                    values.AddValue(type, int.Parse(value.Trim(), CultureInfo.InvariantCulture));
+                }
+            }
+
+            return values;
+        }
+
+        public void WriteSensorValues(IAmbientLightSensorValues values)
+        {
+            foreach (IAmbientLightSensorValue value in values)
+            {
+                this.phone.Write(SensorKey(value.Type), value.Value.ToString(CultureInfo.InvariantCulture));
+            }
+        }
+
+        private static string SensorKey(EnumAmbientLightSensorValue type)
+        {
+            return "papi.als." + type.ToString().ToLowerInvariant();
+        }
 
         /// <summary>
         /// The memory card test: papi.mmc.result, READ_OK, READ_FAIL or NO_CARD (no card without a value).
@@ -124,6 +226,28 @@ namespace Nokia.ProductApi.HardwareTest
             }
 
             return (EnumDualSimStatus)Enum.Parse(typeof(EnumDualSimStatus), "EnumDualSimStatus_" + value.Trim(), true);
+        }
+
+        private sealed class SensorValues : IAmbientLightSensorValues
+        {
+            private readonly List<IAmbientLightSensorValue> values = new List<IAmbientLightSensorValue>();
+
+            public void AddValue(EnumAmbientLightSensorValue type, int value)
+            {
+                this.values.Add(new SensorValue { Type = type, Value = value });
+            }
+
+            public IEnumerator GetEnumerator()
+            {
+                return this.values.GetEnumerator();
+            }
+        }
+
+        private sealed class SensorValue : IAmbientLightSensorValue
+        {
+            public EnumAmbientLightSensorValue Type { get; set; }
+
+            public int Value { get; set; }
         }
     }
 }

@@ -29,6 +29,8 @@ namespace Nokia.ProductApi.Product
         AudioVisual AudioVisual { get; }
 
         KeyboardTest KeyboardTest { get; }
+
+        IHardwareTest6 HardwareTest { get; }
     }
 
     public interface IProduct5 : IProduct
@@ -41,7 +43,6 @@ namespace Nokia.ProductApi.Product
 
     public interface IProduct7 : IProduct6
     {
-        IHardwareTest6 HardwareTest { get; }
     }
 
     public interface Product : IProduct7
