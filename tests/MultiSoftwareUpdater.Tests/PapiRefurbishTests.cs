@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using FuseLib;
+using Nokia.CareSuite.Applications;
+using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.DataPackages.DownloadManager;
+using Nokia.CareSuite.FiRe;
+using Nokia.CareSuite.FiRe.FiReIntegration;
+using Nokia.CareSuite.MultiSoftwareUpdater;
+using Nokia.CareSuite.MultiTools.FuseConnectionManager;
+using Nokia.CareSuite.MultiTools.OnlineAccess;
+using Nokia.CareSuite.MultiTools.Papi;
+using Nokia.CareSuite.MultiTools.Primitives;
+using Nokia.CareSuite.Net;
+using Nokia.CareSuite.PlugIns.DataPackageAccess;
+using Nokia.CareSuite.PlugIns.FiRe;
+using Nokia.CareSuite.Preferences;
+using Xunit;
+
+namespace MultiSoftwareUpdater.Tests
+{
+    public class PapiRefurbishTests
+    {
+        // A Papi phone is refurbished with a local data package, as the program joins the Papi
+        // refurbish to its connections: the phone is programmed and the refurbish completes.
+        [Fact]
+        public void PapiPhoneIsRefurbishedWithTheLocalDataPackage()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            var vpl = Path.Combine(folder, "RM-840_059N0K3_07.71_v1.vpl");
+            File.WriteAllText(vpl, "<VariantPackingList><Variant><FileList /></Variant></VariantPackingList>");
+            var phone = Path.Combine(folder, "phone.txt");
+            File.WriteAllLines(phone, new[]
+            {
+                "device = Papi", "media = USB", "product.series = RM-840", "product.name = Nokia 311",
+                "product.code = 0421 0600", "papi.productcode = 059N0K3", "software.version = V 07.51",
+                "papi.charger = Charging", "papi.battery.bars = 4", "papi.battery.maxbars = 4",
+            });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, phone);
+            StandInPhone.Reset();
+            try
+            {
+                // The test host has no entry assembly, so the program's assembly is handed in as it.
+                Assembly program = typeof(MultiSoftwareUpdaterMainFormView).Assembly;
+                var applicationInfo = ApplicationInfo.FromAssembly(program);
+                var preferences = (Preferences)Activator.CreateInstance(
+                    typeof(Preferences),
+                    BindingFlags.Instance | BindingFlags.NonPublic,
+                    null,
+                    new[] { program, applicationInfo, Activator.CreateInstance(typeof(Preferences).Assembly.GetType("Nokia.CareSuite.Preferences.FileSystem.FileSystem"), true) },
+                    null);
+                preferences.DirectoryPath = folder;
+                preferences.ReadErrorPolicy = ReadErrorPolicy.ReadDefault;
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                var nccdConnectivity = new NccdConnectivity(fuseConnectivity, new DefaultNccdConnectivityFilter());
+                nccdConnectivity.Initialize();
+                var fireManager = new FiReManager();
+                var multiPapi = new MultiPapi(new FuseConnectionManager());
+                multiPapi.Initialize();
+                IMultiRefurbish multiRefurbish = new MultiPapiRefurbish(
+                    multiPapi,
+                    new DownloadManager(fireManager, applicationInfo),
+                    preferences,
+                    new LocalDataPackageAccess(),
+                    new OnlineAccess(new Nokia.CareSuite.PlugIns.FiRe.FiRe(fireManager, new FiReConverter()), new ApplicationNetworkMode()));
+
+                var refurbish = multiRefurbish.GetRefurbish(nccdConnectivity.GetAllConnections().Single());
+                var completed = new ManualResetEventSlim();
+                FlashingCompletedEventArgs result = null;
+                int progress = -1;
+                refurbish.OnProgress += (sender, e) => progress = e.ProgressPercentage;
+                refurbish.OnCompleted += (sender, e) => { result = e; completed.Set(); };
+                refurbish.Start(new DataPackageDescription(vpl));
+
+                Assert.True(completed.Wait(20000));
+                Assert.Null(result.Error);
+                Assert.Equal(100, progress);
+                nccdConnectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
