@@ -27,11 +27,14 @@ namespace Nokia.ProductApi.Product
         Firmware Firmware { get; }
 
         AudioVisual AudioVisual { get; }
+
+        KeyboardTest KeyboardTest { get; }
+
+        IHardwareTest6 HardwareTest { get; }
     }
 
     public interface IProduct5 : IProduct
     {
-        KeyboardTest KeyboardTest { get; }
     }
 
     public interface IProduct6 : IProduct5
@@ -40,7 +43,6 @@ namespace Nokia.ProductApi.Product
 
     public interface IProduct7 : IProduct6
     {
-        IHardwareTest6 HardwareTest { get; }
     }
 
     public interface Product : IProduct7
