@@ -102,7 +102,8 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish.Controls
         {            
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, orginalValue, string.Empty, errorText, cellStyle, advancedBorderStyle, paintParts);
 
-            Font font = OwningColumn.InheritedStyle.Font;
+            // Under Mono the column's inherited style carries no font; the grid's own font is the one it inherits.
+            Font font = OwningColumn.InheritedStyle.Font ?? DataGridView.Font;
 
             using (var textFont = new Font(font.FontFamily, font.Size - 1))
             {
