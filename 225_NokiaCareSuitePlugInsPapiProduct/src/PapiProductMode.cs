@@ -13,11 +13,14 @@ namespace Nokia.CareSuite.ProductModeManagement
         Reliability,
         RfInactive,
         SelftestFail,
+        ServiceToneGenerator,
         SoftwareDownload,
         SoftwareReset,
         Test,
         Transition,
         Unknown,
+        USBMODEMODEM,
+        USBMODESWDETM,
         Warranty
     }
 }
