@@ -32,9 +32,9 @@ namespace Nokia.CareSuite.PlugIns.DracoToneGenerator
         {
             this.plugInOverview = new Nokia.CareSuite.UI.Controls.PlugInOverview();
             this.panelMain = new Nokia.CareSuite.UI.Controls.CareSuitePanel();
-            this.FrequencyTrackBar = new Nokia.CareSuite.PlugIns.DracoToneGenerator.Controls.UpDownTrackBar();
+            this.FrequencyTrackBar = new Nokia.CareSuite.PlugIns.PapiToneGenerator.Controls.UpDownTrackBar();
             this.FrequencyLabel = new System.Windows.Forms.Label();
-            this.VolumeTrackBar = new Nokia.CareSuite.PlugIns.DracoToneGenerator.Controls.UpDownTrackBar();
+            this.VolumeTrackBar = new Nokia.CareSuite.PlugIns.PapiToneGenerator.Controls.UpDownTrackBar();
             this.VolumeLabel = new System.Windows.Forms.Label();
             this.OutputModeLabel = new System.Windows.Forms.Label();
             this.OutputModeComboBox = new System.Windows.Forms.ComboBox();
@@ -229,9 +229,9 @@ namespace Nokia.CareSuite.PlugIns.DracoToneGenerator
 
         private PlugInOverview plugInOverview;
         private CareSuitePanel panelMain;
-        private Controls.UpDownTrackBar FrequencyTrackBar;
+        private Nokia.CareSuite.PlugIns.PapiToneGenerator.Controls.UpDownTrackBar FrequencyTrackBar;
         private System.Windows.Forms.Label FrequencyLabel;
-        private Controls.UpDownTrackBar VolumeTrackBar;
+        private Nokia.CareSuite.PlugIns.PapiToneGenerator.Controls.UpDownTrackBar VolumeTrackBar;
         private System.Windows.Forms.Label VolumeLabel;
         private System.Windows.Forms.Label OutputModeLabel;
         private System.Windows.Forms.ComboBox OutputModeComboBox;

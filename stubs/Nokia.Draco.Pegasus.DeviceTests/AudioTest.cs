@@ -33,7 +33,7 @@ namespace Nokia.Draco.Pegasus.DeviceTests.AudioTests
     /// </summary>
     public class LoopbackInOutParams
     {
-        public int Gain { get; set; }
+        public double Gain { get; set; }
     }
 
     /// <summary>
