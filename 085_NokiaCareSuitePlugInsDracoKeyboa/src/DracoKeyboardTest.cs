@@ -8,9 +8,6 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest {
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using Nokia.Castor.Commons;
-    using Nokia.Castor.FlowInterfaces;
-    using Nokia.Castor.UIInterfaces.View;
     using Nokia.Draco.Common;
 
     internal class KeyInfoCollection : IKeyInfoCollection, ICollection<KeyInfo>, IEnumerable<KeyInfo> {
@@ -121,7 +118,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest {
         /// <summary>
         /// Status keeps its default of 0.
         /// </summary>
-        public KeyItem(KeyItems.KeyCodes code, string name) {
+        public KeyItem(long code, string name) {
             this.Name = name;
             this.Code = (long)code;
         }

@@ -8,7 +8,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
     [ExcludeFromCodeCoverage]
     public static class EnumerableExtensions
     {
-        public static void ExecuteForEach(IEnumerable source, Action<object> action)
+        public static void ExecuteForEach(this IEnumerable source, Action<object> action)
         {
             if (source == null) { throw new InvalidOperationException("Source can't be null."); }
             // A null action is a no-op rather than an error.
@@ -20,7 +20,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
             }
         }
 
-        public static void ExecuteForEach<TSource>(IEnumerable<TSource> source, Action<TSource> action)
+        public static void ExecuteForEach<TSource>(this IEnumerable<TSource> source, Action<TSource> action)
         {
             if (source == null) { throw new InvalidOperationException("Source can't be null."); }
             if (action == null) { return; }
@@ -40,7 +40,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
         /// Returns the first match, or null when nothing matches, so a matching null element can't
         /// be told apart from no match.
         /// </summary>
-        public static Object Find(IEnumerable source, Predicate<Object> predicate)
+        public static Object Find(this IEnumerable source, Predicate<Object> predicate)
         {
             if (source == null) { throw new InvalidOperationException("Source can't be null."); }
             if (predicate == null) { throw new ArgumentNullException("predicate"); }

@@ -6,7 +6,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
 {
     internal static class KeyStatesExtension
     {
-        public static string GetString(KeyStates keyStates)
+        public static string GetString(this KeyStates keyStates)
         {
             StringBuilder stringBuilder = new StringBuilder();
             if ((keyStates & KeyStates.Pressed) == KeyStates.Pressed || (keyStates & KeyStates.PressedAndReleased) == KeyStates.PressedAndReleased)

@@ -1,4 +1,5 @@
 using System;
+using Nokia.CareSuite.UI.Controls.Buttons;
 
 namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest.Controls
 {
