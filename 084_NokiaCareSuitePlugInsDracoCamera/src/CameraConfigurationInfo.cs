@@ -19,7 +19,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
 
     public class DccDataInfo
     {
-        public IList<byte> FirstBlockData { get; set; }
+        public List<byte> FirstBlockData { get; set; }
 
         public string LocalDccFileVersion { get; set; }
     }

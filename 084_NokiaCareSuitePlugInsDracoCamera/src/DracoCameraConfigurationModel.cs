@@ -287,7 +287,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                 {
                     exception = ire;
                     Tracer<DracoCameraConfigurationModel>.WriteError(ire);
-                    this.WriteActionReportLog("DCC Writing", ActionStatus.Error, "DCC writing failed");
+                    this.WriteActionReportLog("DCC Writing", ActionStatus.Failed, "DCC writing failed");
                     this.OnWriteCompleted(new WriteCompletedEventArgs(false, ire.Message));
                 }
 
@@ -296,7 +296,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                 // event.
                 if (exception == null)
                 {
-                    this.WriteActionReportLog("DCC Writing", ActionStatus.Ok, "DCC writing succeeded");
+                    this.WriteActionReportLog("DCC Writing", ActionStatus.Succeeded, "DCC writing succeeded");
                     this.OnWriteCompleted(new WriteCompletedEventArgs(true, null));
                 }
             }
@@ -853,7 +853,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                         {
                             // One camera module can be just not present so error but no stopping the process
                             Tracer<DracoCameraConfigurationModel>.WriteError(ex);
-                            this.WriteActionReportLog("Reading camera configuration Id", ActionStatus.Error, "Reading the camera configuration Id failed");
+                            this.WriteActionReportLog("Reading camera configuration Id", ActionStatus.Failed, "Reading the camera configuration Id failed");
                         }
                         else
                         {

@@ -283,7 +283,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
             this.resultPanel.BringToFront();
         }
 
-        private void HandleWriteButtonClick(object sender, EventArgs e)
+        private void HandleWriteButtonClick(object sender, System.EventArgs e)
         {
             this.presenter.HandleWriteButtonClick();
         }
