@@ -477,7 +477,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
-        private void HandleReadButtonClick(object sender, EventArgs e)
+        private void HandleReadButtonClick(object sender, System.EventArgs e)
         {
             this.presenter.HandleReadButtonClick();
         }

@@ -5,6 +5,7 @@
  * services are not simulated.
  */
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using FuseLib;
 using Nokia.Pelravik.Connectivity;
@@ -244,22 +245,23 @@ namespace Nokia.Pelravik.Ncsd
 
         public int ReadHVBatteryAuthSuccessCount()
         {
-            throw new NotSupportedException();
+            return int.Parse(this.Read("pelravik.hvbattery.authsuccess"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public int ReadHVBatteryAuthFailedCount()
         {
-            throw new NotSupportedException();
+            return int.Parse(this.Read("pelravik.hvbattery.authfailed"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public int ReadHVBatteryMaxTriesCount()
         {
-            throw new NotSupportedException();
+            return int.Parse(this.Read("pelravik.hvbattery.maxtries"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public byte[] ReadHVBatteryUid()
         {
-            throw new NotSupportedException();
+            string uid = this.Read("pelravik.hvbattery.uid");
+            return Enumerable.Range(0, uid.Length / 2).Select(i => Convert.ToByte(uid.Substring(i * 2, 2), 16)).ToArray();
         }
 
         public IList<string> ReadSupportedLogFiles()

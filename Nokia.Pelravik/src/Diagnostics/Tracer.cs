@@ -33,6 +33,15 @@ namespace Nokia.Pelravik.Diagnostics
         }
 
         /// <summary>
+        /// Writes an exception as an error message.
+        /// </summary>
+        /// <param name="exception">The exception.</param>
+        public static void WriteError(System.Exception exception)
+        {
+            Write(TraceEventType.Error, "{0}", new object[] { exception });
+        }
+
+        /// <summary>
         /// Writes a warning message.
         /// </summary>
         /// <param name="format">The message or its format string.</param>
