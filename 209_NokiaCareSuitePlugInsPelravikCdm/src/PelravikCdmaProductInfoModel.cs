@@ -5,7 +5,7 @@ using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo.Properties;
 using Nokia.CareSuite.Reporting.ActionReporting;
-using nokia.rd.plugin.attributes;
+using Nokia.RD.PlugIn.Attributes;
 
 namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
 {
@@ -704,14 +704,14 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
         /// </param>
         private void HandleReadBasicProductInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Undefined;
+            ActionStatus status = ActionStatus.None;
             string statusDescription = Resources.ReadingBasicInfoFailedMessage;
             List<ProductInfoItem> tempList = new List<ProductInfoItem>(e.Information);
             cachedBasicInfo = tempList;
             if (null == tempList.Find(delegate(ProductInfoItem info) { return info.Error != null; }))
             {
                 // Pick the current values of "Static" info like IMEI or SW version during the intial polling and not during the actual static info polling itself
-                status = ActionStatus.Passed;
+                status = ActionStatus.Succeeded;
                 statusDescription = Resources.ReadingBasicInfoCompletedMessage;
                 this.currentBasicInfo = tempList;
             }
@@ -742,12 +742,12 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
         /// </param>
         private void HandleReadExtendedProductInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Undefined;
+            ActionStatus status = ActionStatus.None;
             string statusDescription = Resources.ReadingExtendedInfoFailedMessage;
             List<ProductInfoItem> tempList = new List<ProductInfoItem>(e.Information);
             if (null == tempList.Find(delegate(ProductInfoItem info) { return info.Error != null; }))
             {
-                status = ActionStatus.Passed;
+                status = ActionStatus.Succeeded;
                 statusDescription = Resources.ReadingExtendedInfoCompletedMessage;
                 this.currentExtendedInfo = e.Information;
             }
@@ -769,12 +769,12 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
         /// </param>
         private void HandleReadLifeTimerInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Undefined;
+            ActionStatus status = ActionStatus.None;
             string statusDescription = Resources.ReadingLifeTimerInfoFailedMessage;
             List<ProductInfoItem> tempList = new List<ProductInfoItem>(e.Information);
             if (null == tempList.Find(delegate(ProductInfoItem info) { return info.Error != null; }))
             {
-                status = ActionStatus.Passed;
+                status = ActionStatus.Succeeded;
                 statusDescription = Resources.ReadingLifeTimerInfoCompletedMessage;
                 this.currentLifeTimerInfo = e.Information;
             }
@@ -796,12 +796,12 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
         /// </param>
         private void HandleReadTestModePhoneProductInfoCompleted(object sender, ProductInfoEventArgs e)
         {
-            ActionStatus status = ActionStatus.Undefined;
+            ActionStatus status = ActionStatus.None;
             string statusDescription = Resources.ReadingTestModePhoneInfoFailedMessage;
             List<ProductInfoItem> tempList = new List<ProductInfoItem>(e.Information);
             if (null == tempList.Find(delegate(ProductInfoItem info) { return info.Error != null; }))
             {
-                status = ActionStatus.Passed;
+                status = ActionStatus.Succeeded;
                 statusDescription = Resources.ReadingTestModePhoneInfoCompletedMessage;
                 this.currentTestModePhoneInfo = e.Information;
             }
