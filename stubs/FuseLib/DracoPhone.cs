@@ -1,7 +1,7 @@
 /*
  * Stand-in for a Draco (Series 40) phone's PN_INFO ISI server: answers the product information
  * reads that the Draco product libraries send to the simulated phone (product code, model name,
- * MCU software version) from the phone file, when the phone file names a Draco device, and its
+ * product type, IMEI, MCU software version) from the phone file, when the phone file names a Draco device, and its
  * PN_MTC server: the product mode query and change of a Pegasus phone (draco.productmode). It is
  * registered with StandInPhone when this assembly loads.
  */
@@ -53,8 +53,11 @@ namespace FuseLib
             {
                 case 0x0B: // ProdInfoReq, 16-bit target 0x0002 = product code
                     return (first << 8 | second) == 0x0002 ? Answer(message, 0x4E, StandInPhone.Get("draco.productcode")) : null;
-                case 0x15: // ProductInfoReq, target 0x01 = name
-                    return first == 0x01 ? Answer(message, 0x01, StandInPhone.Get("product.name")) : null;
+                case 0x15: // ProductInfoReq, target 0x01 = name, 0x0A = type (the type designator)
+                    return first == 0x01 ? Answer(message, 0x01, StandInPhone.Get("product.name"))
+                        : first == 0x0A ? Answer(message, 0x0A, StandInPhone.Get("product.series")) : null;
+                case 0x00: // SerialNumberReadReq, target 0x41 = IMEI
+                    return first == 0x41 ? Answer(message, 0x41, StandInPhone.Get("draco.imei")) : null;
                 case 0x07: // VersionReadReq, 16-bit target 0x0001 = MCU SW
                     return (first << 8 | second) == 0x0001 ? Answer(message, 0x48, StandInPhone.Get("software.version")) : null;
                 default:

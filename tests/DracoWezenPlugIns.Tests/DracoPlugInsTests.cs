@@ -1,0 +1,208 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using FuseLib;
+using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.Generic;
+using Nokia.CareSuite.Generic.Primitives;
+using Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest;
+using Nokia.CareSuite.PlugIns.DracoPegasusCrashFilesManager;
+using Nokia.CareSuite.PlugIns.DracoPegasusProductInfo;
+using Nokia.CareSuite.PlugIns.DracoToneGenerator;
+using Nokia.CareSuite.PlugIns.Policy;
+using Nokia.CareSuite.PlugIns.ProductInformation;
+using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
+using Nokia.CareSuite.ProductAdaptation;
+using IDracoConnection = Nokia.Draco.Connectivity.IDracoConnection;
+using Xunit;
+
+namespace DracoWezenPlugIns.Tests
+{
+    // One simulated phone per process: the tests that plug one in run one after another.
+    [Collection("Simulated phone")]
+    public class DracoPlugInsTests
+    {
+        [Fact]
+        public void ProductInformationReaderReadsTheTypeDesignatorAndProductCodeOfTheConnectedPegasusPhone()
+        {
+            WithDraco(new string[0], draco =>
+            {
+                IProductInformationReader reader = new DracoPegasusProductInformationReader(draco);
+
+                Assert.Equal("RM-1035", reader.GetProductType());
+                Assert.Equal("059W8J1", reader.GetProductCode());
+                Assert.Equal("V 10.01.11", reader.GetSoftwareVersion());
+            });
+        }
+
+        [Fact]
+        public void SoftwareVersionComparerTellsWhichVersionIsNewer()
+        {
+            ISoftwareVersionComparer comparer = new DracoPegasusSoftwareVersionComparer();
+
+            Assert.Equal(SoftwareVersionComparisonResult.SecondVersionIsGreater, comparer.Compare("V 10.01.2", "V 10.01.11"));
+            Assert.Equal(SoftwareVersionComparisonResult.FirstVersionIsGreater, comparer.Compare("V 11.00.1", "V 10.01.11"));
+            Assert.Equal(SoftwareVersionComparisonResult.ComparisonError, comparer.Compare("V 10.01", "V 10.01.11"));
+        }
+
+        [Fact]
+        public void ProductInfoShowsTheBasicInformationOfThePhone()
+        {
+            WithDraco(new string[0], draco =>
+            {
+                var state = new DracoProductInformationState(draco, new DisplayPolicy(), new SoftwareStatusSource());
+
+                var basic = state.QueryProductInformation(state.QuerySectionsNames()[0], CancellationToken.None);
+
+                Assert.Equal("059W8J1", basic.Single(item => item.Key == "Product Code").Value);
+                Assert.Equal("RM-1035", basic.Single(item => item.Key == "Type Designator").Value);
+                Assert.Equal("V 10.01.11", basic.Single(item => item.Key == "Software Version").Value);
+                Assert.Equal("356938035643809", basic.Single(item => item.Key == "IMEI 1").Value);
+            });
+        }
+
+        [Fact]
+        public void CrashFilesManagerSavesThePhonesXFilesUnderItsIdentityAndErasesThem()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "crashfiles-" + Guid.NewGuid().ToString("N"));
+            WithDraco(new[] { "draco.xfiles = xfile1.bin, xfile2.bin" }, draco =>
+            {
+                var preferences = PreferencesInFile.Create();
+                preferences.GetApplicationPreferenceAccessor().Write("PhoneEssentials\\CrashTool", folder);
+                var manager = new DracoPegasusCrashFilesManager(draco, preferences);
+
+                string deviceFolder = manager.ReadAndDeleteCrashFiles(CancellationToken.None);
+
+                Assert.Equal("RM-1035_059W8J1_V 10.01.11_356938035643809", deviceFolder);
+                Assert.Equal(new[] { "xfile1.bin", "xfile2.bin" }, Directory.GetFiles(Path.Combine(folder, deviceFolder)).Select(Path.GetFileName).OrderBy(name => name));
+                Assert.Equal(string.Empty, StandInPhone.Get("draco.xfiles"));
+            });
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void AudioInputTestRunsTheChosenLoopbackOnThePhoneAndStopsIt()
+        {
+            WithDraco(new string[0], draco =>
+            {
+                var model = new DracoAudioInputTestModel(new DracoEndpoint(draco), null);
+
+                model.RunLoopbackHpMicToAv();
+                Assert.Equal("HpMicToAv", StandInPhone.Get("draco.audioloopback"));
+
+                model.StopLoopback();
+                Assert.Equal("Off", StandInPhone.Get("draco.audioloopback"));
+            });
+        }
+
+        [Fact]
+        public void ToneGeneratorPlaysTheConfiguredToneOnTheChosenOutput()
+        {
+            WithDraco(new string[0], draco =>
+            {
+                var model = new DracoToneGeneratorModel(draco, null);
+
+                model.RunToneGenerator(new ToneGeneratorConfiguration { Frequency = 1000, Volume = 5, Output = EnumToneGeneratorOutput.ToneGeneratorOutputHP });
+
+                Assert.Equal("ToneToHpEar:1000Hz", StandInPhone.Get("draco.audioloopback"));
+            });
+        }
+
+        /// <summary>
+        /// Seeds the simulated Pegasus phone and joins the Draco adaptation as the shell's RunInternal does.
+        /// </summary>
+        private static void WithDraco(string[] keys, Action<Draco> test)
+        {
+            var phone = Path.GetTempFileName();
+            File.WriteAllLines(phone, new[]
+            {
+                "device = Draco", "media = USB", "product.series = RM-1035", "product.name = Nokia 220",
+                "product.code = 0421 0600", "draco.productcode = 059W8J1", "draco.imei = 356938035643809",
+                "software.version = V 10.01.11\\n15-01-14\\nRM-1035",
+            }.Concat(keys));
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, phone);
+            StandInPhone.Reset();
+            try
+            {
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                var nccdConnectivity = new NccdConnectivity(fuseConnectivity, new DefaultNccdConnectivityFilter());
+                nccdConnectivity.Initialize();
+                var selectedConnection = new SelectedConnection();
+                var dracoConnection = new DracoConnection(selectedConnection);
+                dracoConnection.Initialize();
+                var draco = new Draco(dracoConnection);
+                draco.Initialize();
+                selectedConnection.Connection = nccdConnectivity.GetAllConnections().Single();
+
+                test(draco);
+
+                selectedConnection.Connection = null;
+                draco.Dispose();
+                dracoConnection.Dispose();
+                nccdConnectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(phone);
+            }
+        }
+
+        /// <summary>The Draco adaptation's connection as the device endpoint that the newer plug-ins import.</summary>
+        private sealed class DracoEndpoint : IDeviceEndpoint<IDracoConnection>
+        {
+            private readonly Draco draco;
+
+            public DracoEndpoint(Draco draco)
+            {
+                this.draco = draco;
+            }
+
+            public event EventHandler<DeviceEndpointEventArgs<IDracoConnection>> Changed
+            {
+                add { }
+                remove { }
+            }
+
+            public bool IsEndpointReady
+            {
+                get { return this.draco.IsReady; }
+            }
+
+            public DeviceInterfaceInfo GetDeviceInterfaceInfo()
+            {
+                throw new NotSupportedException();
+            }
+
+            public IDracoConnection GetEndpoint()
+            {
+                return this.draco.GetConnection();
+            }
+        }
+
+        private sealed class DisplayPolicy : IDisplayPolicy
+        {
+            public bool CanProductInfoShowsWarningColumn()
+            {
+                return false;
+            }
+        }
+
+        private sealed class SoftwareStatusSource : IProductSoftwareStatus
+        {
+            public event EventHandler<SoftwareStatusChangedEventArgs> SoftwareStatusChanged
+            {
+                add { }
+                remove { }
+            }
+
+            public SoftwareStatus SoftwareStatus
+            {
+                get { return SoftwareStatus.NotAvailable; }
+            }
+        }
+    }
+}
