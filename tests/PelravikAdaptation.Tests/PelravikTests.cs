@@ -119,7 +119,7 @@ namespace PelravikAdaptation.Tests
         /// Seeds the simulated phone and joins the connectivities as the shell's RunInternal does;
         /// hands over the selection and the phone's WP8 connection.
         /// </summary>
-        private static void WithPhone(string usbPid, string port, Action<SelectedConnection, IConnection> test)
+        internal static void WithPhone(string usbPid, string port, Action<SelectedConnection, IConnection> test, params string[] keys)
         {
             var path = Path.GetTempFileName();
             File.WriteAllLines(path, new[]
@@ -127,7 +127,7 @@ namespace PelravikAdaptation.Tests
                 "device = Pelravik", "media = USB", "port = " + port, "product.code = " + usbPid,
                 "product.series = RM-914", "product.name = Lumia 520", "pelravik.productcode = 059R1Q3",
                 "software.version = 3051.40000.1424.0012", "pelravik.platformid = Nokia.MSM8227.RM-914.1",
-            });
+            }.Concat(keys));
             Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
             StandInPhone.Reset();
             try
