@@ -6,7 +6,10 @@ using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.Generic;
 using Nokia.CareSuite.Generic.Primitives;
+using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest;
+using Nokia.CareSuite.PlugIns.DracoSelftest;
+using PegasusAudioInputTestModel = Nokia.CareSuite.PlugIns.DracoAudioInputTest.DracoAudioInputTestModel;
 using Nokia.CareSuite.PlugIns.DracoPegasusCrashFilesManager;
 using Nokia.CareSuite.PlugIns.DracoPegasusProductInfo;
 using Nokia.CareSuite.PlugIns.DracoToneGenerator;
@@ -106,6 +109,33 @@ namespace DracoWezenPlugIns.Tests
                 model.RunToneGenerator(new ToneGeneratorConfiguration { Frequency = 1000, Volume = 5, Output = EnumToneGeneratorOutput.ToneGeneratorOutputHP });
 
                 Assert.Equal("ToneToHpEar:1000Hz", StandInPhone.Get("draco.audioloopback"));
+            });
+        }
+
+        [Fact]
+        public void SelftestListsThePhonesSelfTestsAndTellsTheDetailedResultOfOne()
+        {
+            WithDraco(new[] { "draco.selftests = 3:ST_LCD_TEST:Passed, 5:ST_CAMERA_TEST:Failed" }, draco =>
+            {
+                var model = new DracoSelftestModel(new DracoEndpoint(draco), new DataPackage(), null, PreferencesInFile.Create());
+
+                var tests = model.ReadSelfTests();
+
+                Assert.Equal(new[] { "3 ST_LCD_TEST", "5 ST_CAMERA_TEST" }, tests.Select(test => test.Id + " " + test.Name));
+                Assert.Equal("Test failed., detailed: 01", model.ReadDetailedResult(5));
+            });
+        }
+
+        [Fact]
+        public void PegasusAudioInputTestRunsTheChosenLoopbackOnThePhone()
+        {
+            WithDraco(new string[0], draco =>
+            {
+                var model = new PegasusAudioInputTestModel(draco, null, null);
+
+                model.RunLoopbackAVMicToHP();
+
+                Assert.Equal("AvMicToHpEar", StandInPhone.Get("draco.audioloopback"));
             });
         }
 
