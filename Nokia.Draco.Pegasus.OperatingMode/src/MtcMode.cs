@@ -1,8 +1,9 @@
 /*
  * Reads and changes the product mode of a Pegasus phone with PN_MTC ISI messages (resource 0x15)
  * over the ISI messaging of a Draco connection: MTC_STATE_QUERY_REQ (0x02) answers the current
- * and target state, MTC_STATE_REQ (0x01) with the new state starts the change. Each answer
- * carries a status byte first (0 = OK). Initialize must be called before any other call.
+ * and target state (its first two bytes), MTC_STATE_REQ (0x01) with the new state starts the
+ * change; its answer carries a status byte first (0 = OK). Initialize must be called before any
+ * other call.
  */
 using System;
 using System.Diagnostics;
@@ -82,7 +83,7 @@ namespace Nokia.Draco.Pegasus.OperatingMode
         public ProductModeType ReadProductMode()
         {
             IsiMessage response = this.SendAndCheck(MtcStateQueryReq, new byte[] { 0x00, 0x00 }, MtcStateQueryResp);
-            byte state = response[IsiMessage.FirstDataByteIndex + 1];
+            byte state = response[IsiMessage.FirstDataByteIndex];
             return Enum.IsDefined(typeof(ProductModeType), (int)state) ? (ProductModeType)state : ProductModeType.Unknown;
         }
 
@@ -136,7 +137,7 @@ namespace Nokia.Draco.Pegasus.OperatingMode
             };
 
             IsiMessage response = this.messaging.SendAndReceive(request, this.defaultWaitTimeout);
-            if (response[IsiMessage.MessageIdIndex] != responseId || response[IsiMessage.FirstDataByteIndex] != 0x00)
+            if (response[IsiMessage.MessageIdIndex] != responseId || (responseId == MtcStateResp && response[IsiMessage.FirstDataByteIndex] != 0x00))
             {
                 throw new InvalidResponseException(string.Format(
                     CultureInfo.InvariantCulture,

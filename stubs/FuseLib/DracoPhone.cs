@@ -66,7 +66,7 @@ namespace FuseLib
         }
 
         /// <summary>
-        /// MTC_STATE_QUERY_REQ (0x02) answers (0x65) status, current and target state; MTC_STATE_REQ
+        /// MTC_STATE_QUERY_REQ (0x02) answers (0x65) the current and target state; MTC_STATE_REQ
         /// (0x01) with a known state writes it as the phone's mode and answers (0x64) status 0, else 1.
         /// </summary>
         private static byte[] RespondMtc(byte[] message)
@@ -75,7 +75,7 @@ namespace FuseLib
             switch (message[MessageIdIndex])
             {
                 case 0x02:
-                    return Reply(message, 0x65, new byte[] { 0x00, current, current, 0x00 });
+                    return Reply(message, 0x65, new byte[] { current, current, 0x00, 0x00 });
                 case 0x01:
                     foreach (var state in MtcStates)
                     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -8,6 +9,7 @@ using Nokia.CareSuite.Generic;
 using Nokia.CareSuite.Generic.Primitives;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest;
+using Nokia.CareSuite.PlugIns.DracoS40PatternTest;
 using Nokia.CareSuite.PlugIns.DracoSelftest;
 using PegasusAudioInputTestModel = Nokia.CareSuite.PlugIns.DracoAudioInputTest.DracoAudioInputTestModel;
 using Nokia.CareSuite.PlugIns.DracoPegasusCrashFilesManager;
@@ -15,8 +17,10 @@ using Nokia.CareSuite.PlugIns.DracoPegasusProductInfo;
 using Nokia.CareSuite.PlugIns.DracoToneGenerator;
 using Nokia.CareSuite.PlugIns.Policy;
 using Nokia.CareSuite.PlugIns.ProductInformation;
+using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.Reporting.ActionReporting;
 using IDracoConnection = Nokia.Draco.Connectivity.IDracoConnection;
 using Xunit;
 
@@ -139,6 +143,25 @@ namespace DracoWezenPlugIns.Tests
             });
         }
 
+        [Fact]
+        public void PatternTestShowsThePatternOnlyWhileThePhoneIsInTestMode()
+        {
+            WithDraco(new[] { "draco.productmode = UUT" }, draco =>
+            {
+                var reports = new Reports();
+                var model = new DracoS40PatternTestModel(new DracoEndpoint(draco), new SelectedProduct(), reports);
+                model.ProductAccessor.OnStateChanged(true);
+
+                model.StartPatternTest(new Pattern(2, "All pixels WHITE"));
+                Assert.Equal("White", StandInPhone.Get("draco.displaypattern"));
+                Assert.Equal(ActionStatus.Succeeded, reports.Single().Status);
+
+                StandInPhone.Set("draco.productmode", "Operational");
+                model.StartPatternTest(new Pattern(0, "Chess test pattern"));
+                Assert.Equal("White", StandInPhone.Get("draco.displaypattern"));
+            });
+        }
+
         /// <summary>
         /// Seeds the simulated Pegasus phone and joins the Draco adaptation as the shell's RunInternal does.
         /// </summary>
@@ -210,6 +233,44 @@ namespace DracoWezenPlugIns.Tests
             public IDracoConnection GetEndpoint()
             {
                 return this.draco.GetConnection();
+            }
+        }
+
+        private sealed class Reports : List<ActionReport>, IActionReporting
+        {
+            public event EventHandler<ActionReportEventArgs> ReportSent
+            {
+                add { }
+                remove { }
+            }
+
+            public void Send(ActionReport report)
+            {
+                this.Add(report);
+            }
+        }
+
+        private sealed class SelectedProduct : ISelectedProduct
+        {
+            public event EventHandler<SelectedProductEventArgs> ProductTypeChanged
+            {
+                add { }
+                remove { }
+            }
+
+            public string ProductType
+            {
+                get { return "RM-1035"; }
+            }
+
+            public string ProductName
+            {
+                get { return "Nokia 220"; }
+            }
+
+            public bool IsProductTypeForced
+            {
+                get { return false; }
             }
         }
 
