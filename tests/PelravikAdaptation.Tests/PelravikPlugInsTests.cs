@@ -5,7 +5,10 @@ using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo;
 using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo.EventArgs;
+using Nokia.CareSuite.PlugIns.Policy;
+using Nokia.CareSuite.PlugIns.PelravikProductInfo;
 using Nokia.CareSuite.PlugIns.ProductInformation;
+using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Nokia.CareSuite.ProductAdaptation;
 using Xunit;
 
@@ -40,12 +43,63 @@ namespace PelravikAdaptation.Tests
         }
 
         [Fact]
+        public void ProductInfoShowsTheLabelsProductDataOfAPhoneInLabelMode()
+        {
+            PelravikTests.WithPhone("0421 0660", "USB1&4", (selectedConnection, connection) =>
+            {
+                var ncsdConnection = new PelravikNcsdConnection(selectedConnection);
+                ncsdConnection.Initialize();
+                var ncsd = new PelravikNcsd(ncsdConnection, new DataPackage());
+                ncsd.Initialize();
+                var labelConnection = new PelravikLabelConnection(selectedConnection);
+                labelConnection.Initialize();
+                var label = new PelravikLabel(labelConnection, new DataPackage());
+                label.Initialize();
+                var chiTestConnection = new ChiTestConnection(selectedConnection);
+                chiTestConnection.Initialize();
+                var chiTest = new ChiTest(chiTestConnection, new DataPackage());
+                chiTest.Initialize();
+                selectedConnection.Connection = connection;
+                var state = new PelravikProductInformationState(ncsd, label, chiTest, new SoftwareStatusSource(), new DisplayPolicy());
+
+                var extended = state.QueryProductInformation("Extended Info", CancellationToken.None);
+
+                Assert.Equal("GM3A12345678", extended.Single(item => item.Key == "Product Serial Number").Value);
+                Assert.Equal("2.1.0.7", extended.Single(item => item.Key == "Application Version").Value);
+
+                selectedConnection.Connection = null;
+            }, "pelravik.psn = GM3A12345678", "pelravik.labelappversion = 2.1.0.7");
+        }
+
+        [Fact]
         public void SoftwareVersionComparerTellsWhichVersionIsNewer()
         {
             ISoftwareVersionComparer comparer = new PelravikSoftwareVersionComparer();
 
             Assert.Equal(SoftwareVersionComparisonResult.FirstVersionIsGreater, comparer.Compare("3051.40000.1424.0012", "3051.40000.1349.0034"));
             Assert.Equal(SoftwareVersionComparisonResult.VersionsAreEqual, comparer.Compare("3051.40000.1424.0012", "3051.40000.1424.0012"));
+        }
+
+        private sealed class DisplayPolicy : IDisplayPolicy
+        {
+            public bool CanProductInfoShowsWarningColumn()
+            {
+                return false;
+            }
+        }
+
+        private sealed class SoftwareStatusSource : IProductSoftwareStatus
+        {
+            public event System.EventHandler<SoftwareStatusChangedEventArgs> SoftwareStatusChanged
+            {
+                add { }
+                remove { }
+            }
+
+            public SoftwareStatus SoftwareStatus
+            {
+                get { return SoftwareStatus.NotAvailable; }
+            }
         }
 
         private sealed class InlineSystemHelper : ISystemHelper
