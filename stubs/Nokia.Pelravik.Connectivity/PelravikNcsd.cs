@@ -75,7 +75,7 @@ namespace Nokia.Pelravik.Ncsd
 
         public string ReadPsn()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.psn");
         }
 
         public string ReadBasicProductCode()
@@ -90,7 +90,7 @@ namespace Nokia.Pelravik.Ncsd
 
         public string ReadHwVersion()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.hwversion");
         }
 
         public string ReadSwVersion()

@@ -4,6 +4,7 @@ using System.Threading;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo;
+using Nokia.CareSuite.PlugIns.PelravikIdentityReader;
 using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo.EventArgs;
 using Nokia.CareSuite.PlugIns.Policy;
 using Nokia.CareSuite.PlugIns.PelravikProductInfo;
@@ -69,6 +70,31 @@ namespace PelravikAdaptation.Tests
 
                 selectedConnection.Connection = null;
             }, "pelravik.psn = GM3A12345678", "pelravik.labelappversion = 2.1.0.7");
+        }
+
+        [Fact]
+        public void IdentityReaderSavesThePhonesPsnHardwareIdAndImeiInAFileNamedByTheImei()
+        {
+            var folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "identity-" + System.Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(folder);
+            PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>
+            {
+                var ncsdConnection = new PelravikNcsdConnection(selectedConnection);
+                ncsdConnection.Initialize();
+                var ncsd = new PelravikNcsd(ncsdConnection, new DataPackage());
+                ncsd.Initialize();
+                selectedConnection.Connection = connection;
+
+                var info = ProductInfoIO.ReadProductInformation(ncsd);
+                ProductInfoIO.WriteProductInfo(folder, info);
+
+                string saved = System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "356938035643809.xml"));
+                Assert.Contains("<PSN>GM3A12345678</PSN>", saved);
+                Assert.Contains("<HWID>1013</HWID>", saved);
+                Assert.Equal(0, info.WarningsCount);
+                selectedConnection.Connection = null;
+            }, "pelravik.psn = GM3A12345678", "pelravik.hwversion = 1013", "pelravik.imei = 356938035643809");
+            System.IO.Directory.Delete(folder, true);
         }
 
         [Fact]
