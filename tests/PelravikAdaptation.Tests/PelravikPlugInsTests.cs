@@ -6,6 +6,7 @@ using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo;
 using Nokia.CareSuite.PlugIns.PelravikIdentityReader;
 using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo.EventArgs;
+using Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo;
 using Nokia.CareSuite.PlugIns.Policy;
 using Nokia.CareSuite.PlugIns.PelravikProductInfo;
 using Nokia.CareSuite.PlugIns.ProductInformation;
@@ -98,6 +99,29 @@ namespace PelravikAdaptation.Tests
         }
 
         [Fact]
+        public void CdmaProductInfoReadsTheBasicInformationAndTheMeidOfThePhone()
+        {
+            PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>
+            {
+                var ncsdConnection = new PelravikNcsdConnection(selectedConnection);
+                ncsdConnection.Initialize();
+                var ncsd = new PelravikNcsd(ncsdConnection, new DataPackage());
+                ncsd.Initialize();
+                selectedConnection.Connection = connection;
+                var reader = new PelravikCdmaProductInfoReader(new InlineSystemContext());
+                IList<ProductInfoItem> items = null;
+                reader.ReadBasicInfoCompleted += (sender, e) => items = e.Information;
+
+                reader.ReadBasicInfoAsync(ncsd, null);
+
+                Assert.Equal("RM-914", items.Single(item => item.Name == "Type Designator").Value);
+                Assert.Equal("059R1Q3", items.Single(item => item.Name == "Product Code").Value);
+                Assert.NotNull(items.Single(item => item.Name == "MEID").Error);
+                selectedConnection.Connection = null;
+            });
+        }
+
+        [Fact]
         public void SoftwareVersionComparerTellsWhichVersionIsNewer()
         {
             ISoftwareVersionComparer comparer = new PelravikSoftwareVersionComparer();
@@ -125,6 +149,19 @@ namespace PelravikAdaptation.Tests
             public SoftwareStatus SoftwareStatus
             {
                 get { return SoftwareStatus.NotAvailable; }
+            }
+        }
+
+        private sealed class InlineSystemContext : Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo.ISystemContext
+        {
+            public void SetClipboardDataObject(object data, bool copy, int retryTimes, int retryDelay)
+            {
+            }
+
+            public bool QueueUserWorkItem(System.EventHandler waitCallback)
+            {
+                waitCallback(this, System.EventArgs.Empty);
+                return true;
             }
         }
 

@@ -328,5 +328,93 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo.Properties
         {
             get { return ResourceManager.GetString("SwitchModeMessage"); }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Basic Product Code.
+        /// </summary>
+        internal static string BasicProductCode
+        {
+            get { return ResourceManager.GetString("BasicProductCode"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Bluetooth ID.
+        /// </summary>
+        internal static string BluetoothId
+        {
+            get { return ResourceManager.GetString("BluetoothId"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to MEID.
+        /// </summary>
+        internal static string Meid
+        {
+            get { return ResourceManager.GetString("Meid"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Model Name.
+        /// </summary>
+        internal static string ModelName
+        {
+            get { return ResourceManager.GetString("ModelName"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Module Code.
+        /// </summary>
+        internal static string ModuleCode
+        {
+            get { return ResourceManager.GetString("ModuleCode"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to PRL ID.
+        /// </summary>
+        internal static string PrlId
+        {
+            get { return ResourceManager.GetString("PrlId"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Product Code.
+        /// </summary>
+        internal static string ProductCode
+        {
+            get { return ResourceManager.GetString("ProductCode"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to PSN Number.
+        /// </summary>
+        internal static string PsnNumber
+        {
+            get { return ResourceManager.GetString("PsnNumber"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Public ID.
+        /// </summary>
+        internal static string PublicId
+        {
+            get { return ResourceManager.GetString("PublicId"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Software Version.
+        /// </summary>
+        internal static string SoftwareVersion
+        {
+            get { return ResourceManager.GetString("SoftwareVersion"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Type Designator.
+        /// </summary>
+        internal static string TypeDesignator
+        {
+            get { return ResourceManager.GetString("TypeDesignator"); }
+        }
     }
 }
