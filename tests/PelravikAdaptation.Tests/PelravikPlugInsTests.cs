@@ -7,6 +7,7 @@ using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo;
 using Nokia.CareSuite.PlugIns.PelravikIdentityReader;
 using Nokia.CareSuite.PlugIns.PelravikHVBatteryInfo.EventArgs;
 using Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo;
+using Nokia.CareSuite.PlugIns.PelravikTypeLabelPrint;
 using Nokia.CareSuite.PlugIns.Policy;
 using Nokia.CareSuite.PlugIns.PelravikProductInfo;
 using Nokia.CareSuite.PlugIns.ProductInformation;
@@ -119,6 +120,27 @@ namespace PelravikAdaptation.Tests
                 Assert.NotNull(items.Single(item => item.Name == "MEID").Error);
                 selectedConnection.Connection = null;
             });
+        }
+
+        [Fact]
+        public void TypeLabelFieldsComeFromThePhoneAndIMEI2ThatItCannotTellIsLeftEmpty()
+        {
+            PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>
+            {
+                var ncsdConnection = new PelravikNcsdConnection(selectedConnection);
+                ncsdConnection.Initialize();
+                var ncsd = new PelravikNcsd(ncsdConnection, new DataPackage());
+                ncsd.Initialize();
+                selectedConnection.Connection = connection;
+                var provider = new ProductInformationProvider(ncsd);
+
+                Assert.Equal("356938/03/564380/9", provider.GetProductInformationValue("IMEI"));
+                Assert.Equal("3809", provider.GetProductInformationValue("IMEI_LASTFOUR"));
+                Assert.Equal("RM-914", provider.ProductType);
+                Assert.Null(provider.GetProductInformationValue("IMEI2"));
+                provider.Reset();
+                selectedConnection.Connection = null;
+            }, "pelravik.imei = 356938035643809");
         }
 
         [Fact]
