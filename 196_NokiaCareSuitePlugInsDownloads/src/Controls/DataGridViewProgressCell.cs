@@ -63,7 +63,8 @@ namespace Nokia.CareSuite.PlugIns.Downloads.Controls
         {
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, orginalValue, String.Empty, errorText, cellStyle, advancedBorderStyle, paintParts);
 
-            Font messageFont = OwningColumn.InheritedStyle.Font;
+            // Mono's column InheritedStyle leaves out the grid's default font; the cell style has it.
+            Font messageFont = OwningColumn.InheritedStyle.Font ?? cellStyle.Font;
             using (var font = new Font(messageFont.FontFamily, messageFont.Size - 1)) //the size of the message should be slightly smaller than the size of the row
             {
                 Size messageSize = TextRenderer.MeasureText(graphics, Message, font);

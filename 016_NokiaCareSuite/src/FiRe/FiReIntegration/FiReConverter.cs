@@ -67,6 +67,13 @@ namespace Nokia.CareSuite.FiRe.FiReIntegration
                 return AuthenticationMethod.Undefined;
             }
 
+            // The sign-in plug-ins write the method by its name (AuthServer, SingleSignOn, Certificate).
+            AuthenticationMethod namedMethod;
+            if (Enum.TryParse(authenticationType, true, out namedMethod))
+            {
+                return namedMethod;
+            }
+
             var builder = string.Format(Resources.InvalidCastException_ErrorMessage_StringNotRecognizedAsValidAuthenticationMethod, authenticationType);
             throw new FormatException(builder);
         }

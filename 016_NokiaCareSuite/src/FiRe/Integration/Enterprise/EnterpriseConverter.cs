@@ -104,6 +104,13 @@ namespace Nokia.CareSuite.FiRe.Integration.Enterprise
                 return AuthenticationMethod.Undefined;
             }
 
+            // The sign-in plug-ins write the method by its Nokia.FiRe name (AuthServer, SingleSignOn, Certificate).
+            Nokia.FiRe.Repository.AuthenticationMethod namedMethod;
+            if (Enum.TryParse(authenticationType, true, out namedMethod))
+            {
+                return namedMethod == Nokia.FiRe.Repository.AuthenticationMethod.SingleSignOn ? AuthenticationMethod.Sso : AuthenticationMethod.Nol;
+            }
+
             var builder = string.Format(Resources.InvalidCastException_ErrorMessage_StringNotRecognizedAsValidAuthenticationMethod, authenticationType);
             throw new FormatException(builder);
         }
