@@ -30,8 +30,10 @@ namespace WezenPhone
         private static bool registered;
 
         /// <summary>
-        /// Registers the service as a responder of the simulated phone, once per run.
+        /// Registers the service as a responder of the simulated phone, once per run; it runs when
+        /// Interop.FuseLib loads, as the other families' responders do.
         /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
         public static void Register()
         {
             lock (SyncRoot)
