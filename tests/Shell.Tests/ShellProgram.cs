@@ -1,11 +1,14 @@
 /*
  * Starts the shell program as a user would (mono, from its folder, on the test's X display) and finds
- * its top-level windows by their titles with xwininfo. Install/Uninstall set the registry value that the
+ * its windows by their titles with xwininfo, and clicks as a user would (the X test extension). Install/Uninstall set the registry value that the
  * installation of the Product API leaves (its folder), which the program reads at start.
  */
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Win32;
 
@@ -78,6 +81,35 @@ namespace Shell.Tests
             }
             return false;
         }
+
+        /// <summary>Gets the screen bounds of the window whose title is the text.</summary>
+        public static Rectangle WindowBounds(string title)
+        {
+            Match match = Regex.Match(WindowTitles(), Regex.Escape("\"" + title + "\"") + @".*?(\d+)x(\d+)\S*\s+\+(-?\d+)\+(-?\d+)");
+            return new Rectangle(int.Parse(match.Groups[3].Value), int.Parse(match.Groups[4].Value), int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value));
+        }
+
+        /// <summary>Clicks the left mouse button at the screen point.</summary>
+        public static void Click(int x, int y)
+        {
+            IntPtr display = XOpenDisplay(null);
+            XTestFakeMotionEvent(display, -1, x, y, UIntPtr.Zero);
+            XTestFakeButtonEvent(display, 1, 1, UIntPtr.Zero);
+            XTestFakeButtonEvent(display, 1, 0, UIntPtr.Zero);
+            XCloseDisplay(display);
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(string name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, int isPress, UIntPtr delay);
 
         private static string WindowTitles()
         {

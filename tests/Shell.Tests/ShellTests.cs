@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -38,6 +39,37 @@ namespace Shell.Tests
                     Assert.True(program.WaitForWindow(MainWindowTitle, TimeSpan.FromSeconds(90)));
                     Thread.Sleep(5000);
                     Assert.False(program.HasExited);
+                }
+            }
+            finally
+            {
+                File.Delete(phoneFile);
+            }
+        }
+
+        [Fact]
+        public void AFeatureGroupOfAPapiPhoneListsItsFeaturesAndOpensTheChosenOne()
+        {
+            string phoneFile = Path.GetTempFileName();
+            File.WriteAllLines(phoneFile, new[]
+            {
+                "device = Papi", "media = USB", "product.series = RM-920", "product.name = Papi RM-920",
+                "product.code = 0421 0600", "papi.productcode = 059N0K3", "software.version = V 07.05\\n01-02-13\\nRM-920"
+            });
+            ShellProgram.InstallProductApi();
+            try
+            {
+                using (var program = new ShellProgram(phoneFile))
+                {
+                    // RM-920's feature support lists its tests in the group "Tests": memory card test, SIM test.
+                    Assert.True(program.WaitForWindow("     Tests", TimeSpan.FromSeconds(90)));
+                    Rectangle group = ShellProgram.WindowBounds("     Tests");
+                    ShellProgram.Click(group.X + group.Width / 2, group.Y + group.Height / 2);
+                    Thread.Sleep(2000);
+
+                    // The group's pop-up opens beside the button; its second entry is the SIM test.
+                    ShellProgram.Click(group.Right + 40, group.Y + 34);
+                    Assert.True(program.WaitForWindow("Read SIM Status", TimeSpan.FromSeconds(30)));
                 }
             }
             finally
