@@ -11,6 +11,17 @@ namespace Shell.Tests
     {
         private const string MainWindowTitle = "Product Support Tool For Store - Nokia Care Suite";
 
+        private static string PapiPhoneFile()
+        {
+            string phoneFile = Path.GetTempFileName();
+            File.WriteAllLines(phoneFile, new[]
+            {
+                "device = Papi", "media = USB", "product.series = RM-920", "product.name = Papi RM-920",
+                "product.code = 0421 0600", "papi.productcode = 059N0K3", "software.version = V 07.05\\n01-02-13\\nRM-920"
+            });
+            return phoneFile;
+        }
+
         [Fact]
         public void StartShowsTheMainWindowWithNoPhone()
         {
@@ -25,12 +36,7 @@ namespace Shell.Tests
         [Fact]
         public void StartWithAPapiPhoneShowsTheMainWindow()
         {
-            string phoneFile = Path.GetTempFileName();
-            File.WriteAllLines(phoneFile, new[]
-            {
-                "device = Papi", "media = USB", "product.series = RM-920", "product.name = Papi RM-920",
-                "product.code = 0421 0600", "papi.productcode = 059N0K3", "software.version = V 07.05\\n01-02-13\\nRM-920"
-            });
+            string phoneFile = PapiPhoneFile();
             ShellProgram.InstallProductApi();
             try
             {
@@ -50,12 +56,7 @@ namespace Shell.Tests
         [Fact]
         public void AFeatureGroupOfAPapiPhoneListsItsFeaturesAndOpensTheChosenOne()
         {
-            string phoneFile = Path.GetTempFileName();
-            File.WriteAllLines(phoneFile, new[]
-            {
-                "device = Papi", "media = USB", "product.series = RM-920", "product.name = Papi RM-920",
-                "product.code = 0421 0600", "papi.productcode = 059N0K3", "software.version = V 07.05\\n01-02-13\\nRM-920"
-            });
+            string phoneFile = PapiPhoneFile();
             ShellProgram.InstallProductApi();
             try
             {
