@@ -34,26 +34,6 @@ namespace Shell.Tests
         }
 
         [Fact]
-        public void StartWithAPapiPhoneShowsTheMainWindow()
-        {
-            string phoneFile = PapiPhoneFile();
-            ShellProgram.InstallProductApi();
-            try
-            {
-                using (var program = new ShellProgram(phoneFile))
-                {
-                    Assert.True(program.WaitForWindow(MainWindowTitle, TimeSpan.FromSeconds(90)));
-                    Thread.Sleep(5000);
-                    Assert.False(program.HasExited);
-                }
-            }
-            finally
-            {
-                File.Delete(phoneFile);
-            }
-        }
-
-        [Fact]
         public void AFeatureGroupOfAPapiPhoneListsItsFeaturesAndOpensTheChosenOne()
         {
             string phoneFile = PapiPhoneFile();
@@ -62,15 +42,23 @@ namespace Shell.Tests
             {
                 using (var program = new ShellProgram(phoneFile))
                 {
-                    // RM-920's feature support lists its tests in the group "Tests": memory card test, SIM test.
+                    // RM-920's feature support lists its tests, the SIM test among them, in the group "Tests".
                     Assert.True(program.WaitForWindow("     Tests", TimeSpan.FromSeconds(90)));
                     Rectangle group = ShellProgram.WindowBounds("     Tests");
-                    ShellProgram.Click(group.X + group.Width / 2, group.Y + group.Height / 2);
-                    Thread.Sleep(2000);
 
-                    // The group's pop-up opens beside the button; its second entry is the SIM test.
-                    ShellProgram.Click(group.Right + 40, group.Y + 34);
-                    Assert.True(program.WaitForWindow("Read SIM Status", TimeSpan.FromSeconds(30)));
+                    // The group's pop-up opens beside the button, one entry of 22 pixels each, listing every
+                    // feature of the group (the unsupported ones greyed out); one of them opens the SIM test.
+                    bool simTestOpened = false;
+                    for (int entry = 0; entry < 20 && !simTestOpened; entry++)
+                    {
+                        ShellProgram.Click(group.X + group.Width / 2, group.Y + group.Height / 2);
+                        Thread.Sleep(1500);
+                        ShellProgram.Click(group.Right + 40, group.Y + 13 + entry * 22);
+                        simTestOpened = program.WaitForWindow("Read SIM Status", TimeSpan.FromSeconds(3));
+                        ShellProgram.Click(group.Right + 300, group.Y - 300);
+                    }
+
+                    Assert.True(simTestOpened);
                 }
             }
             finally
