@@ -94,7 +94,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
             Task task = Task.Factory.StartNew(() => false);
 
 
-            if (view.SelectedDataPackage.OnlineStatus == CareSuite.PlugIns.DataPackageAccess.OnlineStatus.Outdated)
+            if (view.SelectedDataPackage.OnlineStatus == CareSuite.PlugIns.DataPackageAccess.OnlineStatus.OnlineNoXml)
             {
                 Task<bool> tempTask = GetUpdateMandatoryFilesAsync(selectedDataPackage);
                 // Replaces the captured selectedDataPackage before the dialog continuation reads
@@ -111,8 +111,8 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
                                                               selectedDataPackage.VariantDescription,
                                                               selectedDataPackage.VplPath,
                                                               isMandatoryFileExist
-                                                                  ? DataPackageOnlineAvailability.None
-                                                                  : DataPackageOnlineAvailability.Upgradable);
+                                                                  ? DataPackageOnlineAvailability.AvailableNoXml
+                                                                  : DataPackageOnlineAvailability.NotFound);
                 });
             }
 
@@ -271,7 +271,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
                                                          null,
                                                          null,
                                                          null,
-                                                         DataPackageOnlineAvailability.None);
+                                                         DataPackageOnlineAvailability.NotAvailable);
 
             bool policyCanUseOlderPackages = model.DataPackagesPolicyCanUseOlderPackages();
 
@@ -281,12 +281,12 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
                         // Keeps a package only when its version is supported and is equal to or
                         // newer than the phone's current version. For example, with the current
                         // version 2.0, the versions 2.0 and 3.1 pass and 1.5 is dropped.
-                        return d.GetDataPackageInfo().SoftwareVersion.IsSupportedSoftwareVersion()
+                        return DataPackageUtility.IsSupportedSoftwareVersion(d.GetDataPackageInfo().SoftwareVersion)
                                &&
-                               (d.GetDataPackageInfo().SoftwareVersion.CompareSoftwareVersions(currentDataPackage.SoftwareVersion) ==
-                                SoftwareVersionCompareResult.NewerVersion ||
-                                d.GetDataPackageInfo().SoftwareVersion.CompareSoftwareVersions(currentDataPackage.SoftwareVersion) ==
-                                SoftwareVersionCompareResult.EqualVersions);
+                               (DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) ==
+                                SoftwareVersionCompareResult.FirstVersionIsGreater ||
+                                DataPackageUtility.CompareSoftwareVersions(d.GetDataPackageInfo().SoftwareVersion, currentDataPackage.SoftwareVersion) ==
+                                SoftwareVersionCompareResult.VersionsAreEqual);
                     }).ToList();
 
             if (!policyCanUseOlderPackages)

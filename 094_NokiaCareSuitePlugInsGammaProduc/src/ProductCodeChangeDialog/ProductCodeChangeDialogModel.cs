@@ -189,7 +189,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
                 throw new ArgumentNullException("paths");
             }
 
-            LocalDataPackageAccessor localDataPackageAccessor = new LocalDataPackageAccessor(new Nokia.CareSuite.DataPackages.LocalDataPackageAccess());
+            LocalDataPackageAccessor localDataPackageAccessor = new LocalDataPackageAccessor(new Nokia.CareSuite.PlugIns.DataPackageAccess.LocalDataPackageAccess());
 
             return localDataPackageAccessor.GetDataPackages(this.DataPackageInfo.ProductType, paths);
         }
@@ -361,7 +361,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
 
         private List<Tuple<string, string>> CheckDataPackage()
         {
-            var vplParser = Nokia.Gamma.VariantPackage.VplParser.ParseVpl(DataPackageInfo.VplPath);
+            var vplParser = Nokia.Draco.VariantPackage.VplParser.ParseVpl(DataPackageInfo.VplPath);
             var flashFiles = vplParser.FlashFiles("CareFlash");
             // Each tuple is (file path from the parser, partition or subtype). Only files in the
             // CareFlash set are flashed and verified.

@@ -147,10 +147,10 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
             switch (progressType)
             {
                 case ProgressType.Completed:
-                    this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Success;
+                    this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Completed;
                     break;
                 case ProgressType.Faulted:
-                    this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Error;
+                    this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Faulted;
                     break;
                 default:
                     this.plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Normal;

@@ -12,7 +12,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.Utility
         /// reports its real cause. With null input it returns null. If there are no inner
         /// exceptions, it returns the aggregate itself.
         /// </summary>
-        public static Exception ExtractOriginalException(AggregateException aggregateException)
+        public static Exception ExtractOriginalException(this AggregateException aggregateException)
         {
             if (aggregateException == null)
             {

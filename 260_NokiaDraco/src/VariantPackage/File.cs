@@ -25,6 +25,11 @@ namespace Nokia.Draco.VariantPackage
         public string FileSubType { get; set; }
 
         /// <summary>
+        /// Gets or sets the partition of this file.
+        /// </summary>
+        public string Partition { get; set; }
+
+        /// <summary>
         /// Gets or sets is this file signed.
         /// </summary>
         public string Signed { get; set; }
@@ -71,6 +76,7 @@ namespace Nokia.Draco.VariantPackage
                 Name = (string)f.Element("Name"),
                 FileType = (string)f.Element("FileType"),
                 FileSubType = (string)f.Element("FileSubType"),
+                Partition = (string)f.Element("Partition"),
                 Signed = (string)f.Element("Signed"),
                 Version = (string)f.Element("Version"),
                 Owner = (string)f.Element("Owner"),
