@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Threading;
+using FuseLib;
+using Nokia.CareSuite.Applications;
+using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.DataPackages.DownloadManager;
+using Nokia.CareSuite.FiRe;
+using Nokia.CareSuite.PlugIns.DataPackageDownload;
+using Nokia.CareSuite.PlugIns.GammaProductCodeChange;
+using Nokia.CareSuite.PlugIns.GammaProductCodeChange.EventArgs;
+using Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog;
+using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
+using Nokia.CareSuite.Preferences;
+using Xunit;
+
+namespace GammaPlugIns.Tests
+{
+    public class GammaProductCodeChangeTests
+    {
+        [Fact]
+        public void ProductCodeChangeFlashesTheVariantPackageOverFastbootAndRestartsThePhone()
+        {
+            string mode;
+            Assert.Null(ChangeProductCode(true, out mode));
+            Assert.Equal("Normal", mode);
+        }
+
+        [Fact]
+        public void ACorruptedPackageIsRefusedBeforeThePhoneLeavesNormalMode()
+        {
+            string mode;
+            Assert.Contains("corrupted", ChangeProductCode(false, out mode).Message);
+            Assert.Equal("Normal", mode);
+        }
+
+        // Runs the dialog model's change for a local package of two files (CareFlash) over the
+        // simulated phone; returns the completion's error and gives the phone's mode at completion.
+        private static Exception ChangeProductCode(bool writeRightCrc, out string modeAtCompletion)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "boot.img"), "boot image");
+            File.WriteAllText(Path.Combine(folder, "variant.img"), "variant image");
+            Func<string, string> crc = name => writeRightCrc ? DataPackageChecker.CalculateCrc32(Path.Combine(folder, name)).ToString("X8") : "0";
+            var vplPath = Path.Combine(folder, "RM-1010_059W2Z6.vpl");
+            File.WriteAllText(vplPath, "<VariantPackingList><Variant><FileList>"
+                + "<File><Name>variant.img</Name><FileSubType>8X25Variant</FileSubType><Crc>" + crc("variant.img") + "</Crc><UseCases><UseCase>CareFlash</UseCase></UseCases></File>"
+                + "<File><Name>boot.img</Name><FileSubType>8X25Boot</FileSubType><Crc>" + crc("boot.img") + "</Crc><UseCases><UseCase>CareFlash</UseCase></UseCases></File>"
+                + "</FileList></Variant></VariantPackingList>");
+            try
+            {
+                using (var phone = new ConnectedGammaPhone("gamma.productcode = 059W2Z5", "gamma.imei = 356789012345678", "gamma.serialnumber = 0123ABCD"))
+                using (var completed = new ManualResetEvent(false))
+                {
+                    var preferences = new ApplicationPreferences(folder);
+                    preferences.GetApplicationPreferenceAccessor().Write("EnableRefurbishLog", false);
+                    preferences.GetApplicationPreferenceAccessor().Write("DiagnosticLogPath", folder);
+                    var download = new DataPackageDownload(new DownloadManager(new FiReManager(), ApplicationInfo.FromAssembly(typeof(GammaProductCodeChangeTests).Assembly)), preferences, null);
+                    var dataPackage = new DataPackageInfo("RM-1010", "059W2Z6", "1.0", "1", "Nokia X", vplPath, DataPackageOnlineAvailability.Available);
+                    var model = new ProductCodeChangeDialogModel(phone.GammaIsi, dataPackage, download, preferences, null, null, new RefurbishLoggerWrapper(), new GammaFlashingPolicy(false, false));
+                    ProductCodeChangeCompletedEventArgs result = null;
+                    string mode = null;
+                    model.ProductCodeChangeCompleted += (sender, e) =>
+                    {
+                        if (result == null)
+                        {
+                            mode = GammaPhone.Mode;
+                            result = e;
+                            completed.Set();
+                        }
+                    };
+
+                    model.Start();
+
+                    Assert.True(completed.WaitOne(TimeSpan.FromSeconds(60)));
+                    modeAtCompletion = mode;
+                    return result.Error;
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
