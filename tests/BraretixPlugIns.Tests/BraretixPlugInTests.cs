@@ -152,6 +152,29 @@ namespace BraretixPlugIns.Tests
             Assert.Equal("ST_VIBRA_TEST", tests[1].Description.Name);
         }
 
+        [Fact]
+        public void SelftestViewBuildsWithItsResultImagesAndListsThePhonesTestsWhenActivated()
+        {
+            StandInPhone.Set("braretix.selftests", "104:ST_ACCEL_IF_TEST:0, 49:ST_VIBRA_TEST:1");
+            using (var view = new BraretixSelftestView(this.braretix))
+            {
+                view.CreateControl();
+                var grid = (System.Windows.Forms.DataGridView)view.Controls.Find("dataGridView", true).Single();
+
+                view.Activate();
+
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (grid.Rows.Count < 2 && watch.ElapsedMilliseconds < 10000)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+
+                Assert.Equal(new[] { 104, 49 }, grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => ((Nokia.CareSuite.PlugIns.BraretixSelftest.SelftestItem)r.DataBoundItem).SelftestNumber));
+                view.Deactivate();
+            }
+        }
+
         private sealed class AudioView : IBraretixAudioInputTestView
         {
             public event EventHandler<AudioLoopEventHandlerArgs> StartsAudioLoop;
