@@ -11,7 +11,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
     using DataPackages;
     using EventArgs;
     using GammaFactory;
-    using Gamma.VariantPackage;
+    using Nokia.Draco.VariantPackage;
     using Gamma.Flash;
     using System.IO;
     using System.Xml;

@@ -395,7 +395,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRefurbish.RefurbishDialog
         {
             Tracer<RefurbishDialogModel>.WriteInformation("Checking Data Package started.");
 
-            var vplParser = Nokia.Gamma.VariantPackage.VplParser.ParseVpl(dataPackage.VplPath);
+            var vplParser = Nokia.Draco.VariantPackage.VplParser.ParseVpl(dataPackage.VplPath);
             var flashFilesCollection = vplParser.FlashFiles("CareFlash");
 
             // Create list of files to flash
