@@ -99,8 +99,8 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
                 Task<bool> tempTask = GetUpdateMandatoryFilesAsync(selectedDataPackage);
                 // Replaces the captured selectedDataPackage before the dialog continuation reads
                 // it. The dialog task is chained on this task, so the rebuilt info is always in
-                // place first. When the mandatory files are found, availability becomes None.
-                // Otherwise it becomes Upgradable.
+                // place first. When the mandatory files are found, availability becomes AvailableNoXml.
+                // Otherwise it becomes NotFound.
                 task = tempTask.ContinueWith(t =>
                 {
                     bool isMandatoryFileExist = t.Result;

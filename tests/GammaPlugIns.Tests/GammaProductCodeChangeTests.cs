@@ -22,43 +22,46 @@ namespace GammaPlugIns.Tests
         public void ProductCodeChangeFlashesTheVariantPackageOverFastbootAndRestartsThePhone()
         {
             string mode;
-            Assert.Null(ChangeProductCode(true, out mode));
+            Assert.Null(ChangeProductCode("1001", out mode));
             Assert.Equal("Normal", mode);
         }
 
         [Fact]
-        public void ACorruptedPackageIsRefusedBeforeThePhoneLeavesNormalMode()
+        public void APackageForOtherHardwareIsRefusedBeforeThePhoneLeavesNormalMode()
         {
             string mode;
-            Assert.Contains("corrupted", ChangeProductCode(false, out mode).Message);
+            Assert.Contains("'1001'", ChangeProductCode("2002", out mode).Message);
             Assert.Equal("Normal", mode);
         }
 
-        // Runs the dialog model's change for a local package of two files (CareFlash) over the
-        // simulated phone; returns the completion's error and gives the phone's mode at completion.
-        private static Exception ChangeProductCode(bool writeRightCrc, out string modeAtCompletion)
+        // Runs the dialog model's change, checking hardware ids as for RM-987, for a local package
+        // of two files (CareFlash) and a restriction list over the simulated phone (HW id 1001);
+        // returns the completion's error and gives the phone's mode at completion.
+        private static Exception ChangeProductCode(string allowedHwid, out string modeAtCompletion)
         {
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "boot.img"), "boot image");
             File.WriteAllText(Path.Combine(folder, "variant.img"), "variant image");
-            Func<string, string> crc = name => writeRightCrc ? DataPackageChecker.CalculateCrc32(Path.Combine(folder, name)).ToString("X8") : "0";
-            var vplPath = Path.Combine(folder, "RM-1010_059W2Z6.vpl");
+            File.WriteAllText(Path.Combine(folder, "restriction.xml"), "<RestrictionList><AllowedHwIds><Hwid>" + allowedHwid + "</Hwid></AllowedHwIds></RestrictionList>");
+            Func<string, string> crc = name => DataPackageChecker.CalculateCrc32(Path.Combine(folder, name)).ToString("X8");
+            var vplPath = Path.Combine(folder, "RM-987_059W2Z6.vpl");
             File.WriteAllText(vplPath, "<VariantPackingList><Variant><FileList>"
                 + "<File><Name>variant.img</Name><FileSubType>8X25Variant</FileSubType><Crc>" + crc("variant.img") + "</Crc><UseCases><UseCase>CareFlash</UseCase></UseCases></File>"
                 + "<File><Name>boot.img</Name><FileSubType>8X25Boot</FileSubType><Crc>" + crc("boot.img") + "</Crc><UseCases><UseCase>CareFlash</UseCase></UseCases></File>"
+                + "<File><Name>restriction.xml</Name><FileSubType>RestrictionList</FileSubType></File>"
                 + "</FileList></Variant></VariantPackingList>");
             try
             {
-                using (var phone = new ConnectedGammaPhone("gamma.productcode = 059W2Z5", "gamma.imei = 356789012345678", "gamma.serialnumber = 0123ABCD"))
+                using (var phone = new ConnectedGammaPhone("gamma.productcode = 059W2Z5", "gamma.hwid = 1001", "gamma.imei = 356789012345678", "gamma.serialnumber = 0123ABCD"))
                 using (var completed = new ManualResetEvent(false))
                 {
                     var preferences = new ApplicationPreferences(folder);
                     preferences.GetApplicationPreferenceAccessor().Write("EnableRefurbishLog", false);
                     preferences.GetApplicationPreferenceAccessor().Write("DiagnosticLogPath", folder);
                     var download = new DataPackageDownload(new DownloadManager(new FiReManager(), ApplicationInfo.FromAssembly(typeof(GammaProductCodeChangeTests).Assembly)), preferences, null);
-                    var dataPackage = new DataPackageInfo("RM-1010", "059W2Z6", "1.0", "1", "Nokia X", vplPath, DataPackageOnlineAvailability.Available);
-                    var model = new ProductCodeChangeDialogModel(phone.GammaIsi, dataPackage, download, preferences, null, null, new RefurbishLoggerWrapper(), new GammaFlashingPolicy(false, false));
+                    var dataPackage = new DataPackageInfo("RM-987", "059W2Z6", "1.0", "1", "Nokia X", vplPath, DataPackageOnlineAvailability.Available);
+                    var model = new ProductCodeChangeDialogModel(phone.GammaIsi, dataPackage, download, preferences, null, null, new RefurbishLoggerWrapper(), new GammaFlashingPolicy(true, false));
                     ProductCodeChangeCompletedEventArgs result = null;
                     string mode = null;
                     model.ProductCodeChangeCompleted += (sender, e) =>
