@@ -219,7 +219,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
             buttons.Controls.AddRange(new Control[] { this.updateButton, this.startButton });
             information.Controls.AddRange(new Control[] { this.informationPictureBox, this.informationLabel, this.moreLink });
             panel.Controls.AddRange(new Control[] { this.productCodeLabel, this.softwareVersionLabel, this.automaticUpdateCheckBox, this.dataPackagesListBox, buttons, information });
-            this.Controls.Add(panel);
+            this.panel1.Controls.Add(panel);
             this.automaticUpdateCheckBox.CheckedChanged += (sender, e) => this.Raise(this.AutomaticUpdateChanged);
             this.dataPackagesListBox.SelectedIndexChanged += (sender, e) => this.Raise(this.DataPackageSelectionChanged);
             this.updateButton.Click += (sender, e) => this.presenter.UpdateInstalledDataPackagesView();
