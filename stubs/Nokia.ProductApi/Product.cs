@@ -13,6 +13,7 @@ namespace Nokia.ProductApi.Product
     using Nokia.ProductApi.HardwareTest;
     using Nokia.ProductApi.KeyboardTest;
     using Nokia.ProductApi.ProductInformation;
+    using Nokia.ProductApi.Security;
 
     public interface IProduct
     {
@@ -43,7 +44,12 @@ namespace Nokia.ProductApi.Product
         IHardwareTest6 HardwareTest { get; }
     }
 
-    public interface Product : IProduct7
+    public interface IProduct8 : IProduct7
+    {
+        Security Security { get; }
+    }
+
+    public interface Product : IProduct8
     {
     }
 
@@ -58,6 +64,7 @@ namespace Nokia.ProductApi.Product
         private readonly FirmwareClass firmware;
         private readonly AudioVisualClass audioVisual;
         private readonly KeyboardTestClass keyboardTest;
+        private readonly SecurityClass security = new SecurityClass();
 
         public ProductClass()
         {
@@ -109,6 +116,11 @@ namespace Nokia.ProductApi.Product
         public IHardwareTest6 HardwareTest
         {
             get { return this.hardwareTest; }
+        }
+
+        public Security Security
+        {
+            get { return this.security; }
         }
     }
 }
