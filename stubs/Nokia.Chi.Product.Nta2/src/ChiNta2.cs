@@ -124,6 +124,8 @@ namespace Nokia.Chi.Product.Nta2
                     return SubBlockType.ProximityRawMeasureResponse;
                 case SubBlockType.ProximityUnitMeasureRequest:
                     return SubBlockType.ProximityUnitMeasureResponse;
+                case SubBlockType.ALSUnitMeasurementRequest:
+                    return SubBlockType.ALSUnitMeasurementResponse;
                 default:
                     return request;
             }
@@ -132,10 +134,15 @@ namespace Nokia.Chi.Product.Nta2
         /// <summary>
         /// Answers a request sub block: the accelerometer's gravity x,y,z (chi.accelerometer), the
         /// proximity sensor's raw reading (chi.proximity.raw, low byte first) and whether it sees an
-        /// object (the raw reading at chi.proximity.threshold or above).
+        /// object (the raw reading at chi.proximity.threshold or above), the ambient light (chi.als).
         /// </summary>
         private static SubBlock Measure(SubBlock request)
         {
+            if (request.SubBlockType == SubBlockType.ALSUnitMeasurementRequest)
+            {
+                return new ALSUnitMeasurementResponse(0, 0, ChiPhone.ReadInt("chi.als"));
+            }
+
             if (request.SubBlockType == SubBlockType.AccelerometerUnitMeasureRequest)
             {
                 double[] axes = ChiPhone.ReadDoubles("chi.accelerometer");

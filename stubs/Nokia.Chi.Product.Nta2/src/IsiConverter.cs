@@ -46,12 +46,12 @@ namespace Nokia.Chi.Product.Nta2.Nokia.IsiAdaptation.Conversions
     {
         public static readonly SubBlockType[] INta2SensorsSubblockConverterConverters =
         {
-            SubBlockType.AccelerometerUnitMeasureRequest, SubBlockType.ProximityRawMeasureRequest, SubBlockType.ProximityUnitMeasureRequest,
+            SubBlockType.AccelerometerUnitMeasureRequest, SubBlockType.ProximityRawMeasureRequest, SubBlockType.ProximityUnitMeasureRequest, SubBlockType.ALSUnitMeasurementRequest,
         };
 
         public static readonly SubBlockType[] INta2SensorsResponseSubblocConverters =
         {
-            SubBlockType.AccelerometerUnitMeasureResponse, SubBlockType.ProximityRawMeasureResponse, SubBlockType.ProximityUnitMeasureResponse,
+            SubBlockType.AccelerometerUnitMeasureResponse, SubBlockType.ProximityRawMeasureResponse, SubBlockType.ProximityUnitMeasureResponse, SubBlockType.ALSUnitMeasurementResponse,
         };
     }
 }
