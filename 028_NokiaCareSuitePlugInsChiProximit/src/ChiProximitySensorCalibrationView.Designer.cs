@@ -105,7 +105,7 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorCalibration
             this.plugInOverview1.Header.Margin = new System.Windows.Forms.Padding(0);
             this.plugInOverview1.Header.Name = "SectionHeader";
             this.plugInOverview1.Header.Size = new System.Drawing.Size(406, 35);
-            this.plugInOverview1.Header.Style = Nokia.CareSuite.UI.Controls.Buttons.HeaderSectionStyle.Header1;
+            this.plugInOverview1.Header.Style = Nokia.CareSuite.UI.Controls.Buttons.HeaderSectionStyle.Header;
             this.plugInOverview1.Header.TabIndex = 0;
             this.plugInOverview1.Header.Text = "Overview";
             this.plugInOverview1.Header.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
@@ -122,7 +122,7 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorCalibration
             this.plugInOverview1.Name = "plugInOverview1";
             this.plugInOverview1.NoteText = "careSuiteLabel1";
             this.plugInOverview1.OverviewText = "careSuiteLabel1";
-            this.plugInOverview1.SectionStyle = Nokia.CareSuite.UI.Controls.Buttons.HeaderSectionStyle.Header1;
+            this.plugInOverview1.SectionStyle = Nokia.CareSuite.UI.Controls.Buttons.HeaderSectionStyle.Header;
             this.plugInOverview1.Size = new System.Drawing.Size(406, 109);
             this.plugInOverview1.TabIndex = 3;
             this.plugInOverview1.WarningVisible = true;
