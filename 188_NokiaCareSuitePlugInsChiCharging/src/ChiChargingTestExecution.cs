@@ -119,13 +119,13 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
             BlockItem blockItemRequestMessage = new BlockItem("request", emAdcRawMeasureRequest);
             blockSequenceRequestMessage.Items.Add(blockItemRequestMessage);
             Nokia.NtaBlockLibrary.BlockResponse responseStatus = nta2.SendSequenceRequest(blockSequenceRequestMessage, TimeSpan.FromMilliseconds(5000.0));
-            if (responseStatus.Status != GenericStatusProperty.SequenceStarted)
+            if (responseStatus.Status != DeviceResponseStatuses.Accepted)
             {
                 throw new InvalidOperationException("Invalid sending response: " + responseStatus.Status);
             }
 
             BlockResponse blockResponse = nta2.WaitForResults(TimeSpan.FromMilliseconds(5000.0));
-            if (blockResponse.Status != GenericStatusProperty.ResultOk)
+            if (blockResponse.Status != DeviceResponseStatuses.Success)
             {
                 throw new InvalidOperationException("Invalid waiting response: " + blockResponse.Status);
             }
@@ -155,13 +155,13 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
             BlockItem blockItemRequestMessage = new BlockItem("request", emAdcRawMeasureRequest);
             blockSequenceRequestMessage.Items.Add(blockItemRequestMessage);
             Nokia.NtaBlockLibrary.BlockResponse responseStatus = nta2.SendSequenceRequest(blockSequenceRequestMessage, TimeSpan.FromMilliseconds(5000.0));
-            if (responseStatus.Status != GenericStatusProperty.SequenceStarted)
+            if (responseStatus.Status != DeviceResponseStatuses.Accepted)
             {
                 throw new InvalidOperationException("Invalid sending response: " + responseStatus.Status);
             }
 
             BlockResponse blockResponse = nta2.WaitForResults(TimeSpan.FromMilliseconds(5000.0));
-            if (blockResponse.Status != GenericStatusProperty.ResultOk)
+            if (blockResponse.Status != DeviceResponseStatuses.Success)
             {
                 throw new InvalidOperationException("Invalid waiting response: " + blockResponse.Status);
             }
@@ -222,13 +222,13 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
             BlockItem blockItemRequestMessage = new BlockItem("request", emAdcRawMeasureRequest);
             blockSequenceRequestMessage.Items.Add(blockItemRequestMessage);
             Nokia.NtaBlockLibrary.BlockResponse responseStatus = nta2.SendSequenceRequest(blockSequenceRequestMessage, TimeSpan.FromMilliseconds(5000));
-            if (responseStatus.Status != GenericStatusProperty.SequenceStarted)
+            if (responseStatus.Status != DeviceResponseStatuses.Accepted)
             {
                 throw new InvalidOperationException("Invalid sending response: " + responseStatus.Status);
             }
 
             BlockResponse waitResponse = nta2.WaitForResults(TimeSpan.FromMilliseconds(5000));
-            if (waitResponse.Status != GenericStatusProperty.ResultOk)
+            if (waitResponse.Status != DeviceResponseStatuses.Success)
             {
                 throw new InvalidOperationException("Invalid waiting response: " + waitResponse.Status);
             }

@@ -253,4 +253,20 @@ namespace Nokia.NtaBlockLibrary
         TDSCDMA = 3,
         CDMA2K = 4,
     }
+
+    /// <summary>Logical ADC channel of an energy management measurement (the phone's ADC channel numbers).</summary>
+    public enum EmAdcLogicalChannel
+    {
+        VBAT = 0x1,
+        VCHAR = 0x2,
+        IBAT = 0xE,
+    }
+
+    /// <summary>Charging during an energy management measurement.</summary>
+    public enum EmChargeMode
+    {
+        NoChargingMode = 0,
+        UsbCharging = 1,
+        WirelessCharging = 2,
+    }
 }

@@ -146,6 +146,8 @@ namespace Nokia.NtaBlockLibrary
         Cdma2kTXDacResponse,
         Cdma2kTXDbmRequest,
         Cdma2kTXDbmResponse,
+        EmAdcRawMeasureRequest,
+        EmAdcRawMeasureResponse,
         GpsRXTriggerRequest,
         GsmCallInitRequest,
         GsmRXAfcCalibResponse,

@@ -126,6 +126,8 @@ namespace Nokia.Chi.Product.Nta2
                     return SubBlockType.ProximityUnitMeasureResponse;
                 case SubBlockType.ALSUnitMeasurementRequest:
                     return SubBlockType.ALSUnitMeasurementResponse;
+                case SubBlockType.EmAdcRawMeasureRequest:
+                    return SubBlockType.EmAdcRawMeasureResponse;
                 default:
                     return request;
             }
@@ -134,10 +136,23 @@ namespace Nokia.Chi.Product.Nta2
         /// <summary>
         /// Answers a request sub block: the accelerometer's gravity x,y,z (chi.accelerometer), the
         /// proximity sensor's raw reading (chi.proximity.raw, low byte first) and whether it sees an
-        /// object (the raw reading at chi.proximity.threshold or above), the ambient light (chi.als).
+        /// object (the raw reading at chi.proximity.threshold or above), the ambient light (chi.als),
+        /// the ADC channels of an energy management measurement (chi.adc.{channel}).
         /// </summary>
         private static SubBlock Measure(SubBlock request)
         {
+            var em = request as EmAdcRawMeasureRequest;
+            if (em != null)
+            {
+                var adc = new EmAdcRawMeasureResponse();
+                foreach (EmAdcChannelReading channel in em.AdcChannelReadings)
+                {
+                    adc.AdcReadings.Add(new EmAdcReading { ADCLogicalChannel = channel.ADCLogicalChannel, AdcResult = ChiPhone.ReadInt("chi.adc." + (int)channel.ADCLogicalChannel) });
+                }
+
+                return adc;
+            }
+
             if (request.SubBlockType == SubBlockType.ALSUnitMeasurementRequest)
             {
                 return new ALSUnitMeasurementResponse(0, 0, ChiPhone.ReadInt("chi.als"));

@@ -54,4 +54,14 @@ namespace Nokia.Chi.Product.Nta2.Nokia.IsiAdaptation.Conversions
             SubBlockType.AccelerometerUnitMeasureResponse, SubBlockType.ProximityRawMeasureResponse, SubBlockType.ProximityUnitMeasureResponse, SubBlockType.ALSUnitMeasurementResponse,
         };
     }
+
+    /// <summary>
+    /// Conversion table of the energy management test sub blocks.
+    /// </summary>
+    public static class ChiNta2EMConversions
+    {
+        public static readonly SubBlockType[] INta2EMSubblockConverterConverters = { SubBlockType.EmAdcRawMeasureRequest };
+
+        public static readonly SubBlockType[] INta2EMResponseSubblocConverters = { SubBlockType.EmAdcRawMeasureResponse };
+    }
 }
