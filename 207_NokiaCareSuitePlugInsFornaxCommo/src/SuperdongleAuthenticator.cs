@@ -62,11 +62,6 @@ namespace Nokia.CareSuite.PlugIns.FornaxCommons
 
         private void Authenticate(IPelravikConnection connection, int asicIndex)
         {
-            if (connection == null)
-            {
-                throw new ArgumentNullException("connection");
-            }
-
             var product = this.papi.GetProduct() as IProduct8;
             if (product == null)
             {
@@ -77,6 +72,11 @@ namespace Nokia.CareSuite.PlugIns.FornaxCommons
             try
             {
                 ISuperDongle dongle = product.Security.OpenSuperDongle();
+                if (connection == null)
+                {
+                    throw new ArgumentNullException("connection");
+                }
+
                 label = Nokia.Pelravik.Label.Label.PelravikLabel.CreateInstance(connection);
                 label.Initialize();
                 byte[] challengeResponse = dongle.Sign(label.ReadSuperdongleChallenge(asicIndex));

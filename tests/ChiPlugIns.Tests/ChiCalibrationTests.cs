@@ -1,0 +1,82 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns;
+using Nokia.CareSuite.PlugIns.ChiChargingTest;
+using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.UI.Controls;
+using Xunit;
+
+namespace ChiPlugIns.Tests
+{
+    /// <summary>
+    /// Chi plug-ins whose tests open the phone's R&amp;D test access with the Superdongle.
+    /// </summary>
+    public class ChiCalibrationTests
+    {
+        [Fact]
+        public void ChargingTestIsRefusedWithoutTheSecurityDongle()
+        {
+            using (var phone = new ChiPhone("chi.battery.voltage = 3900", "chi.adc.14 = 500"))
+            using (var form = new Form())
+            using (var view = new ChiChargingTestView(phone.ChiTest, NewPapi(), NewPelravikLabel()))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+
+                Find<Button>(view, "startButton").PerformClick();
+
+                Assert.Contains("requires authentication", Find<PlugInOverview>(view, "plugInOverview").NoteText);
+                Assert.True(Find<Button>(view, "startButton").Enabled);
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
+        [Fact]
+        public void ChargingTestReadsTheBatteryVoltage()
+        {
+            using (var phone = new ChiPhone("chi.battery.voltage = 3900"))
+            using (var form = new Form())
+            using (var view = new ChiChargingTestView(phone.ChiTest, NewPapi(), NewPelravikLabel()))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+
+                Find<Button>(view, "batteryLevelButton").PerformClick();
+
+                Assert.Equal("3900 mV", Find<Label>(view, "voltageLevelLabel").Text);
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
+        private static T Find<T>(Control view, string name) where T : Control
+        {
+            return (T)view.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// The Product API adaptation as the shell's RunInternal makes it (no Papi phone on its connection).
+        /// </summary>
+        private static IPapi NewPapi()
+        {
+            var papiConnection = new PapiConnection(new SelectedConnection());
+            papiConnection.Initialize();
+            var papi = new Papi(papiConnection, new DataPackage());
+            papi.Initialize(Path.GetTempPath());
+            return papi;
+        }
+
+        private static IPelravikLabel NewPelravikLabel()
+        {
+            var labelConnection = new PelravikLabelConnection(new SelectedConnection());
+            labelConnection.Initialize();
+            var label = new PelravikLabel(labelConnection, new DataPackage());
+            label.Initialize();
+            return label;
+        }
+    }
+}
