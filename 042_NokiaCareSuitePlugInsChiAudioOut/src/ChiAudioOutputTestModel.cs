@@ -168,7 +168,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
             switch (channel)
             {
                 case Channel.Speaker:
-                    return AudioOutputChannel.Speaker;
+                    return AudioOutputChannel.Earpiece;
                 case Channel.Ihf:
                     return AudioOutputChannel.Ihf;
                 case Channel.Headset:

@@ -34,7 +34,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioInputTest
                 case AudioPlayer.Ihf:
                     return AudioOutputChannel.Ihf;
                 case AudioPlayer.Speaker:
-                    return AudioOutputChannel.Speaker;
+                    return AudioOutputChannel.Earpiece;
                 case AudioPlayer.HeadsetNahj:
                     return AudioOutputChannel.HeadsetNahj;
                 default:

@@ -212,6 +212,9 @@ namespace Nokia.NtaBlockLibrary
         XearL = 0x08,
         XearR = 0x10,
         HearingAidCoil = 0x20,
+        HeadsetNahj = 0x40,
+        Ihf = IhfL | IhfR,
+        Headset = XearL | XearR,
     }
 
     /// <summary>Audio channels of a recording, one bit each.</summary>

@@ -128,6 +128,12 @@ namespace Nokia.Chi.Product.Nta2
                     return SubBlockType.ALSUnitMeasurementResponse;
                 case SubBlockType.EmAdcRawMeasureRequest:
                     return SubBlockType.EmAdcRawMeasureResponse;
+                case SubBlockType.AudioSignalGenerateRequest:
+                    return SubBlockType.AudioSignalGenerateResponse;
+                case SubBlockType.AudioPlayRequest:
+                    return SubBlockType.AudioPlayResponse;
+                case SubBlockType.AudioRecordRequest:
+                    return SubBlockType.AudioRecordResponse;
                 default:
                     return request;
             }
@@ -137,10 +143,32 @@ namespace Nokia.Chi.Product.Nta2
         /// Answers a request sub block: the accelerometer's gravity x,y,z (chi.accelerometer), the
         /// proximity sensor's raw reading (chi.proximity.raw, low byte first) and whether it sees an
         /// object (the raw reading at chi.proximity.threshold or above), the ambient light (chi.als),
-        /// the ADC channels of an energy management measurement (chi.adc.{channel}).
+        /// the ADC channels of an energy management measurement (chi.adc.{channel}); an audio output
+        /// (tone or recording played) or input (recording) is kept in chi.audio.output / chi.audio.input.
         /// </summary>
         private static SubBlock Measure(SubBlock request)
         {
+            var tone = request as AudioSignalGenerateRequest;
+            if (tone != null)
+            {
+                ChiPhone.Write("chi.audio.output", tone.OutputChannel + ":" + tone.Points[0].Frequency);
+                return new AudioSignalGenerateResponse();
+            }
+
+            var play = request as AudioPlayRequest;
+            if (play != null)
+            {
+                ChiPhone.Write("chi.audio.output", play.OutputChannel + ":recording");
+                return new AudioPlayResponse();
+            }
+
+            var record = request as AudioRecordRequest;
+            if (record != null)
+            {
+                ChiPhone.Write("chi.audio.input", record.Source);
+                return new AudioRecordResponse();
+            }
+
             var em = request as EmAdcRawMeasureRequest;
             if (em != null)
             {

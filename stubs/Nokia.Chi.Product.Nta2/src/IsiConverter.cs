@@ -64,4 +64,20 @@ namespace Nokia.Chi.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
         public static readonly SubBlockType[] INta2EMResponseSubblocConverters = { SubBlockType.EmAdcRawMeasureResponse };
     }
+
+    /// <summary>
+    /// Conversion table of the audio test sub blocks.
+    /// </summary>
+    public static class ChiNta2AudioConversions
+    {
+        public static readonly SubBlockType[] INta2AudioSubblockConverterConverters =
+        {
+            SubBlockType.AudioSignalGenerateRequest, SubBlockType.AudioPlayRequest, SubBlockType.AudioRecordRequest,
+        };
+
+        public static readonly SubBlockType[] INta2AudioResponseSubblocConverters =
+        {
+            SubBlockType.AudioSignalGenerateResponse, SubBlockType.AudioPlayResponse, SubBlockType.AudioRecordResponse,
+        };
+    }
 }
