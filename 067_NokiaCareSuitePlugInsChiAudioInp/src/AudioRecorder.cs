@@ -7,6 +7,8 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioInputTest
     {
         RefMic,
         Headset,
-        HeadsetNahj
+        HeadsetNahj,
+        RefMic2,
+        RefMic3
     }
 }

@@ -33,7 +33,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioInputTest
         public void Record()
         {
             AudioRecordRequest request = new AudioRecordRequest();
-            request.AudioChannel = AudioChannel.AllChannels;
+            request.AudioChannel = AudioChannel.Both;
             request.FileLocation = AudioFileLocation.Ram;
             request.Source = AudioSelection.SelectSource(Recorder);
             request.Time = 1500;
@@ -43,7 +43,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioInputTest
         public void Play()
         {
             AudioPlayRequest request = new AudioPlayRequest();
-            request.AudioChannel = AudioChannel.AllChannels;
+            request.AudioChannel = AudioChannel.Both;
             request.FileLocation = AudioFileLocation.Ram;
             request.OutputChannel = AudioSelection.SelectOutput(Player);
             request.OutputGain = 1000;

@@ -199,6 +199,7 @@ namespace Nokia.NtaBlockLibrary
         ErrorMic = 0x04,
         AuxMic1 = 0x08,
         AuxMic2 = 0x10,
+        HeadsetNahjack = 0x20,
     }
 
     /// <summary>Audio output channels, one bit each.</summary>

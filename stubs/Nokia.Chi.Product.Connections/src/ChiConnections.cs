@@ -28,6 +28,9 @@ namespace Nokia.Chi.Product.Connections
 
         /// <summary>Reads the state of a switch.</summary>
         SwitchStateInfoStruct[] SwitchStateRead(int switchId);
+
+        /// <summary>Reads whether a plug is in the AV (headset) connector (1 = detected, 0 = not).</summary>
+        int AvPlugStatus();
     }
 
     /// <summary>
@@ -75,6 +78,12 @@ namespace Nokia.Chi.Product.Connections
         {
             CheckInitialized();
             return new[] { new SwitchStateInfoStruct { SwitchId = switchId, Status = ChiPhone.ReadInt("chi.switch." + switchId) != 0 } };
+        }
+
+        public int AvPlugStatus()
+        {
+            CheckInitialized();
+            return ChiPhone.ReadInt("chi.avplug");
         }
 
         private void CheckInitialized()
