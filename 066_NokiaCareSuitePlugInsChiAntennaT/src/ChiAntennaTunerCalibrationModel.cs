@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Nokia.Chi.Connectivity;
+using Nokia.Braretix.Product.DeviceControl;
 using Nokia.Chi.Product.DeviceControl;
 using Nokia.Chi.Product.Nta2;
 using Nokia.Chi.Product.Nta2.Nokia.IsiAdaptation.Conversions;
@@ -99,7 +100,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration
                     try
                     {
                         ChiDeviceControlStatus status = chiDeviceControl.ReadDeviceState();
-                        if (status.CurrentState == DeviceMode.DeviceModeLocal)
+                        if (status.CurrentState == DeviceMode.Local)
                         {
                             // Returning here still runs the outer finally, so the control
                             // interface is released.
@@ -107,7 +108,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration
                         }
 
                         // Send local request.
-                        response = chiDeviceControl.ChangeDeviceEnoswState(DeviceMode.DeviceModeLocal);
+                        response = chiDeviceControl.ChangeDeviceEnoswState(DeviceMode.Local);
                     }
                     catch (TimeoutException e)
                     {
@@ -212,8 +213,8 @@ namespace Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration
 
                 RfIcWriteRequest rfIcWrite = new RfIcWriteRequest();
                 rfIcWrite.Identifier = (ushort)281;
-                rfIcWrite.Offset = (ushort)0x02;
-                rfIcWrite.Data = new System.Collections.Generic.List<ushort> { 0x12 };
+                rfIcWrite.Offset = (short)0x02;
+                rfIcWrite.Data = new System.Collections.Generic.List<ushort> { 0x12 }.ToArray();
 
                 GsmTXAlignRequest gsmTx = new GsmTXAlignRequest();
                 gsmTx.RFBand = GsmBand.GSM900;
@@ -320,7 +321,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration
                 RfStopRequest stop = new RfStopRequest();
 
                 RfCalibrationValuesStoreRequest calValuesStore = new RfCalibrationValuesStoreRequest();
-                calValuesStore.Config = (short)0x0;
+                calValuesStore.Config = (ushort)0x0;
 
                 BlockSequence calValueStoringSequence = new BlockSequence();
                 calValueStoringSequence.Items.Add(new BlockItem("RfInit", init));

@@ -86,6 +86,7 @@ namespace Nokia.NtaBlockLibrary
         RfIcWriteRequest,
         RfIcWriteResponse,
         RfInformResponse,
+        RfStopRequest,
         RfStopResponse,
         TdScdmaRXAfcCalibRequest,
         TdScdmaRXAfcCalibResponse,

@@ -33,6 +33,16 @@ namespace Nokia.Chi.Product.Nta2
         /// <summary>Status of a request that the test server runs and answers later.</summary>
         private const int AsynchHandling = 95;
 
+        /// <summary>Status of a request that the phone's mode doesn't allow.</summary>
+        private const int NotAllowed = 1;
+
+        /// <summary>RF test requests, which the test server takes only in the LOCAL mode (RF off).</summary>
+        private static readonly SubBlockType[] RfRequests =
+        {
+            SubBlockType.RfInitRequest, SubBlockType.RfIcWriteRequest, SubBlockType.GsmTXAlignRequest,
+            SubBlockType.RfCalibrationValuesStoreRequest, SubBlockType.RfStopRequest,
+        };
+
         private IsiConverter isiConverter;
         private BlockSequence pending;
 
@@ -90,6 +100,11 @@ namespace Nokia.Chi.Product.Nta2
                 }
             }
 
+            if (seq.Items.Exists(item => Array.IndexOf(RfRequests, item.SubBlock.SubBlockType) >= 0) && StandInPhone.Get("chi.devicemode") != "Local")
+            {
+                return new BlockResponse { Status = NotAllowed };
+            }
+
             pending = seq;
             return new BlockResponse { Status = AsynchHandling };
         }
@@ -134,6 +149,14 @@ namespace Nokia.Chi.Product.Nta2
                     return SubBlockType.AudioPlayResponse;
                 case SubBlockType.AudioRecordRequest:
                     return SubBlockType.AudioRecordResponse;
+                case SubBlockType.RfInitRequest:
+                    return SubBlockType.RfInitResponse;
+                case SubBlockType.RfIcWriteRequest:
+                    return SubBlockType.RfIcWriteResponse;
+                case SubBlockType.RfCalibrationValuesStoreRequest:
+                    return SubBlockType.RfCalibrationValuesStoreResponse;
+                case SubBlockType.RfStopRequest:
+                    return SubBlockType.RfStopResponse;
                 default:
                     return request;
             }
@@ -144,10 +167,29 @@ namespace Nokia.Chi.Product.Nta2
         /// proximity sensor's raw reading (chi.proximity.raw, low byte first) and whether it sees an
         /// object (the raw reading at chi.proximity.threshold or above), the ambient light (chi.als),
         /// the ADC channels of an energy management measurement (chi.adc.{channel}); an audio output
-        /// (tone or recording played) or input (recording) is kept in chi.audio.output / chi.audio.input.
+        /// (tone or recording played) or input (recording) is kept in chi.audio.output / chi.audio.input;
+        /// an RF IC write is kept in chi.rfic.{id}.{offset}, a calibration store in chi.rf.calibration.stored
+        /// (the TX align block has no result of its own).
         /// </summary>
         private static SubBlock Measure(SubBlock request)
         {
+            switch (request.SubBlockType)
+            {
+                case SubBlockType.RfInitRequest:
+                    return new RfInitResponse();
+                case SubBlockType.RfStopRequest:
+                    return new RfStopResponse();
+                case SubBlockType.GsmTXAlignRequest:
+                    return request;
+                case SubBlockType.RfIcWriteRequest:
+                    var write = (RfIcWriteRequest)request;
+                    ChiPhone.Write("chi.rfic." + write.Identifier + "." + write.Offset, string.Join(",", write.Data));
+                    return new RfIcWriteResponse();
+                case SubBlockType.RfCalibrationValuesStoreRequest:
+                    ChiPhone.Write("chi.rf.calibration.stored", true);
+                    return new RfCalibrationValuesStoreResponse();
+            }
+
             var tone = request as AudioSignalGenerateRequest;
             if (tone != null)
             {

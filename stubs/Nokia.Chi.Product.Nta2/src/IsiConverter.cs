@@ -80,4 +80,22 @@ namespace Nokia.Chi.Product.Nta2.Nokia.IsiAdaptation.Conversions
             SubBlockType.AudioSignalGenerateResponse, SubBlockType.AudioPlayResponse, SubBlockType.AudioRecordResponse,
         };
     }
+
+    /// <summary>
+    /// Conversion table of the RF test sub blocks.
+    /// </summary>
+    public static class ChiNta2RfConversions
+    {
+        public static readonly SubBlockType[] s_INta2RfSubblockConverterConverters =
+        {
+            SubBlockType.RfInitRequest, SubBlockType.RfIcWriteRequest, SubBlockType.GsmTXAlignRequest,
+            SubBlockType.RfCalibrationValuesStoreRequest, SubBlockType.RfStopRequest,
+        };
+
+        public static readonly SubBlockType[] s_INta2RfResponseSubblocConverters =
+        {
+            SubBlockType.RfInitResponse, SubBlockType.RfIcWriteResponse, SubBlockType.GsmTXAlignRequest,
+            SubBlockType.RfCalibrationValuesStoreResponse, SubBlockType.RfStopResponse,
+        };
+    }
 }
