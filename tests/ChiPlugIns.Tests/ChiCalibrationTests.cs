@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns;
+using Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration;
 using Nokia.CareSuite.PlugIns.ChiChargingTest;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.UI.Controls;
@@ -49,6 +50,24 @@ namespace ChiPlugIns.Tests
                 Find<Button>(view, "batteryLevelButton").PerformClick();
 
                 Assert.Equal("3900 mV", Find<Label>(view, "voltageLevelLabel").Text);
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
+        [Fact]
+        public void AntennaTunerCalibrationFailsWhileThePhoneIsNotInLocalMode()
+        {
+            using (var phone = new ChiPhone("chi.devicemode = Normal"))
+            using (var form = new Form())
+            using (var view = new ChiAntennaTunerCalibrationView(phone.ChiTest, NewPapi(), NewPelravikLabel()))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+
+                Find<Button>(view, "buttonCalibrate").PerformClick();
+
+                Assert.Equal("Calibration FAILED - cannot write RFIC.", Find<Label>(view, "labelStatus").Text);
                 ((IActivatable)view).Deactivate();
             }
         }
