@@ -12,7 +12,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorCalibration
     /// <summary>
     /// Calibrates ambient light sensor
     /// </summary>
-    internal class AmbientLightSensorCalibration
+    internal partial class AmbientLightSensorCalibration
     {
         /// <summary>
         /// Superdongle authentication needed for communication via TVRA.

@@ -1,6 +1,7 @@
 using System;
 using Nokia.CareSuite.PlugIns.ChiAmbientLightSensorCalibration.Properties;
 using Nokia.CareSuite.PlugIns.FornaxCommons;
+using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.ActionReporting;
 

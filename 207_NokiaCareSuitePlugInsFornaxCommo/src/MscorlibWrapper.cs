@@ -37,5 +37,14 @@ namespace Nokia.CareSuite.PlugIns.FornaxCommons
         {
             Interlocked.Exchange(ref location, value);
         }
+
+        /// <summary>
+        /// Gets a value indicating whether this computer stores numbers little endian.
+        /// </summary>
+        /// <returns>True when little endian.</returns>
+        public static bool BitConverterIsLittleEndian()
+        {
+            return System.BitConverter.IsLittleEndian;
+        }
     }
 }
