@@ -199,6 +199,7 @@ namespace Nokia.NtaBlockLibrary
         ErrorMic = 0x04,
         AuxMic1 = 0x08,
         AuxMic2 = 0x10,
+        HeadsetNahjack = 0x20,
     }
 
     /// <summary>Audio output channels, one bit each.</summary>
@@ -212,6 +213,9 @@ namespace Nokia.NtaBlockLibrary
         XearL = 0x08,
         XearR = 0x10,
         HearingAidCoil = 0x20,
+        HeadsetNahj = 0x40,
+        Ihf = IhfL | IhfR,
+        Headset = XearL | XearR,
     }
 
     /// <summary>Audio channels of a recording, one bit each.</summary>
@@ -252,5 +256,21 @@ namespace Nokia.NtaBlockLibrary
         LTE = 2,
         TDSCDMA = 3,
         CDMA2K = 4,
+    }
+
+    /// <summary>Logical ADC channel of an energy management measurement (the phone's ADC channel numbers).</summary>
+    public enum EmAdcLogicalChannel
+    {
+        VBAT = 0x1,
+        VCHAR = 0x2,
+        IBAT = 0xE,
+    }
+
+    /// <summary>Charging during an energy management measurement.</summary>
+    public enum EmChargeMode
+    {
+        NoChargingMode = 0,
+        UsbCharging = 1,
+        WirelessCharging = 2,
     }
 }

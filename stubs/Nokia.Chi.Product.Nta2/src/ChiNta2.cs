@@ -33,6 +33,16 @@ namespace Nokia.Chi.Product.Nta2
         /// <summary>Status of a request that the test server runs and answers later.</summary>
         private const int AsynchHandling = 95;
 
+        /// <summary>Status of a request that the phone's mode doesn't allow.</summary>
+        private const int NotAllowed = 1;
+
+        /// <summary>RF test requests, which the test server takes only in the LOCAL mode (RF off).</summary>
+        private static readonly SubBlockType[] RfRequests =
+        {
+            SubBlockType.RfInitRequest, SubBlockType.RfIcWriteRequest, SubBlockType.GsmTXAlignRequest,
+            SubBlockType.RfCalibrationValuesStoreRequest, SubBlockType.RfStopRequest,
+        };
+
         private IsiConverter isiConverter;
         private BlockSequence pending;
 
@@ -90,6 +100,11 @@ namespace Nokia.Chi.Product.Nta2
                 }
             }
 
+            if (seq.Items.Exists(item => Array.IndexOf(RfRequests, item.SubBlock.SubBlockType) >= 0) && StandInPhone.Get("chi.devicemode") != "Local")
+            {
+                return new BlockResponse { Status = NotAllowed };
+            }
+
             pending = seq;
             return new BlockResponse { Status = AsynchHandling };
         }
@@ -124,6 +139,24 @@ namespace Nokia.Chi.Product.Nta2
                     return SubBlockType.ProximityRawMeasureResponse;
                 case SubBlockType.ProximityUnitMeasureRequest:
                     return SubBlockType.ProximityUnitMeasureResponse;
+                case SubBlockType.ALSUnitMeasurementRequest:
+                    return SubBlockType.ALSUnitMeasurementResponse;
+                case SubBlockType.EmAdcRawMeasureRequest:
+                    return SubBlockType.EmAdcRawMeasureResponse;
+                case SubBlockType.AudioSignalGenerateRequest:
+                    return SubBlockType.AudioSignalGenerateResponse;
+                case SubBlockType.AudioPlayRequest:
+                    return SubBlockType.AudioPlayResponse;
+                case SubBlockType.AudioRecordRequest:
+                    return SubBlockType.AudioRecordResponse;
+                case SubBlockType.RfInitRequest:
+                    return SubBlockType.RfInitResponse;
+                case SubBlockType.RfIcWriteRequest:
+                    return SubBlockType.RfIcWriteResponse;
+                case SubBlockType.RfCalibrationValuesStoreRequest:
+                    return SubBlockType.RfCalibrationValuesStoreResponse;
+                case SubBlockType.RfStopRequest:
+                    return SubBlockType.RfStopResponse;
                 default:
                     return request;
             }
@@ -132,10 +165,69 @@ namespace Nokia.Chi.Product.Nta2
         /// <summary>
         /// Answers a request sub block: the accelerometer's gravity x,y,z (chi.accelerometer), the
         /// proximity sensor's raw reading (chi.proximity.raw, low byte first) and whether it sees an
-        /// object (the raw reading at chi.proximity.threshold or above).
+        /// object (the raw reading at chi.proximity.threshold or above), the ambient light (chi.als),
+        /// the ADC channels of an energy management measurement (chi.adc.{channel}); an audio output
+        /// (tone or recording played) or input (recording) is kept in chi.audio.output / chi.audio.input;
+        /// an RF IC write is kept in chi.rfic.{id}.{offset}, a calibration store in chi.rf.calibration.stored
+        /// (the TX align block has no result of its own).
         /// </summary>
         private static SubBlock Measure(SubBlock request)
         {
+            switch (request.SubBlockType)
+            {
+                case SubBlockType.RfInitRequest:
+                    return new RfInitResponse();
+                case SubBlockType.RfStopRequest:
+                    return new RfStopResponse();
+                case SubBlockType.GsmTXAlignRequest:
+                    return request;
+                case SubBlockType.RfIcWriteRequest:
+                    var write = (RfIcWriteRequest)request;
+                    ChiPhone.Write("chi.rfic." + write.Identifier + "." + write.Offset, string.Join(",", write.Data));
+                    return new RfIcWriteResponse();
+                case SubBlockType.RfCalibrationValuesStoreRequest:
+                    ChiPhone.Write("chi.rf.calibration.stored", true);
+                    return new RfCalibrationValuesStoreResponse();
+            }
+
+            var tone = request as AudioSignalGenerateRequest;
+            if (tone != null)
+            {
+                ChiPhone.Write("chi.audio.output", tone.OutputChannel + ":" + tone.Points[0].Frequency);
+                return new AudioSignalGenerateResponse();
+            }
+
+            var play = request as AudioPlayRequest;
+            if (play != null)
+            {
+                ChiPhone.Write("chi.audio.output", play.OutputChannel + ":recording");
+                return new AudioPlayResponse();
+            }
+
+            var record = request as AudioRecordRequest;
+            if (record != null)
+            {
+                ChiPhone.Write("chi.audio.input", record.Source);
+                return new AudioRecordResponse();
+            }
+
+            var em = request as EmAdcRawMeasureRequest;
+            if (em != null)
+            {
+                var adc = new EmAdcRawMeasureResponse();
+                foreach (EmAdcChannelReading channel in em.AdcChannelReadings)
+                {
+                    adc.AdcReadings.Add(new EmAdcReading { ADCLogicalChannel = channel.ADCLogicalChannel, AdcResult = ChiPhone.ReadInt("chi.adc." + (int)channel.ADCLogicalChannel) });
+                }
+
+                return adc;
+            }
+
+            if (request.SubBlockType == SubBlockType.ALSUnitMeasurementRequest)
+            {
+                return new ALSUnitMeasurementResponse(0, 0, ChiPhone.ReadInt("chi.als"));
+            }
+
             if (request.SubBlockType == SubBlockType.AccelerometerUnitMeasureRequest)
             {
                 double[] axes = ChiPhone.ReadDoubles("chi.accelerometer");

@@ -46,12 +46,56 @@ namespace Nokia.Chi.Product.Nta2.Nokia.IsiAdaptation.Conversions
     {
         public static readonly SubBlockType[] INta2SensorsSubblockConverterConverters =
         {
-            SubBlockType.AccelerometerUnitMeasureRequest, SubBlockType.ProximityRawMeasureRequest, SubBlockType.ProximityUnitMeasureRequest,
+            SubBlockType.AccelerometerUnitMeasureRequest, SubBlockType.ProximityRawMeasureRequest, SubBlockType.ProximityUnitMeasureRequest, SubBlockType.ALSUnitMeasurementRequest,
         };
 
         public static readonly SubBlockType[] INta2SensorsResponseSubblocConverters =
         {
-            SubBlockType.AccelerometerUnitMeasureResponse, SubBlockType.ProximityRawMeasureResponse, SubBlockType.ProximityUnitMeasureResponse,
+            SubBlockType.AccelerometerUnitMeasureResponse, SubBlockType.ProximityRawMeasureResponse, SubBlockType.ProximityUnitMeasureResponse, SubBlockType.ALSUnitMeasurementResponse,
+        };
+    }
+
+    /// <summary>
+    /// Conversion table of the energy management test sub blocks.
+    /// </summary>
+    public static class ChiNta2EMConversions
+    {
+        public static readonly SubBlockType[] INta2EMSubblockConverterConverters = { SubBlockType.EmAdcRawMeasureRequest };
+
+        public static readonly SubBlockType[] INta2EMResponseSubblocConverters = { SubBlockType.EmAdcRawMeasureResponse };
+    }
+
+    /// <summary>
+    /// Conversion table of the audio test sub blocks.
+    /// </summary>
+    public static class ChiNta2AudioConversions
+    {
+        public static readonly SubBlockType[] INta2AudioSubblockConverterConverters =
+        {
+            SubBlockType.AudioSignalGenerateRequest, SubBlockType.AudioPlayRequest, SubBlockType.AudioRecordRequest,
+        };
+
+        public static readonly SubBlockType[] INta2AudioResponseSubblocConverters =
+        {
+            SubBlockType.AudioSignalGenerateResponse, SubBlockType.AudioPlayResponse, SubBlockType.AudioRecordResponse,
+        };
+    }
+
+    /// <summary>
+    /// Conversion table of the RF test sub blocks.
+    /// </summary>
+    public static class ChiNta2RfConversions
+    {
+        public static readonly SubBlockType[] s_INta2RfSubblockConverterConverters =
+        {
+            SubBlockType.RfInitRequest, SubBlockType.RfIcWriteRequest, SubBlockType.GsmTXAlignRequest,
+            SubBlockType.RfCalibrationValuesStoreRequest, SubBlockType.RfStopRequest,
+        };
+
+        public static readonly SubBlockType[] s_INta2RfResponseSubblocConverters =
+        {
+            SubBlockType.RfInitResponse, SubBlockType.RfIcWriteResponse, SubBlockType.GsmTXAlignRequest,
+            SubBlockType.RfCalibrationValuesStoreResponse, SubBlockType.RfStopResponse,
         };
     }
 }
