@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 using Nokia.Castor;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
 {
     #region Internal Interfaces

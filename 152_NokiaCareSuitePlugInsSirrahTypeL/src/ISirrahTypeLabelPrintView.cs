@@ -1,26 +1,12 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint.Controls;
-using Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint.Dialogs;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs;
+using Controls = Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls;
 
 namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
 {
-    public enum NavigationButtons
-    {
-        Previous,
-        Next
-    }
-
-    public enum ViewState
-    {
-        Inactivated,
-        Blank,
-        Normal,
-        Warning,
-        WarningWithoutProperties
-    }
-
     #region Internal Interfaces
 
     /// <summary>

@@ -4,6 +4,8 @@ using System.Globalization;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.Sirrah.Info;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
 {
     internal sealed class ProductInformationProvider : IProductInformationProvider

@@ -9,6 +9,8 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
     using Nokia.CareSuite.ProductAdaptation;
     using Nokia.CareSuite.DataPackages;
     using Nokia.CareSuite.TypeLabel;
+    using Nokia.CareSuite.PlugIns.DataPackageDownload;
+    using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
 
     /// <summary>
     /// This class implements the ISirrahTypeLabelPrintModel interface.

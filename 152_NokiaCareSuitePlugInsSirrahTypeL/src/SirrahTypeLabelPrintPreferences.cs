@@ -6,6 +6,8 @@ using System.Globalization;
 using Nokia.CareSuite.Preferences;
 using System.Linq;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
 {
     /// <summary>

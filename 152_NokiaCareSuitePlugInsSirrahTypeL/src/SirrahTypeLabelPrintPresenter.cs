@@ -1,4 +1,6 @@
-using Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint.Dialogs;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -577,7 +579,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
             return new ActionReport(
                     Properties.Resources.TypeLabelPrinting_DisplayName,
                     action,
-                    ActionStatus.Success,
+                    ActionStatus.Succeeded,
                     null,
                     null,
                     this.GetProductType(),
@@ -597,7 +599,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
             return new ActionReport(
                     Properties.Resources.TypeLabelPrinting_DisplayName,
                     action,
-                    ActionStatus.Failure,
+                    ActionStatus.Failed,
                     null,
                     null,
                     this.GetProductType(),
