@@ -15,7 +15,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
     /// <summary>
     /// Presenter used for displaying label printing information.
     /// </summary>
-    internal sealed class SirrahTypeLabelPrintPresenter : IActivatable
+    internal sealed class SirrahTypeLabelPrintPresenter : IActivatable, ITypeLabelPrintPresenter
     {
         #region --- Fields ---
 
