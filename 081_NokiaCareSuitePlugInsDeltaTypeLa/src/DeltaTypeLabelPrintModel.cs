@@ -10,6 +10,8 @@ using Nokia.CareSuite.TypeLabel;
 
 namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
 {
+    using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
     /// <summary>
     /// Holds the type-label file paths found in the current data package, raises availability and
     /// product events, and picks the printer and its offset and scale settings for printing.

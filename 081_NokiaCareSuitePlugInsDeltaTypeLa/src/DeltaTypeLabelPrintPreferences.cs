@@ -6,6 +6,8 @@ using System.Text.RegularExpressions;
 using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint.Properties;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
 {
     /// <summary>

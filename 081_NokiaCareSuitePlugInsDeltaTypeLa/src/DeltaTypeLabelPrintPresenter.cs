@@ -8,11 +8,13 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 
-using Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint.Dialogs;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs;
 using Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint.Properties;
 using Nokia.CareSuite.Reporting.ActionReporting;
 
 #endregion Using directives
+
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
 
 namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
 {
@@ -20,7 +22,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
     /// This class defines the presenter of the
     /// Type Label printing plug-in.
     /// </summary>
-    internal sealed class DeltaTypeLabelPrintPresenter : IActivatable
+    internal sealed class DeltaTypeLabelPrintPresenter : IActivatable, ITypeLabelPrintPresenter
     {
 
         #region Private Fields
@@ -598,7 +600,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
             var report = new ActionReport(
                 Resources.TypeLabelPrinting_DisplayName,
                 action,
-                ActionStatus.Successful,
+                ActionStatus.Succeeded,
                 null,
                 null,
                 GetProductType(),

@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint.Controls;
-using Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint.Dialogs;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs;
 
 namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
 {

@@ -6,6 +6,8 @@ using System.Globalization;
 using Nokia.Delta.ProductInformation;
 using Nokia.Delta.Gemini.Security;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
 {
     /// <summary>
