@@ -1,11 +1,7 @@
 /*
- * Namespaces that the plug-in's files import but take nothing from: the older code name of the
- * suite and the plug-in's own UI namespace.
+ * Namespace that the model's contract imports but takes nothing from: the older code name of the
+ * suite.
  */
 namespace Nokia.Castor
-{
-}
-
-namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint.UI
 {
 }
