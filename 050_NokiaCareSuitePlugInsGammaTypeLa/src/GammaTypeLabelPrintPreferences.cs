@@ -6,7 +6,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Nokia.CareSuite.Preferences;
 
-using Properties = Nokia.CareSuite.PlugIns.GammaTypeLabelPrint.Properties.Resources;
+
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
 
 namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 {
@@ -34,11 +35,11 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
         {
             get
             {
-                return ReadPreference<bool>( Properties.Pref_AutoGenerateFlag );
+                return ReadPreference<bool>( Properties.Resources.Pref_AutoGenerateFlag );
             }
             set
             {
-                preferencesAccessor.Write<bool>( Properties.Pref_AutoGenerateFlag, value );
+                preferencesAccessor.Write<bool>( Properties.Resources.Pref_AutoGenerateFlag, value );
             }
         }
 
@@ -46,12 +47,12 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
         {
             get
             {
-                return ReadPreference<string>( Properties.Pref_PrinterName );
+                return ReadPreference<string>( Properties.Resources.Pref_PrinterName );
             }
 
             set
             {
-                preferencesAccessor.Write<string>( Properties.Pref_PrinterName, value );
+                preferencesAccessor.Write<string>( Properties.Resources.Pref_PrinterName, value );
             }
         }
 
@@ -59,14 +60,14 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
         {
             get
             {
-                string printerSettings = ReadPreference<string>( Properties.Pref_PrinterSettings );
+                string printerSettings = ReadPreference<string>( Properties.Resources.Pref_PrinterSettings );
                 return DeserializePrinterSettings( printerSettings );
             }
 
             set
             {
                 string printerSettings = SerializePrinterSettings( value );
-                preferencesAccessor.Write<string>( Properties.Pref_PrinterSettings, printerSettings );
+                preferencesAccessor.Write<string>( Properties.Resources.Pref_PrinterSettings, printerSettings );
             }
         }
 
@@ -76,9 +77,9 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
             {
                 // Defaults are rebuilt from three separate preferences on every get, so callers
                 // receive a fresh object each time.
-                return new TypeLabelPrintingSettings( ReadPreference<int>( Properties.Pref_DefaultOffsetX ),
-                                                      ReadPreference<int>( Properties.Pref_DefaultOffsetY ),
-                                                      ReadPreference<int>( Properties.Pref_DefaultMultiplier ) );
+                return new TypeLabelPrintingSettings( ReadPreference<int>( Properties.Resources.Pref_DefaultOffsetX ),
+                                                      ReadPreference<int>( Properties.Resources.Pref_DefaultOffsetY ),
+                                                      ReadPreference<int>( Properties.Resources.Pref_DefaultMultiplier ) );
             }
         }		
 
@@ -86,11 +87,11 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 		{
 			get
 			{
-                return ReadPreference<bool>(Properties.Pref_ShowPrintingConfirmation);
+                return ReadPreference<bool>(Properties.Resources.Pref_ShowPrintingConfirmation);
 			}
 			set
 			{
-                this.preferencesAccessor.Write(Properties.Pref_ShowPrintingConfirmation, value);
+                this.preferencesAccessor.Write(Properties.Resources.Pref_ShowPrintingConfirmation, value);
 			}
 		}
 

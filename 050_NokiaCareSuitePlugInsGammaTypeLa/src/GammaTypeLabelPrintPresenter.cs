@@ -7,7 +7,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Nokia.CareSuite.Reporting.ActionReporting;
-using Properties = Nokia.CareSuite.PlugIns.GammaTypeLabelPrint.Properties.Resources;
+
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
 
 namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 {
@@ -97,11 +98,11 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 
                     // The Generate success report is sent only once the factories load as
                     // non-empty.
-                    reportSender.Send(CreateSuccessReport(Properties.TypeLabelPrinting_Actions_Generate, Properties.TypeLabelPrinting_LabelGeneratedSuccessfully));
+                    reportSender.Send(CreateSuccessReport(Properties.Resources.TypeLabelPrinting_Actions_Generate, Properties.Resources.TypeLabelPrinting_LabelGeneratedSuccessfully));
                 }
                 else
                 {
-                    view.SetViewState(ViewState.WarningWithoutProperties, Properties.TypeLabelPrinting_FailedToLoadFactoriesWarning);
+                    view.SetViewState(ViewState.WarningWithoutProperties, Properties.Resources.TypeLabelPrinting_FailedToLoadFactoriesWarning);
                     view.PrintingEnabled = false;
                 }
             }
@@ -111,7 +112,7 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
                 view.ParametersGridVisible = false;
                 view.SetImage(null);
                 view.SetViewState(ViewState.WarningWithoutProperties, ex.Message);
-                view.ShowErrorDialog(Properties.TypeLabelPrinting_ErrorDuringLabelGenerating + "\n" + ex.Message, Properties.TypeLabelPrinting_Error);
+                view.ShowErrorDialog(Properties.Resources.TypeLabelPrinting_ErrorDuringLabelGenerating + "\n" + ex.Message, Properties.Resources.TypeLabelPrinting_Error);
             }
         }
 
@@ -143,8 +144,8 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
                                       ValidateDynamicDataItems( view.ParametersGrid.Parameters );
 
             if ( areParametersValid ||
-                 view.ShowWarningDialog( Properties.TypeLabelPrinting_InvalidParametersMessage,
-                                         Properties.TypeLabelPrinting_Warning ) == DialogResult.Yes )
+                 view.ShowWarningDialog( Properties.Resources.TypeLabelPrinting_InvalidParametersMessage,
+                                         Properties.Resources.TypeLabelPrinting_Warning ) == DialogResult.Yes )
             {
                 try
                 {
@@ -152,19 +153,19 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
                     // The success report is sent only after PrintTypeLabel returns. A
                     // PrinterException skips it and sends a failure report instead. Other
                     // exceptions are not caught here.
-                    reportSender.Send(CreateSuccessReport(Properties.TypeLabelPrinting_Actions_Print, Properties.TypeLabelPrinting_SentToPrinterMessage));
+                    reportSender.Send(CreateSuccessReport(Properties.Resources.TypeLabelPrinting_Actions_Print, Properties.Resources.TypeLabelPrinting_SentToPrinterMessage));
 
                     if (model.Preferences.ShowPrintingConfirmation)
                     {
-                         view.ShowConfirmationDialog(Properties.TypeLabelPrinting_SentToPrinterMessage,
+                         view.ShowConfirmationDialog(Properties.Resources.TypeLabelPrinting_SentToPrinterMessage,
                                                     string.Empty,
-                                                    Properties.TypeLabelPrinting_ConfirmationCaption);
+                                                    Properties.Resources.TypeLabelPrinting_ConfirmationCaption);
                     }
                 }
                 catch (PrinterException printerError)
                 {
-                    view.ShowWarningDialog(printerError.Message, Properties.TypeLabelPrinting_Warning);
-                    reportSender.Send(CreateFailureReport(Properties.TypeLabelPrinting_Actions_Print, printerError, Properties.TypeLabelPrinting_PrintingFailedReport));
+                    view.ShowWarningDialog(printerError.Message, Properties.Resources.TypeLabelPrinting_Warning);
+                    reportSender.Send(CreateFailureReport(Properties.Resources.TypeLabelPrinting_Actions_Print, printerError, Properties.Resources.TypeLabelPrinting_PrintingFailedReport));
                 }
             }
         }
@@ -177,15 +178,15 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
         {
             if ( !e.ProductConnected )
             {
-                view.SetViewState( ViewState.WarningWithoutProperties, Properties.TypeLabelPrinting_NoDeviceConnectedWarning );
-                reportSender.Send( CreateFailureReport( Properties.TypeLabelPrinting_Actions_Generate, null, Properties.TypeLabelPrinting_NoDeviceConnectedWarning ) );
+                view.SetViewState( ViewState.WarningWithoutProperties, Properties.Resources.TypeLabelPrinting_NoDeviceConnectedWarning );
+                reportSender.Send( CreateFailureReport( Properties.Resources.TypeLabelPrinting_Actions_Generate, null, Properties.Resources.TypeLabelPrinting_NoDeviceConnectedWarning ) );
                 return;
             }
 
             if ( !e.DataPackageAvailable )
             {
-                view.SetViewState( ViewState.WarningWithoutProperties, Properties.TypeLabelPrinting_NoDataPackageSelectedWarning );
-                reportSender.Send( CreateFailureReport( Properties.TypeLabelPrinting_Actions_Generate, null, Properties.TypeLabelPrinting_NoDataPackageSelectedWarning ) );
+                view.SetViewState( ViewState.WarningWithoutProperties, Properties.Resources.TypeLabelPrinting_NoDataPackageSelectedWarning );
+                reportSender.Send( CreateFailureReport( Properties.Resources.TypeLabelPrinting_Actions_Generate, null, Properties.Resources.TypeLabelPrinting_NoDataPackageSelectedWarning ) );
             }
         }
 
@@ -212,7 +213,7 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
                     // Short pause before showing the spinner; the reason is not visible in the
                     // shown code.
                     Thread.Sleep( 10 );
-                    view.ShowLoadFactoriesSpinner(delegate { return model.GetFactoriesInformation(); }, Properties.TypeLabelPrinting_SpinnerStatusMessage);
+                    view.ShowLoadFactoriesSpinner(delegate { return model.GetFactoriesInformation(); }, Properties.Resources.TypeLabelPrinting_SpinnerStatusMessage);
                 } );
             }
             else
@@ -231,7 +232,7 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
             // warning text receives that count.
             if ( previewInfo.MissingTypeLabelParametres != null && previewInfo.MissingTypeLabelParametres.Count > 0 )
             {
-                string warningLabel = Properties.TypeLabelPrinting_TypeLabelImageNotCompleteWarning;
+                string warningLabel = Properties.Resources.TypeLabelPrinting_TypeLabelImageNotCompleteWarning;
                 view.SetViewState( ViewState.Warning, string.Format( CultureInfo.CurrentCulture, warningLabel, previewInfo.MissingTypeLabelParametres.Count ) );
                 view.ParametersGrid.Parameters = previewInfo.MissingTypeLabelParametres;
                 view.ParametersGrid.Height = view.ParametersGrid.RecommendedHeight;
@@ -288,12 +289,12 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
             // Normal only when both checks pass.
             if ( notEmptyParameterCount > 0 )
             {
-                string warning = string.Format( CultureInfo.CurrentCulture, Properties.TypeLabelPrinting_TypeLabelImageNotCompleteWarning, notEmptyParameterCount );
+                string warning = string.Format( CultureInfo.CurrentCulture, Properties.Resources.TypeLabelPrinting_TypeLabelImageNotCompleteWarning, notEmptyParameterCount );
                 view.SetViewState( ViewState.Warning, warning );
             }
             else if ( !ValidateDynamicDataItems( e.AllParameters ) )
             {
-                view.SetViewState( ViewState.Warning, Properties.TypeLabelPrinting_ParametersHaveInvalidValuesWarning );
+                view.SetViewState( ViewState.Warning, Properties.Resources.TypeLabelPrinting_ParametersHaveInvalidValuesWarning );
             }
             else
             {
@@ -308,12 +309,12 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
             // then missing files, then configuration file.
             if ( !e.DataPackageAvailable )
             {
-                warning = Properties.TypeLabelPrinting_NoDataPackageSelectedWarning;
+                warning = Properties.Resources.TypeLabelPrinting_NoDataPackageSelectedWarning;
             }
             else if (e.MissingFiles != null && e.MissingFiles.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
-                sb.AppendLine(Properties.TypeLabelPrinting_MissingFilesWarning);
+                sb.AppendLine(Properties.Resources.TypeLabelPrinting_MissingFilesWarning);
                 foreach (var txt in e.MissingFiles)
                 {
                     // Each missing file is listed on its own line under the heading, e.g. "-
@@ -324,14 +325,14 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
             }
             else if ( !e.ConfigurationFileValid )
             {
-                warning = Properties.TypeLabelPrinting_InvalidConfigurationFileWarning;
+                warning = Properties.Resources.TypeLabelPrinting_InvalidConfigurationFileWarning;
             }
 
             // Any warning text means failure, and a failure report is sent before returning.
             var ok = string.IsNullOrEmpty( warning );
             if ( !ok )
             {
-                reportSender.Send( CreateFailureReport( Properties.TypeLabelPrinting_Actions_Generate, null, warning ) );
+                reportSender.Send( CreateFailureReport( Properties.Resources.TypeLabelPrinting_Actions_Generate, null, warning ) );
             }
             return ok;
         }
@@ -388,27 +389,27 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
         private ActionReport CreateSuccessReport(string action, string text)
         {
             return new ActionReport(
-                Properties.TypeLabelPrinting_DisplayName,
+                Properties.Resources.TypeLabelPrinting_DisplayName,
                 action,
-                ActionStatus.Success,
-                caseNo: null,
-                customerAccountNumber: null,
-                phoneType: GetProductType(),
+                ActionStatus.Succeeded,
+                connectionId: null,
+                connectionName: null,
+                productType: GetProductType(),
                 exception: null,
-                freeText: text);
+                text: text);
         }
 
         private ActionReport CreateFailureReport(string action, Exception exception, string text)
         {
             return new ActionReport(
-                Properties.TypeLabelPrinting_DisplayName,
+                Properties.Resources.TypeLabelPrinting_DisplayName,
                 action,
                 ActionStatus.Failed,
-                caseNo: null,
-                customerAccountNumber: null,
-                phoneType: GetProductType(),
+                connectionId: null,
+                connectionName: null,
+                productType: GetProductType(),
                 exception: exception,
-                freeText: text);
+                text: text);
         }
 
         /// <summary>

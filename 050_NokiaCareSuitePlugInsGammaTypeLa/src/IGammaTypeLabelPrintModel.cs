@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 {
     /// <summary>

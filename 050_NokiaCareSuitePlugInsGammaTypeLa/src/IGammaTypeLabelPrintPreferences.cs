@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 {
     /// <summary>

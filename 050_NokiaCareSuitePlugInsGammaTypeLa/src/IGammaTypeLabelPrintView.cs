@@ -2,8 +2,9 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 
-using Nokia.CareSuite.PlugIns.GammaTypeLabelPrint.Controls;
-using Nokia.CareSuite.PlugIns.GammaTypeLabelPrint.Dialogs;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls;
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs;
 
 namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 {

@@ -1,3 +1,5 @@
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 {
     /// <summary>

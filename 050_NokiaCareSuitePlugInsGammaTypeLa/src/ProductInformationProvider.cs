@@ -4,6 +4,8 @@ using System.Globalization;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.Gamma.ProductInformation;
 
+using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
 namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 {
     /// <summary>
