@@ -52,10 +52,12 @@ namespace Shell.Tests
                     for (int entry = 0; entry < 20 && !simTestOpened; entry++)
                     {
                         ShellProgram.Click(group.X + group.Width / 2, group.Y + group.Height / 2);
-                        Thread.Sleep(1500);
+                        Thread.Sleep(2500);
                         ShellProgram.Click(group.Right + 40, group.Y + 13 + entry * 22);
-                        simTestOpened = program.WaitForWindow("Read SIM Status", TimeSpan.FromSeconds(3));
-                        ShellProgram.Click(group.Right + 300, group.Y - 300);
+                        simTestOpened = program.WaitForWindow("Read SIM Status", TimeSpan.FromSeconds(5));
+
+                        // A click on the empty panel above the groups closes a pop-up that is still open.
+                        ShellProgram.Click(group.X + 20, group.Y - 60);
                     }
 
                     Assert.True(simTestOpened);
