@@ -11,6 +11,7 @@ using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.PlugIns.ConnectionSelection;
 using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
 using Nokia.CareSuite.Preferences;
+using TestSupport;
 using Xunit;
 
 namespace Connectivities.Tests
@@ -98,52 +99,6 @@ namespace Connectivities.Tests
                 Assert.True(watch.Elapsed < TimeSpan.FromSeconds(10), "Timed out.");
                 Application.DoEvents();
                 Thread.Sleep(20);
-            }
-        }
-
-        /// <summary>The project's Preferences, with the application preferences in one file.</summary>
-        private sealed class ApplicationPreferencesInFile : IPreferences
-        {
-            private readonly Preferences preferences;
-            private readonly string path;
-
-            public ApplicationPreferencesInFile(Preferences preferences, string path)
-            {
-                this.preferences = preferences;
-                this.path = path;
-            }
-
-            public event EventHandler<PreferenceChangedEventArgs> PreferenceChanged
-            {
-                add { this.preferences.PreferenceChanged += value; }
-                remove { this.preferences.PreferenceChanged -= value; }
-            }
-
-            public ReadErrorPolicy ReadErrorPolicy
-            {
-                get { return this.preferences.ReadErrorPolicy; }
-                set { this.preferences.ReadErrorPolicy = value; }
-            }
-
-            public WriteErrorPolicy WriteErrorPolicy
-            {
-                get { return this.preferences.WriteErrorPolicy; }
-                set { this.preferences.WriteErrorPolicy = value; }
-            }
-
-            public IPreferencesAccessor GetApplicationPreferenceAccessor()
-            {
-                return this.preferences.GetSharedPreferencesAccessor(this.path);
-            }
-
-            public IPreferencesAccessor GetPreferenceAccessor(Type type)
-            {
-                return this.preferences.GetPreferenceAccessor(type);
-            }
-
-            public IPreferencesAccessor GetSharedPreferencesAccessor(string preferencesPath)
-            {
-                return this.preferences.GetSharedPreferencesAccessor(preferencesPath);
             }
         }
 

@@ -15,6 +15,7 @@ using Nokia.CareSuite.DataPackages.DownloadManager;
 using Nokia.CareSuite.FiRe;
 using Nokia.CareSuite.Net.SelectedProxy;
 using Nokia.CareSuite.Preferences;
+using TestSupport;
 using Nokia.FiRe.Authentication;
 using Xunit;
 
@@ -51,51 +52,6 @@ namespace DataPackages.Tests
                 Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "Timed out.");
                 Application.DoEvents();
                 Thread.Sleep(20);
-            }
-        }
-
-        private sealed class ApplicationPreferencesInFile : IPreferences
-        {
-            private readonly Preferences preferences;
-            private readonly string path;
-
-            public ApplicationPreferencesInFile(Preferences preferences, string path)
-            {
-                this.preferences = preferences;
-                this.path = path;
-            }
-
-            public event EventHandler<PreferenceChangedEventArgs> PreferenceChanged
-            {
-                add { this.preferences.PreferenceChanged += value; }
-                remove { this.preferences.PreferenceChanged -= value; }
-            }
-
-            public ReadErrorPolicy ReadErrorPolicy
-            {
-                get { return this.preferences.ReadErrorPolicy; }
-                set { this.preferences.ReadErrorPolicy = value; }
-            }
-
-            public WriteErrorPolicy WriteErrorPolicy
-            {
-                get { return this.preferences.WriteErrorPolicy; }
-                set { this.preferences.WriteErrorPolicy = value; }
-            }
-
-            public IPreferencesAccessor GetApplicationPreferenceAccessor()
-            {
-                return this.preferences.GetSharedPreferencesAccessor(this.path);
-            }
-
-            public IPreferencesAccessor GetPreferenceAccessor(Type type)
-            {
-                return this.preferences.GetPreferenceAccessor(type);
-            }
-
-            public IPreferencesAccessor GetSharedPreferencesAccessor(string preferencesPath)
-            {
-                return this.preferences.GetSharedPreferencesAccessor(preferencesPath);
             }
         }
 

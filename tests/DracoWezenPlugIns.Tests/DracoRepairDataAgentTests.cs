@@ -7,6 +7,7 @@ using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
 using Nokia.CareSuite.PlugIns.DracoPegasusRepairDataAgent;
 using Nokia.CareSuite.Preferences;
+using TestSupport;
 using Nokia.CareSuite.ProductAdaptation;
 using Xunit;
 
@@ -72,55 +73,14 @@ namespace DracoWezenPlugIns.Tests
         }
     }
 
-    /// <summary>The project's Preferences with the application preferences in one file (the test runner has no entry assembly).</summary>
-    internal sealed class PreferencesInFile : IPreferences
+    /// <summary>The project's Preferences with the application preferences in a file of their own.</summary>
+    internal static class PreferencesInFile
     {
-        private readonly Preferences preferences = new Preferences(new TestApplicationInfo());
-        private readonly string path;
-
-        private PreferencesInFile(string path)
-        {
-            this.path = path;
-        }
-
-        public event EventHandler<PreferenceChangedEventArgs> PreferenceChanged
-        {
-            add { this.preferences.PreferenceChanged += value; }
-            remove { this.preferences.PreferenceChanged -= value; }
-        }
-
-        public ReadErrorPolicy ReadErrorPolicy
-        {
-            get { return this.preferences.ReadErrorPolicy; }
-            set { this.preferences.ReadErrorPolicy = value; }
-        }
-
-        public WriteErrorPolicy WriteErrorPolicy
-        {
-            get { return this.preferences.WriteErrorPolicy; }
-            set { this.preferences.WriteErrorPolicy = value; }
-        }
-
-        public static PreferencesInFile Create()
+        public static IPreferences Create()
         {
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(path, "<?xml version='1.0' encoding='utf-8' ?><Preferences Name='DracoWezenPlugIns.Tests'></Preferences>");
-            return new PreferencesInFile(path);
-        }
-
-        public IPreferencesAccessor GetApplicationPreferenceAccessor()
-        {
-            return this.preferences.GetSharedPreferencesAccessor(this.path);
-        }
-
-        public IPreferencesAccessor GetPreferenceAccessor(Type type)
-        {
-            return this.preferences.GetPreferenceAccessor(type);
-        }
-
-        public IPreferencesAccessor GetSharedPreferencesAccessor(string preferencesPath)
-        {
-            return this.preferences.GetSharedPreferencesAccessor(preferencesPath);
+            return new ApplicationPreferencesInFile(new Preferences(new TestApplicationInfo()), path);
         }
 
         private sealed class TestApplicationInfo : IApplicationInfo

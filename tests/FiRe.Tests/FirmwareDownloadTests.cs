@@ -16,6 +16,7 @@ namespace FiRe.Tests
     using Nokia.CareSuite.PlugIns.FirmwareDownload;
     using Nokia.CareSuite.PlugIns.ProductInformation;
     using Nokia.CareSuite.Preferences;
+using TestSupport;
     using Xunit;
     using File = System.IO.File;
 
@@ -123,51 +124,6 @@ namespace FiRe.Tests
             public void ShowNetworkWarning() { }
             public void HideNetworkWarning() { }
             public void HideError() { }
-        }
-
-        private sealed class ApplicationPreferencesInFile : IPreferences
-        {
-            private readonly Preferences preferences;
-            private readonly string path;
-
-            public ApplicationPreferencesInFile(Preferences preferences, string path)
-            {
-                this.preferences = preferences;
-                this.path = path;
-            }
-
-            public event EventHandler<PreferenceChangedEventArgs> PreferenceChanged
-            {
-                add { this.preferences.PreferenceChanged += value; }
-                remove { this.preferences.PreferenceChanged -= value; }
-            }
-
-            public ReadErrorPolicy ReadErrorPolicy
-            {
-                get { return this.preferences.ReadErrorPolicy; }
-                set { this.preferences.ReadErrorPolicy = value; }
-            }
-
-            public WriteErrorPolicy WriteErrorPolicy
-            {
-                get { return this.preferences.WriteErrorPolicy; }
-                set { this.preferences.WriteErrorPolicy = value; }
-            }
-
-            public IPreferencesAccessor GetApplicationPreferenceAccessor()
-            {
-                return this.preferences.GetSharedPreferencesAccessor(this.path);
-            }
-
-            public IPreferencesAccessor GetPreferenceAccessor(Type type)
-            {
-                return this.preferences.GetPreferenceAccessor(type);
-            }
-
-            public IPreferencesAccessor GetSharedPreferencesAccessor(string preferencesPath)
-            {
-                return this.preferences.GetSharedPreferencesAccessor(preferencesPath);
-            }
         }
     }
 }

@@ -12,6 +12,7 @@ using Nokia.CareSuite.PlugIns.GammaProductCodeChange.EventArgs;
 using Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog;
 using Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper;
 using Nokia.CareSuite.Preferences;
+using TestSupport;
 using Xunit;
 
 namespace GammaPlugIns.Tests
@@ -56,7 +57,10 @@ namespace GammaPlugIns.Tests
                 using (var phone = new ConnectedGammaPhone("gamma.productcode = 059W2Z5", "gamma.hwid = 1001", "gamma.imei = 356789012345678", "gamma.serialnumber = 0123ABCD"))
                 using (var completed = new ManualResetEvent(false))
                 {
-                    var preferences = new ApplicationPreferences(folder);
+                    string preferencesPath = Path.Combine(folder, "preferences.xml");
+                    File.WriteAllText(preferencesPath, "<?xml version='1.0' encoding='utf-8' ?><Preferences Name='GammaPlugIns.Tests'></Preferences>");
+                    var preferences = new ApplicationPreferencesInFile(
+                        new Preferences(ApplicationInfo.FromAssembly(typeof(GammaProductCodeChangeTests).Assembly)), preferencesPath);
                     preferences.GetApplicationPreferenceAccessor().Write("EnableRefurbishLog", false);
                     preferences.GetApplicationPreferenceAccessor().Write("DiagnosticLogPath", folder);
                     var download = new DataPackageDownload(new DownloadManager(new FiReManager(), ApplicationInfo.FromAssembly(typeof(GammaProductCodeChangeTests).Assembly)), preferences, null);

@@ -1,23 +1,21 @@
 using System;
-using System.IO;
-using Nokia.CareSuite.Applications;
 using Nokia.CareSuite.Preferences;
 
-namespace GammaPlugIns.Tests
+namespace TestSupport
 {
     /// <summary>
-    /// The project's Preferences with the application preferences in a file of their own (the test
-    /// runner has no entry assembly to take their defaults from).
+    /// The project's Preferences with the application preferences in one file: the test runner has no
+    /// entry assembly to take their defaults from. Linked into the test projects that need it.
     /// </summary>
-    internal sealed class ApplicationPreferences : IPreferences
+    internal sealed class ApplicationPreferencesInFile : IPreferences
     {
-        private readonly Preferences preferences = new Preferences(ApplicationInfo.FromAssembly(typeof(ApplicationPreferences).Assembly));
+        private readonly Preferences preferences;
         private readonly string path;
 
-        public ApplicationPreferences(string folder)
+        public ApplicationPreferencesInFile(Preferences preferences, string path)
         {
-            this.path = Path.Combine(folder, "preferences.xml");
-            File.WriteAllText(this.path, "<?xml version='1.0' encoding='utf-8' ?><Preferences Name='GammaPlugIns.Tests'></Preferences>");
+            this.preferences = preferences;
+            this.path = path;
         }
 
         public event EventHandler<PreferenceChangedEventArgs> PreferenceChanged
