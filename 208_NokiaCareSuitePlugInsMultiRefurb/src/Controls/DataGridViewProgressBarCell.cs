@@ -102,8 +102,8 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish.Controls
         {            
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, orginalValue, string.Empty, errorText, cellStyle, advancedBorderStyle, paintParts);
 
-            // Under Mono the column's inherited style carries no font; the grid's own font is the one it inherits.
-            Font font = OwningColumn.InheritedStyle.Font ?? DataGridView.Font;
+            // Mono's column InheritedStyle leaves out the grid's default font; the cell style has it.
+            Font font = OwningColumn.InheritedStyle.Font ?? cellStyle.Font;
 
             using (var textFont = new Font(font.FontFamily, font.Size - 1))
             {
