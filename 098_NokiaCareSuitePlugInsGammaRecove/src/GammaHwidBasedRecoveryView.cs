@@ -5,7 +5,7 @@ using Nokia.Gamma.Flash;
 using Nokia.CareSuite.PlugIns.GammaRecovery.Properties;
 using Nokia.CareSuite.Preferences;
 using Nokia.RD.PlugIn.Attributes;
-using FeatureAttribute = Nokia.CareSuite.PlugIns.Attributes.FeatureAttribute;
+using FeatureAttribute = Nokia.CareSuite.PlugIns.FeatureAttribute;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;

@@ -4,7 +4,7 @@ using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.CareSuite.PlugIns.GammaRecovery.Properties;
 using Nokia.CareSuite.Preferences;
 using Nokia.RD.PlugIn.Attributes;
-using FeatureAttribute = Nokia.CareSuite.PlugIns.Attributes.FeatureAttribute;
+using FeatureAttribute = Nokia.CareSuite.PlugIns.FeatureAttribute;
 using Nokia.CareSuite.Net;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;

@@ -9,6 +9,7 @@ using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog;
 using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.CareSuite.Preferences;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 
 namespace Nokia.CareSuite.PlugIns.GammaRecovery
 {

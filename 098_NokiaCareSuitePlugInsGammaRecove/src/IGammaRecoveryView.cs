@@ -6,6 +6,7 @@ using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DataPackageAccess;
 using Nokia.CareSuite.PlugIns.DataPackageDownload;
 using Nokia.CareSuite.Preferences;
+using DataPackage = Nokia.CareSuite.PlugIns.DataPackageAccess.DataPackage;
 
 namespace Nokia.CareSuite.PlugIns.GammaRecovery
 {

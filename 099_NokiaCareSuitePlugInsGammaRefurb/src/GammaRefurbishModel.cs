@@ -135,17 +135,17 @@ namespace Nokia.CareSuite.PlugIns.GammaRefurbish
             // canceled message even when an exception is also given.
             if (canceled)
             {
-                var actionReport = new ActionReport("GammaRefurbish", "Refurbish", ActionStatus.Failure, Resources.RefurbishCanceledMessage);
+                var actionReport = new ActionReport("GammaRefurbish", "Refurbish", ActionStatus.Failed, Resources.RefurbishCanceledMessage);
                 actionReportSender.Send(actionReport);
             }
             else if (exception == null)
             {
-                var actionReport = new ActionReport("GammaRefurbish", "Refurbish", ActionStatus.Success, Resources.RefurbishCompletedMessage);
+                var actionReport = new ActionReport("GammaRefurbish", "Refurbish", ActionStatus.Succeeded, Resources.RefurbishCompletedMessage);
                 actionReportSender.Send(actionReport);
             }
             else
             {
-                var actionReport = new ActionReport("GammaRefurbish", "Refurbish", ActionStatus.Failure, exception, Resources.RefurbishFailedMessage);
+                var actionReport = new ActionReport("GammaRefurbish", "Refurbish", ActionStatus.Failed, exception, Resources.RefurbishFailedMessage);
                 actionReportSender.Send(actionReport);
             }
         }

@@ -196,7 +196,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
                 throw new ArgumentNullException("paths");
             }
 
-            var localDataPackageAccessor = new LocalDataPackageAccessor(new LocalDataPackageAccess());
+            var localDataPackageAccessor = new LocalDataPackageAccessor(new Nokia.CareSuite.PlugIns.DataPackageAccess.LocalDataPackageAccess());
 
             return localDataPackageAccessor.GetDataPackages(this.DataPackageInfo.ProductType, paths);
         }

@@ -136,9 +136,9 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
 
         private void HandleModelUserActionRequested(object sender, UserActionRequestEventArgs e)
         {
-            // A gamma disconnect confirmation offers Retry/Cancel; every other request offers
+            // A request to reconnect the phone offers Retry/Cancel; every other request offers
             // OK/Cancel.
-            var constructedMessageBoxIcon = e.ActionRequest == UserActionRequestType.ConfirmGammaDisconnect ? MessageBoxButtons.RetryCancel : MessageBoxButtons.OKCancel;
+            var constructedMessageBoxIcon = e.ActionRequest == RecoveryActionRequest.ReconnectTheDevice ? MessageBoxButtons.RetryCancel : MessageBoxButtons.OKCancel;
             DialogResult result = e.Image != null ? 
                 View.ShowUserInteractionDialog(e.ActionText, e.Image, Resources.Feature_DisplayName, constructedMessageBoxIcon) :
                 View.ShowUserInteractionDialog(e.ActionText, Resources.Feature_DisplayName, constructedMessageBoxIcon);

@@ -125,7 +125,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
 
             plugInStatus.ProgressBar.Value = progressPercentage;
 
-            // Any progress type other than Completed or Faulted shows as Running.
+            // Any progress type other than Completed or Faulted shows as normal.
             switch (progressType)
             {
                 case ProgressType.Completed:
@@ -133,11 +133,11 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
                     break;
 
                 case ProgressType.Faulted:
-                    plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Error;
+                    plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Faulted;
                     break;
 
                 default:
-                    plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Running;
+                    plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Normal;
                     break;
             }
 
