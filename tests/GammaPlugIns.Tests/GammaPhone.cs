@@ -47,4 +47,28 @@ namespace GammaPlugIns.Tests
             File.Delete(this.path + ".gamma-mode");
         }
     }
+
+    /// <summary>
+    /// A simulated Gamma phone from the given keys that shows up only in its flash (fastboot)
+    /// mode, as a phone to be recovered does: no connection is selected for it.
+    /// </summary>
+    internal sealed class GammaPhoneInFlashMode : IDisposable
+    {
+        private readonly string path = Path.GetTempFileName();
+
+        public GammaPhoneInFlashMode(params string[] keys)
+        {
+            File.WriteAllLines(this.path, new[] { "device = Gamma", "gamma.productmode = Fastboot", "gamma.serialnumber = 0123ABCD" }.Concat(keys));
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, this.path);
+            StandInPhone.Reset();
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+            StandInPhone.Reset();
+            File.Delete(this.path);
+            File.Delete(this.path + ".gamma-mode");
+        }
+    }
 }
