@@ -108,7 +108,7 @@ namespace GammaPlugIns.Tests
         /// <summary>
         /// Runs the refurbish dialog's presenter and model (checking hardware IDs) with the package
         /// over the phone and the fastboot stand-in, answering every question with
-        /// <paramref name="answer"/>, until the dialog closes.
+        /// <paramref name="answer"/>, until the dialog closes and the refurbish is reported.
         /// </summary>
         private static DialogView Refurbish(ConnectedGammaPhone phone, GammaPackage package, DialogResult answer)
         {
@@ -119,6 +119,8 @@ namespace GammaPlugIns.Tests
             var presenter = new RefurbishDialogPresenter(view, model);
             presenter.OnRefurbishDialogLoad();
             Assert.True(view.Closed.WaitOne(TimeSpan.FromSeconds(90)));
+            // The report of a refurbish that ran follows the closing of the dialog.
+            Assert.True(view.Canceled || SpinWait.SpinUntil(() => view.FiReReports.Count == 1, 5000));
             return view;
         }
 
