@@ -130,6 +130,29 @@ namespace Nokia.CareSuite.PlugIns.PapiDbiBatteryInfo.Properties
         /// <summary>
         ///   Looks up a localized string similar to DBI Battery Info.
         /// </summary>
+        internal static string Feature_DisplayName
+        {
+            get
+            {
+                return ResourceManager.GetString("Feature_DisplayName", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon Feature_Icon
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("Feature_Icon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to DBI Battery Info.
+        /// </summary>
         internal static string FeatureNameForActionReporting
         {
             get
