@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns;
 using Nokia.CareSuite.PlugIns.PapiDbiBatteryInfo;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.ActionReporting;
@@ -70,6 +72,45 @@ namespace PapiPlugIns.Tests
                 Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
                 StandInPhone.Reset();
                 File.Delete(path);
+            }
+        }
+
+        // The view shows the battery's capacity and charging cycles as the phone reports them.
+        [Fact]
+        public void BatteryInfoViewShowsTheCapacityAndChargingCycles()
+        {
+            using (var session = new PapiPhoneSession("papi.dbi.capacity = 980", "papi.dbi.chargingcycles = 212"))
+            using (var form = new Form())
+            using (var view = new PapiDbiBatteryInfoView(session.Papi, new ActionReporting()))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+
+                var cycles = view.Controls.Find("labelChargingCycles", true).Single();
+                Assert.True(PapiPhoneSession.Until(() => cycles.Text == "212"));
+                Assert.Equal("980 mAh", view.Controls.Find("labelCapacity", true).Single().Text);
+                Assert.True(view.Controls.Find("buttonReset", true).Single().Enabled);
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
+        // A battery without DBI data leaves nothing to reset, and the view says so.
+        [Fact]
+        public void BatteryInfoViewReportsABatteryWithoutInformation()
+        {
+            using (var session = new PapiPhoneSession())
+            using (var form = new Form())
+            using (var view = new PapiDbiBatteryInfoView(session.Papi, new ActionReporting()))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+
+                var result = view.Controls.Find("labelResult", true).Single();
+                Assert.True(PapiPhoneSession.Until(() => result.Text == "No battery information available"));
+                Assert.False(view.Controls.Find("buttonReset", true).Single().Enabled);
+                ((IActivatable)view).Deactivate();
             }
         }
     }
