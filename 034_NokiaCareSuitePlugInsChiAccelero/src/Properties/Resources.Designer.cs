@@ -57,6 +57,16 @@ namespace Nokia.CareSuite.PlugIns.ChiAccelerometerTest.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon similar to (Icon).
+        /// </summary>
+        internal static System.Drawing.Icon AccelerometerTestIcon {
+            get {
+                object obj = ResourceManager.GetObject("AccelerometerTestIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Accelerometer Test.
         /// </summary>
         internal static string Feature_DisplayName {
