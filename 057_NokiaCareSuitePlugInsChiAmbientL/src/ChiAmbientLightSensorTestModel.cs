@@ -167,15 +167,20 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest
         {
             var failed = false;
 
-            // Authentication
+            // Authentication, once, inside the loop's try so that a refusal is reported below
             var authenticator = new SuperdongleAuthenticator(papi);
-            authenticator.Authenticate(pelravikLabel.GetConnection());
 
             // Check if stop pending.
             while (!failed && !checkStopPending())
             {
                 try
                 {
+                    if (authenticator != null)
+                    {
+                        authenticator.Authenticate(pelravikLabel.GetConnection());
+                        authenticator = null;
+                    }
+
                     // Read brightness from NTA M/M
                     var brightness = MeasureBrightness();
                     ReportBrightness(new BrightnessReadReportEventArgs
