@@ -143,6 +143,48 @@ namespace Nokia.Chi.Product.UserInterface
             return ChiPhone.ReadInt("chi.ihf.calibration");
         }
 
+        public int KeypadTestStart()
+        {
+            CheckInitialized();
+            ChiPhone.Write("chi.keypad.running", true);
+            return 0;
+        }
+
+        /// <summary>
+        /// Gives the key events of chi.keypad.events (code,state;...) and takes them off the phone;
+        /// waits a moment when there are none, as the phone answers when a key is pressed.
+        /// </summary>
+        public KeypadResult KeypadResultRead()
+        {
+            CheckInitialized();
+            ChiPhone.CheckConnected();
+            string records = StandInPhone.Get("chi.keypad.events");
+            if (string.IsNullOrEmpty(records))
+            {
+                Thread.Sleep(50);
+                return new KeypadResult { ScanCode = new int[0], State = new KeypadState[0] };
+            }
+
+            StandInPhone.Set("chi.keypad.events", string.Empty);
+            var codes = new List<int>();
+            var states = new List<KeypadState>();
+            foreach (string record in records.Split(';'))
+            {
+                string[] parts = record.Split(',');
+                codes.Add(int.Parse(parts[0], CultureInfo.InvariantCulture));
+                states.Add(string.Equals(parts[1].Trim(), "Released", StringComparison.OrdinalIgnoreCase) ? KeypadState.KeyReleased : KeypadState.KeyPressed);
+            }
+
+            return new KeypadResult { ScanCode = codes.ToArray(), State = states.ToArray() };
+        }
+
+        public int KeypadTestStop()
+        {
+            CheckInitialized();
+            ChiPhone.Write("chi.keypad.running", false);
+            return 0;
+        }
+
         private void CheckInitialized()
         {
             if (!initialized)

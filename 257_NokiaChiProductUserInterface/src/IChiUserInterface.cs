@@ -34,5 +34,14 @@ namespace Nokia.Chi.Product.UserInterface
 
         /// <summary>Runs the IHF (loudspeaker) self calibration; returns its result code (0 = OK, 67 = not ready).</summary>
         int AudioTestIhfSelfCalibrate();
+
+        /// <summary>Starts the keypad test; returns the status (0 = OK).</summary>
+        int KeypadTestStart();
+
+        /// <summary>Reads the key events that arrived since the last read.</summary>
+        KeypadResult KeypadResultRead();
+
+        /// <summary>Stops the keypad test; returns the status (0 = OK).</summary>
+        int KeypadTestStop();
     }
 }

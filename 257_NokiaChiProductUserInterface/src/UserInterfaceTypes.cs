@@ -66,4 +66,14 @@ namespace Nokia.Chi.Product.UserInterface
         public uint[] LedChannel;
         public string[] LedChannelName;
     }
+
+    /// <summary>
+    /// Key events of the keypad test: entry i of ScanCode and of State is one event.
+    /// </summary>
+    public struct KeypadResult
+    {
+        public int KeypadResultStatus;
+        public int[] ScanCode;
+        public KeypadState[] State;
+    }
 }
