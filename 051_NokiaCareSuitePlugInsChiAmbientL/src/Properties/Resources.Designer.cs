@@ -119,6 +119,16 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorCalibration.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized System.Drawing.Icon similar to (Icon).
+        /// </summary>
+        internal static System.Drawing.Icon FeatureIcon {
+            get {
+                object obj = ResourceManager.GetObject("FeatureIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to &amp;Ambient Light Sensor Calibration.
         /// </summary>
         internal static string Feature_DisplayName {
