@@ -1,12 +1,16 @@
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns;
+using Nokia.CareSuite.PlugIns.ChiAmbientLightSensorCalibration;
+using Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest;
 using Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration;
 using Nokia.CareSuite.PlugIns.ChiChargingTest;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.UI.Controls;
 using Xunit;
 
@@ -69,6 +73,47 @@ namespace ChiPlugIns.Tests
 
                 Assert.Equal("Calibration FAILED - cannot write RFIC.", Find<Label>(view, "labelStatus").Text);
                 ((IActivatable)view).Deactivate();
+            }
+        }
+
+        [Fact]
+        public void AmbientLightSensorTestIsRefusedWithoutTheSecurityDongle()
+        {
+            var threadingWrapper = (Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest.IThreadingWrapper)System.Activator.CreateInstance(typeof(Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest.ThreadingWrapper), true);
+            using (var phone = new ChiPhone("chi.als = 350000"))
+            using (var model = new ChiAmbientLightSensorTestModel(phone.ChiTest, NewPelravikLabel(), NewPapi(), threadingWrapper, new ActionReporting()))
+            using (var reported = new ManualResetEventSlim())
+            {
+                BrightnessReadReportEventArgs report = null;
+                model.BrightnessReadReport += (sender, e) => { report = e; reported.Set(); };
+                model.Activate();
+                model.Initialize();
+
+                model.StartTest();
+
+                Assert.True(reported.Wait(System.TimeSpan.FromSeconds(20)));
+                Assert.False(report.ReadResult);
+                Assert.Contains("requires authentication", report.FailureMessage);
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void AmbientLightSensorCalibrationReportsAReferencePhoneThatIsGone()
+        {
+            using (var phone = new ChiPhone())
+            using (var failed = new ManualResetEventSlim())
+            {
+                var model = new ChiAmbientLightSensorCalibrationModel(phone.ChiTest, NewPelravikLabel(), NewPapi(), new ActionReporting());
+                string error = null;
+                model.ErrorOccured += (sender, e) => { error = e.Message; failed.Set(); };
+                model.Activate();
+
+                model.CalibrateDevice(phone.ChiTest.ConnectionId + "-gone");
+
+                Assert.True(failed.Wait(System.TimeSpan.FromSeconds(20)));
+                Assert.StartsWith("You must have a reference device connected", error);
+                model.Deactivate();
             }
         }
 

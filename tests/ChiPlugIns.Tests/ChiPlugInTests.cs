@@ -5,6 +5,7 @@ using Nokia.CareSuite.PlugIns.ChiBarometerTest;
 using Nokia.CareSuite.PlugIns.ChiDisplayTest;
 using Nokia.CareSuite.PlugIns.ChiDualSimTest;
 using Nokia.CareSuite.PlugIns.ChiIhfCalibration;
+using Nokia.CareSuite.PlugIns.ChiKeyboardTest;
 using Nokia.CareSuite.PlugIns.ChiLightTest;
 using Nokia.CareSuite.PlugIns.ChiMemoryCardTest;
 using Nokia.CareSuite.PlugIns.ChiProximitySensorTest;
@@ -78,6 +79,23 @@ namespace ChiPlugIns.Tests
                 watcher.StopPolling();
                 Assert.Equal(new System.Drawing.Size(480, 800), size);
                 Assert.Equal(new[] { 480, 200 }, new[] { touch.XPosition, touch.YPosition });
+            }
+        }
+
+        [Fact]
+        public void KeyboardTestReportsThePhonesKeyEventsWhileThePhoneIsReady()
+        {
+            using (var phone = new ChiPhone("chi.keypad.events = 3,Pressed;3,Released"))
+            using (var released = new System.Threading.ManualResetEventSlim())
+            {
+                var model = new ChiKeyboardTestModel(phone.ChiTest, new ActionReporting());
+                var events = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                model.KeyEventReceived += (sender, e) => { events.Enqueue(e.KeyCode + " " + e.State); if (e.State == KeypadState.KeyReleased) { released.Set(); } };
+                model.Activate();
+
+                Assert.True(released.Wait(System.TimeSpan.FromSeconds(20)));
+                model.Deactivate();
+                Assert.Equal(new[] { "3 KeyPressed", "3 KeyReleased" }, events.ToArray());
             }
         }
 

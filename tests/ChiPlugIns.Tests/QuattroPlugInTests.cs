@@ -1,6 +1,8 @@
 using System;
 using System.Threading;
+using System.Linq;
 using Nokia.CareSuite.PlugIns.QuattroAccelerometerTest;
+using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration;
 using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest;
 using Nokia.CareSuite.PlugIns.QuattroChargingTest;
 using Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration;
@@ -51,6 +53,30 @@ namespace ChiPlugIns.Tests
                 Assert.True(received.Wait(Timeout));
                 model.StopTest();
                 Assert.Equal(350, brightness);
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void AmbientLightSensorCalibrationOffersNoReferenceDeviceButThePhoneUnderCalibration()
+        {
+            using (var phone = new ChiPhone("chi.als = 350000"))
+            using (var loaded = new ManualResetEventSlim())
+            using (var failed = new ManualResetEventSlim())
+            {
+                var model = new QuattroAmbientLightSensorCalibrationModel(phone.ChiTest, new ActionReporting());
+                ReferenceDevice[] devices = null;
+                string error = null;
+                model.ReferenceDevicesLoaded += (sender, e) => { devices = e.Devices.ToArray(); loaded.Set(); };
+                model.ErrorOccurred += (sender, e) => { error = e.Message; failed.Set(); };
+                model.Activate();
+
+                Assert.True(loaded.Wait(Timeout));
+                model.CalibrateDevice(phone.ChiTest.ConnectionId + "-gone");
+
+                Assert.True(failed.Wait(Timeout));
+                Assert.Empty(devices);
+                Assert.StartsWith("You must have a reference device connected", error);
                 model.Deactivate();
             }
         }
