@@ -78,11 +78,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
 
         public void EnableControls()
         {
-            OnViewThread(() =>
-            {
-                startButton.Enabled = true;
-                stopButton.Enabled = false;
-            });
+            SetControlStates(false);
         }
 
         public void DisableControls()
