@@ -5,7 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.Diagnostics;
+using Nokia.CareSuite.MultiTools.Pelravik;
 using Nokia.CareSuite.MultiTools.Primitives;
+using Nokia.CareSuite.MultiTools.Wezen;
 using Nokia.CareSuite.PlugIns.MultiImeiReader.Forms;
 using Nokia.CareSuite.PlugIns.MultiImeiReader.Model;
 using Nokia.CareSuite.PlugIns.MultiImeiReader.Properties;
@@ -255,7 +257,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader
             winPhoneConnectionWatcher.Start();
         }
 
-        private void OnWinPhoneConnectionWatcherConnecetedDevicesCollected(object sender, ConnecetedDevicesCollectedEventArgs e)
+        private void OnWinPhoneConnectionWatcherConnecetedDevicesCollected(object sender, ConnectedDevicesCollectedEventArgs e)
         {
             View.BeginInvokeIfNeeded((MethodInvoker)(() =>
             {

@@ -103,7 +103,7 @@ namespace FuseLib
         }
     }
 
-    public class ConnectionServicesClass : ConnectionServices, IConnectionManagement, IDCMInfoCollection
+    public partial class ConnectionServicesClass : ConnectionServices, IConnectionManagement, IDCMInfoCollection
     {
         public event IConnectionServicesEvents_OnConnectionAddedEventHandler OnConnectionAdded;
 

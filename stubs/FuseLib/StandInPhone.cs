@@ -2,7 +2,8 @@
  * Stand-in for the phone behind the USB connectivity server (FuseLib, a Windows COM server that
  * can't be had here). One simulated phone is seeded from the plain "key = value" file whose path
  * is in the environment variable STANDIN_PHONE; stubs/README.md lists the keys. Its values stay in
- * memory for the run, so that what a job writes a later read returns. Family stand-ins answer the
+ * memory for the run, so that what a job writes a later read returns, until the phone file changes:
+ * then the phone it describes takes the place of the one before. Family stand-ins answer the
  * messages sent to the phone by registering a responder here.
  */
 using System;
@@ -24,6 +25,7 @@ namespace FuseLib
         private static readonly List<Func<byte[], byte[]>> Responders = new List<Func<byte[], byte[]>>();
         private static Dictionary<string, string> values;
         private static string loadedFrom;
+        private static DateTime loadedStamp;
 
         /// <summary>
         /// Gets whether the phone file names a device, i.e. whether a phone is connected.
@@ -116,10 +118,13 @@ namespace FuseLib
             get
             {
                 var path = Environment.GetEnvironmentVariable(EnvironmentVariable);
-                if (values == null || !string.Equals(path, loadedFrom, StringComparison.Ordinal))
+                var stamp = !string.IsNullOrEmpty(path) && File.Exists(path) ? File.GetLastWriteTimeUtc(path) : DateTime.MinValue;
+                if (values == null || !string.Equals(path, loadedFrom, StringComparison.Ordinal) || stamp != loadedStamp)
                 {
                     values = Load(path);
                     loadedFrom = path;
+                    loadedStamp = stamp;
+                    Generation++;
                 }
 
                 return values;
@@ -148,5 +153,11 @@ namespace FuseLib
 
             return result;
         }
+
+        /// <summary>
+        /// Gets the number of times the phone was seeded from a phone file: a changed phone file is
+        /// another phone, plugged in in place of the one before (the state written so far is dropped).
+        /// </summary>
+        internal static int Generation { get; private set; }
     }
 }

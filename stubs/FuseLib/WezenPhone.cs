@@ -2,7 +2,8 @@
  * Stand-in for the NCSd service of a Wezen phone, which answers JSON-RPC 2.0 requests over the
  * phone's USB connection (one raw message of UTF-8 JSON text each way). It answers, from the
  * simulated phone (FuseLib.StandInPhone), the calls that read the phone's identity: GetProductCode
- * (key wezen.productcode) and GetSwVersion (key software.version). Other methods, and values the
+ * (key wezen.productcode), GetSwVersion (key software.version) and GetSerialNumber, whose result
+ * object holds the IMEI (key wezen.imei). Other methods, and values the
  * phone file doesn't have, get the JSON-RPC "method not found" error, as the real service gives
  * for calls it doesn't know. Messages that are not JSON-RPC requests, or sent while the phone file
  * names no Wezen device, are left to other responders.
@@ -24,6 +25,7 @@ namespace WezenPhone
         {
             { "GetProductCode", "wezen.productcode" },
             { "GetSwVersion", "software.version" },
+            { "GetSerialNumber", "wezen.imei" },
         };
 
         private static readonly object SyncRoot = new object();
@@ -86,7 +88,7 @@ namespace WezenPhone
             string value = Keys.TryGetValue((string)method, out key) ? StandInPhone.Get(key) : null;
             if (value != null)
             {
-                response["result"] = value;
+                response["result"] = (string)method == "GetSerialNumber" ? (object)new Dictionary<string, object> { { "SerialNumber", value } } : value;
             }
             else
             {

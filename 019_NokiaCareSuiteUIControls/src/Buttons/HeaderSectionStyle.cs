@@ -52,6 +52,7 @@ namespace Nokia.CareSuite.UI.Controls.Buttons
         Orange,
         White,
         Ethernet,
-        PlugIn_Tree_SectionHeader
+        PlugIn_Tree_SectionHeader,
+        Gray180
     }
 }

@@ -7,13 +7,13 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Forms
 
 	using Nokia.CareSuite.Connectivity;
 	using Nokia.CareSuite.MultiTools;
-	using Nokia.CareSuite.MultiTools.Model;
+	using Nokia.CareSuite.MultiTools.Pelravik;
 	using Nokia.CareSuite.MultiTools.Primitives;
 	using Nokia.CareSuite.PlugIns.MultiImeiReader.Model;
 	using Nokia.CareSuite.Preferences;
 	using Nokia.CareSuite.UI.Controls;
 	using Nokia.CareSuite.UI.Controls.Buttons;
-	using Nokia.CareSuite.UI.Controls.Exceptions;
+	using Nokia.CareSuite.MultiTools.Wezen;
 
     [Feature("Multi Imei Reader", "Multi", typeof(Properties.Resources), "Feature_DisplayName", "PlugInIcon")]
 	public class MultiImeiReaderView : PlugInArea,IActivatable

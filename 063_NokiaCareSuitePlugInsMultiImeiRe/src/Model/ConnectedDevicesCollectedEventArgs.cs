@@ -2,7 +2,6 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
 {
     using System;
     using System.Collections.Generic;
-    using Nokia.CareSuite.MultiTools.Primitives.UsbConnectors;
 
     /// <summary>
     /// An EventArgs class that encapsulates the results of a connected devices collection.

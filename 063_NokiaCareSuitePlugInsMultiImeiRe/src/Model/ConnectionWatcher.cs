@@ -25,7 +25,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         /// <summary>
         /// The connecetedDevicesCollected event handler
         /// </summary>
-        private EventHandler<ConnecetedDevicesCollectedEventArgs> connecetedDevicesCollected;
+        private EventHandler<ConnectedDevicesCollectedEventArgs> connecetedDevicesCollected;
 
         /// <summary>
         /// Event triggered when a new device is connected
@@ -80,24 +80,24 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         /// <summary>
         /// Event triggeres when connected devices are collected.
         /// </summary>
-        public event EventHandler<ConnecetedDevicesCollectedEventArgs> ConnecetedDevicesCollected {
+        public event EventHandler<ConnectedDevicesCollectedEventArgs> ConnecetedDevicesCollected {
             add {
-                EventHandler<ConnecetedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
-                EventHandler<ConnecetedDevicesCollectedEventArgs> handler2;
+                EventHandler<ConnectedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
+                EventHandler<ConnectedDevicesCollectedEventArgs> handler2;
                 do {
                     handler2 = handler;
-                    EventHandler<ConnecetedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnecetedDevicesCollectedEventArgs>)Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<ConnecetedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
+                    EventHandler<ConnectedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnectedDevicesCollectedEventArgs>)Delegate.Combine(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<ConnectedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
                 } while (handler != handler2);
             }
             
             remove {
-                EventHandler<ConnecetedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
-                EventHandler<ConnecetedDevicesCollectedEventArgs> handler2;
+                EventHandler<ConnectedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
+                EventHandler<ConnectedDevicesCollectedEventArgs> handler2;
                 do {
                     handler2 = handler;
-                    EventHandler<ConnecetedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnecetedDevicesCollectedEventArgs>)Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<ConnecetedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
+                    EventHandler<ConnectedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnectedDevicesCollectedEventArgs>)Delegate.Remove(handler2, value);
+                    handler = Interlocked.CompareExchange<EventHandler<ConnectedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
                 } while (handler != handler2);
             }
         }
@@ -151,8 +151,8 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         /// Invokes the connected Devices collected event.
         /// </summary>
         /// <param name="e">The event args.</param>
-        protected virtual void OnConnectedDevicesCollectedRaised(ConnecetedDevicesCollectedEventArgs e) {
-            EventHandler<ConnecetedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
+        protected virtual void OnConnectedDevicesCollectedRaised(ConnectedDevicesCollectedEventArgs e) {
+            EventHandler<ConnectedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
             if (handler != null) {
                 handler(this, e);
             }
@@ -166,7 +166,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
             ThreadPool.QueueUserWorkItem(
                     delegate(object o) {
                         var devices = CollectConnectedDevices();
-                        OnConnectedDevicesCollectedRaised(new ConnecetedDevicesCollectedEventArgs(devices));
+                        OnConnectedDevicesCollectedRaised(new ConnectedDevicesCollectedEventArgs(devices));
                     });
         }
 

@@ -1,5 +1,6 @@
 namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
 {
+    using System;
     using Nokia.CareSuite.Preferences;
     using Nokia.CareSuite.PlugIns.MultiImeiReader.Properties;
 
@@ -25,7 +26,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
         /// <summary>
         /// PreferencesAccessor.
         /// </summary>
-        private static LazyInit<IPreferencesAccessor> pluginPreferencesAccessor;
+        private static Lazy<IPreferencesAccessor> pluginPreferencesAccessor;
 
         /// <summary>
         /// A backing field for Preferences property
@@ -58,7 +59,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
                 // replaces the earlier one, and the lookup waits until a setting is first read or
                 // written. The lambda reads the static field when it runs, so it uses whatever
                 // Preferences holds at that moment.
-                pluginPreferencesAccessor = new LazyInit<IPreferencesAccessor>(() => preferences.GetPreferenceAccessor(typeof(MultiImeiReaderPreferences)));
+                pluginPreferencesAccessor = new Lazy<IPreferencesAccessor>(() => preferences.GetPreferenceAccessor(typeof(MultiImeiReaderPreferences)));
             }
         }
 

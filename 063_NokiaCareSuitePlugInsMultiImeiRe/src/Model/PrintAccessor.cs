@@ -289,7 +289,11 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
                     PrinterSettings.StringCollection stringCollection = PrinterSettings.InstalledPrinters;
 
                     tempPrinters = new String[stringCollection.Count];
-                    stringCollection.CopyTo(tempPrinters, 0);
+                    // Mono's printer name collection copies no arrays (CopyTo is not implemented).
+                    for (int index = 0; index < tempPrinters.Length; index++)
+                    {
+                        tempPrinters[index] = stringCollection[index];
+                    }
                 }
 
                 this.AvailablePrinters = tempPrinters;

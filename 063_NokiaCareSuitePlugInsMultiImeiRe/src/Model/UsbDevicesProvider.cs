@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using Nokia.CareSuite.Diagnostics;
 using NMPCmnUSBDCMLib;
 
 namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
@@ -24,11 +25,20 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
             AppDomain.CurrentDomain.UnhandledException += delegate { ReleaseResources(); };
 
             loader = new DllLoaderForUsbDetector();
-            ptrUsbDcm = loader.LoadCapiDll(DllName);
-            loader.CreateObject(ptrUsbDcm, guidDeviceMap, guidIDeviceMap, out objDeviceMap);
+            try
+            {
+                ptrUsbDcm = loader.LoadCapiDll(DllName);
+                loader.CreateObject(ptrUsbDcm, guidDeviceMap, guidIDeviceMap, out objDeviceMap);
 
-            deviceMap = (IDeviceMap)objDeviceMap;
-            deviceMap.RegisterDeviceEvents(EnumDeviceType.DEVICE_MAP_USB, this);
+                deviceMap = (IDeviceMap)objDeviceMap;
+                deviceMap.RegisterDeviceEvents(EnumDeviceType.eUsbCommon, this);
+            }
+            catch (Exception exception)
+            {
+                // Without the native USB device map (g_usbdcm.dll beside the program, a Windows COM
+                // library) no mass storage phone is reported; the other watchers still run.
+                Tracer<UsbDevicesProvider>.WriteError(exception, "The USB device map is not available.");
+            }
         }
 
         public static UsbDevicesProvider Instance
@@ -44,7 +54,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
 
         public Array GetDeviceMap()
         {
-            return (Array)deviceMap.GetDeviceMap(EnumDeviceType.DEVICE_MAP_USB);
+            return deviceMap == null ? new string[0] : (Array)deviceMap.GetDeviceMap(EnumDeviceType.eUsbCommon);
         }
 
         public List<string> GetConnectedImeiList()
@@ -123,7 +133,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
             {
                 foreach (KeyValuePair<string, EnumDeviceStatus> item in updatedDevices)
                 {
-                    RaisePhoneConnctionEvent(item.Value == EnumDeviceStatus.DEVICE_CONNECTED ? PhoneConnected : PhoneDisconnected, item.Key);
+                    RaisePhoneConnctionEvent(item.Value == EnumDeviceStatus.eDeviceStatusArrived ? PhoneConnected : PhoneDisconnected, item.Key);
                 }
             }
 
@@ -138,7 +148,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
             {
                 if (!devices.Contains(item))
                 {
-                    updatedDevices.Add(item, EnumDeviceStatus.DEVICE_CONNECTED);
+                    updatedDevices.Add(item, EnumDeviceStatus.eDeviceStatusArrived);
                 }
             }
 
@@ -146,7 +156,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
             {
                 if (!connectedDevices.Contains(item))
                 {
-                    updatedDevices.Add(item, EnumDeviceStatus.DEVICE_DISCONNECTED);
+                    updatedDevices.Add(item, EnumDeviceStatus.eDeviceStatusRemoved);
                 }
             }
 

@@ -75,6 +75,13 @@ namespace NMPCmnUSBDCMLib {
         /// map object.
         /// </summary>
         void UnregisterDeviceEvents();
+
+        /// <summary>
+        /// Gets the devices of the given type in the USB Device Map: pairs of port name and device
+        /// information, as OnDeviceMapUpdated reports them.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.Struct)]
+        object GetDeviceMap([In()] NMPCmnUSBDCMLib.EnumDeviceType eDeviceType);
     }
 
     /// <summary>

@@ -1,0 +1,57 @@
+/*
+ * Stand-in for the USB connectivity server's plug and unplug notifications: while a program runs,
+ * a change of the phone file (STANDIN_PHONE) is the phone of the old file unplugged and the one of
+ * the new file plugged in. Each connection services object looks for a change twice a second and
+ * reports the old phone's connection removed and the new one's added.
+ */
+using System.Threading;
+
+namespace FuseLib
+{
+    public partial class ConnectionServicesClass
+    {
+        private const int CheckInterval = 500;
+
+        private readonly object changeLock = new object();
+        private readonly Timer changeTimer;
+        private int generation;
+        private DtlConnectionIdentifier phone;
+
+        public ConnectionServicesClass()
+        {
+            this.phone = DtlConnectionIdentifierClass.OfPhone();
+            this.generation = StandInPhone.Generation;
+            this.changeTimer = new Timer(state => this.ReportPhoneChange(), null, CheckInterval, CheckInterval);
+        }
+
+        private void ReportPhoneChange()
+        {
+            DtlConnectionIdentifier removed;
+            DtlConnectionIdentifier added;
+            lock (this.changeLock)
+            {
+                added = DtlConnectionIdentifierClass.OfPhone();
+                if (StandInPhone.Generation == this.generation)
+                {
+                    return;
+                }
+
+                this.generation = StandInPhone.Generation;
+                removed = this.phone;
+                this.phone = added;
+            }
+
+            var onRemoved = this.OnConnectionRemoved;
+            if (removed != null && onRemoved != null)
+            {
+                onRemoved(removed);
+            }
+
+            var onAdded = this.OnConnectionAdded;
+            if (added != null && onAdded != null)
+            {
+                onAdded(added);
+            }
+        }
+    }
+}
