@@ -22,7 +22,7 @@ namespace MultiImeiReader.Tests
     public class MultiImeiReaderTests
     {
         private static readonly string[] WezenPhone = { "device = Wezen", "connection.id = {7A3C5E10-0000-4000-8000-000000000021}", "port = USB1", "product.code = 0421 05EF", "product.name = Lumia 710", "wezen.imei = 356938035643809" };
-        private static readonly string[] PelravikPhone = { "device = Pelravik", "connection.id = {7A3C5E10-0000-4000-8000-000000000022}", "port = USB2&1", "product.code = 0421 0661", "product.series = RM-914", "product.name = Lumia 520", "pelravik.imei = 004402130405060" };
+        private static readonly string[] PelravikPhone = { "device = Pelravik", "connection.id = {7A3C5E10-0000-4000-8000-000000000022}", "port = USB2&1", "product.code = 0421 0661", "product.series = RM-914", "product.name = Lumia 520", "pelravik.imei = 004402130405065" };
 
         static MultiImeiReaderTests()
         {
@@ -47,14 +47,14 @@ namespace MultiImeiReader.Tests
                 reader.View.AutomaticMode = true;
                 reader.Presenter.HandleAutoPrintChanged();
                 reader.Plug(PelravikPhone);
-                var pelravik = reader.WaitForDevice("004402130405060");
+                var pelravik = reader.WaitForDevice("004402130405065");
                 Assert.Equal("USB2", pelravik.PortId);
                 for (int i = 0; i < 50 && reader.Labels.Length < 2; i++)
                 {
                     Thread.Sleep(100);
                 }
 
-                Assert.Equal(new[] { "004402130405060" }, reader.Presenter.ConnectedDevices.Select(d => d.Imei));
+                Assert.Equal(new[] { "004402130405065" }, reader.Presenter.ConnectedDevices.Select(d => d.Imei));
                 Assert.Equal(2, reader.Labels.Length);
                 Assert.Equal(ConnectedDeviceStatus.SentToPrinter, pelravik.ConnectedDeviceStatus);
             }
@@ -84,7 +84,7 @@ namespace MultiImeiReader.Tests
                 Type("356938035643809\r");
                 Assert.Equal("356938035643809", scanned.Imei);
                 Assert.True(scanned.Found);
-                Type("004402130405060\r");
+                Type("004402130405065\r");
                 Assert.False(scanned.Found);
             }
         }

@@ -25,7 +25,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
             var label = new Bitmap(width, height);
             label.SetResolution(dpi.Horizontal, dpi.Vertical);
             using (var graphics = Graphics.FromImage(label))
-            using (var font = new Font(FontFamily.GenericSansSerif, size.Height * 0.4f, FontStyle.Bold, GraphicsUnit.Millimeter))
+            using (var font = new Font(FontFamily.GenericSansSerif, height * 0.5f, FontStyle.Bold, GraphicsUnit.Pixel))
             using (var format = new StringFormat { LineAlignment = StringAlignment.Center }) {
                 graphics.Clear(Color.White);
                 graphics.TextRenderingHint = TextRenderingHint.AntiAlias;

@@ -217,7 +217,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Connect the phones: each one&#x27;s IMEI is read and a label with its cable name and IMEI is made. Print the labels, or check Automatic to print each label as its phone connects. Scan a printed label to find its phone in the list..
+        ///   Looks up a localized string similar to Connect phones to read their IMEIs and print a label for each..
         /// </summary>
         internal static string PlugInOverviewText {
             get {
