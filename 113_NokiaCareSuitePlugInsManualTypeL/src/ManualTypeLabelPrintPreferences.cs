@@ -14,7 +14,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
     /// Plug-in preferences
     /// </summary>
     [DefaultPreferences("Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Properties.Resources", "ManualTypeLabelPrintPreferences")]
-    internal sealed class
+    internal class
         ManualTypeLabelPrintPreferences : IManualTypeLabelPrintPreferences
     {
         private readonly IPreferencesAccessor preferencesAccessor;

@@ -9,6 +9,8 @@ using Nokia.ProductApi.Product;
 using Nokia.CareSuite.TypeLabel;
 
 namespace Nokia.CareSuite.PlugIns.PapiTypeLabelPrint {
+    using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+
     [SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable", Justification = "papi needs to remain alive")]
     internal sealed class PapiTypeLabelPrintModel : IPapiTypeLabelPrintModel, IActivatable {
         public PapiTypeLabelPrintModel(IPapi papi, IDataPackage dataPackage, IApplicationConfiguration applicationConfiguration, IPapiTypeLabelPrintPreferences preferences)
@@ -200,7 +202,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTypeLabelPrint {
                 }
             }
 
-            OnPrintingAvailabilityChanged(new PrintingAvailabilityChangedEventArgs(currentDataPackage != null, missingFiles.AsReadOnly(), areFilePathsValid, manualReading));
+            OnPrintingAvailabilityChanged(new PrintingAvailabilityChangedEventArgs(currentDataPackage != null, missingFiles.AsReadOnly(), areFilePathsValid, new List<string>().AsReadOnly(), true, manualReading));
         }
 
         private List<string> GetTypeLabelMissingFiles() {
@@ -251,7 +253,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTypeLabelPrint {
 
         private void HandlePapiStateChanged(object sender, PapiStateChangedEventArgs e) {
             productInformationProvider.Reset();
-            OnProductChanged(new ProductChangedEventArgs(e.NewState.IsReady, dataPackage.CurrentDataPackage != null));
+            OnProductChanged(new ProductChangedEventArgs(e.NewState.IsReady, dataPackage.CurrentDataPackage != null, true));
         }
 
         private void OnProductChanged(ProductChangedEventArgs e) {

@@ -17,6 +17,9 @@ using Nokia.CareSuite.UI;
 
 namespace Nokia.CareSuite.PlugIns.PapiTypeLabelPrint
 {
+    using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
+    using ProductSupportConfigurationReader = Nokia.CareSuite.PlugIns.ProductSupportConfigurationReader.ProductSupportConfigurationReader;
+
     #region IProductInformationProvider Members
 
     /// <summary>

@@ -53,7 +53,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
 
         public bool IsProductInTestMode()
         {
-            var productMode = PapiProductMode.UnknownMode;
+            var productMode = PapiProductMode.Unknown;
             try
             {
                 productMode = _productModeManager.GetProductMode();

@@ -165,12 +165,12 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
             if (x.HasValue && y.HasValue)
             {
                 int calculatedX, calculatedY;
-                if (TouchpadSettings.CalculationOption.OnPapi == settings.CalculationType)
+                if (CoordinatesCalculationType.UseShift == settings.CalculationType)
                 {
                     calculatedX = x.Value >> settings.XShiftPixel;
                     calculatedY = y.Value >> settings.YShiftPixel;
                 }
-                else // this is TouchpadSettings.CalculationOption.OnHaeting
+                else // this is CoordinatesCalculationType.UseTouchPerPixel
                 {
                     calculatedX = Convert.ToInt32(((x - settings.MinimumX) / settings.TouchPerPixelX), CultureInfo.InvariantCulture);
                     calculatedY = Convert.ToInt32(((y - settings.MinimumY) / settings.TouchPerPixelY), CultureInfo.InvariantCulture);

@@ -37,7 +37,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration
             this.buttonStartStop = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.plugInProperties1 = new Nokia.CareSuite.UI.Controls.Plugin.Section();
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.touchScreenControl1 = new Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Controls.TouchScreenControl();
+            this.touchScreenControl1 = new Nokia.CareSuite.PlugIns.ChiTouchDisplayTest.TouchScreen.TouchScreenControl();
             this.panel1.SuspendLayout();
             this.careSuiteButtonPanel.SuspendLayout();
             this.plugInOverview.SuspendLayout();
@@ -255,7 +255,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration
             this.touchScreenControl1.CursorPoint = new System.Drawing.Point(25, 75);
             this.touchScreenControl1.Location = new System.Drawing.Point(3, 3);
             this.touchScreenControl1.MatrixColor = System.Drawing.Color.FromArgb(((int)(((byte)(233)))), ((int)(((byte)(233)))), ((int)(((byte)(233)))));
-            this.touchScreenControl1.Mode = Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Controls.TouchScreenControlMode.Calibration;
+            this.touchScreenControl1.Mode = Nokia.CareSuite.PlugIns.ChiTouchDisplayTest.TouchScreen.TouchScreenControlMode.Calibration;
             this.touchScreenControl1.Name = "touchScreenControl1";
             this.touchScreenControl1.ScreenColor = System.Drawing.Color.White;
             this.touchScreenControl1.ScreenSize = new System.Drawing.Size(200, 100);
@@ -290,7 +290,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration
         private Nokia.CareSuite.UI.Controls.Buttons.CollapseButton SectionHeader;
         private Nokia.CareSuite.UI.Controls.Plugin.PluginResult plugInResult1;
         private Nokia.CareSuite.UI.Controls.Plugin.Section plugInProperties1;
-        private Controls.TouchScreenControl touchScreenControl1;
+        private Nokia.CareSuite.PlugIns.ChiTouchDisplayTest.TouchScreen.TouchScreenControl touchScreenControl1;
         private Nokia.CareSuite.UI.Controls.PlugInOverview plugInOverview;
         private UI.Controls.Buttons.CollapseButton overview1;
         private UI.Controls.Buttons.CollapseButton overview2;

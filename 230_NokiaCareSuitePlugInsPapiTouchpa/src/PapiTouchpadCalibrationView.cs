@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 using Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Properties;
 using Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Tools;
-using Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Controls;
+using Nokia.CareSuite.PlugIns.ChiTouchDisplayTest.TouchScreen;
 using Nokia.CareSuite.UI.Controls;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.ProductAdaptation;
@@ -109,7 +109,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration
 
         public void SelectCalibrationPoint(int pointId)
         {
-            this.InvokeIfNeeded(() => this.touchScreenControl1.SelectedCalibrationPointId = pointId);
+            this.InvokeIfNeeded(() => this.touchScreenControl1.SelectedTouchpadCalibrationPoint = (TouchpadCalibrationPoint)pointId);
         }
 
         public void SetCalibrationStatus(String message, Boolean succeed)

@@ -27,7 +27,7 @@ namespace Nokia.ProductApi.Framework
         TaConfiguration Configuration { get; }
     }
 
-    public interface ITaDataPackage
+    public partial interface ITaDataPackage
     {
         TaConfiguration ProductConfiguration { get; }
 
@@ -61,7 +61,7 @@ namespace Nokia.ProductApi.Framework
         TaConfigurationNodes GetNodes(string xpath);
     }
 
-    public interface TaConfiguration : ITaConfiguration
+    public partial interface TaConfiguration : ITaConfiguration
     {
     }
 
@@ -72,7 +72,7 @@ namespace Nokia.ProductApi.Framework
         TaConfiguration Item(int index);
     }
 
-    public interface TaConfigurationNodes : ITaConfigurationNodes
+    public partial interface TaConfigurationNodes : ITaConfigurationNodes
     {
     }
 
@@ -85,7 +85,7 @@ namespace Nokia.ProductApi.Framework
     {
     }
 
-    internal sealed class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage, ITaVariantConfiguration
+    internal sealed partial class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage, ITaVariantConfiguration
     {
         private string variantConfigurationPath;
 
@@ -151,7 +151,7 @@ namespace Nokia.ProductApi.Framework
 
         public TaConfiguration PackingList
         {
-            get { return new TaConfigurationNode(Load(this.CurrentDataPackage == null ? null : this.variantConfigurationPath)); }
+            get { return new TaConfigurationNode(Load(this.CurrentDataPackage == null ? null : this.variantConfigurationPath).DocumentElement); }
         }
 
         public TaConfiguration Configuration
@@ -197,7 +197,7 @@ namespace Nokia.ProductApi.Framework
     using System.Xml;
 
     /// <summary>A node of a configuration document; reads fail with a COMException where the path finds nothing.</summary>
-    internal sealed class TaConfigurationNode : TaConfiguration
+    internal sealed partial class TaConfigurationNode : TaConfiguration
     {
         private const int NodeNotFound = unchecked((int)0x80004005);
 
@@ -239,7 +239,7 @@ namespace Nokia.ProductApi.Framework
             return found;
         }
 
-        private sealed class Nodes : TaConfigurationNodes
+        private sealed partial class Nodes : TaConfigurationNodes
         {
             private readonly XmlNodeList list;
 

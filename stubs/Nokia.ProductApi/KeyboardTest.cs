@@ -59,7 +59,7 @@ namespace Nokia.ProductApi.KeyboardTest
         int ReadValues(int mask, out int supportedSwitches);
     }
 
-    public interface IKeyboardTest
+    public partial interface IKeyboardTest
     {
         IKeyTest2 KeyTest { get; }
 
@@ -89,7 +89,7 @@ namespace Nokia.ProductApi.KeyboardTest
         }
     }
 
-    internal sealed class KeyboardTestClass : KeyboardTest, IKeyTest2, ISwitchTest
+    internal sealed partial class KeyboardTestClass : KeyboardTest, IKeyTest2, ISwitchTest
     {
         private readonly PapiPhone phone;
         private bool started;

@@ -185,7 +185,7 @@ namespace Nokia.ProductApi.ProductInformation
         /// <summary>
         /// The key of an enum value: papi.kind.name with the first declared name of the value, or
         /// the key of another read for values that the phone holds once (product code, PSN,
-        /// software version).
+        /// software version; the type label's ACUS reads of the product code, PSN, IMEIs and MEID).
         /// </summary>
         public static string Of<T>(string kind, T value)
         {
@@ -194,8 +194,16 @@ namespace Nokia.ProductApi.ProductInformation
             switch (typeof(T).Name + "." + name)
             {
                 case "EnumInfoProduction.PRODUCT_CODE":
+                case "EnumInfoProduction.ACUSB":
                     return "papi.productcode";
+                case "EnumInfoSerialNumber.ACUS":
+                    return "papi.serialnumber.imei";
+                case "EnumInfoSerialNumber.ACUS2":
+                    return "papi.serialnumber.imei_2";
+                case "EnumInfoSerialNumber.ACUSV":
+                    return "papi.serialnumber.meid";
                 case "EnumInfoProduction.PSN":
+                case "EnumInfoProduction.ACUSP":
                 case "EnumInfoSerialNumber.PSEUDO_ENHANCED_SERIAL_NUMBER_PSN":
                     return "papi.serialnumber";
                 case "EnumInfoVersion2.SOFTWARE":

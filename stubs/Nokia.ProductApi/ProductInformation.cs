@@ -119,7 +119,7 @@ namespace Nokia.ProductApi.ProductInformation
         string SwVersionParsed { get; }
     }
 
-    public interface ProductDetectionInformation : IProductDetectionInformation3
+    public partial interface ProductDetectionInformation : IProductDetectionInformation3
     {
     }
 
@@ -128,7 +128,7 @@ namespace Nokia.ProductApi.ProductInformation
         string ReadProductInfo(EnumInfoProduct info);
     }
 
-    public interface ProductInfo : IProductInfo17
+    public partial interface ProductInfo : IProductInfo17
     {
     }
 

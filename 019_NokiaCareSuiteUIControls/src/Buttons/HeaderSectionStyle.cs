@@ -52,6 +52,9 @@ namespace Nokia.CareSuite.UI.Controls.Buttons
         Orange,
         White,
         Ethernet,
-        PlugIn_Tree_SectionHeader
+        PlugIn_Tree_SectionHeader,
+        Section1,
+        Section2,
+        Section3
     }
 }

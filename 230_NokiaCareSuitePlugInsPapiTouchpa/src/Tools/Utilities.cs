@@ -7,7 +7,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Tools
     [ExcludeFromCodeCoverage]
     internal static class Utilities
     {
-        public static void InvokeIfNeeded(Control control, MethodInvoker method)
+        public static void InvokeIfNeeded(this Control control, MethodInvoker method)
         {
             if (control.InvokeRequired)
             {
@@ -20,7 +20,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Tools
             method();
         }
 
-        public static T InvokeIfNeeded<T>(Control control, Func<T> method)
+        public static T InvokeIfNeeded<T>(this Control control, Func<T> method)
         {
             if (control.InvokeRequired)
             {

@@ -4,7 +4,7 @@ using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Properties;
 using Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Tools;
 using Nokia.CareSuite.ProductAdaptation;
-using Nokia.CareSuite.ProductModeManagement.PapiProductModeManager;
+using Nokia.CareSuite.ProductModeManagement;
 using Nokia.ProductApi.Framework;
 using Error = Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Tools.ErrorEventArgs;
 
