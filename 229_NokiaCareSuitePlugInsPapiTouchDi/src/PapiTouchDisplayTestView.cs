@@ -98,8 +98,8 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
             this.plugInOverview.OverviewText = Resources.OverviewText;
             this.plugInOverview.WarningVisible = false;
 
-            this.touchScreenControl.Location = new Point(0, 0);
-            this.labelCoordinates.Dock = DockStyle.Bottom;
+            this.touchScreenControl.Location = new Point(0, 24);
+            this.labelCoordinates.Dock = DockStyle.Top;
             this.labelCoordinates.Name = "labelCoordinates";
             this.labelCoordinates.Text = "X: -   Y: -";
             this.touchDisplaySection.Dock = DockStyle.Top;
