@@ -53,6 +53,9 @@ namespace Nokia.CareSuite.UI.Controls.Buttons
         White,
         Ethernet,
         PlugIn_Tree_SectionHeader,
-        Gray180
+        Gray180,
+        Section1,
+        Section2,
+        Section3
     }
 }
