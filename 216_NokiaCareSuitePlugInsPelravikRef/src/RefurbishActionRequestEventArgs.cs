@@ -9,7 +9,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish
     /// <summary>
     /// Provides event data when an in-progress flashing is requested.
     /// </summary>
-    internal sealed class RefurbishActionRequestEventArgs : EventArgs
+    internal sealed class RefurbishActionRequestEventArgs : System.EventArgs
     {
         #region Constructors
 

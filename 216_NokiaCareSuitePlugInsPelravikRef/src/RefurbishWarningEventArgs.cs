@@ -8,7 +8,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish
     /// <summary>
     /// Provides event data when the refurbish operation results in a warning.
     /// </summary>
-    public class RefurbishWarningEventArgs : EventArgs
+    public class RefurbishWarningEventArgs : System.EventArgs
     {
         #region Constructors
 

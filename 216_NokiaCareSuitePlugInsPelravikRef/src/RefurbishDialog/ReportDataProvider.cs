@@ -11,6 +11,7 @@ using Nokia.CareSuite.Reporting.FiReReporting;
 using Nokia.Pelravik;
 using Nokia.Pelravik.Ncsd;
 using IPelravikNcsd = Nokia.CareSuite.ProductAdaptation.IPelravikNcsd;
+using PelravikNcsd = Nokia.Pelravik.Ncsd.PelravikNcsd;
 
 namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
 {
