@@ -236,7 +236,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
         {
             if (reportData.Error == null)
             {
-                var actionReport = new ActionReport("PelravikRecovery", reportData.ActionDescription, ActionStatus.Performed, Resources.RecoveryCompletedMessage);
+                var actionReport = new ActionReport("PelravikRecovery", reportData.ActionDescription, ActionStatus.Succeeded, Resources.RecoveryCompletedMessage);
                 reportSender.Send(actionReport);
             }
             else

@@ -78,7 +78,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
                     string.Empty,
                     datapackagePath,
                     model.IsOnlineModeAndNetworkAvailable && datapackageIsDownloaded ?
-                         DataPackageOnlineAvailability.Off : DataPackageOnlineAvailability.On
+                         DataPackageOnlineAvailability.NotAvailable : DataPackageOnlineAvailability.Available
                     );
 
                 view.ShowRecoveryDialog(dataPackageInfo, connection, dataPackageDownload, prefs, softwareUpdatePolicy);

@@ -2,6 +2,8 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.OnlineDataPackagesDialog
 {
     using Nokia.CareSuite.PlugIns.PelravikRecovery.Controls;
     using Nokia.CareSuite.UI.Controls;
+    using Nokia.CareSuite.UI.Controls.Buttons;
+    using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls;
 
     /// <summary>
     /// Online data package dialog
@@ -89,10 +91,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.OnlineDataPackagesDialog
             this.loadingProgress = new Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.LoadingProgress();
             this.btnDownload = new Nokia.CareSuite.UI.Controls.CareSuiteButton();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.dgvDataPackages = new Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.CareSuiteDataGridView();
-            this.ProductCode = new Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.DataGridViewFilteredColumn();
-            this.VariantName = new Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.DataGridViewFilteredColumn();
-            this.SoftwareVersion = new Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.DataGridViewFilteredColumn();
+            this.dgvDataPackages = new Nokia.CareSuite.UI.Controls.Buttons.CareSuiteDataGridView();
+            this.ProductCode = new Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn();
+            this.VariantName = new Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn();
+            this.SoftwareVersion = new Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn();
             this.careSuiteButtonPanel1.SuspendLayout();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvDataPackages)).BeginInit();
@@ -211,7 +213,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.OnlineDataPackagesDialog
             // ProductCode
             // 
             this.ProductCode.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.ProductCode.FilterType = Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.DataGridViewFilteredColumn.Filter.TextBoxLikeFilter;
+            this.ProductCode.FilterType = Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn.Filter.TextBoxLikeFilter;
             this.ProductCode.HeaderText = "Code";
             this.ProductCode.Name = "ProductCode";
             this.ProductCode.ReadOnly = true;
@@ -219,7 +221,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.OnlineDataPackagesDialog
             // VariantName
             // 
             this.VariantName.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.VariantName.FilterType = Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.DataGridViewFilteredColumn.Filter.TextBoxLikeFilter;
+            this.VariantName.FilterType = Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn.Filter.TextBoxLikeFilter;
             this.VariantName.HeaderText = "Variant Name";
             this.VariantName.Name = "VariantName";
             this.VariantName.ReadOnly = true;
@@ -227,7 +229,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.OnlineDataPackagesDialog
             // SoftwareVersion
             // 
             this.SoftwareVersion.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.SoftwareVersion.FilterType = Nokia.CareSuite.PlugIns.PelravikRecovery.Controls.DataGridViewFilteredColumn.Filter.TextBoxLikeFilter;
+            this.SoftwareVersion.FilterType = Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls.DataGridViewFilteredColumn.Filter.TextBoxLikeFilter;
             this.SoftwareVersion.HeaderText = "Version";
             this.SoftwareVersion.Name = "SoftwareVersion";
             this.SoftwareVersion.ReadOnly = true;

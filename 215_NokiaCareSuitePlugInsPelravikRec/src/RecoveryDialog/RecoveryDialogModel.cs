@@ -15,6 +15,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
     using Nokia.CareSuite.PlugIns.DataPackageDownload;
     using Nokia.CareSuite.PlugIns.PelravikRecovery.EventArgs;
     using Nokia.CareSuite.PlugIns.PelravikRecovery.PelravikFactory;
+    using PelravikProgrammingError = Nokia.CareSuite.PlugIns.PelravikRefurbish.PelravikProgrammingError;
     using Nokia.CareSuite.PlugIns.PelravikRecovery.Properties;
     using Nokia.CareSuite.Preferences;
     using Nokia.Pelravik;

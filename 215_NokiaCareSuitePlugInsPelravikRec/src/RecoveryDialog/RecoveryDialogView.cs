@@ -100,11 +100,11 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
                             break;
 
                         case ProgressType.Faulted:
-                            plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Error;
+                            plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Faulted;
                             break;
 
                         default:
-                            plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Marquee;
+                            plugInStatus.ProgressBar.ProgressBarState = ProgressBarState.Normal;
                             break;
                     }
 
@@ -139,12 +139,12 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
             cancelButton.Enabled = enabled;
         }
 
-        private void HandleRecoveryDialogViewLoad(object sender, EventArgs e)
+        private void HandleRecoveryDialogViewLoad(object sender, System.EventArgs e)
         {
             Presenter.HandleRecoveryDialogViewLoad();
         }
 
-        private void HandleCancelButtonClick(object sender, EventArgs e)
+        private void HandleCancelButtonClick(object sender, System.EventArgs e)
         {
             Presenter.HandleCancelButtonClick();
         }
