@@ -14,7 +14,7 @@ using Xunit;
 namespace DracoWezenPlugIns.Tests
 {
     [Collection("Simulated phone")]
-    public class WezenPlugInsTests : IDisposable
+    public partial class WezenPlugInsTests : IDisposable
     {
         private readonly string phone = Path.GetTempFileName();
         private readonly SelectedConnection selectedConnection = new SelectedConnection();
