@@ -54,9 +54,34 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 			throw new NotSupportedException();
 		}
 
+		/// <summary>
+		/// Sends the FFU file to the phone's flash app, reporting the progress; the phone keeps the
+		/// name of the file it was flashed with (pelravik.flashed). Nothing else is written.
+		/// </summary>
 		public void Program(string file, bool skipWrite, bool skipHash, bool skipIdCheck, bool skipSignatureCheck, bool verifyWrite, bool eraseUserArea)
 		{
-			throw new NotSupportedException();
+			this.CheckPhone();
+			if (StandInPhone.Get("pelravik.uefiapp") != "FlashApp")
+			{
+				throw new InvalidOperationException("The flash app is not running.");
+			}
+
+			using (var stream = System.IO.File.OpenRead(file))
+			{
+				var buffer = new byte[64 * 1024];
+				int total = (int)stream.Length, sent = 0, read;
+				while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
+				{
+					sent += read;
+					var handler = this.ProgressChanged;
+					if (handler != null)
+					{
+						handler(this, new ProgressionEventArgs(total == 0 ? 100 : (int)(100L * sent / total), total, sent));
+					}
+				}
+			}
+
+			StandInPhone.Set("pelravik.flashed", System.IO.Path.GetFileName(file));
 		}
 
 		public void Program(string file, string rawParameters)
@@ -86,7 +111,8 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 
 		public int ReadSdCardSize()
 		{
-			throw new NotSupportedException();
+			this.CheckPhone();
+			return int.Parse(StandInPhone.Get("pelravik.sdcard", "0"), System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public Nokia.WindowsPhone8.Definitions.Uefi.WindowsPhone8SecureFfuMode ReadSecureFfuMode()

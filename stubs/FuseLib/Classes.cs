@@ -296,7 +296,7 @@ namespace FuseLib
         }
     }
 
-    public class DetectionClass : Detection, ProductPresence, ProductIdentification
+    public partial class DetectionClass : Detection, ProductPresence, ProductIdentification
     {
         public event IProductPresenceEvents_OnProductPresenceChangedEventHandler OnProductPresenceChanged;
 
@@ -341,6 +341,7 @@ namespace FuseLib
 
         public void RegisterToProductIdentificationEvents(DtlConnectionIdentifier connectionIdentifier, uint identificationValues)
         {
+            this.ListenToIdentification(connectionIdentifier, identificationValues);
             var handler = this.OnProductIdentified;
             if (handler != null)
             {
@@ -350,6 +351,7 @@ namespace FuseLib
 
         public void UnregisterProductIdentificationEvents(DtlConnectionIdentifier connectionIdentifier)
         {
+            this.ForgetIdentification(connectionIdentifier);
         }
     }
 

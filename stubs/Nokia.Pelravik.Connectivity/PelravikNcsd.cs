@@ -105,7 +105,7 @@ namespace Nokia.Pelravik.Ncsd
 
         public string ReadNcsdVersion()
         {
-            throw new NotSupportedException();
+            return Read("pelravik.ncsdversion");
         }
 
         public string ReadBtId()
@@ -130,7 +130,7 @@ namespace Nokia.Pelravik.Ncsd
 
         public int ReadBatteryLevel()
         {
-            throw new NotSupportedException();
+            return int.Parse(this.Read("pelravik.battery"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public string ReadOperatorName()
@@ -148,9 +148,19 @@ namespace Nokia.Pelravik.Ncsd
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// The phone restarts into its UEFI flash app: it comes back on the USB in UEFI mode.
+        /// </summary>
         public void SetDeviceMode(WindowsPhone8UefiStartFlag eMode, WindowsPhone8ResetMethod eResetMethod)
         {
-            throw new NotSupportedException();
+            if (eMode != WindowsPhone8UefiStartFlag.FlashApp && eMode != WindowsPhone8UefiStartFlag.UefiAppFlash)
+            {
+                throw new NotSupportedException();
+            }
+
+            this.Write("pelravik.uefiapp", "FlashApp");
+            this.Write("product.code", "0421 066E");
+            DetectionClass.Reidentify();
         }
 
         public void UnlockNvSpc(string codeString)

@@ -98,9 +98,14 @@ namespace Nokia.Pelravik.Uefi.BootManager
             UefiPhone.Check(this.initialized, this.connection);
         }
 
+        /// <summary>
+        /// The phone restarts its operating system: it comes back on the USB in NCSD mode.
+        /// </summary>
         public void Reboot()
         {
             UefiPhone.Start(this.initialized, this.connection, WindowsPhone8UefiApp.BootManager);
+            StandInPhone.Set("product.code", "0421 0661");
+            DetectionClass.Reidentify();
         }
 
         public void RebootToPhoneInfoApp()
