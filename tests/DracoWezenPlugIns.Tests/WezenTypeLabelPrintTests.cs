@@ -90,7 +90,8 @@ namespace DracoWezenPlugIns.Tests
 
         private WezenTypeLabelPrintModel CreateTypeLabelModel(DataPackage dataPackage)
         {
-            return new WezenTypeLabelPrintModel(this.wezen, dataPackage, new LabelPreferences());
+            // The manual type label print plug-in's preferences, with their defaults, as the view joins them.
+            return new WezenTypeLabelPrintModel(this.wezen, dataPackage, new ManualTypeLabelPrintPreferences(PreferencesInFile.Create()));
         }
 
         /// <summary>
@@ -127,19 +128,6 @@ namespace DracoWezenPlugIns.Tests
             {
                 Directory.Delete(folder, true);
             }
-        }
-
-        private sealed class LabelPreferences : IManualTypeLabelPrintPreferences
-        {
-            public bool AutoGenerateFlag { get; set; }
-
-            public string SelectedPrinter { get; set; }
-
-            public IDictionary<string, TypeLabelPrintingSettings> PrintingSettings { get; set; } = new Dictionary<string, TypeLabelPrintingSettings>();
-
-            public TypeLabelPrintingSettings DefaultPrintingSettings { get; } = new TypeLabelPrintingSettings(0, 0, 1);
-
-            public bool ShowPrintingConfirmation { get; set; }
         }
     }
 }
