@@ -103,25 +103,5 @@ namespace Connectivities.Tests
         }
 
         /// <summary>The application that the preferences belong to: this test run.</summary>
-        private sealed class TestApplicationInfo : IApplicationInfo
-        {
-            public string ApplicationAssemblyFilePath { get { return typeof(TestApplicationInfo).Assembly.Location; } }
-
-            public string ApplicationAssemblyDirectoryPath { get { return Path.GetDirectoryName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyFileName { get { return Path.GetFileName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyName { get { return "Connectivities.Tests"; } }
-
-            public int ApplicationId { get { return 0; } }
-
-            public string ApplicationName { get { return "Connectivities.Tests"; } }
-
-            public string ApplicationDisplayName { get { return "Connectivities Tests"; } }
-
-            public string CompanyName { get { return string.Empty; } }
-
-            public string ApplicationVersion { get { return "1.0"; } }
-        }
     }
 }

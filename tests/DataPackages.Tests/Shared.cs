@@ -54,27 +54,6 @@ namespace DataPackages.Tests
                 Thread.Sleep(20);
             }
         }
-
-        private sealed class TestApplicationInfo : IApplicationInfo
-        {
-            public string ApplicationAssemblyFilePath { get { return typeof(TestApplicationInfo).Assembly.Location; } }
-
-            public string ApplicationAssemblyDirectoryPath { get { return Path.GetDirectoryName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyFileName { get { return Path.GetFileName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyName { get { return "DataPackages.Tests"; } }
-
-            public int ApplicationId { get { return 0; } }
-
-            public string ApplicationName { get { return "DataPackages.Tests"; } }
-
-            public string ApplicationDisplayName { get { return "DataPackages Tests"; } }
-
-            public string CompanyName { get { return string.Empty; } }
-
-            public string ApplicationVersion { get { return "1.0"; } }
-        }
     }
 
     /// <summary>The repository replacement on a free loopback port over a folder with one variant package.</summary>

@@ -82,26 +82,5 @@ namespace DracoWezenPlugIns.Tests
             File.WriteAllText(path, "<?xml version='1.0' encoding='utf-8' ?><Preferences Name='DracoWezenPlugIns.Tests'></Preferences>");
             return new ApplicationPreferencesInFile(new Preferences(new TestApplicationInfo()), path);
         }
-
-        private sealed class TestApplicationInfo : IApplicationInfo
-        {
-            public string ApplicationAssemblyFilePath { get { return typeof(TestApplicationInfo).Assembly.Location; } }
-
-            public string ApplicationAssemblyDirectoryPath { get { return Path.GetDirectoryName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyFileName { get { return Path.GetFileName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyName { get { return "DracoWezenPlugIns.Tests"; } }
-
-            public int ApplicationId { get { return 0; } }
-
-            public string ApplicationName { get { return "DracoWezenPlugIns.Tests"; } }
-
-            public string ApplicationDisplayName { get { return "DracoWezenPlugIns Tests"; } }
-
-            public string CompanyName { get { return string.Empty; } }
-
-            public string ApplicationVersion { get { return "1.0"; } }
-        }
     }
 }
