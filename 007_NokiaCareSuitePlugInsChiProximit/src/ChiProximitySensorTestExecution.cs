@@ -62,7 +62,7 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorTest
             BlockResponse requestResponse = nta2.SendSequenceRequest(proximityBlockSequence, new TimeSpan(5 * 10000000));
             // An asynchronous status means the server accepted the request and the results arrive
             // later; any other status is a failure.
-            if (requestResponse.Status != (int)TsTestStatus.TS_ASYNCH_HANDLING)
+            if (requestResponse.Status != (int)TsTestStatus.TEST_STARTED)
             {
                 ThrowError(requestResponse);
             }
@@ -70,7 +70,7 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorTest
             // Wait measurements. Note that the timeout must be longer than the operation time!
             BlockResponse measurementResponse = nta2.WaitForResults(new TimeSpan(5 * 10000000));
 
-            if (measurementResponse.Status != (int)TsTestStatus.TS_OK)
+            if (measurementResponse.Status != (int)TsTestStatus.TEST_OK)
             {
                 ThrowError(measurementResponse);
             }

@@ -1,7 +1,3 @@
-/*
- * Values of the BB6 flashing protocol. Several values carry two names, because the programming
- * library (Nokia.Wezen.Programming) was written against another release of these definitions.
- */
 namespace Nokia.Wezen.Programming.Protocol
 {
     public enum Bb6MessageId : uint
@@ -12,8 +8,6 @@ namespace Nokia.Wezen.Programming.Protocol
         Bb0GetVersionResp = 0xBB0BB004,
         Bb0PowerOff = 0xBB0BB005,
         Bb6Message = 0xBB6BB601,
-        Echo = Bb0Echo,
-        GetVersion = Bb0GetVersion,
         Unknown = 0xFFFFFFFF,
     }
 
@@ -23,9 +17,6 @@ namespace Nokia.Wezen.Programming.Protocol
         Bb6Request = 0x2,
         Bb6Response = 0x3,
         Bb6Alive = 0x4,
-        Trace = Bb6Trace,
-        Response = Bb6Response,
-        Alive = Bb6Alive,
         Unknown = 0xFFFFFFFF,
     }
 
@@ -41,11 +32,6 @@ namespace Nokia.Wezen.Programming.Protocol
         ResponseTlv = 0x00030002,
         HostAuthenticationStart = 0x00040001,
         HostAuthenticationFinalize = 0x00040002,
-        Trace = TraceTlv,
-        Data = DataTlv,
-        PHS_SEL_KEY_VALUE = KeyValueTlv,
-        Request = RequestTlv,
-        Response = ResponseTlv,
     }
 
     public enum Bb6Command : uint
@@ -66,17 +52,6 @@ namespace Nokia.Wezen.Programming.Protocol
         KeyStoreWrite = 0x107,
         Authenticate = 0x200,
         ModemRestore = 0x10000,
-        PHS_OP_MSG_GET_STATUS = GetInfo,
-        PHS_OP_MSG_SET_PARAMETERS = SetInfo,
-        AuthenticationLevelRequest = Load,
-        ProgrammingImageLoad = Write,
-        ProgrammingPartitionLoad = Write,
-        ImageEraseRequest = Erase,
-        ImageProgrammingFlush = WriteDelayed,
-        ProgrammingFlushData = WriteFlush,
-        ImageSecureEraseRequest = SecureErase,
-        PHS_OP_MSG_AUTHENTICATE = Authenticate,
-        PHS_OP_MSG_COMMIT = ModemRestore,
     }
 
     public enum Bb6ErrorCode : uint
@@ -118,10 +93,6 @@ namespace Nokia.Wezen.Programming.Protocol
         HashBufferSize = 0x00010009,
         ApqOsblVersion = 0x0001000A,
         MdmOsblVersion = 0x0001000B,
-        TraceUsif = UartTraceLevel,
-        TraceUsb = UsbTraceLevel,
-        PHS_PARAMETER_OSBL_WDLOOP_TIMEOUT = WatchdogTimeout,
-        PHS_PARAMETER_OSBL_VERSION = ApqOsblVersion,
     }
 
     public enum Bb6CertificateType : uint
@@ -132,6 +103,5 @@ namespace Nokia.Wezen.Programming.Protocol
     public enum AuthenticationType : uint
     {
         Wp7HostAuthentication = 0x1,
-        HostAuthentication = Wp7HostAuthentication,
     }
 }

@@ -25,14 +25,14 @@ namespace Nokia.CareSuite.MultiTools.OnlineAccess
         public string GetLatestVariantPackageInfo(string productCode)
         {
             var repositoryClient = fiRe.CreateRepositoryClient();
-            var variants = repositoryClient.GetListOfAllLatestVariants(string.Empty, productCode, SwVersionInclusion.None, null, FileListInclusion.Summary);
+            var variants = repositoryClient.GetListOfAllLatestVariants(string.Empty, productCode, SwVersionInclusion.LatestSwVersion, null, FileListInclusion.VplOnly);
             return variants[0].Files.Where(f => f.FileName.EndsWith(".vpl")).Select(f => f.FileName).FirstOrDefault();
         }
 
         IEnumerable<File4> IOnlineAccess.GetLatestVariant(string productCode)
         {
             var repositoryClient = fiRe.CreateRepositoryClient();
-            var variants = repositoryClient.GetListOfAllLatestVariants(string.Empty, productCode, SwVersionInclusion.None, null, FileListInclusion.Full);
+            var variants = repositoryClient.GetListOfAllLatestVariants(string.Empty, productCode, SwVersionInclusion.LatestSwVersion, null, FileListInclusion.AllFiles);
             return variants[0].Files;
         }
     }

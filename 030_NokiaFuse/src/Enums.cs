@@ -28,7 +28,6 @@ namespace Nokia.Fuse
     {
         NotPresent,
         Present,
-        ProductPresent = Present,
         BootCompleted,
     }
 

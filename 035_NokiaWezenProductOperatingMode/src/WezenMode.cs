@@ -98,13 +98,13 @@ namespace Nokia.Wezen.Product.OperatingMode
             // if in OS mode, do JSON (special case of JSON messages is handled at the messaging layer)
             switch (currentMode)
             {
-                case WindowsPhone7ProductOperatingMode.Os:
+                case WindowsPhone7ProductOperatingMode.Normal:
                     JsonRpcRequest request = new JsonRpcRequest("SetDeviceMode");
                     request.Parameters = mode.ToString();
                     TrySendMessage(request, new TimeSpan(0, 0, 15));
                     break;
 
-                case WindowsPhone7ProductOperatingMode.Flash:
+                case WindowsPhone7ProductOperatingMode.OSBL:
                 case WindowsPhone7ProductOperatingMode.MassStorage:
                 case WindowsPhone7ProductOperatingMode.RndisTransit:
                     fLineMessage = new byte[7] { 0x7A, 0x0A, 0x00, 0x00, 0xB6, 0xB5, 0x7E };

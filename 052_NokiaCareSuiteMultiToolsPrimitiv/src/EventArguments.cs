@@ -12,10 +12,6 @@ namespace Nokia.CareSuite.MultiTools.Primitives
         OK,
 
         // Names that the family libraries and the refurbish view use for the buttons above.
-        Ok = OK,
-        Okay = OK,
-        OKCancel = OkCancel,
-        RetryCancelIgnore = AbortRetryIgnore,
     }
 
     public class UserInteractionEventArgs : EventArgs

@@ -11,28 +11,6 @@ namespace Nokia.CareSuite.MultiTools.Primitives
         NotAvailable,
         Error,
         DowngradeAvailable,
-
-        // Names that the family libraries and the refurbish view use for the states above.
-        Good = UpToDate,
-        Identical = UpToDate,
-        NoUpgradeAvailable = UpToDate,
-        NeedsUpgrade = OutOfDate,
-        UpgradeAvailable = OutOfDate,
-        NewerVersionAvailable = OutOfDate,
-        Newer = OutOfDate,
-        DowngradeVersionAvailable = DowngradeAvailable,
-        ScriptFail = NotUpgradeable,
-        Faulted = Error,
-        ReadingError = Error,
-        Unknown = NotAvailable,
-        NotKnown = NotAvailable,
-        NotPossibleToDetermine = NotAvailable,
-        NotInAppOfSwVersionsWithOlder = NotAvailable,
-        NoDPForProductType = NotAvailable,
-        InstallationOk = UpToDate,
-        UpgradeRequired = OutOfDate,
-        DowngradeRequired = DowngradeAvailable,
-        NotOk = Error,
     }
 
     public interface IProductInfo

@@ -47,9 +47,9 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
                 {
                     WindowsPhone8ProductOperatingMode mode = WindowsPhone8ProductOperatingModeConverter.MapProductIdentificationPidToMode(fuseConnection.ProductId);
 
-                    if (mode == WindowsPhone8ProductOperatingMode.WindowsPhone8Flash ||
-                        mode == WindowsPhone8ProductOperatingMode.WindowsPhone8Mass ||
-                        mode == WindowsPhone8ProductOperatingMode.WindowsPhone8Update)
+                    if (mode == WindowsPhone8ProductOperatingMode.UEFI ||
+                        mode == WindowsPhone8ProductOperatingMode.USBMassStorage ||
+                        mode == WindowsPhone8ProductOperatingMode.Normal)
                     {
                         return true;
                     }
@@ -77,9 +77,9 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
                     WindowsPhone7ProductOperatingMode mode = WindowsPhone7ProductOperatingModeConverter.MapProductIdentificationPidToMode(fuseConnection.ProductId);
 
                     if (mode == WindowsPhone7ProductOperatingMode.Adb ||
-                        mode == WindowsPhone7ProductOperatingMode.Flash ||
+                        mode == WindowsPhone7ProductOperatingMode.OSBL ||
                         mode == WindowsPhone7ProductOperatingMode.ServiceTest ||
-                        mode == WindowsPhone7ProductOperatingMode.Mass ||
+                        mode == WindowsPhone7ProductOperatingMode.MassStorage ||
                         mode == WindowsPhone7ProductOperatingMode.Build)
                     {
                         return true;

@@ -245,12 +245,12 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
             // An empty list means neither local nor online packages exist for this product.
             if (availableSoftware.Count == 0)
             {
-                return SoftwareStatus.NoDPForProductType;
+                return SoftwareStatus.NotAvailable;
             }
 
             SwVersionComparisonResult comparisionResult;
 
-            const SoftwareStatus softwareStatus = SoftwareStatus.NotOk;
+            const SoftwareStatus softwareStatus = SoftwareStatus.Error;
 
             try
             {
@@ -267,16 +267,16 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
             {
                 // The phone being newer than the newest package means a downgrade; older means an
                 // upgrade.
-                case SwVersionComparisonResult.CheckReflashProvidedSoftware:
-                    return SoftwareStatus.DowngradeRequired;
-                case SwVersionComparisonResult.FlashRequired:
-                    return SoftwareStatus.UpgradeRequired;
-                case SwVersionComparisonResult.SwUpToDate:
-                    return SoftwareStatus.InstallationOk;
-                case SwVersionComparisonResult.Error:
-                    return SoftwareStatus.NotOk;
+                case SwVersionComparisonResult.Higher:
+                    return SoftwareStatus.DowngradeAvailable;
+                case SwVersionComparisonResult.Lower:
+                    return SoftwareStatus.OutOfDate;
+                case SwVersionComparisonResult.Equal:
+                    return SoftwareStatus.UpToDate;
+                case SwVersionComparisonResult.Unknown:
+                    return SoftwareStatus.Error;
                 default:
-                    return SoftwareStatus.NoDPForProductType;
+                    return SoftwareStatus.NotAvailable;
             }
         }
 
@@ -305,9 +305,9 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 
             switch (comparisonResult)
             {
-                case SwVersionComparisonResult.CheckReflashProvidedSoftware:
+                case SwVersionComparisonResult.Higher:
                     return 1;
-                case SwVersionComparisonResult.FlashRequired:
+                case SwVersionComparisonResult.Lower:
                     return -1;
                 default:
                     return compareResult;

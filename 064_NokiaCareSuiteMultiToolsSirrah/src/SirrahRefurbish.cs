@@ -172,7 +172,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 				logInformation = CollectRefurbishLogInformation(versionDataPackageDescription.SoftwareVersion);
 				// typeOfOperation tags each progress event, so it is set before each flash step
 				// that reports progress.
-				typeOfOperation = OperationType.FormatC;
+				typeOfOperation = OperationType.Flashing;
 				List<string> filesForDownload;
 				string mt6250Config = GetItemsForDownload(versionDataPackageDescription, out filesForDownload);
 				// Progress is subscribed only after the flash object exists; the finally block
@@ -182,17 +182,17 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 				sirrahFlash.Progress += HandleRefurbishProgressChanged;
 				sirrahFlash.SetConfigFile(mt6250Config, false);
 				sirrahFlash.SelectFilesForDownload(filesForDownload);
-				sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.Factory);
+				sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.DeviceModeFlash);
 				Tracer<SirrahRefurbish>.WriteInformation(this.connection.ConnectionId + ": Pre Format() call");
-				sirrahFlash.Format(SirrahFlashFormat.FormatAllPartitions, SirrahFlashFormatMode.AutoSwitch);
+				sirrahFlash.Format(SirrahFlashFormat.Full, SirrahFlashFormatMode.AutoSwitch);
 
-				typeOfOperation = OperationType.Programm;
+				typeOfOperation = OperationType.Flashing;
 				Tracer<SirrahRefurbish>.WriteInformation(this.connection.ConnectionId + ": Program() call");
 				sirrahFlash.Program();
 
 				Tracer<SirrahRefurbish>.WriteInformation(this.connection.ConnectionId + ": Format() call");
-				typeOfOperation = OperationType.FormatDATA;
-				sirrahFlash.Format(SirrahFlashFormat.FormatAllPartitions, SirrahFlashFormatMode.AutoSwitch);
+				typeOfOperation = OperationType.Flashing;
+				sirrahFlash.Format(SirrahFlashFormat.Full, SirrahFlashFormatMode.AutoSwitch);
 
 				// Success is recorded before the restart, because a failed restart is swallowed
 				// below and does not count as a refurbish failure.
@@ -557,7 +557,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 				EventHandler<FlashingProgressEventArgs> handler = OnProgress;
 				if (handler != null)
 				{
-					var eventArgs = new FlashingProgressEventArgs(connection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Download);
+					var eventArgs = new FlashingProgressEventArgs(connection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Downloading);
 					handler(this, eventArgs);
 				}
 			}

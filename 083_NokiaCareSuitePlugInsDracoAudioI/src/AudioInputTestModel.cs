@@ -341,7 +341,7 @@ namespace Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest
                 State mode = this.ReadMode();
                 // A null from ReadMode, after a failed query, counts the same as a phone in any
                 // mode other than engineering.
-                if (mode != null && mode.CurrentState == Mode.DeviceState.Engineering)
+                if (mode != null && mode.CurrentState == Mode.DeviceState.Test)
                 {
                     this.view.SetWarningVisible(false);
                 }

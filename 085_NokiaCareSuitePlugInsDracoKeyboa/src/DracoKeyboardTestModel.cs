@@ -68,7 +68,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
             try
             {
                 modeUtility.Initialize();
-                return modeUtility.DeviceStateQuery().CurrentState == Mode.DeviceState.TestMode;
+                return modeUtility.DeviceStateQuery().CurrentState == Mode.DeviceState.Test;
             }
             catch (ModeException) { }
             catch (Nokia.Draco.Connectivity.Messaging.InvalidIsiMessageFormatException) { }

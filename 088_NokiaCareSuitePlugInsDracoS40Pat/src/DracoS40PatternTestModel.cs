@@ -108,7 +108,7 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
             var productState = RetrieveProductMode();
             // If the mode cannot be read or the phone is not in RFTest or SelfTest, the request is
             // dropped without a report; this check runs before the null check on the pattern.
-            if (productState == null || (productState.CurrentState != Mode.DeviceState.RFTest && productState.CurrentState != Mode.DeviceState.SelfTest))
+            if (productState == null || (productState.CurrentState != Mode.DeviceState.Test && productState.CurrentState != Mode.DeviceState.Local))
             {
                 return;
             }
@@ -158,7 +158,7 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
 
             if (this.productAccessor.IsOldProduct())
             {
-                if (productState != null && productState.CurrentState == Mode.DeviceState.RFTest)
+                if (productState != null && productState.CurrentState == Mode.DeviceState.Test)
                 {
                     state = AvailabilityState.Ok;
                 }
@@ -166,7 +166,7 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
             else
             {
                 if (productState != null
-                    && (productState.CurrentState == Mode.DeviceState.SelfTest || productState.CurrentState == Mode.DeviceState.RFTest))
+                    && (productState.CurrentState == Mode.DeviceState.Local || productState.CurrentState == Mode.DeviceState.Test))
                 {
                     state = AvailabilityState.Ok;
                 }

@@ -121,7 +121,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductMode
                 {
                     var gammaMode = gammaComponentsFactory.CreateInstanceGammaMode(gammaIsi.GetIsiConnectivity());
                     
-                    gammaMode.SetDeviceState(Mode.DeviceState.Download); 
+                    gammaMode.SetDeviceState(Mode.DeviceState.MtcFastboot); 
 
                     // Waits up to 30000 ms for the phone to show up as a fastboot device.
                     if (!flash.ScanFastbootDevice(30000))

@@ -27,8 +27,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorCalibration
         private readonly DeviceTypeMap deviceTypeMap = new DeviceTypeMap(
                 new Dictionary<Guid, DeviceType>()
                 {
-                    { new Guid("a5dcbf10-6530-11d2-901f-00c04fb951ed"), DeviceType.UsbEndosomalInterface},
-                    { new Guid("25349cf2-b61f-479e-bafe-3a73217449d7"), DeviceType.UsbEndosomalSerialPort}
+                    { new Guid("a5dcbf10-6530-11d2-901f-00c04fb951ed"), DeviceType.USB},
+                    { new Guid("25349cf2-b61f-479e-bafe-3a73217449d7"), DeviceType.DeviceInterface}
                 });
 
         private readonly DeviceInfoSet deviceInfoSet;
@@ -157,7 +157,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorCalibration
                         c => c.StartsWith(@"USB\VID_0421&PID_0710&MI_00", StringComparison.OrdinalIgnoreCase));
 
                     var endpointDevice = deviceInfoSet.EnumeratePresentDevices().First(
-                        dev => dev.DeviceType == DeviceType.UsbEndosomalSerialPort &&
+                        dev => dev.DeviceType == DeviceType.DeviceInterface &&
                         dev.ReadInstanceId().Equals(endpointInstanceId, StringComparison.OrdinalIgnoreCase));
 
                     return endpointDevice.Path;

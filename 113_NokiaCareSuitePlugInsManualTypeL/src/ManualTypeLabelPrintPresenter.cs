@@ -288,7 +288,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         {
             if (this.model.IsOnlineModeAndNetworkAvailable)
             {
-                var allOffline = dps.Count(dp => dp.OnlineStatus == OnlineStatus.Offline);
+                var allOffline = dps.Count(dp => dp.OnlineStatus == OnlineStatus.Local);
                 var all = dps.Count();
 
                 string labelText = string.Format(Resources.Browser_InformationLabelFormatOnlineMode, all, allOffline);

@@ -262,7 +262,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
                                 // with all three trimmed the same way.
                                 return
                                     (SwVersionComparer.CompareVersions(fromVersion, deviceSoftwareVersion) !=
-                                     SwVersionComparisonResult.Greater) &&
+                                     SwVersionComparisonResult.Higher) &&
                                     SwVersionComparer.CompareVersions(toVersion, deviceSoftwareVersion) != SwVersionComparisonResult.Lower;
                             }
 
@@ -291,7 +291,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
 
                             return
                                 (SwVersionComparer.CompareVersions(fromVersion, deviceSoftwareVersion) !=
-                                    SwVersionComparisonResult.Greater) &&
+                                    SwVersionComparisonResult.Higher) &&
                                 SwVersionComparer.CompareVersions(toVersion, deviceSoftwareVersion) !=
                                     SwVersionComparisonResult.Lower;
                         }
@@ -609,7 +609,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
                             downloadManager.RunTaskAsync(Files5DownloadTask.Create(filesToDownload)
                                 .WithDownloadPath(destinationFolder)
                                 .WithDescription("Test Mode Package.")
-                                .WithIncompleteContent().WithCache(), CancellationToken, new Nokia.CareSuite.Downloads.Progress<DownloadProgressInfo>(_ => { }), DownloadMode.Normal, downloadTaskFactory)
+                                .WithIncompleteContent().WithCache(), CancellationToken, new Nokia.CareSuite.Downloads.Progress<DownloadProgressInfo>(_ => { }), DownloadMode.OpenOrCreate, downloadTaskFactory)
                                 .Wait();
                         }
                         catch (Exception ex)

@@ -207,7 +207,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
         /// <returns>True if detection was successful, false if not.</returns>
         private bool ProductPresent(ConnectionIdentifier identifier)
         {
-            return productServices.ReadProductPresence(identifier) == ProductPresenceState.ProductPresent;
+            return productServices.ReadProductPresence(identifier) == ProductPresenceState.Present;
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
         {
             // Takes the median of 10 samples from the VBAT channel; the worker reports it as
             // battery current.
-            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.ST_EMC_ADC_LC_VBAT, 10);
+            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.EM_CONTROL_ADC_VBAT, 10);
             
             if (test.Status != 0)
             {
@@ -71,14 +71,14 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
         /// </summary>
         public bool CheckIfWirelessChargerConnected()
         {
-            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.ST_EMC_ADC_LC_WC_ID, 1);
+            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.EM_CONTROL_ADC_WIRELESS_CHARGER_DETECT, 1);
 
             return test.Status== 0;
         }
 
         public int ReadVChar()
         {
-            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.ST_EMC_ADC_LC_VCHAR, 10);
+            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.EM_CONTROL_ADC_VCHAR, 10);
 
             if (test.Status != 0)
             {

@@ -38,10 +38,10 @@ namespace Nokia.CareSuite.ProductAdaptation
             this.deviceTypeMap = new DeviceTypeMap(new Dictionary<Guid, DeviceType>
             {
                 // USB-devices
-                { new Guid("A5DCBF10-6530-11D2-901F-00C04FB951ED"), DeviceType.Parent },
+                { new Guid("A5DCBF10-6530-11D2-901F-00C04FB951ED"), DeviceType.USB },
 
                 // Interface classes
-                { new Guid("25349cf2-b61f-479e-bafe-3a73217449d7"), DeviceType.Endpoint }
+                { new Guid("25349cf2-b61f-479e-bafe-3a73217449d7"), DeviceType.DeviceInterface }
             });
 
             ParameterExpression deviceIdentifier = Expression.Parameter(typeof(DeviceIdentifier), "identifier");

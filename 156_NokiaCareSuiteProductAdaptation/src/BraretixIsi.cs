@@ -166,7 +166,7 @@ namespace Nokia.CareSuite.ProductAdaptation
                             // Get DeviceInfo that has the USB Endpoint instance id
                             DeviceInfo dev = this.DeviceInfoSet.EnumeratePresentDevices()
                                 .First(dev1 => 
-                                    dev1.DeviceType == DeviceType.Endpoint &&
+                                    dev1.DeviceType == DeviceType.DeviceInterface &&
                                     dev1.ReadInstanceId().Equals(endpointInstanceId, StringComparison.InvariantCultureIgnoreCase));
 
                             // Return the device path

@@ -49,16 +49,6 @@ namespace Nokia.Gamma.Mode
             MtcFastboot = 0x0F,
 
             /// <summary>
-            /// Download mode: the phone restarts into fastboot.
-            /// </summary>
-            Download = MtcFastboot,
-
-            /// <summary>
-            /// DFU (device firmware update) mode: the phone restarts into fastboot.
-            /// </summary>
-            DFU = MtcFastboot,
-
-            /// <summary>
             /// R&amp;D boot flag: the phone restarts into fastboot in R&amp;D mode.
             /// </summary>
             Rdboot = 0x10,

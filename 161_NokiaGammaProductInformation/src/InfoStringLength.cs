@@ -31,11 +31,6 @@ namespace Nokia.Gamma.ProductInformation
         ModuleCodeStrLen = 16,
 
         /// <summary>
-        /// Length of the PSN that a write takes.
-        /// </summary>
-        Psn = ProductionSnStrLen,
-
-        /// <summary>
         /// Shortest product code that a write takes.
         /// </summary>
         ProductCode = 2,
@@ -44,10 +39,5 @@ namespace Nokia.Gamma.ProductInformation
         /// Longest code that a write takes (the string with its NUL fills 16 bytes).
         /// </summary>
         Max = ProductCodeStrLen - 1,
-
-        /// <summary>
-        /// Length of the HW id string, with its NUL.
-        /// </summary>
-        Hw = HwVersionStrLen
     }
 }

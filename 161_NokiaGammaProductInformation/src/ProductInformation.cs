@@ -317,9 +317,9 @@ namespace Nokia.Gamma.ProductInformation
             switch (productionInfoType)
             {
                 case ProductionInfoSubblocks.PsnSubblock:
-                    if (prodInfo.Length != (int)InfoStringLength.Psn)
+                    if (prodInfo.Length != (int)InfoStringLength.ProductionSnStrLen)
                     {
-                        lengthErrorMessage = "given length " + prodInfo.Length.ToString(CultureInfo.InvariantCulture) + ", required " + InfoStringLength.Psn;
+                        lengthErrorMessage = "given length " + prodInfo.Length.ToString(CultureInfo.InvariantCulture) + ", required " + InfoStringLength.ProductionSnStrLen;
                         lengthError = true;
                     }
                     break;
@@ -817,13 +817,13 @@ namespace Nokia.Gamma.ProductInformation
             int infoStringLen = 0;
             bool fixedLength = false;
 
-            // Only Hw uses a fixed decode length, InfoStringLength.Hw minus the NUL. Other
+            // Only Hw uses a fixed decode length, InfoStringLength.HwVersionStrLen minus the NUL. Other
             // subblocks trust the device's length byte.
             switch (versionInfoResponseSubblock)
             {
                 case VersionInfoResponseSubblock.Hw:
                     fixedLength = true;
-                    infoStringLen = (int)InfoStringLength.Hw;
+                    infoStringLen = (int)InfoStringLength.HwVersionStrLen;
                     break;
                 default:
                     // nothing to do

@@ -51,7 +51,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             startIndex += 2;
             List<Int16> ivalues = new List<Int16>( );
             List<Int16> qvalues = new List<Int16>( );
-            if (iqSelect == IQSelect.IValue || iqSelect == IQSelect.IAndQValue)
+            if (iqSelect == IQSelect.I || iqSelect == IQSelect.IQ)
             {
                 for (int i = 0; i < NumberOfIValues; i++)
                 {
@@ -61,7 +61,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             }
             // Any iqSelect that is not one of the listed values leaves both lists empty, as does a
             // count of zero or below.
-            if (iqSelect == IQSelect.QValue || iqSelect == IQSelect.IAndQValue)
+            if (iqSelect == IQSelect.Q || iqSelect == IQSelect.IQ)
             {
                 for (int i = 0; i < NumberOfIValues; i++)
                 {

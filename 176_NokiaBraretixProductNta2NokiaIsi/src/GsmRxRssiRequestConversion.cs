@@ -53,11 +53,11 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                     bytes[4] += HelperFunctions.MsOfWord(0);
                     bytes[5] += HelperFunctions.LsOfWord(1);
                     break;
-                case GsmBand.DCS1800:
+                case GsmBand.GSM1800:
                     bytes[4] += HelperFunctions.MsOfWord(0);
                     bytes[5] += HelperFunctions.LsOfWord(2);
                     break;
-                case GsmBand.PCS1900:
+                case GsmBand.GSM1900:
                     bytes[4] += HelperFunctions.MsOfWord(0);
                     bytes[5] += HelperFunctions.LsOfWord(3);
                     break;

@@ -83,7 +83,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // Read the data from the I file, but only as many items as exist in the subframes
             for (int k = 0; k < nrSubframes; ++k)
             {
-                if (selectIQ == IQSelect.IQ_SELECT_I || selectIQ == IQSelect.IQ_SELECT_I_Q)
+                if (selectIQ == IQSelect.I || selectIQ == IQSelect.IQ)
                 {
                     List<short> item = new List<short>();
                     for (int i = 0; i < numberOfExistingValues; ++i)
@@ -96,7 +96,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 }
 
                 // Read the data from the Q file, but only as many items as exist in the subframes
-                if (selectIQ == IQSelect.IQ_SELECT_Q || selectIQ == IQSelect.IQ_SELECT_I_Q)
+                if (selectIQ == IQSelect.Q || selectIQ == IQSelect.IQ)
                 {
                     List<short> item = new List<short>();
                     for (int i = 0; i < numberOfExistingValues; ++i)
@@ -111,7 +111,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Now fill the I and Q items up to 10
             int desiredListSize = 10;
-            if (selectIQ == IQSelect.IQ_SELECT_I || selectIQ == IQSelect.IQ_SELECT_I_Q)
+            if (selectIQ == IQSelect.I || selectIQ == IQSelect.IQ)
             {
                 // More than 10 set bits would make this negative, and the padding loop would then
                 // add nothing.
@@ -124,7 +124,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             }
 
             desiredListSize = 10;
-            if (selectIQ == IQSelect.IQ_SELECT_Q || selectIQ == IQSelect.IQ_SELECT_I_Q)
+            if (selectIQ == IQSelect.Q || selectIQ == IQSelect.IQ)
             {
                 desiredListSize -= nrSubframes;
             }

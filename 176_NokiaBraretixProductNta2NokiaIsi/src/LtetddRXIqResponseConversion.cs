@@ -78,7 +78,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             List<short> itemsI = new List<short>();
             List<short> itemsQ = new List<short>();
 
-            if (iqsel == IQSelect.IQ_I || iqsel == IQSelect.IQ_INVALID)
+            if (iqsel == IQSelect.I || iqsel == IQSelect.IQ_INVALID)
             {
                 for (int i = 0; i < ArraySize; i++)
                 {
@@ -87,7 +87,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 }
             }
 
-            if (iqsel == IQSelect.IQ_Q || iqsel == IQSelect.IQ_INVALID)
+            if (iqsel == IQSelect.Q || iqsel == IQSelect.IQ_INVALID)
             {
                 for (int i = 0; i < ArraySize; i++)
                 {
@@ -101,14 +101,14 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // Ten subframe lists start out, less one for each set mask bit when that component was
             // read.
             int sfCount = 10;
-            if (iqsel == IQSelect.IQ_I || iqsel == IQSelect.IQ_INVALID) sfCount -= num0s;
+            if (iqsel == IQSelect.I || iqsel == IQSelect.IQ_INVALID) sfCount -= num0s;
             for(int i = 0; i < sfCount; i++)
             {
                 itemsSf.Add(new List<short>());
             }
 
             int qfCount = 10;
-            if (iqsel == IQSelect.IQ_Q || iqsel == IQSelect.IQ_INVALID) qfCount -= num0s;
+            if (iqsel == IQSelect.Q || iqsel == IQSelect.IQ_INVALID) qfCount -= num0s;
             for (int i = 0; i < qfCount; i++)
             {
                 itemsQf.Add(new List<short>());

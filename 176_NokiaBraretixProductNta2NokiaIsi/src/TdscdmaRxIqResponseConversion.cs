@@ -75,7 +75,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             List<List<short>> tsQ_ValueList = new List<List<short>>();
             for (int tsCounter = 0; tsCounter < timeSlotsCount; tsCounter++)
             {
-                if (iqSelect == IQSelect.ValueI || iqSelect == IQSelect.ValueIAndQ)
+                if (iqSelect == IQSelect.I || iqSelect == IQSelect.IQ)
                 {
                     List<short> tempList = new List<short>();
                     for (int sampleCounter = 0; sampleCounter < samplesPerTs; sampleCounter++)
@@ -86,7 +86,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                     tsI_ValueList.Add(tempList);
                 }
 
-                if (iqSelect == IQSelect.ValueQ || iqSelect == IQSelect.ValueIAndQ)
+                if (iqSelect == IQSelect.Q || iqSelect == IQSelect.IQ)
                 {
                     List<short> tempList = new List<short>();
                     for (int sampleCounter = 0; sampleCounter < samplesPerTs; sampleCounter++)
@@ -99,7 +99,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             }
 
             int tsCount = 10;
-            if (iqSelect == IQSelect.ValueI || iqSelect == IQSelect.ValueIAndQ)
+            if (iqSelect == IQSelect.I || iqSelect == IQSelect.IQ)
             {
                 // reduce the number of time slots as data is available only for timeSlotsCount number of time slots
                 tsCount -= timeSlotsCount;
@@ -113,7 +113,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
 
             tsCount = 10;
-            if (iqSelect == IQSelect.ValueQ || iqSelect == IQSelect.ValueIAndQ)
+            if (iqSelect == IQSelect.Q || iqSelect == IQSelect.IQ)
             {
                 // reduce the number of time slots as data is available only for timeSlotsCount number of time slots
                 tsCount -= timeSlotsCount;

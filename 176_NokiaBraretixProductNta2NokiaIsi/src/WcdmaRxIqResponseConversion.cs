@@ -47,7 +47,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       offset += 2;
       var iSamples = new List<short>();
       var qSamples = new List<short>();
-      if (iqSelect == IQSelect.ISelect || iqSelect == IQSelect.IQ)
+      if (iqSelect == IQSelect.I || iqSelect == IQSelect.IQ)
       {
         for (int i = 0; i < (int) sampleSize; ++i)
         {
@@ -55,7 +55,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
           offset += 2;
         }
       }
-      if (iqSelect == IQSelect.QSelect || iqSelect == IQSelect.IQ)
+      if (iqSelect == IQSelect.Q || iqSelect == IQSelect.IQ)
       {
         for (int i = 0; i < (int) sampleSize; ++i)
         {

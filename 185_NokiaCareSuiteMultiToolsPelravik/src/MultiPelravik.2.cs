@@ -62,7 +62,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             // created for this call and not yet removed by a concurrent request on this object.
             lock (connectionLock)
             {
-                connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.ProductionPlusFlashMode);
+                connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.Normal);
 
                 // register for the fuse events
                 connectionManager.Attach(this, connectionId);
@@ -81,7 +81,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
 
             lock (connectionLock)
             {
-                connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.ServiceMode);
+                connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.UEFI);
 
                 // register for the fuse events
                 connectionManager.Attach(this, connectionId);

@@ -37,7 +37,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             IPelravikConnection result;
             lock (this.connectionLock)
             {
-                var connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.NCSD);
+                var connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.Normal);
                 this.connectionManager.Attach(this, connectionId);
                 result = this.pelravikConnections[connectionId];
             }

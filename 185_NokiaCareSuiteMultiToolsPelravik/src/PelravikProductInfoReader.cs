@@ -79,7 +79,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
         {
             if (this.connection != null)
             {
-                if (Nokia.WindowsPhone8.Definitions.OperatingMode.WindowsPhone8ProductOperatingModeConverter.MapProductIdentificationPidToMode(this.connection.ProductId) == Nokia.WindowsPhone8.Definitions.OperatingMode.WindowsPhone8ProductOperatingMode.NCSD)
+                if (Nokia.WindowsPhone8.Definitions.OperatingMode.WindowsPhone8ProductOperatingModeConverter.MapProductIdentificationPidToMode(this.connection.ProductId) == Nokia.WindowsPhone8.Definitions.OperatingMode.WindowsPhone8ProductOperatingMode.Normal)
                 {
                     Tracer<PelravikProductInfoReader>.WriteInformation(
                         "Reading phone info ID:{0} Name:{1} ProductType:{2} ProductId:{3}",
@@ -224,21 +224,21 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             }
             catch (Exception)
             {
-                return SoftwareStatus.NotPossibleToDetermine;
+                return SoftwareStatus.NotAvailable;
             }
 
             switch (result)
             {
-                case SwVersionComparisonResult.LessThanAvailable:
+                case SwVersionComparisonResult.Higher:
                     return SoftwareStatus.NotApplicable;
-                case SwVersionComparisonResult.MoreThanAvailable:
-                    return SoftwareStatus.Newer;
+                case SwVersionComparisonResult.Lower:
+                    return SoftwareStatus.OutOfDate;
                 case SwVersionComparisonResult.Equal:
-                    return SoftwareStatus.Identical;
+                    return SoftwareStatus.UpToDate;
                 case SwVersionComparisonResult.Unknown:
-                    return SoftwareStatus.NotPossibleToDetermine;
+                    return SoftwareStatus.NotAvailable;
                 default:
-                    return SoftwareStatus.NotKnown;
+                    return SoftwareStatus.NotAvailable;
             }
         }
 
@@ -257,9 +257,9 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
 
             switch (result)
             {
-                case SwVersionComparisonResult.LessThanAvailable:
+                case SwVersionComparisonResult.Higher:
                     return 1;
-                case SwVersionComparisonResult.MoreThanAvailable:
+                case SwVersionComparisonResult.Lower:
                     return -1;
                 default:
                     return 0;

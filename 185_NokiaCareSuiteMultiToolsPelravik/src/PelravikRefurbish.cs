@@ -287,7 +287,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
                 AdvancedUserInteractionEventArgs userInteractionEventArgs = new AdvancedUserInteractionEventArgs(connection,
                     Resources.RefurbishChargeBatteryTitle,
                     Resources.RefurbishChargeBatteryMessage,
-                    CareMessageBoxButtons.OKCancel);
+                    CareMessageBoxButtons.OkCancel);
                 OnAdvancedUserInteraction(this, userInteractionEventArgs);
                 advancedUserInteracionResetEvent.WaitOne();
 
@@ -428,7 +428,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
 
             if (handler != null)
             {
-                FlashingProgressEventArgs args = new FlashingProgressEventArgs(connection, e.Percentage, "Flashing", OperationType.Flash);
+                FlashingProgressEventArgs args = new FlashingProgressEventArgs(connection, e.Percentage, "Flashing", OperationType.Flashing);
                 handler(this, args);
             }
         }
@@ -525,7 +525,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
                 EventHandler<FlashingProgressEventArgs> handler = OnProgress;
                 if (handler != null)
                 {
-                    FlashingProgressEventArgs args = new FlashingProgressEventArgs(connection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Download);
+                    FlashingProgressEventArgs args = new FlashingProgressEventArgs(connection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Downloading);
                     handler(this, args);
                 }
             }

@@ -69,7 +69,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             List<DataPackageDescription> dataPackages = new List<DataPackageDescription>();
 
             COMException exception = null;
-            SoftwareStatus status = SoftwareStatus.Unknown;
+            SoftwareStatus status = SoftwareStatus.NotAvailable;
 
             try
             {
@@ -96,7 +96,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             {
                 Tracer<PapiProductInfoReader>.WriteWarning(e, "Error while reading product informations. TypeDesignator: " + connection.ProductType);
 
-                status = SoftwareStatus.ReadingError;
+                status = SoftwareStatus.Error;
                 exception = e;
             }
 
@@ -112,7 +112,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         {
             allSoftwareVersion.Reverse();
             List<DataPackageDescription> validSoftwareVersion = new List<DataPackageDescription>();
-            softwareStatus = SoftwareStatus.Unknown;
+            softwareStatus = SoftwareStatus.NotAvailable;
 
             var product = multiPapi.GetProduct(connection.ConnectionId);
             var productInformation = (IProductDetection3)product.ProductInformation.ProductDetection;
@@ -126,7 +126,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             }
             catch (COMException)
             {
-                softwareStatus = SoftwareStatus.NotInAppOfSwVersionsWithOlder;
+                softwareStatus = SoftwareStatus.NotAvailable;
                 return allSoftwareVersion;
             }
 
@@ -140,7 +140,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
                 catch (COMException)
                 {
                     validSoftwareVersion.Add(softwareVersion);
-                    softwareStatus = SoftwareStatus.Unknown;
+                    softwareStatus = SoftwareStatus.NotAvailable;
                     continue;
                 }
 
@@ -148,14 +148,14 @@ namespace Nokia.CareSuite.MultiTools.Papi
 
                 switch (result)
                 {
-                    case EnumSwVersionCompareResult.CompareResultDevSwIsOlder:
-                        softwareStatus = SoftwareStatus.UpgradeAvailable;
+                    case EnumSwVersionCompareResult.EnumSwVersionCompareResultLessThan:
+                        softwareStatus = SoftwareStatus.OutOfDate;
                         break;
-                    case EnumSwVersionCompareResult.CompareResultDevSwIsSame:
-                        softwareStatus = SoftwareStatus.NoUpgradeAvailable;
+                    case EnumSwVersionCompareResult.EnumSwVersionCompareResultEqual:
+                        softwareStatus = SoftwareStatus.UpToDate;
                         validSoftwareVersion.Add(softwareVersion);
                         break;
-                    case EnumSwVersionCompareResult.CompareResultDevSwIsNewer:
+                    case EnumSwVersionCompareResult.EnumSwVersionCompareResultGreaterThan:
                         softwareStatus = SoftwareStatus.DowngradeAvailable;
                         validSoftwareVersion.Add(softwareVersion);
                         break;

@@ -249,15 +249,15 @@ namespace Nokia.CareSuite.MultiTools.Papi
             switch (format.ToLower())
             {
                 case "default":
-                    return EnumLogFileFormat.PLAINTEXT;
+                    return EnumLogFileFormat.Default;
                 case "xml":
-                    return EnumLogFileFormat.XML;
+                    return EnumLogFileFormat.Xml;
                 case "csv":
-                    return EnumLogFileFormat.CSV;
+                    return EnumLogFileFormat.Csv;
                 case "at&t xml":
-                    return EnumLogFileFormat.ATTXML;
+                    return EnumLogFileFormat.AttXml;
                 default:
-                    return EnumLogFileFormat.PLAINTEXT;
+                    return EnumLogFileFormat.Default;
             }
         }
 
@@ -541,7 +541,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
                 var handler = OnProgress;
                 if (handler != null)
                 {
-                    var args = new FlashingProgressEventArgs(fuseConnection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Download);
+                    var args = new FlashingProgressEventArgs(fuseConnection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Downloading);
                     handler(this, args);
                 }
             }
@@ -554,7 +554,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             var handler = OnProgress;
             if (handler != null)
             {
-                var args = new FlashingProgressEventArgs(fuseConnection, totalProgress, message, OperationType.Flash);
+                var args = new FlashingProgressEventArgs(fuseConnection, totalProgress, message, OperationType.Flashing);
                 handler(this, args);
             }
         }
@@ -569,7 +569,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
                     var removeBattArgs = new UserInteractionEventArgs(
                         fuseConnection,
                         Resources.RemoveDefaultMessage,
-                        CareMessageBoxButtons.Okay) { ContinueAction = false };
+                        CareMessageBoxButtons.OK) { ContinueAction = false };
 
                     OnUserActionRequest(removeBattArgs);
 
@@ -578,58 +578,58 @@ namespace Nokia.CareSuite.MultiTools.Papi
                     var reconnectUsbcableArgs = new UserInteractionEventArgs(
                         fuseConnection,
                         Resources.ReconnectUsbCableMessage,
-                        CareMessageBoxButtons.Ok) { ContinueAction = false };
+                        CareMessageBoxButtons.OK) { ContinueAction = false };
 
                     OnUserActionRequest(reconnectUsbcableArgs);
 
                     break;
                 case 2:
-                    var restartUsbCableArgs = new UserInteractionEventArgs(fuseConnection, Resources.RestartDeviceMessage, CareMessageBoxButtons.Ok) { ContinueAction = false };
+                    var restartUsbCableArgs = new UserInteractionEventArgs(fuseConnection, Resources.RestartDeviceMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(restartUsbCableArgs);
                     break;
                 case 3:
-                    var retryArgs = new UserInteractionEventArgs(fuseConnection, Resources.RetryMessage, CareMessageBoxButtons.Ok) { ContinueAction = false };
+                    var retryArgs = new UserInteractionEventArgs(fuseConnection, Resources.RetryMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     RecoverWithProgramPhone = true;
                     OnUserActionRequest(retryArgs);
                     break;
                 case 4:
-                    var powerOnDutMessage = new UserInteractionEventArgs(fuseConnection, Resources.LongPressPowerMessage, CareMessageBoxButtons.Ok) { ContinueAction = false };
+                    var powerOnDutMessage = new UserInteractionEventArgs(fuseConnection, Resources.LongPressPowerMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(powerOnDutMessage);
                     break;
                 case 5:
-                    var powerHomeMessage = new UserInteractionEventArgs(fuseConnection, Resources.LongPressPowerAndHomeMessage, CareMessageBoxButtons.Ok) { ContinueAction = false };
+                    var powerHomeMessage = new UserInteractionEventArgs(fuseConnection, Resources.LongPressPowerAndHomeMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(powerHomeMessage);
                     break;
                 case 6:
-                    var longPressPowerMessage = new UserInteractionEventArgs(fuseConnection, Resources.RetryLongPressPowerMessage, CareMessageBoxButtons.Ok) { ContinueAction = false };
+                    var longPressPowerMessage = new UserInteractionEventArgs(fuseConnection, Resources.RetryLongPressPowerMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     RecoverWithProgramPhone = true;
                     OnUserActionRequest(longPressPowerMessage);
                     break;
                 case 7:
-                    var longPressPowerHomeMessage = new UserInteractionEventArgs(fuseConnection, Resources.RetryLongPressPowerAndHomeMessage, CareMessageBoxButtons.Ok) { ContinueAction = false };
+                    var longPressPowerHomeMessage = new UserInteractionEventArgs(fuseConnection, Resources.RetryLongPressPowerAndHomeMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     RecoverWithProgramPhone = true;
                     OnUserActionRequest(longPressPowerHomeMessage);
                     break;
                 case 10:
-                    var switchOffArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.Okay) { ContinueAction = false };
+                    var switchOffArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(switchOffArgs);
                     RecoverWithProgramPhone = true;
                     break;
                 case 11:
-                    var switchOngArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.Okay) { ContinueAction = false };
+                    var switchOngArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(switchOngArgs);
                     RecoverWithProgramPhone = true;
                     break;
                 case 8:
-                    var connectPhoneArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.Okay) { ContinueAction = false };
+                    var connectPhoneArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(connectPhoneArgs);
                     break;
                 case 9:
-                    var connectAccelerationArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.Okay) { ContinueAction = false };
+                    var connectAccelerationArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(connectAccelerationArgs);
                     break;
                 default:
-                    var defaultArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.Okay) { ContinueAction = false };
+                    var defaultArgs = new UserInteractionEventArgs(fuseConnection, Resources.RemoveDefaultMessage, CareMessageBoxButtons.OK) { ContinueAction = false };
                     OnUserActionRequest(defaultArgs);
                     break;
             }
@@ -676,7 +676,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         {
             IEnergyManagementCharging5 emCharging = (IEnergyManagementCharging5)((IEnergyManagement)product.EnergyManagement).EnergyManagementCharging;
 
-            EnumEnergyManagementChargerStatus chargerStatus = EnumEnergyManagementChargerStatus.ChargerStatusUnknown;
+            EnumEnergyManagementChargerStatus chargerStatus = EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusUnknown;
 
             try
             {
@@ -685,10 +685,10 @@ namespace Nokia.CareSuite.MultiTools.Papi
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.WriteLine("Energy Management Charger Status fails: " + ex.Message);
-                chargerStatus = EnumEnergyManagementChargerStatus.ChargerError;
+                chargerStatus = EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusError;
             }
 
-            return (chargerStatus == EnumEnergyManagementChargerStatus.ChargerConnected);
+            return (chargerStatus == EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusCharging);
         }
 
         private RefurbishLogInformation CollectRefurbishLogInformation(DataPackageDescription dataPackageDescription)

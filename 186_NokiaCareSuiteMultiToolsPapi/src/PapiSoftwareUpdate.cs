@@ -103,11 +103,11 @@ namespace Nokia.CareSuite.MultiTools.Papi
         {
             if (continueAction)
             {
-                firmwareUpdate.SetUserResponse(EnumFirmwareUpdateRecoveryUserResponse.taRecoveryUserRetry);
+                firmwareUpdate.SetUserResponse(EnumFirmwareUpdateRecoveryUserResponse.PHONE_CONTINUE_OPERATION);
             }
             else
             {
-                firmwareUpdate.SetUserResponse(EnumFirmwareUpdateRecoveryUserResponse.taRecoveryUserQuit);
+                firmwareUpdate.SetUserResponse(EnumFirmwareUpdateRecoveryUserResponse.PHONE_ABORT_OPERATION);
                 // Set after quitting so the next COM failure in RecoverPhone stops the update
                 // instead of retrying.
                 UserRequestAbort = true;
@@ -346,7 +346,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
                 var progress = OnProgress;
                 if (progress != null)
                 {
-                    var args = new FlashingProgressEventArgs(fuseConnection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Download);
+                    var args = new FlashingProgressEventArgs(fuseConnection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Downloading);
                     progress(this, args);
                 }
             }
@@ -361,7 +361,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             var progress = OnProgress;
             if (progress != null)
             {
-                var args = new FlashingProgressEventArgs(fuseConnection, totalProgress, message, OperationType.Flash);
+                var args = new FlashingProgressEventArgs(fuseConnection, totalProgress, message, OperationType.Flashing);
                 progress(this, args);
             }
         }

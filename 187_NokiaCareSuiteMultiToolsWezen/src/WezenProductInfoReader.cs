@@ -170,14 +170,14 @@ namespace Nokia.CareSuite.MultiTools.Wezen
 
             switch (this.softwareComparisionDelegate(productSoftware, availableSoftware[0].SoftwareVersion))
             {
-                case SwVersionComparisonResult.MoreThanAvailable:
-                    return SoftwareStatus.NeedsUpgrade;
+                case SwVersionComparisonResult.Lower:
+                    return SoftwareStatus.OutOfDate;
                 case SwVersionComparisonResult.Equal:
-                    return SoftwareStatus.Good;
-                case SwVersionComparisonResult.LessThanAvailable:
+                    return SoftwareStatus.UpToDate;
+                case SwVersionComparisonResult.Higher:
                     return SoftwareStatus.NotApplicable;
                 default:
-                    return SoftwareStatus.NotPossibleToDetermine;
+                    return SoftwareStatus.NotAvailable;
             }
         }
 
@@ -185,9 +185,9 @@ namespace Nokia.CareSuite.MultiTools.Wezen
         {
             switch (this.softwareComparisionDelegate(software1, software2))
             {
-                case SwVersionComparisonResult.LessThanAvailable:
+                case SwVersionComparisonResult.Higher:
                     return 1;
-                case SwVersionComparisonResult.MoreThanAvailable:
+                case SwVersionComparisonResult.Lower:
                     return -1;
                 default:
                     return 0;

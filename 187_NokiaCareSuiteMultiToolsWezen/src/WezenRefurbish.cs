@@ -103,7 +103,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
             EventHandler<FlashingProgressEventArgs> handler = this.OnProgress;
             if (handler != null)
             {
-                var progressEventArgs = new FlashingProgressEventArgs(this.connection, e.ProgressPercentage, "Flashing", OperationType.Flash);
+                var progressEventArgs = new FlashingProgressEventArgs(this.connection, e.ProgressPercentage, "Flashing", OperationType.Flashing);
                 handler(this, progressEventArgs);
             }
         }
@@ -215,7 +215,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
         private void SwitchToNcsd(IWezenMode operatingMode)
         {
             WindowsPhone7ProductOperatingMode currentMode = operatingMode.GetMode();
-            if (currentMode != WindowsPhone7ProductOperatingMode.NsuCdrom)
+            if (currentMode != WindowsPhone7ProductOperatingMode.Ncsd)
             {
                 var evnt = new UserInteractionEventArgs(this.connection, "Mode changing", CareMessageBoxButtons.OK);
                 this.RiseOnUserInteractionEvent(evnt);
@@ -225,7 +225,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
                     throw new Exception("Incorrect device mode");
                 }
 
-                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.NsuCdrom);
+                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.Ncsd);
             }
         }
 
@@ -358,7 +358,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
                 EventHandler<FlashingProgressEventArgs> handler = this.OnProgress;
                 if (handler != null)
                 {
-                    var progressEventArgs = new FlashingProgressEventArgs(this.connection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Download);
+                    var progressEventArgs = new FlashingProgressEventArgs(this.connection, e.Task.ProgressPercentage, e.Task.Message, OperationType.Downloading);
                     handler(this, progressEventArgs);
                 }
             }
@@ -368,7 +368,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
         {
             while (!this.IsBatteryLevelEnough())
             {
-                var evnt = new AdvancedUserInteractionEventArgs(this.connection, Resources.RefurbishChargeBatteryTitle, Resources.RefurbishChargeBatteryMessage, CareMessageBoxButtons.RetryCancelIgnore);
+                var evnt = new AdvancedUserInteractionEventArgs(this.connection, Resources.RefurbishChargeBatteryTitle, Resources.RefurbishChargeBatteryMessage, CareMessageBoxButtons.AbortRetryIgnore);
                 this.OnAdvancedUserInteraction(this, evnt);
                 this.advancedUserInteracionResetEvent.WaitOne();
                 if (this.advancedUserInteractionResult == DialogResult.Cancel || this.advancedUserInteractionResult == DialogResult.Abort)

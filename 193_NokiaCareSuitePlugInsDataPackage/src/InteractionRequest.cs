@@ -17,11 +17,6 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// <para>There is no online data in the response.</para>
         /// The UI should ask if the user wants to use offline data if this exists.
         /// </summary>
-        NoOnlineOffline,
-
-        /// <summary>
-        /// The name the shell uses for <see cref="OlderOnlineNewerOffline"/>.
-        /// </summary>
-        NewerOfflinePackageFound = OlderOnlineNewerOffline
+        NoOnlineOffline
     }
 }

@@ -13,16 +13,6 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// <summary>
         /// The offline data should not be used.
         /// </summary>
-        DoNotUseOffline,
-
-        /// <summary>
-        /// The name the shell uses for <see cref="UseOffline"/>.
-        /// </summary>
-        Accepted = UseOffline,
-
-        /// <summary>
-        /// The name the shell uses for <see cref="DoNotUseOffline"/>.
-        /// </summary>
-        Rejected = DoNotUseOffline
+        DoNotUseOffline
     }
 }

@@ -80,7 +80,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         private Task<GetListOfDataPackagesResultInternal> GetListOfAllLatestVariantsAsyncInternal(String productType)
         {
             return this.fiRe.CreateRepositoryClient().GetListOfAllLatestVariants2Async(productType, null,
-                SwVersionInclusion.None, null, FileListInclusion.None).ContinueWith(t =>
+                SwVersionInclusion.LatestSwVersion, null, FileListInclusion.None).ContinueWith(t =>
                 {
                     if (t.IsFaulted)
                     {
@@ -96,7 +96,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         private Task<GetListOfDataPackagesResultInternal> GetListOfAllVariantsAsyncInternal(String productType)
         {
             return this.fiRe.CreateRepositoryClient().GetListOfAllLatestVariants2Async(productType, null,
-                SwVersionInclusion.All, null, FileListInclusion.None).ContinueWith(t =>
+                SwVersionInclusion.AllSwVersions, null, FileListInclusion.None).ContinueWith(t =>
                 {
                     if (t.IsFaulted)
                     {

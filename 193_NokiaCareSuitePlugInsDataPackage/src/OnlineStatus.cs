@@ -32,10 +32,5 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// The DataPackage is listed online, but its VPL (XML) is not downloaded.
         /// </summary>
         OnlineNoXml,
-
-        /// <summary>
-        /// The DataPackage is available offline (stored locally).
-        /// </summary>
-        Offline = Local
     }
 }

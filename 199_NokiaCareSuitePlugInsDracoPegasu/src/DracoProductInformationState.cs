@@ -314,7 +314,7 @@ namespace Nokia.CareSuite.PlugIns.DracoPegasusProductInfo
                     key,
                     Properties.Resources.DefaultProductInformationFailedValue,
                     error,
-                    ProductInformationItemStatus.Error);
+                    ProductInformationItemStatus.Faulted);
             }
         }
     }

@@ -86,7 +86,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
         void IFirmwareDownloadModel.CheckAvailability(string productCode)
         {
             var repositoryClient = this.fiRe.CreateRepositoryClient();
-            var task = repositoryClient.GetListOfAllLatestVariantsAsync(string.Empty, productCode, SwVersionInclusion.Include, null, FileListInclusion.All);
+            var task = repositoryClient.GetListOfAllLatestVariantsAsync(string.Empty, productCode, SwVersionInclusion.AllSwVersions, null, FileListInclusion.AllFiles);
 
             var firmwareInfo = new FirmwareInfo(productCode);
 

@@ -125,7 +125,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
 
         private static Color GetSoftwareInfoColor(SoftwareStatus softwareStatus)
         {
-            return softwareStatus == SoftwareStatus.Good ? Color.Green : Color.Red;
+            return softwareStatus == SoftwareStatus.UpToDate ? Color.Green : Color.Red;
         }
 
         private static string GetSoftwareInfo(SoftwareStatus softwareStatus)
@@ -134,10 +134,10 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
 
             switch (softwareStatus)
             {
-                case SoftwareStatus.Good:
+                case SoftwareStatus.UpToDate:
                     softwareInfo = Properties.Resources.SoftwareInfoUpToDate;
                     break;
-                case SoftwareStatus.NeedsUpgrade:
+                case SoftwareStatus.OutOfDate:
                     softwareInfo = Properties.Resources.SoftwareInfoOutOfDate;
                     break;
                 case SoftwareStatus.NotAvailable:
@@ -146,8 +146,8 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
                 case SoftwareStatus.NotApplicable:
                     softwareInfo = Properties.Resources.SoftwareInfoNotApplicable;
                     break;
-                case SoftwareStatus.ScriptFail:
-                case SoftwareStatus.Faulted:
+                case SoftwareStatus.NotUpgradeable:
+                case SoftwareStatus.Error:
                     softwareInfo = Properties.Resources.SoftwareInfoNotUpgradeable;
                     break;
             }
@@ -157,7 +157,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
 
         private static bool EnableFlashing(ReadOnlyCollection<DataPackageDescription> availableSoftwareVersions, SoftwareStatus status)
         {
-            return availableSoftwareVersions.Count > 0 && (status == SoftwareStatus.Good || status == SoftwareStatus.NeedsUpgrade);
+            return availableSoftwareVersions.Count > 0 && (status == SoftwareStatus.UpToDate || status == SoftwareStatus.OutOfDate);
         }
 
         private void SetProductInfo(IProductInfo info, bool featureSupported)

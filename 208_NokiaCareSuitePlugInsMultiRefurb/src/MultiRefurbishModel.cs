@@ -248,7 +248,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
                 if (this.productInfos.ContainsKey(connectionId))
                 {
                     var productInfo = this.productInfos[connectionId];
-                    if (productInfo != null && (productInfo.Status == SoftwareStatus.NewerVersionAvailable || productInfo.Status == SoftwareStatus.DowngradeVersionAvailable) &&
+                    if (productInfo != null && (productInfo.Status == SoftwareStatus.OutOfDate || productInfo.Status == SoftwareStatus.DowngradeAvailable) &&
                         this.selectedSoftwareInfos.ContainsKey(connectionId) && this.selectedSoftwareInfos[connectionId] != null)
                     {
                         return true;

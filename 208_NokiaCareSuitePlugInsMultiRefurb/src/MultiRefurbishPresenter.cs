@@ -109,7 +109,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
         {
             switch (careMessageBoxButtons)
             {
-                case CareMessageBoxButtons.OKCancel:
+                case CareMessageBoxButtons.OkCancel:
                     return MessageBoxButtons.OKCancel;
                 case CareMessageBoxButtons.RetryCancel:
                     return MessageBoxButtons.RetryCancel;

@@ -242,7 +242,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
             rowToUpdate = this.FindRow(connectionId);
             if (rowToUpdate != null)
             {
-                var entry = operationType == OperationType.Recovery ? new StatusEntry(StatusType.Download) : new StatusEntry(StatusType.Product);
+                var entry = operationType == OperationType.Downloading ? new StatusEntry(StatusType.Download) : new StatusEntry(StatusType.Product);
 
                 // Update the icon and the tooltip depending on what stage of the operation we are in
                 UpdateStatusCell(rowToUpdate, (int)ConnectionListColumns.InfoIcon, entry);

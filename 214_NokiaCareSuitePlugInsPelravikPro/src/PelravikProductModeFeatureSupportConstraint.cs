@@ -77,7 +77,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductModeConstraintExtension
                 return "Test";
             }
 
-            if (operatingModes.Contains(WindowsPhone8ProductOperatingMode.Uefi))
+            if (operatingModes.Contains(WindowsPhone8ProductOperatingMode.UEFI))
             {
                 return "Uefi";
             }

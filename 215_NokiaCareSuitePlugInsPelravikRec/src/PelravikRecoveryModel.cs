@@ -121,11 +121,11 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
         public int CompareSoftwareVersions(SoftwareVersionItem item1, SoftwareVersionItem item2)
         {
             var comparisonResult = SwVersionComparer.CompareVersions(item1.Version, item2.Version);
-            if (comparisonResult == SwVersionComparisonResult.FirstIsNewer)
+            if (comparisonResult == SwVersionComparisonResult.Higher)
             {
                 return 1;
             }
-            if (comparisonResult == SwVersionComparisonResult.SecondIsNewer)
+            if (comparisonResult == SwVersionComparisonResult.Lower)
             {
                 return -1;
             }

@@ -85,7 +85,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
                             FuseLib.EnumDtlProductPresenceState presenceState =
                                 this.fuseDetection.ProductPresence.ReadProductPresence(identifier);
 
-                            if (presenceState == FuseLib.EnumDtlProductPresenceState.dtl_PRODUCT_PRESENCE_STATE_PRESENT)
+                            if (presenceState == FuseLib.EnumDtlProductPresenceState.DtlPrsPresent)
                             {
                                 this.DtlConnection.Attach(identifier);
                                 this.DtlConnection.ConnectToMedia();
@@ -136,14 +136,14 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
                         this.fuseDetection.ProductPresence.ReadProductPresence(
                             identifier);
 
-                    if (presenceState == FuseLib.EnumDtlProductPresenceState.dtl_PRODUCT_PRESENCE_STATE_PRESENT)
+                    if (presenceState == FuseLib.EnumDtlProductPresenceState.DtlPrsPresent)
                     {
                         FuseLib.ProductIdentity pi = this.fuseDetection.ProductIdentification.ReadProductIdentity(
                             identifier,
                             8 /* dtl_PRODUCT_IDENT_PRODUCT */);
 
                         if (pi.GetIdentityValue(
-                                FuseLib.EnumProductIdentification.dtl_PRODUCT_IDENT_PRODUCT).EndsWith(
+                                FuseLib.EnumProductIdentification.PiProductCode).EndsWith(
                                         "661",
                                         StringComparison.InvariantCultureIgnoreCase))
                         {
@@ -181,14 +181,14 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
                         this.fuseDetection.ProductPresence.ReadProductPresence(
                             identifier);
 
-                    if (presenceState == FuseLib.EnumDtlProductPresenceState.dtl_PRODUCT_PRESENCE_STATE_PRESENT)
+                    if (presenceState == FuseLib.EnumDtlProductPresenceState.DtlPrsPresent)
                     {
                         FuseLib.ProductIdentity pi = this.fuseDetection.ProductIdentification.ReadProductIdentity(
                             identifier,
                             8 /* dtl_PRODUCT_IDENT_PRODUCT */);
 
                         string productId =
-                            pi.GetIdentityValue(FuseLib.EnumProductIdentification.dtl_PRODUCT_IDENT_PRODUCT);
+                            pi.GetIdentityValue(FuseLib.EnumProductIdentification.PiProductCode);
                         Nokia.CareSuite.Diagnostics.Tracer<RecoveryConnectionManager>.WriteInformation(
                             "ProductId == {0}",
                             productId);

@@ -31,12 +31,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
         /// <summary>
         /// The value can't be trusted because of inconsistencies in hardware or functioality of the software.
         /// </summary>
-        Faulted,
-
-        /// <summary>
-        /// The name some product information states use for <see cref="Faulted"/>.
-        /// </summary>
-        Error = Faulted
+        Faulted
     }
 
     /// <summary>

@@ -204,7 +204,7 @@ namespace Nokia.CareSuite.PlugIns.WezenProductInfo
                             Resources.LifeTimer, 
                             Resources.DefaultProductInformationFailedValue, 
                             ex, 
-                            ProductInformationItemStatus.Error)
+                            ProductInformationItemStatus.Faulted)
                     };
                     return Utility.CreateReadOnlyCollection(unSupported);
                 }

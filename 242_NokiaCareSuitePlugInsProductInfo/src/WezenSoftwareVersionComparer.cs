@@ -23,9 +23,9 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 var comparisonResult = SwVersionComparer.CompareVersions(software1, software2);
                 switch (comparisonResult)
                 {
-                    case SwVersionComparisonResult.FirstBigger:
+                    case SwVersionComparisonResult.Higher:
                         return SoftwareVersionComparisonResult.FirstVersionIsGreater;
-                    case SwVersionComparisonResult.SecondBigger:
+                    case SwVersionComparisonResult.Lower:
                         return SoftwareVersionComparisonResult.SecondVersionIsGreater;
                     case SwVersionComparisonResult.Equal:
                         return SoftwareVersionComparisonResult.VersionsAreEqual;

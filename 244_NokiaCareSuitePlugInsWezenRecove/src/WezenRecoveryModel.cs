@@ -163,11 +163,11 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
         public int CompareSoftwareVersions(SoftwareVersionItem item1, SoftwareVersionItem item2)
         {
             var comparisonResult = SwVersionComparer.CompareVersions(item1.Version, item2.Version);
-            if (comparisonResult == SwVersionComparisonResult.OLDER_VERSION)
+            if (comparisonResult == SwVersionComparisonResult.Higher)
             {
                 return 1;
             }
-            else if (comparisonResult == SwVersionComparisonResult.NEWER_VERSION)
+            else if (comparisonResult == SwVersionComparisonResult.Lower)
             {
                 return -1;
             }

@@ -311,10 +311,9 @@ namespace Nokia.CareSuite.ProductAdaptation
                                 //handle the late arrival of product id after connect
                                 if (!connection.FuseConnectionInternalList.Exists(c => string.IsNullOrEmpty(c.ProductId)) && !string.IsNullOrEmpty(fuseConnectionInternal.ProductId))
                                 {
-                                    // The product id must map to one of the two normal operating
-                                    // modes; endpoints in any other mode are skipped.
-                                    if (MaukkaProductOperatingModeConverter.MapProductIdentificationPidToMode(fuseConnectionInternal.ProductId) == MaukkaProductOperatingMode.Isi ||
-                                        MaukkaProductOperatingModeConverter.MapProductIdentificationPidToMode(fuseConnectionInternal.ProductId) == MaukkaProductOperatingMode.Hsp)
+                                    // The product id must map to the normal operating mode (its ISI or
+                                    // HSP identity); endpoints in any other mode are skipped.
+                                    if (MaukkaProductOperatingModeConverter.MapProductIdentificationPidToMode(fuseConnectionInternal.ProductId) == MaukkaProductOperatingMode.Normal)
                                     {
                                         // Process for normal mode only. If not normal mode device is there, do not do anything.
                                         if (portId.EndsWith(ConnectionEndPointSuffix))

@@ -56,7 +56,7 @@ namespace Nokia.Delta
             device = new UsbDeviceIo(details.Path);
             watcher = new DeviceWatcher
             {
-                DeviceTypeMap = new DeviceTypeMap(new Guid[] { details.Guid }.Select(guid => new KeyValuePair<Guid, DeviceType>(guid, DeviceType.UsbDevice))),
+                DeviceTypeMap = new DeviceTypeMap(new Guid[] { details.Guid }.Select(guid => new KeyValuePair<Guid, DeviceType>(guid, DeviceType.USB))),
                 Filter = (Expression<Func<DeviceIdentifier, bool>>)
                     (id =>
                         ((details.Vid == null || id.Vid(details.Vid)) &&
@@ -81,8 +81,8 @@ namespace Nokia.Delta
             if (string.Compare(args.Path, ConnectionDetails.Path, StringComparison.OrdinalIgnoreCase) != 0) return;
             // Only flags are set here; the handle is replaced on the next Device access, not on
             // the watcher's thread.
-            if (args.Action == DeviceChangeAction.Removed) detachRequested = true;
-            if (args.Action == DeviceChangeAction.Arrived) attachRequested = true;
+            if (args.Action == DeviceChangeAction.Removal) detachRequested = true;
+            if (args.Action == DeviceChangeAction.Arrival) attachRequested = true;
         }
 
         protected virtual void DeviceOnReceived(object sender, Nokia.Merak.UsbDeviceIo.OnReceivedEventArgs args)

@@ -14,7 +14,5 @@ namespace Nokia.Sirrah.Flash
         AutoSwitch,
 
         SdsRefurb,
-
-        HISIR_FORMAT_MODE_AUTO = AutoSwitch
     }
 }

@@ -6,11 +6,7 @@ namespace Nokia.Sirrah.Flash
     public enum SirrahFlashDeviceMode
     {
         DeviceModeBootRom, // Boot ROM mode
-        DeviceModeFlash,    // Flash mode
-        Run = DeviceModeFlash, // Flash mode, for running the download
-        Factory = DeviceModeFlash, // Flash mode, for the factory download
-        Flash = DeviceModeFlash, // Flash mode
-        HISIR_DEVICE_MODE_FLASH = DeviceModeFlash // Flash mode (native name)
+        DeviceModeFlash    // Flash mode
     }
 
     /// <summary>
@@ -20,10 +16,7 @@ namespace Nokia.Sirrah.Flash
     {
         Default, // Device decides default mode 
         Local,   // Local mode
-        Normal,   // normal mode
-        Run = Normal, // normal (run) mode
-        SirrahDefault = Default, // Device decides default mode
-        HISIR_DEVICE_MODE_NORMAL = Normal // normal mode (native name)
+        Normal   // normal mode
     }
 
     /// <summary>
@@ -32,10 +25,6 @@ namespace Nokia.Sirrah.Flash
     public enum SirrahFlashFormat
     {
         UserData, 
-        Full,
-        FlashAndCustomerData = Full,
-        FormatAllPartitions = Full,
-        C_Drive = UserData,
-        HISIR_FORMAT_FULL_FLASH = Full
+        Full  
     }
 }

@@ -10,9 +10,5 @@ namespace Nokia.Sirrah.Info
         BasicProductCodeStrLen = 16,
         ModuleCodeStrLen = 16,
         Min = 7,
-        Psn = ProductionSnStrLen,
-        ProductCode = ProductCodeStrLen,
-        BasicProductCode = BasicProductCodeStrLen,
-        ModuleCode = ModuleCodeStrLen
     }
 }

@@ -7,8 +7,6 @@ namespace Nokia.Sirrah.Info
         Ok = 0,
         Fail = 1,
         NoNumber = 2,
-        NotSupported = 3,
-        InfoOK = Ok,
-        InfoFail = Fail
+        NotSupported = 3
     }
 }

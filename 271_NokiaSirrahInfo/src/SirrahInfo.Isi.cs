@@ -85,7 +85,7 @@ namespace Nokia.Sirrah.Info
 
             IsiMessage respMessage = this.sirrahIsiConnectivity.SendAndReceive(reqMessage, defaultWaitTimeout);
             if (respMessage[IsiMessage.MessageIdIndex] != (byte)IsiMsgId.InfoReadResp
-                || respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.InfoOK)
+                || respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.Ok)
             {
                 throw new InvalidResponseException("Invalid response from device, device responded: " +
                     ((ResponseStatus)respMessage[IsiMessage.FirstDataByteIndex]).ToString());

@@ -421,10 +421,10 @@ namespace Nokia.Sirrah.Info
             // Check if Response failed
             switch (infoReadResp[IsiMessage.FirstDataByteIndex])
             {
-                case (byte)ResponseStatus.InfoOK: // Response OK
+                case (byte)ResponseStatus.Ok: // Response OK
                     Tracer<SirrahInfo>.WriteInformation("INFO_OK received from device");
                     break;
-                case (byte)ResponseStatus.InfoFail:
+                case (byte)ResponseStatus.Fail:
                     Tracer<SirrahInfo>.WriteError(
                         "INFO_FAIL (0x01) received");
                     throw new InvalidResponseException(
@@ -489,7 +489,7 @@ namespace Nokia.Sirrah.Info
             IsiMessage respMessage = this.sirrahIsiConnectivity.SendAndReceive(reqMessage, defaultWaitTimeout);
             if (respMessage[IsiMessage.MessageIdIndex] != (byte)IsiMsgId.InfoReadResp
                 || (respMessage[IsiMessage.MessageIdIndex] == (byte)IsiMsgId.InfoReadResp
-                    && respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.InfoOK))
+                    && respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.Ok))
             {
                 Tracer<SirrahInfo>.WriteError(string.Format(CultureInfo.InvariantCulture,
                     "Invalid response from device, device responded: {0}{1}Request: {2}{3}Response: {4}",
@@ -521,7 +521,7 @@ namespace Nokia.Sirrah.Info
                 reqMessage, this.defaultWaitTimeout);
             if (respMessage[IsiMessage.MessageIdIndex] != (byte)IsiMsgId.InfoWriteResp
                 || (respMessage[IsiMessage.MessageIdIndex] == (byte)IsiMsgId.InfoWriteResp
-                    && respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.InfoOK))
+                    && respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.Ok))
             {
                 Tracer<SirrahInfo>.WriteError(string.Format(CultureInfo.InvariantCulture,
                     "Invalid response from device, device responded: {0}{1}Request: {2}{3}Response: {4}",
@@ -578,44 +578,44 @@ namespace Nokia.Sirrah.Info
             switch (productionInfoSubblock)
             {
                 case ProductionInfoSubblocks.PsnSubblock:
-                    if (prodInfo.Length != (byte)InfoStringLength.Psn)
+                    if (prodInfo.Length != (byte)InfoStringLength.ProductionSnStrLen)
                     {
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
-                            ((InfoStringLength)InfoStringLength.Psn).ToString();
+                            ((InfoStringLength)InfoStringLength.ProductionSnStrLen).ToString();
                         errorsFound = true;
                     }
                     break;
                 case ProductionInfoSubblocks.ProductCode:
                     if (prodInfo.Length < (byte)InfoStringLength.Min ||
-                        prodInfo.Length > (byte)InfoStringLength.ProductCode)
+                        prodInfo.Length > (byte)InfoStringLength.ProductCodeStrLen)
                     {
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
                             (byte)InfoStringLength.Min + " to " +
-                            ((InfoStringLength)InfoStringLength.ProductCode).ToString();
+                            ((InfoStringLength)InfoStringLength.ProductCodeStrLen).ToString();
                         errorsFound = true;
                     }
                     break;
                 case ProductionInfoSubblocks.BasicProductCode:
                     if (prodInfo.Length < (byte)InfoStringLength.Min ||
-                        prodInfo.Length > (byte)InfoStringLength.BasicProductCode)
+                        prodInfo.Length > (byte)InfoStringLength.BasicProductCodeStrLen)
                     {
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
                             (byte)InfoStringLength.Min + " to " +
-                            ((InfoStringLength)InfoStringLength.BasicProductCode).ToString();
+                            ((InfoStringLength)InfoStringLength.BasicProductCodeStrLen).ToString();
                         errorsFound = true;
                     }
                     break;
                 case ProductionInfoSubblocks.ModuleCode:
                     if (prodInfo.Length < (byte)InfoStringLength.Min ||
-                        prodInfo.Length > (byte)InfoStringLength.ModuleCode)
+                        prodInfo.Length > (byte)InfoStringLength.ModuleCodeStrLen)
                     {
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
                             (byte)InfoStringLength.Min + " to " +
-                            ((InfoStringLength)InfoStringLength.ModuleCode).ToString();
+                            ((InfoStringLength)InfoStringLength.ModuleCodeStrLen).ToString();
                         errorsFound = true;
                     }
                     break;
@@ -730,7 +730,7 @@ namespace Nokia.Sirrah.Info
             IsiMessage respMessage = this.sirrahIsiConnectivity.SendAndReceive(reqMessage, defaultWaitTimeout);
             if (respMessage[IsiMessage.MessageIdIndex] != (byte)IsiMsgId.ProductionInfoReadResp
                 || (respMessage[IsiMessage.MessageIdIndex] == (byte)IsiMsgId.ProductionInfoReadResp
-                    && respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.InfoOK))
+                    && respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.Ok))
             {
                 Tracer<SirrahInfo>.WriteError(string.Format(CultureInfo.InvariantCulture,
                     "Invalid response from device, device responded: {0}{1}Request: {2}{3}Response: {4}",
@@ -763,7 +763,7 @@ namespace Nokia.Sirrah.Info
             IsiMessage respMessage2 = this.sirrahIsiConnectivity.SendAndReceive(respMessage, this.defaultWaitTimeout);
             if (respMessage2[IsiMessage.MessageIdIndex] != (byte)IsiMsgId.ProductionInfoWriteResp
                 || (respMessage2[IsiMessage.MessageIdIndex] == (byte)IsiMsgId.ProductionInfoWriteResp
-                    && respMessage2[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.InfoOK))
+                    && respMessage2[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.Ok))
             {
                 Tracer<SirrahInfo>.WriteError(string.Format(CultureInfo.InvariantCulture,
                     "Invalid response from device, device responded: {0}{1}Request: {2}{3}Response: {4}",

@@ -220,10 +220,10 @@ namespace Nokia.Wezen.Product.Programming.FirmwareUpdate
         /// </summary>
         public void Refurbish()
         {
-            this.wezenMode.SetMode(WindowsPhone7ProductOperatingMode.Flashing);
+            this.wezenMode.SetMode(WindowsPhone7ProductOperatingMode.OSBL);
             this.programmer.PrepareDevice();
             this.programmer.Program();
-            this.programmer.RestartDevice(RestartMode.Default);
+            this.programmer.RestartDevice(RestartMode.Reset);
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Nokia.Wezen.Product.Programming.FirmwareUpdate
         {
             this.programmer.PrepareDevice();
             this.programmer.Program();
-            this.programmer.RestartDevice(RestartMode.Default);
+            this.programmer.RestartDevice(RestartMode.Reset);
         }
         
         internal void ProgrammerTraceEvent(object sender, DeviceTraceEventArgs e)

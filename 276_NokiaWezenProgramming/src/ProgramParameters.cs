@@ -37,11 +37,7 @@ namespace Nokia.Wezen.Programming
         /// <summary>
         /// Reset - when reset device will power on automatically.
         /// </summary>
-        Reset = 1,
-        /// <summary>
-        /// Default restart after programming: reset (the name that the firmware update library uses).
-        /// </summary>
-        Default = Reset
+        Reset = 1
     }
 
     /// <summary>

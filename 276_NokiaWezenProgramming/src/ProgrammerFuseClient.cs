@@ -140,7 +140,7 @@ namespace Nokia.Wezen.Programming
         {
             // Set the fuse state
             IConnectionReservation connection = (IConnectionReservation)dtlMessaging;
-            connection.SetReservationState(reserved ? EnumConnectionReservationState.eCRS_Reserved_Tcp : EnumConnectionReservationState.eCRS_NotReserved);
+            connection.SetReservationState(reserved ? EnumConnectionReservationState.eConnectionReservationStateReserved : EnumConnectionReservationState.eConnectionReservationStateFree);
         }
 
         private void CreateDotNetMessageStream()

@@ -16,8 +16,6 @@ namespace Nokia.NtaBlockLibrary
         GSM1900 = 3,
         GSM450 = 4,
         E_GSM900 = 5,
-        DCS1800 = GSM1800,
-        PCS1900 = GSM1900,
     }
 
     /// <summary>WCDMA frequency bands.</summary>
@@ -174,19 +172,6 @@ namespace Nokia.NtaBlockLibrary
         I = 1,
         Q = 2,
         IQ = 3,
-        IQ_I = I,
-        IQ_SELECT_I = I,
-        IValue = I,
-        ValueI = I,
-        ISelect = I,
-        IQ_Q = Q,
-        IQ_SELECT_Q = Q,
-        QValue = Q,
-        ValueQ = Q,
-        QSelect = Q,
-        IQ_SELECT_I_Q = IQ,
-        IAndQValue = IQ,
-        ValueIAndQ = IQ,
     }
 
     /// <summary>Audio input channels, one bit each.</summary>

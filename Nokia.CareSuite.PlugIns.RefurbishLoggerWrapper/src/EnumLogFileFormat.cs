@@ -1,8 +1,6 @@
 /*
  * The formats of the refurbish log. The plug-ins map the "RefurbishLogFormat" preference onto it:
  * "Default" is plain text, "Xml", "CSV", "AT&T Xml" and "VALDARIX Xml" (the EMM parsable XML).
- * The plug-ins name the same formats in several spellings; the later members are those names,
- * each equal to the format it stands for.
  */
 namespace Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper
 {
@@ -35,32 +33,5 @@ namespace Nokia.CareSuite.PlugIns.RefurbishLoggerWrapper
         /// The EMM parsable (VALDARIX) XML format: one XML file per refurbish.
         /// </summary>
         EmmParsableXml = 4,
-
-        /// <summary>Same as <see cref="Default"/>.</summary>
-        TextFormat = Default,
-
-        /// <summary>Same as <see cref="Default"/>.</summary>
-        PLAINTEXT = Default,
-
-        /// <summary>Same as <see cref="Xml"/>.</summary>
-        XML = Xml,
-
-        /// <summary>Same as <see cref="Xml"/>.</summary>
-        XMLFormat = Xml,
-
-        /// <summary>Same as <see cref="Csv"/>.</summary>
-        CSV = Csv,
-
-        /// <summary>Same as <see cref="Csv"/>.</summary>
-        CSVFormat = Csv,
-
-        /// <summary>Same as <see cref="AttXml"/>.</summary>
-        AttXML = AttXml,
-
-        /// <summary>Same as <see cref="AttXml"/>.</summary>
-        ATTXML = AttXml,
-
-        /// <summary>Same as <see cref="AttXml"/>.</summary>
-        AttXMLFormat = AttXml
     }
 }

@@ -25,8 +25,8 @@ namespace Nokia.CareSuite.ProductAdaptation
         {
             DeviceTypeMap = new DeviceTypeMap(new Dictionary<Guid, DeviceType>
             {
-                { new Guid("A5DCBF10-6530-11D2-901F-00C04FB951ED"), DeviceType.Parent },
-                { new Guid("25349cf2-b61f-479e-bafe-3a73217449d7"), DeviceType.Endpoint }
+                { new Guid("A5DCBF10-6530-11D2-901F-00C04FB951ED"), DeviceType.USB },
+                { new Guid("25349cf2-b61f-479e-bafe-3a73217449d7"), DeviceType.DeviceInterface }
             }),
             Filter = identifier => identifier.Vid("0421")
         };
@@ -58,7 +58,7 @@ namespace Nokia.CareSuite.ProductAdaptation
                     string endpointInstanceId = this.deviceInfoSet.GetDevice(path).ReadChildInstanceIds()
                         .FirstOrDefault(c => c.StartsWith(@"USB\VID_0421&PID_" + pid + "&MI_00", StringComparison.OrdinalIgnoreCase));
                     DeviceInfo endpoint = this.deviceInfoSet.EnumeratePresentDevices().FirstOrDefault(device =>
-                        device.DeviceType == DeviceType.Endpoint &&
+                        device.DeviceType == DeviceType.DeviceInterface &&
                         string.Equals(device.ReadInstanceId(), endpointInstanceId, StringComparison.OrdinalIgnoreCase));
                     return endpoint == null ? null : endpoint.Path;
                 };

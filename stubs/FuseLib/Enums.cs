@@ -10,8 +10,6 @@ namespace FuseLib
     {
         DtlPrsNotPresent = 0,
         DtlPrsPresent = 1,
-        ProductPresencePresent = DtlPrsPresent,
-        dtl_PRODUCT_PRESENCE_STATE_PRESENT = DtlPrsPresent,
         DtlProductPresenceStatePCOMClosed = 2,
     }
 
@@ -21,10 +19,7 @@ namespace FuseLib
         PiProductSeries = 1,
         ProductFcode = 2,
         PiSalesCode = 4,
-        ProductModelName = PiSalesCode,
         PiProductCode = 8,
-        ProductPid = PiProductCode,
-        dtl_PRODUCT_IDENT_PRODUCT = PiProductCode,
         PiInternalType = 64,
     }
 
@@ -32,10 +27,8 @@ namespace FuseLib
     public enum EnumConnectionReservationState
     {
         eConnectionReservationStateFree = 0,
-        eCRS_NotReserved = eConnectionReservationStateFree,
         eConnectionReservationStateInUse = 1,
         eConnectionReservationStateReserved = 2,
-        eCRS_Reserved_Tcp = eConnectionReservationStateReserved,
     }
 
     /// <summary>Reservation state of a connection.</summary>

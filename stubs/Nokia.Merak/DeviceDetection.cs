@@ -19,9 +19,7 @@ namespace Nokia.Merak.DeviceDetection
     public enum DeviceChangeAction
     {
         Arrival = 0,
-        Arrived = Arrival,
         Removal = 1,
-        Removed = Removal,
     }
 
     /// <summary>Data of a device change.</summary>

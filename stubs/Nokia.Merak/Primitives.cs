@@ -15,13 +15,7 @@ namespace Nokia.Merak.Primitives
     {
         None = 0,
         USB = 1,
-        UsbDevice = USB,
-        Parent = USB,
-        Legacy = USB,
-        UsbEndosomalInterface = USB,
         DeviceInterface = 2,
-        Endpoint = DeviceInterface,
-        UsbEndosomalSerialPort = DeviceInterface,
     }
 
     /// <summary>The vendor, product and interface numbers read from a device path.</summary>

@@ -107,10 +107,6 @@ namespace Nokia.ProductApi.EnergyManagement
         taEnergyManagementChargerStatusNotCharging = 1,
         taEnergyManagementChargerStatusCharging = 2,
         taEnergyManagementChargerStatusError = 3,
-        ChargerStatusUnknown = taEnergyManagementChargerStatusUnknown,
-        ChargerDisconnected = taEnergyManagementChargerStatusNotCharging,
-        ChargerConnected = taEnergyManagementChargerStatusCharging,
-        ChargerError = taEnergyManagementChargerStatusError,
     }
 
     public struct BatteryBar

@@ -12,8 +12,6 @@ namespace Nokia.ProductApi.Firmware
     {
         PHONE_CONTINUE_OPERATION = 0,
         PHONE_ABORT_OPERATION = 1,
-        taRecoveryUserRetry = PHONE_CONTINUE_OPERATION,
-        taRecoveryUserQuit = PHONE_ABORT_OPERATION,
     }
 
     public delegate void _IFirmwareUpdateEvents_OnProgressEventEventHandler(string message, int totalProgress, int partialProgress);

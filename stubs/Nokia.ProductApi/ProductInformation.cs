@@ -52,9 +52,6 @@ namespace Nokia.ProductApi.ProductInformation
         EnumSwVersionCompareResultLessThan = 0,
         EnumSwVersionCompareResultEqual = 1,
         EnumSwVersionCompareResultGreaterThan = 2,
-        CompareResultDevSwIsOlder = EnumSwVersionCompareResultLessThan,
-        CompareResultDevSwIsSame = EnumSwVersionCompareResultEqual,
-        CompareResultDevSwIsNewer = EnumSwVersionCompareResultGreaterThan,
     }
 
     public interface IProductInformation

@@ -55,8 +55,6 @@ namespace Nokia.Delta.Utility
         Ok = 0,
         Fail = 1,
         NotSupported = 3,
-        InfoOK = Ok,
-        InfoFail = Fail
     }
 
     /// <summary>

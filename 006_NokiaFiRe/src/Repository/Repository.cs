@@ -23,31 +23,6 @@ namespace Nokia.FiRe.Repository
 		Nol = 2,
 
 		/// <summary>
-		/// Custom (NOL access) authentication method; the same as <see cref="Nol"/>.
-		/// </summary>
-		Custom = Nol,
-
-		/// <summary>
-		/// Single sign-on authentication method; the same as <see cref="WebSso"/>.
-		/// </summary>
-		Sso = WebSso,
-
-		/// <summary>
-		/// Authentication method not given; the same as <see cref="None"/>.
-		/// </summary>
-		Undefined = None,
-
-		/// <summary>
-		/// Certificate (NOL access) authentication method; the same as <see cref="Nol"/>.
-		/// </summary>
-		Certificate = Nol,
-
-		/// <summary>
-		/// Case activation (web single sign-on) authentication method; the same as <see cref="WebSso"/>.
-		/// </summary>
-		CaseActivation = WebSso,
-
-		/// <summary>
 		/// Sign-in at the authentication server.
 		/// </summary>
 		AuthServer = 3,
@@ -76,27 +51,7 @@ namespace Nokia.FiRe.Repository
 		/// <summary>
 		/// Return all content files.
 		/// </summary>
-		AllFiles,
-
-		/// <summary>
-		/// Don't return any content files; the same as <see cref="None"/>.
-		/// </summary>
-		DontInclude = None,
-
-		/// <summary>
-		/// Return the summary (the packing list) only; the same as <see cref="VplOnly"/>.
-		/// </summary>
-		Summary = VplOnly,
-
-		/// <summary>
-		/// Return all content files; the same as <see cref="AllFiles"/>.
-		/// </summary>
-		Full = AllFiles,
-
-		/// <summary>
-		/// Return all content files; the same as <see cref="AllFiles"/>.
-		/// </summary>
-		All = AllFiles
+		AllFiles
 	}
 
 	/// <summary>
@@ -112,26 +67,6 @@ namespace Nokia.FiRe.Repository
 		/// <summary>
 		/// Return information for all software versions.
 		/// </summary>
-		AllSwVersions,
-
-		/// <summary>
-		/// Latest software version only; the same as <see cref="LatestSwVersion"/>.
-		/// </summary>
-		None = LatestSwVersion,
-
-		/// <summary>
-		/// Latest software version only; the same as <see cref="LatestSwVersion"/>.
-		/// </summary>
-		LastVersionOnly = LatestSwVersion,
-
-		/// <summary>
-		/// All software versions; the same as <see cref="AllSwVersions"/>.
-		/// </summary>
-		Include = AllSwVersions,
-
-		/// <summary>
-		/// All software versions; the same as <see cref="AllSwVersions"/>.
-		/// </summary>
-		All = AllSwVersions
+		AllSwVersions
 	}
 }

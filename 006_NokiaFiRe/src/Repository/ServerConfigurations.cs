@@ -119,7 +119,7 @@ namespace Nokia.FiRe.Repository
 
                 if (s.AuthenticationRequired)
                 {
-                    s.AuthenticationMethod = customAuthentication ? AuthenticationMethod.Custom : AuthenticationMethod.WebSso;
+                    s.AuthenticationMethod = customAuthentication ? AuthenticationMethod.Nol : AuthenticationMethod.WebSso;
                 }
                 else
                 {

@@ -10,9 +10,7 @@ namespace Nokia.CareSuite.UI.Controls
     [StructLayout(LayoutKind.Sequential)]
     public struct DWMNCRENDERINGPOLICY
     {
-        public const int DWMNCRP_USEWINDOWSTYLE = 0;
         public const int DWMNCRP_DISABLED = 1;
-        public const int DWMNCRP_ENABLED = 2;
 
         public int Policy;
 

@@ -1550,7 +1550,7 @@ namespace Nokia.Draco.Valnelio.Flash
         private void OnProductPresenceChanged(object sender, Nokia.Fuse.ProductPresenceEventArgs args)
         {
             // If present, exit WaitOne() & stop counting
-            if (args.ProductPresenceState == Nokia.Fuse.ProductPresenceState.ProductPresent)
+            if (args.ProductPresenceState == Nokia.Fuse.ProductPresenceState.Present)
             {
                 // Only the present state releases the wait. Absence notifications during the power
                 // cycle are ignored.
@@ -1578,7 +1578,7 @@ namespace Nokia.Draco.Valnelio.Flash
                     Nokia.Fuse.ProductPresenceState state = prServices.ReadProductPresence(id);
                     // The identity is read only when the device reports itself present. Otherwise
                     // control falls through to the toggle or the final failure.
-                    if (state == Nokia.Fuse.ProductPresenceState.ProductPresent)
+                    if (state == Nokia.Fuse.ProductPresenceState.Present)
                     {
                         return this.dracoFuseConnection.GetProductServices().ReadProductIdentity(
                             id,

@@ -61,7 +61,7 @@ namespace Nokia.Wezen.Product.OperatingMode.ModeListener
         /// <summary> Gets the mode (OS / Flash) from the connected device. </summary>
         public WindowsPhone7ProductOperatingMode GetMode()
         {
-            return WindowsPhone7ProductOperatingModeConverter.MapProductIdentificationPidToMode(ReadIdentityValue(EnumProductIdentification.ProductPid));
+            return WindowsPhone7ProductOperatingModeConverter.MapProductIdentificationPidToMode(ReadIdentityValue(EnumProductIdentification.PiProductCode));
         }
 
         /// <summary> Gets type designator. </summary>
@@ -75,7 +75,7 @@ namespace Nokia.Wezen.Product.OperatingMode.ModeListener
         /// <returns> Product model name. </returns>
         public string GetModelName()
         {
-            return ReadIdentityValue(EnumProductIdentification.ProductModelName);
+            return ReadIdentityValue(EnumProductIdentification.PiSalesCode);
         }
         #endregion
 
@@ -84,7 +84,7 @@ namespace Nokia.Wezen.Product.OperatingMode.ModeListener
             try
             {
                 EnumDtlProductPresenceState state = productPresence.ReadProductPresence(wezenFuseConnection.GetConnectionServices().GetConnectionIdentifier(wezenConnection.GetConnectionId()));
-                if (state == EnumDtlProductPresenceState.ProductPresencePresent)
+                if (state == EnumDtlProductPresenceState.DtlPrsPresent)
                 {
                     ProductIdentity productIdentity = productIdentification.ReadProductIdentity(wezenFuseConnection.GetConnectionServices().GetConnectionIdentifier(wezenConnection.GetConnectionId()), (uint)productIdentificationValueType);
                     if ((productIdentity.AvailableIdentificationValues & (uint)productIdentificationValueType) != 0)

@@ -272,7 +272,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
             var installationPacket = installationPacketRepository.FindLatestPacket(int.Parse(applicationInfo.ApplicationId),
                                                                                    applicationInfo.Version,
                                                                                    out isOlderVersion);
-                        newerVersionAvailable = isOlderVersion == VersionComparisonResult.Newer;
+                        newerVersionAvailable = isOlderVersion == VersionComparisonResult.FirstIsOlder;
                         return installationPacket;
 
 

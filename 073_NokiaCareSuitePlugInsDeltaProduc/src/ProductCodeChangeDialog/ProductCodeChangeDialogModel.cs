@@ -411,7 +411,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
                 case "Xml":
                     return EnumLogFileFormat.Xml;
                 case "CSV":
-                    return EnumLogFileFormat.CSV;
+                    return EnumLogFileFormat.Csv;
                 case "VALDARIX Xml":
                     return EnumLogFileFormat.EmmParsableXml;
             }

@@ -315,8 +315,8 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
         Connection ChangeDeviceMode()
         {
             // Only devices whose identifier passes the Vid/Pid filter are enumerated; the map tags
-            // the given interface class as DeviceType.Legacy.
-            DeviceTypeMap deviceTypeMap = new DeviceTypeMap(new Dictionary<Guid, DeviceType> { { new Guid("A5DCBF10-6530-11D2-901F-00C04FB951ED"), DeviceType.Legacy } });
+            // the given interface class as DeviceType.USB.
+            DeviceTypeMap deviceTypeMap = new DeviceTypeMap(new Dictionary<Guid, DeviceType> { { new Guid("A5DCBF10-6530-11D2-901F-00C04FB951ED"), DeviceType.USB } });
             Expression<Func<DeviceIdentifier, bool>> filter = identifier => identifier.Vid("05C6") && identifier.Pid("9008");
             DeviceInfoSet deviceSet = new DeviceInfoSet { DeviceTypeMap = deviceTypeMap, Filter = filter };
             DeviceInfo devInfo = null;

@@ -278,7 +278,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish.RefurbishDialog
                 case "Xml":
                     return EnumLogFileFormat.Xml;
                 case "CSV":
-                    return EnumLogFileFormat.CSV;
+                    return EnumLogFileFormat.Csv;
                 case "AT&T Xml":
                     return EnumLogFileFormat.AttXml;
                 default:

@@ -510,19 +510,19 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
             switch (format)
             {
                 case "Default":
-                    return EnumLogFileFormat.TextFormat;
+                    return EnumLogFileFormat.Default;
 
                 case "Xml":
-                    return EnumLogFileFormat.XMLFormat;
+                    return EnumLogFileFormat.Xml;
 
                 case "CSV":
-                    return EnumLogFileFormat.CSVFormat;
+                    return EnumLogFileFormat.Csv;
 
                 case "AT&T Xml":
-                    return EnumLogFileFormat.AttXMLFormat;
+                    return EnumLogFileFormat.AttXml;
 
                 default:
-                    return EnumLogFileFormat.TextFormat;
+                    return EnumLogFileFormat.Default;
             }
         }
 

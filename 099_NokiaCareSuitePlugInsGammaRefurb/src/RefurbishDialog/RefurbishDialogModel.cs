@@ -454,7 +454,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRefurbish.RefurbishDialog
                 // device is already in refurbish state. In that situation next call causes
                 // Gamma Mode exception. This situation should be ok we just want to verify
                 // that device will be in dfu state before flashing
-                deviceMode.SetDeviceState(Nokia.Gamma.Mode.Mode.DeviceState.DFU);
+                deviceMode.SetDeviceState(Nokia.Gamma.Mode.Mode.DeviceState.MtcFastboot);
             }
             catch (Exception ex)
             {

@@ -26,7 +26,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.Extensions
             var authenticationMethod =
                 !userGroup.AuthenticationRequired
                 ? AuthenticationMethod.None
-                : (nolAccessEnabled ? AuthenticationMethod.Certificate : AuthenticationMethod.CaseActivation);
+                : (nolAccessEnabled ? AuthenticationMethod.Nol : AuthenticationMethod.WebSso);
 
             // An empty release-notes property is stored as null, while the other URL properties
             // are copied as they are.
@@ -55,7 +55,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.Extensions
         {
             // This channel never uses CaseActivation: it is Certificate when authentication is
             // required and an empty method string otherwise.
-            var authenticationMethod = userGroup.AuthenticationRequired ? AuthenticationMethod.Certificate.ToString() : string.Empty;
+            var authenticationMethod = userGroup.AuthenticationRequired ? AuthenticationMethod.Nol.ToString() : string.Empty;
 
             return new FiReAccessChannel(
                 userGroup.Name,

@@ -184,17 +184,17 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
                     sirrahFlash.Progress += firmwareFlashingProgressChangedHandler;
                     sirrahFlash.SetConfigFile(configTxtPath, bootEC: false);
                     sirrahFlash.SelectFilesForDownload(fileList);
-                    sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.Run);
+                    sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.DeviceModeFlash);
                     Tracer<RecoveryDialogModel>.WriteInformation("Format() call before flashing");
                     // The device is formatted both before and after Program, and each pass uses
                     // the full mode on flash and customer data.
-                    sirrahFlash.Format(SirrahFlashFormat.FlashAndCustomerData, SirrahFlashFormatMode.Full);
+                    sirrahFlash.Format(SirrahFlashFormat.Full, SirrahFlashFormatMode.Full);
                     Tracer<RecoveryDialogModel>.WriteInformation("Program() call");
                     sirrahFlash.Program();
                     Tracer<RecoveryDialogModel>.WriteInformation("Format() call after flashing");
-                    sirrahFlash.Format(SirrahFlashFormat.FlashAndCustomerData, SirrahFlashFormatMode.Full);
+                    sirrahFlash.Format(SirrahFlashFormat.Full, SirrahFlashFormatMode.Full);
                     Tracer<RecoveryDialogModel>.WriteInformation("RestartDevice() call");
-                    sirrahFlash.RestartDevice(SirrahFlashRestartToMode.Run);
+                    sirrahFlash.RestartDevice(SirrahFlashRestartToMode.Normal);
 
                     // ProgressType.Completed makes the presenter disable the Cancel button.
                     OnProgressChanged(new RecoveryProgressChangedEventArgs(100, "Completed.", ProgressType.Completed));

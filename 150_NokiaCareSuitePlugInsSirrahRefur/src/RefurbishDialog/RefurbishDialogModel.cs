@@ -204,7 +204,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
                 case "Xml":
                     return EnumLogFileFormat.Xml;
                 case "CSV":
-                    return EnumLogFileFormat.CSV;
+                    return EnumLogFileFormat.Csv;
                 case "AT&T Xml":
                     return EnumLogFileFormat.AttXml;
             }
@@ -253,16 +253,16 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
                     sirrahFlash.Progress += this.HandleFlashProgressChanged;
                     sirrahFlash.SetConfigFile(configFilePath, false);
                     sirrahFlash.SelectFilesForDownload(filesForDownloading);
-                    sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.Flash);
+                    sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.DeviceModeFlash);
                     Tracer<RefurbishDialogModel>.WriteInformation("Format() call before flashing");
                     // C: is formatted in SdsRefurb mode both before and after Program.
-                    sirrahFlash.Format(SirrahFlashFormat.C_Drive, SirrahFlashFormatMode.SdsRefurb);
+                    sirrahFlash.Format(SirrahFlashFormat.UserData, SirrahFlashFormatMode.SdsRefurb);
                     Tracer<RefurbishDialogModel>.WriteInformation("Program() call");
                     sirrahFlash.Program();
                     Tracer<RefurbishDialogModel>.WriteInformation("Format() call after flashing");
-                    sirrahFlash.Format(SirrahFlashFormat.C_Drive, SirrahFlashFormatMode.SdsRefurb);
+                    sirrahFlash.Format(SirrahFlashFormat.UserData, SirrahFlashFormatMode.SdsRefurb);
                     Tracer<RefurbishDialogModel>.WriteInformation("RestartDevice() call");
-                    sirrahFlash.RestartDevice(SirrahFlashRestartToMode.SirrahDefault);
+                    sirrahFlash.RestartDevice(SirrahFlashRestartToMode.Default);
                 }
                 finally
                 {

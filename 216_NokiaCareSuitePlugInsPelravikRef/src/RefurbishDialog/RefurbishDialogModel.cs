@@ -349,7 +349,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                 case "Xml":
                     return EnumLogFileFormat.Xml;
                 case "CSV":
-                    return EnumLogFileFormat.CSV;
+                    return EnumLogFileFormat.Csv;
                 case "AT&T Xml":
                     return EnumLogFileFormat.AttXml;
                 default:

@@ -61,7 +61,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.DataPackages
             {
                 try
                 {
-                    ReadOnlyCollection<Variant6> variantInfo = this.repositoryClient.GetListOfAllLatestVariants2(productType, null, SwVersionInclusion.LastVersionOnly, null, FileListInclusion.None);
+                    ReadOnlyCollection<Variant6> variantInfo = this.repositoryClient.GetListOfAllLatestVariants2(productType, null, SwVersionInclusion.LatestSwVersion, null, FileListInclusion.None);
                     foreach (Variant6 variant in variantInfo)
                     {
                         packages.Add(new DataPackageInfo(productType, variant.ProductCode, variant.VariantPackageVersion.SoftwareVersion, variant.VariantPackageVersion.VariantVersion, variant.Name, null, DataPackageOnlineAvailability.OnlineChecked));

@@ -59,9 +59,9 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog
                     var repositoryVariants = repositoryClient.GetListOfAllLatestVariants2(
                                                                     productType,
                                                                     null,
-                                                                    SwVersionInclusion.Include,
+                                                                    SwVersionInclusion.AllSwVersions,
                                                                     null,
-                                                                    FileListInclusion.DontInclude);
+                                                                    FileListInclusion.None);
 
                     foreach (var repositoryVariant in repositoryVariants)
                     {

@@ -186,9 +186,9 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
                         {
                             wp7ComponentMode = wezenModeComponent.GetMode();
 
-                            if (wp7ComponentMode != WindowsPhone7ProductOperatingMode.FlashingAndRecovery)
+                            if (wp7ComponentMode != WindowsPhone7ProductOperatingMode.OSBL)
                             {
-                                wezenModeComponent.SetMode(WindowsPhone7ProductOperatingMode.FlashingAndRecovery);
+                                wezenModeComponent.SetMode(WindowsPhone7ProductOperatingMode.OSBL);
                                 wp7ComponentMode = wezenModeComponent.GetMode();
                             }
                         }
@@ -196,10 +196,10 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
                         {
                             Tracer<RecoveryDialogModel>.WriteError(exception);
 
-                            wp7ComponentMode = WindowsPhone7ProductOperatingMode.NormalOperation;
+                            wp7ComponentMode = WindowsPhone7ProductOperatingMode.Normal;
                         }
 
-                        if (wp7ComponentMode != WindowsPhone7ProductOperatingMode.FlashingAndRecovery)
+                        if (wp7ComponentMode != WindowsPhone7ProductOperatingMode.OSBL)
                         {
                             var userActionRequestEventArgs = new UserActionRequestEventArgs
                             {
@@ -215,7 +215,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
                             }
                         }
                     }
-                    while (wp7ComponentMode != WindowsPhone7ProductOperatingMode.FlashingAndRecovery);
+                    while (wp7ComponentMode != WindowsPhone7ProductOperatingMode.OSBL);
 
                     var flashingProgressPropertyMessage = string.Format("Flashing '{0}'.", Path.GetFileName(this.DataPackageInfo.VplPath));
                     this.OnProgressChanged(new ProgressChangedEventArgs(0, flashingProgressPropertyMessage, ProgressType.Normal));

@@ -319,7 +319,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                     SwitchToNcsd(operatingMode);
                     var releasedOsblVersion = preferences.GetPreferenceAccessor(typeof(RefurbishDialogModel)).Read<string>("Software" + currentProductType).Trim();
                     var comparsionResult = SwVersionComparer.CompareVersions(currentSoftwareVersion, releasedOsblVersion);
-                    if (comparsionResult == SwVersionComparisonResult.Older)
+                    if (comparsionResult == SwVersionComparisonResult.Lower)
                     {
                         recoveryNeeded = true;
                         var recoveryActionRequest = new RefurbishActionRequestEventArgs(RefurbishActionRequest.HoldVolumeUp);
@@ -336,7 +336,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                             }
                             try
                             {
-                                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.BatteryCharging);
+                                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.Charge);
 
                             }
                             catch (Exception ex)
@@ -349,7 +349,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                                 throw new Exception("Cannot change the mode.");
                             }
                         }
-                        while (operatingMode.GetMode() != WindowsPhone7ProductOperatingMode.BatteryCharging);
+                        while (operatingMode.GetMode() != WindowsPhone7ProductOperatingMode.Charge);
                     }
                 }
                 else
@@ -455,7 +455,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
             var deviceOperationMode = operatingMode.GetMode();
             Tracer<RefurbishDialogModel>.WriteInformation("Device operation mode: " + deviceOperationMode);
 
-            if (deviceOperationMode != WindowsPhone7ProductOperatingMode.NseriesFlashMode)
+            if (deviceOperationMode != WindowsPhone7ProductOperatingMode.Ncsd)
             {
                 var modeRequest = new RefurbishActionRequestEventArgs(RefurbishActionRequest.ModeChange);
                 OnRefurbishActionRequest(modeRequest);
@@ -464,7 +464,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                     throw new Exception("Incorrect device mode");
                 }
 
-                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.NseriesFlashMode);
+                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.Ncsd);
             }
         }
 
@@ -475,7 +475,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
             Thread.Sleep(1000);
             dtlConnection.ConnectToMedia();
 
-            WaitForMode(operatingMode, WindowsPhone7ProductOperatingMode.NseriesFlashMode);
+            WaitForMode(operatingMode, WindowsPhone7ProductOperatingMode.Ncsd);
         }
 
         private void WaitForMode(IWezenMode operatingMode, WindowsPhone7ProductOperatingMode modeToWaitFor)
@@ -515,7 +515,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
             try
             {
                 semaphoreFileStream = systemContext.CreateFileStream(semaphore, FileMode.Create, FileAccess.ReadWrite);   
-                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.Bootloader);
+                operatingMode.SetMode(WindowsPhone7ProductOperatingMode.Boot);
                 
                 zuneUpdater.ProgressChanged += HandleZuneUpdaterProgressChanged;
                 zuneUpdater.Update(zuneUpdaterTitle, zuneUpdaterMessage, flashFileName);

@@ -118,7 +118,7 @@ namespace Nokia.CareSuite.WinForms.Components
                 Control childControl = Control.FromChildHandle(this.Handle);
                 if (childControl != null)
                 {
-                    SafeNativeMethods.RedrawWindow(new HandleRef(childControl, childControl.Handle), IntPtr.Zero, new HandleRef(), RedrawWindowFlags.Erase | RedrawWindowFlags.Invalidate | RedrawWindowFlags.UpdateNow | RedrawWindowFlags.AllChildren);
+                    SafeNativeMethods.RedrawWindow(new HandleRef(childControl, childControl.Handle), IntPtr.Zero, new HandleRef(), RedrawWindowFlags.RDW_ERASE | RedrawWindowFlags.RDW_INVALIDATE | RedrawWindowFlags.RDW_UPDATENOW | RedrawWindowFlags.RDW_ALLCHILDREN);
                 }
 
                 args.Handled = true;

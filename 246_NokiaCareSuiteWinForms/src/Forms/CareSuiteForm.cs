@@ -271,21 +271,21 @@ namespace Nokia.CareSuite.WinForms.Forms
         private void InvalidateNonClient()
         {
             InvalidateWindow(
-                RedrawWindowFlags.Frame |
-                RedrawWindowFlags.Invalidate |
-                RedrawWindowFlags.NoChildren
+                RedrawWindowFlags.RDW_FRAME |
+                RedrawWindowFlags.RDW_INVALIDATE |
+                RedrawWindowFlags.RDW_NOCHILDREN
                 );
         }
 
         private void InvalidateWindow()
         {
             InvalidateWindow(
-                RedrawWindowFlags.AllChildren |
-                RedrawWindowFlags.Erase |
-                RedrawWindowFlags.Frame |
-                RedrawWindowFlags.InternalPaint |
-                RedrawWindowFlags.Invalidate |
-                RedrawWindowFlags.UpdateNow
+                RedrawWindowFlags.RDW_ALLCHILDREN |
+                RedrawWindowFlags.RDW_ERASE |
+                RedrawWindowFlags.RDW_FRAME |
+                RedrawWindowFlags.RDW_INTERNALPAINT |
+                RedrawWindowFlags.RDW_INVALIDATE |
+                RedrawWindowFlags.RDW_UPDATENOW
                 );
         }
 

@@ -20,9 +20,6 @@ namespace Nokia.CareSuite.WinForms.Interop
         RDW_ERASENOW = 0x200,
 
         RDW_FRAME = 0x400,
-        RDW_NOFRAME = 0x800,
-
-        Invalidate = RDW_INVALIDATE, InternalPaint = RDW_INTERNALPAINT, Erase = RDW_ERASE, NoChildren = RDW_NOCHILDREN,
-        AllChildren = RDW_ALLCHILDREN, UpdateNow = RDW_UPDATENOW, Frame = RDW_FRAME
+        RDW_NOFRAME = 0x800
     }
 }

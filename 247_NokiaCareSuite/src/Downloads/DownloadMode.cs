@@ -4,7 +4,6 @@ namespace Nokia.CareSuite.Downloads
     {
         ForceNew,
         CreateOrCancel,
-        OpenOrCreate,
-        Normal = OpenOrCreate
+        OpenOrCreate
     }
 }

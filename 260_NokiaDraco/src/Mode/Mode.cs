@@ -65,29 +65,9 @@ namespace Nokia.Draco.Mode
             Test = 0x04,
 
             /// <summary>
-            /// Test state, as the keyboard test names it.
-            /// </summary>
-            TestMode = Test,
-
-            /// <summary>
-            /// Test state, as the audio input test names it (engineering mode).
-            /// </summary>
-            Engineering = Test,
-
-            /// <summary>
-            /// Test state, as the pattern test names it (RF test).
-            /// </summary>
-            RFTest = Test,
-
-            /// <summary>
             /// Local state.
             /// </summary>
             Local = 0x05,
-
-            /// <summary>
-            /// Local state, as the pattern test names it (self test).
-            /// </summary>
-            SelfTest = Local,
 
             /// <summary>
             /// Warranty state.

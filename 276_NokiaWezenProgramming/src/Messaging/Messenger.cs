@@ -232,8 +232,8 @@ namespace Nokia.Wezen.Programming.Messaging
         {
             switch (messageId)
             {
-                case Bb6MessageId.Echo:
-                case Bb6MessageId.GetVersion:
+                case Bb6MessageId.Bb0Echo:
+                case Bb6MessageId.Bb0GetVersion:
                 case Bb6MessageId.Bb6Message:
                     return true;
             }
@@ -256,12 +256,12 @@ namespace Nokia.Wezen.Programming.Messaging
             {
                 if (response.Type == (uint)Bb6MessageId.Bb6Message)
                 {
-                    Bb6ResponseTlv bb6Response = (Bb6ResponseTlv)((Bb6Message)response).GetTlv(Bb6TlvId.Response);
+                    Bb6ResponseTlv bb6Response = (Bb6ResponseTlv)((Bb6Message)response).GetTlv(Bb6TlvId.ResponseTlv);
                     Bb6Message request = ((Bb6Message)message);
 
-                    if (request.HasTlv(Bb6TlvId.Request))
+                    if (request.HasTlv(Bb6TlvId.RequestTlv))
                     {
-                        Bb6RequestTlv bb6Request = (Bb6RequestTlv)request.GetTlv(Bb6TlvId.Request);
+                        Bb6RequestTlv bb6Request = (Bb6RequestTlv)request.GetTlv(Bb6TlvId.RequestTlv);
                         VerifySequenceId(bb6Request, bb6Response);
                     }
 
@@ -404,19 +404,19 @@ namespace Nokia.Wezen.Programming.Messaging
                 try
                 {
                     Bb6Message msg = new Bb6Message(responseData);
-                    if (msg.MessageType == Bb6MessageType.Trace)
+                    if (msg.MessageType == Bb6MessageType.Bb6Trace)
                     {
-                        Bb6TraceTlv tlv = (Bb6TraceTlv)msg.GetTlv(Bb6TlvId.Trace);
+                        Bb6TraceTlv tlv = (Bb6TraceTlv)msg.GetTlv(Bb6TlvId.TraceTlv);
                         tracer.SendTrace(tlv.GetTraceData());
                         doneForNow = false;
                     }
-                    else if (msg.MessageType == Bb6MessageType.Alive)
+                    else if (msg.MessageType == Bb6MessageType.Bb6Alive)
                     {
                         Bb6AliveTlv aliveMsg = new Bb6AliveTlv(responseData, msg.DataSize());
                         tracer.SendEraseProgress(aliveMsg.GetPercent());
                         doneForNow = false;
                     }
-                    else if (msg.MessageType == Bb6MessageType.Response)
+                    else if (msg.MessageType == Bb6MessageType.Bb6Response)
                     {
                         response = msg;
                     }
@@ -431,7 +431,7 @@ namespace Nokia.Wezen.Programming.Messaging
                     stayAlive = false;
                 }
             }
-            else if (msgId == Bb6MessageId.Echo)
+            else if (msgId == Bb6MessageId.Bb0Echo)
             {
                 doneForNow = false;
                 kickWaitHandle.Set();

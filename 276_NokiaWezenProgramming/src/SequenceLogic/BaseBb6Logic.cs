@@ -23,9 +23,9 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             }
 
             Bb6Message rsp = (Bb6Message)response;
-            if (rsp.HasTlv(Bb6TlvId.Response))
+            if (rsp.HasTlv(Bb6TlvId.ResponseTlv))
             {
-                Bb6ResponseTlv msg = (Bb6ResponseTlv)rsp.GetTlv(Bb6TlvId.Response);
+                Bb6ResponseTlv msg = (Bb6ResponseTlv)rsp.GetTlv(Bb6TlvId.ResponseTlv);
 
                 uint status = msg.Status;
                 if (status != (uint)Bb6ErrorCode.NoError)
@@ -49,9 +49,9 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             }
 
             Bb6Message rsp = (Bb6Message)response;
-            if (rsp.HasTlv(Bb6TlvId.Data))
+            if (rsp.HasTlv(Bb6TlvId.DataTlv))
             {
-                Bb6DataTlv msg = (Bb6DataTlv)rsp.GetTlv(Bb6TlvId.Data);
+                Bb6DataTlv msg = (Bb6DataTlv)rsp.GetTlv(Bb6TlvId.DataTlv);
                 data = msg.GetData();
             }
             else

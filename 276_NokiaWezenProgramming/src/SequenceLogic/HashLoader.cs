@@ -73,11 +73,11 @@ namespace Nokia.Wezen.Programming.SequenceLogic
 
             if (controlCommand.CommandType == 4)
             {
-                command = Bb6Command.ProgrammingPartitionLoad;
+                command = Bb6Command.Write;
             }
             else
             {
-                command = Bb6Command.ProgrammingImageLoad;
+                command = Bb6Command.Write;
             }
 
         }
@@ -128,7 +128,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             {
                 if (FlushRequired && callbackData.Done)
                 {
-                    Bb6RequestTlv writeFlush = new Bb6RequestTlv(Bb6Command.ProgrammingFlushData, messenger.GetNextSequenceId());
+                    Bb6RequestTlv writeFlush = new Bb6RequestTlv(Bb6Command.WriteFlush, messenger.GetNextSequenceId());
                     Bb6Message message = new Bb6Message();
                     message.AddTlv(writeFlush);
                     message.Timeout = GetMessageTimeout();
@@ -172,7 +172,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
 
             if (FlushRequired)
             {
-                messageCommand = Bb6Command.ImageProgrammingFlush;
+                messageCommand = Bb6Command.WriteDelayed;
             }
 
             int length = data.Length;

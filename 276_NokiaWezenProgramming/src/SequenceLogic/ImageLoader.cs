@@ -38,7 +38,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             certificateTlv.CertificateSize = (ulong)certificate.Length;
             dataTlv.SetData(certificate.GetCertificateData());
 
-            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.AuthenticationLevelRequest, this.messenger.GetNextSequenceId());
+            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.Load, this.messenger.GetNextSequenceId());
             Bb6Message message = new Bb6Message();
             message.AddTlv(requestTlv);
             message.AddTlv(certificateTlv);
@@ -201,12 +201,12 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             if (eraseMethod == EraseMethod.Secure)
             {
                 this.tracer.LogText(this, "Secure erasing image area...");
-                command = Bb6Command.ImageSecureEraseRequest;
+                command = Bb6Command.SecureErase;
             }
             else
             {
                 this.tracer.LogText(this, "Erasing image area...");
-                command = Bb6Command.ImageEraseRequest;
+                command = Bb6Command.Erase;
             }
 
             // Worked example: a Size of 100,000,000 gives 33 whole blocks and 33,000 ms. A Size of

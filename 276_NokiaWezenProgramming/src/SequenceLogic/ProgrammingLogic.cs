@@ -80,8 +80,8 @@ namespace Nokia.Wezen.Programming.SequenceLogic
 
 		public void SetTraceMode(TraceLevel usbTraceLevel, TraceLevel uartTraceLevel)
 		{
-			configurator.SetTraceMode(Bb6KeyValue.TraceUsb, (Bb6TraceLevel)usbTraceLevel);
-			configurator.SetTraceMode(Bb6KeyValue.TraceUsif, (Bb6TraceLevel)uartTraceLevel);
+			configurator.SetTraceMode(Bb6KeyValue.UsbTraceLevel, (Bb6TraceLevel)usbTraceLevel);
+			configurator.SetTraceMode(Bb6KeyValue.UartTraceLevel, (Bb6TraceLevel)uartTraceLevel);
 		}
 
 		public void SetWatchdogTimeout(uint timeout)

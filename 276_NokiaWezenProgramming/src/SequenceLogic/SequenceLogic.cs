@@ -41,7 +41,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
 
             // Each request takes the messenger's next sequence id rather than reusing one, and the
             // request TLV is added before the parameter TLV.
-            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.PHS_OP_MSG_SET_PARAMETERS, messenger.GetNextSequenceId());
+            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.SetInfo, messenger.GetNextSequenceId());
 
             Bb6Message message = new Bb6Message();
             message.AddTlv(requestTlv);
@@ -63,7 +63,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
         // copy algoritm is skipped.
         public void RestoreModemSw()
         {
-            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.PHS_OP_MSG_COMMIT, messenger.GetNextSequenceId());
+            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.ModemRestore, messenger.GetNextSequenceId());
 
             Bb6Message message = new Bb6Message();
             message.AddTlv(requestTlv);
@@ -90,12 +90,12 @@ namespace Nokia.Wezen.Programming.SequenceLogic
 		    tracer.LogText(this, "Set OSBL watchdog timeout to " + timeout);
 
 			Bb6KeyValueTlv keyValueTlv = new Bb6KeyValueTlv();
-			keyValueTlv.Key = Bb6KeyValue.PHS_PARAMETER_OSBL_WDLOOP_TIMEOUT;
+			keyValueTlv.Key = Bb6KeyValue.WatchdogTimeout;
 			// The timeout is sent unchanged as four BitConverter bytes, and no range check is made
 			// here, so a value above the two minute limit raises no error in this method.
 			keyValueTlv.SetValue(BitConverter.GetBytes(timeout));
 
-			Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.PHS_OP_MSG_SET_PARAMETERS, messenger.GetNextSequenceId());
+			Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.SetInfo, messenger.GetNextSequenceId());
 
 			Bb6Message message = new Bb6Message();
 			message.AddTlv(requestTlv);
@@ -118,9 +118,9 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             // A status query sets only the key and attaches no value; the reply is checked below
             // for this same key.
             Bb6KeyValueTlv keyValueTlv = new Bb6KeyValueTlv();
-            keyValueTlv.Key = Bb6KeyValue.PHS_PARAMETER_OSBL_VERSION;
+            keyValueTlv.Key = Bb6KeyValue.ApqOsblVersion;
 
-            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.PHS_OP_MSG_GET_STATUS, messenger.GetNextSequenceId());
+            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.GetInfo, messenger.GetNextSequenceId());
 
             Bb6Message message = new Bb6Message();
             message.AddTlv(requestTlv);
@@ -136,10 +136,10 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             // version is logged only when a key-value TLV is present and carries the version key;
             // otherwise one of two messages is logged, and no exception is raised.
             message = (Bb6Message)(object)rspTlv;
-            if (message.HasTlv(Bb6TlvId.PHS_SEL_KEY_VALUE)) {
-                keyValueTlv = (Bb6KeyValueTlv)(object)message.GetTlv(Bb6TlvId.PHS_SEL_KEY_VALUE);
+            if (message.HasTlv(Bb6TlvId.KeyValueTlv)) {
+                keyValueTlv = (Bb6KeyValueTlv)(object)message.GetTlv(Bb6TlvId.KeyValueTlv);
 
-                if (keyValueTlv.Key == Bb6KeyValue.PHS_PARAMETER_OSBL_VERSION) {
+                if (keyValueTlv.Key == Bb6KeyValue.ApqOsblVersion) {
                     // The value bytes are decoded as UTF-8 text and logged as they are, for
                     // example 2.9.0-5.4.0; nothing is returned to the caller.
                     string modemVersion = System.Text.Encoding.UTF8.GetString(keyValueTlv.GetValue());
@@ -211,9 +211,9 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             // The level is widened through uint to ulong for the TLV field, and the authentication
             // type is always host authentication.
             startTlv.AuthenticationLevel = (ulong)(uint)requestingAuthenticationLevel;
-            startTlv.AuthenticationType = AuthenticationType.HostAuthentication;
+            startTlv.AuthenticationType = AuthenticationType.Wp7HostAuthentication;
 
-            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.PHS_OP_MSG_AUTHENTICATE, messenger.GetNextSequenceId());
+            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.Authenticate, messenger.GetNextSequenceId());
 
             Bb6Message message = new Bb6Message();
             message.AddTlv(requestTlv);
@@ -237,7 +237,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             // with the latest StartAuthentication on the same instance.
             Bb6HostAuthenticationFinalizeTlv finalizeTlv = new Bb6HostAuthenticationFinalizeTlv(challengeResponse);
 
-            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.PHS_OP_MSG_AUTHENTICATE, messenger.GetNextSequenceId());
+            Bb6RequestTlv requestTlv = new Bb6RequestTlv(Bb6Command.Authenticate, messenger.GetNextSequenceId());
 
             Bb6Message message = new Bb6Message();
             message.AddTlv(requestTlv);

@@ -65,26 +65,5 @@ namespace Nokia.WindowsPhone7.Definitions.OperatingMode
         Charge = 15,
 
         External = 16,
-
-        // Names that other parts use for the modes above.
-        Os = Normal,
-
-        NormalOperation = Normal,
-
-        Flash = OSBL,
-
-        Flashing = OSBL,
-
-        FlashingAndRecovery = OSBL,
-
-        NsuCdrom = Ncsd,
-
-        Mass = MassStorage,
-
-        NseriesFlashMode = Ncsd,
-
-        Bootloader = Boot,
-
-        BatteryCharging = Charge,
     }
 }

@@ -1,8 +1,7 @@
 namespace Nokia.Maukka.Definitions.OperatingMode
 {
     /// <summary>
-    /// Operating mode of the device. The two normal-mode product identities (ISI and HSP) are
-    /// both normal mode.
+    /// Operating mode of the device.
     /// </summary>
     public enum MaukkaProductOperatingMode
     {
@@ -15,16 +14,6 @@ namespace Nokia.Maukka.Definitions.OperatingMode
         /// Value: 0421 069a or 0421 069b. Normal mode; the ISI and AT interfaces answer.
         /// </summary>
         Normal = 1,
-
-        /// <summary>
-        /// Value: 0421 069a. Normal mode.
-        /// </summary>
-        Isi = Normal,
-
-        /// <summary>
-        /// Value: 0421 069b. Normal mode.
-        /// </summary>
-        Hsp = Normal,
 
         /// <summary>
         /// Value: 0421 069c. Local (test) mode.

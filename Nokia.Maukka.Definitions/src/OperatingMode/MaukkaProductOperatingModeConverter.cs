@@ -6,11 +6,9 @@ namespace Nokia.Maukka.Definitions.OperatingMode
     {
         public static MaukkaProductOperatingMode MapProductIdentificationPidToMode(string pidString)
         {
-            if (pidString.Contains("0421 069A"))
-                return MaukkaProductOperatingMode.Isi;
-
-            if (pidString.Contains("0421 069B"))
-                return MaukkaProductOperatingMode.Hsp;
+            // The ISI (0421 069A) and HSP (0421 069B) identities are both normal mode.
+            if (pidString.Contains("0421 069A") || pidString.Contains("0421 069B"))
+                return MaukkaProductOperatingMode.Normal;
 
             if (pidString.Contains("0421 069C"))
                 return MaukkaProductOperatingMode.Local;

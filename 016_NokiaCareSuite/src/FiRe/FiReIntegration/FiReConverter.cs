@@ -56,7 +56,7 @@ namespace Nokia.CareSuite.FiRe.FiReIntegration
 
             if (authenticationType.Equals("SSO", StringComparison.OrdinalIgnoreCase))
             {
-                return AuthenticationMethod.Sso;
+                return AuthenticationMethod.WebSso;
             }
             else if (authenticationType.Equals("NOL", StringComparison.OrdinalIgnoreCase))
             {
@@ -64,7 +64,7 @@ namespace Nokia.CareSuite.FiRe.FiReIntegration
             }
             else if (authenticationType.Length == 0)
             {
-                return AuthenticationMethod.Undefined;
+                return AuthenticationMethod.None;
             }
 
             // The sign-in plug-ins write the method by its name (AuthServer, SingleSignOn, Certificate).

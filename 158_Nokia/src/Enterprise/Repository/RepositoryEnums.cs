@@ -24,11 +24,6 @@ namespace Nokia.Enterprise
         /// The first version is older than the second.
         /// </summary>
         FirstIsOlder,
-
-        /// <summary>
-        /// The repository holds a newer version than the current one (the current version is older).
-        /// </summary>
-        Newer = FirstIsOlder
     }
 }
 
@@ -62,16 +57,6 @@ namespace Nokia.Enterprise.Repository
         /// Basic HTTP authentication.
         /// </summary>
         BasicHttpAuthentication = 3,
-
-        /// <summary>
-        /// Single sign-on; the same as <see cref="WebSso"/>.
-        /// </summary>
-        Sso = WebSso,
-
-        /// <summary>
-        /// Not given; the same as <see cref="None"/>.
-        /// </summary>
-        Undefined = None
     }
 
     /// <summary>

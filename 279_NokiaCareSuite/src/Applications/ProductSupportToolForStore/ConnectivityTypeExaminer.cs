@@ -64,7 +64,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
                 if (!string.IsNullOrEmpty(fuseConnection.ProductId))
                 {
                     WindowsPhone8ProductOperatingMode wp8Mode = WindowsPhone8ProductOperatingModeConverter.MapProductIdentificationPidToMode(fuseConnection.ProductId);
-                    if (wp8Mode == WindowsPhone8ProductOperatingMode.Papi
+                    if (wp8Mode == WindowsPhone8ProductOperatingMode.Test
                         || wp8Mode == WindowsPhone8ProductOperatingMode.USBMassStorage
                         || wp8Mode == WindowsPhone8ProductOperatingMode.Normal)
                     {

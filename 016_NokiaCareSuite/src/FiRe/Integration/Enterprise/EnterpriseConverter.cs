@@ -93,7 +93,7 @@ namespace Nokia.CareSuite.FiRe.Integration.Enterprise
 
             if (authenticationType.Equals("SSO", StringComparison.OrdinalIgnoreCase))
             {
-                return AuthenticationMethod.Sso;
+                return AuthenticationMethod.WebSso;
             }
             else if (authenticationType.Equals("NOL", StringComparison.OrdinalIgnoreCase))
             {
@@ -101,14 +101,14 @@ namespace Nokia.CareSuite.FiRe.Integration.Enterprise
             }
             else if (authenticationType.Length == 0)
             {
-                return AuthenticationMethod.Undefined;
+                return AuthenticationMethod.None;
             }
 
             // The sign-in plug-ins write the method by its Nokia.FiRe name (AuthServer, SingleSignOn, Certificate).
             Nokia.FiRe.Repository.AuthenticationMethod namedMethod;
             if (Enum.TryParse(authenticationType, true, out namedMethod))
             {
-                return namedMethod == Nokia.FiRe.Repository.AuthenticationMethod.SingleSignOn ? AuthenticationMethod.Sso : AuthenticationMethod.Nol;
+                return namedMethod == Nokia.FiRe.Repository.AuthenticationMethod.SingleSignOn ? AuthenticationMethod.WebSso : AuthenticationMethod.Nol;
             }
 
             var builder = string.Format(Resources.InvalidCastException_ErrorMessage_StringNotRecognizedAsValidAuthenticationMethod, authenticationType);

@@ -13,8 +13,5 @@ namespace Nokia.Braretix.Connectivity
 
         /// <summary>WMC connection through Fuse.</summary>
         WMCConnection,
-
-        /// <summary>A Fuse connection; the same as <see cref="PPSConnection"/>.</summary>
-        Fuse = PPSConnection,
     }
 }

@@ -330,9 +330,6 @@ namespace Nokia.RD.MessageAPI.SosTest
             EM_CONTROL_ADC_VBACK                       = 0x13,
             EM_CONTROL_ADC_VBUS                        = 0x19,
             EM_CONTROL_ADC_WIRELESS_CHARGER_DETECT     = 0xD0,
-            ST_EMC_ADC_LC_VBAT                         = EM_CONTROL_ADC_VBAT,
-            ST_EMC_ADC_LC_VCHAR                        = EM_CONTROL_ADC_VCHAR,
-            ST_EMC_ADC_LC_WC_ID                        = EM_CONTROL_ADC_WIRELESS_CHARGER_DETECT,
         }
 
         [Serializable]

@@ -283,16 +283,16 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
                     // The order is: enter flash mode, do a full format, program, do another full
                     // format, then restart into normal mode. Programming runs between the two
                     // formats.
-                    sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.HISIR_DEVICE_MODE_FLASH);
+                    sirrahFlash.SetDeviceMode(SirrahFlashDeviceMode.DeviceModeFlash);
 
                     Tracer<ProductCodeChangeDialogModel>.WriteInformation("Format() call before flashing");
-                    sirrahFlash.Format(SirrahFlashFormat.HISIR_FORMAT_FULL_FLASH, SirrahFlashFormatMode.HISIR_FORMAT_MODE_AUTO);
+                    sirrahFlash.Format(SirrahFlashFormat.Full, SirrahFlashFormatMode.AutoSwitch);
                     Tracer<ProductCodeChangeDialogModel>.WriteInformation("Program() call");
                     sirrahFlash.Program();
                     Tracer<ProductCodeChangeDialogModel>.WriteInformation("Format() call after flashing");
-                    sirrahFlash.Format(SirrahFlashFormat.HISIR_FORMAT_FULL_FLASH, SirrahFlashFormatMode.HISIR_FORMAT_MODE_AUTO);
+                    sirrahFlash.Format(SirrahFlashFormat.Full, SirrahFlashFormatMode.AutoSwitch);
                     Tracer<ProductCodeChangeDialogModel>.WriteInformation("RestartDevice() call");
-                    sirrahFlash.RestartDevice(SirrahFlashRestartToMode.HISIR_DEVICE_MODE_NORMAL);
+                    sirrahFlash.RestartDevice(SirrahFlashRestartToMode.Normal);
                 }
                 finally
                 {
@@ -459,11 +459,11 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
                 case "Default":
                     return EnumLogFileFormat.Default;
                 case "Xml":
-                    return EnumLogFileFormat.XML;
+                    return EnumLogFileFormat.Xml;
                 case "CSV":
-                    return EnumLogFileFormat.CSV;
+                    return EnumLogFileFormat.Csv;
                 case "AT&T Xml":
-                    return EnumLogFileFormat.AttXML;
+                    return EnumLogFileFormat.AttXml;
 
                 default:
                     return EnumLogFileFormat.Default;

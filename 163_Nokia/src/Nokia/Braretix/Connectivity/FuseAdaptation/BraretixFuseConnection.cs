@@ -81,7 +81,7 @@ namespace Nokia.Braretix.Connectivity.FuseAdaptation
         /// <returns>ConnectionType</returns>
         public ConnectionType ConnectionTypeGet()
         {
-            return ConnectionType.Fuse;
+            return ConnectionType.PPSConnection;
         }
 
         /// <summary>

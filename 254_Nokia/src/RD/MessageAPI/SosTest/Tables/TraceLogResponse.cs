@@ -510,8 +510,6 @@ namespace Nokia.RD.MessageAPI.SosTest.Tables
 		TEST_NOT_STARTED = 98,  //!< Test not correctly started 
 		TEST_ALREADY_STARTED = 99,  //!< Test already started and running 
 		TEST_BUFFER_OVERFLOW = 100,  //!< If the platform variant is not configured 4 finger touch pad 
-		TS_OK = TEST_OK,  //!< Operation was ok (NTA name). 
-		TS_ASYNCH_HANDLING = TEST_STARTED,  //!< Request taken, results follow (NTA name). 
 	}
 
 	[Serializable]
