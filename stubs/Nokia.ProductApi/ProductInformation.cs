@@ -116,7 +116,7 @@ namespace Nokia.ProductApi.ProductInformation
         string SwVersionParsed { get; }
     }
 
-    public interface ProductDetectionInformation : IProductDetectionInformation3
+    public partial interface ProductDetectionInformation : IProductDetectionInformation3
     {
     }
 
@@ -125,7 +125,7 @@ namespace Nokia.ProductApi.ProductInformation
         string ReadProductInfo(EnumInfoProduct info);
     }
 
-    public interface ProductInfo : IProductInfo17
+    public partial interface ProductInfo : IProductInfo17
     {
     }
 

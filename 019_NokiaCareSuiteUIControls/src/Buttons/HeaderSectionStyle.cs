@@ -52,6 +52,10 @@ namespace Nokia.CareSuite.UI.Controls.Buttons
         Orange,
         White,
         Ethernet,
-        PlugIn_Tree_SectionHeader
+        PlugIn_Tree_SectionHeader,
+        Gray180,
+        Section1,
+        Section2,
+        Section3
     }
 }
