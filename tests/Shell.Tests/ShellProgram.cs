@@ -1,7 +1,8 @@
 /*
  * Starts the shell program as a user would (mono, from its folder, on the test's X display) and finds
  * its windows by their titles with xwininfo, and clicks as a user would (the X test extension). Install/Uninstall set the registry value that the
- * installation of the Product API leaves (its folder), which the program reads at start.
+ * installation of the Product API leaves (its folder), which the program reads at start. Each start
+ * begins from the program's default preferences, as a first start after installation does.
  */
 using System;
 using System.Diagnostics;
@@ -26,6 +27,13 @@ namespace Shell.Tests
                 WorkingDirectory = Path.GetDirectoryName(ExePath)
             };
             startInfo.EnvironmentVariables["MONO_IOMAP"] = "all";
+            string storedPreferences = Path.Combine(
+                Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+                "Nokia", "Nokia Care Suite", "ProductSupportToolForStore");
+            if (Directory.Exists(storedPreferences))
+            {
+                Directory.Delete(storedPreferences, true);
+            }
             startInfo.EnvironmentVariables.Remove("STANDIN_PHONE");
             if (phoneFile != null)
             {

@@ -35,7 +35,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.OnlineDataPackagesDialog
                 {
                     if (productType != null)
                     {
-                        foreach (var variant in this.repositoryClient.GetListOfAllLatestVariants2(productType, null, SwVersionInclusion.Include, null, FileListInclusion.DontInclude))
+                        foreach (var variant in this.repositoryClient.GetListOfAllLatestVariants2(productType, null, SwVersionInclusion.AllSwVersions, null, FileListInclusion.None))
                         {
                             dataPackages.Add(new SoftwareVersionItem(variant.ProductCode, variant.Name, variant.VariantPackageVersion.SoftwareVersion, variant.VariantPackageVersion.VariantVersion, null));
                         }
