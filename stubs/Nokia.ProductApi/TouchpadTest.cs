@@ -17,8 +17,6 @@ namespace Nokia.ProductApi.KeyboardTest
     {
         ETouchpadTestTypeNormal = 0,
         ETouchpadTestTypeSOS = 1,
-        EnumTouchpadTestTypeBasic = ETouchpadTestTypeNormal,
-        EnumTouchpadTestTypeExtension = ETouchpadTestTypeSOS,
     }
 
     public enum EnumTouchpadTestPenState

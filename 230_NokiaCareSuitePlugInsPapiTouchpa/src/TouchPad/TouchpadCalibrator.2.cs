@@ -315,7 +315,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Touchpad
                 ITouchpadTest2 touchpadTest = papiProduct.KeyboardTest.TouchpadTest;
 
                 // Start test with selected type.
-                touchpadTest.TestType = ((IProductDetectionInformation)papiProduct.ProductInformation.ProductDetection.ProductDetectionInformation).IsSosSupported ? EnumTouchpadTestType.EnumTouchpadTestTypeExtension : EnumTouchpadTestType.EnumTouchpadTestTypeBasic;
+                touchpadTest.TestType = ((IProductDetectionInformation)papiProduct.ProductInformation.ProductDetection.ProductDetectionInformation).IsSosSupported ? EnumTouchpadTestType.ETouchpadTestTypeSOS : EnumTouchpadTestType.ETouchpadTestTypeNormal;
 
                 try
                 {
