@@ -125,7 +125,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
            
             Nokia.ProductApi.ProductInformation.EnumSwVersionCompareResult compareSwVersion = productInfo.CompareVersions(sw1, sw2);
             
-            if (compareSwVersion == Nokia.ProductApi.ProductInformation.EnumSwVersionCompareResult.SW_VERSIONS_EQUAL)
+            if (compareSwVersion == Nokia.ProductApi.ProductInformation.EnumSwVersionCompareResult.EnumSwVersionCompareResultEqual)
             {
                 var variant1 = localDataPackageAccess.GetVariantVersionFromVpl(item1.Value as string);
                 var variant2 = localDataPackageAccess.GetVariantVersionFromVpl(item2.Value as string);
@@ -142,7 +142,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
                 }
             }
                 
-            if ( compareSwVersion == Nokia.ProductApi.ProductInformation.EnumSwVersionCompareResult.SW_VERSION_1_NEWER)
+            if ( compareSwVersion == Nokia.ProductApi.ProductInformation.EnumSwVersionCompareResult.EnumSwVersionCompareResultGreaterThan)
             {
                 return -1;
             }
@@ -197,14 +197,14 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
             if (exception == null)
             {
                 ActionReport report = new ActionReport("PapiRecovery",
-                                                        "Recovery", ActionStatus.Success,
+                                                        "Recovery", ActionStatus.Succeeded,
                                                         Properties.Resources.RecoveryCompletedMessage);
                 this.reportSender.Send(report);
                 return;
             }
             ActionReport rep = new ActionReport("PapiRecovery",
                                                 "Recovery",
-                                                ActionStatus.Error, exception,
+                                                ActionStatus.Failed, exception,
                                                 Properties.Resources.RecoveryFailedMessage);
             reportSender.Send(rep);
         }

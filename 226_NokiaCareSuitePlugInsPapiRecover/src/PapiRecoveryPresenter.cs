@@ -67,7 +67,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
 
                 var datapackageInfo = new DataPackageInfo(model.GetCurrentProductType(), productCode, softwareVersion,
                                                             String.Empty, String.Empty, datapackagePath,
-                                                            (model.IsOnlineModeAndNetworkAvailable && fromDownloadStore) ? DataPackageOnlineAvailability.Online : DataPackageOnlineAvailability.Offline);
+                                                            (model.IsOnlineModeAndNetworkAvailable && fromDownloadStore) ? DataPackageOnlineAvailability.Available : DataPackageOnlineAvailability.NotAvailable);
                 view.ShowRecoveryDialog(datapackageInfo, product, connection, dataPackageDownload, prefs);
             }
             finally

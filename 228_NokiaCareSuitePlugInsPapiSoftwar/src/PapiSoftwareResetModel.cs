@@ -137,7 +137,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSoftwareReset
 
             if (exception == null)
             {
-                var actionReport = new ActionReport("PapiSoftwareReset", "Software Reset", ActionStatus.Completed, Properties.Resources.SoftwareResetCompletedMessage);
+                var actionReport = new ActionReport("PapiSoftwareReset", "Software Reset", ActionStatus.Succeeded, Properties.Resources.SoftwareResetCompletedMessage);
                 actionReportSender.Send(actionReport);
             }
             else

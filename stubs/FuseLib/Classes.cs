@@ -322,6 +322,26 @@ namespace FuseLib
 
         public void RegisterToProductPresenceEvents(DtlConnectionIdentifier connectionIdentifier)
         {
+            StandInPhone.ValueChanged += key =>
+            {
+                var changed = this.OnProductPresenceChanged;
+                if (key != "presence" || changed == null)
+                {
+                    return;
+                }
+
+                EnumDtlProductPresenceState presence;
+                try
+                {
+                    presence = this.ReadProductPresence(connectionIdentifier);
+                }
+                catch (COMException)
+                {
+                    return; // another phone file now: that connection is gone
+                }
+
+                changed(connectionIdentifier, presence);
+            };
             var handler = this.OnProductPresenceChanged;
             if (handler != null)
             {

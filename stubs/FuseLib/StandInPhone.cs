@@ -62,7 +62,19 @@ namespace FuseLib
             {
                 State[key] = value;
             }
+
+            var handler = ValueChanged;
+            if (handler != null)
+            {
+                handler(key);
+            }
         }
+
+        /// <summary>
+        /// Occurs when a value of the phone is written (its key is handed on), e.g. when a job
+        /// brings a phone out of flash mode.
+        /// </summary>
+        public static event Action<string> ValueChanged;
 
         /// <summary>
         /// Adds a responder: it gets each message sent to the phone and returns the answer, or null

@@ -1,8 +1,8 @@
 /*
  * Stand-in for the firmware part of the Product API (PAPI) of the Papi phones: programming and
  * recovery of the phone's software from the flash files of the loaded data package (which must be
- * loaded). Nothing is written to the phone; programming needs the phone reachable and reports its
- * progress. Only the members that the code calls.
+ * loaded). Programming needs the phone reachable (or in flash mode) and reports its progress; it
+ * writes the data package's software version to the phone. Only the members that the code calls.
  */
 namespace Nokia.ProductApi.Firmware
 {
@@ -116,7 +116,7 @@ namespace Nokia.ProductApi.Firmware
                 throw new COMException("The operation was stopped.", OperationAborted);
             }
 
-            this.phone.Read("software.version");
+            this.phone.Flash(this.taFramework.LoadedSoftwareVersion);
             this.RaiseProgress("Programming", 0);
             this.RaiseProgress("Programming", 100);
         }

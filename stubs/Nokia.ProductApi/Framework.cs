@@ -18,6 +18,8 @@ namespace Nokia.ProductApi.Framework
         bool AutomaticSelection { get; set; }
 
         void LoadVariantConfiguration(string path);
+
+        EnumVariantVersionCompareResult CompareVariantVersions(string variantVersion1, string variantVersion2);
     }
 
     public interface ITaVariantConfiguration
@@ -85,7 +87,7 @@ namespace Nokia.ProductApi.Framework
     {
     }
 
-    internal sealed class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage, ITaVariantConfiguration
+    internal sealed partial class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage, ITaVariantConfiguration
     {
         private string variantConfigurationPath;
 

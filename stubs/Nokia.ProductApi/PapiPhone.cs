@@ -9,7 +9,7 @@ namespace Nokia.ProductApi
     using System.Runtime.InteropServices;
     using FuseLib;
 
-    internal sealed class PapiPhone
+    internal sealed partial class PapiPhone
     {
         /// <summary>HRESULT that the stand-in gives while no Papi product is reachable.</summary>
         private const int ProductNotConnected = unchecked((int)0x80040201);

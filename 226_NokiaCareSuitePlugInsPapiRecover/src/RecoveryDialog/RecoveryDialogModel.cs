@@ -217,10 +217,10 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
 
             OnUserActionRequest(userActionRequestEventArgs);
 
-            EnumFirmwareUpdateRecoveryUserResponse response = EnumFirmwareUpdateRecoveryUserResponse.FUURESP_ABORT_PROCESS;
+            EnumFirmwareUpdateRecoveryUserResponse response = EnumFirmwareUpdateRecoveryUserResponse.PHONE_ABORT_OPERATION;
             if (userActionRequestEventArgs.ContinueAction)
             {
-                response = EnumFirmwareUpdateRecoveryUserResponse.FUURESP_TRY_AGAIN;
+                response = EnumFirmwareUpdateRecoveryUserResponse.PHONE_CONTINUE_OPERATION;
             }
             else
             {

@@ -95,7 +95,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
         {
             switch (e.ActionType)
             {
-                case EnumFirmwareUpdateRecoveryUserActionType.NoNsuPackageAndTryAgain1:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_HELLOPHONE_CONNECT_TIMEOUT:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.UPDATE_PHONE_REVIVE_CASE2_MESSAGE,
@@ -105,7 +105,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.PnPaError:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_HELLOPHONE_RECONNECT_TIMEOUT:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.RECOVERY_CONNECTION_ERROR_MESSAGE,
@@ -115,7 +115,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.CalvaError:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_USBPORT_SEARCH_TIMEOUT:
                     {
                         var result = View.ShowUserInteractionDialog(
                            Resources.RECOVERY_VASCO_ERROR_MESSAGE,
@@ -125,7 +125,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.NoNsuPackageAndTryAgain2:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHPROG_CONNECT_TIMEOUT_FAILED_USING_ATP:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.RECOVERY_CONNECTION_ERROR2_MESSAGE,
@@ -135,7 +135,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.VascoError:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASH_FAILED_UNABLE_TO_COMMUNICATE:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.RECOVERY_VASCO_ERROR_MESSAGE,
@@ -145,7 +145,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.ContinueInSecurityProcess:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHING_ERROR_ABORT_PROCESS:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.UPDATE_PHONE_REVIVE_CASE4_MESSAGE,
@@ -155,13 +155,13 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.CheckBootModeExecuted:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_TOSTATUS_NVD_ERROR_USE_PLOADER:
                     {
                         // no user interaction required
                         SetResultInEventArgs(e, DialogResult.OK);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.RetryDeviceBootActivation_FN:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_TOSTATUS_NVD_ERROR_USE_PLOADER_OR_REINSERT_ATP:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.UPDATE_PHONE_REVIVE_CASE4_MESSAGE,
@@ -170,7 +170,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.AllKeysPowerKeyAfewtimes:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_PHINFO_DIFF_PHASING_PORTS:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.UPDATE_PHONE_RETRY_PF1_MESSAGE,
@@ -179,7 +179,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.RemoveAndPressAllKeysPowerKey:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHING_PORT_DIFFRENT_AFTER_RESET:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.UPDATE_PHONE_RETRY_PF3_MESSAGE,
@@ -190,7 +190,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                     }
                     break;
 
-                case EnumFirmwareUpdateRecoveryUserActionType.AllKeysPowerKeyOnce:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_RECONNECT_SETMODE_TIMEOUT:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.UPDATE_PHONE_REMOVE_PF1_MESSAGE,
@@ -200,7 +200,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         SetResultInEventArgs(e, result);
                     }
                     break;
-                case EnumFirmwareUpdateRecoveryUserActionType.RemoveAndPressAllKeysAndPowerKeyOnce:
+                case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_RECONNECT_SETMODE_FAILED:
                     {
                         var result = View.ShowUserInteractionDialog(
                             Resources.UPDATE_PHONE_REMOVE_PF3_MESSAGE,

@@ -73,10 +73,10 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                     switch (progressType)
                     {
                         case ProgressType.Completed:
-                            plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Success;
+                            plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Completed;
                             break;
                         case ProgressType.Faulted:
-                            plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Error;
+                            plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Faulted;
                             break;
                         default:
                             plugInStatus.ProgressBar.ProgressBarState = UI.Controls.ProgressBarState.Normal;
