@@ -132,11 +132,11 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
                 var tdpc = fw.TaDataPackageControl;
                 var compareVariant = tdpc.CompareVariantVersions(variant1, variant2);
                 
-                if (compareVariant == EnumVariantVersionCompareResult.VARIANT_VERSIONS_EQUAL)
+                if (compareVariant == EnumVariantVersionCompareResult.TaVariantIsSame)
                 {
                     return 0;
                 }
-                else  if (compareVariant == EnumVariantVersionCompareResult.VARIANT_VERSION_1_NEWER)
+                else  if (compareVariant == EnumVariantVersionCompareResult.TaVariantIsOld)
                 {
                     return -1;
                 }

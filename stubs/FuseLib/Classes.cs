@@ -298,6 +298,9 @@ namespace FuseLib
 
     public class DetectionClass : Detection, ProductPresence, ProductIdentification
     {
+        /// <summary>The identification values registered for, to identify a phone that comes back.</summary>
+        private uint? identificationValues;
+
         public event IProductPresenceEvents_OnProductPresenceChangedEventHandler OnProductPresenceChanged;
 
         public event IProductIdentificationEvents_OnProductIdentifiedEventHandler OnProductIdentified;
@@ -341,6 +344,11 @@ namespace FuseLib
                 }
 
                 changed(connectionIdentifier, presence);
+                var identified = this.OnProductIdentified;
+                if (presence == EnumDtlProductPresenceState.DtlPrsPresent && this.identificationValues.HasValue && identified != null)
+                {
+                    identified(connectionIdentifier, this.ReadProductIdentity(connectionIdentifier, this.identificationValues.Value));
+                }
             };
             var handler = this.OnProductPresenceChanged;
             if (handler != null)
@@ -361,6 +369,7 @@ namespace FuseLib
 
         public void RegisterToProductIdentificationEvents(DtlConnectionIdentifier connectionIdentifier, uint identificationValues)
         {
+            this.identificationValues = identificationValues;
             var handler = this.OnProductIdentified;
             if (handler != null)
             {

@@ -58,13 +58,15 @@ namespace FuseLib
         /// </summary>
         public static void Set(string key, string value)
         {
+            string oldValue;
             lock (SyncRoot)
             {
+                State.TryGetValue(key, out oldValue);
                 State[key] = value;
             }
 
             var handler = ValueChanged;
-            if (handler != null)
+            if (handler != null && oldValue != value)
             {
                 handler(key);
             }

@@ -50,6 +50,8 @@ namespace Nokia.ProductApi.Framework
         ITaDataPackageControl2 TaDataPackageControl { get; }
 
         ITaDataPackageAccess TaDataPackageAccess { get; }
+
+        TaConfiguration TaApiConfiguration { get; }
     }
 
     public interface ITaConfiguration
@@ -80,7 +82,6 @@ namespace Nokia.ProductApi.Framework
 
     public interface ITaFramework8 : ITaFramework4
     {
-        TaConfiguration TaApiConfiguration { get; }
     }
 
     public interface TaFramework : ITaFramework8

@@ -32,6 +32,10 @@ namespace Nokia.ProductApi.Product
         KeyboardTest KeyboardTest { get; }
 
         IHardwareTest6 HardwareTest { get; }
+
+        CallControl.CallControl CallControl { get; }
+
+        TaSecurity TaSecurity { get; }
     }
 
     public interface IProduct5 : IProduct
@@ -55,7 +59,7 @@ namespace Nokia.ProductApi.Product
     {
     }
 
-    public class ProductClass : Product
+    public partial class ProductClass : Product
     {
         private readonly PapiPhone phone = new PapiPhone();
         private readonly CommunicationClass communication;

@@ -163,6 +163,9 @@ namespace Nokia.ProductApi.ProductInformation
 
     public interface IProductInfo17 : IProductInfo16
     {
+        int ReadRofsCount();
+
+        string ReadRofsVersion(int rofsNumber);
     }
 
     /// <summary>The response of the product's RPC0 (version) request.</summary>

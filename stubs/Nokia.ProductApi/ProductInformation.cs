@@ -78,6 +78,8 @@ namespace Nokia.ProductApi.ProductInformation
 
     public interface IProductDetection
     {
+        IProductDetectionAvailability ProductDetectionAvailability { get; }
+
         ProductDetectionInformation ProductDetectionInformation { get; }
     }
 
@@ -117,6 +119,8 @@ namespace Nokia.ProductApi.ProductInformation
         string SwVersion { get; }
 
         string SwVersionParsed { get; }
+
+        string HwId { get; }
     }
 
     public interface ProductDetectionInformation : IProductDetectionInformation3

@@ -2,7 +2,8 @@
  * Stand-in for the Product API (PAPI) members that the recovery, refurbish and software reset
  * plug-ins of the Papi phones call: the user actions that programming may ask for, the comparison
  * of data package variant versions, and the programming of the phone with the software version of
- * the loaded data package. A dead phone is one in flash mode (presence = PcomClosed): it has no
+ * the loaded data package, and the phone's ROFS (language pack) images that a software reset compares
+ * with the data package's. A dead phone is one in flash mode (presence = PcomClosed): it has no
  * working connection, but programming reaches it and brings it back (presence = Present).
  */
 namespace Nokia.ProductApi.Firmware
@@ -31,11 +32,12 @@ namespace Nokia.ProductApi.Framework
     using System;
     using System.Xml;
 
+    /// <summary>The second variant version compared with the first (the variant is older, the same or newer).</summary>
     public enum EnumVariantVersionCompareResult
     {
-        VARIANT_VERSION_1_NEWER = 0,
-        VARIANT_VERSIONS_EQUAL = 1,
-        VARIANT_VERSION_2_NEWER = 2,
+        TaVariantIsOld = 0,
+        TaVariantIsSame = 1,
+        TaVariantIsNewer = 2,
     }
 
     internal sealed partial class TaFrameworkClass
@@ -70,11 +72,11 @@ namespace Nokia.ProductApi.Framework
                 var result = int.TryParse(a, out x) && int.TryParse(b, out y) ? x.CompareTo(y) : string.CompareOrdinal(a, b);
                 if (result != 0)
                 {
-                    return result > 0 ? EnumVariantVersionCompareResult.VARIANT_VERSION_1_NEWER : EnumVariantVersionCompareResult.VARIANT_VERSION_2_NEWER;
+                    return result > 0 ? EnumVariantVersionCompareResult.TaVariantIsOld : EnumVariantVersionCompareResult.TaVariantIsNewer;
                 }
             }
 
-            return EnumVariantVersionCompareResult.VARIANT_VERSIONS_EQUAL;
+            return EnumVariantVersionCompareResult.TaVariantIsSame;
         }
     }
 }
@@ -104,7 +106,30 @@ namespace Nokia.ProductApi
                 StandInPhone.Set("software.version", "V " + softwareVersion);
             }
 
-            StandInPhone.Set("presence", "Present");
+            if (inFlashMode)
+            {
+                StandInPhone.Set("presence", "Present");
+            }
+        }
+    }
+}
+
+namespace Nokia.ProductApi.ProductInformation
+{
+    using System.Globalization;
+
+    internal sealed partial class ProductInformationClass
+    {
+        /// <summary>The number of ROFS images on the phone (papi.rofs.count; a phone file without it has one).</summary>
+        public int ReadRofsCount()
+        {
+            return int.Parse(this.phone.Read("papi.rofs.count") ?? "1", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The version of ROFS image n of the phone (papi.rofs.n).</summary>
+        public string ReadRofsVersion(int rofsNumber)
+        {
+            return this.phone.ReadRequired("papi.rofs." + rofsNumber.ToString(CultureInfo.InvariantCulture));
         }
     }
 }

@@ -124,7 +124,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
         public bool IsChargerConnected()
         {
             IEnergyManagementCharging5 energyChargingPAPI = product.EnergyManagement.EnergyManagementCharging as IEnergyManagementCharging5;
-            EnumEnergyManagementChargerStatus chargerStatus = EnumEnergyManagementChargerStatus.EnumEnergyManagementChargerStatusUnknownError;
+            EnumEnergyManagementChargerStatus chargerStatus = EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusUnknown;
 
             try
             {
@@ -133,10 +133,10 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
             catch (Exception ex)
             {
                 Trace.WriteLine("Energy Management Charger Status fails: " + ex.Message);
-                chargerStatus = EnumEnergyManagementChargerStatus.EnumEnergyManagementChargerStatusNotReady;
+                chargerStatus = EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusError;
             }
 
-            return chargerStatus == EnumEnergyManagementChargerStatus.EnumEnergyManagementChargerStatusCharging;
+            return chargerStatus == EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusCharging;
         }        
 
         RefurbishLogInformation CollectRefurbishLogInformation()
@@ -303,8 +303,8 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
             RaiseEvent(UserActionRequested, eventArgs);
 
             EnumFirmwareUpdateRecoveryUserResponse response = eventArgs.ContinueAction ?
-                        EnumFirmwareUpdateRecoveryUserResponse.EnumFirmwareUpdateRecoveryUserResponseOk :
-                        EnumFirmwareUpdateRecoveryUserResponse.EnumFirmwareUpdateRecoveryUserResponseCancel;
+                        EnumFirmwareUpdateRecoveryUserResponse.PHONE_CONTINUE_OPERATION :
+                        EnumFirmwareUpdateRecoveryUserResponse.PHONE_ABORT_OPERATION;
 
             UserRequestAbort = !eventArgs.ContinueAction;
 

@@ -74,7 +74,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
 		{
 			switch (actionType)
 			{
-				case EnumFirmwareUpdateRecoveryUserActionType.ManualVascoRecVerifyHostedCommands:
+				case EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_HELLOPHONE_CONNECT_TIMEOUT:
 					return MessageBoxButtons.RetryCancel;
 				default:
 					return MessageBoxButtons.OKCancel;
@@ -105,34 +105,34 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
 		{
 			userInteractionDialogMessages = new Dictionary<EnumFirmwareUpdateRecoveryUserActionType, string>()
                 {
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualVascoRecVerifyHostedCommands, Resources.UPDATE_PHONE_REVIVE_CASE2_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecLostConnection, Resources.RECOVERY_CONNECTION_ERROR_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecVascoError, Resources.RECOVERY_VASCO_ERROR_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecLostConnectionCase5, Resources.RECOVERY_CONNECTION_ERROR2_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecVascoErrorCase5, Resources.RECOVERY_VASCO_ERROR_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveVascoError, Resources.UPDATE_PHONE_REVIVE_CASE4_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecLostConnectionCase6, Resources.RECOVERY_CONNECTION_ERROR2_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveVascoErrorCase6, Resources.UPDATE_PHONE_REVIVE_CASE4_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRetryNeededPF1, Resources.UPDATE_PHONE_RETRY_PF1_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRetryNeededPF3, Resources.UPDATE_PHONE_RETRY_PF3_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRemoveRetryPf1, Resources.UPDATE_PHONE_REMOVE_PF1_MESSAGE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRemoveRetryPf3, Resources.UPDATE_PHONE_REMOVE_PF3_MESSAGE}
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_HELLOPHONE_CONNECT_TIMEOUT, Resources.UPDATE_PHONE_REVIVE_CASE2_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_HELLOPHONE_RECONNECT_TIMEOUT, Resources.RECOVERY_CONNECTION_ERROR_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_USBPORT_SEARCH_TIMEOUT, Resources.RECOVERY_VASCO_ERROR_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHPROG_CONNECT_TIMEOUT_FAILED_USING_ATP, Resources.RECOVERY_CONNECTION_ERROR2_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASH_FAILED_UNABLE_TO_COMMUNICATE, Resources.RECOVERY_VASCO_ERROR_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHING_ERROR_ABORT_PROCESS, Resources.UPDATE_PHONE_REVIVE_CASE4_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_TOSTATUS_NVD_ERROR_USE_PLOADER, Resources.RECOVERY_CONNECTION_ERROR2_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_TOSTATUS_NVD_ERROR_USE_PLOADER_OR_REINSERT_ATP, Resources.UPDATE_PHONE_REVIVE_CASE4_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_PHINFO_DIFF_PHASING_PORTS, Resources.UPDATE_PHONE_RETRY_PF1_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHING_PORT_DIFFRENT_AFTER_RESET, Resources.UPDATE_PHONE_RETRY_PF3_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_RECONNECT_SETMODE_TIMEOUT, Resources.UPDATE_PHONE_REMOVE_PF1_MESSAGE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_RECONNECT_SETMODE_FAILED, Resources.UPDATE_PHONE_REMOVE_PF3_MESSAGE}
                 };
 
 			userInteractionDialogTitles = new Dictionary<EnumFirmwareUpdateRecoveryUserActionType, string>()
                 {
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualVascoRecVerifyHostedCommands, Resources.UPDATE_PHONE_REVIVE_CASE2_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecLostConnection, Resources.RECOVERY_CONNECTION_ERROR_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecVascoError, Resources.RECOVERY_VASCO_ERROR_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecLostConnectionCase5, Resources.RECOVERY_CONNECTION_ERROR2_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecVascoErrorCase5, Resources.RECOVERY_VASCO_ERROR_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveVascoError, Resources.UPDATE_PHONE_REVIVE_CASE4_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualRecLostConnectionCase6, Resources.RECOVERY_CONNECTION_ERROR2_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveVascoErrorCase6, Resources.UPDATE_PHONE_REVIVE_CASE4_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRetryNeededPF1, Resources.UPDATE_PHONE_RETRY_PF1_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRetryNeededPF3, Resources.UPDATE_PHONE_RETRY_PF3_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRemoveRetryPf1, Resources.UPDATE_PHONE_REMOVE_PF1_TITLE},
-                    {EnumFirmwareUpdateRecoveryUserActionType.ManualReviveRemoveRetryPf3, Resources.UPDATE_PHONE_REMOVE_PF3_TITLE}
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_HELLOPHONE_CONNECT_TIMEOUT, Resources.UPDATE_PHONE_REVIVE_CASE2_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_HELLOPHONE_RECONNECT_TIMEOUT, Resources.RECOVERY_CONNECTION_ERROR_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_USBPORT_SEARCH_TIMEOUT, Resources.RECOVERY_VASCO_ERROR_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHPROG_CONNECT_TIMEOUT_FAILED_USING_ATP, Resources.RECOVERY_CONNECTION_ERROR2_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASH_FAILED_UNABLE_TO_COMMUNICATE, Resources.RECOVERY_VASCO_ERROR_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHING_ERROR_ABORT_PROCESS, Resources.UPDATE_PHONE_REVIVE_CASE4_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_TOSTATUS_NVD_ERROR_USE_PLOADER, Resources.RECOVERY_CONNECTION_ERROR2_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_TOSTATUS_NVD_ERROR_USE_PLOADER_OR_REINSERT_ATP, Resources.UPDATE_PHONE_REVIVE_CASE4_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_PHINFO_DIFF_PHASING_PORTS, Resources.UPDATE_PHONE_RETRY_PF1_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_FLASHING_PORT_DIFFRENT_AFTER_RESET, Resources.UPDATE_PHONE_RETRY_PF3_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_RECONNECT_SETMODE_TIMEOUT, Resources.UPDATE_PHONE_REMOVE_PF1_TITLE},
+                    {EnumFirmwareUpdateRecoveryUserActionType.FUUATYPE_RECONNECT_SETMODE_FAILED, Resources.UPDATE_PHONE_REMOVE_PF3_TITLE}
                 };
 		}
 

@@ -65,7 +65,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
 						status.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Faulted;
 						break;
 					default:
-						status.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Default;
+						status.ProgressBar.ProgressBarState = Nokia.CareSuite.UI.Controls.ProgressBarState.Normal;
 						break;
 				}
 				if (!String.IsNullOrEmpty(message))

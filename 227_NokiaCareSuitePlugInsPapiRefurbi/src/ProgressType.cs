@@ -1,0 +1,9 @@
+namespace Nokia.CareSuite.PlugIns.PapiRefurbish
+{
+    public enum ProgressType
+    {
+        Normal,
+        Faulted,
+        Completed,
+    }
+}

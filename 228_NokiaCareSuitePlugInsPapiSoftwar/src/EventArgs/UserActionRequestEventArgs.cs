@@ -1,0 +1,20 @@
+namespace Nokia.CareSuite.PlugIns.PapiSoftwareReset.EventArgs
+{
+    using Nokia.ProductApi.Firmware;
+
+    /// <summary>
+    /// Provides data for the user action request event: the action the Product API asks the user
+    /// for, and whether the user continues.
+    /// </summary>
+    internal sealed class UserActionRequestEventArgs : System.EventArgs
+    {
+        public UserActionRequestEventArgs(EnumFirmwareUpdateRecoveryUserActionType actionType)
+        {
+            ActionType = actionType;
+        }
+
+        public EnumFirmwareUpdateRecoveryUserActionType ActionType { get; private set; }
+
+        public bool ContinueAction { get; set; }
+    }
+}
