@@ -298,6 +298,9 @@ namespace FuseLib
 
     public partial class DetectionClass : Detection, ProductPresence, ProductIdentification
     {
+        /// <summary>The identification values registered for, to identify a phone that comes back.</summary>
+        private uint? identificationValues;
+
         public event IProductPresenceEvents_OnProductPresenceChangedEventHandler OnProductPresenceChanged;
 
         public event IProductIdentificationEvents_OnProductIdentifiedEventHandler OnProductIdentified;
@@ -322,6 +325,31 @@ namespace FuseLib
 
         public void RegisterToProductPresenceEvents(DtlConnectionIdentifier connectionIdentifier)
         {
+            StandInPhone.ValueChanged += key =>
+            {
+                var changed = this.OnProductPresenceChanged;
+                if (key != "presence" || changed == null)
+                {
+                    return;
+                }
+
+                EnumDtlProductPresenceState presence;
+                try
+                {
+                    presence = this.ReadProductPresence(connectionIdentifier);
+                }
+                catch (COMException)
+                {
+                    return; // another phone file now: that connection is gone
+                }
+
+                changed(connectionIdentifier, presence);
+                var identified = this.OnProductIdentified;
+                if (presence == EnumDtlProductPresenceState.DtlPrsPresent && this.identificationValues.HasValue && identified != null)
+                {
+                    identified(connectionIdentifier, this.ReadProductIdentity(connectionIdentifier, this.identificationValues.Value));
+                }
+            };
             var handler = this.OnProductPresenceChanged;
             if (handler != null)
             {
@@ -342,6 +370,7 @@ namespace FuseLib
         public void RegisterToProductIdentificationEvents(DtlConnectionIdentifier connectionIdentifier, uint identificationValues)
         {
             this.ListenToIdentification(connectionIdentifier, identificationValues);
+            this.identificationValues = identificationValues;
             var handler = this.OnProductIdentified;
             if (handler != null)
             {

@@ -60,11 +60,25 @@ namespace FuseLib
         /// </summary>
         public static void Set(string key, string value)
         {
+            string oldValue;
             lock (SyncRoot)
             {
+                State.TryGetValue(key, out oldValue);
                 State[key] = value;
             }
+
+            var handler = ValueChanged;
+            if (handler != null && oldValue != value)
+            {
+                handler(key);
+            }
         }
+
+        /// <summary>
+        /// Occurs when a value of the phone is written (its key is handed on), e.g. when a job
+        /// brings a phone out of flash mode.
+        /// </summary>
+        public static event Action<string> ValueChanged;
 
         /// <summary>
         /// Adds a responder: it gets each message sent to the phone and returns the answer, or null

@@ -18,6 +18,8 @@ namespace Nokia.ProductApi.Framework
         bool AutomaticSelection { get; set; }
 
         void LoadVariantConfiguration(string path);
+
+        EnumVariantVersionCompareResult CompareVariantVersions(string variantVersion1, string variantVersion2);
     }
 
     public interface ITaVariantConfiguration
@@ -48,6 +50,8 @@ namespace Nokia.ProductApi.Framework
         ITaDataPackageControl2 TaDataPackageControl { get; }
 
         ITaDataPackageAccess TaDataPackageAccess { get; }
+
+        TaConfiguration TaApiConfiguration { get; }
     }
 
     public interface ITaConfiguration
@@ -78,7 +82,6 @@ namespace Nokia.ProductApi.Framework
 
     public interface ITaFramework8 : ITaFramework4
     {
-        TaConfiguration TaApiConfiguration { get; }
     }
 
     public interface TaFramework : ITaFramework8

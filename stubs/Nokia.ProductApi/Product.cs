@@ -32,6 +32,10 @@ namespace Nokia.ProductApi.Product
         KeyboardTest KeyboardTest { get; }
 
         IHardwareTest6 HardwareTest { get; }
+
+        CallControl.CallControl CallControl { get; }
+
+        TaSecurity TaSecurity { get; }
     }
 
     public interface IProduct5 : IProduct

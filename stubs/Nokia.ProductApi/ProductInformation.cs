@@ -75,6 +75,8 @@ namespace Nokia.ProductApi.ProductInformation
 
     public interface IProductDetection
     {
+        IProductDetectionAvailability ProductDetectionAvailability { get; }
+
         ProductDetectionInformation ProductDetectionInformation { get; }
     }
 
@@ -114,6 +116,8 @@ namespace Nokia.ProductApi.ProductInformation
         string SwVersion { get; }
 
         string SwVersionParsed { get; }
+
+        string HwId { get; }
     }
 
     public partial interface ProductDetectionInformation : IProductDetectionInformation3

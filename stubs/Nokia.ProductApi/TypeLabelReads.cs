@@ -18,11 +18,6 @@ namespace Nokia.ProductApi.ProductInformation
         string IpPassThroughAddress2 { get; }
     }
 
-    public partial interface ProductDetectionInformation
-    {
-        string HwId { get; }
-    }
-
     public partial interface ProductInfo
     {
         string ReadWlanMacAddress();
@@ -32,11 +27,6 @@ namespace Nokia.ProductApi.ProductInformation
 
     internal sealed partial class ProductInformationClass : IIpPassThroughAddresses
     {
-        public string HwId
-        {
-            get { return this.ReadValue("papi.hwid"); }
-        }
-
         public string IpPassThroughAddress1
         {
             get { return this.ReadValue("papi.ippassthrough").Split(',')[0].Trim(); }
