@@ -448,7 +448,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration
         /// <param name="text"> The report text. </param>
         private void SendFailureReport(string action, Exception exception, string text)
         {
-            this.actionReporting.Send(new ActionReport(Properties.Resources.ALS_DisplayName, action, ActionStatus.Failure, null, null, this.productAccessor.ProductType, exception, text));
+            this.actionReporting.Send(new ActionReport(Properties.Resources.ALS_DisplayName, action, ActionStatus.Failed, null, null, this.productAccessor.ProductType, exception, text));
         }
 
         /// <summary> Sends the successful report to users. </summary>
@@ -456,7 +456,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration
         /// <param name="text"> The report text. </param>
         private void SendSuccessfulReport(string action, string text)
         {
-            this.actionReporting.Send(new ActionReport(Properties.Resources.ALS_DisplayName, action, ActionStatus.Success, null, null, this.productAccessor.ProductType, null, text));
+            this.actionReporting.Send(new ActionReport(Properties.Resources.ALS_DisplayName, action, ActionStatus.Succeeded, null, null, this.productAccessor.ProductType, null, text));
         }
 
         /// <summary> Checks the testing availability. </summary>
@@ -485,7 +485,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration
         private void CheckTestingAvailability(DataPackageInfo dataPackageInfo, bool productConnected, PapiProductMode productMode)
         {
             bool isDataPackageLoaded = dataPackageInfo != null;
-            bool isProductReady = productMode == PapiProductMode.Local || productMode == PapiProductMode.TestDevice;
+            bool isProductReady = productMode == PapiProductMode.Local || productMode == PapiProductMode.Test;
 
             bool isSensorSupported = productConnected && isDataPackageLoaded && this.productAccessor.HasProductAmbientLightSensor;
 

@@ -15,9 +15,9 @@ using System.Globalization;
 namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration
 {
     [Nokia.RD.PlugIn.Attributes.PlugIn]
-    [Nokia.CareSuite.Services.Attributes.Feature("ALS Calibration", typeof(Resources), "ALS_DisplayName", "Feature_Icon")]
+    [Nokia.CareSuite.PlugIns.Feature("ALS Calibration", typeof(Resources), "ALS_DisplayName", "Feature_Icon")]
     [ExcludeFromCodeCoverage]
-    [Nokia.RD.Framework.Services.Attributes.FeatureImplementation("PAPI")]
+    [Nokia.CareSuite.PlugIns.FeatureImplementation("PAPI")]
     public sealed partial class PapiAmbientLightSensorCalibrationView :
         Nokia.CareSuite.UI.Controls.PlugInArea,
         IPapiAmbientLightSensorCalibrationView,

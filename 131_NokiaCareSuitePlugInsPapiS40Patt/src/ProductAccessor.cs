@@ -14,7 +14,7 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
     /// <summary>
     /// Product accessor implementation intended to retrieve product information (Papi level).
     /// </summary>
-    internal sealed class ProductAccessor : IProductAccessor
+    public sealed class ProductAccessor : IProductAccessor
     {
         /// <summary>
         /// The papi instance.

@@ -5,6 +5,7 @@ using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.Diagnostics;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.ProductModeManagement;
+using Nokia.CareSuite.PlugIns.DracoSelftest;
 using Nokia.CareSuite.PlugIns.PapiSelftest.Properties;
 using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.Reporting.ActionReporting;
@@ -40,7 +41,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSelftest
             this.reportSender = reportSender;
             this.preferencesAccessor = preferences.GetPreferenceAccessor(typeof(PapiSelftestModel));
             this.productModeManager = productModeManager;
-            status = ActionStatus.Pass;
+            status = ActionStatus.Succeeded;
         }
 
         public event EventHandler<PapiSelftestStateEventArgs> PapiStateChanged;
@@ -87,8 +88,8 @@ namespace Nokia.CareSuite.PlugIns.PapiSelftest
 
         public bool IsProductInLocalMode()
         {
-            // Stays Undefined if the query throws, so the method then returns false.
-            PapiProductMode mode = PapiProductMode.Undefined;
+            // Stays Unknown if the query throws, so the method then returns false.
+            PapiProductMode mode = PapiProductMode.Unknown;
             try
             {
                 mode = productModeManager.GetProductMode();
@@ -235,7 +236,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSelftest
                 }
             }
 
-            // status is always Pass; only the result string carries the outcome.
+            // status is always Succeeded; only the result string carries the outcome.
             ActionReport report = new ActionReport("Selftest", "Run Selftests", this.status, result);
             reportSender.Send(report);
         }

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Nokia.CareSuite.PlugIns.PapiSelftest.DetailsDialog;
+using Nokia.CareSuite.PlugIns.DracoSelftest.DetailsDialog;
+using Nokia.CareSuite.PlugIns.DracoSelftest.ProgressDialog;
 using Nokia.CareSuite.PlugIns.PapiSelftest.ProgressDialog;
 using Nokia.CareSuite.PlugIns.PapiSelftest.Properties;
 

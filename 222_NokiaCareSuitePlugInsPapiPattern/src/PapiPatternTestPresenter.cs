@@ -1,7 +1,8 @@
 namespace Nokia.CareSuite.PlugIns.PapiPatternTest
 {
     using System;
-    using Nokia.CareSuite.PlugIns.PapiPatternTest.Exceptions;
+    using Nokia.CareSuite.PlugIns.PapiS40PatternTest;
+    using Nokia.CareSuite.PlugIns.PapiS40PatternTest.Exceptions;
     using Nokia.CareSuite.PlugIns.PapiPatternTest.Properties;
     using Nokia.CareSuite.ProductModeManagement;
 
@@ -102,7 +103,7 @@ namespace Nokia.CareSuite.PlugIns.PapiPatternTest
             }
 
             // Situation: all OK.
-            if (e.Mode == PapiProductMode.TestMode)
+            if (e.Mode == PapiProductMode.Test)
             {
                 // Product is in test mode
                 this.view.SetViewState(ViewState.Normal);

@@ -2,6 +2,7 @@ namespace Nokia.CareSuite.PlugIns.PapiPatternTest
 {
     using System;
     using System.Collections.Generic;
+    using Nokia.CareSuite.PlugIns.PapiS40PatternTest;
 
     /// <summary>
     /// Event argument class for TestingAvailabilityChanged event.

@@ -59,6 +59,10 @@ namespace Nokia.ProductApi.Framework
         bool GetBoolean(string xpath);
 
         TaConfigurationNodes GetNodes(string xpath);
+
+        int GetLong(string xpath);
+
+        double GetDouble(string xpath);
     }
 
     public interface TaConfiguration : ITaConfiguration
@@ -226,6 +230,16 @@ namespace Nokia.ProductApi.Framework
         public TaConfigurationNodes GetNodes(string xpath)
         {
             return new Nodes(this.node.SelectNodes(xpath));
+        }
+
+        public int GetLong(string xpath)
+        {
+            return XmlConvert.ToInt32(this.GetString(xpath).Trim());
+        }
+
+        public double GetDouble(string xpath)
+        {
+            return XmlConvert.ToDouble(this.GetString(xpath).Trim());
         }
 
         private XmlNode Select(string xpath)

@@ -73,6 +73,8 @@ namespace Nokia.ProductApi.HardwareTest
         ReferenceValueChannel1 = 2,
         CalibrationCoefficientChannel0 = 3,
         CalibrationCoefficientChannel1 = 4,
+        ReferenceValue = 5,
+        AdCount = 6,
     }
 
     public interface IAmbientLightSensorValue
@@ -82,18 +84,31 @@ namespace Nokia.ProductApi.HardwareTest
         int Value { get; }
     }
 
+    public interface AmbientLightSensorValue : IAmbientLightSensorValue
+    {
+    }
+
     public interface IAmbientLightSensorValues : IEnumerable
     {
         void AddValue(EnumAmbientLightSensorValue type, int value);
+
+        /// <summary>The value of the type; a COMException where the values have none.</summary>
+        AmbientLightSensorValue FindValue(EnumAmbientLightSensorValue type);
+    }
+
+    public interface AmbientLightSensorValues : IAmbientLightSensorValues
+    {
     }
 
     public interface IAmbientLightSensorCalibration
     {
-        IAmbientLightSensorValues CreateSensorValues();
+        AmbientLightSensorValues CreateSensorValues();
 
-        IAmbientLightSensorValues ReadSensorValues();
+        AmbientLightSensorValues ReadSensorValues();
 
         void WriteSensorValues(IAmbientLightSensorValues values);
+
+        void Calibrate(IAmbientLightSensorValues referenceValues);
     }
 
     public interface IAmbientLightSensor
@@ -101,6 +116,8 @@ namespace Nokia.ProductApi.HardwareTest
         int Mode { get; set; }
 
         IAmbientLightSensorCalibration AmbientLightSensorCalibration { get; }
+
+        IPullupResistorCalibration PullupResistorCalibration { get; }
     }
 
     public interface IHardwareTest
@@ -114,13 +131,14 @@ namespace Nokia.ProductApi.HardwareTest
 
     public interface IHardwareTest6 : IHardwareTest
     {
+        SelfTest SelfTest { get; }
     }
 
     public interface HardwareTest : IHardwareTest6
     {
     }
 
-    internal sealed class HardwareTestClass : HardwareTest, ISimStatus4, IMmcTest3, IAmbientLightSensor, IAmbientLightSensorCalibration
+    internal sealed partial class HardwareTestClass : HardwareTest, ISimStatus4, IMmcTest3, IAmbientLightSensor, IAmbientLightSensorCalibration
     {
         /// <summary>HRESULT of the real library for a SIM slot that the product doesn't have.</summary>
         private const int SimSlotNotAvailable = unchecked((int)0x840F0C04);
@@ -169,13 +187,13 @@ namespace Nokia.ProductApi.HardwareTest
             }
         }
 
-        public IAmbientLightSensorValues CreateSensorValues()
+        public AmbientLightSensorValues CreateSensorValues()
         {
             return new SensorValues();
         }
 
         /// <summary>The sensor's values that the phone has: papi.als.luminance, papi.als.referencevaluechannel0, ...</summary>
-        public IAmbientLightSensorValues ReadSensorValues()
+        public AmbientLightSensorValues ReadSensorValues()
         {
             var values = new SensorValues();
             foreach (EnumAmbientLightSensorValue type in Enum.GetValues(typeof(EnumAmbientLightSensorValue)))
@@ -228,7 +246,7 @@ namespace Nokia.ProductApi.HardwareTest
             return (EnumDualSimStatus)Enum.Parse(typeof(EnumDualSimStatus), "EnumDualSimStatus_" + value.Trim(), true);
         }
 
-        private sealed class SensorValues : IAmbientLightSensorValues
+        private sealed partial class SensorValues : AmbientLightSensorValues
         {
             private readonly List<IAmbientLightSensorValue> values = new List<IAmbientLightSensorValue>();
 
@@ -243,7 +261,7 @@ namespace Nokia.ProductApi.HardwareTest
             }
         }
 
-        private sealed class SensorValue : IAmbientLightSensorValue
+        private sealed class SensorValue : AmbientLightSensorValue
         {
             public EnumAmbientLightSensorValue Type { get; set; }
 

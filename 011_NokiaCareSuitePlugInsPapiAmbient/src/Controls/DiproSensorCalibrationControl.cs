@@ -205,7 +205,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration.Controls
                                     {
                                         // CalibrationType goes through InvokeIfNeeded itself, so
                                         // here it is read from inside an already invoked delegate.
-                                        var manualSelected = CalibrationType == Controls.CalibrationType.Manual;
+                                        var manualSelected = CalibrationType == CalibrationType.Manual;
                                         referenceLevelNumeric.ReadOnly = !manualSelected;
                                         // ReadOnly and Enabled are switched together, so in
                                         // default mode the reference box can't be typed in or

@@ -8,7 +8,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration.Tools {
   [ExcludeFromCodeCoverage]
   [CLSCompliant(false)]
   public static class Utilities {
-    public static void InvokeIfNeeded(Control control, MethodInvoker method) {
+    public static void InvokeIfNeeded(this Control control, MethodInvoker method) {
       if (control.InvokeRequired) {
         control.Invoke(new MethodInvoker(() => InvokeIfNeeded(control, method)));
       } else {
@@ -16,7 +16,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration.Tools {
       }
     }
 
-    public static T InvokeIfNeeded<T>(Control control, Func<T> method) {
+    public static T InvokeIfNeeded<T>(this Control control, Func<T> method) {
       if (control.InvokeRequired) {
         return (T)control.Invoke(new Func<T>(() => InvokeIfNeeded(control, method)));
       } else {
@@ -24,7 +24,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration.Tools {
       }
     }
 
-    public static void TryHandleEvent<T>(object sender, T e, EventHandler<T> handler) where T : EventArgs {
+    public static void TryHandleEvent<T>(this object sender, T e, EventHandler<T> handler) where T : EventArgs {
       if (handler != null) {
         handler(sender, e);
       }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Nokia.CareSuite.PlugIns.DracoSelftest.ProgressDialog;
 
 namespace Nokia.CareSuite.PlugIns.PapiSelftest.ProgressDialog
 {

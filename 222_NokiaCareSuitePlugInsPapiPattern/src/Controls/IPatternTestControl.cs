@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Nokia.CareSuite.PlugIns.PapiS40PatternTest;
 
 namespace Nokia.CareSuite.PlugIns.PapiPatternTest.Controls
 {

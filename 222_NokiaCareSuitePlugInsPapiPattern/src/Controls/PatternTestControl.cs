@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using Nokia.CareSuite.PlugIns.PapiS40PatternTest;
 using Nokia.CareSuite.PlugIns.PapiPatternTest.Utils;
 
 namespace Nokia.CareSuite.PlugIns.PapiPatternTest.Controls
