@@ -8,6 +8,7 @@ using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.ProductModeManagement;
+using Nokia.CareSuite.UI.Controls.WarningDialog;
 using Xunit;
 
 namespace PapiPlugIns.Tests
@@ -22,6 +23,7 @@ namespace PapiPlugIns.Tests
         private readonly NccdConnectivity nccdConnectivity;
         private readonly SelectedConnection selectedConnection = new SelectedConnection();
         private readonly PapiConnection papiConnection;
+        private string packageFolder;
 
         public PapiPhoneSession(params string[] phoneLines)
         {
@@ -66,6 +68,42 @@ namespace PapiPlugIns.Tests
             return condition();
         }
 
+        /// <summary>
+        /// Selects a data package for the phone: a variant packing list whose product configuration
+        /// is the given XML.
+        /// </summary>
+        public void SelectDataPackage(string productConfiguration)
+        {
+            packageFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(Path.Combine(packageFolder, "059N0K3.vpl"), "<VariantPackingList><Variant><FileList><File><Name>product.xml</Name><FileSubType>ProductConfiguration</FileSubType></File></FileList></Variant></VariantPackingList>");
+            File.WriteAllText(Path.Combine(packageFolder, "product.xml"), productConfiguration);
+            DataPackage.CurrentDataPackage = new DataPackageInfo("RM-840", "059N0K3", "07.71", "1", "Nokia 311", Path.Combine(packageFolder, "059N0K3.vpl"), DataPackageOnlineAvailability.Available);
+        }
+
+        /// <summary>Does the action and gives the text of the warning dialogs that it shows, closing them.</summary>
+        public static string WarningShownBy(Action action)
+        {
+            string warning = null;
+            EventHandler closeWarning = (sender, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<WarningDialog>().FirstOrDefault();
+                if (dialog != null)
+                {
+                    warning += AllText(dialog);
+                    dialog.Close();
+                }
+            };
+            Application.Idle += closeWarning;
+            action();
+            Application.Idle -= closeWarning;
+            return warning;
+        }
+
+        private static string AllText(Control control)
+        {
+            return control.Text + " " + string.Join(" ", control.Controls.Cast<Control>().Select(AllText));
+        }
+
         public void Dispose()
         {
             selectedConnection.Connection = null;
@@ -75,6 +113,10 @@ namespace PapiPlugIns.Tests
             Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
             StandInPhone.Reset();
             File.Delete(path);
+            if (packageFolder != null)
+            {
+                Directory.Delete(packageFolder, true);
+            }
         }
     }
 }
