@@ -63,6 +63,10 @@ namespace Nokia.ProductApi.Framework
         bool GetBoolean(string xpath);
 
         TaConfigurationNodes GetNodes(string xpath);
+
+        int GetLong(string xpath);
+
+        double GetDouble(string xpath);
     }
 
     public partial interface TaConfiguration : ITaConfiguration
@@ -229,6 +233,16 @@ namespace Nokia.ProductApi.Framework
         public TaConfigurationNodes GetNodes(string xpath)
         {
             return new Nodes(this.node.SelectNodes(xpath));
+        }
+
+        public int GetLong(string xpath)
+        {
+            return XmlConvert.ToInt32(this.GetString(xpath).Trim());
+        }
+
+        public double GetDouble(string xpath)
+        {
+            return XmlConvert.ToDouble(this.GetString(xpath).Trim());
         }
 
         private XmlNode Select(string xpath)
