@@ -211,7 +211,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
         public ActionReport CreateReport(string previousProductCode, bool productCodeChangeSucceeded, Exception productCodeChangeError)
         {
             string reportMessage = productCodeChangeSucceeded ? string.Format(CultureInfo.InvariantCulture, Resources.ProductCodeChangeReportMessage, this.CurrentProductType, previousProductCode, this.CurrentProductCode) : Resources.ProductCodeChangeFailedMessage;
-            ActionStatus status = productCodeChangeSucceeded ? ActionStatus.Success : ActionStatus.Failure;
+            ActionStatus status = productCodeChangeSucceeded ? ActionStatus.Succeeded : ActionStatus.Failed;
 
             ActionReport report = new ActionReport(Resources.FullFeature_DisplayName, Resources.Feature_DisplayName, status, productCodeChangeError, reportMessage);
 

@@ -358,8 +358,8 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
                 selectedSourceDataPackage.VariantDescription,
                 selectedSourceDataPackage.VplPath,
                 isStoredInDownloadDataPackagesDirectory && isNetworkAvailable
-                    ? DataPackageOnlineAvailability.VersionAvailableOnline
-                    : DataPackageOnlineAvailability.VersionNotAvailableOnline);
+                    ? DataPackageOnlineAvailability.Available
+                    : DataPackageOnlineAvailability.NotAvailable);
 
             this.completedEventRaised = false;
             this.productCodeChangeOngoing = true;
@@ -437,7 +437,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
                                     null,
                                     null,
                                     null,
-                                    DataPackageOnlineAvailability.VersionNotAvailableOnline);
+                                    DataPackageOnlineAvailability.NotAvailable);
                                 try
                                 {
                                     int comparisonFactors = this.DataPackageComparer.Compare(

@@ -18,6 +18,7 @@ using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.Reporting.FiReReporting;
 using Nokia.CareSuite.UI.Controls;
+using Nokia.CareSuite.UI.Controls.ExceptionDialog;
 using Nokia.CareSuite.UI.Controls.WarningDialog;
 using Nokia.ProductApi.Product;
 using Nokia.RD.PlugIn.Attributes;

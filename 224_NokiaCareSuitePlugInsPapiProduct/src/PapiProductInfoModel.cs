@@ -18,6 +18,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
     using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
     using Nokia.CareSuite.ProductAdaptation;
     using Nokia.CareSuite.Reporting.ActionReporting;
+    using Nokia.ProductApi.Product;
     using Preferences;
     using Properties;
 
@@ -235,7 +236,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
                 new ActionReport(
                     Resources.Report_FeatureName,
                     Resources.Report_ActionName,
-                    success ? ActionStatus.Pass : ActionStatus.Fail,
+                    success ? ActionStatus.Succeeded : ActionStatus.Failed,
                     message));
         }
 
@@ -487,7 +488,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
                 ProductInformation.TalkTime);
             thereWereErrors |= this.TryAddNewValue(
                 results,
-                Resources.CallsDialed,
+                Resources.CallsDialled,
                 ProductInformation.CallsDialled);
             thereWereErrors |= this.TryAddNewValue(
                 results,
@@ -667,7 +668,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
         /// parameter, and replaced by the failed-value text. Any other exception escapes into the
         /// work item.
         /// </summary>
-        private string TryGetValue(GetProductInfo method, out Exception error)
+        private string TryGetValue(Func<IProduct, string> method, out Exception error)
         {
             try
             {
@@ -718,7 +719,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
         private bool TryAddNewValue(
             List<ProductInfoItem> result,
             string key,
-            GetProductInfo getProductInfo)
+            Func<IProduct, string> getProductInfo)
         {
             var thereWasAnError = false;
 
@@ -745,7 +746,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
         /// </summary>
         private bool TryReadManyValues(
             List<ProductInfoItem> info,
-            GetManyProductInfo method)
+            Func<IProduct, IDictionary<string, string>> method)
         {
             var thereWasAnError = false;
             var firstErrorMessage = string.Empty;

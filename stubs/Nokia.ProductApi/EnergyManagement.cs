@@ -111,6 +111,8 @@ namespace Nokia.ProductApi.EnergyManagement
         ChargerDisconnected = taEnergyManagementChargerStatusNotCharging,
         ChargerConnected = taEnergyManagementChargerStatusCharging,
         ChargerError = taEnergyManagementChargerStatusError,
+        DEVICE_CHARGING_OFF = taEnergyManagementChargerStatusNotCharging,
+        DEVICE_CHARGING_ON = taEnergyManagementChargerStatusCharging,
     }
 
     public struct BatteryBar

@@ -1,8 +1,8 @@
 /*
  * Stand-in for the firmware part of the Product API (PAPI) of the Papi phones: programming and
  * recovery of the phone's software from the flash files of the loaded data package (which must be
- * loaded). Nothing is written to the phone; programming needs the phone reachable and reports its
- * progress. Only the members that the code calls.
+ * loaded). Programming needs the phone reachable, reports its progress and writes the variant's
+ * product code into the phone (no software is written). Only the members that the code calls.
  */
 namespace Nokia.ProductApi.Firmware
 {
@@ -14,6 +14,8 @@ namespace Nokia.ProductApi.Firmware
         PHONE_ABORT_OPERATION = 1,
         taRecoveryUserRetry = PHONE_CONTINUE_OPERATION,
         taRecoveryUserQuit = PHONE_ABORT_OPERATION,
+        FUR_CONTINUE = PHONE_CONTINUE_OPERATION,
+        FUR_ABORT = PHONE_ABORT_OPERATION,
     }
 
     public delegate void _IFirmwareUpdateEvents_OnProgressEventEventHandler(string message, int totalProgress, int partialProgress);
@@ -119,6 +121,7 @@ namespace Nokia.ProductApi.Firmware
             this.phone.Read("software.version");
             this.RaiseProgress("Programming", 0);
             this.RaiseProgress("Programming", 100);
+            this.taFramework.WriteVariant(this.phone);
         }
 
         private void RaiseProgress(string message, int progress)

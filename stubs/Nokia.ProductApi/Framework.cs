@@ -13,7 +13,7 @@ namespace Nokia.ProductApi.Framework
     using System.Runtime.InteropServices;
     using System.Xml;
 
-    public interface ITaDataPackageControl2
+    public partial interface ITaDataPackageControl2
     {
         bool AutomaticSelection { get; set; }
 
@@ -27,7 +27,7 @@ namespace Nokia.ProductApi.Framework
         TaConfiguration Configuration { get; }
     }
 
-    public interface ITaDataPackage
+    public partial interface ITaDataPackage
     {
         TaConfiguration ProductConfiguration { get; }
 
@@ -48,6 +48,8 @@ namespace Nokia.ProductApi.Framework
         ITaDataPackageControl2 TaDataPackageControl { get; }
 
         ITaDataPackageAccess TaDataPackageAccess { get; }
+
+        TaConfiguration TaApiConfiguration { get; }
     }
 
     public interface ITaConfiguration
@@ -78,14 +80,13 @@ namespace Nokia.ProductApi.Framework
 
     public interface ITaFramework8 : ITaFramework4
     {
-        TaConfiguration TaApiConfiguration { get; }
     }
 
     public interface TaFramework : ITaFramework8
     {
     }
 
-    internal sealed class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage, ITaVariantConfiguration
+    internal sealed partial class TaFrameworkClass : TaFramework, ITaDataPackageControl2, ITaDataPackageAccess, TaDataPackage, ITaVariantConfiguration
     {
         private string variantConfigurationPath;
 

@@ -57,7 +57,7 @@ namespace Nokia.ProductApi.HardwareTest
         void RunMmcTest(int drive, EnumCardDriveType driveType, out EnumMmcTestResult result);
     }
 
-    public interface ISimStatus
+    public partial interface ISimStatus
     {
     }
 
@@ -105,7 +105,7 @@ namespace Nokia.ProductApi.HardwareTest
 
     public interface IHardwareTest
     {
-        object SimStatus { get; }
+        ISimStatus SimStatus { get; }
 
         object MmcTest { get; }
 
@@ -120,7 +120,7 @@ namespace Nokia.ProductApi.HardwareTest
     {
     }
 
-    internal sealed class HardwareTestClass : HardwareTest, ISimStatus4, IMmcTest3, IAmbientLightSensor, IAmbientLightSensorCalibration
+    internal sealed partial class HardwareTestClass : HardwareTest, ISimStatus4, IMmcTest3, IAmbientLightSensor, IAmbientLightSensorCalibration
     {
         /// <summary>HRESULT of the real library for a SIM slot that the product doesn't have.</summary>
         private const int SimSlotNotAvailable = unchecked((int)0x840F0C04);
@@ -132,7 +132,7 @@ namespace Nokia.ProductApi.HardwareTest
             this.phone = phone;
         }
 
-        public object SimStatus
+        public ISimStatus SimStatus
         {
             get { return this; }
         }

@@ -15,7 +15,7 @@ namespace Nokia.ProductApi.Product
     using Nokia.ProductApi.ProductInformation;
     using Nokia.ProductApi.Security;
 
-    public interface IProduct
+    public partial interface IProduct
     {
         Communication Communication { get; }
 
@@ -55,7 +55,7 @@ namespace Nokia.ProductApi.Product
     {
     }
 
-    public class ProductClass : Product
+    public partial class ProductClass : Product
     {
         private readonly PapiPhone phone = new PapiPhone();
         private readonly CommunicationClass communication;

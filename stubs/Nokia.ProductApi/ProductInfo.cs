@@ -64,7 +64,7 @@ namespace Nokia.ProductApi.ProductInformation
         eInfoProduction_PC = PRODUCT_CODE,
         EnumInfoProductionPsn = PSN,
         eInfoProduction_ATO = ATO,
-        eInfoProduction_Color_Color = COLOR,
+        eInfoProduction_Color_Color = PRODUCT_CODE,
         eInfoProduction_FLASH_CODE = FLASH_CODE,
         eInfoProduction_LongSN = LONG_SN,
         eInfoProduction_MODULE_CODE = MODULE_CODE,
@@ -145,7 +145,7 @@ namespace Nokia.ProductApi.ProductInformation
         eInfoVersion008_026_INFO_WLAN = INFO_WLAN,
     }
 
-    public interface IProductInfo15 : IProductInfo
+    public partial interface IProductInfo15 : IProductInfo
     {
         string ReadSerialNumber(EnumInfoSerialNumber serialNumber);
 
@@ -161,7 +161,7 @@ namespace Nokia.ProductApi.ProductInformation
         string ReadVersion008_026(EnumInfoVersion008_026 version);
     }
 
-    public interface IProductInfo17 : IProductInfo16
+    public partial interface IProductInfo17 : IProductInfo16
     {
     }
 

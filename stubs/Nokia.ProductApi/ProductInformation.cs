@@ -108,7 +108,7 @@ namespace Nokia.ProductApi.ProductInformation
         bool IsSosSupported { get; }
     }
 
-    public interface IProductDetectionInformation3 : IProductDetectionInformation
+    public partial interface IProductDetectionInformation3 : IProductDetectionInformation
     {
         string ProductCode { get; }
 

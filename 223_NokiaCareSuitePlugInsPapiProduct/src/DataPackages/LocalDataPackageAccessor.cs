@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns.DataPackageAccess;
 
 namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.DataPackages
 {

@@ -64,7 +64,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.DataPackages
                     ReadOnlyCollection<Variant6> variantInfo = this.repositoryClient.GetListOfAllLatestVariants2(productType, null, SwVersionInclusion.LastVersionOnly, null, FileListInclusion.None);
                     foreach (Variant6 variant in variantInfo)
                     {
-                        packages.Add(new DataPackageInfo(productType, variant.ProductCode, variant.VariantPackageVersion.SoftwareVersion, variant.VariantPackageVersion.VariantVersion, variant.Name, null, DataPackageOnlineAvailability.OnlineChecked));
+                        packages.Add(new DataPackageInfo(productType, variant.ProductCode, variant.VariantPackageVersion.SoftwareVersion, variant.VariantPackageVersion.VariantVersion, variant.Name, null, DataPackageOnlineAvailability.Available));
                     }
                 }
                 catch (Exception ex)

@@ -14,6 +14,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
     using System.IO;
     using System.Runtime.InteropServices;
     using System.Threading;
+    using ProgressChangedEventArgs = Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProgressChangedEventArgs;
 
     internal sealed partial class ProductCodeChange
     {
