@@ -107,7 +107,8 @@ namespace Nokia.CareSuite.UI.Controls.Buttons
                 return style == HeaderSectionStyle.Collapsable
                     || style == HeaderSectionStyle.Expandable
                     || style == HeaderSectionStyle.ExpandableCollapsable
-                    || style == HeaderSectionStyle.AccordionStyle;
+                    || style == HeaderSectionStyle.AccordionStyle
+                    || style == HeaderSectionStyle.Light;
             }
         }
 
