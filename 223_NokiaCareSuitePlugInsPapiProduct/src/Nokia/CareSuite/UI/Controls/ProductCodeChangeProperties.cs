@@ -1,9 +1,11 @@
 /*
  * A titled group of the product code change view: its Text is the header, and the controls of the
- * group go into ControlsContainer below it (the designer lets them be placed there).
+ * group go into ControlsContainer below it (the designer lets them be placed there). Sized to its
+ * content where AutoSize is set, so that nothing of the group is cut off.
  */
 namespace Nokia.CareSuite.UI.Controls
 {
+    using System;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
@@ -28,6 +30,19 @@ namespace Nokia.CareSuite.UI.Controls
         public Panel ControlsContainer
         {
             get { return this.controlsContainer; }
+        }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            int contentHeight = 0;
+            foreach (Control control in this.controlsContainer.Controls)
+            {
+                contentHeight = Math.Max(
+                    contentHeight,
+                    control.Dock == DockStyle.Fill ? control.GetPreferredSize(new Size(this.Width, 0)).Height : control.Bottom);
+            }
+
+            return new Size(this.Width, this.header.Height + contentHeight + this.Padding.Vertical);
         }
 
         [Browsable(true)]
