@@ -295,7 +295,9 @@ namespace FiReRepositoryServer
                         WriteResult(context, method, this.GetProductCodeFolders(args[1], args[2]).Select(d => this.GetVariant5(args[1], d, ParseInt(args[args.Length - 1]))).ToArray());
                         break;
                     case "GetListOfAllLatestVariants2":
-                        WriteResult(context, method, this.GetProductCodeFolders(args[1], args[2]).Select(d => this.GetVariant6(args[1], d, ParseInt(args[args.Length - 1]))).ToArray());
+                        // A null product code is left out of the call: it is found by its parameter name.
+                        string productCode = call.Elements().Where(element => element.Name.LocalName == "string1").Select(element => element.Value).FirstOrDefault();
+                        WriteResult(context, method, this.GetProductCodeFolders(args[1], productCode).Select(d => this.GetVariant6(args[1], d, ParseInt(args[args.Length - 1]))).ToArray());
                         break;
                     case "GetProductConfigFileList5":
                         WriteResult(context, method, this.GetServiceFiles(args[1], ParseInt(args[2])).ToArray());

@@ -134,7 +134,13 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.OnlineDataPackagesDialog
 
         public void Add(DataPackageInfo dataPackage)
         {
-            this.InvokeIfNeeded(() => this.dataPackagesGrid.Rows.Add(dataPackage.ProductCode, dataPackage.VariantDescription, dataPackage.SoftwareVersion));
+            // The row is filled before it is added: adding it may select it, and the selection reads its cells.
+            this.InvokeIfNeeded(() =>
+                {
+                    var row = new DataGridViewRow();
+                    row.CreateCells(this.dataPackagesGrid, dataPackage.ProductCode, dataPackage.VariantDescription, dataPackage.SoftwareVersion);
+                    this.dataPackagesGrid.Rows.Add(row);
+                });
         }
 
         public void Clear()
