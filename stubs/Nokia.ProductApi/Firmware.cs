@@ -1,8 +1,9 @@
 /*
  * Stand-in for the firmware part of the Product API (PAPI) of the Papi phones: programming and
  * recovery of the phone's software from the flash files of the loaded data package (which must be
- * loaded). Programming needs the phone reachable (or in flash mode) and reports its progress; it
- * writes the data package's software version to the phone. Only the members that the code calls.
+ * loaded). Programming needs the phone reachable (or in flash mode), reports its progress and
+ * writes the data package's software version and the variant's product code to the phone. Only the
+ * members that the code calls.
  */
 namespace Nokia.ProductApi.Firmware
 {
@@ -117,6 +118,7 @@ namespace Nokia.ProductApi.Firmware
             this.phone.Flash(this.taFramework.LoadedSoftwareVersion);
             this.RaiseProgress("Programming", 0);
             this.RaiseProgress("Programming", 100);
+            this.taFramework.WriteVariant(this.phone);
         }
 
         private void RaiseProgress(string message, int progress)

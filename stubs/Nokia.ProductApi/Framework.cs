@@ -13,7 +13,7 @@ namespace Nokia.ProductApi.Framework
     using System.Runtime.InteropServices;
     using System.Xml;
 
-    public interface ITaDataPackageControl2
+    public partial interface ITaDataPackageControl2
     {
         bool AutomaticSelection { get; set; }
 

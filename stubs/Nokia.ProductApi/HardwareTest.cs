@@ -57,7 +57,7 @@ namespace Nokia.ProductApi.HardwareTest
         void RunMmcTest(int drive, EnumCardDriveType driveType, out EnumMmcTestResult result);
     }
 
-    public interface ISimStatus
+    public partial interface ISimStatus
     {
     }
 
@@ -122,7 +122,7 @@ namespace Nokia.ProductApi.HardwareTest
 
     public interface IHardwareTest
     {
-        object SimStatus { get; }
+        ISimStatus SimStatus { get; }
 
         object MmcTest { get; }
 
@@ -150,7 +150,7 @@ namespace Nokia.ProductApi.HardwareTest
             this.phone = phone;
         }
 
-        public object SimStatus
+        public ISimStatus SimStatus
         {
             get { return this; }
         }

@@ -1,82 +1,9 @@
 /*
- * Stand-in for the Product API (PAPI) reads that the report data of the Papi plug-ins' software
- * operations (refurbish, product code change) make, and that the refurbish checks before it starts:
- * the SIM's IMSI (papi.imsi), the hardware id (papi.hwid), the R&D certification status
- * (papi.rdcertification) and whether the product is still available. A value the phone file lacks
- * fails with a COMException, as the real library does for a read the phone doesn't answer.
+ * Stand-in for the Product API (PAPI) read that the refurbish of the Papi phones checks before it
+ * starts: whether the product is still available; and the phone's required reads, which fail with a
+ * COMException for a value the phone file lacks, as the real library does for a read the phone
+ * doesn't answer.
  */
-namespace Nokia.ProductApi.CallControl
-{
-    public interface ISim
-    {
-        string ReadImsi();
-    }
-
-    public interface ICallControl2
-    {
-        ISim Sim { get; }
-    }
-
-    public interface CallControl : ICallControl2
-    {
-    }
-
-    internal sealed class CallControlClass : CallControl, ISim
-    {
-        private readonly PapiPhone phone;
-
-        public CallControlClass(PapiPhone phone)
-        {
-            this.phone = phone;
-        }
-
-        public ISim Sim
-        {
-            get { return this; }
-        }
-
-        public string ReadImsi()
-        {
-            return this.phone.ReadRequired("papi.imsi");
-        }
-    }
-}
-
-namespace Nokia.ProductApi.Security
-{
-    using System.Globalization;
-
-    public interface SimLock
-    {
-        int CheckRdCertification();
-    }
-
-    public interface TaSecurity
-    {
-        SimLock SimLock { get; }
-    }
-
-    internal sealed class TaSecurityClass : TaSecurity, SimLock
-    {
-        private readonly PapiPhone phone;
-
-        public TaSecurityClass(PapiPhone phone)
-        {
-            this.phone = phone;
-        }
-
-        public SimLock SimLock
-        {
-            get { return this; }
-        }
-
-        public int CheckRdCertification()
-        {
-            return int.Parse(this.phone.ReadRequired("papi.rdcertification"), CultureInfo.InvariantCulture);
-        }
-    }
-}
-
 namespace Nokia.ProductApi.ProductInformation
 {
     using System.Runtime.InteropServices;
@@ -108,30 +35,6 @@ namespace Nokia.ProductApi.ProductInformation
                     return false;
                 }
             }
-        }
-
-        public string HwId
-        {
-            get { return this.phone.ReadRequired("papi.hwid"); }
-        }
-    }
-}
-
-namespace Nokia.ProductApi.Product
-{
-    using Nokia.ProductApi.CallControl;
-    using Nokia.ProductApi.Security;
-
-    public partial class ProductClass
-    {
-        public CallControl CallControl
-        {
-            get { return new CallControlClass(this.phone); }
-        }
-
-        public TaSecurity TaSecurity
-        {
-            get { return new TaSecurityClass(this.phone); }
         }
     }
 }

@@ -20,8 +20,6 @@ namespace Nokia.ProductApi.ProductInformation
 
     public partial interface ProductInfo
     {
-        string ReadWlanMacAddress();
-
         IIpPassThroughAddresses ReadIpPassThroughAddresses();
     }
 
@@ -39,11 +37,6 @@ namespace Nokia.ProductApi.ProductInformation
                 var addresses = this.ReadValue("papi.ippassthrough").Split(',');
                 return addresses.Length > 1 ? addresses[1].Trim() : null;
             }
-        }
-
-        public string ReadWlanMacAddress()
-        {
-            return this.ReadValue("papi.wlan.mac");
         }
 
         public IIpPassThroughAddresses ReadIpPassThroughAddresses()
@@ -88,6 +81,11 @@ namespace Nokia.ProductApi.NonCellularWireless
         string ReadDeviceAddressUncrypted();
     }
 
+    public interface IBluetoothLocals6
+    {
+        string ReadDeviceAddressUncrypted();
+    }
+
     public interface IWiMaxDeviceInfoData
     {
         string MacAddress { get; }
@@ -110,7 +108,7 @@ namespace Nokia.ProductApi.NonCellularWireless
         IWiMax WiMax { get; }
     }
 
-    internal sealed class NonCellularWirelessClass : NonCellularWireless, IBluetoothLocals4, IWiMax, IWiMaxTests, IWiMaxDeviceInfoData
+    internal sealed class NonCellularWirelessClass : NonCellularWireless, IBluetoothLocals4, IBluetoothLocals6, IWiMax, IWiMaxTests, IWiMaxDeviceInfoData
     {
         private readonly PapiPhone phone;
 

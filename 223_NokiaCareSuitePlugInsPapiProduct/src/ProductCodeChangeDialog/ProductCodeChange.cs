@@ -14,6 +14,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
     using System.IO;
     using System.Runtime.InteropServices;
     using System.Threading;
+    using ProgressChangedEventArgs = Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProgressChangedEventArgs;
 
     internal sealed partial class ProductCodeChange
     {
@@ -266,10 +267,10 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
             catch (Exception ex)
             {
                 Trace.WriteLine("Energy Management Charger Status fails: " + ex.Message);
-                chargerStatus = EnumEnergyManagementChargerStatus.DEVICE_CHARGING_OFF;
+                chargerStatus = EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusNotCharging;
             }
 
-            return chargerStatus == EnumEnergyManagementChargerStatus.DEVICE_CHARGING_ON;
+            return chargerStatus == EnumEnergyManagementChargerStatus.taEnergyManagementChargerStatusCharging;
         }
 
         private void SendFiReReport()
@@ -347,7 +348,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
 
             var eventArgs = new UserActionRequestEventArgs(actionType);
             this.RaiseEvent(this.userActionRequestEventArgs, eventArgs);
-            EnumFirmwareUpdateRecoveryUserResponse response = eventArgs.ContinueAction ? EnumFirmwareUpdateRecoveryUserResponse.FUR_CONTINUE : EnumFirmwareUpdateRecoveryUserResponse.FUR_ABORT;
+            EnumFirmwareUpdateRecoveryUserResponse response = eventArgs.ContinueAction ? EnumFirmwareUpdateRecoveryUserResponse.PHONE_CONTINUE_OPERATION : EnumFirmwareUpdateRecoveryUserResponse.PHONE_ABORT_OPERATION;
             this.UserRequestAbort = !eventArgs.ContinueAction;
             try
             {
