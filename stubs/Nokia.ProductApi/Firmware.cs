@@ -118,7 +118,7 @@ namespace Nokia.ProductApi.Firmware
             this.phone.Flash(this.taFramework.LoadedSoftwareVersion);
             this.RaiseProgress("Programming", 0);
             this.RaiseProgress("Programming", 100);
-            this.taFramework.WriteVariant(this.phone);
+            this.taFramework.WriteVariant();
         }
 
         private void RaiseProgress(string message, int progress)

@@ -50,13 +50,13 @@ namespace Nokia.ProductApi.Framework
             return EnumVariantVersionCompareResult.TaVariantIsSame;
         }
 
-        /// <summary>Writes the loaded variant's product code into the phone, where its VPL names one.</summary>
-        internal void WriteVariant(PapiPhone phone)
+        /// <summary>Writes the loaded variant's product code into the programmed phone, where its VPL names one.</summary>
+        internal void WriteVariant()
         {
             var productCode = this.PackingList.GetNodes(VariantIdentification + "ProductCode");
             if (productCode.Count > 0)
             {
-                phone.Write("papi.productcode", productCode.Item(0).GetString(".").Trim());
+                FuseLib.StandInPhone.Set("papi.productcode", productCode.Item(0).GetString(".").Trim());
             }
         }
     }
