@@ -142,7 +142,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRepairDataAgent
             private bool TryReadProductCode(IProduct product, RepairData repairData, CancellationToken cancellationToken)
             {
                 string productCode;
-                if (!TryRead(() => ((IProductInfo17)product.ProductInformation.ProductInfo).ReadProductionInfo(EnumInfoProduction.PRODUCT_CODE), cancellationToken, out productCode))
+                if (!TryRead(() => ((IProductInfo17)product.ProductInformation.ProductInfo).ReadProductionInfo(EnumInfoProduction.eInfoProduction_PC), cancellationToken, out productCode))
                 {
                     return false;
                 }

@@ -45,7 +45,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
 
         public string GetImei()
         {
-            return Read(information => ((IProductInfo15)papi.GetProduct().ProductInformation.ProductInfo).ReadSerialNumber(EnumInfoSerialNumber.IMEI));
+            return Read(information => ((IProductInfo15)papi.GetProduct().ProductInformation.ProductInfo).ReadSerialNumber(EnumInfoSerialNumber.eInfoSerialNumber_IMEI));
         }
 
         private string Read(Func<IProductDetectionInformation3, string> read)

@@ -23,8 +23,7 @@ namespace Nokia.ProductApi.ProductInformation
 
     public enum EnumInfoVersion2_008_026
     {
-        INFO_CWS_CHIP_ID = 0,
-        eInfoVersion2_008_026_INFO_CWS_CHIP_ID = INFO_CWS_CHIP_ID,
+        eInfoVersion2_008_026_INFO_CWS_CHIP_ID = 0,
     }
 
     public interface IDetailedBatteryInfo

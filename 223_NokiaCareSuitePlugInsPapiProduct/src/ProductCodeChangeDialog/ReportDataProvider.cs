@@ -300,7 +300,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
         {
             try
             {
-                return productInfo.ReadSerialNumber(EnumInfoSerialNumber.TaSnImei);
+                return productInfo.ReadSerialNumber(EnumInfoSerialNumber.eInfoSerialNumber_IMEI);
             }
             catch (COMException exception)
             {
@@ -326,7 +326,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
         {
             try
             {
-                return productInfo.ReadProductionInfo(EnumInfoProduction.TaInfoProCode);
+                return productInfo.ReadProductionInfo(EnumInfoProduction.eInfoProduction_PC);
             }
             catch (COMException exception)
             {

@@ -17,7 +17,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
 
         public static GetProductInfo GetImeiNumber()
         {
-            return new GetProductInfo(delegate(IProduct product) { return product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.IMEI); });
+            return new GetProductInfo(delegate(IProduct product) { return product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.eInfoSerialNumber_IMEI); });
         }
 
         public static GetProductInfo GetMeidNumber()
@@ -36,7 +36,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
 
         public static GetProductInfo GetPsn()
         {
-            return new GetProductInfo(delegate(IProduct product) { return product.ProductInformation.ProductInfo.ReadProductionInfo(EnumInfoProduction.PSN); });
+            return new GetProductInfo(delegate(IProduct product) { return product.ProductInformation.ProductInfo.ReadProductionInfo(EnumInfoProduction.EnumInfoProductionPsn); });
         }
 
         public static GetProductInfo GetModelName()
