@@ -274,7 +274,7 @@ namespace DracoWezenPlugIns.Tests
             }
         }
 
-        private sealed class DisplayPolicy : IDisplayPolicy
+        internal sealed class DisplayPolicy : IDisplayPolicy
         {
             public bool CanProductInfoShowsWarningColumn()
             {
@@ -282,7 +282,7 @@ namespace DracoWezenPlugIns.Tests
             }
         }
 
-        private sealed class SoftwareStatusSource : IProductSoftwareStatus
+        internal sealed class SoftwareStatusSource : IProductSoftwareStatus
         {
             public event EventHandler<SoftwareStatusChangedEventArgs> SoftwareStatusChanged
             {

@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.PolicyForExternal;
 using Nokia.CareSuite.PlugIns.ProductInformation;
+using WezenProductInformationState = Nokia.CareSuite.PlugIns.WezenProductInfo.WezenProductInformationState;
 using Nokia.CareSuite.PlugIns.WezenRefurbish;
 using Nokia.CareSuite.ProductAdaptation;
 using Xunit;
@@ -81,6 +83,21 @@ namespace DracoWezenPlugIns.Tests
             dataPackage.CurrentDataPackage = new DataPackageInfo("RM-800", "059K4T1", "1.9.0", "1", "Wezen 800", "/tmp/rm800.vpl", DataPackageOnlineAvailability.Available);
             Assert.False(model.RefurbishAvailable);
             model.Deactivate();
+        }
+
+        [Fact]
+        public void ProductInfoShowsTheBasicInformationOfThePhone()
+        {
+            var state = new WezenProductInformationState(this.wezen, new DracoPlugInsTests.DisplayPolicy(), new DracoPlugInsTests.SoftwareStatusSource());
+
+            Assert.True(state.QueryProductInformationAvailable());
+            var basic = state.QueryProductInformation(state.QuerySectionsNames()[0], CancellationToken.None);
+
+            Assert.Equal("059K4T1", basic.Single(item => item.Key == "Product Code").Value);
+            Assert.Equal("1.24.0", basic.Single(item => item.Key == "SW Version").Value);
+
+            this.selectedConnection.Connection = null;
+            Assert.False(state.QueryProductInformationAvailable());
         }
 
         private sealed class WezenProductInformation : IProductInformation
