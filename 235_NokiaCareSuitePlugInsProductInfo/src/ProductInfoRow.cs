@@ -6,7 +6,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
     /// <summary>
     /// Represents a single row of information read from a product, as shown in the Product Info screen.
     /// </summary>
-    internal class ProductInfoRow : IProductInfoRow
+    public class ProductInfoRow : IProductInfoRow
     {
         private readonly string key;
 

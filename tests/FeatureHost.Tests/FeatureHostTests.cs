@@ -118,10 +118,33 @@ namespace FeatureHost.Tests
             var products = openProduct.GetSupportedProducts();
             openProduct.OpenProduct(products.Single(p => p.ProductType == "RM-639"));
 
-            Assert.Equal(5, products.Count);
+            Assert.Equal(8, products.Count);
             Assert.Equal("RM-639", raised.ProductType);
             Assert.Equal("Draco RM-639", selectedProduct.ProductName);
             Assert.True(selectedProduct.IsProductTypeForced);
+        }
+
+        [Fact]
+        public void ShippedConfigurationSupportsAProductOfEachFamilyThatTheShellCreates()
+        {
+            IProductSupportConfiguration products;
+            using (var stream = File.OpenRead(ConfigurationFolder.Shipped("product_support.xml")))
+            {
+                products = new ProductSupportConfigurationReader().Read(stream);
+            }
+
+            var familyFeatures = new[] { "Papi:Touch Display Test", "Draco:Pattern Test", "Wezen:Product Info", "Pelravik:Product Mode", "ChiTest:ALS Calibration" };
+            foreach (var familyFeature in familyFeatures.Select(f => f.Split(':')))
+            {
+                IProductSupportInfo product = products.GetProductSupport(p => p.ProductAdaptationName == familyFeature[0]);
+                Assert.True(product.IsProductSupported, familyFeature[0]);
+
+                string featureSupportFile = "feature_support_" + Path.GetFileNameWithoutExtension(product.FeatureSupportConfigurationPath) + ".xml";
+                using (var stream = File.OpenRead(ConfigurationFolder.Shipped(featureSupportFile)))
+                {
+                    Assert.True(new FeatureSupportConfigurationReader().Read(stream).IsFeatureSupported(familyFeature[1]), familyFeature[0]);
+                }
+            }
         }
     }
 }
