@@ -236,7 +236,7 @@ namespace DracoWezenPlugIns.Tests
             }
         }
 
-        private sealed class Reports : List<ActionReport>, IActionReporting
+        internal sealed class Reports : List<ActionReport>, IActionReporting
         {
             public event EventHandler<ActionReportEventArgs> ReportSent
             {

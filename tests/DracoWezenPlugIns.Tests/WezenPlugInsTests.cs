@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
 using FuseLib;
@@ -9,8 +10,11 @@ using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.PolicyForExternal;
 using Nokia.CareSuite.PlugIns.ProductInformation;
 using WezenProductInformationState = Nokia.CareSuite.PlugIns.WezenProductInfo.WezenProductInformationState;
+using WezenCdmaProductInfoModel = Nokia.CareSuite.PlugIns.WezenCdmaProductInfo.WezenCdmaProductInfoModel;
 using Nokia.CareSuite.PlugIns.WezenRefurbish;
+using CdmaProductInfoEventArgs = Nokia.CareSuite.PlugIns.WezenCdmaProductInfo.ProductInfoEventArgs;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.Reporting.ActionReporting;
 using Xunit;
 
 namespace DracoWezenPlugIns.Tests
@@ -98,6 +102,31 @@ namespace DracoWezenPlugIns.Tests
 
             this.selectedConnection.Connection = null;
             Assert.False(state.QueryProductInformationAvailable());
+        }
+
+        [Fact]
+        public void CdmaProductInfoReadsTheBasicInformationAndReportsTheCdmaValuesThePhoneCannotTell()
+        {
+            var preferences = PreferencesInFile.Create();
+            preferences.GetApplicationPreferenceAccessor().Write("AutomaticProductInfoReadingEnabled", true);
+            var reports = new DracoPlugInsTests.Reports();
+            var model = new WezenCdmaProductInfoModel(this.wezen, preferences, reports, new DracoPlugInsTests.SoftwareStatusSource(), new DracoPlugInsTests.DisplayPolicy());
+            var basic = new BlockingCollection<CdmaProductInfoEventArgs>();
+            var cdma = new BlockingCollection<CdmaProductInfoEventArgs>();
+            model.BasicInfoReceived += (sender, e) => basic.Add(e);
+            model.CdmaInfoReceived += (sender, e) => cdma.Add(e);
+
+            model.Activate();
+            CdmaProductInfoEventArgs basicInfo;
+            Assert.True(basic.TryTake(out basicInfo, 10000));
+            model.OnCdmaInfoRequired();
+            CdmaProductInfoEventArgs cdmaInfo;
+            Assert.True(cdma.TryTake(out cdmaInfo, 10000));
+            model.Deactivate();
+
+            Assert.Equal("059K4T1", basicInfo.Information.Single(item => item.Name == "Product Code").Value);
+            Assert.Empty(cdmaInfo.Information);
+            Assert.Contains(reports, report => report.Action == "CDMA info" && report.Status == ActionStatus.Failed);
         }
 
         private sealed class WezenProductInformation : IProductInformation

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Nokia.CareSuite.Connectivity;
@@ -12,7 +15,11 @@ using Nokia.CareSuite.PlugIns.Policy;
 using Nokia.CareSuite.PlugIns.PelravikProductInfo;
 using Nokia.CareSuite.PlugIns.ProductInformation;
 using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
+using Nokia.CareSuite.Applications;
+using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.Reporting.ActionReporting;
+using TestSupport;
 using Xunit;
 
 namespace PelravikAdaptation.Tests
@@ -123,6 +130,49 @@ namespace PelravikAdaptation.Tests
         }
 
         [Fact]
+        public void CdmaProductInfoModelReadsTheBasicInformationAndAsksForTheTestModeOfAPhoneInNormalMode()
+        {
+            PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>
+            {
+                var ncsdConnection = new PelravikNcsdConnection(selectedConnection);
+                ncsdConnection.Initialize();
+                var ncsd = new PelravikNcsd(ncsdConnection, new DataPackage());
+                ncsd.Initialize();
+                var labelConnection = new PelravikLabelConnection(selectedConnection);
+                labelConnection.Initialize();
+                var label = new PelravikLabel(labelConnection, new DataPackage());
+                label.Initialize();
+                var chiTestConnection = new ChiTestConnection(selectedConnection);
+                chiTestConnection.Initialize();
+                var chiTest = new ChiTest(chiTestConnection, new DataPackage());
+                chiTest.Initialize();
+                selectedConnection.Connection = connection;
+                var preferencesFile = Path.GetTempFileName();
+                File.WriteAllText(preferencesFile, "<?xml version='1.0' encoding='utf-8' ?><Preferences Name='PelravikAdaptation.Tests'></Preferences>");
+                var preferences = new ApplicationPreferencesInFile(new Preferences(new TestApplicationInfo()), preferencesFile);
+                preferences.GetApplicationPreferenceAccessor().Write("AutomaticProductInfoReadingEnabled", true);
+                var reports = new Reports();
+                var model = new PelravikCdmaProductInfoModel(ncsd, label, chiTest, preferences, reports, new SoftwareStatusSource(), new DisplayPolicy());
+                var basic = new BlockingCollection<ProductInfoEventArgs>();
+                var testMode = new BlockingCollection<ProductInfoEventArgs>();
+                model.BasicInfoReceived += (sender, e) => { if (e.Information.Count > 0) basic.Add(e); };
+
+                model.Activate();
+                ProductInfoEventArgs basicInfo;
+                Assert.True(basic.TryTake(out basicInfo, 10000));
+                model.TestModePhoneInfoReceived += (sender, e) => testMode.Add(e);
+                model.OnTestModePhoneProductInfoRequired();
+                ProductInfoEventArgs testModeInfo;
+                Assert.True(testMode.TryTake(out testModeInfo, 10000));
+                model.Deactivate();
+
+                Assert.Equal("059R1Q3", basicInfo.Information.Single(item => item.Name == "Product Code").Value);
+                Assert.Equal("Changing Product Information read mode..", testModeInfo.Information.Single().Name);
+                selectedConnection.Connection = null;
+            });
+        }
+
+        [Fact]
         public void TypeLabelFieldsComeFromThePhoneAndIMEI2ThatItCannotTellIsLeftEmpty()
         {
             PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>
@@ -185,6 +235,41 @@ namespace PelravikAdaptation.Tests
                 waitCallback(this, System.EventArgs.Empty);
                 return true;
             }
+        }
+
+        private sealed class Reports : List<ActionReport>, IActionReporting
+        {
+            public event EventHandler<ActionReportEventArgs> ReportSent
+            {
+                add { }
+                remove { }
+            }
+
+            public void Send(ActionReport report)
+            {
+                this.Add(report);
+            }
+        }
+
+        private sealed class TestApplicationInfo : IApplicationInfo
+        {
+            public string ApplicationAssemblyFilePath { get { return typeof(TestApplicationInfo).Assembly.Location; } }
+
+            public string ApplicationAssemblyDirectoryPath { get { return Path.GetDirectoryName(this.ApplicationAssemblyFilePath); } }
+
+            public string ApplicationAssemblyFileName { get { return Path.GetFileName(this.ApplicationAssemblyFilePath); } }
+
+            public string ApplicationAssemblyName { get { return "PelravikAdaptation.Tests"; } }
+
+            public int ApplicationId { get { return 0; } }
+
+            public string ApplicationName { get { return "PelravikAdaptation.Tests"; } }
+
+            public string ApplicationDisplayName { get { return "PelravikAdaptation Tests"; } }
+
+            public string CompanyName { get { return string.Empty; } }
+
+            public string ApplicationVersion { get { return "1.0"; } }
         }
 
         private sealed class InlineSystemHelper : ISystemHelper
