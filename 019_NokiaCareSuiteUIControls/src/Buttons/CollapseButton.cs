@@ -104,10 +104,14 @@ namespace Nokia.CareSuite.UI.Controls.Buttons
         {
             get
             {
+                // The product info sections (235) are KeyMetric, and Light while enabled: the user
+                // expands them to read their information.
                 return style == HeaderSectionStyle.Collapsable
                     || style == HeaderSectionStyle.Expandable
                     || style == HeaderSectionStyle.ExpandableCollapsable
-                    || style == HeaderSectionStyle.AccordionStyle;
+                    || style == HeaderSectionStyle.AccordionStyle
+                    || style == HeaderSectionStyle.KeyMetric
+                    || style == HeaderSectionStyle.Light;
             }
         }
 
