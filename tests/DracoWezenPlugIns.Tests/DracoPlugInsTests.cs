@@ -236,7 +236,7 @@ namespace DracoWezenPlugIns.Tests
             }
         }
 
-        private sealed class Reports : List<ActionReport>, IActionReporting
+        internal sealed class Reports : List<ActionReport>, IActionReporting
         {
             public event EventHandler<ActionReportEventArgs> ReportSent
             {
@@ -274,7 +274,7 @@ namespace DracoWezenPlugIns.Tests
             }
         }
 
-        private sealed class DisplayPolicy : IDisplayPolicy
+        internal sealed class DisplayPolicy : IDisplayPolicy
         {
             public bool CanProductInfoShowsWarningColumn()
             {
@@ -282,7 +282,7 @@ namespace DracoWezenPlugIns.Tests
             }
         }
 
-        private sealed class SoftwareStatusSource : IProductSoftwareStatus
+        internal sealed class SoftwareStatusSource : IProductSoftwareStatus
         {
             public event EventHandler<SoftwareStatusChangedEventArgs> SoftwareStatusChanged
             {

@@ -1,14 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Collections.Concurrent;
 using System.Linq;
+using System.Threading;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.PolicyForExternal;
 using Nokia.CareSuite.PlugIns.ProductInformation;
+using WezenProductInformationState = Nokia.CareSuite.PlugIns.WezenProductInfo.WezenProductInformationState;
+using WezenCdmaProductInfoModel = Nokia.CareSuite.PlugIns.WezenCdmaProductInfo.WezenCdmaProductInfoModel;
 using Nokia.CareSuite.PlugIns.WezenRefurbish;
+using CdmaProductInfoEventArgs = Nokia.CareSuite.PlugIns.WezenCdmaProductInfo.ProductInfoEventArgs;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.Reporting.ActionReporting;
 using Xunit;
 
 namespace DracoWezenPlugIns.Tests
@@ -81,6 +87,46 @@ namespace DracoWezenPlugIns.Tests
             dataPackage.CurrentDataPackage = new DataPackageInfo("RM-800", "059K4T1", "1.9.0", "1", "Wezen 800", "/tmp/rm800.vpl", DataPackageOnlineAvailability.Available);
             Assert.False(model.RefurbishAvailable);
             model.Deactivate();
+        }
+
+        [Fact]
+        public void ProductInfoShowsTheBasicInformationOfThePhone()
+        {
+            var state = new WezenProductInformationState(this.wezen, new DracoPlugInsTests.DisplayPolicy(), new DracoPlugInsTests.SoftwareStatusSource());
+
+            Assert.True(state.QueryProductInformationAvailable());
+            var basic = state.QueryProductInformation(state.QuerySectionsNames()[0], CancellationToken.None);
+
+            Assert.Equal("059K4T1", basic.Single(item => item.Key == "Product Code").Value);
+            Assert.Equal("1.24.0", basic.Single(item => item.Key == "SW Version").Value);
+
+            this.selectedConnection.Connection = null;
+            Assert.False(state.QueryProductInformationAvailable());
+        }
+
+        [Fact]
+        public void CdmaProductInfoReadsTheBasicInformationAndReportsTheCdmaValuesThePhoneCannotTell()
+        {
+            var preferences = PreferencesInFile.Create();
+            preferences.GetApplicationPreferenceAccessor().Write("AutomaticProductInfoReadingEnabled", true);
+            var reports = new DracoPlugInsTests.Reports();
+            var model = new WezenCdmaProductInfoModel(this.wezen, preferences, reports, new DracoPlugInsTests.SoftwareStatusSource(), new DracoPlugInsTests.DisplayPolicy());
+            var basic = new BlockingCollection<CdmaProductInfoEventArgs>();
+            var cdma = new BlockingCollection<CdmaProductInfoEventArgs>();
+            model.BasicInfoReceived += (sender, e) => basic.Add(e);
+            model.CdmaInfoReceived += (sender, e) => cdma.Add(e);
+
+            model.Activate();
+            CdmaProductInfoEventArgs basicInfo;
+            Assert.True(basic.TryTake(out basicInfo, 10000));
+            model.OnCdmaInfoRequired();
+            CdmaProductInfoEventArgs cdmaInfo;
+            Assert.True(cdma.TryTake(out cdmaInfo, 10000));
+            model.Deactivate();
+
+            Assert.Equal("059K4T1", basicInfo.Information.Single(item => item.Name == "Product Code").Value);
+            Assert.Empty(cdmaInfo.Information);
+            Assert.Contains(reports, report => report.Action == "CDMA info" && report.Status == ActionStatus.Failed);
         }
 
         private sealed class WezenProductInformation : IProductInformation
