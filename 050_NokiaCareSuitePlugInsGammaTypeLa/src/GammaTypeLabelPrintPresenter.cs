@@ -15,7 +15,7 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
     /// <summary>
     /// GammaTypeLabelPrint presenter class.
     /// </summary>
-    internal sealed class GammaTypeLabelPrintPresenter : IActivatable
+    internal sealed class GammaTypeLabelPrintPresenter : IActivatable, ITypeLabelPrintPresenter
     {
         private readonly IGammaTypeLabelPrintView view;
         private readonly IGammaTypeLabelPrintModel model;
