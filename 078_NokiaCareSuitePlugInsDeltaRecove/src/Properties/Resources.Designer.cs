@@ -77,5 +77,83 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.Properties {
                 return ((System.Drawing.Icon)(ResourceManager.GetObject("UsbRecovery", resourceCulture)));
             }
         }
+
+        internal static string Browser_InformationLabelFormatOfflineMode {
+            get {
+                return ResourceManager.GetString("Browser_InformationLabelFormatOfflineMode", resourceCulture);
+            }
+        }
+
+        internal static string Browser_InformationLabelFormatOnlineMode {
+            get {
+                return ResourceManager.GetString("Browser_InformationLabelFormatOnlineMode", resourceCulture);
+            }
+        }
+
+        internal static string Browser_ReceivingOnlineListOfDataPackages {
+            get {
+                return ResourceManager.GetString("Browser_ReceivingOnlineListOfDataPackages", resourceCulture);
+            }
+        }
+
+        internal static string Browser_ReceivingOnlineListOfLatestDataPackages {
+            get {
+                return ResourceManager.GetString("Browser_ReceivingOnlineListOfLatestDataPackages", resourceCulture);
+            }
+        }
+
+        internal static string Browser_ReceivingOnlineListOfLatestDataPackagesError {
+            get {
+                return ResourceManager.GetString("Browser_ReceivingOnlineListOfLatestDataPackagesError", resourceCulture);
+            }
+        }
+
+        internal static string Browser_SearchingLocalContent {
+            get {
+                return ResourceManager.GetString("Browser_SearchingLocalContent", resourceCulture);
+            }
+        }
+
+        internal static string Browser_SearchingLocalContentError {
+            get {
+                return ResourceManager.GetString("Browser_SearchingLocalContentError", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap DataPackageSearching {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("DataPackageSearching", resourceCulture)));
+            }
+        }
+
+        internal static string OpenProductSelectionNeeded {
+            get {
+                return ResourceManager.GetString("OpenProductSelectionNeeded", resourceCulture);
+            }
+        }
+
+        internal static string RecoveryCompletedMessage {
+            get {
+                return ResourceManager.GetString("RecoveryCompletedMessage", resourceCulture);
+            }
+        }
+
+        internal static string RecoveryFailedMessage {
+            get {
+                return ResourceManager.GetString("RecoveryFailedMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap SearchingDataPackagesFailed {
+            get {
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("SearchingDataPackagesFailed", resourceCulture)));
+            }
+        }
     }
 }
