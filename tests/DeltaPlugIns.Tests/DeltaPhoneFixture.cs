@@ -15,7 +15,6 @@ namespace DeltaPlugIns.Tests
     {
         private readonly string path = Path.GetTempFileName();
         private readonly MerakConnectivity merakConnectivity;
-        private readonly SelectedConnection selectedConnection;
 
         public DeltaPhoneFixture(params string[] extraKeys)
         {
@@ -29,18 +28,38 @@ namespace DeltaPlugIns.Tests
             StandInPhone.Reset();
             this.merakConnectivity = new MerakConnectivity(new DefaultMerakConnectivityFilter());
             this.merakConnectivity.Initialize();
-            this.selectedConnection = new SelectedConnection();
-            this.DeltaIsi = new DeltaIsi(this.selectedConnection);
+            this.SelectedConnection = new SelectedConnection();
+            this.DeltaIsi = new DeltaIsi(this.SelectedConnection);
             this.DeltaIsi.Initialize();
-            this.selectedConnection.Connection = this.merakConnectivity.GetAllConnections().Single();
+            this.DeltaFlash = new DeltaFlash(this.SelectedConnection);
+            this.DeltaFlash.Initialize();
+            this.SelectedConnection.Connection = this.merakConnectivity.GetAllConnections().Single();
+            // A phone that shows up anew (as in another mode) is selected, as the shell's connection
+            // selection does; while a job blocks the selection, the same phone's new connection is
+            // still taken and the refusal ignored, as there.
+            this.merakConnectivity.ConnectionAdded += (sender, e) =>
+            {
+                try
+                {
+                    this.SelectedConnection.Connection = e.Connection;
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            };
         }
 
         public DeltaIsi DeltaIsi { get; private set; }
 
+        public DeltaFlash DeltaFlash { get; private set; }
+
+        public SelectedConnection SelectedConnection { get; private set; }
+
         public void Dispose()
         {
-            this.selectedConnection.Connection = null;
+            this.SelectedConnection.Connection = null;
             this.DeltaIsi.Dispose();
+            this.DeltaFlash.Dispose();
             this.merakConnectivity.Dispose();
             Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
             StandInPhone.Reset();
