@@ -28,9 +28,17 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorCalibration
                 throw new InvalidOperationException(Properties.Resources.CalibrationFailedDeviceLost);
             }
 
-            this.superdongleAuthentication.Authenticate(this.pelravikLabel.GetConnection());
+            try
+            {
+                this.superdongleAuthentication.Authenticate(this.pelravikLabel.GetConnection());
+            }
+            catch (ChiDeviceAuthenticationException e)
+            {
+                throw new InvalidOperationException(e.Message, e);
+            }
 
             IChiFuseConnection reference = ChiFuseConnection.CreateInstance(referenceConnection.Translate<DtlConnection>());
+            reference.SetFuseLoader(new FuseLoaderClass());
             reference.Initialize();
             IChiNta2 referenceNta2 = ChiNta2.CreateInstance((IChiConnection)reference);
             try

@@ -29,6 +29,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
         public CalibrationResult Calibrate(Connection referenceConnection)
         {
             IChiFuseConnection reference = ChiFuseConnection.CreateInstance(referenceConnection.Translate<DtlConnection>());
+            reference.SetFuseLoader(new FuseLoaderClass());
             reference.Initialize();
             try
             {

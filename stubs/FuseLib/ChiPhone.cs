@@ -206,5 +206,30 @@ namespace FuseLib
             CheckConnected();
             StandInPhone.Set(key, Convert.ToString(value, CultureInfo.InvariantCulture));
         }
+
+        /// <summary>
+        /// Reads a whole number of the Chi phone on a connection: of the reference phone
+        /// (ReferencePhone) on one of its connections, else of the simulated phone.
+        /// </summary>
+        public static int ReadInt(string connectionId, string key)
+        {
+            if (ReferencePhone.PortOf(connectionId) == null)
+            {
+                return ReadInt(key);
+            }
+
+            if (!string.Equals(ReferencePhone.Get("device"), "Chi", StringComparison.OrdinalIgnoreCase))
+            {
+                throw new TimeoutException("No response from the Chi phone.");
+            }
+
+            string value = ReferencePhone.Get(key);
+            if (value == null)
+            {
+                throw new InvalidDataException("Message not recognized by the device: " + key);
+            }
+
+            return int.Parse(value, CultureInfo.InvariantCulture);
+        }
     }
 }

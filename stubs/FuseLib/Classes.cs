@@ -2,7 +2,8 @@
  * Stand-in for the creatable classes of the FuseLib COM interop (USB connectivity server). The
  * server lists the simulated phone of StandInPhone as the one connected device (none when the
  * phone file names no device): its connection identifier, its medium (USB or serial) and its
- * product identity come from the phone file.
+ * product identity come from the phone file. The connections of the reference phone
+ * (ReferencePhone) are listed after it.
  */
 using System;
 using System.Collections.Generic;
@@ -69,6 +70,11 @@ namespace FuseLib
 
         internal static DtlConnectionIdentifier Find(string connectionId)
         {
+            if (ReferencePhone.PortOf(connectionId) != null)
+            {
+                return ReferencePhone.Connections().Find(c => string.Equals(c.Guid, connectionId, StringComparison.OrdinalIgnoreCase));
+            }
+
             var phone = OfPhone();
             if (phone == null || !string.Equals(phone.Guid, connectionId, StringComparison.OrdinalIgnoreCase))
             {
@@ -90,6 +96,8 @@ namespace FuseLib
             {
                 this.identifiers.Add(phone);
             }
+
+            this.identifiers.AddRange(ReferencePhone.Connections());
         }
 
         public int Count
@@ -241,12 +249,13 @@ namespace FuseLib
 
         public string GetConfiguration()
         {
-            this.GetConnectionIdentifier();
+            var guid = this.GetConnectionIdentifier().Guid;
+            var media = ReferencePhone.ValuesOn(guid)("media") ?? "USB";
             return string.Format(
                 CultureInfo.InvariantCulture,
                 "BUS_NAME:{0} PORT_ID:{1}",
-                StandInPhone.Get("media", "USB"),
-                StandInPhone.Get("port", StandInPhone.Get("media", "USB") + "1"));
+                media,
+                ReferencePhone.PortOf(guid) ?? StandInPhone.Get("port", media + "1"));
         }
 
         public void GetReservationState(out EnumDtlConnectionReservationState state)
@@ -318,7 +327,7 @@ namespace FuseLib
         public EnumDtlProductPresenceState ReadProductPresence(DtlConnectionIdentifier connectionIdentifier)
         {
             DtlConnectionIdentifierClass.Find(connectionIdentifier.Guid);
-            return string.Equals(StandInPhone.Get("presence"), "PcomClosed", StringComparison.OrdinalIgnoreCase)
+            return string.Equals(ReferencePhone.ValuesOn(connectionIdentifier.Guid)("presence"), "PcomClosed", StringComparison.OrdinalIgnoreCase)
                 ? EnumDtlProductPresenceState.DtlProductPresenceStatePCOMClosed
                 : EnumDtlProductPresenceState.DtlPrsPresent;
         }
@@ -364,7 +373,7 @@ namespace FuseLib
         public ProductIdentity ReadProductIdentity(DtlConnectionIdentifier connectionIdentifier, uint identificationValues)
         {
             DtlConnectionIdentifierClass.Find(connectionIdentifier.Guid);
-            return new PhoneProductIdentity(identificationValues);
+            return new PhoneProductIdentity(identificationValues, ReferencePhone.ValuesOn(connectionIdentifier.Guid));
         }
 
         public void RegisterToProductIdentificationEvents(DtlConnectionIdentifier connectionIdentifier, uint identificationValues)
@@ -396,10 +405,12 @@ namespace FuseLib
         };
 
         private readonly uint requested;
+        private readonly Func<string, string> values;
 
-        public PhoneProductIdentity(uint requested)
+        public PhoneProductIdentity(uint requested, Func<string, string> values)
         {
             this.requested = requested;
+            this.values = values;
         }
 
         public uint AvailableIdentificationValues
@@ -409,7 +420,7 @@ namespace FuseLib
                 uint available = 0;
                 foreach (var key in Keys)
                 {
-                    if ((this.requested & (uint)key.Key) != 0 && StandInPhone.Get(key.Value) != null)
+                    if ((this.requested & (uint)key.Key) != 0 && this.values(key.Value) != null)
                     {
                         available |= (uint)key.Key;
                     }
@@ -422,7 +433,7 @@ namespace FuseLib
         public string GetIdentityValue(EnumProductIdentification identification)
         {
             string key;
-            return Keys.TryGetValue(identification, out key) ? StandInPhone.Get(key) : null;
+            return Keys.TryGetValue(identification, out key) ? this.values(key) : null;
         }
     }
 

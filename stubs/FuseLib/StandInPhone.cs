@@ -145,7 +145,7 @@ namespace FuseLib
             }
         }
 
-        private static Dictionary<string, string> Load(string path)
+        internal static Dictionary<string, string> Load(string path)
         {
             var result = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             if (string.IsNullOrEmpty(path) || !File.Exists(path))

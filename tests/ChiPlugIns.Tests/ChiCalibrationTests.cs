@@ -117,6 +117,31 @@ namespace ChiPlugIns.Tests
             }
         }
 
+        [Fact]
+        public void AmbientLightSensorCalibrationAgainstTheReferencePhoneIsRefusedWithoutTheSecurityDongle()
+        {
+            using (var phone = new ChiPhone("chi.als = 200"))
+            using (var loaded = new ManualResetEventSlim())
+            using (var failed = new ManualResetEventSlim())
+            {
+                phone.ConnectReferencePhone("port = USB2&5, USB2&4", "chi.als = 300");
+                var model = new ChiAmbientLightSensorCalibrationModel(phone.ChiTest, NewPelravikLabel(), NewPapi(), new ActionReporting());
+                Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration.ReferenceDevice[] devices = null;
+                string error = null;
+                model.ReferenceDevicesLoaded += (sender, e) => { devices = e.Devices.ToArray(); loaded.Set(); };
+                model.ErrorOccured += (sender, e) => { error = e.Message; failed.Set(); };
+                model.CalibrationFinished += (sender, e) => failed.Set();
+                model.Activate();
+
+                Assert.True(loaded.Wait(System.TimeSpan.FromSeconds(20)));
+                model.CalibrateDevice(devices.Single().ConnectionId);
+
+                Assert.True(failed.Wait(System.TimeSpan.FromSeconds(20)));
+                Assert.StartsWith("Superdongle authentication failed", error);
+                model.Deactivate();
+            }
+        }
+
         private static T Find<T>(Control view, string name) where T : Control
         {
             return (T)view.Controls.Find(name, true).Single();

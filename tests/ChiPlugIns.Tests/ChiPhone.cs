@@ -43,6 +43,15 @@ namespace ChiPlugIns.Tests
 
         public ChiTest ChiTest { get; private set; }
 
+        /// <summary>
+        /// Plugs in a reference phone (a Chi test product too) with the given ports and values.
+        /// </summary>
+        public void ConnectReferencePhone(params string[] values)
+        {
+            File.WriteAllLines(path + ".reference", new[] { "device = Chi", "product.code = 0421 0660", "product.series = RM-914" }.Concat(values));
+            Environment.SetEnvironmentVariable(ReferencePhone.EnvironmentVariable, path + ".reference");
+        }
+
         public void Dispose()
         {
             selectedConnection.Connection = null;
@@ -52,6 +61,8 @@ namespace ChiPlugIns.Tests
             Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
             StandInPhone.Reset();
             File.Delete(path);
+            Environment.SetEnvironmentVariable(ReferencePhone.EnvironmentVariable, null);
+            File.Delete(path + ".reference");
         }
     }
 }

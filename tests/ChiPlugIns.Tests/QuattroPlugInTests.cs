@@ -82,6 +82,31 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
+        public void AmbientLightSensorCalibrationCalibratesAgainstTheReferencePhone()
+        {
+            using (var phone = new ChiPhone("chi.als = 200"))
+            using (var loaded = new ManualResetEventSlim())
+            using (var finished = new ManualResetEventSlim())
+            {
+                phone.ConnectReferencePhone("port = USB2&5", "chi.als = 300");
+                var model = new QuattroAmbientLightSensorCalibrationModel(phone.ChiTest, new ActionReporting());
+                ReferenceDevice[] devices = null;
+                CalibrationFinishedEventArgs result = null;
+                model.ReferenceDevicesLoaded += (sender, e) => { devices = e.Devices.ToArray(); loaded.Set(); };
+                model.CalibrationFinished += (sender, e) => { result = e; finished.Set(); };
+                model.Activate();
+
+                Assert.True(loaded.Wait(Timeout));
+                model.CalibrateDevice(devices.Single().ConnectionId);
+
+                Assert.True(finished.Wait(Timeout));
+                Assert.Equal("USB Chi: RM-914", devices.Single().Name);
+                Assert.Equal(new[] { 300m, 300m, 15000m }, new[] { result.ReferenceValue, result.CalibratedValue, result.CalibrationCoefficient });
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
         public void ChargingTestFindsNoWirelessChargerOnAPhoneWithoutOne()
         {
             using (var phone = new ChiPhone("chi.battery.voltage = 3900"))

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the Chi sensors test library (Nokia.Chi.Product.Sensors, which sends the sensor
  * test server messages to the phone): the readings and calibrations answer from the simulated
- * phone (STANDIN_PHONE, chi.* keys in stubs/README.md) through FuseLib.ChiPhone.
+ * phone (STANDIN_PHONE, chi.* keys in stubs/README.md) through FuseLib.ChiPhone; the ambient light
+ * reading on a reference phone's connection answers from the reference phone (STANDIN_REFERENCE_PHONE).
  */
 using System;
 using System.Collections.Generic;
@@ -37,6 +38,7 @@ namespace Nokia.Chi.Product.Sensors
     /// </summary>
     public class ChiSensors : IChiSensors
     {
+        private readonly IChiConnection connection;
         private bool initialized;
 
         protected ChiSensors(IChiConnection chiConnection)
@@ -45,6 +47,8 @@ namespace Nokia.Chi.Product.Sensors
             {
                 throw new ArgumentNullException("chiConnection");
             }
+
+            this.connection = chiConnection;
         }
 
         /// <summary>
@@ -83,7 +87,7 @@ namespace Nokia.Chi.Product.Sensors
         public AlsValue AlsValueRead()
         {
             CheckInitialized();
-            return new AlsValue { SensorValue = ChiPhone.ReadInt("chi.als") };
+            return new AlsValue { SensorValue = ChiPhone.ReadInt(this.connection.GetConnectionId(), "chi.als") };
         }
 
         public ProximityMeasurement ProximityValueRead()
