@@ -1,8 +1,8 @@
 /*
  * Stand-in for the creatable classes of the FuseLib COM interop (USB connectivity server). The
  * server lists the simulated phone of StandInPhone as the one connected device (none when the
- * phone file names no device): its connection identifier, its medium (USB or serial) and its
- * product identity come from the phone file.
+ * phone file names no device), with one connection for each endpoint (port) of the phone: its
+ * connection identifier, its medium (USB or serial) and its product identity come from the phone file.
  */
 using System;
 using System.Collections.Generic;
@@ -52,31 +52,44 @@ namespace FuseLib
         public string IpInformation { get; private set; }
 
         /// <summary>
-        /// Gets the identifier of the connected phone; null when no phone is connected.
+        /// Gets one identifier for each endpoint of the connected phone, the ports that the phone
+        /// file's port lists (comma separated); the first has the connection id, the next ones
+        /// that id with its last digit counted on. Empty when no phone is connected.
         /// </summary>
-        internal static DtlConnectionIdentifier OfPhone()
+        internal static List<DtlConnectionIdentifier> Endpoints()
         {
+            var endpoints = new List<DtlConnectionIdentifier>();
             if (!StandInPhone.IsConnected)
             {
-                return null;
+                return endpoints;
             }
 
             var media = StandInPhone.Get("media", "USB");
-            return new DtlConnectionIdentifierClass(
-                StandInPhone.Get("connection.id", "{7A3C5E10-0000-4000-8000-000000000001}"),
-                StandInPhone.Get("connection.name", media + " " + StandInPhone.Get("device")));
+            var id = StandInPhone.Get("connection.id", "{7A3C5E10-0000-4000-8000-000000000001}");
+            var ports = StandInPhone.Get("port", media + "1").Split(',');
+            for (int i = 0; i < ports.Length; i++)
+            {
+                int last = id.Length - 2;
+                var endpointId = i == 0 ? id : id.Substring(0, last) + ((Convert.ToInt32(id.Substring(last, 1), 16) + i) % 16).ToString("X") + id.Substring(last + 1);
+                endpoints.Add(new DtlConnectionIdentifierClass(endpointId, StandInPhone.Get("connection.name", media + " " + StandInPhone.Get("device"))) { Port = ports[i].Trim() });
+            }
+
+            return endpoints;
         }
 
         internal static DtlConnectionIdentifier Find(string connectionId)
         {
-            var phone = OfPhone();
-            if (phone == null || !string.Equals(phone.Guid, connectionId, StringComparison.OrdinalIgnoreCase))
+            var endpoint = Endpoints().Find(phone => string.Equals(phone.Guid, connectionId, StringComparison.OrdinalIgnoreCase));
+            if (endpoint == null)
             {
                 throw new COMException("No connection " + connectionId, unchecked((int)0x80070057));
             }
 
-            return phone;
+            return endpoint;
         }
+
+        /// <summary>The port of this endpoint (the connection's PORT_ID).</summary>
+        internal string Port { get; private set; }
     }
 
     internal class PhoneConnectionIdentifiers : ConnectionIdentifiers
@@ -85,11 +98,7 @@ namespace FuseLib
 
         public PhoneConnectionIdentifiers()
         {
-            var phone = DtlConnectionIdentifierClass.OfPhone();
-            if (phone != null)
-            {
-                this.identifiers.Add(phone);
-            }
+            this.identifiers.AddRange(DtlConnectionIdentifierClass.Endpoints());
         }
 
         public int Count
@@ -246,7 +255,7 @@ namespace FuseLib
                 CultureInfo.InvariantCulture,
                 "BUS_NAME:{0} PORT_ID:{1}",
                 StandInPhone.Get("media", "USB"),
-                StandInPhone.Get("port", StandInPhone.Get("media", "USB") + "1"));
+                ((DtlConnectionIdentifierClass)this.attached).Port);
         }
 
         public void GetReservationState(out EnumDtlConnectionReservationState state)
@@ -506,7 +515,7 @@ namespace FuseLib
         {
             var found = StandInPhone.IsConnected;
             var media = StandInPhone.Get("media", "USB");
-            var port = StandInPhone.Get("port", media + "1");
+            var port = StandInPhone.Get("port", media + "1").Split(',')[0].Trim();
             if (this.handler != null)
             {
                 this.handler.OnDeviceScanParameters(

@@ -2,8 +2,9 @@
  * Stand-in for the USB connectivity server's plug and unplug notifications: while a program runs,
  * a change of the phone file (STANDIN_PHONE) is the phone of the old file unplugged and the one of
  * the new file plugged in. Each connection services object looks for a change twice a second and
- * reports the old phone's connection removed and the new one's added.
+ * reports the old phone's connections removed and the new one's added.
  */
+using System.Collections.Generic;
 using System.Threading;
 
 namespace FuseLib
@@ -15,22 +16,22 @@ namespace FuseLib
         private readonly object changeLock = new object();
         private readonly Timer changeTimer;
         private int generation;
-        private DtlConnectionIdentifier phone;
+        private List<DtlConnectionIdentifier> phone;
 
         public ConnectionServicesClass()
         {
-            this.phone = DtlConnectionIdentifierClass.OfPhone();
+            this.phone = DtlConnectionIdentifierClass.Endpoints();
             this.generation = StandInPhone.Generation;
             this.changeTimer = new Timer(state => this.ReportPhoneChange(), null, CheckInterval, CheckInterval);
         }
 
         private void ReportPhoneChange()
         {
-            DtlConnectionIdentifier removed;
-            DtlConnectionIdentifier added;
+            List<DtlConnectionIdentifier> removed;
+            List<DtlConnectionIdentifier> added;
             lock (this.changeLock)
             {
-                added = DtlConnectionIdentifierClass.OfPhone();
+                added = DtlConnectionIdentifierClass.Endpoints();
                 if (StandInPhone.Generation == this.generation)
                 {
                     return;
@@ -42,15 +43,15 @@ namespace FuseLib
             }
 
             var onRemoved = this.OnConnectionRemoved;
-            if (removed != null && onRemoved != null)
+            if (onRemoved != null)
             {
-                onRemoved(removed);
+                removed.ForEach(connection => onRemoved(connection));
             }
 
             var onAdded = this.OnConnectionAdded;
-            if (added != null && onAdded != null)
+            if (onAdded != null)
             {
-                onAdded(added);
+                added.ForEach(connection => onAdded(connection));
             }
         }
     }

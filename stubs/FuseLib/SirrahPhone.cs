@@ -3,8 +3,9 @@
  * reach: the PN_INFO server answers the production data read of the product code
  * (sirrah.productcode) and the version read of the MCU software version (software.version); the
  * RPC0 read (PhoNet function 0xD1, answered on 0xD2) gives the software version text, whose third
- * line is the type designator. It answers only when the phone file names a Sirrah device, and is
- * registered with StandInPhone when this assembly loads.
+ * line is the type designator. The production data write of the product code changes
+ * sirrah.productcode, so a later read returns it. It answers only when the phone file names a
+ * Sirrah device, and is registered with StandInPhone when this assembly loads.
  */
 using System;
 using System.Collections.Generic;
@@ -52,6 +53,8 @@ namespace FuseLib
                     return target == 0x0002 ? Answer(message, 0x4E, StandInPhone.Get("sirrah.productcode")) : null;
                 case 0x07: // version read, target 0x0001 = MCU SW
                     return target == 0x0001 ? Answer(message, 0x48, StandInPhone.Get("software.version")) : null;
+                case 0x0D: // production info write: status, then one string subblock
+                    return WriteProductCode(message);
                 default:
                     return null;
             }
@@ -122,6 +125,23 @@ namespace FuseLib
             answer[4] = (byte)(length >> 8);
             answer[5] = (byte)length;
             return answer.ToArray();
+        }
+
+        /// <summary>
+        /// Keeps the product code of a production info write (subblock 0x4E) and answers with the
+        /// write response (0x0E) and status OK; null for another subblock.
+        /// </summary>
+        private static byte[] WriteProductCode(byte[] request)
+        {
+            const int SubblockIndex = FirstDataByteIndex + 2;
+            if (request.Length < SubblockIndex + 4 || request[SubblockIndex] != 0x4E)
+            {
+                return null;
+            }
+
+            int length = request[SubblockIndex + 3] - 1;
+            StandInPhone.Set("sirrah.productcode", Encoding.ASCII.GetString(request, SubblockIndex + 4, length));
+            return Message(request, request[3], new List<byte> { request[UtidIndex], 0x0E }, new List<byte> { 0x00 });
         }
     }
 }
