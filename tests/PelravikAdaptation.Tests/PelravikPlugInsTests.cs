@@ -202,6 +202,27 @@ namespace PelravikAdaptation.Tests
             Assert.Equal(SoftwareVersionComparisonResult.VersionsAreEqual, comparer.Compare("3051.40000.1424.0012", "3051.40000.1424.0012"));
         }
 
+        [Fact]
+        public void ProductInformationReaderReadsTheConnectedPhoneAndRefusesWhenItIsGone()
+        {
+            PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>
+            {
+                var ncsdConnection = new PelravikNcsdConnection(selectedConnection);
+                ncsdConnection.Initialize();
+                var ncsd = new PelravikNcsd(ncsdConnection, new DataPackage());
+                ncsd.Initialize();
+                selectedConnection.Connection = connection;
+                IProductInformationReader reader = new PelravikProductInformationReader(ncsd);
+
+                Assert.Equal("RM-914", reader.GetProductType());
+                Assert.Equal("059R1Q3", reader.GetProductCode());
+                Assert.Equal("3051.40000.1424.0012", reader.GetSoftwareVersion());
+
+                selectedConnection.Connection = null;
+                Assert.Throws<ProductInformationException>(() => reader.GetProductCode());
+            });
+        }
+
         private sealed class DisplayPolicy : IDisplayPolicy
         {
             public bool CanProductInfoShowsWarningColumn()

@@ -42,6 +42,14 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation.Properties
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Product Information Reader.
+        /// </summary>
+        internal static string Reader_DisplayName
+        {
+            get { return ResourceManager.GetString("Reader_DisplayName"); }
+        }
+
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Icon.
         /// </summary>
         internal static global::System.Drawing.Icon Feature_Icon
