@@ -56,7 +56,8 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 
 		/// <summary>
 		/// Sends the FFU file to the phone's flash app, reporting the progress; the phone keeps the
-		/// name of the file it was flashed with (pelravik.flashed). Nothing else is written.
+		/// name of the file it was flashed with (pelravik.flashed) and then runs the software version
+		/// that the data package's packing list beside the file names (software.version), if it names one.
 		/// </summary>
 		public void Program(string file, bool skipWrite, bool skipHash, bool skipIdCheck, bool skipSignatureCheck, bool verifyWrite, bool eraseUserArea)
 		{
@@ -82,6 +83,16 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 			}
 
 			StandInPhone.Set("pelravik.flashed", System.IO.Path.GetFileName(file));
+			foreach (var packingList in System.IO.Directory.GetFiles(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(file)), "*.vpl"))
+			{
+				var document = new System.Xml.XmlDocument();
+				document.Load(packingList);
+				var version = document.SelectSingleNode("/VariantPackingList/Variant/VariantIdentification/SoftwareVersion");
+				if (version != null)
+				{
+					StandInPhone.Set("software.version", version.InnerText.Trim());
+				}
+			}
 		}
 
 		public void Program(string file, string rawParameters)

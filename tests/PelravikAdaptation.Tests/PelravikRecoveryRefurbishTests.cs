@@ -41,6 +41,7 @@ namespace PelravikAdaptation.Tests
                 Assert.Null(view.RefurbishError);
                 Assert.False(view.Canceled);
                 Assert.Equal("RM-914_" + NewSoftware + ".ffu", StandInPhone.Get("pelravik.flashed"));
+                Assert.Equal(NewSoftware, StandInPhone.Get("software.version"));
                 Assert.Equal("0421 0661", StandInPhone.Get("product.code"));
             }, "pelravik.battery = 80");
         }
@@ -180,7 +181,8 @@ namespace PelravikAdaptation.Tests
                 File.WriteAllBytes(software, new byte[200000]);
                 string crc = matchingChecksum ? DataPackageChecker.CalculateCrc32(software).ToString("X8") : "12345678";
                 string vpl = Path.Combine(folder, productCode + ".vpl");
-                File.WriteAllText(vpl, "<VariantPackingList><Variant><FileList><File><Name>" + Path.GetFileName(software) +
+                File.WriteAllText(vpl, "<VariantPackingList><Variant><VariantIdentification><SoftwareVersion>" + NewSoftware +
+                    "</SoftwareVersion></VariantIdentification><FileList><File><Name>" + Path.GetFileName(software) +
                     "</Name><FileSubType>WindowsPhone</FileSubType><Crc>" + crc + "</Crc></File></FileList></Variant></VariantPackingList>");
                 string preferencesPath = Path.Combine(folder, "preferences.xml");
                 File.WriteAllText(preferencesPath, "<?xml version='1.0' encoding='utf-8' ?><Preferences Name='PelravikAdaptation.Tests'></Preferences>");
