@@ -315,9 +315,6 @@ namespace FuseLib
 
     public partial class DetectionClass : Detection, ProductPresence, ProductIdentification
     {
-        /// <summary>The identification values registered for, to identify a phone that comes back.</summary>
-        private uint? identificationValues;
-
         public event IProductPresenceEvents_OnProductPresenceChangedEventHandler OnProductPresenceChanged;
 
         public event IProductIdentificationEvents_OnProductIdentifiedEventHandler OnProductIdentified;
@@ -362,9 +359,10 @@ namespace FuseLib
 
                 changed(connectionIdentifier, presence);
                 var identified = this.OnProductIdentified;
-                if (presence == EnumDtlProductPresenceState.DtlPrsPresent && this.identificationValues.HasValue && identified != null)
+                var identificationValues = this.RegisteredIdentification(connectionIdentifier);
+                if (presence == EnumDtlProductPresenceState.DtlPrsPresent && identificationValues.HasValue && identified != null)
                 {
-                    identified(connectionIdentifier, this.ReadProductIdentity(connectionIdentifier, this.identificationValues.Value));
+                    identified(connectionIdentifier, this.ReadProductIdentity(connectionIdentifier, identificationValues.Value));
                 }
             };
             var handler = this.OnProductPresenceChanged;
@@ -387,7 +385,6 @@ namespace FuseLib
         public void RegisterToProductIdentificationEvents(DtlConnectionIdentifier connectionIdentifier, uint identificationValues)
         {
             this.ListenToIdentification(connectionIdentifier, identificationValues);
-            this.identificationValues = identificationValues;
             var handler = this.OnProductIdentified;
             if (handler != null)
             {

@@ -50,6 +50,16 @@ namespace FuseLib
             }
         }
 
+        /// <summary>The identification values registered for on the connection, if any.</summary>
+        private uint? RegisteredIdentification(DtlConnectionIdentifier identifier)
+        {
+            lock (Listeners)
+            {
+                var listener = Listeners.Find(l => l.Detection == this && l.Identifier.Guid == identifier.Guid);
+                return listener == null ? (uint?)null : listener.Values;
+            }
+        }
+
         private sealed class Listener
         {
             public DetectionClass Detection;
