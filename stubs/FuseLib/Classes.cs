@@ -80,12 +80,8 @@ namespace FuseLib
 
         internal static DtlConnectionIdentifier Find(string connectionId)
         {
-            if (ReferencePhone.PortOf(connectionId) != null)
-            {
-                return ReferencePhone.Connections().Find(c => string.Equals(c.Guid, connectionId, StringComparison.OrdinalIgnoreCase));
-            }
-
-            var endpoint = Endpoints().Find(phone => string.Equals(phone.Guid, connectionId, StringComparison.OrdinalIgnoreCase));
+            var endpoint = ReferencePhone.Connections().Find(c => string.Equals(c.Guid, connectionId, StringComparison.OrdinalIgnoreCase))
+                ?? Endpoints().Find(phone => string.Equals(phone.Guid, connectionId, StringComparison.OrdinalIgnoreCase));
             if (endpoint == null)
             {
                 throw new COMException("No connection " + connectionId, unchecked((int)0x80070057));

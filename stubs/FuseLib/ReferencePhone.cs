@@ -69,7 +69,8 @@ namespace FuseLib
             }
 
             var name = Get("connection.name") ?? (Get("media") ?? "USB") + " " + Get("device");
-            for (int i = 1; i <= Ports().Length; i++)
+            int count = Ports().Length;
+            for (int i = 1; i <= count; i++)
             {
                 connections.Add(new DtlConnectionIdentifierClass(string.Format(CultureInfo.InvariantCulture, "{{7A3C5E10-0000-4000-8000-0000000002{0:00}}}", i), name));
             }

@@ -11,7 +11,6 @@ namespace Nokia.ProductApi.ProductInformation
 {
     using System;
     using System.Globalization;
-    using System.Runtime.InteropServices;
 
     public enum EnumResetReason
     {

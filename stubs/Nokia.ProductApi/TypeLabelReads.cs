@@ -9,8 +9,6 @@
  */
 namespace Nokia.ProductApi.ProductInformation
 {
-    using System.Runtime.InteropServices;
-
     public interface IIpPassThroughAddresses
     {
         string IpPassThroughAddress1 { get; }
@@ -27,33 +25,22 @@ namespace Nokia.ProductApi.ProductInformation
     {
         public string IpPassThroughAddress1
         {
-            get { return this.ReadValue("papi.ippassthrough").Split(',')[0].Trim(); }
+            get { return this.ReadRequired("papi.ippassthrough").Split(',')[0].Trim(); }
         }
 
         public string IpPassThroughAddress2
         {
             get
             {
-                var addresses = this.ReadValue("papi.ippassthrough").Split(',');
+                var addresses = this.ReadRequired("papi.ippassthrough").Split(',');
                 return addresses.Length > 1 ? addresses[1].Trim() : null;
             }
         }
 
         public IIpPassThroughAddresses ReadIpPassThroughAddresses()
         {
-            this.ReadValue("papi.ippassthrough");
+            this.ReadRequired("papi.ippassthrough");
             return this;
-        }
-
-        private string ReadValue(string key)
-        {
-            var value = this.phone.Read(key);
-            if (value == null)
-            {
-                throw new COMException("The product information is not available: " + key, unchecked((int)0x80004005));
-            }
-
-            return value;
         }
     }
 }
