@@ -125,20 +125,6 @@ namespace Nokia.CareSuite.PlugIns.PapiDbiBatteryInfo
 
         #region Windows Form Designer generated code
 
-        /// <summary>
-        /// Disposes of the components used by the plug-in.
-        /// </summary>
-        /// <param name="disposing">Whether managed resources are disposed.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && this.components != null)
-            {
-                this.components.Dispose();
-            }
-
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
             this.labelCapacityHeader = new System.Windows.Forms.Label();
@@ -240,7 +226,6 @@ namespace Nokia.CareSuite.PlugIns.PapiDbiBatteryInfo
             this.ResumeLayout(false);
         }
 
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label labelCapacityHeader;
         private System.Windows.Forms.Label labelCapacity;
         private System.Windows.Forms.Label labelChargingCyclesHeader;

@@ -154,20 +154,6 @@ namespace Nokia.CareSuite.PlugIns.PapiCameraConfiguration
 
         #region Windows Form Designer generated code
 
-        /// <summary>
-        /// Disposes of the components used by the plug-in.
-        /// </summary>
-        /// <param name="disposing">Whether managed resources are disposed.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && this.components != null)
-            {
-                this.components.Dispose();
-            }
-
-            base.Dispose(disposing);
-        }
-
         private static Panel CameraPanel(string name, string title, Label currentVersionLabel, Label newVersionLabel)
         {
             var panel = new Panel { Name = name, Dock = DockStyle.Top, Height = 80 };
@@ -272,7 +258,6 @@ namespace Nokia.CareSuite.PlugIns.PapiCameraConfiguration
             this.ResumeLayout(false);
         }
 
-        private System.ComponentModel.IContainer components;
         private PlugInOverview plugInOverview;
         private System.Windows.Forms.Panel cameraPanel1;
         private System.Windows.Forms.Label camera1CurrentVersionLabel;

@@ -16,13 +16,9 @@ namespace Nokia.CareSuite.PlugIns.PapiTypeLabelPrint
 
         string ProductType { get; }
 
-        string ProductCode { get; }
-
         IPapiTypeLabelPrintPreferences Preferences { get; }
 
         string SelectedPrinter { get; }
-
-        TypeLabelPrintingSettings PrintingSettings { get; }
 
         void GenerateTypeLabels();
 

@@ -216,11 +216,8 @@ namespace Nokia.CareSuite.PlugIns.WezenTypeLabelPrint
             }
         }
 
-        private static string QueryXmlFile(Stream file, string fileSubType, string element)
+        private static string QueryXmlFile(XmlDocument document, string fileSubType, string element)
         {
-            var document = new XmlDocument { XmlResolver = null };
-            document.Load(file);
-            file.Position = 0;
             XmlNode result = document.SelectSingleNode(string.Format(FileXPath, fileSubType, element));
             return result != null ? result.Value.Trim() : null;
         }
@@ -244,10 +241,12 @@ namespace Nokia.CareSuite.PlugIns.WezenTypeLabelPrint
                 string packageFolder = Path.GetDirectoryName(currentDataPackage.VplPath);
                 using (var file = this.systemContext.OpenFile(currentDataPackage.VplPath, FileMode.Open))
                 {
-                    string picture = QueryXmlFile(file, "TypeLabelPicture", "Name");
-                    string configuration = QueryXmlFile(file, "TypeLabelConfiguration", "Name");
-                    pictureCrc = QueryXmlFile(file, "TypeLabelPicture", "Crc");
-                    configurationCrc = QueryXmlFile(file, "TypeLabelConfiguration", "Crc");
+                    var document = new XmlDocument { XmlResolver = null };
+                    document.Load(file);
+                    string picture = QueryXmlFile(document, "TypeLabelPicture", "Name");
+                    string configuration = QueryXmlFile(document, "TypeLabelConfiguration", "Name");
+                    pictureCrc = QueryXmlFile(document, "TypeLabelPicture", "Crc");
+                    configurationCrc = QueryXmlFile(document, "TypeLabelConfiguration", "Crc");
                     this.picturePath = string.IsNullOrEmpty(picture) ? null : Path.Combine(packageFolder, picture);
                     this.configurationPath = string.IsNullOrEmpty(configuration) ? null : Path.Combine(packageFolder, configuration);
                 }

@@ -73,10 +73,13 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
 
         public void Add(IEnumerable<SoftwareVersionItem> dataPackages)
         {
-            foreach (var dataPackage in dataPackages)
+            Do(() =>
             {
-                Add(dataPackage);
-            }
+                foreach (var dataPackage in dataPackages)
+                {
+                    Add(dataPackage);
+                }
+            });
         }
 
         public bool Remove(SoftwareVersionItem dataPackage)

@@ -3,18 +3,15 @@ using System;
 namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
 {
     /// <summary>
-    /// Whether the product is connected and whether it is in test mode.
+    /// Whether the product is connected.
     /// </summary>
     internal class ProductStateChangedEventArgs : EventArgs
     {
         public ProductStateChangedEventArgs(bool state, bool testMode)
         {
             IsConnected = state;
-            TestMode = testMode;
         }
 
         public bool IsConnected { get; private set; }
-
-        public bool TestMode { get; private set; }
     }
 }
