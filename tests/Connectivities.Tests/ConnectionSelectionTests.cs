@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using FuseLib;
-using Nokia.CareSuite.Applications;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.PlugIns.ConnectionSelection;
 using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
@@ -101,7 +100,5 @@ namespace Connectivities.Tests
                 Thread.Sleep(20);
             }
         }
-
-        /// <summary>The application that the preferences belong to: this test run.</summary>
     }
 }

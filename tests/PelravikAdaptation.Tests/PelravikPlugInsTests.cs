@@ -272,26 +272,6 @@ namespace PelravikAdaptation.Tests
             }
         }
 
-        private sealed class TestApplicationInfo : IApplicationInfo
-        {
-            public string ApplicationAssemblyFilePath { get { return typeof(TestApplicationInfo).Assembly.Location; } }
-
-            public string ApplicationAssemblyDirectoryPath { get { return Path.GetDirectoryName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyFileName { get { return Path.GetFileName(this.ApplicationAssemblyFilePath); } }
-
-            public string ApplicationAssemblyName { get { return "PelravikAdaptation.Tests"; } }
-
-            public int ApplicationId { get { return 0; } }
-
-            public string ApplicationName { get { return "PelravikAdaptation.Tests"; } }
-
-            public string ApplicationDisplayName { get { return "PelravikAdaptation Tests"; } }
-
-            public string CompanyName { get { return string.Empty; } }
-
-            public string ApplicationVersion { get { return "1.0"; } }
-        }
 
         private sealed class InlineSystemHelper : ISystemHelper
         {
