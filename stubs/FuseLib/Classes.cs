@@ -311,6 +311,8 @@ namespace FuseLib
 
     public partial class DetectionClass : Detection, ProductPresence, ProductIdentification
     {
+        private readonly Dictionary<string, Action<string>> presenceListeners = new Dictionary<string, Action<string>>();
+
         public event IProductPresenceEvents_OnProductPresenceChangedEventHandler OnProductPresenceChanged;
 
         public event IProductIdentificationEvents_OnProductIdentifiedEventHandler OnProductIdentified;
@@ -335,7 +337,8 @@ namespace FuseLib
 
         public void RegisterToProductPresenceEvents(DtlConnectionIdentifier connectionIdentifier)
         {
-            StandInPhone.ValueChanged += key =>
+            this.UnregisterProductPresenceEvents(connectionIdentifier);
+            Action<string> listener = key =>
             {
                 var changed = this.OnProductPresenceChanged;
                 if (key != "presence" || changed == null)
@@ -361,6 +364,11 @@ namespace FuseLib
                     identified(connectionIdentifier, this.ReadProductIdentity(connectionIdentifier, identificationValues.Value));
                 }
             };
+            lock (this.presenceListeners)
+            {
+                this.presenceListeners[connectionIdentifier.Guid] = listener;
+            }
+            StandInPhone.ValueChanged += listener;
             var handler = this.OnProductPresenceChanged;
             if (handler != null)
             {
@@ -370,6 +378,16 @@ namespace FuseLib
 
         public void UnregisterProductPresenceEvents(DtlConnectionIdentifier connectionIdentifier)
         {
+            Action<string> listener;
+            lock (this.presenceListeners)
+            {
+                if (!this.presenceListeners.TryGetValue(connectionIdentifier.Guid, out listener))
+                {
+                    return;
+                }
+                this.presenceListeners.Remove(connectionIdentifier.Guid);
+            }
+            StandInPhone.ValueChanged -= listener;
         }
 
         public ProductIdentity ReadProductIdentity(DtlConnectionIdentifier connectionIdentifier, uint identificationValues)

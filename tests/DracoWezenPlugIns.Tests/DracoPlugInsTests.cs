@@ -246,7 +246,10 @@ namespace DracoWezenPlugIns.Tests
 
             public void Send(ActionReport report)
             {
-                this.Add(report);
+                lock (this)
+                {
+                    this.Add(report);
+                }
             }
         }
 

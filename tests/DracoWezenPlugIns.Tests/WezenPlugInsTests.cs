@@ -120,13 +120,22 @@ namespace DracoWezenPlugIns.Tests
             CdmaProductInfoEventArgs basicInfo;
             Assert.True(basic.TryTake(out basicInfo, 10000));
             model.OnCdmaInfoRequired();
+
+            // A state change of the phone clears the section with an empty event; the read's own event carries its rows.
             CdmaProductInfoEventArgs cdmaInfo;
-            Assert.True(cdma.TryTake(out cdmaInfo, 10000));
+            do
+            {
+                Assert.True(cdma.TryTake(out cdmaInfo, 10000));
+            }
+            while (cdmaInfo.Information.Count == 0);
             model.Deactivate();
 
             Assert.Equal("059K4T1", basicInfo.Information.Single(item => item.Name == "Product Code").Value);
-            Assert.Empty(cdmaInfo.Information);
-            Assert.Contains(reports, report => report.Action == "CDMA info" && report.Status == ActionStatus.Failed);
+            Assert.All(cdmaInfo.Information, item => Assert.NotNull(item.Error));
+            lock (reports)
+            {
+                Assert.Contains(reports, report => report.Action == "CDMA info" && report.Status == ActionStatus.Failed);
+            }
         }
 
         private sealed class WezenProductInformation : IProductInformation

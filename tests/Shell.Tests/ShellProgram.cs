@@ -1,6 +1,6 @@
 /*
  * Starts the shell program as a user would (mono, from its folder, on the test's X display) and finds
- * its windows by their titles with xwininfo, and clicks as a user would (the X test extension). Install/Uninstall set the registry value that the
+ * its windows by their titles with xwininfo, and clicks as a user would (xdotool). Install/Uninstall set the registry value that the
  * installation of the Product API leaves (its folder), which the program reads at start. Each start
  * begins from the program's default preferences, as a first start after installation does.
  */
@@ -8,7 +8,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Win32;
@@ -97,27 +96,15 @@ namespace Shell.Tests
             return new Rectangle(int.Parse(match.Groups[3].Value), int.Parse(match.Groups[4].Value), int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value));
         }
 
-        /// <summary>Clicks the left mouse button at the screen point.</summary>
+        /// <summary>Clicks the left mouse button at the screen point (xdotool, through the X test extension).</summary>
         public static void Click(int x, int y)
         {
-            IntPtr display = XOpenDisplay(null);
-            XTestFakeMotionEvent(display, -1, x, y, UIntPtr.Zero);
-            XTestFakeButtonEvent(display, 1, 1, UIntPtr.Zero);
-            XTestFakeButtonEvent(display, 1, 0, UIntPtr.Zero);
-            XCloseDisplay(display);
+            var startInfo = new ProcessStartInfo("xdotool", string.Format("mousemove {0} {1} click 1", x, y)) { UseShellExecute = false };
+            using (Process xdotool = Process.Start(startInfo))
+            {
+                xdotool.WaitForExit();
+            }
         }
-
-        [DllImport("libX11.so.6")]
-        private static extern IntPtr XOpenDisplay(string name);
-
-        [DllImport("libX11.so.6")]
-        private static extern int XCloseDisplay(IntPtr display);
-
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
-
-        [DllImport("libXtst.so.6")]
-        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, int isPress, UIntPtr delay);
 
         private static string WindowTitles()
         {
