@@ -99,24 +99,26 @@ namespace Shell.Tests
         /// <summary>Clicks the left mouse button at the screen point (xdotool, through the X test extension).</summary>
         public static void Click(int x, int y)
         {
-            var startInfo = new ProcessStartInfo("xdotool", string.Format("mousemove {0} {1} click 1", x, y)) { UseShellExecute = false };
-            using (Process xdotool = Process.Start(startInfo))
-            {
-                xdotool.WaitForExit();
-            }
+            RunTool("xdotool", string.Format("mousemove {0} {1} click 1", x, y));
         }
 
         private static string WindowTitles()
         {
-            var startInfo = new ProcessStartInfo("xwininfo", "-root -tree")
+            return RunTool("xwininfo", "-root -tree");
+        }
+
+        /// <summary>Runs an X tool to its end and returns what it printed.</summary>
+        private static string RunTool(string fileName, string arguments)
+        {
+            var startInfo = new ProcessStartInfo(fileName, arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             };
-            using (Process xwininfo = Process.Start(startInfo))
+            using (Process tool = Process.Start(startInfo))
             {
-                string output = xwininfo.StandardOutput.ReadToEnd();
-                xwininfo.WaitForExit();
+                string output = tool.StandardOutput.ReadToEnd();
+                tool.WaitForExit();
                 return output;
             }
         }
