@@ -5,7 +5,9 @@ using System.Linq;
 using System.Threading;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.Connectivity.Generic;
 using Nokia.CareSuite.Generic;
+using Nokia.CareSuite.Generic.Adapters;
 using Nokia.CareSuite.Generic.Primitives;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest;
@@ -20,6 +22,7 @@ using Nokia.CareSuite.PlugIns.ProductInformation;
 using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.ProductAdaptation.Generic;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using IDracoConnection = Nokia.Draco.Connectivity.IDracoConnection;
 using Xunit;
@@ -33,7 +36,7 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void ProductInformationReaderReadsTheTypeDesignatorAndProductCodeOfTheConnectedPegasusPhone()
         {
-            WithDraco(new string[0], draco =>
+            WithDraco(new string[0], (draco, endpoint) =>
             {
                 IProductInformationReader reader = new DracoPegasusProductInformationReader(draco);
 
@@ -56,7 +59,7 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void ProductInfoShowsTheBasicInformationOfThePhone()
         {
-            WithDraco(new string[0], draco =>
+            WithDraco(new string[0], (draco, endpoint) =>
             {
                 var state = new DracoProductInformationState(draco, new DisplayPolicy(), new SoftwareStatusSource());
 
@@ -73,7 +76,7 @@ namespace DracoWezenPlugIns.Tests
         public void CrashFilesManagerSavesThePhonesXFilesUnderItsIdentityAndErasesThem()
         {
             var folder = Path.Combine(Path.GetTempPath(), "crashfiles-" + Guid.NewGuid().ToString("N"));
-            WithDraco(new[] { "draco.xfiles = xfile1.bin, xfile2.bin" }, draco =>
+            WithDraco(new[] { "draco.xfiles = xfile1.bin, xfile2.bin" }, (draco, endpoint) =>
             {
                 var preferences = PreferencesInFile.Create();
                 preferences.GetApplicationPreferenceAccessor().Write("PhoneEssentials\\CrashTool", folder);
@@ -91,9 +94,9 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void AudioInputTestRunsTheChosenLoopbackOnThePhoneAndStopsIt()
         {
-            WithDraco(new string[0], draco =>
+            WithDraco(new string[0], (draco, endpoint) =>
             {
-                var model = new DracoAudioInputTestModel(new DracoEndpoint(draco), null);
+                var model = new DracoAudioInputTestModel(endpoint, null);
 
                 model.RunLoopbackHpMicToAv();
                 Assert.Equal("HpMicToAv", StandInPhone.Get("draco.audioloopback"));
@@ -106,7 +109,7 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void ToneGeneratorPlaysTheConfiguredToneOnTheChosenOutput()
         {
-            WithDraco(new string[0], draco =>
+            WithDraco(new string[0], (draco, endpoint) =>
             {
                 var model = new DracoToneGeneratorModel(draco, null);
 
@@ -119,9 +122,9 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void SelftestListsThePhonesSelfTestsAndTellsTheDetailedResultOfOne()
         {
-            WithDraco(new[] { "draco.selftests = 3:ST_LCD_TEST:Passed, 5:ST_CAMERA_TEST:Failed" }, draco =>
+            WithDraco(new[] { "draco.selftests = 3:ST_LCD_TEST:Passed, 5:ST_CAMERA_TEST:Failed" }, (draco, endpoint) =>
             {
-                var model = new DracoSelftestModel(new DracoEndpoint(draco), new DataPackage(), null, PreferencesInFile.Create());
+                var model = new DracoSelftestModel(endpoint, new DataPackage(), null, PreferencesInFile.Create());
 
                 var tests = model.ReadSelfTests();
 
@@ -133,7 +136,7 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void PegasusAudioInputTestRunsTheChosenLoopbackOnThePhone()
         {
-            WithDraco(new string[0], draco =>
+            WithDraco(new string[0], (draco, endpoint) =>
             {
                 var model = new PegasusAudioInputTestModel(draco, null, null);
 
@@ -146,10 +149,10 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void PatternTestShowsThePatternOnlyWhileThePhoneIsInTestMode()
         {
-            WithDraco(new[] { "draco.productmode = UUT" }, draco =>
+            WithDraco(new[] { "draco.productmode = UUT" }, (draco, endpoint) =>
             {
                 var reports = new Reports();
-                var model = new DracoS40PatternTestModel(new DracoEndpoint(draco), new SelectedProduct(), reports);
+                var model = new DracoS40PatternTestModel(endpoint, new SelectedProduct(), reports);
                 model.ProductAccessor.OnStateChanged(true);
 
                 model.StartPatternTest(new Pattern(2, "All pixels WHITE"));
@@ -163,9 +166,10 @@ namespace DracoWezenPlugIns.Tests
         }
 
         /// <summary>
-        /// Seeds the simulated Pegasus phone and joins the Draco adaptation as the shell's RunInternal does.
+        /// Seeds the simulated Pegasus phone and joins the Draco adaptation and the Draco device endpoint as the
+        /// shell's RunInternal does.
         /// </summary>
-        private static void WithDraco(string[] keys, Action<Draco> test)
+        private static void WithDraco(string[] keys, Action<Draco, IDeviceEndpoint<IDracoConnection>> test)
         {
             var phone = Path.GetTempFileName();
             File.WriteAllLines(phone, new[]
@@ -187,9 +191,17 @@ namespace DracoWezenPlugIns.Tests
                 dracoConnection.Initialize();
                 var draco = new Draco(dracoConnection);
                 draco.Initialize();
+                var catalog = new FuseConnectivityToDeviceInterfaceInfoCatalogAdapter(fuseConnectivity);
+                var endpoint = new DeviceEndpoint<IDracoConnection>(
+                    new SelectedConnectionToPhysicalDeviceContextAdapter(selectedConnection, new[] { new DracoPhysicalDeviceImplementationFactory(catalog) }),
+                    catalog,
+                    new SelectedConnectionToDeviceEndpointEventsControlAdapter(selectedConnection),
+                    new DracoFuseConnectionDeviceEndpointInternalFactory(),
+                    // The shell's S40 ISI filter passes a phone that is no Castor composite device on to this one.
+                    new PapiEndpointFilter());
                 selectedConnection.Connection = nccdConnectivity.GetAllConnections().Single();
 
-                test(draco);
+                test(draco, endpoint);
 
                 selectedConnection.Connection = null;
                 draco.Dispose();
@@ -201,38 +213,6 @@ namespace DracoWezenPlugIns.Tests
                 Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
                 StandInPhone.Reset();
                 File.Delete(phone);
-            }
-        }
-
-        /// <summary>The Draco adaptation's connection as the device endpoint that the newer plug-ins import.</summary>
-        private sealed class DracoEndpoint : IDeviceEndpoint<IDracoConnection>
-        {
-            private readonly Draco draco;
-
-            public DracoEndpoint(Draco draco)
-            {
-                this.draco = draco;
-            }
-
-            public event EventHandler<DeviceEndpointEventArgs<IDracoConnection>> Changed
-            {
-                add { }
-                remove { }
-            }
-
-            public bool IsEndpointReady
-            {
-                get { return this.draco.IsReady; }
-            }
-
-            public DeviceInterfaceInfo GetDeviceInterfaceInfo()
-            {
-                throw new NotSupportedException();
-            }
-
-            public IDracoConnection GetEndpoint()
-            {
-                return this.draco.GetConnection();
             }
         }
 

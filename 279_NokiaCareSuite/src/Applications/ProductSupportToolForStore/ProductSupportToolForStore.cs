@@ -11,10 +11,14 @@ using System.Windows.Forms;
 using Nokia.CareSuite.Applications.ProductSupportToolForStore.Properties;
 using Nokia.CareSuite.Configuration.ApplicationConfiguration;
 using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.Connectivity.Generic;
 using Nokia.CareSuite.Diagnostics;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.DataPackages.DownloadManager;
 using Nokia.CareSuite.FiRe;
+using Nokia.CareSuite.Generic;
+using Nokia.CareSuite.Generic.Adapters;
+using Nokia.CareSuite.Generic.Primitives;
 using Nokia.CareSuite.FiRe.Integration.Enterprise;
 using Nokia.CareSuite.FiRe.FiReIntegration;
 using Nokia.CareSuite.Net;
@@ -49,6 +53,7 @@ using Nokia.CareSuite.PlugIns.SignInWorkflow;
 using Nokia.CareSuite.PlugIns.SplashScreen;
 using Nokia.CareSuite.Preferences;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.ProductAdaptation.Generic;
  using Nokia.CareSuite.ProductModeManagement;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Nokia.CareSuite.Reporting.FiReReporting;
@@ -349,6 +354,14 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         ProductAdaptation.Draco draco = new ProductAdaptation.Draco(dracoConnection);
         draco.Initialize();
 
+        IDeviceInterfaceInfoCatalog deviceInterfaceInfoCatalog = new FuseConnectivityToDeviceInterfaceInfoCatalogAdapter(fuseConnectivity);
+        IDeviceEndpoint<Nokia.Draco.Connectivity.IDracoConnection> dracoEndpoint = new DeviceEndpoint<Nokia.Draco.Connectivity.IDracoConnection>(
+          new SelectedConnectionToPhysicalDeviceContextAdapter(selectedConnection, new[] { new DracoPhysicalDeviceImplementationFactory(deviceInterfaceInfoCatalog) }),
+          deviceInterfaceInfoCatalog,
+          new SelectedConnectionToDeviceEndpointEventsControlAdapter(selectedConnection),
+          new DracoFuseConnectionDeviceEndpointInternalFactory(),
+          new CustomS40IsiFilter());
+
         ProductAdaptation.Wezen wezen = new ProductAdaptation.Wezen(wezenConnection, dataPackage);
         wezen.Initialize();
 
@@ -461,6 +474,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDownloadManager>(downloadManager);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IPapi>(papi);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDraco>(draco);
+        plugInsWithMetadataCompositionBatch.AddExportedValue(dracoEndpoint);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IWezen>(wezen);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IPelravikNcsd>(pelravikNcsd);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IPelravikLabel>(pelravikLabel);
