@@ -169,7 +169,7 @@ namespace DracoWezenPlugIns.Tests
         /// Seeds the simulated Pegasus phone and joins the Draco adaptation and the Draco device endpoint as the
         /// shell's RunInternal does.
         /// </summary>
-        private static void WithDraco(string[] keys, Action<Draco, IDeviceEndpoint<IDracoConnection>> test)
+        internal static void WithDraco(string[] keys, Action<Draco, IDeviceEndpoint<IDracoConnection>> test)
         {
             var phone = Path.GetTempFileName();
             File.WriteAllLines(phone, new[]
