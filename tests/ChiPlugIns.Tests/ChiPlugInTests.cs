@@ -196,17 +196,22 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
-        public void BarometerTestPassesAPressureWithinTheBoundsOnly()
+        public void BarometerTestPassesAPressureWithinTheBoundsOnlyAndReportsUnderTheFeaturesName()
         {
             using (var phone = new ChiPhone("chi.barometer.pressure = 101325"))
             {
-                var model = new ChiBarometerTestModel(phone.ChiTest, new ActionReporting());
+                var reporting = new ActionReporting();
+                var reports = new System.Collections.Generic.List<ActionReport>();
+                reporting.ReportSent += (sender, e) => reports.Add(e.Report);
+                var model = new ChiBarometerTestModel(phone.ChiTest, reporting);
                 model.Activate();
                 Assert.Equal("Test Passed", model.ReadBarometerTestResult());
 
                 StandInPhone.Set("chi.barometer.pressure", "120000");
                 Assert.NotEqual("Test Passed", model.ReadBarometerTestResult());
                 model.Deactivate();
+                Assert.Equal(new[] { ActionStatus.Succeeded, ActionStatus.Succeeded, ActionStatus.Failed }, reports.Select(r => r.Status).ToArray());
+                Assert.All(reports, r => Assert.Equal("Barometer Test", r.Feature));
             }
         }
 
