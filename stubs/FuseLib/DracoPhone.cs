@@ -14,7 +14,7 @@ namespace FuseLib
     /// <summary>
     /// The PN_INFO and PN_MTC servers of a simulated Draco phone.
     /// </summary>
-    public static class DracoPhone
+    public static partial class DracoPhone
     {
         private const byte PnInfo = 0x1B;
         private const byte PnMtc = 0x15;

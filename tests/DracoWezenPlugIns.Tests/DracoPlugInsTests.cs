@@ -171,6 +171,11 @@ namespace DracoWezenPlugIns.Tests
         /// </summary>
         internal static void WithDraco(string[] keys, Action<Draco, IDeviceEndpoint<IDracoConnection>> test)
         {
+            WithDraco(keys, (draco, endpoint, selectedConnection) => test(draco, endpoint));
+        }
+
+        internal static void WithDraco(string[] keys, Action<Draco, IDeviceEndpoint<IDracoConnection>, ISelectedConnection> test)
+        {
             var phone = Path.GetTempFileName();
             File.WriteAllLines(phone, new[]
             {
@@ -201,7 +206,7 @@ namespace DracoWezenPlugIns.Tests
                     new PapiEndpointFilter());
                 selectedConnection.Connection = nccdConnectivity.GetAllConnections().Single();
 
-                test(draco, endpoint);
+                test(draco, endpoint, selectedConnection);
 
                 selectedConnection.Connection = null;
                 draco.Dispose();
