@@ -23,6 +23,10 @@ namespace Nokia.CareSuite.PlugIns.SplashScreen
         /// </summary>
         public void Start()
         {
+            // The starting thread takes its Windows Forms synchronization context first: under Mono
+            // every such context posts through one control, made on the thread that creates the
+            // first context, and the splash thread ends after start.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var thread = new Thread(this.Run)
             {
                 IsBackground = true,
