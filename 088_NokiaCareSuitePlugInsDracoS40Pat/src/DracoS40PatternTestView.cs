@@ -147,10 +147,11 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                         // unchanged rather than clearing them.
                         if (data.DisplayPatterns != null)
                         {
-                            this.patternTestControl.DataSource = data.DisplayPatterns;
                             // The list shows each pattern's Name property. Renaming that property
-                            // on Pattern would silently show type names instead.
+                            // on Pattern would silently show type names instead. It is named
+                            // before the binding, whose items Mono's list box draws at once.
                             this.patternTestControl.DisplayMember = "Name";
+                            this.patternTestControl.DataSource = data.DisplayPatterns;
                             // Binding does not raise SizeChanged, so the list is refitted by hand
                             // to the new item count.
                             this.DracoPatternTestViewSizeChanged(this.patternTestControl, EventArgs.Empty);

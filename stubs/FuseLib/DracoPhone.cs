@@ -134,7 +134,7 @@ namespace FuseLib
         /// Builds a response with the data: the PhoNet header with receiver and sender swapped, the
         /// same UTID and the response's message id.
         /// </summary>
-        private static byte[] Reply(byte[] request, byte messageId, byte[] data)
+        internal static byte[] Reply(byte[] request, byte messageId, byte[] data)
         {
             var answer = new List<byte>
             {
