@@ -5,9 +5,11 @@
  * begins from the program's default preferences, as a first start after installation does.
  */
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Win32;
@@ -77,16 +79,24 @@ namespace Shell.Tests
         /// <summary>Waits until a top-level window whose title contains the text is shown.</summary>
         public bool WaitForWindow(string title, TimeSpan timeout)
         {
+            return WaitForAnyWindow(new[] { title }, timeout) != null;
+        }
+
+        /// <summary>Waits until a window whose title begins with one of the texts is shown; gives that text, or null.</summary>
+        public string WaitForAnyWindow(IEnumerable<string> titles, TimeSpan timeout)
+        {
             DateTime end = DateTime.UtcNow + timeout;
             while (DateTime.UtcNow < end && !process.HasExited)
             {
-                if (WindowTitles().Contains("\"" + title))
+                string shown = WindowTitles();
+                string title = titles.FirstOrDefault(text => shown.Contains("\"" + text));
+                if (title != null)
                 {
-                    return true;
+                    return title;
                 }
                 Thread.Sleep(1000);
             }
-            return false;
+            return null;
         }
 
         /// <summary>Gets the screen bounds of the window whose title is the text.</summary>

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Xunit;
@@ -61,6 +63,55 @@ namespace Shell.Tests
                     }
 
                     Assert.True(simTestOpened);
+                }
+            }
+            finally
+            {
+                File.Delete(phoneFile);
+            }
+        }
+
+        [Fact]
+        public void TheDracoFeaturesOfADracoPhoneOpenFromTheTestsPopUpAndTheFeatureList()
+        {
+            string phoneFile = Path.GetTempFileName();
+            File.WriteAllLines(phoneFile, new[]
+            {
+                "device = Draco", "product.series = RM-639", "product.name = Draco RM-639", "product.code = 0421 0600",
+                "draco.productcode = 059W8J1", "draco.imei = 004401234567891", "software.version = V 10.01.11\\n15-01-14\\nRM-639"
+            });
+            ShellProgram.InstallProductApi();
+            try
+            {
+                using (var program = new ShellProgram(phoneFile))
+                {
+                    Assert.True(program.WaitForWindow("     Tests", TimeSpan.FromSeconds(90)));
+                    Rectangle group = ShellProgram.WindowBounds("     Tests");
+
+                    // The Draco views import the shell's Draco device endpoint. Each opened view shows its
+                    // header, a window titled with the feature's name. Each entry of the pop-up is clicked
+                    // once (a greyed one leaves the pop-up open and opens nothing).
+                    var features = new List<string> { "Accelerometer Test", "Audio Input Test", "Keyboard Test", "Memory Card Test", "Pattern Test", "Selftest", "Touch Display Test" };
+                    var opened = new List<string>();
+                    for (int entry = 0; entry < 24 && opened.Count < features.Count; entry++)
+                    {
+                        ShellProgram.Click(group.X + group.Width / 2, group.Y + group.Height / 2);
+                        Thread.Sleep(2000);
+                        ShellProgram.Click(group.Right + 40, group.Y + 13 + entry * 22);
+                        string feature = program.WaitForAnyWindow(features.Except(opened), TimeSpan.FromSeconds(3));
+                        if (feature != null)
+                        {
+                            opened.Add(feature);
+                        }
+
+                        ShellProgram.Click(group.X + 20, group.Y - 60);
+                    }
+
+                    Assert.Equal(features.OrderBy(name => name), opened.OrderBy(name => name));
+
+                    Rectangle camera = ShellProgram.WindowBounds("     Camera Configuration");
+                    ShellProgram.Click(camera.X + camera.Width / 2, camera.Y + camera.Height / 2);
+                    Assert.True(program.WaitForWindow("Camera Configuration", TimeSpan.FromSeconds(10)));
                 }
             }
             finally
