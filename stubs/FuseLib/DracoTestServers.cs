@@ -1,9 +1,13 @@
 /*
  * Stand-in for the test servers of a Draco (Series 40) phone that the Draco test plug-ins send raw
  * ISI messages to: the memory card test (resource 0x6D, draco.memorycard), the accelerometer read
- * of the sensor server (0x47, draco.accelerometer) and the camera server's dynamic camera
- * configuration reads and writes (0x61, draco.camera<n>.configurationid and .dccversion).
- * It is registered with StandInPhone when this assembly loads.
+ * of the sensor server (0x47, draco.accelerometer), the camera server's dynamic camera
+ * configuration reads and writes (0x61, draco.camera<n>.configurationid and .dccversion), the
+ * selftest server (53) of the selftest plug-in, whose run of one listed test answers the test's
+ * result from draco.selftests (a test the phone doesn't list is NotSupported) and whose extended
+ * names read answers that the phone has none, and the display panel test (0x0E) of the pattern
+ * test on older phones, which keeps the panel pattern number shown in draco.displaypattern (None
+ * when stopped). It is registered with StandInPhone when this assembly loads.
  */
 using System;
 using System.Globalization;
@@ -20,9 +24,21 @@ namespace FuseLib
         private const byte MemoryCardServer = 0x6D;
         private const byte SensorServer = 0x47;
         private const byte CameraServer = 0x61;
+        private const byte SelftestServer = 53;
+        private const byte PanelServer = 0x0E;
 
         /// <summary>
-        /// Answers a memory card, sensor or camera request sent to a Draco phone; null for any other message.
+        /// The phone's self test result codes, by their number.
+        /// </summary>
+        private static readonly string[] ResultCodes =
+        {
+            "Passed", "Failed", "DeviceBusy", "NotExecuted", "NotSupported", "ShortCircuit", "NoSignal", "NoPower",
+            "WrongOrMissingMmcId", "NoSimCard", "MinorFailure", "SevereFailure", "FatalFailure", "Timeout",
+        };
+
+        /// <summary>
+        /// Answers a memory card, sensor, camera, selftest or display panel request sent to a Draco phone; null
+        /// for any other message.
         /// </summary>
         public static byte[] RespondTests(byte[] message)
         {
@@ -42,6 +58,21 @@ namespace FuseLib
                 case CameraServer: // read 0x0B of sub block 42 (version) or 43 (id); write 0x97 of DCC data
                     return id == 0x0B ? Reply(message, 0x0C, CameraRead(message[FirstDataByteIndex], message[FirstDataByteIndex + 2]))
                         : id == 0x97 ? Reply(message, 0x98, CameraWrite(message)) : null;
+                case SelftestServer: // run request 0 of one test; extended names read 0xA2 (none)
+                    return id == 0x00 ? Reply(message, 0x01, new byte[] { SelftestResult(message), 0x00 })
+                        : id == 0xA2 ? Reply(message, 0xA3, new byte[] { 0x01, 0x00 }) : null;
+                case PanelServer: // panel test request 0x8A: action 1 start, 2 stop, 3 set with the pattern at data byte 8
+                    if (id != 0x8A || message.Length <= FirstDataByteIndex + 5)
+                    {
+                        return null;
+                    }
+
+                    if (message[FirstDataByteIndex] == 2 || (message[FirstDataByteIndex] == 3 && message.Length > FirstDataByteIndex + 8))
+                    {
+                        StandInPhone.Set("draco.displaypattern", message[FirstDataByteIndex] == 2 ? "None" : message[FirstDataByteIndex + 8].ToString(CultureInfo.InvariantCulture));
+                    }
+
+                    return Reply(message, 0x8B, new byte[] { 0x00, 0x00 });
                 default:
                     return null;
             }
@@ -51,6 +82,19 @@ namespace FuseLib
         internal static void RegisterTests()
         {
             StandInPhone.RegisterResponder(RespondTests);
+        }
+
+        /// <summary>
+        /// The result code of the test whose id the run request's subblock carries (data offset 6), as
+        /// draco.selftests lists it.
+        /// </summary>
+        private static byte SelftestResult(byte[] message)
+        {
+            string[] test = StandInPhone.Get("draco.selftests", string.Empty)
+                .Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(entry => entry.Split(':').Select(part => part.Trim()).ToArray())
+                .FirstOrDefault(entry => message.Length > FirstDataByteIndex + 6 && int.Parse(entry[0], CultureInfo.InvariantCulture) == message[FirstDataByteIndex + 6]);
+            return (byte)Array.FindIndex(ResultCodes, name => string.Equals(name, test == null ? "NotSupported" : test[2], StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
