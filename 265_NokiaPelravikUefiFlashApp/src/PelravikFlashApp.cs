@@ -179,9 +179,21 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 			throw new NotSupportedException();
 		}
 
+		/// <summary>
+		/// Sends the MMOS (test mode) image to the phone's flash app, which starts it: the phone
+		/// comes back on the USB in test mode (label and Chi test endpoints, interfaces 4 and 5).
+		/// </summary>
 		public void ProgramMmosImage(string file)
 		{
-			throw new NotSupportedException();
+			this.CheckPhone();
+			if (StandInPhone.Get("pelravik.uefiapp") != "FlashApp")
+			{
+				throw new InvalidOperationException("The flash app is not running.");
+			}
+
+			System.IO.File.ReadAllBytes(file);
+			StandInPhone.Set("pelravik.uefiapp", "BootManager");
+			DetectionClass.Restart("Chi", "0421 0660", "4", "5");
 		}
 
 		public bool ReadMmosRamSupported()

@@ -1,7 +1,8 @@
 /*
  * Stand-in for the USB connectivity server's plug and unplug notifications: while a program runs,
  * a change of the phone file (STANDIN_PHONE) is the phone of the old file unplugged and the one of
- * the new file plugged in. Each connection services object looks for a change twice a second and
+ * the new file plugged in, and so is a phone that restarts with other USB interfaces (a mode change,
+ * DetectionClass.Restart). Each connection services object looks for a change twice a second and
  * reports the old phone's connections removed and the new one's added.
  */
 using System.Collections.Generic;
@@ -29,10 +30,12 @@ namespace FuseLib
         {
             List<DtlConnectionIdentifier> removed;
             List<DtlConnectionIdentifier> added;
+            bool restarted;
             lock (this.changeLock)
             {
                 added = DtlConnectionIdentifierClass.Endpoints();
-                if (StandInPhone.Generation == this.generation)
+                restarted = StandInPhone.Generation == this.generation;
+                if (restarted && Ports(added) == Ports(this.phone))
                 {
                     return;
                 }
@@ -43,16 +46,29 @@ namespace FuseLib
             }
 
             var onRemoved = this.OnConnectionRemoved;
+            var onAdded = this.OnConnectionAdded;
+            if (onAdded != null && restarted)
+            {
+                // The phone's new interfaces show before its old ones go, so that its USB
+                // connection stays.
+                added.ForEach(connection => onAdded(connection));
+                onAdded = null;
+            }
+
             if (onRemoved != null)
             {
                 removed.ForEach(connection => onRemoved(connection));
             }
 
-            var onAdded = this.OnConnectionAdded;
             if (onAdded != null)
             {
                 added.ForEach(connection => onAdded(connection));
             }
+        }
+
+        private static string Ports(List<DtlConnectionIdentifier> endpoints)
+        {
+            return string.Join(",", endpoints.ConvertAll(endpoint => ((DtlConnectionIdentifierClass)endpoint).Port));
         }
     }
 }

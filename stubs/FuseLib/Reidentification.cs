@@ -2,7 +2,8 @@
  * Stand-in for a phone that comes back on the USB with another identity, as a mode change restarts
  * it (the USB connectivity server, a Windows COM server, can't be had here): the product
  * identification events are raised again for the connections registered to them, so that what
- * listens reads the phone's new identity from the phone file's state.
+ * listens reads the phone's new identity from the phone file's state; a phone that restarts on
+ * other USB interfaces is unplugged and plugged in again.
  */
 using System.Collections.Generic;
 
@@ -32,6 +33,21 @@ namespace FuseLib
                     handler(listener.Identifier, listener.Detection.ReadProductIdentity(listener.Identifier, listener.Values));
                 }
             }
+        }
+
+        /// <summary>
+        /// The phone restarts as the given device with the given USB PID on the given interfaces of
+        /// its USB port (one endpoint each, e.g. "4", "5"), with new connection ids: its new
+        /// connections are reported added and the old ones removed.
+        /// </summary>
+        public static void Restart(string device, string productCode, params string[] interfaces)
+        {
+            string port = StandInPhone.Get("port", "USB1").Split(',')[0].Trim();
+            string usbPort = port.Contains("&") ? port.Substring(0, port.LastIndexOf('&')) : port;
+            StandInPhone.Set("connection.id", System.Guid.NewGuid().ToString("B").ToUpperInvariant());
+            StandInPhone.Set("device", device);
+            StandInPhone.Set("product.code", productCode);
+            StandInPhone.Set("port", string.Join(",", System.Array.ConvertAll(interfaces, i => usbPort + "&" + i)));
         }
 
         private void ListenToIdentification(DtlConnectionIdentifier identifier, uint values)

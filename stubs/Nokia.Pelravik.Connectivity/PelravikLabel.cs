@@ -194,9 +194,19 @@ namespace Nokia.Pelravik.Label.Label
             throw new NotSupportedException();
         }
 
+        /// <summary>
+        /// The phone restarts into its operating system: it comes back on the USB in NCSD mode
+        /// (interface 1).
+        /// </summary>
         public void SetDeviceMode(WindowsPhone8UefiStartFlag eMode, Nokia.WindowsPhone8.Definitions.OperatingMode.WindowsPhone8ResetMethod eResetMethod)
         {
-            throw new NotSupportedException();
+            if (eMode != WindowsPhone8UefiStartFlag.OperatingSystem)
+            {
+                throw new NotSupportedException();
+            }
+
+            this.CheckPhone();
+            DetectionClass.Restart("Pelravik", "0421 0661", "1");
         }
 
         public void UnlockNvSpc(string codeString)

@@ -149,11 +149,19 @@ namespace Nokia.Pelravik.Ncsd
         }
 
         /// <summary>
-        /// The phone restarts into its UEFI flash app: it comes back on the USB in UEFI mode.
+        /// The phone restarts into its UEFI flash app (it comes back on the USB in UEFI mode), or
+        /// into test mode (label and Chi test endpoints, interfaces 4 and 5).
         /// </summary>
         public void SetDeviceMode(WindowsPhone8UefiStartFlag eMode, WindowsPhone8ResetMethod eResetMethod)
         {
-            if (eMode != WindowsPhone8UefiStartFlag.FlashApp && eMode != WindowsPhone8UefiStartFlag.UefiAppFlash)
+            if (eMode == WindowsPhone8UefiStartFlag.Test)
+            {
+                this.CheckPhone();
+                DetectionClass.Restart("Chi", "0421 0660", "4", "5");
+                return;
+            }
+
+            if (eMode != WindowsPhone8UefiStartFlag.FlashApp && eMode != WindowsPhone8UefiStartFlag.UefiAppFlash && eMode != WindowsPhone8UefiStartFlag.UpdateProduction)
             {
                 throw new NotSupportedException();
             }
@@ -336,7 +344,13 @@ namespace Nokia.Pelravik.Ncsd
 
         public IList<string> ReadSupportedTestModeBootMethods()
         {
-            throw new NotSupportedException();
+            string methods = this.Read("pelravik.testbootmethods");
+            if (methods == null)
+            {
+                throw new NotSupportedException();
+            }
+
+            return methods.Split(',').Select(method => method.Trim()).ToList();
         }
 
         private string Read(string key)

@@ -322,6 +322,8 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         DataPackage dataPackage = new DataPackage();
 
         DownloadManager downloadManager = new DownloadManager(fireManager, application);
+        Nokia.CareSuite.Downloads.IFileDownloadTaskFactory fileDownloadTaskFactory = new Nokia.CareSuite.Downloads.FileDownloadTaskFactory();
+        Nokia.CareSuite.Downloads.IDownloadManager fileDownloadManager = new Nokia.CareSuite.Downloads.DownloadManager(fileDownloadTaskFactory);
 
         ApplicationConfiguration configuration = new ApplicationConfiguration(application);
 
@@ -472,6 +474,9 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         plugInsWithMetadataCompositionBatch.AddExportedValue<IApplicationNetworkMode>(applicationNetworkMode);
         plugInsWithMetadataCompositionBatch.AddExportedValue(fireManager);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDownloadManager>(downloadManager);
+        plugInsWithMetadataCompositionBatch.AddExportedValue(fileDownloadManager);
+        plugInsWithMetadataCompositionBatch.AddExportedValue(fileDownloadTaskFactory);
+        plugInsWithMetadataCompositionBatch.AddExportedValue(fire);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IPapi>(papi);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDraco>(draco);
         plugInsWithMetadataCompositionBatch.AddExportedValue(dracoEndpoint);

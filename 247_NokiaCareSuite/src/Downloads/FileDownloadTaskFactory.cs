@@ -1,0 +1,56 @@
+/*
+ * Downloads one file from its address to its local file name, creating the file's folder first.
+ * Progress reports the bytes received since the last report, as the core file download adds them
+ * up; cancelling the token stops the download and cancels the task.
+ */
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Nokia.CareSuite.Downloads
+{
+    public class FileDownloadTaskFactory : IFileDownloadTaskFactory
+    {
+        public Task StartNew(Uri uri, string fileName, CancellationToken cancellationToken, IProgress<long> progress)
+        {
+            var completionSource = new TaskCompletionSource<object>();
+            if (cancellationToken.IsCancellationRequested)
+            {
+                completionSource.SetCanceled();
+                return completionSource.Task;
+            }
+
+            string folder = Path.GetDirectoryName(Path.GetFullPath(fileName));
+            Directory.CreateDirectory(folder);
+
+            var webClient = new WebClient();
+            long bytesReported = 0;
+            webClient.DownloadProgressChanged += (sender, e) =>
+                progress.Report(e.BytesReceived - Interlocked.Exchange(ref bytesReported, e.BytesReceived));
+            CancellationTokenRegistration registration = cancellationToken.Register(webClient.CancelAsync);
+            webClient.DownloadFileCompleted += (sender, e) =>
+            {
+                registration.Dispose();
+                webClient.Dispose();
+                if (e.Cancelled)
+                {
+                    completionSource.TrySetCanceled();
+                }
+                else if (e.Error != null)
+                {
+                    completionSource.TrySetException(e.Error);
+                }
+                else
+                {
+                    long length = new FileInfo(fileName).Length;
+                    progress.Report(length - Interlocked.Exchange(ref bytesReported, length));
+                    completionSource.TrySetResult(null);
+                }
+            };
+            webClient.DownloadFileAsync(uri, fileName);
+            return completionSource.Task;
+        }
+    }
+}
