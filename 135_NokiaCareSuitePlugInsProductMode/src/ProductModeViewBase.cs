@@ -212,21 +212,21 @@ namespace Nokia.CareSuite.PlugIns.ProductModePrimitives
             // currentModeCaptionLabel
             // 
             this.currentModeCaptionLabel.AutoSize = true;
-            this.currentModeCaptionLabel.Location = new Point(3, 6);
+            this.currentModeCaptionLabel.Location = new Point(3, 3);
             this.currentModeCaptionLabel.Name = "currentModeCaptionLabel";
             this.currentModeCaptionLabel.Text = "Current mode:";
             // 
             // currentModeLabel
             // 
             this.currentModeLabel.AutoEllipsis = true;
-            this.currentModeLabel.Location = new Point(90, 6);
+            this.currentModeLabel.Location = new Point(85, 3);
             this.currentModeLabel.Name = "currentModeLabel";
-            this.currentModeLabel.Size = new Size(150, 15);
+            this.currentModeLabel.Size = new Size(112, 15);
             // 
             // targetModeCaptionLabel
             // 
             this.targetModeCaptionLabel.AutoSize = true;
-            this.targetModeCaptionLabel.Location = new Point(3, 33);
+            this.targetModeCaptionLabel.Location = new Point(3, 22);
             this.targetModeCaptionLabel.Name = "targetModeCaptionLabel";
             this.targetModeCaptionLabel.Text = "Change to:";
             // 
@@ -234,18 +234,18 @@ namespace Nokia.CareSuite.PlugIns.ProductModePrimitives
             // 
             this.targetModeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.targetModeComboBox.Enabled = false;
-            this.targetModeComboBox.Location = new Point(90, 30);
+            this.targetModeComboBox.Location = new Point(66, 18);
             this.targetModeComboBox.Name = "targetModeComboBox";
-            this.targetModeComboBox.Size = new Size(150, 21);
+            this.targetModeComboBox.Size = new Size(86, 21);
             this.targetModeComboBox.TabIndex = 0;
             this.targetModeComboBox.SelectedIndexChanged += new EventHandler(this.HandleTargetModeComboBoxSelectedIndexChanged);
             // 
             // setModeButton
             // 
             this.setModeButton.Enabled = false;
-            this.setModeButton.Location = new Point(246, 29);
+            this.setModeButton.Location = new Point(155, 17);
             this.setModeButton.Name = "setModeButton";
-            this.setModeButton.Size = new Size(75, 23);
+            this.setModeButton.Size = new Size(42, 23);
             this.setModeButton.TabIndex = 1;
             this.setModeButton.Text = "Set";
             this.setModeButton.Click += new EventHandler(this.HandleSetModeButtonClick);
@@ -258,7 +258,7 @@ namespace Nokia.CareSuite.PlugIns.ProductModePrimitives
             this.Controls.Add(this.targetModeComboBox);
             this.Controls.Add(this.setModeButton);
             this.Name = "ProductModeViewBase";
-            this.Size = new Size(330, 60);
+            this.Size = new Size(200, 42);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
