@@ -68,7 +68,10 @@ namespace Nokia.CareSuite.PlugIns.ProductModePrimitives
 
             state.ModeChangingInfoReceived += HandleModeChangingInfoReceived;
             CancellationToken token = tokenSource.Token;
-            Task.Factory.StartNew(() => state.SetCurrentMode(targetMode), token, TaskCreationOptions.None, operationScheduler.DeviceTaskScheduler)
+            // The change runs on the device scheduler, which runs one task at a time; it hides that
+            // scheduler from the change, so that the tasks the change waits for (a download) are not
+            // queued behind it.
+            Task.Factory.StartNew(() => state.SetCurrentMode(targetMode), token, TaskCreationOptions.HideScheduler, operationScheduler.DeviceTaskScheduler)
                 .ContinueWith(task => HandleModeChangeCompleted(task, token), TaskScheduler.FromCurrentSynchronizationContext());
         }
 

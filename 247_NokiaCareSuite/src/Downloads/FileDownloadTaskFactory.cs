@@ -49,7 +49,9 @@ namespace Nokia.CareSuite.Downloads
                     completionSource.TrySetResult(null);
                 }
             };
-            webClient.DownloadFileAsync(uri, fileName);
+            // Started on a pool thread, so that the web client reports to no caller's synchronization
+            // context: a caller that waits for the task on its own thread would never see it end.
+            Task.Factory.StartNew(() => webClient.DownloadFileAsync(uri, fileName), CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
             return completionSource.Task;
         }
     }
