@@ -99,6 +99,21 @@ namespace Shell.Tests
             return null;
         }
 
+        /// <summary>Waits until no window's title begins with the text any longer.</summary>
+        public bool WaitForNoWindow(string title, TimeSpan timeout)
+        {
+            DateTime end = DateTime.UtcNow + timeout;
+            while (DateTime.UtcNow < end && !process.HasExited)
+            {
+                if (!WindowTitles().Contains("\"" + title))
+                {
+                    return true;
+                }
+                Thread.Sleep(1000);
+            }
+            return false;
+        }
+
         /// <summary>Gets the screen bounds of the window whose title is the text.</summary>
         public static Rectangle WindowBounds(string title)
         {
@@ -110,6 +125,12 @@ namespace Shell.Tests
         public static void Click(int x, int y)
         {
             RunTool("xdotool", string.Format("mousemove {0} {1} click 1", x, y));
+        }
+
+        /// <summary>Moves the top-level window whose title is the text to the screen point (xdotool).</summary>
+        public static void MoveWindow(string title, int x, int y)
+        {
+            RunTool("xdotool", string.Format("search --name \"{0}\" windowmove {1} {2}", title, x, y));
         }
 
         private static string WindowTitles()

@@ -121,6 +121,58 @@ namespace Shell.Tests
         }
 
         [Fact]
+        public void APelravikPhoneShowsItsProductModeAndChangesToTestModeComingBackAsATestPhone()
+        {
+            string phoneFile = Path.GetTempFileName();
+            File.WriteAllLines(phoneFile, new[]
+            {
+                "device = Pelravik", "port = USB1&1", "product.series = RM-820", "product.name = Pelravik RM-820",
+                "product.code = 0421 0661", "pelravik.productcode = 059R1Q3", "pelravik.imei = 004401234567890",
+                "software.version = 3051.40000.1424.0012"
+            });
+            ShellProgram.InstallProductApi();
+            try
+            {
+                using (var program = new ShellProgram(phoneFile))
+                {
+                    // The Pelravik product mode view imports the shell's FiRe access, download manager and
+                    // file download task factory; composed, it shows the phone's mode. A phone found while
+                    // the main window is still being laid out may fail to connect: it is refreshed, as the
+                    // connection's tip asks.
+                    const string failed = "USB Pelravik - Connecting failed";
+                    if (program.WaitForAnyWindow(new[] { "Normal ({0})", failed }, TimeSpan.FromSeconds(90)) == failed)
+                    {
+                        ShellProgram.MoveWindow(MainWindowTitle, 0, 0);
+                        Thread.Sleep(1000);
+                        Rectangle connection = ShellProgram.WindowBounds(failed);
+                        ShellProgram.Click(connection.Right + 4, connection.Y + 12);
+                    }
+
+                    Assert.True(program.WaitForWindow("Normal ({0})", TimeSpan.FromSeconds(60)));
+                    ShellProgram.MoveWindow(MainWindowTitle, 0, 0);
+                    Thread.Sleep(5000);
+                    Rectangle caption = ShellProgram.WindowBounds("Current mode:");
+                    int left = caption.X - 3, top = caption.Y - 3;
+
+                    ShellProgram.Click(left + 109, top + 28);
+                    Thread.Sleep(1000);
+                    ShellProgram.Click(left + 100, top + 62);
+                    Thread.Sleep(1000);
+                    ShellProgram.Click(left + 176, top + 28);
+
+                    // The phone restarts in test mode: once the shell has identified it on its label and
+                    // test interfaces, the current mode reads as the chosen one.
+                    Assert.True(program.WaitForWindow("Test ({0})", TimeSpan.FromSeconds(90)));
+                    Assert.True(program.WaitForNoWindow("Normal ({0})", TimeSpan.FromSeconds(10)));
+                }
+            }
+            finally
+            {
+                File.Delete(phoneFile);
+            }
+        }
+
+        [Fact]
         public void AnUnhandledErrorAtStartShowsTheExceptionDialog()
         {
             // Without the Product API installed the program cannot load it.
