@@ -1,15 +1,20 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.Downloads;
+using Nokia.CareSuite.FiRe.Downloads;
 using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
 using Nokia.CareSuite.PlugIns.PelravikProductMode;
 using Nokia.CareSuite.PlugIns.ProductModePrimitives;
 using Nokia.CareSuite.ProductAdaptation;
+using File5 = Nokia.FiRe.Repository.File5;
 using Xunit;
 
 namespace ProductMode.Tests
@@ -21,6 +26,79 @@ namespace ProductMode.Tests
             public void Sleep(int millisecondsTimeout)
             {
                 Thread.Sleep(Math.Min(millisecondsTimeout, 100));
+            }
+        }
+
+        /// <summary>A mode change that, as the test mode boot over USB does, waits for a download of the shell's download manager.</summary>
+        private sealed class DownloadingModeChange : ProductModeStateBase
+        {
+            public string Address;
+            public string Folder;
+            public long Downloaded;
+
+            public override ReadOnlyCollection<string> QueryAvailableProductModes()
+            {
+                return new ReadOnlyCollection<string>(new[] { "Test" });
+            }
+
+            public override string QueryCurrentMode()
+            {
+                return "Normal";
+            }
+
+            public override bool QueryProductModeAvailable()
+            {
+                return true;
+            }
+
+            public override void SetCurrentMode(string mode)
+            {
+                var files = new ReadOnlyCollection<File5>(new[] { new File5("mmos.wim", null, 300000, Address, null, 0, 5) });
+                new DownloadManager(new FileDownloadTaskFactory())
+                    .RunTaskAsync(Files5DownloadTask.Create(files).WithDownloadPath(Folder).WithIncompleteContent().WithCache(),
+                        CancellationToken.None, new Nokia.CareSuite.Downloads.Progress<DownloadProgressInfo>(p => Downloaded = p.BytesDownloaded), DownloadMode.OpenOrCreate)
+                    .Wait();
+            }
+        }
+
+        [Fact]
+        public void AModeChangeThatWaitsForADownloadEndsWithTheFileDownloaded()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            listener.BeginGetContext(result =>
+            {
+                HttpListenerResponse response = listener.EndGetContext(result).Response;
+                response.ContentLength64 = 300000;
+                response.OutputStream.Write(new byte[300000], 0, 300000);
+                response.Close();
+            }, null);
+            var change = new DownloadingModeChange { Address = "http://127.0.0.1:" + port + "/files/mmos.wim", Folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) };
+            try
+            {
+                // As the product mode view changes it: in the set mode dialog, on the device scheduler.
+                using (var dialog = new SetModeDialog(new CancellationTokenSource(), change, new DeviceOperationScheduler(), "Test"))
+                {
+                    dialog.ShowDialog();
+                    Assert.Null(dialog.Error);
+                    Assert.Equal(ProductModeChangeResult.Succeeded, dialog.Result);
+                }
+
+                Assert.Equal(300000, new FileInfo(Path.Combine(change.Folder, "mmos.wim")).Length);
+                Assert.Equal(300000, change.Downloaded);
+            }
+            finally
+            {
+                listener.Close();
+                if (Directory.Exists(change.Folder))
+                {
+                    Directory.Delete(change.Folder, true);
+                }
             }
         }
 
