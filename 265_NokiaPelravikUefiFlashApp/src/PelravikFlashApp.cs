@@ -191,7 +191,11 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 				throw new InvalidOperationException("The flash app is not running.");
 			}
 
-			System.IO.File.ReadAllBytes(file);
+			if (!System.IO.File.Exists(file))
+			{
+				throw new System.IO.FileNotFoundException("No MMOS image.", file);
+			}
+
 			StandInPhone.Set("pelravik.uefiapp", "BootManager");
 			DetectionClass.Restart("Chi", "0421 0660", "4", "5");
 		}

@@ -47,22 +47,20 @@ namespace FuseLib
 
             var onRemoved = this.OnConnectionRemoved;
             var onAdded = this.OnConnectionAdded;
-            if (onAdded != null && restarted)
-            {
-                // The phone's new interfaces show before its old ones go, so that its USB
-                // connection stays.
-                added.ForEach(connection => onAdded(connection));
-                onAdded = null;
-            }
+            System.Action reportRemoved = () => { if (onRemoved != null) removed.ForEach(connection => onRemoved(connection)); };
+            System.Action reportAdded = () => { if (onAdded != null) added.ForEach(connection => onAdded(connection)); };
 
-            if (onRemoved != null)
+            // A restarted phone's new interfaces show before its old ones go, so that its USB
+            // connection stays; another phone's come after the old one's are gone.
+            if (restarted)
             {
-                removed.ForEach(connection => onRemoved(connection));
+                reportAdded();
+                reportRemoved();
             }
-
-            if (onAdded != null)
+            else
             {
-                added.ForEach(connection => onAdded(connection));
+                reportRemoved();
+                reportAdded();
             }
         }
 

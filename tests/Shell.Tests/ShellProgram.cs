@@ -85,27 +85,24 @@ namespace Shell.Tests
         /// <summary>Waits until a window whose title begins with one of the texts is shown; gives that text, or null.</summary>
         public string WaitForAnyWindow(IEnumerable<string> titles, TimeSpan timeout)
         {
-            DateTime end = DateTime.UtcNow + timeout;
-            while (DateTime.UtcNow < end && !process.HasExited)
-            {
-                string shown = WindowTitles();
-                string title = titles.FirstOrDefault(text => shown.Contains("\"" + text));
-                if (title != null)
-                {
-                    return title;
-                }
-                Thread.Sleep(1000);
-            }
-            return null;
+            string title = null;
+            WaitForWindows(shown => (title = titles.FirstOrDefault(text => shown.Contains("\"" + text))) != null, timeout);
+            return title;
         }
 
         /// <summary>Waits until no window's title begins with the text any longer.</summary>
         public bool WaitForNoWindow(string title, TimeSpan timeout)
         {
+            return WaitForWindows(shown => !shown.Contains("\"" + title), timeout);
+        }
+
+        /// <summary>Polls the shown windows (xwininfo's tree) once a second until the condition holds, while the program runs.</summary>
+        private bool WaitForWindows(Func<string, bool> condition, TimeSpan timeout)
+        {
             DateTime end = DateTime.UtcNow + timeout;
             while (DateTime.UtcNow < end && !process.HasExited)
             {
-                if (!WindowTitles().Contains("\"" + title))
+                if (condition(WindowTitles()))
                 {
                     return true;
                 }

@@ -50,8 +50,11 @@ namespace Nokia.CareSuite.Downloads
                 }
             };
             // Started on a pool thread, so that the web client reports to no caller's synchronization
-            // context: a caller that waits for the task on its own thread would never see it end.
-            Task.Factory.StartNew(() => webClient.DownloadFileAsync(uri, fileName), CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
+            // context: a caller that waits for the task on its own thread would never see it end. A
+            // download that fails to start fails the task.
+            Task.Run(() => webClient.DownloadFileAsync(uri, fileName)).ContinueWith(
+                started => completionSource.TrySetException(started.Exception.InnerExceptions),
+                CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.Default);
             return completionSource.Task;
         }
     }
