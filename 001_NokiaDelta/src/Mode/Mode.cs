@@ -249,7 +249,8 @@ namespace Nokia.Delta.Mode
         public void WaitForDevice(TimeSpan timeout)
         {
             // The loop ends when the current state equals the target or when the timeout elapses.
-            // The method returns normally in both cases.
+            // The method returns normally only in the first case; a timeout raises a ModeException.
+            Exception lastError = null;
             Stopwatch sw = new Stopwatch();
             sw.Start();
 
@@ -267,12 +268,19 @@ namespace Nokia.Delta.Mode
                     if (state.TargetState == state.CurrentState)
                     {
                         // Device in target state
-                        break;
+                        return;
                     }
                 }
-                catch (Exception)
-                { }
+                catch (Exception e)
+                {
+                    lastError = e;
+                }
             }
+
+            throw new ModeException(
+                "Device did not reach target state within {0}: {1}",
+                timeout,
+                lastError != null ? lastError.Message : "state not reached");
         }
         #endregion
     }
