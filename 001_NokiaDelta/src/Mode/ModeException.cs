@@ -22,7 +22,7 @@ namespace Nokia.Delta.Mode
         /// Constructor
         /// </summary>
         public ModeException(string message)
-            : this(message, new object[] { })
+            : this("{0}", message)
         {
         }
 
