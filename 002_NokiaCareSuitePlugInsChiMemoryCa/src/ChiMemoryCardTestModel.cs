@@ -165,14 +165,19 @@ namespace Nokia.CareSuite.PlugIns.ChiMemoryCardTest
         }
 
         /// <summary>
-        /// Every ready state creates a new MemoryCard and overwrites the field without releasing
-        /// the earlier one, while every state that is not ready releases the card and raises
+        /// Every ready state releases any earlier MemoryCard and creates a new one, while every
+        /// state that is not ready releases the card and raises
         /// PlugInStopped.
         /// </summary>
         private void HandleChiStateChanged(object sender, ChiTestStateChangedEventArgs args)
         {
             if (args.NewState != null && args.NewState.IsReady)
             {
+                if (memoryCard != null)
+                {
+                    memoryCard.Release();
+                    memoryCard = null;
+                }
                 try
                 {
                     memoryCard = new MemoryCard(chi);
