@@ -273,11 +273,11 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest.TouchScreen
                     // DrawPointerPosition away from zero; (0, 300) is stored as (1, 300).
                     this.screenSize.Height = Math.Max(this.screenSize.Height, 1);
                     this.screenSize.Width = Math.Max(this.screenSize.Width, 1);
-
-                    // Resizes the control while still holding the lock; ChangeControlSize hands
-                    // the work to the UI thread when needed and waits for it to finish.
-                    this.ChangeControlSize(this.screenSize);
                 }
+
+                // Resizes the control after releasing the lock; ChangeControlSize hands
+                // the work to the UI thread when needed and waits for it to finish.
+                this.ChangeControlSize(this.screenSize);
 
                 this.InvalidateSafe();
             }
@@ -765,7 +765,7 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest.TouchScreen
                 this.DrawScreen(e.Graphics, fixedWidth, fixedHeight);
 
                 // Keep the control size in sync with the screen size
-                this.ChangeControlSize(this.ScreenSize);
+                this.ChangeControlSize(new Size(fixedWidth, fixedHeight));
 
                 // Only the two listed modes add an overlay; any other value leaves the bare screen
                 // and grid.

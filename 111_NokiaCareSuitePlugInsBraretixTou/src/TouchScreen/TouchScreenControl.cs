@@ -143,10 +143,11 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest.TouchScreen
                     // divides by them.
                     this.screenSize.Height = Math.Max(this.screenSize.Height, 1);
                     this.screenSize.Width = Math.Max(this.screenSize.Width, 1);
-                    // Called under the lock; if invoked off the UI thread this blocks on the UI
-                    // thread, which must not be waiting for the same lock.
-                    this.ChangeControlSize(screenSize);
                 }
+
+                // Called after the lock is released; off the UI thread this blocks on the UI
+                // thread, which may be waiting for the same lock in OnPaint.
+                this.ChangeControlSize(screenSize);
 
                 this.InvalidateSafe();
             }
