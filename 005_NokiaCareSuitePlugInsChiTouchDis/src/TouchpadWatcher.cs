@@ -23,6 +23,7 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest
         private const long Started = 1;
         private const long CancelRequested = 2;
         private const long Stopped = 3;
+        private const long Initializing = 4;
 
         private readonly IChiTest chi;
 
@@ -124,10 +125,12 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest
         /// </summary>
         public void StopPolling()
         {
-            // Only a running poll is asked to cancel; a stopped watcher stays Stopped.
-            if (State == Started)
+            // Only a starting or running poll is asked to cancel; a stopped watcher stays Stopped.
+            long current = State;
+            while ((current == Started || current == Initializing)
+                && System.Threading.Interlocked.CompareExchange(ref this.state, CancelRequested, current) != current)
             {
-                State = CancelRequested;
+                current = State;
             }
 
             // Handlers are detached at once, so no touch events reach subscribers after this call
@@ -137,9 +140,10 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest
 
         private void Start()
         {
-            // A second start while polling runs does nothing; a pending cancel is first waited out
-            // so a new start can follow a stop.
-            if (ReadCurrentState() == Started)
+            // A second start while polling starts or runs does nothing; a pending cancel is first
+            // waited out so a new start can follow a stop.
+            if (ReadCurrentState() != Stopped
+                || System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) != Stopped)
             {
                 return;
             }
@@ -192,8 +196,8 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest
                 // Starting handlers.
                 Utilities.RaiseEvent(Starting, this, new TouchTestStartingEventArgs(new System.Drawing.Size(touchConfiguration.Xmax, touchConfiguration.Ymax)));
 
-                // Current state.
-                State = Started;
+                // Current state; a stop requested during start-up keeps CancelRequested.
+                System.Threading.Interlocked.CompareExchange(ref this.state, Started, Initializing);
 
                 // Loops until StopPolling sets CancelRequested; a messaging failure on one poll is
                 // ignored so one bad read does not end the test.

@@ -18,6 +18,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
         private const long Started = 1;
         private const long CancelRequested = 2;
         private const long Stopped = 3;
+        private const long Initializing = 4;
         private const int WaitBeforeRetryMs = 20;
         private readonly IBraretixIsi braretix;
         private long state;
@@ -76,11 +77,13 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
 
         public void StopPolling()
         {
-            // Only a running poll is asked to cancel; the state is left alone when stopped, so a
-            // late stop cannot turn into a pending cancel.
-            if (this.State == Started)
+            // Only a starting or running poll is asked to cancel; the state is left alone when
+            // stopped, so a late stop cannot turn into a pending cancel.
+            long current = this.State;
+            while ((current == Started || current == Initializing)
+                && System.Threading.Interlocked.CompareExchange(ref this.state, CancelRequested, current) != current)
             {
-                this.State = CancelRequested;
+                current = this.State;
             }
 
             this.wrapper.AwaitCurrentThread();
@@ -114,9 +117,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
 
         private void Start()
         {
-            // A second StartPolling while a poll is running returns here, so only one polling loop
-            // runs at a time.
-            if (this.ReadCurrentState() == Started)
+            // A second StartPolling while a poll is starting or running returns here, so only one
+            // polling loop runs at a time.
+            if (this.ReadCurrentState() != Stopped
+                || System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) != Stopped)
             {
                 return;
             }
@@ -150,9 +154,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
                 userInterface.TouchTestStart();
                 this.Starting.RaiseEvent(
                     this, new TouchTestStartingEventArgs(new Size(currentConfiguration.Xmax, currentConfiguration.Ymax)));
-                // Started is set only after the device accepted the start and Starting was raised,
-                // so a stop requested during setup is not seen as a running poll.
-                this.State = Started;
+                // Started is set only after the device accepted the start and Starting was raised;
+                // a stop requested during setup keeps CancelRequested.
+                System.Threading.Interlocked.CompareExchange(ref this.state, Started, Initializing);
 
                 while (this.State == Started)
                 {
