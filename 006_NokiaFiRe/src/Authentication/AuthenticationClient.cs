@@ -82,7 +82,7 @@ namespace Nokia.FiRe.Authentication
                         status = ((WebException)e).Status;
                     }
 
-                    throw new WebException(string.Format("First call to FiRe failed. {0}", e.Message), e, status, null);
+                    throw new WebException(string.Format("First call to FiRe failed. {0}", e.Message), e, status, e is WebException ? ((WebException)e).Response : null);
                 }
 
                 Cookie formCredCookie = null;
@@ -127,9 +127,9 @@ namespace Nokia.FiRe.Authentication
                         throw new AuthenticationException("Could not authenticate with the provided credentials.", ex);
                     }
 
-                    if (HttpStatusCode.Found != webClient.Response.StatusCode)
+                    if (HttpStatusCode.Found != ssoWebClient.Response.StatusCode && HttpStatusCode.OK != ssoWebClient.Response.StatusCode)
                     {
-                        throw new WebException(string.Format("NOL returned wrong status code ({0:D} {0}).", webClient.Response.StatusCode), null, WebExceptionStatus.UnknownError, webClient.Response);
+                        throw new WebException(string.Format("NOL returned wrong status code ({0:D} {0}).", ssoWebClient.Response.StatusCode), null, WebExceptionStatus.UnknownError, ssoWebClient.Response);
                     }
 
                     var cookie = ssoWebClient.GetResponseCookie("FORMCRED");
