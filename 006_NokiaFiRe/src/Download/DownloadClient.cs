@@ -1473,6 +1473,11 @@ namespace Nokia.FiRe.Download
             }
             catch (System.IO.IOException)
             {
+                // A download of the same file elsewhere may have finished and renamed it first.
+                if (!IsFileValid(fileInfo.FullName, fileSize, checksumType, checksum, true))
+                {
+                    throw;
+                }
             }
         }
 
@@ -1826,6 +1831,7 @@ namespace Nokia.FiRe.Download
                     }
 
                     this.response = e.Response;
+                    throw;
                 }
 
                 return this.response;
