@@ -68,6 +68,18 @@ namespace Nokia.FiRe.Repository.Exceptions
 		/// </summary>
 		protected MaintenanceBreakException(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
+			this.maintenanceStart = info.GetDateTime("MaintenanceStart");
+			this.maintenanceEnd = info.GetDateTime("MaintenanceEnd");
+		}
+
+		/// <summary>
+		/// Sets the serialization info with the maintenance start and end times.
+		/// </summary>
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("MaintenanceStart", this.maintenanceStart);
+			info.AddValue("MaintenanceEnd", this.maintenanceEnd);
 		}
 
 		/// <summary>
