@@ -797,6 +797,7 @@ namespace Nokia.FiRe.Repository.ServiceModel
 			var serverConfiguration = this.serverAccessProperties.ServerConfiguration;
 			this.fireSessionId = this.serverAccessProperties.AuthenticationData.SessionId;
 			this.webSsoCookie = this.serverAccessProperties.AuthenticationData.Cookie;
+			if (this.fireSoapClient != null) this.fireSoapClient.Dispose();
 			this.fireSoapClient = new ServiceModel.FiReSoapClient(serverConfiguration.RepositoryUrl, serverAccessProperties.Proxy) { AllowAutoRedirect = true, Timeout = this.timeout };
 			if (this.webSsoCookie != null)
 			{
@@ -817,6 +818,7 @@ namespace Nokia.FiRe.Repository.ServiceModel
 		public void Logout()
 		{
 			this.fireSessionId = null;
+			if (this.fireSoapClient != null) this.fireSoapClient.Dispose();
 			this.fireSoapClient = null;
 		}
 		
