@@ -1724,6 +1724,18 @@ namespace Nokia.FiRe.Download
                         }
                         catch (System.IO.IOException)
                         {
+                            if (httpRequestStream != null)
+                            {
+                                httpRequestStream.Close();
+                                httpRequestStream = null;
+                            }
+
+                            if (fileStream != null)
+                            {
+                                fileStream.Close();
+                                fileStream = null;
+                            }
+
                             progress(fileInfo.Exists ? fileInfo.Length : 0);
                             cancellationToken.ThrowIfCancellationRequested();
 

@@ -45,6 +45,7 @@ namespace Nokia.Fire.Repository.Utilities
 
             set
             {
+                this.allowAutoRedirect = value;
                 if (this.Request == null)
                 {
                     this.allowAutoRedirect = value;
@@ -97,6 +98,7 @@ namespace Nokia.Fire.Repository.Utilities
 
             set
             {
+                this.timeout = value;
                 if (this.Request == null)
                 {
                     this.timeout = value;
@@ -203,6 +205,18 @@ namespace Nokia.Fire.Repository.Utilities
                         // Creating/appending the download file failed because something with IO border.
                         // This is most probably (but not limited to) file lock by other process(es), e.g. av (antivirus), explorer, browser, ...
                         // Notify higher layers that we are still alive and retry...
+                        if (responseStream != null)
+                        {
+                            responseStream.Close();
+                            responseStream = null;
+                        }
+
+                        if (downloadedFileStream != null)
+                        {
+                            downloadedFileStream.Close();
+                            downloadedFileStream = null;
+                        }
+
                         if (progressDelegate(fileInfo.Exists ? fileInfo.Length : 0))
                         {
                             return;
