@@ -11,6 +11,9 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorTest
         event EventHandler<ChiProximitySensorTestEventArgs> chiProximitySensorTestEvent;
         event EventHandler<ChiProximitySensorTestErrorEventArgs> errorOccurred;
 
+        // The thread most recently started by StartTest; an older loop exits when it no longer matches.
+        private volatile Thread pollingThread;
+
         public event EventHandler<ChiProximitySensorTestEventArgs> ChiProximitySensorTestEvent
         {
             add
@@ -60,6 +63,7 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorTest
                 Thread test = new Thread(wrapper.MethodToRun);
                 // A background thread does not keep the process alive when the tool closes.
                 test.IsBackground = true;
+                pollingThread = test;
                 test.Start();
             }
         }
@@ -77,7 +81,7 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorTest
         {
             // Each pass takes the measurement time plus the 100 ms sleep, so readings arrive
             // somewhat slower than ten per second.
-            while (TestStarted)
+            while (TestStarted && (pollingThread == null || pollingThread == Thread.CurrentThread))
             {
                 ReadProximitySensorStatus();
                 Thread.Sleep(100);

@@ -12,6 +12,9 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
 		public event EventHandler<QuattroProximitySensorTestEventArgs> QuattroProximitySensorTestEvent;
 		public event EventHandler<QuattroProximitySensorTestErrorEventArgs> ErrorOccurred;
 
+		// The thread most recently started by StartTest; an older loop exits when it no longer matches.
+		private volatile Thread pollingThread;
+
 		public QuattroProximitySensorTestExecution Execution
         {
             get;
@@ -28,6 +31,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
             {
                 TestStarted = true;
                 var t = new Thread(MethodToRun) { IsBackground = true };
+                pollingThread = t;
                 t.Start();
             }
         }
@@ -39,7 +43,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
 
         public void Start()
         {
-            while (TestStarted)
+            while (TestStarted && (pollingThread == null || pollingThread == Thread.CurrentThread))
             {
                 ReadProximitySensorStatus();
                 Thread.Sleep(100);
