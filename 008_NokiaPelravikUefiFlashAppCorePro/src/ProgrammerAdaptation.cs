@@ -183,7 +183,7 @@ namespace Nokia.Pelravik.Uefi.FlashApp.CoreProgrammerAdaptation
         }
         
         /// <summary>
-        /// Monitor progress data. Sends the first queued progress entry to listeners.
+        /// Monitor progress data. Sends the latest queued progress entry to listeners.
         /// </summary>
         /// <param name="data">Ignored</param>
         public void WorkerProgress(object data)
@@ -203,7 +203,7 @@ namespace Nokia.Pelravik.Uefi.FlashApp.CoreProgrammerAdaptation
                         }
                         else
                         {
-                            list = new List<KeyValuePair<int, int>> { this.progressData[0] };
+                            list = new List<KeyValuePair<int, int>> { this.progressData[this.progressData.Count - 1] };
                             this.progressData.Clear();
                         }
                     }
@@ -647,6 +647,7 @@ namespace Nokia.Pelravik.Uefi.FlashApp.CoreProgrammerAdaptation
                 });
 
             resetEvent.WaitOne();
+            resetEvent.Dispose();
             if (exception != null)
             {
                 throw exception;

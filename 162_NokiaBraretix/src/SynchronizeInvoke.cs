@@ -63,6 +63,7 @@ namespace Nokia.Braretix
                 });
 
             resetEvent.WaitOne();
+            resetEvent.Dispose();
 
             if (exception != null)
                 throw exception;
