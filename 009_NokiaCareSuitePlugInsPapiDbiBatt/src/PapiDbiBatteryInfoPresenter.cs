@@ -105,7 +105,7 @@ namespace Nokia.CareSuite.PlugIns.PapiDbiBatteryInfo
                         {
                             Value = string.Format(
                                 System.Globalization.CultureInfo.CurrentCulture,
-                                "{0}:{1}",
+                                "{0}:{1:00}",
                                 batteryMeasurement.Hour,
                                 batteryMeasurement.Minute)
                         });
