@@ -86,6 +86,8 @@ namespace Nokia.Wezen.Product.CdmaInformation
 
         private IWezenMessaging wezenMessaging;
 
+        private readonly Object initializeLock = new Object();
+
         private bool released;
 
         private bool initialized;
@@ -156,27 +158,30 @@ namespace Nokia.Wezen.Product.CdmaInformation
         /// </summary>
         public void Initialize()
         {
-            if (this.released)
+            lock (this.initializeLock)
             {
-                throw new ObjectDisposedException(this.ToString());
+                if (this.released)
+                {
+                    throw new ObjectDisposedException(this.ToString());
+                }
+
+                if (this.initialized)
+                {
+                    return;
+                }
+
+                this.wezenFuseConnection = this.wezenConnection as IWezenFuseConnection;
+
+                if (this.wezenFuseConnection == null)
+                {
+                    throw new WrongConnectionTypeException(typeof(IWezenFuseConnection).ToString());
+                }
+
+                this.wezenMessaging = WezenMessaging.CreateInstance(this.wezenConnection);
+                this.wezenMessaging.Initialize();
+
+                this.initialized = true;
             }
-
-            if (this.initialized)
-            {
-                return;
-            }
-
-            this.wezenFuseConnection = this.wezenConnection as IWezenFuseConnection;
-
-            if (this.wezenFuseConnection == null)
-            {
-                throw new WrongConnectionTypeException(typeof(IWezenFuseConnection).ToString());
-            }
-
-            this.wezenMessaging = WezenMessaging.CreateInstance(this.wezenConnection);
-            this.wezenMessaging.Initialize();
-
-            this.initialized = true;
         }
 
         /// <summary>

@@ -28,6 +28,7 @@ namespace Nokia.Wezen.Product.Information
         private bool initialized;
         private string connectionId;
         private ModeListener modeListener;
+        private readonly Object initializeLock = new Object();
 
         /// <summary>
         /// Constructs the instance
@@ -91,19 +92,22 @@ namespace Nokia.Wezen.Product.Information
         /// </summary>
         public void Initialize()
         {
-            if (released) throw new ObjectDisposedException(ToString());
-            if (initialized) return;
+            lock (initializeLock)
+            {
+                if (released) throw new ObjectDisposedException(ToString());
+                if (initialized) return;
 
-            wezenFuseConnection = wezenConnection as IWezenFuseConnection;
-            if (wezenFuseConnection == null) throw new WrongConnectionTypeException(typeof(IWezenFuseConnection).ToString());
+                wezenFuseConnection = wezenConnection as IWezenFuseConnection;
+                if (wezenFuseConnection == null) throw new WrongConnectionTypeException(typeof(IWezenFuseConnection).ToString());
 
-            modeListener = ModeListener.CreateModeListener(wezenConnection);
-            modeListener.Initialize();
+                modeListener = ModeListener.CreateModeListener(wezenConnection);
+                modeListener.Initialize();
 
-            wezenMessaging = WezenMessaging.CreateInstance(wezenConnection);
-            wezenMessaging.Initialize();
+                wezenMessaging = WezenMessaging.CreateInstance(wezenConnection);
+                wezenMessaging.Initialize();
 
-            initialized = true;
+                initialized = true;
+            }
         }
 
         /// <summary>
