@@ -34,7 +34,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorCalibration.Controls
             if (!UpDownVisible)
             {
                 Rectangle bounds = new Rectangle(Spinner.Location, new Size(Spinner.Width, Spinner.Height));
-                e.Graphics.FillRectangle(new SolidBrush(BackColor), bounds);
+                using (SolidBrush brush = new SolidBrush(BackColor))
+                {
+                    e.Graphics.FillRectangle(brush, bounds);
+                }
             }
             base.OnPaint(e);
         }

@@ -42,7 +42,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorBasicTest.Controls
 			{
 				var rectangle = new Rectangle(Spinner.Location, new Size(Spinner.Width, Spinner.Height));
 
-				e.Graphics.FillRectangle(new SolidBrush(BackColor), rectangle);
+				using (var brush = new SolidBrush(BackColor))
+				{
+					e.Graphics.FillRectangle(brush, rectangle);
+				}
 			}
 			
 			base.OnPaint(e);
