@@ -22,7 +22,7 @@ namespace Nokia.CareSuite.Connectivity
 
             return string.IsNullOrEmpty(devicePath)
                 ? true
-                : (!devicePath.ToUpper().Contains("USB#VID_0421&PID_") && !devicePath.ToUpper().Contains("USB#VID_05C6&PID_"));
+                : (!devicePath.ToUpperInvariant().Contains("USB#VID_0421&PID_") && !devicePath.ToUpperInvariant().Contains("USB#VID_05C6&PID_"));
         }
     }
 }

@@ -54,7 +54,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
             // before matching because the entries are written in upper case, while a device path
             // may use "vid_05c6" or similar.
             return string.IsNullOrEmpty(devicePath)
-                || !filteredDeviceIds.Any(devicePath.ToUpper().Contains);
+                || !filteredDeviceIds.Any(devicePath.ToUpperInvariant().Contains);
         }
 
         #endregion
