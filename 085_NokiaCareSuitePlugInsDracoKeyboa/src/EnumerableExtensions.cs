@@ -77,16 +77,18 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
         /// </summary>
         public static TSource Max<TSource>(IEnumerable<TSource> source, IComparer<TSource> comparer)
         {
-            // Starts from default(TSource), so an empty source returns default. For numbers the
-            // result is never below zero: with items -3 and -1, 0 is returned.
+            // The first item is the starting maximum, so an empty source returns default; with
+            // items -3 and -1, -1 is returned.
             if (source == null) { throw new InvalidOperationException("Source can't be null."); }
 
             var maximum = default(TSource);
+            var hasValue = false;
             ExecuteForEach(source, item =>
             {
-                if (comparer.Compare(item, maximum) > 0)
+                if (!hasValue || comparer.Compare(item, maximum) > 0)
                 {
                     maximum = item;
+                    hasValue = true;
                 }
             });
 

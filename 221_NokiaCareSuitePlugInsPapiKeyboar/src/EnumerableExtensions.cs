@@ -103,12 +103,14 @@ namespace Nokia.CareSuite.PlugIns.PapiKeyboardTest
             }
 
             TSource maximum = default(TSource);
+            bool hasValue = false;
 
             ExecuteForEach(source, item =>
             {
-                if (comparer.Compare(item, maximum) > 0)
+                if (!hasValue || comparer.Compare(item, maximum) > 0)
                 {
                     maximum = item;
+                    hasValue = true;
                 }
             }
             );

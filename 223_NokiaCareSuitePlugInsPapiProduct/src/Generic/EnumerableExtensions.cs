@@ -50,12 +50,16 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.Generic
                     "Source can't be null.");
 
             TSource maximum = default(TSource);
+            bool hasValue = false;
 
             source.ExecuteForEach(
                 (item) =>
                 {
-                    if (comparer.Compare(item, maximum) > 0)
+                    if (!hasValue || comparer.Compare(item, maximum) > 0)
+                    {
                         maximum = item;
+                        hasValue = true;
+                    }
                 }
             );
 

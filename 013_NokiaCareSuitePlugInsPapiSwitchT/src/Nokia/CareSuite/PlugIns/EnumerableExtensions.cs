@@ -170,17 +170,19 @@ namespace Nokia.CareSuite.PlugIns
                 throw new InvalidOperationException("Source can't be null.");
             }
 
-            // The search starts from default(TSource), so an item becomes the maximum only when
-            // comparer ranks it above that start value. An empty source returns default(TSource).
+            // The first item becomes the starting maximum; a later item replaces it only when
+            // comparer ranks it above the current one. An empty source returns default(TSource).
             maximum = default(TSource);
+            var hasValue = false;
             source.ExecuteForEach(item =>
             {
                 // Example with an integer comparer over 3, 7, 5: maximum goes 0, 3, 7 and stays 7.
                 // On a tie the earlier item stays, because only a strictly greater result replaces
                 // it.
-                if (comparer.Compare(item, maximum) > 0)
+                if (!hasValue || comparer.Compare(item, maximum) > 0)
                 {
                     maximum = item;
+                    hasValue = true;
                 }
             });
 
