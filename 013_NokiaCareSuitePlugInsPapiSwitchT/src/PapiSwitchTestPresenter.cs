@@ -49,6 +49,10 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
             // Handlers are attached before model.Activate, so events the model raises from then on
             // reach them.
             this.model.Activate();
+            if (this.model.ReadSwitchStatesAutomatically && !this.model.SwitchWatcher.HasStarted && this.model.IsProductConnected())
+            {
+                this.StartSwitchTestAsync();
+            }
         }
 
         /// <summary>
@@ -58,6 +62,11 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
         {
             this.model.SwitchWatcher.ErrorOccured -= this.OnErrorOccured;
             this.model.ProductStateChanged -= this.OnProductStateChanged;
+            if (this.model.SwitchWatcher.HasStarted)
+            {
+                this.StopSwitchTestAsync();
+            }
+
             this.model.Deactivate();
         }
 
@@ -114,7 +123,8 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
         private void StartSwitchTestAsync()
         {
             // Subscribing before StartAsync lets the first change the watcher reports reach the
-            // view.
+            // view; a handler left from a run that ended on an error is not attached twice.
+            this.model.SwitchWatcher.SwitchStateChanged -= this.OnSwitchStateChanged;
             this.model.SwitchWatcher.SwitchStateChanged += this.OnSwitchStateChanged;
             this.model.SwitchWatcher.StartAsync();
         }
