@@ -38,6 +38,11 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
         private int state;
 
         /// <summary>
+        /// Counts stop requests so a polling loop can tell it belongs to an earlier run
+        /// </summary>
+        private int generation;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="SwitchWatcher"/> class.
         /// </summary>
         /// <param name="papi">the Papi instance.</param>
@@ -162,7 +167,10 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
             }
 
             // The loop runs on a background thread so it never keeps the process alive on exit.
-            var threadStart = new ThreadStart(this.Start);
+            // Its run is counted here, so a stop that follows at once ends it even before the
+            // thread reads anything.
+            int runGeneration = Interlocked.CompareExchange(ref this.generation, 0, 0);
+            var threadStart = new ThreadStart(() => this.Start(runGeneration));
 
             // Create thread to read switches asynchronously.
             Thread thread =
@@ -182,6 +190,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
         {
             // Only clears the flag; the loop notices it on its next check, so one more read and
             // event may still follow this call.
+            Interlocked.Increment(ref this.generation);
             Interlocked.Exchange(ref this.state, Stopped);
         }
         #endregion Public Methods
@@ -189,9 +198,10 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
         /// <summary>
         /// Start reading switch states.
         /// </summary>
+        /// <param name="runGeneration">The stop count when this run was started.</param>
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "When exception occur it has to be send to upper layers.")]
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0", Justification = "Papi instance cannot by null here.")]
-        internal void Start()
+        internal void Start(int runGeneration)
         {
             ISwitchTest switchTest = null;
 
@@ -201,8 +211,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
                 IProduct product = this.Papi.GetProduct(); 
                 if (product == null)
                 {
-                    // This throw is not a COMException, so it isn't caught below; it escapes the
-                    // worker thread and the state stays Started.
+                    // This throw is not a COMException; it is reported by its own catch below.
                     throw new InvalidOperationException();
                 }
 
@@ -214,7 +223,8 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
                     EnumSwitchTestType.Oem40Sos : EnumSwitchTestType.Oem30Nos;
 
                 // Continue reading until watcher will be stopped
-                while (Interlocked.CompareExchange(ref this.state, Started, Started) == Started)
+                while (Interlocked.CompareExchange(ref this.state, Started, Started) == Started
+                    && runGeneration == Interlocked.CompareExchange(ref this.generation, 0, 0))
                 {
                     int bitState;
                     // This read only checks the product still answers; its values are discarded,
@@ -235,6 +245,18 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
             {
                 // Cannot read switch states
                 Utilities.TryHandleEvent(this, new ErrorEventArgs(Resources.SwitchTestFailedMessage, coex), this.ErrorOccured);
+            }
+            catch (InvalidOperationException ioex)
+            {
+                // Product is not connected
+                Utilities.TryHandleEvent(this, new ErrorEventArgs(Resources.SwitchTestFailedMessage, ioex), this.ErrorOccured);
+            }
+            finally
+            {
+                if (runGeneration == Interlocked.CompareExchange(ref this.generation, 0, 0))
+                {
+                    Interlocked.CompareExchange(ref this.state, Stopped, Started);
+                }
             }
         }
     }
