@@ -192,6 +192,8 @@ namespace Nokia.CareSuite.PlugIns.OpenProduct
         /// </summary>
         private void HandleProductCellDoubleClick( object sender, DataGridViewCellEventArgs e )
         {
+            if( e.RowIndex < 0 || e.ColumnIndex < 0 )
+                return;
             // Takes the item from the clicked cell. The grid has only column 0, so this is the
             // row's item.
             var supportedProductListItem = (SupportedProductListItem)OpenProductGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
