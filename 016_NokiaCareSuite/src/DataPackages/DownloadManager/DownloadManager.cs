@@ -35,8 +35,6 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private readonly object syncEvent = new object();
 
-        private readonly object syncTaskList = new object();
-
         private readonly RepositoryFactory repositoryFactory;
         private readonly DownloadClientFactory downloadClientFactory;
 
@@ -547,7 +545,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadVariant(VariantDownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -588,7 +586,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new VariantDownloadTask(
                         startedTask.Id,
@@ -613,7 +618,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadVariant4(Variant4DownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -654,7 +659,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new Variant4DownloadTask(
                         startedTask.Id,
@@ -679,7 +691,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadVariant5(Variant5DownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -720,7 +732,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new Variant5DownloadTask(
                         startedTask.Id,
@@ -745,7 +764,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadVariant6(Variant6DownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -786,7 +805,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new Variant6DownloadTask(
                         startedTask.Id,
@@ -811,7 +837,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadFileBatch(FileBatchDownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -852,7 +878,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new FileBatchDownloadTask(
                         startedTask.Id,
@@ -877,7 +910,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadFile4Batch(File4BatchDownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -918,7 +951,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new File4BatchDownloadTask(
                         startedTask.Id,
@@ -943,7 +983,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadFile5Batch(File5BatchDownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -984,7 +1024,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new File5BatchDownloadTask(
                         startedTask.Id,
@@ -1009,7 +1056,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadInstallPacket(InstallPacketDownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -1050,7 +1097,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new InstallPacketDownloadTask(
                         startedTask.Id,
@@ -1075,7 +1129,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         private void StartDownloadInstallPacket4(InstallPacket4DownloadTask task)
         {
-            lock (this.syncTaskList)
+            lock (this.syncRoot)
             {
                 if (this.activeTasks.ContainsKey(task.Id))
                 {
@@ -1116,7 +1170,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    this.activeTasks.Remove(startedTask.Id);
+                    lock (this.syncRoot)
+                    {
+                        if (!this.activeTasks.Remove(startedTask.Id))
+                        {
+                            // task is cancelled
+                            return;
+                        }
+                    }
 
                     var finishedDownloadTask = new InstallPacket4DownloadTask(
                         startedTask.Id,
