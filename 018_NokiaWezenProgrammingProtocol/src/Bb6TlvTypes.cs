@@ -241,13 +241,14 @@ namespace Nokia.Wezen.Programming.Protocol
 
         public override byte[] GetBytes()
         {
+            var bytes = data;
             foreach (var tlv in tlvs)
             {
-                Array.Resize(ref data, data.Length + tlv.DataSize());
-                Buffer.BlockCopy(tlv.GetBytes(), 0, data, data.Length - tlv.DataSize(), tlv.DataSize());
+                Array.Resize(ref bytes, bytes.Length + tlv.DataSize());
+                Buffer.BlockCopy(tlv.GetBytes(), 0, bytes, bytes.Length - tlv.DataSize(), tlv.DataSize());
             }
 
-            return data;
+            return bytes;
         }
 
         private Bb6Tlv CreateNewTlv(int tlvId, byte[] tlvData)
@@ -434,6 +435,7 @@ namespace Nokia.Wezen.Programming.Protocol
         {
             Array.Resize(ref this.data, data.Length + 8);
             Buffer.BlockCopy(data, 0, this.data, 8, data.Length);
+            Buffer.BlockCopy(BitConverter.GetBytes(data.Length), 0, this.data, 4, 4);
         }
     }
 
@@ -501,6 +503,7 @@ namespace Nokia.Wezen.Programming.Protocol
         {
             Array.Resize(ref this.data, data.Length + 20);
             Buffer.BlockCopy(data, 0, this.data, 20, data.Length);
+            Buffer.BlockCopy(BitConverter.GetBytes(data.Length + 12), 0, this.data, 4, 4);
         }
     }
 
@@ -508,7 +511,7 @@ namespace Nokia.Wezen.Programming.Protocol
     {
         public Bb6HostAuthenticationStartTlv()
         {
-            data = new byte[16];
+            data = new byte[20];
             Buffer.BlockCopy(BitConverter.GetBytes((UInt32)Bb6TlvId.HostAuthenticationStart), 0, data, 0, 4);
             Buffer.BlockCopy(BitConverter.GetBytes(12), 0, data, 4, 4);
         }
@@ -522,7 +525,7 @@ namespace Nokia.Wezen.Programming.Protocol
         public UInt64 AuthenticationLevel
         {
             get { return BitConverter.ToUInt64(data, 12); }
-            set { Buffer.BlockCopy(BitConverter.GetBytes(value), 0, data, 12, 4); }
+            set { Buffer.BlockCopy(BitConverter.GetBytes(value), 0, data, 12, 8); }
         }
     }
 
