@@ -289,6 +289,7 @@ namespace Nokia.CareSuite.UI.Controls
 			gp.AddLine(rect.X, rect.Y + rect.Height - (radius * 2), rect.X, rect.Y + radius);  //left
 			Rectangle rectangle = new Rectangle(rect.X - 1, rect.Y - 1, rect.Width + 2, rect.Height + 2);
 			
+			using(gp)
 			using(LinearGradientBrush brushEmboss = new LinearGradientBrush(rectangle, Color.FromArgb(255,255,255), Color.FromArgb(180,180,180), LinearGradientMode.Vertical))
 			{
 				using(Pen penEmboss = new Pen(brushEmboss))

@@ -361,6 +361,7 @@ namespace Nokia.CareSuite.WinForms.Controls
             pth.AddLine(rect.X, rect.Y + rect.Height - (radius * 2), rect.X, rect.Y + radius);
 
             Rectangle r = new Rectangle(rect.X - 1, rect.Y - 1, rect.Width + 2, rect.Height + 2);
+            using (pth)
             using (LinearGradientBrush br = new LinearGradientBrush(r, Color.FromArgb(255, 255, 255),
                                                                     Color.FromArgb(180, 180, 180),
                                                                     LinearGradientMode.Vertical))
