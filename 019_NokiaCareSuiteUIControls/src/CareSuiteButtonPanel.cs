@@ -43,9 +43,12 @@ namespace Nokia.CareSuite.UI.Controls
                     rectangle.Location += offset;
                     rectangle.Size -= offset;
 
-                    using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(rectangle, BackgroundGradientStart, BackgroundGradientEnd, System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+                    if (rectangle.Height > 0)
                     {
-                        args.Graphics.FillRectangle(brush, rectangle); 
+                        using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(rectangle, BackgroundGradientStart, BackgroundGradientEnd, System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+                        {
+                            args.Graphics.FillRectangle(brush, rectangle); 
+                        }
                     }
                     
                     base.OnRenderPanelBackground(args);
