@@ -140,17 +140,17 @@ namespace Nokia.CareSuite.UI.Controls
 		}
 
 		/// <summary>
-		/// Lays out against a zero size, so only the right and bottom edges count and proposedSize
+		/// Lays out against a zero size, so only the right edges and the heights count and proposedSize
 		/// is ignored. Example: text measuring 40 by 14 gives a check rectangle ending at x 17, and
-		/// the text starts at 17 + 1 + 4 = 22 and ends at 62. The text bottom is (0 - 14) / 2 + 14
-		/// = 7, so the result is (62 + 1, max(12, 7) + 1) = (63, 13).
+		/// the text starts at 17 + 1 + 4 = 22 and ends at 62. The box is 17 tall and the text 14,
+		/// so the result is (62 + 1, max(17, 14) + 1) = (63, 18).
 		/// </summary>
 		protected override Size GetPreferredSizeCore(ButtonBase button, Size proposedSize)
 		{
 			Size textSize = GetTextSize(button);
 			Rectangle checkRect = GetCheckRectangle(new Size(0, 0));
 			Rectangle textRectangle = GetTextRectangle(new Size(0, 0), textSize, checkRect);
-			return new Size(System.Math.Max(checkRect.Right, textRectangle.Right) + 1, System.Math.Max(CheckSize.Height, textRectangle.Bottom) + 1);
+			return new Size(System.Math.Max(checkRect.Right, textRectangle.Right) + 1, System.Math.Max(checkRect.Height, textRectangle.Height) + 1);
 		}
 
 		protected override void OnRenderButton(ButtonRenderEventArgs args)
@@ -200,12 +200,14 @@ namespace Nokia.CareSuite.UI.Controls
 			{
 				using (SolidBrush brush = new SolidBrush(checkBox.ForeColor))
 				{
-					System.Drawing.StringFormat format = new System.Drawing.StringFormat();
-					if (checkBox.AutoEllipsis)
+					using (System.Drawing.StringFormat format = new System.Drawing.StringFormat())
 					{
-                        format.Trimming = System.Drawing.StringTrimming.EllipsisCharacter;
+						if (checkBox.AutoEllipsis)
+						{
+							format.Trimming = System.Drawing.StringTrimming.EllipsisCharacter;
+						}
+						graphics.DrawString(checkBox.Text, checkBox.Font, brush, textRect, format);
 					}
-					graphics.DrawString(checkBox.Text, checkBox.Font, brush, textRect, format);
 					return;
 				}
 			}

@@ -216,8 +216,8 @@ namespace Nokia.CareSuite.WinForms.Controls
             else
             {
                 using (SolidBrush brush = new SolidBrush(checkBox.ForeColor))
+                using (StringFormat format = new StringFormat())
                 {
-                    StringFormat format = new StringFormat();
                     if (checkBox.AutoEllipsis)
                     {
                         format.Trimming = StringTrimming.EllipsisCharacter;
