@@ -208,7 +208,7 @@ namespace Nokia.CareSuite.UI.Controls
 
         private static Point LParamToPoint(IntPtr lParam)
         {
-            return new Point(lParam.ToInt32());
+            return new Point(unchecked((int)lParam.ToInt64()));
         }
 
         private void ArrangeCaption(RectangleF captionRect)
@@ -749,6 +749,8 @@ namespace Nokia.CareSuite.UI.Controls
             {
                 InvalidateNonClient();
             }
+
+            base.WndProc(ref m);
         }
 
         private void WmNCActivate(ref Message m)

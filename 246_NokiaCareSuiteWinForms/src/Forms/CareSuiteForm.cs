@@ -301,7 +301,7 @@ namespace Nokia.CareSuite.WinForms.Forms
 
         private static Point LParamToPoint(IntPtr lParam)
         {
-            return new Point(lParam.ToInt32());
+            return new Point(unchecked((int)lParam.ToInt64()));
         }
 
         /// <summary>Raises the <see cref="AdapterChanged">AdapterChanged</see> event.</summary>
@@ -755,6 +755,8 @@ namespace Nokia.CareSuite.WinForms.Forms
             {
                 InvalidateNonClient();
             }
+
+            base.WndProc(ref m);
         }
 
         private void WmNCActivate(ref Message m)
