@@ -11,6 +11,7 @@ namespace Nokia.CareSuite.UI.Controls
 {
     public sealed partial class CareSuiteLabeledProgressControl : UserControl
     {
+        private bool showLabel = true;
         public CareSuiteLabeledProgressControl()
         {
             // The child controls exist only after InitializeComponent, so the state can be set
@@ -55,6 +56,7 @@ namespace Nokia.CareSuite.UI.Controls
             get { return statusLabel.Visible;  }
             set
             {
+                showLabel = value;
                 statusLabel.Visible = value;
                 RecalcSize();
             }
@@ -92,7 +94,7 @@ namespace Nokia.CareSuite.UI.Controls
         private void RecalcSize()
         {            
             int totalHeight = progressControl.Height;
-            if (statusLabel.Visible)
+            if (showLabel)
             {
                 totalHeight += statusLabel.Height;
             }
