@@ -418,7 +418,7 @@ namespace Nokia.CareSuite.UI.Controls
             Rectangle source = new Rectangle(ProgressBarBackgroundCapSize.Width, 0, 1, ProgressBarHeight);
             Rectangle target = new Rectangle(bounds.Left + ProgressBarBackgroundCapSize.Width,
                                              bounds.Top,
-                                             bounds.Width - (2 * ProgressBarCapSize.Width),
+                                             bounds.Width - (2 * ProgressBarBackgroundCapSize.Width),
                                              source.Height);
 
             args.Graphics.DrawImage(ProgressBarBackgroundImage, target, source, GraphicsUnit.Pixel);

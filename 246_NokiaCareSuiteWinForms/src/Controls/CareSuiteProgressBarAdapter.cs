@@ -322,7 +322,7 @@ namespace Nokia.CareSuite.WinForms.Controls
         private void RenderProgressBarBackgroundMiddle(Rectangle bounds, ProgressBarRenderEventArgs args)
         {
             Rectangle srcRect = new Rectangle(ProgressBarBackgroundCapSize.Width, 0, 1, ProgressBarHeight);
-            Rectangle destRect = new Rectangle(bounds.Left + ProgressBarBackgroundCapSize.Width, bounds.Top, bounds.Width - (2 * ProgressBarCapSize.Width), srcRect.Height);
+            Rectangle destRect = new Rectangle(bounds.Left + ProgressBarBackgroundCapSize.Width, bounds.Top, bounds.Width - (2 * ProgressBarBackgroundCapSize.Width), srcRect.Height);
 
             args.Graphics.DrawImage(ProgressBarBackgroundImage, destRect, srcRect, GraphicsUnit.Pixel);
         }
