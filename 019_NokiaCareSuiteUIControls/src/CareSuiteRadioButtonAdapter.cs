@@ -137,8 +137,8 @@ namespace Nokia.CareSuite.UI.Controls
         {
             Size textSize = GetTextSize(button);
 
-            Rectangle checkRect = GetCheckRectangle(new Size(0, 0));
-            Rectangle textRect = GetTextRectangle(new Size(0, 0), textSize, checkRect);
+            Rectangle checkRect = GetCheckRectangle(new Size(0, Math.Max(CheckSize.Height, textSize.Height)));
+            Rectangle textRect = GetTextRectangle(new Size(0, Math.Max(CheckSize.Height, textSize.Height)), textSize, checkRect);
 
             return new Size(Math.Max(checkRect.Right, textRect.Right) + 1,
                             Math.Max(CheckSize.Height, textRect.Bottom) + 1);
@@ -253,8 +253,8 @@ namespace Nokia.CareSuite.UI.Controls
             if (radioButton.UseCompatibleTextRendering)
             {
                 using (var brush = new SolidBrush(radioButton.ForeColor))
+                using (var stringFormat = new StringFormat())
                 {
-                    var stringFormat = new StringFormat();
                     if (radioButton.AutoEllipsis)
                     {
                         stringFormat.Trimming = StringTrimming.EllipsisCharacter;
