@@ -278,7 +278,10 @@ namespace Nokia.CareSuite.UI.Controls
             base.OnMouseLeave(e);
 
             SplitterCollapserImageToShow = GetSplitterCollapserImage(SplitterCollapserImageType.Normal);
-            DrawSplitterCollapser(SplitterCollapserImageToShow, CreateGraphics());
+            using (Graphics graphics = CreateGraphics())
+            {
+                DrawSplitterCollapser(SplitterCollapserImageToShow, graphics);
+            }
             Cursor = Cursors.Arrow;
         }
 
@@ -313,7 +316,10 @@ namespace Nokia.CareSuite.UI.Controls
             }
 
             // Draws the selected image on every move, without waiting for a paint.
-            DrawSplitterCollapser(SplitterCollapserImageToShow, CreateGraphics());
+            using (Graphics graphics = CreateGraphics())
+            {
+                DrawSplitterCollapser(SplitterCollapserImageToShow, graphics);
+            }
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -332,7 +338,10 @@ namespace Nokia.CareSuite.UI.Controls
                 base.OnMouseDown(e);
             }
             
-            DrawSplitterCollapser(SplitterCollapserImageToShow, CreateGraphics());
+            using (Graphics graphics = CreateGraphics())
+            {
+                DrawSplitterCollapser(SplitterCollapserImageToShow, graphics);
+            }
 
             // Saves the distance to restore later, except when the press is on the image and the
             // panel is already collapsed; saving then would replace the position before the
@@ -455,14 +464,17 @@ namespace Nokia.CareSuite.UI.Controls
             {
                 if (Orientation == Orientation.Vertical)
                 {
-                    if (Width > 0)
+                    if (Width >= SplitterWidth)
                     {
                         this.SplitterDistance = Width - SplitterWidth;
                     }
                 }
                 else
                 {
-                    this.SplitterDistance = Height - SplitterWidth;
+                    if (Height >= SplitterWidth)
+                    {
+                        this.SplitterDistance = Height - SplitterWidth;
+                    }
                 }
             }
             else
