@@ -409,7 +409,9 @@ namespace Nokia.CareSuite.UI.Controls {
             path.AddArc(0f, (size.Height - (2f * radius)) - 1f, 2f * radius, 2f * radius, 90f, 90f);
             path.AddLine(0f, radius, 0f, size.Height - radius);
             // A new Region is returned on every call.
-            return new Region(path);
+            Region region = new Region(path);
+            path.Dispose();
+            return region;
         }
 
         /// <summary>

@@ -636,7 +636,9 @@ namespace Nokia.CareSuite.WinForms.Forms
             // This final edge meets the first arc's start, so the figure is closed before it
             // becomes a region.
             path.AddLine(0, radius, 0, size.Height - radius);
-            return new Region(path);
+            Region region = new Region(path);
+            path.Dispose();
+            return region;
         }
 
         /// <summary>
