@@ -142,7 +142,7 @@ namespace Nokia.CareSuite.UI.Controls
             Rectangle textRect = GetTextRectangle(new Size(0, 0), textSize, checkRect);
 
             return new Size(Math.Max(checkRect.Right, textRect.Right) + 1,
-                            Math.Max(CheckSize.Height, textRect.Bottom) + 1);
+                            Math.Max(checkRect.Height, textRect.Height) + 1);
         }
 
         /// <summary>
@@ -195,13 +195,15 @@ namespace Nokia.CareSuite.UI.Controls
             {
                 using (var brush = new SolidBrush(checkBox.ForeColor))
                 {
-                    var stringFormat = new StringFormat();
-                    if (checkBox.AutoEllipsis)
+                    using (var stringFormat = new StringFormat())
                     {
-                        stringFormat.Trimming = StringTrimming.EllipsisCharacter;
-                    }
+                        if (checkBox.AutoEllipsis)
+                        {
+                            stringFormat.Trimming = StringTrimming.EllipsisCharacter;
+                        }
 
-                    graphics.DrawString(checkBox.Text, checkBox.Font, brush, textRect, stringFormat);
+                        graphics.DrawString(checkBox.Text, checkBox.Font, brush, textRect, stringFormat);
+                    }
                 }
             }
             else
