@@ -150,8 +150,11 @@ namespace Nokia.CareSuite.UI.Controls
             var colorMatrix = new ColorMatrix(matrix);
 
             /* Create the new Image attributes and set the gray scale here. */
-            grayImageAttributes = new ImageAttributes();
-            grayImageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
+            if (grayImageAttributes == null)
+            {
+                grayImageAttributes = new ImageAttributes();
+                grayImageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
+            }
 
             this.InitializeComponent();
         }
@@ -256,7 +259,7 @@ namespace Nokia.CareSuite.UI.Controls
         /// </param>
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            this.IsLeftMouseButtonDown = !((e.Button & MouseButtons.Left) == MouseButtons.Left);
+            this.IsLeftMouseButtonDown = this.IsLeftMouseButtonDown && !((e.Button & MouseButtons.Left) == MouseButtons.Left);
             this.Invalidate();
             base.OnMouseUp(e);
         }
