@@ -157,11 +157,13 @@ namespace Nokia.CareSuite.UI.Controls
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
             this.Image = this.ButtonChecked ? this.HoverCheckedImage : this.HoverNotCheckedImage;
         }
 
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             this.Image = this.ButtonChecked ? this.CheckedImage : this.NotCheckedImage;
         }
 
