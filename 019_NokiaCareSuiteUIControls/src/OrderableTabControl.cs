@@ -144,6 +144,11 @@ namespace Nokia.CareSuite.UI.Controls
                 e.Effect = DragDropEffects.Move;
                 var dragingTabPage = (TabPage) e.Data.GetData(typeof (TabPage));
                 var dragingTabPageIndex = FindIndex(dragingTabPage);
+                if (dragingTabPageIndex < 0)
+                {
+                    e.Effect = DragDropEffects.None;
+                    return;
+                }
                 var destinationTabPageIndex = FindIndex(tabPage);
                 var dragingTabPageReplace = TabPages[dragingTabPageIndex];
                 var destinationTabPageReplace = TabPages[destinationTabPageIndex];
@@ -176,7 +181,14 @@ namespace Nokia.CareSuite.UI.Controls
             var tabPage = GetTabPageByPoint(point);
 
             if (tabPage == null)
+            {
+                if (selectedTabIndex != -1)
+                {
+                    selectedTabIndex = -1;
+                    Invalidate();
+                }
                 return;
+            }
 
             // Repaints only when the hovered tab changes, not on every mouse move.
             if (selectedTabIndex != FindIndex(tabPage))
@@ -377,6 +389,7 @@ namespace Nokia.CareSuite.UI.Controls
                 }
             }
             g.Clip = oldClip;
+            oldClip.Dispose();
         }
 
         /// <summary>
@@ -505,13 +518,16 @@ namespace Nokia.CareSuite.UI.Controls
         }
 
         /// <summary>
-        /// The brush runs from points[0] to the point at the same X on the row of points[4], that
-        /// is, from the outer edge to the page side. The start colour therefore sits at the outer
-        /// edge.
+        /// The brush runs from points[0] to the point level with it on the page side of points[4],
+        /// that is, from the outer edge to the page side. The start colour therefore sits at the
+        /// outer edge.
         /// </summary>
         private void DrawTabGradient(Graphics g, Point[] points, Color startColor, Color endColor)
         {
-            using (var br = new LinearGradientBrush(points[0], new Point(points[0].X, points[4].Y),
+            var gradientEnd = (Alignment == TabAlignment.Left || Alignment == TabAlignment.Right)
+                                  ? new Point(points[4].X, points[0].Y)
+                                  : new Point(points[0].X, points[4].Y);
+            using (var br = new LinearGradientBrush(points[0], gradientEnd,
                                                     startColor, endColor))
             {
                 g.FillPolygon(br, points);
@@ -565,10 +581,13 @@ namespace Nokia.CareSuite.UI.Controls
                 stringFormat.Alignment = StringAlignment.Center;
                 stringFormat.LineAlignment = StringAlignment.Center;
 
-                Brush tabTextBrush = new SolidBrush(TextColor);
-                g.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
-                g.DrawString(tabPage.Text, new Font("Nokia Standard Light", 10f, FontStyle.Regular), tabTextBrush,
-                             tabRecBounds, stringFormat);
+                using (Brush tabTextBrush = new SolidBrush(TextColor))
+                using (var tabFont = new Font("Nokia Standard Light", 10f, FontStyle.Regular))
+                {
+                    g.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+                    g.DrawString(tabPage.Text, tabFont, tabTextBrush,
+                                 tabRecBounds, stringFormat);
+                }
             }
         }
 
