@@ -111,7 +111,7 @@ namespace Nokia.CareSuite.UI.Controls
         {
             try
             {
-                string formattedvalue = Convert.ToString(lparam.ToInt32(), 2);
+                string formattedvalue = Convert.ToString(lparam.ToInt32(), 2).PadLeft(32, '0');
                 if (formattedvalue.Length > 16)
                 {
                     if (Convert.ToInt32(formattedvalue.Remove(0, formattedvalue.Length - 16), 2) > 20)

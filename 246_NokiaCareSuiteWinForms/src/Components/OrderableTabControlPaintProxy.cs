@@ -175,7 +175,7 @@ namespace Nokia.CareSuite.WinForms.Components
         {
             try
             {
-                string lparamString = Convert.ToString(lparam.ToInt32(), 2);
+                string lparamString = Convert.ToString(lparam.ToInt32(), 2).PadLeft(32, '0');
                 if (lparamString.Length > 16)
                 {
                     int yPosition = Convert.ToInt32(lparamString.Remove(0, lparamString.Length - 16), 2);
