@@ -150,17 +150,18 @@ namespace Nokia.CareSuite.UI.Controls
                 BufferedGraphicsContext context = BufferedGraphicsManager.Current;
 
                 BufferedGraphics bufferedGraphics;
+                Graphics screenGraphics = null;
                 if (dcHandle != IntPtr.Zero)
                 {
                     bufferedGraphics = context.Allocate(dcHandle, clientRect);
                 }
                 else // If wParam isn't a dc, get the dc from args.HWnd
                 {
-                    var screenGraphics = Graphics.FromHwnd(args.HWnd);
+                    screenGraphics = Graphics.FromHwnd(args.HWnd);
                     bufferedGraphics = context.Allocate(screenGraphics, clientRect);
                 }
 
-                return new BufferedPaintEventArgs(bufferedGraphics, clientRect);
+                return new BufferedPaintEventArgs(bufferedGraphics, clientRect, screenGraphics);
             }
             else // Using regular graphics
             {
@@ -295,10 +296,12 @@ namespace Nokia.CareSuite.UI.Controls
         private sealed class BufferedPaintEventArgs : PaintEventArgs
         {
             private readonly BufferedGraphics bufferedGraphics;
+            private readonly Graphics targetGraphics;
 
-            public BufferedPaintEventArgs(BufferedGraphics bufferedGraphics, Rectangle clipRect) : base(GetGraphics(bufferedGraphics), clipRect)
+            public BufferedPaintEventArgs(BufferedGraphics bufferedGraphics, Rectangle clipRect, Graphics targetGraphics) : base(GetGraphics(bufferedGraphics), clipRect)
             {
                 this.bufferedGraphics = bufferedGraphics;
+                this.targetGraphics = targetGraphics;
             }
 
             protected override void Dispose(bool disposing)
@@ -307,6 +310,10 @@ namespace Nokia.CareSuite.UI.Controls
                 {
                     bufferedGraphics.Render();
                     bufferedGraphics.Dispose();
+                    if (targetGraphics != null)
+                    {
+                        targetGraphics.Dispose();
+                    }
                 }
 
                 base.Dispose(disposing);

@@ -120,17 +120,18 @@ namespace Nokia.CareSuite.WinForms.Components
 				// BufferedPaintEventArgs copies it to the target when disposed.
 				BufferedGraphicsContext context = BufferedGraphicsManager.Current;
 				BufferedGraphics bufferedGraphics;
+				Graphics screenGraphics = null;
 				if (hDC != IntPtr.Zero)
 				{
 					bufferedGraphics = context.Allocate(hDC, bounds);
 				}
 				else
 				{
-					Graphics graphics = Graphics.FromHwnd(args.HWnd);
-					bufferedGraphics = context.Allocate(graphics, bounds);
+					screenGraphics = Graphics.FromHwnd(args.HWnd);
+					bufferedGraphics = context.Allocate(screenGraphics, bounds);
 				}
 
-				return new BufferedPaintEventArgs(bufferedGraphics, bounds);
+				return new BufferedPaintEventArgs(bufferedGraphics, bounds, screenGraphics);
 			}
 			else
 			{
@@ -273,11 +274,13 @@ namespace Nokia.CareSuite.WinForms.Components
 		{
 
 			private readonly BufferedGraphics bufferedGraphics;
+			private readonly Graphics targetGraphics;
 
 
-			public BufferedPaintEventArgs(BufferedGraphics bufferedGraphics, Rectangle clipRect) : base(GetGraphics(bufferedGraphics), clipRect)
+			public BufferedPaintEventArgs(BufferedGraphics bufferedGraphics, Rectangle clipRect, Graphics targetGraphics) : base(GetGraphics(bufferedGraphics), clipRect)
 			{
 				this.bufferedGraphics = bufferedGraphics;
+				this.targetGraphics = targetGraphics;
 			}
 
 
@@ -289,6 +292,10 @@ namespace Nokia.CareSuite.WinForms.Components
 					// blocks in WmPaint and WmEraseBkgnd end here, after the handlers have drawn.
 					this.bufferedGraphics.Render();
 					this.bufferedGraphics.Dispose();
+					if (this.targetGraphics != null)
+					{
+						this.targetGraphics.Dispose();
+					}
 				}
 
 				base.Dispose(disposing);
