@@ -49,7 +49,10 @@ namespace Nokia.CareSuite.UI.Controls
                 // nothing has been built yet, so nothing is disposed.
                 if ((image != null) && (pictureBox1.Image != null) && (pictureBox2.Image != null))
                 {
-                    pictureBox1.Image.Dispose();
+                    if (pictureBox1.Image != image)
+                    {
+                        pictureBox1.Image.Dispose();
+                    }
                     pictureBox1.Image = null;
 
                     pictureBox2.Image.Dispose();
@@ -115,8 +118,15 @@ namespace Nokia.CareSuite.UI.Controls
             // control resizes.
             if ((image != null) && (pictureBox1 != null) && (pictureBox2 != null))
             {
+                Image oldScaled = pictureBox1.Image;
+                Image oldMirrored = pictureBox2.Image;
                 pictureBox1.Image = CreateScaledImage(image);
                 pictureBox2.Image = CreateMirroredImage(pictureBox1.Image, pictureBox2.ClientRectangle.Size, GetBackColor());
+                if ((oldScaled != null) && (oldScaled != image))
+                {
+                    oldScaled.Dispose();
+                }
+                oldMirrored?.Dispose();
             }
         }
 
@@ -152,6 +162,7 @@ namespace Nokia.CareSuite.UI.Controls
                 Color.FromArgb(ReflectionFadingEffectEndOpacity, backgroundColor), LinearGradientMode.Vertical);
 
             graphics.FillRectangle(brush, rect);
+            brush.Dispose();
             graphics.Dispose();
 
             return bitmap;
@@ -245,6 +256,14 @@ namespace Nokia.CareSuite.UI.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                if ((pictureBox1.Image != null) && (pictureBox1.Image != image))
+                {
+                    pictureBox1.Image.Dispose();
+                }
+                pictureBox2.Image?.Dispose();
             }
             // The two picture boxes and the table are child controls, so the base disposal
             // releases them.

@@ -20,6 +20,14 @@ namespace Nokia.CareSuite.WinForms.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                if (pictureBox1.Image != null && pictureBox1.Image != _image)
+                {
+                    pictureBox1.Image.Dispose();
+                }
+                pictureBox2.Image?.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -52,7 +52,10 @@ namespace Nokia.CareSuite.WinForms.Controls
                 // so the very first assignment skips this.
                 if (_image != null && pictureBox1.Image != null && pictureBox2.Image != null)
                 {
-                    pictureBox1.Image.Dispose();
+                    if (pictureBox1.Image != _image)
+                    {
+                        pictureBox1.Image.Dispose();
+                    }
                     pictureBox1.Image = null;
                     pictureBox2.Image.Dispose();
                     pictureBox2.Image = null;
@@ -132,6 +135,7 @@ namespace Nokia.CareSuite.WinForms.Controls
             // lower edge.
             var linearGradientBrush = new LinearGradientBrush(gradientClientRectangle, Color.FromArgb(200, backgroundColor), Color.FromArgb(255, backgroundColor), LinearGradientMode.Vertical);
             g.FillRectangle(linearGradientBrush, gradientClientRectangle);
+            linearGradientBrush.Dispose();
             g.Dispose();
 
             return mirroredBitmap;
@@ -227,8 +231,15 @@ namespace Nokia.CareSuite.WinForms.Controls
             {
                 // Scaling depends on pictureBox1's size and the reflection height on
                 // pictureBox2's, so both bitmaps must be remade after any resize.
+                Image oldScaled = pictureBox1.Image;
+                Image oldMirrored = pictureBox2.Image;
                 pictureBox1.Image = CreateScaledImage(_image);
                 pictureBox2.Image = CreateMirroredImage(pictureBox1.Image, pictureBox2.ClientRectangle.Size, GetBackColor());
+                if (oldScaled != null && oldScaled != _image)
+                {
+                    oldScaled.Dispose();
+                }
+                oldMirrored?.Dispose();
             }
         }
 
