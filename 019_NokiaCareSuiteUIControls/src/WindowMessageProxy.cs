@@ -235,6 +235,11 @@ namespace Nokia.CareSuite.UI.Controls
             if (disposing)
             {
                 ReleaseHandle();
+                if (control != null)
+                {
+                    RemoveControlEventHandlers(control);
+                    control = null;
+                }
             }
         }
 

@@ -205,6 +205,11 @@ namespace Nokia.CareSuite.WinForms.Components
 			if (disposing)
 			{
 				this.ReleaseHandle();
+				if (this.control != null)
+				{
+					this.RemoveControlEventHandlers(this.control);
+					this.control = null;
+				}
 			}
 		}
 
