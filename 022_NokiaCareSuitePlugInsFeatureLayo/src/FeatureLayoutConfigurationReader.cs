@@ -74,14 +74,20 @@ namespace Nokia.CareSuite.PlugIns.FeatureLayoutConfigurationReader
 
                         FeatureLayoutGroup parentGroup = featureGroup;
                         
-                        iter.Current.MoveToFirstChild();
+                        bool hasChildren = iter.Current.MoveToFirstChild();
 
-                        while (true)
+                        while (hasChildren)
                         {
                             if (iter.Current.Name == "FeatureGroup")
                             {
+                                bool isLastChild = !iter.Current.Clone().MoveToNext();
                                 FeatureLayoutGroup childGroup = ReadNestedFeatureGroup(iter);
                                 parentGroup.AddFeatureGroup(childGroup);
+                                if (isLastChild)
+                                {
+                                    break;
+                                }
+
                                 continue;
                             }
                             else
@@ -123,14 +129,20 @@ namespace Nokia.CareSuite.PlugIns.FeatureLayoutConfigurationReader
 
             FeatureLayoutGroup parentGroup = group;
 
-            iterator.Current.MoveToFirstChild();
+            if (!iterator.Current.MoveToFirstChild())
+            {
+                iterator.Current.MoveToNext();
+                return parentGroup;
+            }
 
+            bool hasNext = true;
             if (iterator.Current.Name == "FeatureGroup")
             {
+                hasNext = iterator.Current.Clone().MoveToNext();
                 parentGroup.AddFeatureGroup(ReadNestedFeatureGroup(iterator));
             }
 
-            if (iterator.Current.Name == "FeatureGroup")
+            if (hasNext && iterator.Current.Name == "FeatureGroup")
             {
                 parentGroup.AddFeatureGroup(ReadNestedFeatureGroup(iterator));    
             }
@@ -148,10 +160,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureLayoutConfigurationReader
             }
 
             iterator.Current.MoveToParent();
-            if (!iterator.Current.MoveToNext())
-            {
-                iterator.Current.MoveToFirstChild();
-            }
+            iterator.Current.MoveToNext();
             return parentGroup;
         }
         #endregion
