@@ -12,6 +12,7 @@ namespace Nokia.CareSuite.PlugIns.FiRe
     {
         private readonly IFiReManager fiReManager;
         private readonly IFiReConverter fiReConverter;
+        private readonly object accessPropertiesLock = new object();
 
         public InternalRepositoryClient(IFiReManager fiReManager, IFiReConverter fiReConverter)
         {
@@ -269,10 +270,14 @@ namespace Nokia.CareSuite.PlugIns.FiRe
                     }
 
                     // take the latest Care Suite authentication data
-                    FiReManagerConfiguration fiReManagerConfiguration = fiReManager.Configuration;
-                    base.AccessProperties = (ServerAccessProperties) fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
-                    var authenticationClient = new AuthenticationClient(base.AccessProperties, 10000);
-                    base.AccessProperties.AuthenticationData = authenticationClient.GetAuthenticationData();
+                    lock (accessPropertiesLock)
+                    {
+                        FiReManagerConfiguration fiReManagerConfiguration = fiReManager.Configuration;
+                        var accessProperties = (ServerAccessProperties) fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
+                        var authenticationClient = new AuthenticationClient(accessProperties, 10000);
+                        accessProperties.AuthenticationData = authenticationClient.GetAuthenticationData();
+                        base.AccessProperties = accessProperties;
+                    }
                 }
             }
         }
@@ -299,10 +304,14 @@ namespace Nokia.CareSuite.PlugIns.FiRe
                                                             }
 
                                                             // take the latest Care Suite authentication data
-                                                            FiReManagerConfiguration fiReManagerConfiguration = fiReManager.Configuration;
-                                                            base.AccessProperties = (ServerAccessProperties)fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
-                                                            var authenticationClient = new AuthenticationClient(base.AccessProperties, 10000);
-                                                            base.AccessProperties.AuthenticationData = authenticationClient.GetAuthenticationData();
+                                                            lock (accessPropertiesLock)
+                                                            {
+                                                                FiReManagerConfiguration fiReManagerConfiguration = fiReManager.Configuration;
+                                                                var accessProperties = (ServerAccessProperties)fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
+                                                                var authenticationClient = new AuthenticationClient(accessProperties, 10000);
+                                                                accessProperties.AuthenticationData = authenticationClient.GetAuthenticationData();
+                                                                base.AccessProperties = accessProperties;
+                                                            }
                                                         }
                                                     }
                                                 });
