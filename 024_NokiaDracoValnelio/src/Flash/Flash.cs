@@ -1634,7 +1634,7 @@ namespace Nokia.Draco.Valnelio.Flash
 
             ushort checksum = 0;
             // The EEP bit (0x2) takes precedence over the loadmap bit (0x10). When neither is set,
-            // only region 0 is written, from the container's first download record.
+            // only region 0 is written, from this sub-file's download record.
             if ((handlingFlags & 0x2) == 0x2)
             {
                 // EEP is downloaded
@@ -1648,7 +1648,7 @@ namespace Nokia.Draco.Valnelio.Flash
             else
             {
                 // Single (test module)
-                DownloadData dlData = fileParser.GetDowloadData(0);
+                DownloadData dlData = fileParser.GetDowloadData(tocIndex);
 
                 // In the single-region path the address and length come from security region 0,
                 // and the checksum stays 0.
@@ -1999,8 +1999,8 @@ namespace Nokia.Draco.Valnelio.Flash
                 start = 0x40000000;
                 // The end address is derived from the erase size that GetFlashId summed up, so
                 // SetToFlashMode must have run. For example, an erase size of 0x08000000 gives
-                // 0x40000000 − 0x08000000 − 2 = 0x37FFFFFE.
-                end = 0x40000000 - this.eraseSize - 0x2;
+                // 0x40000000 + 0x08000000 − 2 = 0x47FFFFFE.
+                end = 0x40000000 + this.eraseSize - 0x2;
                 // A single region covering the whole address range is declared for this session.
                 eraseSec.LoadMap.Add(new Security.Region() { ImageFlags = 0x0, StartAddress = 0x00000000, TotalLength = 0xFFFFFFFF, UsedLength = 0xFFFFFFFF });
             }
@@ -2053,8 +2053,10 @@ namespace Nokia.Draco.Valnelio.Flash
             uint end = 0;
 
             // This is the header's own security object, not a copy. Region 0 is rewritten in
-            // place, and Program later hands the same header to Download.
+            // place for the erase and restored afterwards, because Program later hands the same
+            // header to Download.
             Security eraseSec = genHeader.Security;
+            Security.Region savedRegion = null;
 
             foreach (MemoryMap.MemoryMapEntry mmEntry in genHeader.MemoryMap.Entry)
             {
@@ -2062,6 +2064,8 @@ namespace Nokia.Draco.Valnelio.Flash
                 {
                     // Region 0 must already exist in the loaded security block. Its fields are set
                     // to cover the class-6 area.
+                    Security.Region region0 = eraseSec.LoadMap.ElementAt(0);
+                    savedRegion = new Security.Region(region0.Value.ToArray());
                     eraseSec.LoadMap.ElementAt(0).ImageFlags = 0x0;
                     eraseSec.LoadMap.ElementAt(0).StartAddress = mmEntry.Start;
                     eraseSec.LoadMap.ElementAt(0).TotalLength = mmEntry.Start + mmEntry.Length - 0x000002;
@@ -2080,6 +2084,15 @@ namespace Nokia.Draco.Valnelio.Flash
             this.EraseArea(start, end, true);
             ushort hostCrc = 0;
             this.SendSecEnd(ref hostCrc);
+
+            if (savedRegion != null)
+            {
+                Security.Region restored = eraseSec.LoadMap.ElementAt(0);
+                restored.ImageFlags = savedRegion.ImageFlags;
+                restored.StartAddress = savedRegion.StartAddress;
+                restored.TotalLength = savedRegion.TotalLength;
+                restored.UsedLength = savedRegion.UsedLength;
+            }
         }
 
         /// <summary>
