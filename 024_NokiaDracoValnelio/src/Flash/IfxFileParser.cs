@@ -44,11 +44,19 @@ namespace Nokia.Draco.Valnelio.Flash
         {
             this.filePath = path;
             this.fileReader = new BinaryReader(File.OpenRead(path));
-            this.CheckTocMagicNumber();
-            this.SubfileOffset = this.ReadSubFileOffset(false);
-            this.OptionsOffset = this.ReadSubFileOffset(true);
-            this.CheckFileHeader();
-            this.CheckFileVersion();
+            try
+            {
+                this.CheckTocMagicNumber();
+                this.SubfileOffset = this.ReadSubFileOffset(false);
+                this.OptionsOffset = this.ReadSubFileOffset(true);
+                this.CheckFileHeader();
+                this.CheckFileVersion();
+            }
+            catch
+            {
+                this.fileReader.Dispose();
+                throw;
+            }
 
             this.disposed = false;
         }
@@ -220,17 +228,19 @@ namespace Nokia.Draco.Valnelio.Flash
 
             while (true)
             {
-                this.fileReader.BaseStream.Seek(downloadElementOffset + 12, SeekOrigin.Begin);
-                DownloadData downloadData = new DownloadData(this.ReadFromStream(28));
-
-                if (downloadData.LoadMapIndex == loadMapIndex)
-                {
-                    return downloadData;
-                }
-
                 this.fileReader.BaseStream.Seek(downloadElementOffset, SeekOrigin.Begin);
 
                 ElementHeader header = new ElementHeader(this.ReadFromStream(12));
+
+                if (header.Type == ElementType.DownloaddataElemType)
+                {
+                    DownloadData downloadData = new DownloadData(this.ReadFromStream(28));
+
+                    if (downloadData.LoadMapIndex == loadMapIndex)
+                    {
+                        return downloadData;
+                    }
+                }
 
                 if (header.Type == ElementType.EndMarkerElemType)
                 {
@@ -389,7 +399,19 @@ namespace Nokia.Draco.Valnelio.Flash
         {
             byte[] data = new byte[numberOfBytes];
 
-            this.fileReader.Read(data, 0, numberOfBytes);
+            int totalRead = 0;
+
+            while (totalRead < numberOfBytes)
+            {
+                int count = this.fileReader.Read(data, totalRead, numberOfBytes - totalRead);
+
+                if (count == 0)
+                {
+                    throw new IfxFileParserException("Unexpected end of file.");
+                }
+
+                totalRead += count;
+            }
 
             return data;
         }
