@@ -215,7 +215,7 @@ namespace Nokia.Draco.Valnelio.Protocol332
             {
                 // The data goes out as given, with no header, checksum or padding, and with the
                 // same timeout as framed sends.
-                messaging.Send(new RawMessage(data as IList<byte>, false), new TimeSpan(0, 0, 0, 0, Settings.CommunicationTimeout));
+                messaging.Send(new RawMessage(data as IList<byte> ?? data.ToList(), false), new TimeSpan(0, 0, 0, 0, Settings.CommunicationTimeout));
             }
             catch (FuseException exception)
             {
@@ -236,17 +236,18 @@ namespace Nokia.Draco.Valnelio.Protocol332
 
             // Each pass waits for one incoming message. The loop ends once the buffer holds at
             // least one full frame, or once the timeout has elapsed since the call began.
-            while (sw.ElapsedMilliseconds < Settings.CommunicationTimeout && 
-                   response.Count < Settings.FrameLength)
+            while (response.Count < Settings.FrameLength)
             {
                 // Each wait uses only the time remaining, so a series of messages cannot stretch
                 // the total past CommunicationTimeout; for example, with a 5000 ms timeout and
                 // 3200 ms elapsed, the next wait lasts at most 1800 ms. A wait that times out
                 // throws, and the exception message includes up to 150 of the bytes buffered so
                 // far.
-                if (!responseReceived.WaitOne(Settings.CommunicationTimeout - (int)sw.ElapsedMilliseconds))
+                if (!responseReceived.WaitOne(Math.Max(0, Settings.CommunicationTimeout - (int)sw.ElapsedMilliseconds)))
                 {
                     string msg;
+                    lock (response)
+                    {
                     if (response.Any() && response.Count > 150)
                     {
                         msg = string.Format("Got from phone until now 150/{0} bytes: {1}",
@@ -263,11 +264,15 @@ namespace Nokia.Draco.Valnelio.Protocol332
                                         response.Count,
                                         BitConverter.ToString(response.ToArray()));
                     }
+                    }
 
                     throw new Protocol332Exception(msg);
                 }
             }
 
+            List<byte> rawMessage;
+            lock (response)
+            {
             if (Settings.FrameLength > 150)
             {
                 Tracer<Protocol332>.WriteVerbose("Received frame (150/{0}): {1}",
@@ -284,8 +289,9 @@ namespace Nokia.Draco.Valnelio.Protocol332
             // Only the header and the expected payload bytes are kept for parsing, while the next
             // line discards the whole padded frame, so each call consumes exactly one frame from
             // the buffer. Example: expectedResponseLength 4 keeps 12 bytes of an 8200-byte frame.
-            List<byte> rawMessage = response.Take(expectedResponseLength + (int)ProtocolHeader.StructSize).ToList();
+            rawMessage = response.Take(expectedResponseLength + (int)ProtocolHeader.StructSize).ToList();
             response.RemoveRange(0, Settings.FrameLength);
+            }
 
             if (rawMessage.Count > 150)
             {
@@ -394,7 +400,10 @@ namespace Nokia.Draco.Valnelio.Protocol332
                 throw new Protocol332Exception("There was no message content in received event");
             }
 
-            response.AddRange(e.Message.Contents);
+            lock (response)
+            {
+                response.AddRange(e.Message.Contents);
+            }
             // Setting the AutoResetEvent releases one waiting Receive pass, which then checks the
             // buffer length again.
             responseReceived.Set();
