@@ -31,6 +31,16 @@ namespace Nokia.Fuse.CAPI
         }
         private CapiMessagingException(SerializationInfo info, StreamingContext context) : base(info, context)
         {
+            this.returnValue = (TCSRetVal)info.GetValue("TcsErrorCode", typeof(TCSRetVal));
+        }
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            if (info == null)
+            {
+                throw new ArgumentNullException("info");
+            }
+            info.AddValue("TcsErrorCode", this.returnValue, typeof(TCSRetVal));
+            base.GetObjectData(info, context);
         }
         private CapiMessagingException(TCSRetVal returnValue, SerializationInfo info, StreamingContext context) : base(info, context)
         {
