@@ -131,6 +131,7 @@ namespace Nokia.Fuse
         public void Detach()
         {
             this.context.Invoke(() => this.dtlConnection.Detach());
+            this.attachedConnectionIdentifier = null;
         }
 
         /// <summary>
