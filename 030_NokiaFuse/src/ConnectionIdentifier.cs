@@ -143,14 +143,14 @@ namespace Nokia.Fuse
         /// Returns the hash code for this object.
         /// </summary>
         /// <remarks>
-        /// In case the gurid is null or empty GetHashCode() of base class is returned.
+        /// In case the gurid is null or empty zero is returned.
         /// </remarks>
         /// <returns>A 32-bit signed integer hash code.</returns>
         public override int GetHashCode()
         {
             if (string.IsNullOrEmpty(this.Guid))
             {
-                return base.GetHashCode();
+                return 0;
             }
 
             return this.Guid.GetHashCode();
