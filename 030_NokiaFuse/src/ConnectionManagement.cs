@@ -48,11 +48,17 @@ namespace Nokia.Fuse
             try
             {
                 var identifiersList = (ConnectionIdentifierList)this.connectionIdentifiers;
-                identifiersList.ReleaseConnectionServices();
+                if (identifiersList != null)
+                {
+                    identifiersList.ReleaseConnectionServices();
+                }
             }
             finally
             {
-                this.connectionIdentifiersHandle.Free();
+                if (this.connectionIdentifiersHandle.IsAllocated)
+                {
+                    this.connectionIdentifiersHandle.Free();
+                }
             }
         }
 
