@@ -151,13 +151,14 @@ namespace Nokia.Fuse
             uint arrayMax = 0;
             OleNativeMethods.SafeArrayGetUBound(valuePtr, 1, ref arrayMax);
 
-            for (uint i = 0; i <= arrayMax; i++)
+            for (uint i = 0; arrayMax != uint.MaxValue && i <= arrayMax; i++)
             {
                 uint pos = i;
 
                 IntPtr element = IntPtr.Zero;
                 OleNativeMethods.SafeArrayGetElement(valuePtr, ref pos, ref element);
                 var value = System.Runtime.InteropServices.Marshal.PtrToStringAuto(element);
+                System.Runtime.InteropServices.Marshal.FreeBSTR(element);
                 valueArray.Add(value);
             }
 
@@ -174,6 +175,7 @@ namespace Nokia.Fuse
                 IntPtr element = System.Runtime.InteropServices.Marshal.StringToBSTR(stringArray[i]);
                 uint pos = (uint)i;
                 OleNativeMethods.SafeArrayPutElement(psa, ref pos, ref element);
+                System.Runtime.InteropServices.Marshal.FreeBSTR(element);
             }
 
             dcmValidate.SetValidValues(psa);
@@ -189,7 +191,7 @@ namespace Nokia.Fuse
             uint arrayMax = 0;
             OleNativeMethods.SafeArrayGetUBound(valuePtr, 1, ref arrayMax);
 
-            for (uint i = 0; i <= arrayMax; i++)
+            for (uint i = 0; arrayMax != uint.MaxValue && i <= arrayMax; i++)
             {
                 uint pos = i;
                 IntPtr element = IntPtr.Zero;
@@ -203,15 +205,13 @@ namespace Nokia.Fuse
         private void WriteIntegerArray(ReadOnlyCollection<uint> integerArray)
         {
             uint max = (uint) (integerArray.Count - 1);
-            IntPtr psa = OleNativeMethods.SafeArrayCreate(IClassFactory.VT_BSTR, 1, ref max);
+            IntPtr psa = OleNativeMethods.SafeArrayCreate(3, 1, ref max);
 
             for (int i = 0; i <= (int)max; i++)
             {
-                IntPtr element = System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof (int));
-                System.Runtime.InteropServices.Marshal.WriteInt32(element, (int) integerArray[i]);
+                IntPtr element = new IntPtr((int) integerArray[i]);
                 uint pos = (uint)i;
                 OleNativeMethods.SafeArrayPutElement(psa, ref pos, ref element);
-                System.Runtime.InteropServices.Marshal.FreeHGlobal(element);
             }
 
             dcmValidate.SetValidValues(psa);
