@@ -194,6 +194,7 @@ namespace Nokia.Fuse
                     {
                         Monitor.Exit(syncRoot);
                     }
+                    waitEvent.Dispose();
                 }
                 return handler.AvailableMedias.AsReadOnly();
             };
