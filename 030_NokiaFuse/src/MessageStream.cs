@@ -585,9 +585,9 @@ namespace Nokia.Fuse
         {
             try
             {
-                return MessageHandler.Receive(
+                return context.Invoke(() => MessageHandler.Receive(
                     this.cookie,
-                    new ReceiveParameters(this.IsTimestampEnabled, this.ReceiveTimeout));
+                    new ReceiveParameters(this.IsTimestampEnabled, this.ReceiveTimeout, new MessageCheckParameters(), this.ReceiveBufferSize)));
             }
             catch (Exception ex)
             {
