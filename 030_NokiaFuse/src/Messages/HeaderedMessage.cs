@@ -178,6 +178,7 @@ namespace Nokia.Fuse.Messages
                 }
                 this.MessageBufferRef.RemoveRange(0, this.HeaderLength);
                 this.MessageBufferRef.InsertRange(0, value);
+                this.headerLength = value.Length;
             }
         }
 
