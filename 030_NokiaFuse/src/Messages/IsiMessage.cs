@@ -48,7 +48,7 @@ namespace Nokia.Fuse.Messages
             // if the message does not have enough bytes to be able to contain the utid and message id fields, those bytes are added.
             if (msg.Length < FirstDataByteIndex)
             {
-                Add(new byte[2]);
+                Add(new byte[FirstDataByteIndex - msg.Length]);
             }
         }
 
