@@ -340,7 +340,7 @@ namespace Nokia.Fuse.Messages
             // The filetime timestamp is at most only ± of few seconds away from each other when assembling the message
             // therefore, if the difference is larger than 1 minute, then we consider the message timestamp to be corrupted.
             TimeSpan ts = DateTime.Now.Subtract(datetime);
-            if (ts.Minutes > 0)
+            if (ts.Duration() >= TimeSpan.FromMinutes(1))
             {
                 throw new ArgumentOutOfRangeException("datetime");
             }
