@@ -332,7 +332,7 @@ namespace Nokia.Fuse.Messages
 		/// <param name="data">data to add to the end of the data block</param>
         public sealed override void Add(params byte[] data)
 		{
-            if ((this.DataLength + data.Length) >= 65535 + 2)
+            if ((this.DataLength + data.Length) + 2 > 65535)
             {
                 throw new ArgumentException("The phonet message can contain at maximum 65534 bytes of data.", "data");
             }
