@@ -70,7 +70,7 @@ namespace Nokia.Fuse
                         return;
                     }
 
-                    context.Invoke(() => dtlMessaging.RegisterMessagingAttachment(dtlAttachmentEventHandler));
+                    context.Invoke(() => dtlMessaging.UnregisterMessagingAttachment(dtlAttachmentEventHandler));
                     dtlAttachments.Remove(dtlAttachmentEventHandler);
                 }
             }

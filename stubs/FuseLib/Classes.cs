@@ -298,6 +298,11 @@ namespace FuseLib
             this.attachmentEvents.Add(attachmentEvent);
         }
 
+        public void UnregisterMessagingAttachment(IDtlMessagingAttachmentEvent attachmentEvent)
+        {
+            this.attachmentEvents.Remove(attachmentEvent);
+        }
+
         public void GetReservationState(out EnumConnectionReservationState state)
         {
             state = this.reservationState;

@@ -157,6 +157,8 @@ namespace FuseLib
         void SetDtlConnection(object pIUnknown);
 
         void RegisterMessagingAttachment(IDtlMessagingAttachmentEvent attachmentEvent);
+
+        void UnregisterMessagingAttachment(IDtlMessagingAttachmentEvent attachmentEvent);
     }
 
     public interface DtlMessaging : IDtlMessaging
