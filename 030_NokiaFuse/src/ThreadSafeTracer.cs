@@ -126,11 +126,12 @@ namespace Nokia.Fuse
             {
                 sourceSwitchLevel = tracer.Switch.Level;
             }
-            if (sourceSwitchLevel == SourceLevels.Warning)
+            if ((sourceSwitchLevel & SourceLevels.Verbose) != SourceLevels.Verbose &&
+                (sourceSwitchLevel & SourceLevels.Warning) == SourceLevels.Warning)
             {
                 TraceEvent(TraceEventType.Warning, id, ex.Message);
             }
-            else if (sourceSwitchLevel == SourceLevels.Verbose)
+            else if ((sourceSwitchLevel & SourceLevels.Verbose) == SourceLevels.Verbose)
             {
                 TraceEvent(TraceEventType.Verbose, id, ex.ToString());
             }
