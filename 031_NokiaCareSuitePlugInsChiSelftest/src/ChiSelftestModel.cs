@@ -40,9 +40,9 @@ namespace Nokia.CareSuite.PlugIns.ChiSelftest
 
         public void Deactivate()
         {
-            Release();
             chiTest.StateChanged -= ChiTestStateChanged;
             StopExecution();
+            Release();
         }
 
         public ReadOnlyCollection<SelftestItem> SelftestItems { get; private set; }
@@ -103,6 +103,10 @@ namespace Nokia.CareSuite.PlugIns.ChiSelftest
 
         private void StartTests(IEnumerable<SelftestItem> selftestItems)
         {
+            worker.ResultsChanged -= OnResultsChanged;
+            worker.ErrorOccured -= OnErrorOccured;
+            worker.TestFinished -= OnTestFinished;
+            worker.ExecutionFinished -= OnExecutionFinished;
             worker.ResultsChanged += OnResultsChanged;
             worker.ErrorOccured += OnErrorOccured;
             worker.TestFinished += OnTestFinished;
@@ -180,6 +184,7 @@ namespace Nokia.CareSuite.PlugIns.ChiSelftest
                 selftest.Release();
                 selftest = null;
             }
+            execution = null;
         }
 
         private void ChiTestStateChanged(object sender, ChiTestStateChangedEventArgs arguments)

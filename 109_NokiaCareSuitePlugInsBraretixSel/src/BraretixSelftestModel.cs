@@ -165,6 +165,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
         /// </summary>
         private void StartTests(IEnumerable<SelftestItem> selftestItems)
         {
+            worker.ResultsChanged -= OnResultsChanged;
+            worker.ErrorOccured -= OnErrorOccured;
+            worker.TestFinished -= OnTestFinished;
+            worker.ExecutionFinished -= OnExecutionFinished;
             worker.ResultsChanged += OnResultsChanged;
             worker.ErrorOccured += OnErrorOccured;
             worker.TestFinished += OnTestFinished;
