@@ -67,10 +67,10 @@ namespace Nokia.CareSuite.PlugIns.ChiSimTest
         /// </summary>
         public void Activate()
         {
+            chi.StateChanged += HandleChiStateChanged;
             ChiTestState currentState = chi.GetState();
             var currentStateEventArgs = new ChiTestStateChangedEventArgs(currentState, currentState);
             
-            chi.StateChanged += HandleChiStateChanged;
             // Passing the current state as both old and new lets the handler run once at once, so
             // a product that is already ready starts the test without waiting for a state change.
             // The subscription comes first so that a change arriving after GetState is still
@@ -194,9 +194,15 @@ namespace Nokia.CareSuite.PlugIns.ChiSimTest
             {
                 try
                 {
-                    // A failure here leaves the previous value of sim in place.
+                    // Any previous SIM is released first, so a failure here leaves sim null.
                     // ReadSimPresenceStatus and ReadSimTestStatus dereference sim directly, so
                     // callers must only read after PlugInStarted has been raised.
+                    if (sim != null)
+                    {
+                        sim.Release();
+                        sim = null;
+                    }
+
                     sim = new Sim(chi);
                 }
                 catch (InvalidOperationException ex)
