@@ -109,13 +109,19 @@ namespace Nokia.CareSuite.PlugIns.ChiAccelerometerTest
         #endregion 
 
         /// <summary>
+        /// Identifies the most recently entered read loop.
+        /// </summary>
+        private int runId;
+
+        /// <summary>
         /// Start a test on separate thread.
         /// </summary>
         public void Start()
         {
             // Each pass reads and then waits 100 ms, so the period is about a tenth of a second
-            // plus the time the read takes.
-            while (AccelerometerStarted)
+            // plus the time the read takes. A loop ends once a newer loop has been entered.
+            int myRun = Interlocked.Increment(ref runId);
+            while (AccelerometerStarted && myRun == Thread.VolatileRead(ref runId))
             {
                 ReadAccelerometerCoordinates();
                 Thread.Sleep(100);

@@ -13,6 +13,8 @@ namespace Nokia.CareSuite.PlugIns.QuattroAccelerometerTest {
         public ThreadStart MethodToRun { get; set; }
         public bool AccelerometerStarted { get; set; }
 
+        private int runId;
+
         /// <summary>
         /// Only the first call while stopped starts a thread; the thread runs wrapper.MethodToRun,
         /// so that must be set before calling. Background threads do not keep the process alive.
@@ -39,7 +41,9 @@ namespace Nokia.CareSuite.PlugIns.QuattroAccelerometerTest {
         /// a stop or by an error.
         /// </summary>
         public void Start() {
-            while (AccelerometerStarted == true) {
+            // A loop ends once a newer loop has been entered.
+            int myRun = Interlocked.Increment(ref runId);
+            while (AccelerometerStarted == true && myRun == Thread.VolatileRead(ref runId)) {
                 ReadAccelerometerCoordinates();
                 Thread.Sleep(100);
             }
