@@ -84,8 +84,11 @@ namespace Nokia.CareSuite.PlugIns.ChiAccelerometerTest
         {
             // The worker runs its own Start loop. StartAccelerometerReads ignores the call while
             // the loop is already flagged as running.
-            worker.MethodToRun = worker.Start;
-            worker.StartAccelerometerReads(worker);
+            if (worker != null)
+            {
+                worker.MethodToRun = worker.Start;
+                worker.StartAccelerometerReads(worker);
+            }
         }
 
         public void StopTest()
@@ -137,6 +140,14 @@ namespace Nokia.CareSuite.PlugIns.ChiAccelerometerTest
         {
             // Every ready state builds a new NTA2 instance, a new execution and a new worker.
             IChiConnection connection = chiTest.GetConnection();
+            if (worker != null)
+            {
+                worker.StopAccelerometerReads();
+            }
+            if (chiNta2 != null)
+            {
+                chiNta2.Release();
+            }
             chiNta2 = ChiNta2.CreateInstance(connection);
             chiNta2.Initialize();
 

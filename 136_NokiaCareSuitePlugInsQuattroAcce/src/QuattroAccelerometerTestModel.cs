@@ -47,11 +47,13 @@ namespace Nokia.CareSuite.PlugIns.QuattroAccelerometerTest {
 
         /// <summary>
         /// Requires a ready connection: worker is created only when the state turns ready, so
-        /// before that this throws.
+        /// before that this does nothing.
         /// </summary>
         public void StartTest() {
-            worker.MethodToRun = new ThreadStart(worker.Start);
-            worker.StartAccelerometerReads(worker);
+            if (worker != null) {
+                worker.MethodToRun = new ThreadStart(worker.Start);
+                worker.StartAccelerometerReads(worker);
+            }
         }
 
         public void StopTest() {
