@@ -40,7 +40,7 @@ namespace Nokia.CareSuite.PlugIns.PreferencesEditor.FlashPreferences
         {
             // Reads the controls at save time, so the text box contributes whatever path was last
             // put there by SetUserFlashDirectory.
-            this.presenter.SavePreferences(useRegistryRadioButton.Enabled, flashDirectoryTextBox.Text);
+            this.presenter.SavePreferences(useRegistryRadioButton.Checked, flashDirectoryTextBox.Text);
         }
 
         public void OnPreferencesChanged()
