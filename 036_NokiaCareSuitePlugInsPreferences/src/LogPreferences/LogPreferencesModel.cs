@@ -175,9 +175,11 @@ namespace Nokia.CareSuite.PlugIns.PreferencesEditor.LogPreferences
             /// </summary>
             public static bool RightsAllowed(AuthorizationRuleCollection rules, FileSystemRights fileSystemAccessRights)
             {
-                var user = WindowsIdentity.GetCurrent();
-                return RightsAllowedFor(user.User, rules, fileSystemAccessRights)
-                       && RightsAllowedFor(user.Groups, rules, fileSystemAccessRights);
+                using (var user = WindowsIdentity.GetCurrent())
+                {
+                    return RightsAllowedFor(user.User, rules, fileSystemAccessRights)
+                           && RightsAllowedFor(user.Groups, rules, fileSystemAccessRights);
+                }
             }
 
             private static bool RightsAllowedFor(IEnumerable<IdentityReference> identities, AuthorizationRuleCollection rules, FileSystemRights fileSystemAccessRights)
