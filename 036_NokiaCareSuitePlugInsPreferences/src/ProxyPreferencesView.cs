@@ -225,7 +225,10 @@ namespace Nokia.CareSuite.PlugIns.PreferencesEditor
                 return;
             }
 
-            new WarningDialog(errorMessage, MessageBoxButtons.OK).ShowDialog();
+            using (var dialog = new WarningDialog(errorMessage, MessageBoxButtons.OK))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         #endregion Public Methods

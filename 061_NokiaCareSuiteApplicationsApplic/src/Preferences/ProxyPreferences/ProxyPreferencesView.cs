@@ -218,7 +218,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
                 return;
             }
 
-            new WarningDialog(errorMessage, MessageBoxButtons.OK).ShowDialog();
+            using (var dialog = new WarningDialog(errorMessage, MessageBoxButtons.OK))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         #endregion Public Methods
