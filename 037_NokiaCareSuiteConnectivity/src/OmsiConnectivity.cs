@@ -60,6 +60,7 @@ namespace Nokia.CareSuite.Connectivity
                 return;
             }
 
+            this.OmsiLoader.Loaded -= this.OnOmsiLoaded;
             this.OmsiLoader.OmsiModule.PhoneConnected -= this.OnPhoneConnected;
             this.DisposeConnectionsList();
             this.connections = null;
