@@ -46,6 +46,11 @@ namespace Nokia.CareSuite.PlugIns.PapiToneGenerator
         private bool testRunning;
 
         /// <summary>
+        /// Connection state from the last ProductChanged event.
+        /// </summary>
+        private bool productConnected;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="PapiToneGeneratorPresenter"/> class.
         /// </summary>
         /// <param name="view">Representation of the view.</param>
@@ -158,6 +163,7 @@ namespace Nokia.CareSuite.PlugIns.PapiToneGenerator
             // Checks run in order of precedence: no product beats no data package, which beats
             // wrong mode. For example, connected with a package but not in test mode gives Warning
             // with the change-mode text. Only all three conditions true give Normal.
+            this.productConnected = e.ProductConnected;
             if (e.ProductConnected)
             {
                 if (e.DataPackageAvailable)
@@ -189,9 +195,13 @@ namespace Nokia.CareSuite.PlugIns.PapiToneGenerator
         /// <param name="e">The event data.</param>
         private void HandleDataPackageChanged(object sender, DataPackageChangedEventArgs e)
         {
-            // Unlike HandleProductChanged, connection is not part of this decision. Only package
-            // availability and product mode are checked.
-            if (e.DataPackageAvailable)
+            // As in HandleProductChanged, the last known connection state is checked first, then
+            // package availability and product mode.
+            if (!this.productConnected)
+            {
+                this.view.SetViewState(ViewState.WarningWithoutProperties, Resources.NoProductConnectedText);
+            }
+            else if (e.DataPackageAvailable)
             {
                 if (this.model.IsProductInTestMode())
                 {

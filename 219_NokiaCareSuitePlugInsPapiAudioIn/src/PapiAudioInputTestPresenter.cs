@@ -18,6 +18,11 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
         private readonly IPapiAudioInputTestModel model;
 
         /// <summary>
+        /// Connection state from the last ProductChanged event.
+        /// </summary>
+        private bool productConnected;
+
+        /// <summary>
         /// Initializes a new instance of the PapiAudioInputTestPresenter class.
         /// </summary>
         /// <param name="view">The view interface reference.</param>
@@ -90,6 +95,7 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
 
         private void HandleProductChanged(object sender, ProductChangedEventArgs e)
         {
+            this.productConnected = e.ProductConnected;
             if (!e.ProductConnected)
             {
                 this.view.SetViewState(ViewState.WarningWithoutProperties, Properties.Resources.NoProductConnectedText);
@@ -119,6 +125,12 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
         /// <param name="e">A DataPackageChangedEventArgs that contains the event data.</param>
         private void HandleDataPackageChanged(object sender, DataPackageChangedEventArgs e)
         {
+            if (!this.productConnected)
+            {
+                this.view.SetViewState(ViewState.WarningWithoutProperties, Properties.Resources.NoProductConnectedText);
+                return;
+            }
+
             if (!e.DataPackageAvailable)
             {
                 this.view.SetViewState(ViewState.WarningWithoutProperties, Properties.Resources.NoDataPackageSelectedText);
