@@ -173,8 +173,14 @@ namespace Nokia.CareSuite.PlugIns.PapiCameraConfiguration
         /// </summary>
         private void HandlePapiStateChanged(object sender, PapiStateChangedEventArgs e)
         {
+            bool wasConnected = ProductConnected;
             ProductConnected = e.NewState.IsProductConnected && e.NewState.IsReady;
             OnStateChanged(new StateChangedEventArgs(e.NewState.IsProductConnected, e.NewState.IsReady));
+            if (ProductConnected && !wasConnected && DccFilesPresent)
+            {
+                ReadCameraConfiguration();
+                OnDccFilesAvailableChanged(new DccFilesAvailableEventArgs(true, readingResult));
+            }
         }
 
         #endregion
