@@ -56,8 +56,12 @@ namespace Nokia.Draco.Lepton.Flash
                     + "ms).");
             }
 
-            var frame = response.Take(responseLength).ToList();
-            response.RemoveRange(0, responseLength);
+            List<byte> frame;
+            lock (response)
+            {
+                frame = response.Take(responseLength).ToList();
+                response.RemoveRange(0, responseLength);
+            }
 
             if (responseLength > 150)
             {
@@ -104,7 +108,10 @@ namespace Nokia.Draco.Lepton.Flash
                     "There was no message content in received event");
             }
 
-            response.AddRange(e.Message.Contents);
+            lock (response)
+            {
+                response.AddRange(e.Message.Contents);
+            }
             Tracer<BootTimeCommunications>.WriteVerbose("Rx: " + BitConverter.ToString(e.Message.Contents));
             responseReceived.Set();
         }
