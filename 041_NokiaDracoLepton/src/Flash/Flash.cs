@@ -170,6 +170,7 @@ namespace Nokia.Draco.Lepton.Flash
 
             if (this.refFileGenericHeader.Hardware.Platform != 21 && this.refFileGenericHeader.Hardware.Platform != 24)
             {
+                fileParser.Dispose();
                 throw new FlashException(
                     string.Format(
                     "File {0} is not meant to be used with this engine. Supported platform id's: {1}, {2}. Got {3}",
@@ -420,6 +421,7 @@ namespace Nokia.Draco.Lepton.Flash
                     if ((usedFeatureFlags & 0x00000010) != 0x00000010)
                     {
                         Tracer<Flash>.WriteInformation("Handling loadmaps not wanted");
+                        fileParser.Dispose();
                         continue;
                     }
 
@@ -552,6 +554,7 @@ namespace Nokia.Draco.Lepton.Flash
                     if ((handlingFlags & 0x00000010) != 0x00000010)
                     {
                         Tracer<Flash>.WriteInformation("Handling loadmaps not wanted");
+                        fileParser.Dispose();
                         continue;
                     }
 
@@ -662,6 +665,7 @@ namespace Nokia.Draco.Lepton.Flash
                     if ((handlingFlags & 0x00000010) != 0x00000010)
                     {
                         Tracer<Flash>.WriteInformation("Handling loadmaps not wanted");
+                        fileParser.Dispose();
                         continue;
                     }
 
@@ -1159,7 +1163,7 @@ namespace Nokia.Draco.Lepton.Flash
             }
             else
             {
-                DownloadData downloadData = fileParser.GetDowloadData((uint)0);
+                DownloadData downloadData = fileParser.GetDowloadData(tocIndex);
                 this.DownloadSingle(downloadData.DataOffset, genHeader, 0, handlingFlags, fileParser);
             }
 
@@ -1286,7 +1290,7 @@ namespace Nokia.Draco.Lepton.Flash
                 throw new FlashException("Other file transfer modes than raw usb are not supported.");
             }
 
-            this.Progress(this, new FlashProgressEventArgs("Downloading region " + loadMapIndex, this.progress));
+            this.OnProgress(new FlashProgressEventArgs("Downloading region " + loadMapIndex, this.progress));
             Tracer<Flash>.WriteInformation("Writing from file to flash in raw mode. Offset: {0}, address 0x{1:X08}, length {2}", dataOffset, genericHeader.Security.LoadMap[(int)loadMapIndex].StartAddress, genericHeader.Security.LoadMap[(int)loadMapIndex].UsedLength);
             this.RawFileWrite(genericHeader.Security.LoadMap[(int)loadMapIndex].StartAddress, dataOffset, genericHeader.Security.LoadMap[(int)loadMapIndex].UsedLength, fileParser);
             this.WaitEraseOrWriteEnd();            
@@ -1339,7 +1343,7 @@ namespace Nokia.Draco.Lepton.Flash
         private void EraseSingle(uint loadMapIndex, Security security, uint handlingFlags)
         {
             uint endAddress = 0;
-            this.Progress(this, new FlashProgressEventArgs("Erasing region " + loadMapIndex, this.progress));
+            this.OnProgress(new FlashProgressEventArgs("Erasing region " + loadMapIndex, this.progress));
             Tracer<Flash>.WriteInformation("Erase single loadmap");
 
             // If erase whole flash is used, no need to erase more, everything is erased
@@ -1415,7 +1419,7 @@ namespace Nokia.Draco.Lepton.Flash
             {
                 // Simple device
                 startAddress = 0x40000000;  // Base address in boot mode
-                endAddress = 0x40000000 - this.eraseSize - 2; // size is checked by device
+                endAddress = 0x40000000 + this.eraseSize - 2; // size is checked by device
                 security.LoadMap.Add(
                     new Security.Region()
                     {
@@ -1474,7 +1478,7 @@ namespace Nokia.Draco.Lepton.Flash
             uint startAddress = 0x0;
             uint endAddress = 0x0;
 
-            Security security = genHeader.Security;
+            Security security = new Security(genHeader.Security.Value.ToArray());
             foreach (MemoryMap.MemoryMapEntry entry in genHeader.MemoryMap.Entry)
             {
                 if (entry.Class == 6)
