@@ -36,11 +36,19 @@ namespace Nokia.Draco.Lepton.Flash
         {
             this.filePath = path;
             this.fileReader = new BinaryReader(File.OpenRead(path));
-            this.CheckTocMagicNumber();
-            this.SubfileOffset = this.ReadSubFileOffset(false);
-            this.OptionsOffset = this.ReadSubFileOffset(true);
-            this.CheckFileHeader();
-            this.CheckFileVersion();
+            try
+            {
+                this.CheckTocMagicNumber();
+                this.SubfileOffset = this.ReadSubFileOffset(false);
+                this.OptionsOffset = this.ReadSubFileOffset(true);
+                this.CheckFileHeader();
+                this.CheckFileVersion();
+            }
+            catch
+            {
+                this.fileReader.Dispose();
+                throw;
+            }
             this.disposed = false;
         }
 
