@@ -60,6 +60,7 @@ namespace Nokia.Draco.Valnelio.Flash
         public Security()
         {
             this.Value = new byte[SizeInFile];
+            this.LoadMap = new List<Region>();
         }
 
         /// <summary>
@@ -134,6 +135,7 @@ namespace Nokia.Draco.Valnelio.Flash
             }
             public Region()
             {
+                this.Value = new byte[SizeInFile];
             }
             public uint StartAddress
             {

@@ -50,6 +50,7 @@ namespace Nokia.Draco.Lepton.Flash
         public Security()
         {
             this.Value = new byte[SizeInFile];
+            this.LoadMap = new List<Region>();
         }
 
         /// <summary>
@@ -112,6 +113,7 @@ namespace Nokia.Draco.Lepton.Flash
             /// </summary>
             public Region()
             {
+                this.Value = new byte[SizeInFile];
             }
 
             /// <summary>
