@@ -98,14 +98,14 @@ namespace Nokia.Draco.Lepton.Protocol332
                 var package = new List<byte>(header.Value);
                 if (data.Count() - dataSentTotal > Settings.MaxPacketSize)
                 {
-                    package.AddRange(data.Take(Settings.MaxPacketSize));
+                    package.AddRange(data.Skip(dataSentTotal).Take(Settings.MaxPacketSize));
                     data.ToList().RemoveRange(0, Settings.MaxPacketSize);
                     dataSent = Settings.MaxPacketSize;
                 }
                 else
                 {
-                    package.AddRange(data);
-                    dataSent = data.Count();
+                    package.AddRange(data.Skip(dataSentTotal));
+                    dataSent = data.Count() - dataSentTotal;
                 }
 
                 if (package.Count > 150)
@@ -151,32 +151,44 @@ namespace Nokia.Draco.Lepton.Protocol332
                 if(!responseReceived.WaitOne(Settings.CommunicationTimeout - (int)watch.ElapsedMilliseconds))
                 {
                     string errorMessage;
-                    if(response.Any() && response.Count > 150)
+                    lock (response)
                     {
-                        errorMessage = string.Format("Got from phone until now 150/{0} bytes: {1}", response.Count, BitConverter.ToString(response.Take(150).ToArray()));
-                    }
-                    else if (!response.Any())
-                    {
-                        errorMessage = string.Format("Got not messages from phone in specified time");
-                    }
-                    else
-                    {
-                        errorMessage = string.Format("Got from phone until now {0} bytes: {1}", response.Count, BitConverter.ToString(response.ToArray()));
+                        if(response.Any() && response.Count > 150)
+                        {
+                            errorMessage = string.Format("Got from phone until now 150/{0} bytes: {1}", response.Count, BitConverter.ToString(response.Take(150).ToArray()));
+                        }
+                        else if (!response.Any())
+                        {
+                            errorMessage = string.Format("Got not messages from phone in specified time");
+                        }
+                        else
+                        {
+                            errorMessage = string.Format("Got from phone until now {0} bytes: {1}", response.Count, BitConverter.ToString(response.ToArray()));
+                        }
                     }
                     throw new Protocol332Exception(errorMessage);
                 }
             }
-            if (Settings.FrameLength > 150)
+            List<byte> received;
+            lock (response)
             {
-                Tracer<Protocol332>.WriteVerbose("Received frame (150/{0}): {1}", Settings.FrameLength, BitConverter.ToString(response.Take(150).ToArray()));
-            }
-            else
-            {
-                Tracer<Protocol332>.WriteVerbose("Received frame {0}: {1}", Settings.FrameLength, BitConverter.ToString(response.ToArray()));
-            }
+                if (response.Count < Settings.FrameLength)
+                {
+                    throw new Protocol332Exception(string.Format("Got from phone only {0} bytes in specified time", response.Count));
+                }
 
-            var received = response.Take(expectedResponseLength + (int)ProtocolHeader.StructSize).ToList();
-            response.RemoveRange(0, Settings.FrameLength);
+                if (Settings.FrameLength > 150)
+                {
+                    Tracer<Protocol332>.WriteVerbose("Received frame (150/{0}): {1}", Settings.FrameLength, BitConverter.ToString(response.Take(150).ToArray()));
+                }
+                else
+                {
+                    Tracer<Protocol332>.WriteVerbose("Received frame {0}: {1}", Settings.FrameLength, BitConverter.ToString(response.ToArray()));
+                }
+
+                received = response.Take(expectedResponseLength + (int)ProtocolHeader.StructSize).ToList();
+                response.RemoveRange(0, Settings.FrameLength);
+            }
 
             if (received.Count > 150)
             {
@@ -246,7 +258,10 @@ namespace Nokia.Draco.Lepton.Protocol332
                 throw new Protocol332Exception("There was no message content in received event");
             }
 
-            response.AddRange(e.Message.Contents);
+            lock (response)
+            {
+                response.AddRange(e.Message.Contents);
+            }
 
             responseReceived.Set();
         }
