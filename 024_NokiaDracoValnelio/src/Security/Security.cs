@@ -191,7 +191,7 @@ namespace Nokia.Draco.Valnelio.Security
 
             int nrOfAsedsInData = CountSetBits(data, 16);
 
-            if (nrOfAsedsInData < 0)
+            if (nrOfAsedsInData == 0)
             {
                 throw new SecurityException("Failed to parse ASED, the ASED count returned from iMes is 0");
             }

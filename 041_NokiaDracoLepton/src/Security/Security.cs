@@ -238,7 +238,7 @@ namespace Nokia.Draco.Lepton.Security
 
             var asedCount = CountSetBits(data, 16);
 
-            if (asedCount < 0)
+            if (asedCount == 0)
             {
                 throw new SecurityException("Failed to parse ASED, the ASED count returned from iMes is 0");
             }
