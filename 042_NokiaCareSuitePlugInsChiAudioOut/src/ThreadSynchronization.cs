@@ -28,7 +28,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
         /// </summary>
         private AudioOutputChannel selectedChannel;
         /// <summary>
-        /// SendSignal queues a job only while this is false; StopSignal resets it.
+        /// SendSignal queues a job only while this is false; the job resets it when it ends.
         /// </summary>
         private bool running;
 
@@ -70,7 +70,6 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
             lock (lockObject)
             {
                 this.stopSignal = true;
-                this.running = false;
             }
         }
 
@@ -128,9 +127,17 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
             }
 
             // After the loop the output is told to stop, unless ClearAudioOutput has already
-            // dropped it.
+            // dropped it. If SendSignal cleared the stop flag meanwhile, the cycle is queued again.
             lock (lockObject)
             {
+                if (this.stopSignal == false)
+                {
+                    new ThreadingWrapper().QueueAsyncJob(MessageSender);
+                    return;
+                }
+
+                this.running = false;
+
                 if (this.audioOutput != null)
                 {
                     this.audioOutput.StopSignal();
