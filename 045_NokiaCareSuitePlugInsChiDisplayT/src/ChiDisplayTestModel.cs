@@ -107,6 +107,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDisplayTest
 	        if (display != null)
 	        {
 		        display.Release();
+		        display = null;
 	        }
 
             if ((args.NewState != null) && args.NewState.IsReady)
