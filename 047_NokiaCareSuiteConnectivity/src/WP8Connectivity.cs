@@ -93,6 +93,10 @@ namespace Nokia.CareSuite.Connectivity
 
         public void Dispose()
         {
+            this.fuseConnectivity.ConnectionUpdated -= this.HandleConnectionAddedOrUpdated;
+            this.fuseConnectivity.ConnectionAdded -= this.HandleConnectionAddedOrUpdated;
+            this.fuseConnectivity.ConnectionRemoved -= this.HandleConnectionRemoved;
+            this.fuseConnectivity.ConnectionParametersUpdated -= this.HandleConnectionParametersUpdated;
         }
 
         void IPartImportsSatisfiedNotification.OnImportsSatisfied()

@@ -89,6 +89,10 @@ namespace Nokia.CareSuite.Connectivity
 
         public void Dispose()
         {
+            fuseConnectivity.ConnectionUpdated -= HandleConnectionAddedOrUpdated;
+            fuseConnectivity.ConnectionAdded -= HandleConnectionAddedOrUpdated;
+            fuseConnectivity.ConnectionRemoved -= HandleConnectionRemoved;
+            fuseConnectivity.ConnectionParametersUpdated -= HandleConnectionParametersUpdated;
         }
 
         void System.ComponentModel.Composition.IPartImportsSatisfiedNotification.OnImportsSatisfied()

@@ -110,7 +110,10 @@ namespace Nokia.CareSuite.Connectivity
         /// </summary>
         public void Dispose()
         {
-          
+            this.fuseConnectivity.ConnectionUpdated -= this.HandleConnectionAddedOrUpdated;
+            this.fuseConnectivity.ConnectionAdded -= this.HandleConnectionAddedOrUpdated;
+            this.fuseConnectivity.ConnectionRemoved -= this.HandleConnectionRemoved;
+            this.fuseConnectivity.ConnectionParametersUpdated -= this.HandleConnectionParametersUpdated;
         }
 
         /// <summary>
