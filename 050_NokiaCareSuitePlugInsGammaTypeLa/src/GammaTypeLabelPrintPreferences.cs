@@ -121,19 +121,19 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
 
         private static IDictionary<string, TypeLabelPrintingSettings> DeserializePrinterSettings( string rawSettings )
         {
-            // Entries have the form "[name;x;y;multiplier]". Digits only, so a negative offset or
-            // multiplier written by SerializePrinterSettings does not match and that printer's
-            // entry is dropped on read, e.g. "[P1;-3;5;100]" is lost.
-            Regex printersRegex = new Regex( @"\[(?<PrinterName>[^;]+);(?<OffsetX>\d+);(?<OffsetY>\d+);(?<Multiplier>\d+)\]" );
+            // Entries have the form "[name;x;y;multiplier]". Each number may carry a leading '-',
+            // so a negative offset or multiplier written by SerializePrinterSettings reads back,
+            // e.g. "[P1;-3;5;100]".
+            Regex printersRegex = new Regex( @"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>-?\d+)\]" );
             IDictionary<string, TypeLabelPrintingSettings> settings = new Dictionary<string, TypeLabelPrintingSettings>();
             MatchCollection printersAndSettingsPairs = printersRegex.Matches( rawSettings );
             foreach ( Match pair in printersAndSettingsPairs )
             {
                 string printerName = pair.Groups["PrinterName"].Value;
                 // A digit run longer than int range makes int.Parse throw OverflowException.
-                int offsetX = int.Parse( pair.Groups["OffsetX"].Value );
-                int offsetY = int.Parse( pair.Groups["OffsetY"].Value );
-                int multiplier = int.Parse( pair.Groups["Multiplier"].Value );
+                int offsetX = int.Parse( pair.Groups["OffsetX"].Value, CultureInfo.InvariantCulture );
+                int offsetY = int.Parse( pair.Groups["OffsetY"].Value, CultureInfo.InvariantCulture );
+                int multiplier = int.Parse( pair.Groups["Multiplier"].Value, CultureInfo.InvariantCulture );
 
                 // Add throws on a duplicate printer name. Serialization from a dictionary never
                 // yields duplicates, but a hand-edited value could.

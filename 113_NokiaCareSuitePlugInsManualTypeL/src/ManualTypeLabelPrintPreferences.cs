@@ -93,9 +93,9 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
 
         private static IDictionary<string, TypeLabelPrintingSettings> DeserializePrinterSettings(string rawSettings)
         {
-            // Only non-negative whole numbers match. An entry with a negative offset is silently
-            // dropped when the settings are read back.
-            var findPrinters = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>\d+);(?<OffsetY>\d+);(?<Multiplier>\d+)\]");
+            // Each number may carry a leading '-', so a negative offset written by
+            // SerializePrinterSettings reads back.
+            var findPrinters = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>-?\d+)\]");
 
             var settings = new Dictionary<string, TypeLabelPrintingSettings>();
 
@@ -107,9 +107,9 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
                 var printerName = match.Groups["PrinterName"].Value;
                 // The digit groups are not bounded, so a value larger than int.MaxValue makes
                 // Parse throw OverflowException.
-                var offsetX = int.Parse(match.Groups["OffsetX"].Value);
-                var offsetY = int.Parse(match.Groups["OffsetY"].Value);
-                var multiplier = int.Parse(match.Groups["Multiplier"].Value);
+                var offsetX = int.Parse(match.Groups["OffsetX"].Value, CultureInfo.InvariantCulture);
+                var offsetY = int.Parse(match.Groups["OffsetY"].Value, CultureInfo.InvariantCulture);
+                var multiplier = int.Parse(match.Groups["Multiplier"].Value, CultureInfo.InvariantCulture);
 
                 // Add throws if the same printer name appears twice in the stored string.
                 settings.Add(printerName, new TypeLabelPrintingSettings(offsetX, offsetY, multiplier));

@@ -149,9 +149,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
         private static IDictionary<string, TypeLabelPrintingSettings> DeserializePrinterSettings(string rawSettings)
         {
             // Setting tag regex
-            Regex regex = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>\d+);(?<OffsetY>\d+);(?<Multiplier>\d+)\]");
-            // The regex accepts only unsigned digit runs, so a tag holding a negative offset
-            // written by the serializer is skipped entirely rather than parsed.
+            Regex regex = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>-?\d+)\]");
+            // Each number may carry a leading '-', so a tag holding a negative offset written by
+            // the serializer reads back.
             IDictionary<string, TypeLabelPrintingSettings> result = new Dictionary<string, TypeLabelPrintingSettings>();
 
             // Structure of single entry (IPA:printer name;offset x;offset y;multiplier)
@@ -164,9 +164,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
                 string printerName = entry.Groups["PrinterName"].Value;
                 // Each digit run is parsed as an Int32; a run too long for Int32 throws
                 // OverflowException and the whole getter fails instead of skipping the entry.
-                int offsetX = Int32.Parse(entry.Groups["OffsetX"].Value);
-                int offsetY = Int32.Parse(entry.Groups["OffsetY"].Value);
-                int multiplier = Int32.Parse(entry.Groups["Multiplier"].Value);
+                int offsetX = Int32.Parse(entry.Groups["OffsetX"].Value, CultureInfo.InvariantCulture);
+                int offsetY = Int32.Parse(entry.Groups["OffsetY"].Value, CultureInfo.InvariantCulture);
+                int multiplier = Int32.Parse(entry.Groups["Multiplier"].Value, CultureInfo.InvariantCulture);
 
                 // Add throws on a duplicate printer name, so two tags with the same name make the
                 // getter throw; names may not contain ';', and a name with ']' shifts the match.
