@@ -199,7 +199,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorCalibration
                     viewElement.SetResultVisible(false);
                     viewElement.SetResultText(string.Empty);
                     viewElement.SetRefreshButtonEnabled(true);
-                    viewElement.SetReferencePhonesListEnabled(true);
+                    viewElement.SetReferencePhonesListEnabled(doDevicesExist);
                 });
 
             model.CalibrationFinished += (sender, args) => Utilities.InvokeIfNeeded(

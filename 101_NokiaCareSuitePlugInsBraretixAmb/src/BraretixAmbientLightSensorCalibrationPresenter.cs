@@ -172,8 +172,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorCalibration
             {
                 Utilities.InvokeIfNeeded<IBraretixAmbientLightSensorCalibrationView>(view, viewElement =>
                 {
-                    // With no devices found the calibrate button stays disabled, but the list is
-                    // re-enabled below regardless.
+                    // With no devices found the calibrate button and the list stay disabled.
                     bool devicesFound = args.Devices.Any();
                     viewElement.SetReferencePhonesListEnabled(false);
                     viewElement.SetReferenceDevices(args.Devices.ToList());
@@ -184,7 +183,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorCalibration
                     viewElement.SetResultVisible(false);
                     viewElement.SetResultText(string.Empty);
                     viewElement.SetRefreshButtonEnabled(true);
-                    viewElement.SetReferencePhonesListEnabled(true);
+                    viewElement.SetReferencePhonesListEnabled(devicesFound);
                 });
             };
 

@@ -200,16 +200,12 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
 
                         viewElement.SetReferenceDevices(args.Devices.ToList());
                         viewElement.SetDisplayMember("Name");
-                        // This setting is overridden a few lines below, where the list is always
-                        // enabled.
                         viewElement.SetReferencePhonesListEnabled(anyDevicesFound);
                         viewElement.SetCalibrateButtonEnabled(anyDevicesFound);
                         viewElement.SetResultVisible(false);
                         viewElement.SetResultText(string.Empty);
                         viewElement.SetRefreshButtonEnabled(true);
-                        // The list ends enabled even when no devices were found; only the
-                        // calibrate button depends on anyDevicesFound.
-                        viewElement.SetReferencePhonesListEnabled(true);
+                        viewElement.SetReferencePhonesListEnabled(anyDevicesFound);
 
                     });
 
