@@ -109,9 +109,10 @@ namespace Nokia.CareSuite.PlugIns.ProductSelection
         /// </summary>
         public void ScanProduct()
         {
+            var wasForced = productForced;
             productForced = false;
             HandleSelectedConnectionChanged(this, new SelectedConnectionEventArgs(selectedConnection.Connection));
-            productForced = true;
+            productForced = wasForced;
         }
         
         /// <summary>
