@@ -408,6 +408,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
                 // pending change is an uncheck, the entry whose text matches the last changed item
                 // is left out and counts as off.
                 if (this.lastCheckedState ||
+                    this.lastCheckedIndex < 0 ||
                     item.ToString()
                     != this.checkedListBox1.Items[this.lastCheckedIndex]
                     .ToString())
@@ -486,6 +487,7 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
                 220,
                 30,
                 30);
+            graphic.Dispose();
         }
 
         /// <summary>
