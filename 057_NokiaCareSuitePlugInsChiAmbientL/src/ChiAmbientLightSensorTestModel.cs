@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using Nokia.Chi.Connectivity;
@@ -315,6 +316,14 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest
         {
             ThreadingWrapper.WorkCompleted -= ThreadingWrapperWorkCompleted;
             Release();
+            var completed = e as AsyncCompletedEventArgs;
+            if (!stateChanged && completed != null && completed.Error != null)
+            {
+                // The read loop ended with an exception that none of its own handlers caught.
+                ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = completed.Error.Message });
+                SendActionReport("ALSTest", ActionStatus.Failed, completed.Error.Message);
+            }
+
             if (!stateChanged)
             {
                 SendActionReport("ALSTest", ActionStatus.Succeeded, "ALS test stopped");

@@ -80,7 +80,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest
 
         private void WorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            Utilities.InvokeEvent(WorkCompleted, this, EventArgs.Empty);
+            Utilities.InvokeEvent(WorkCompleted, this, e);
         }
     }
 }
