@@ -354,8 +354,15 @@ namespace FuseUINext
         {
             var connection = new Connection(this.fuseService);
             connection.Attach(connectionIdentifier);
-            string config = connection.GetConfiguration();
-            connection.Detach();
+            string config;
+            try
+            {
+                config = connection.GetConfiguration();
+            }
+            finally
+            {
+                connection.Detach();
+            }
 
             return ConnectivityMediaConfiguration.Parse(config);
         }
@@ -379,7 +386,7 @@ namespace FuseUINext
 
             if (initialConfig == null)
             {
-                if (!this.notSupportedBusses.Contains(busName))
+                if (!this.notSupportedBusses.Contains(connectionIdentifier.FriendlyName))
                 {
                     this.notSupportedBusses.Add(connectionIdentifier.FriendlyName);
                     return null;
@@ -483,7 +490,15 @@ namespace FuseUINext
         /// <param name="args">The <see cref="ConnectionEventArgs"/> instance containing the event args.</param>
         private void OnConnectionModified(ConnectionEventArgs args)
         {
-            this.currentConfigurations[args.ConnectionIdentifier] = this.GetConnectionMediaConfiguration(args.ConnectionIdentifier);
+            var configuration = this.GetConnectionMediaConfiguration(args.ConnectionIdentifier);
+            if (configuration != null)
+            {
+                this.currentConfigurations[args.ConnectionIdentifier] = configuration;
+            }
+            else
+            {
+                this.currentConfigurations.Remove(args.ConnectionIdentifier);
+            }
 
             this.RaiseEvent(this.ConnectionModified, args);
         }
@@ -522,7 +537,10 @@ namespace FuseUINext
                     }
                     else
                     {
-                        this.isServiceAdapterPresent = this.productServices.ReadProductPresence(e.ConnectionIdentifier) == ProductPresenceState.Present;
+                        if (e.ConnectionIdentifier.FriendlyName == "CU-4")
+                        {
+                            this.isServiceAdapterPresent = this.productServices.ReadProductPresence(e.ConnectionIdentifier) == ProductPresenceState.Present;
+                        }
                         try
                         {
                             this.serviceAdapterConnection = this.connectionManagement.GetServiceAdapterPairedConnection();
