@@ -171,7 +171,7 @@ namespace FuseUINext
         if (this.selectedMediaConfiguration != value)
         {
           this.selectedMediaConfiguration = value;
-          this.OnPropertyChanged("SelectedMedia");
+          this.OnPropertyChanged("SelectedMediaConfiguration");
 
           var initialParametersEnumerable = from parameter in this.selectedMediaConfiguration.Parameters select new MediaParameter(parameter, false, this.OnExternalServerPortValidationRequested);
 
