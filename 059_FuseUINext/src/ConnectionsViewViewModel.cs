@@ -287,10 +287,15 @@ namespace FuseUINext
             this.connectionObservableCollection.Remove(connection);
             // The entry that slides into the freed slot becomes selected. In [A, B, C], removing B
             // (index 1) leaves two items, 2 > 1, so C is selected, even if A was selected before.
-            // Removing C (index 2) gives 2 > 2, which is false, so the selection is not changed.
+            // Removing C (index 2) gives 2 > 2, which is false, so the selection is not changed
+            // unless C was selected, in which case the new last entry, or null, is selected.
             if (this.connectionObservableCollection.Count > index)
             {
                 this.SelectedConnection = this.connectionObservableCollection[index];
+            }
+            else if (this.SelectedConnection == connection)
+            {
+                this.SelectedConnection = this.connectionObservableCollection.LastOrDefault();
             }
         }
 
@@ -320,7 +325,7 @@ namespace FuseUINext
             this.connectionObservableCollection.ChangeInternalCollection(connections);
             // If the previously selected identifier is no longer present, FirstOrDefault yields
             // null and the selection is cleared.
-            this.SelectedConnection = this.ConnectionList.FirstOrDefault(c => c.ConnectionIdentifier.Equals(previouslySelectedConnection.ConnectionIdentifier));
+            this.SelectedConnection = this.ConnectionList.FirstOrDefault(c => previouslySelectedConnection != null && c.ConnectionIdentifier.Equals(previouslySelectedConnection.ConnectionIdentifier));
         }
 
         /// <summary>
