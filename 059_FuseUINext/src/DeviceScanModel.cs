@@ -91,7 +91,7 @@ namespace FuseUINext
 
                 var fuseMediaParameter = new FuseMediaParameter(parameter.Name, parameter.FriendlyName, parameter.DefaultValue,
                                                                     parameter.Description, parameter.TypeName, parameter.Constraint.ConstraintType,
-                                                                    maxValue, minValue, maxLength, integerArrayAllowedValues,
+                                                                    minValue, maxValue, maxLength, integerArrayAllowedValues,
                                                                     stringArrayAllowedValue);
                 connectivityMediaParameters.Add(fuseMediaParameter);
             }
