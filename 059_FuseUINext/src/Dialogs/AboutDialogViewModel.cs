@@ -39,7 +39,12 @@ namespace FuseUINext.Dialogs
             var registryKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Nokia\Fuse");
             if (registryKey != null)
             {
-                string installationDirectory = registryKey.GetValue("InstPath") as string;
+                string installationDirectory;
+                using (registryKey)
+                {
+                    installationDirectory = registryKey.GetValue("InstPath") as string;
+                }
+
                 if (!string.IsNullOrEmpty(installationDirectory))
                 {
                     installationDirectory = Path.Combine(installationDirectory, "FuseService.exe");
