@@ -36,6 +36,7 @@ namespace FuseUINext.Infrastructure
             set
             {
                 connectionIdentifier = value;
+                OnPropertyChanged("ConnectionIdentifier");
                 // FriendlyName is read through the identifier, so replacing the identifier tells
                 // listeners to re-read the friendly name; with no equality check here, every
                 // assignment raises it.
