@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Nokia.CareSuite.Applications;
@@ -55,7 +57,7 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
 				{
 					var currentProcess = Process.GetCurrentProcess();
 					var processList = new List<Process>(Process.GetProcessesByName(currentProcess.ProcessName));
-					processList.RemoveAll(p => p.StartInfo.WorkingDirectory != currentProcess.StartInfo.WorkingDirectory ||
+					processList.RemoveAll(p => !string.Equals(GetProcessDirectory(p), GetProcessDirectory(currentProcess), StringComparison.OrdinalIgnoreCase) ||
 						p.Id == currentProcess.Id);
 					if (processList.Count > 0 && processList[0].MainWindowHandle != new IntPtr(0))
 					{
@@ -263,6 +265,22 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
                     if (connectionManager != null) connectionManager.Dispose();
                 }
 			    return 0;
+			}
+		}
+
+		private static string GetProcessDirectory(Process process)
+		{
+			try
+			{
+				return Path.GetDirectoryName(process.MainModule.FileName);
+			}
+			catch (Win32Exception)
+			{
+				return null;
+			}
+			catch (InvalidOperationException)
+			{
+				return null;
 			}
 		}
 

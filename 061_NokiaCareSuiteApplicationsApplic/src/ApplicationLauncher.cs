@@ -112,6 +112,27 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher
         }
 
         /// <summary>
+        /// Returns the folder of the process's executable, or null when it cannot be read.
+        /// </summary>
+        /// <param name="process">The process.</param>
+        /// <returns>The folder, or null.</returns>
+        private static string GetProcessDirectory(Process process)
+        {
+            try
+            {
+                return System.IO.Path.GetDirectoryName(process.MainModule.FileName);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return null;
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// Handles the assembly load.
         /// </summary>
         /// <param name="sender">The sender.</param>
@@ -154,12 +175,11 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher
                 // same name would also be picked up.
                 var processes =
                     new List<Process>(Process.GetProcessesByName(currentProcess.ProcessName));
-                // StartInfo is only filled for processes that this process started itself; for
-                // others both working directories are normally empty and compare equal. In
-                // practice this line mostly filters out the current process by Id.
+                // Copies started from another folder, and the current process itself, are
+                // filtered out.
                 processes.RemoveAll(
                     p =>
-                    p.StartInfo.WorkingDirectory != currentProcess.StartInfo.WorkingDirectory || p.Id == currentProcess.Id);
+                    !string.Equals(GetProcessDirectory(p), GetProcessDirectory(currentProcess), StringComparison.OrdinalIgnoreCase) || p.Id == currentProcess.Id);
 
                 // A copy that is still starting, or that has no visible window, has a zero handle;
                 // in that case nothing is brought forward, but -1 is still returned.

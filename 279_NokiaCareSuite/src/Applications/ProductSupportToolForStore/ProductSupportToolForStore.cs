@@ -111,6 +111,22 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
       return application.Run();
     }
 
+    private static string GetProcessDirectory(Process process)
+    {
+      try
+      {
+        return Path.GetDirectoryName(process.MainModule.FileName);
+      }
+      catch (System.ComponentModel.Win32Exception)
+      {
+        return null;
+      }
+      catch (InvalidOperationException)
+      {
+        return null;
+      }
+    }
+
     private static void HandleCurrentDomainAssemblyLoad(object sender, AssemblyLoadEventArgs args)
     {
       Tracer<ProductSupportToolForStore>.WriteInformation("Assembly '{0}' has been loaded.", args.LoadedAssembly.FullName);
@@ -185,7 +201,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
                         new List<Process>(Process.GetProcessesByName(process.ProcessName));
 
           // Remove because it is the current management console or other instances from a different location
-          processesWithSameName.RemoveAll(p => p.StartInfo.WorkingDirectory != process.StartInfo.WorkingDirectory
+          processesWithSameName.RemoveAll(p => !string.Equals(GetProcessDirectory(p), GetProcessDirectory(process), StringComparison.OrdinalIgnoreCase)
                       || p.Id == process.Id);
 
           if (processesWithSameName.Count > 0 && processesWithSameName[0].MainWindowHandle != IntPtr.Zero)
