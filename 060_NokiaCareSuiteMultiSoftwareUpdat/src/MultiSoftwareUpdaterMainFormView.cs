@@ -163,6 +163,7 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
             {
                 var item = new ToolStripMenuItem(featureInfo.DisplayName);
                 item.Enabled = featureInfo.IsSupported;
+                item.Tag = featureInfo.IsSupported;
                 item.Image = featureInfo.Icon.ToBitmap();
                 item.Name = featureInfo.Name;
                 item.Click += HandleFeatureItemButtonClick;
@@ -239,7 +240,7 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
 
             foreach (ToolStripMenuItem feature in toolsToolStripMenuItem.DropDownItems)
             {
-                feature.Enabled = state;
+                feature.Enabled = state && Equals(feature.Tag, true);
             }
         }
 
@@ -291,6 +292,7 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
             if (InvokeRequired)
             {
                 Invoke(new MethodInvoker(() => ((IMultiSoftwareUpdaterMainFormView)this).ReservationStateChange()));
+                return;
             }
 
             AllowClose = false;
