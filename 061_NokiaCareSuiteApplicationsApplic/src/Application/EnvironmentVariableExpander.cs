@@ -54,8 +54,8 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Application
             // Dictionary.Add throws on a duplicate key, so any clash makes the type initializer
             // fail and the class unusable.
             TokenizeSpecialFolderEnumeration();
-            // Every value is computed once here, so a later change to EntryAssemblyFolderPrefix
-            // does not affect tokens that were already added.
+            // Every value is computed once here; setting EntryAssemblyFolderPrefix later
+            // recomputes the tokens that depend on it.
             IncludeAdditionalCareSuiteVariables();
         }
 
@@ -70,14 +70,17 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Application
         {
             get
             {
-                // The prefix is read only while the static constructor builds the token table;
-                // setting it afterwards changes nothing in Expand results.
+                // Setting the prefix recomputes the tokens that depend on it, so Expand results
+                // follow the current value.
                 return entryAssemblyFolderPrefix;
             }
 
             set
             {
                 entryAssemblyFolderPrefix = value;
+                TokenizedSpecialFolders["$(CommonApplicationDataEntryAssembly)"] = GetCommonApplicationDataEntryAssembly();
+                TokenizedSpecialFolders["$(ApplicationDataEntryAssembly)"] = GetApplicationDataEntryAssembly();
+                TokenizedSpecialFolders["$(NokiaCommonApplicationData)"] = GetCommonApplicationData();
             }
         }
 
@@ -95,8 +98,8 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Application
             if (path == null)
             {
                 throw new ArgumentNullException(
-                    Resources.ArgumentExceptionEnvironmentVariableExpanderExpand,
-                    "path");
+                    "path",
+                    Resources.ArgumentExceptionEnvironmentVariableExpanderExpand);
             }
 
             // Only tokens of the form $(Name) with ASCII letters and digits are matched. For

@@ -33,7 +33,13 @@ namespace Nokia.CareSuite.Framework.Model
         public static string EntryAssemblyFolderPrefix
         {
             get { return entryAssemblyFolderPrefix; }
-            set { entryAssemblyFolderPrefix = value; }
+            set
+            {
+              entryAssemblyFolderPrefix = value;
+              TokenizedSpecialFolders["$(CommonApplicationDataEntryAssembly)"] = GetCommonApplicationDataEntryAssembly();
+              TokenizedSpecialFolders["$(ApplicationDataEntryAssembly)"] = GetApplicationDataEntryAssembly();
+              TokenizedSpecialFolders["$(NokiaCommonApplicationData)"] = GetCommonApplicationData();
+            }
         }
 
         /// <summary>
@@ -45,7 +51,7 @@ namespace Nokia.CareSuite.Framework.Model
         {
             if (path == null)
             {
-              throw new ArgumentNullException(Resources.ArgumentException_EnvironmentVariableExpander_Expand, "path");
+              throw new ArgumentNullException("path", Resources.ArgumentException_EnvironmentVariableExpander_Expand);
             }
 
             return VariableRegExp.Replace(path, Resolver);
