@@ -173,8 +173,14 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Application
             var proxyPreferencesAccessor = preferences.GetApplicationPreferenceAccessor();
 
             // A new SelectedProxy object replaces the old one, so holders of the earlier instance
-            // keep the old setting. ProxyChanged is not raised here.
+            // keep the old setting. ProxyChanged is raised afterwards.
             selectedProxy = ReadSelectedProxy(proxyPreferencesAccessor);      
+
+            var handler = this.ProxyChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
     }
 }
