@@ -245,7 +245,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher
             }
 
             this.lblNewVersionAvailable.Text = message;
-            this.newVersionPanel.Visible = false;
+            this.newVersionPanel.Visible = panelVisible;
         }
         /// <summary>
         /// Deactivates the presenter when the window closes
