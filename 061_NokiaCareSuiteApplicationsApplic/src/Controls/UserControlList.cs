@@ -283,9 +283,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
         /// </summary>
         internal void RemoveItems()
         {
-            // Empties the panel in a single call. Item handlers and selectedItem are not touched
-            // here.
+            // Detaches every item's handlers, empties the panel and clears selectedItem.
+            for (int i = 0; i < this.items.Count; i++) this.RemoveItem(this.items[i]);
             this.layoutPanel.Controls.Clear();
+            this.selectedItem = null;
         }
 
         /// <summary>
@@ -549,11 +550,11 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
                 // They then break out, so the key still reaches the base handling at the end.
                 case Keys.Home:
                     this.selectedItem = this.items[0];
-                    this.selectedItem.Control.Select();
+                    if (this.selectedItem.Control != null) this.selectedItem.Control.Select();
                     break;
                 case Keys.End:
                     this.selectedItem = this.items[count - 1];
-                    this.selectedItem.Control.Select();
+                    if (this.selectedItem.Control != null) this.selectedItem.Control.Select();
                     break;
                 // Page Down is passed to the base handling as if Down had been pressed. It does
                 // not go through the last-item check below.
