@@ -357,7 +357,11 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
                     // When the control under the cursor is another child of this tile, no branch
                     // matches and the hover state is kept, so moving between children of one tile
                     // raises nothing.
-                    this.OnMouseLeave(EventArgs.Empty);
+                    if (this.ucliMouseOver != null)
+                    {
+                        this.OnMouseLeave(EventArgs.Empty);
+                    }
+
                     this.ucliMouseOver = null;
                     this.mouseHover = false;
                     return;
