@@ -170,9 +170,9 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
         {
             // A null item returns false and changes nothing.
             if (item == null) return false;
-            // The result of List.Remove is not used. The owner is told to remove the item, and
-            // true is returned for every non-null item.
-            this.items.Remove(item);
+            // An item not in the list returns false. Otherwise the owner is told to remove the
+            // item, and true is returned.
+            if (!this.items.Remove(item)) return false;
             this.owner.RemoveItem(item);
             return true;
         }
@@ -304,16 +304,15 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
         /// Adds an item to the <see cref="T:System.Collections.IList"/>.
         /// </summary>
         /// <returns>
-        /// Always 0.
+        /// The position of the added item.
         /// </returns>
         /// <param name="value">The <see cref="T:System.Object"/> to add to the <see cref="T:System.Collections.IList"/>.</param>
         int IList.Add(object value)
         {
             // A value that is not a UserControlListItem becomes null, so Add throws
-            // ArgumentNullException. On success 0 is returned, whatever position the item actually
-            // took.
+            // ArgumentNullException. On success the position the item took is returned.
             this.Add(value as UserControlListItem);
-            return 0;
+            return this.items.Count - 1;
         }
 
         /// <summary>
