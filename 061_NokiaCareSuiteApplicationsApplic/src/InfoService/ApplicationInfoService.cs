@@ -172,8 +172,11 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.InfoService
                         // defaults: updateable, External family, and no id or dependencies.
                         if (infoFiles.Contains(infoFileName))
                         {
-                            var reader = XmlReader.Create(new StreamReader(infoFileName));
-                            appInfo = (ApplicationInfo)parser.Deserialize(reader);
+                            using (var streamReader = new StreamReader(infoFileName))
+                            using (var reader = XmlReader.Create(streamReader))
+                            {
+                                appInfo = (ApplicationInfo)parser.Deserialize(reader);
+                            }
                             // FullName is marked XmlIgnore, so it always comes from the shortcut's
                             // target and never from the .info file.
                             appInfo.FullName = packShortcut.Path;
@@ -204,7 +207,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.InfoService
                         if (appInfo.ApplicationFamily == ApplicationFamily.NokiaCareSuite && icons.Contains(iconFileName))
                         {
                             // The older way to assign the icons is used on Caresuite
-                            info.Icon = new Icon(iconFileName, new Size(36, 36)).ToBitmap();
+                            using (var icon = new Icon(iconFileName, new Size(36, 36)))
+                            {
+                                info.Icon = icon.ToBitmap();
+                            }
                         }
                         else
                         {
@@ -272,8 +278,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.InfoService
                     string iconFullPath = folder + "\\" + installationPackageIconName + ".ico";
                     if (File.Exists(iconFullPath))
                     {
-                        appInfo.InstallationPacketIcon =
-                            new Icon(iconFullPath, new Size(36, 36)).ToBitmap();
+                        using (var icon = new Icon(iconFullPath, new Size(36, 36)))
+                        {
+                            appInfo.InstallationPacketIcon = icon.ToBitmap();
+                        }
                     }
                 }
             }
