@@ -181,16 +181,17 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Model
             // treated the same as no credential and the update is reported as not available.
             if (userCrerential != null && userCrerential.ServerConfiguration != null)
             {
-                // Delete temp file from previous iteration
-                this.systemHelper.QueueUserWorkItem(state => this.applicationUpdateService.DeleteTempDirectory((ApplicationUpdateInfo)state), updateInfo);
-                // The delete and the check are queued as two separate work items, so the check can
-                // start before the temp directory is gone.
+                // The delete and the check run in one work item, so the check starts only after
+                // the temp directory is gone.
                 this.systemHelper.QueueUserWorkItem(
                     param =>
                         {
                             // Any failure in the check is captured and reported through the status
                             // event rather than rethrown. An exception on a pool thread would end
                             // the process.
+                            // Delete temp file from previous iteration
+                            this.applicationUpdateService.DeleteTempDirectory(updateInfo);
+
                             Exception calledException = null;
                             try
                             {
@@ -280,10 +281,13 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Model
 
                         // The thread name makes the installer thread identifiable in traces by
                         // application id, for example "StartInstallationThread_12".
-                        Thread.CurrentThread.Name = string.Format(
-                            CultureInfo.InvariantCulture, 
-                            "StartInstallationThread_{0}", 
-                            updateInfo.ApplicationId);
+                        if (Thread.CurrentThread.Name == null)
+                        {
+                            Thread.CurrentThread.Name = string.Format(
+                                CultureInfo.InvariantCulture, 
+                                "StartInstallationThread_{0}", 
+                                updateInfo.ApplicationId);
+                        }
 
                         // Check whether application is running or not
                         if (this.systemHelper.ApplicationIsRunning(updateInfo.ProcessName))
