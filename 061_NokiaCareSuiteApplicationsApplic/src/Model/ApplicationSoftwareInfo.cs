@@ -360,9 +360,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Model
         /// <returns>Gets the hash code.</returns>
         public override int GetHashCode()
         {
-            // The hash is the reference-based default, so two instances that are equal by Equals
-            // can have different hash codes.
-            return base.GetHashCode();
+            // The hash uses full name and id, which Equals also compares, so equal instances share
+            // a hash code. Version is left out because it is read from disk.
+            int hash = this.FullName == null ? 0 : StringComparer.InvariantCulture.GetHashCode(this.FullName);
+            return (hash * 397) ^ (this.ApplicationId == null ? 0 : StringComparer.InvariantCulture.GetHashCode(this.ApplicationId));
         }
 
         /// <summary>
