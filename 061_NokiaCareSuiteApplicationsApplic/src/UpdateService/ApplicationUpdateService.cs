@@ -151,7 +151,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
             var updateDownloader = new UpdateDownloader(applicationUpdateInfo.ApplicationId, installationPacketRepository, systemHelper);
             // Dictionary.Add throws if a download for the same id is already running; this happens
             // before the try, so that exception reaches the caller instead of the status event.
-            downloaders.Add(applicationUpdateInfo.ApplicationId, updateDownloader);
+            lock (downloaders)
+            {
+                downloaders.Add(applicationUpdateInfo.ApplicationId, updateDownloader);
+            }
 
             Tracer<ApplicationUpdateService>.WriteInformation("Downloading application update.");
 
@@ -170,7 +173,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
             {
                 updateDownloader.PacketDownloadStatusChanged -= HandlePacketDownloadStatusChanged;
                 // Removed even on failure, so a cancel after the download ends does nothing.
-                downloaders.Remove(applicationUpdateInfo.ApplicationId);
+                lock (downloaders)
+                {
+                    downloaders.Remove(applicationUpdateInfo.ApplicationId);
+                }
             }
 
             // The exception is reported through the status event
@@ -187,7 +193,12 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
         {
             UpdateDownloader updateDownloader;
             // Unknown ids, or downloads already finished, are silently ignored.
-            if (!downloaders.TryGetValue(applicationId, out updateDownloader))
+            bool found;
+            lock (downloaders)
+            {
+                found = downloaders.TryGetValue(applicationId, out updateDownloader);
+            }
+            if (!found)
             {
                 return;
             }
