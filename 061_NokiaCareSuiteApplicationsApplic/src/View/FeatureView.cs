@@ -60,8 +60,19 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.View
 
         private void Clear()
         {
+            var removedControls = this.toolsContainer.Controls.Cast<Control>().ToList();
             this.featureControls.Clear();
             this.toolsContainer.Controls.Clear();
+            foreach (Control removedControl in removedControls)
+            {
+                var removedButton = removedControl as ButtonBase;
+                if (removedButton != null && removedButton.Image != null)
+                {
+                    removedButton.Image.Dispose();
+                }
+
+                removedControl.Dispose();
+            }
         }
 
         private void AddFeatureItem(Feature feature)
@@ -111,7 +122,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.View
 
             if (icon != null)
             {
-                featureButton.Image = new Bitmap(icon.ToBitmap(), new Size(19, 18));
+                using (Bitmap iconBitmap = icon.ToBitmap())
+                {
+                    featureButton.Image = new Bitmap(iconBitmap, new Size(19, 18));
+                }
             }
 
             return featureButton;
