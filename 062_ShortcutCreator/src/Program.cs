@@ -100,7 +100,7 @@ namespace ShortcutCreator
                 WindowOpenStyle = Shortcut.WindowStyle.Normal,
                 WorkingDirectory = Path.Combine(programFilesPath, @"Nokia\Troubleshooting")
             };
-            AddShorctut(troubleshootingShortcut, "MenuStartAL", applicationName);
+            AddShorctut(troubleshootingShortcut, "MenuStartTroubleshooting", applicationName);
 
             // Path.Combine returns its second argument unchanged when that argument is rooted, so
             // the target resolves to msiexec.exe in the System folder. The /x switch with the
