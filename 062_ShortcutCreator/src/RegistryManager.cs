@@ -85,7 +85,9 @@ namespace ShortcutCreator
                             shortcutToRemove.Add(registryValue);
                         }
                     }
+                    node.Close();
                 }
+                shortcutsLocationKey.Close();
             }
             return shortcutToRemove;
         }
@@ -102,7 +104,11 @@ namespace ShortcutCreator
         public void AddRegistryNode(string nodeName)
         {
             RegistryKey shortcutKey = Registry.LocalMachine.CreateSubKey(_shortcutNode);
-            shortcutKey.CreateSubKey(nodeName);
+            RegistryKey nodeKey = shortcutKey.CreateSubKey(nodeName);
+            if (nodeKey != null)
+            {
+                nodeKey.Close();
+            }
             shortcutKey.Close();
         }
         #endregion
