@@ -489,20 +489,23 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Forms
             var grid = sender as DataGridView;
 
             // The status cell text is compared, so any status whose text contains "Identified"
-            // locks the IMEI cell. Only the row at e.RowIndex is examined.
-            if (grid != null && e.RowIndex > -1 &&
-                grid.Rows[e.RowIndex].Cells[2].Value.ToString().Contains(
-                    ConnectedDeviceStatus.Identified.ToString()))
+            // locks the IMEI cell. Every added row, from e.RowIndex for e.RowCount rows, is examined.
+            for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
             {
-                grid.Rows[e.RowIndex].Cells[1].ReadOnly = true;
-                // The font matches the grid's default font face, size and charset, changed only to
-                // bold.
-                grid.Rows[e.RowIndex].Cells[1].Style.ApplyStyle(new DataGridViewCellStyle
-                                                                    {
-                                                                        Font = new Font("Microsoft Sans Serif", 8.25f,
-                                                                                        System.Drawing.FontStyle.Bold,
-                                                                                        GraphicsUnit.Point, 238)
-                                                                    });
+                if (grid != null && i > -1 &&
+                    grid.Rows[i].Cells[2].Value.ToString().Contains(
+                        ConnectedDeviceStatus.Identified.ToString()))
+                {
+                    grid.Rows[i].Cells[1].ReadOnly = true;
+                    // The font matches the grid's default font face, size and charset, changed only to
+                    // bold.
+                    grid.Rows[i].Cells[1].Style.ApplyStyle(new DataGridViewCellStyle
+                                                                        {
+                                                                            Font = new Font("Microsoft Sans Serif", 8.25f,
+                                                                                            System.Drawing.FontStyle.Bold,
+                                                                                            GraphicsUnit.Point, 238)
+                                                                        });
+                }
             }
         }
 
