@@ -138,22 +138,22 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Forms
                         if (presenter.PrintingManager.PrinterInformationHandler.SelectedPrinter == printerPref.Name)
                         {
                             this.LabelForPrintingComboBox.SelectedItem = printerName;
-                            // The manager's offset and size fields receive the values in display
-                            // units here, and the boxes below read them back from there.
+                            // The manager's offset and size fields receive the stored millimetre
+                            // values here, and the boxes below read them back from there.
                             // Conversion is requested only when the region is not metric.
-                            presenter.PrintingManager.XOffset = UnitConverter.ToInches(printerPref.OffsetX, !isMetric);
-                            presenter.PrintingManager.YOffset = UnitConverter.ToInches(printerPref.OffsetY, !isMetric);
-                            presenter.PrintingManager.LabelWidth = UnitConverter.ToInches(printerPref.LabelWidth, !isMetric);
-                            presenter.PrintingManager.LabelHeight = UnitConverter.ToInches(printerPref.LabelHeight, !isMetric);
+                            presenter.PrintingManager.XOffset = printerPref.OffsetX;
+                            presenter.PrintingManager.YOffset = printerPref.OffsetY;
+                            presenter.PrintingManager.LabelWidth = printerPref.LabelWidth;
+                            presenter.PrintingManager.LabelHeight = printerPref.LabelHeight;
                         }
                     }
                 }
                 // A value outside a box's range throws here, and the catch reports it, so the
                 // remaining boxes keep their earlier values.
-                this.XOffsetUpDown.Value = (decimal)presenter.PrintingManager.XOffset;
-                this.YOffsetUpDown.Value = (decimal)presenter.PrintingManager.YOffset;
-                this.WidthUpDown.Value = (decimal)presenter.PrintingManager.LabelWidth;
-                this.HeightUpDown.Value = (decimal)presenter.PrintingManager.LabelHeight;
+                this.XOffsetUpDown.Value = (decimal)UnitConverter.ToInches(presenter.PrintingManager.XOffset, !isMetric);
+                this.YOffsetUpDown.Value = (decimal)UnitConverter.ToInches(presenter.PrintingManager.YOffset, !isMetric);
+                this.WidthUpDown.Value = (decimal)UnitConverter.ToInches(presenter.PrintingManager.LabelWidth, !isMetric);
+                this.HeightUpDown.Value = (decimal)UnitConverter.ToInches(presenter.PrintingManager.LabelHeight, !isMetric);
 
                 //Updating the preferences window with the icon of the owner window
                 if (base.Owner != null)
