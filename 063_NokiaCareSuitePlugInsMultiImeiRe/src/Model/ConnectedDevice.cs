@@ -92,5 +92,10 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
             ConnectedDevice other = obj as ConnectedDevice;
             return other != null && string.Equals(this.imei, other.Imei);
         }
+
+        public override int GetHashCode()
+        {
+            return this.imei == null ? 0 : this.imei.GetHashCode();
+        }
     }
 }
