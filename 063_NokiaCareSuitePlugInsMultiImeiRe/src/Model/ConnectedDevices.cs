@@ -222,8 +222,11 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         /// The <see cref="T:System.Collections.Generic.ICollection`1"/> is read-only.
         /// </exception>
         public void Clear() {
+            int countBeforeClear = connectedDevices.Count;
             connectedDevices.Clear();
-            OnLastDeviceDisconnected(EventArgs.Empty);
+            if (countBeforeClear != 0) {
+                OnLastDeviceDisconnected(EventArgs.Empty);
+            }
         }
 
         /// <summary>
