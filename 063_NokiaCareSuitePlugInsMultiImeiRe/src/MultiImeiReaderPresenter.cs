@@ -278,7 +278,14 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader
         {
             if (connectedDevice != null)
             {
-                PrintingManager.PrintLabelFor(connectedDevice);
+                try
+                {
+                    PrintingManager.PrintLabelFor(connectedDevice);
+                }
+                catch (System.ComponentModel.Win32Exception ex)
+                {
+                    ReportException(this, ex);
+                }
             }
         }
 
@@ -286,7 +293,14 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader
         {
             ThreadPool.QueueUserWorkItem((o) =>
             {
-                PrintingManager.PrintLabelForAll(ConnectedDevices);
+                try
+                {
+                    PrintingManager.PrintLabelForAll(ConnectedDevices);
+                }
+                catch (System.ComponentModel.Win32Exception ex)
+                {
+                    ReportException(this, ex);
+                }
             });
         }
 

@@ -137,6 +137,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
             catch (Win32Exception ex)
             {
                 Tracer<PrinterAccessor>.WriteError(ex);
+                throw;
             }
         }
 
