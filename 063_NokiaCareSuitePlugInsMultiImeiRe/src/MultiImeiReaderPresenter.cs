@@ -348,6 +348,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader
             finally
             {
                 Register(keyboardListener);
+                labelCreatorForm.Dispose();
             }
         }
 
@@ -357,8 +358,8 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader
 
             if (labelCreatorForm != null)
             {
-                labelCreatorForm.ErrorMessage = !IsCableNameValid(labelCreatorForm.CableName) ? Resources.Error_LabelInUse : string.Empty;
-                labelCreatorForm.ErrorMessage = !IsImeiValid(labelCreatorForm.Imei) ? Resources.Error_InvalidImei : string.Empty;
+                labelCreatorForm.ErrorMessage = !IsImeiValid(labelCreatorForm.Imei) ? Resources.Error_InvalidImei
+                    : (!IsCableNameValid(labelCreatorForm.CableName) ? Resources.Error_LabelInUse : string.Empty);
             }
         }
 
@@ -375,8 +376,10 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader
             {
                 Unregister(keyboardListener);
 
-                var printingSettingsDialog = new PrintingSettingsDialog(this);
-                printingSettingsDialog.ShowDialog(View);
+                using (var printingSettingsDialog = new PrintingSettingsDialog(this))
+                {
+                    printingSettingsDialog.ShowDialog(View);
+                }
             }
             catch (Exception ex)
             {
@@ -474,6 +477,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader
                     sentLabelForm.ShowDialog();
 
                     PrintingManager.ShowSentToPrinterDialog = sentLabelForm.ShowSentToPrinterDialog;
+                    sentLabelForm.Dispose();
                 }
 
                 View.Refresh();
