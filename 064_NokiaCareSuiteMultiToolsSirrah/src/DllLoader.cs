@@ -52,7 +52,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
         public static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)]string strFileName);
         [DllImport("Kernel32.dll", EntryPoint = "FreeLibrary")]
         public static extern Boolean FreeLibrary(IntPtr dll);
-        [DllImport("Kernel32.dll", EntryPoint = "GetProcAddress")]
+        [DllImport("Kernel32.dll", EntryPoint = "GetProcAddress", SetLastError = true)]
         public static extern IntPtr GetProcAddress(IntPtr dll, [MarshalAs(UnmanagedType.LPStr)] string strProcName);
 
         /// <summary>
@@ -101,11 +101,18 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
             {
                 // Create an instance
                 IClassFactory classFactory = (IClassFactory)objFactory;
-                // IntPtr.Zero as the outer unknown means no aggregation.
-                nRetValue = classFactory.CreateInstance(IntPtr.Zero, ref guidInterface, out obj);
-                if (nRetValue != 0)
+                try
                 {
-                    throw new Win32Exception(nRetValue, "Cannot create class factory");
+                    // IntPtr.Zero as the outer unknown means no aggregation.
+                    nRetValue = classFactory.CreateInstance(IntPtr.Zero, ref guidInterface, out obj);
+                    if (nRetValue != 0)
+                    {
+                        throw new Win32Exception(nRetValue, "Cannot create class factory");
+                    }
+                }
+                finally
+                {
+                    Marshal.ReleaseComObject(classFactory);
                 }
             }
             return nRetValue;
