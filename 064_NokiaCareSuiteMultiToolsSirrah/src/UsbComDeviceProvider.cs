@@ -23,14 +23,18 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 		private IntPtr ptrUsbDcm;
 		private readonly AutoResetEvent comPortAvailableEvent = new AutoResetEvent(false);
 		private int comPort = -1;
+		private readonly EventHandler processExitHandler;
+		private readonly UnhandledExceptionEventHandler unhandledExceptionHandler;
 
 		public UsbComDeviceProvider(string connectionId)
 		{
 			this.connectionId = connectionId;
 			// Both handlers dispose on process exit or an unhandled exception, so the native
 			// object is released even if the caller never disposes.
-			AppDomain.CurrentDomain.ProcessExit += (param0, param1) => this.Dispose();
-			AppDomain.CurrentDomain.UnhandledException += (param0, param1) => this.Dispose();
+			this.processExitHandler = (param0, param1) => this.Dispose();
+			this.unhandledExceptionHandler = (param0, param1) => this.Dispose();
+			AppDomain.CurrentDomain.ProcessExit += this.processExitHandler;
+			AppDomain.CurrentDomain.UnhandledException += this.unhandledExceptionHandler;
 
 			this.loader = new DllLoader();
 			this.ptrUsbDcm = this.loader.LoadDll(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFilesX86), @"Nokia\Fuse", DllName));
@@ -75,9 +79,9 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 			}
 
 			var info = parameters[1].Split(new[] { "\r\n" }, StringSplitOptions.None)[0]; // get the first line
-			// Only one or two digits are matched, so "COM123" would yield 12. With no match the
+			// All digits after COM are matched. With no match the
 			// value is empty and parsing fails.
-			var res = Regex.Match(info, @"COM\d{1,2}").Value; // retrieve COMx
+			var res = Regex.Match(info, @"COM\d+").Value; // retrieve COMx
 			try
 			{
 				comPort = int.Parse(res.Replace("COM", string.Empty));
@@ -94,6 +98,8 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 		{
 			if (!this.ptrUsbDcm.Equals(IntPtr.Zero))
 			{
+				AppDomain.CurrentDomain.ProcessExit -= this.processExitHandler;
+				AppDomain.CurrentDomain.UnhandledException -= this.unhandledExceptionHandler;
 				this.deviceMap.UnregisterDeviceEvents();
 				this.loader.ReleaseObject(this.objDeviceMap);
 				this.loader.UnloadDll(this.ptrUsbDcm);
