@@ -156,6 +156,11 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioInputTest
 
         private void InitializeNta()
         {
+            if (null != chiNta2)
+            {
+                chiNta2.Release();
+            }
+
             connection = chiTest.GetConnection();
             chiNta2 = ChiNta2.CreateInstance(connection);
             chiNta2.Initialize();
