@@ -64,7 +64,7 @@ namespace Nokia.CareSuite.PlugIns.ChiBarometerTest
             var pressure = 0;
             try
             {
-                pressure = barometer.ReadBarometerCompensatedPressure();
+                pressure = barometer != null ? barometer.ReadBarometerCompensatedPressure() : 0;
             }
             catch (ChiDeviceException exception)
             {
@@ -91,6 +91,7 @@ namespace Nokia.CareSuite.PlugIns.ChiBarometerTest
             if (barometer != null)
             {
                 barometer.Release();
+                barometer = null;
             }
 
             if (args.NewState != null && args.NewState.IsReady)
