@@ -137,6 +137,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDualSimTest
 			if (this.sim != null) 
 			{
 				this.sim.Release();
+				this.sim = null;
 			}
 			if (args.NewState != null && args.NewState.IsReady)
 			{
