@@ -75,8 +75,16 @@ namespace Nokia.CareSuite.PlugIns.DeltaCrashFilesManager
         private IDisposable InitProductInfo(out IProductInformation information)
         {
             ConnectivityProvider provider = deltaIsi.GetIsiConnectivity();
-            information = factory.CreateDeltaIsiInformation(provider.Connection);
-            information.Initialize();
+            try
+            {
+                information = factory.CreateDeltaIsiInformation(provider.Connection);
+                information.Initialize();
+            }
+            catch
+            {
+                provider.Dispose();
+                throw;
+            }
             return new Disposable(provider.Dispose);
         }
 
