@@ -79,9 +79,8 @@ namespace Nokia.CareSuite.PlugIns.DeltaIntegrityCheck
             if (e.IsAvailable)
             {
                 // The check starts by itself as soon as the device is ready, without a button
-                // press. This happens inside the model's state handler and outside the
-                // isProcessOngoing guard.
-                model.StartOsIntegrityCheck();
+                // press. It runs under the isProcessOngoing guard so Deactivate is blocked meanwhile.
+                this.HandleStartProcessButtonClick();
             }
             else
             {

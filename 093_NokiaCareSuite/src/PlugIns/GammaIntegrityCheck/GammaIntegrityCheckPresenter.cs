@@ -124,10 +124,10 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
         {
             view.SetStartButtonState(e.IsAvailable);
             // Becoming available starts a check at once, so connecting a ready phone runs it
-            // without a click.
+            // without a click, under the same guard as a click.
             if (e.IsAvailable)
             {
-                    model.StartOsIntegrityCheck();
+                    HandleStartProcessButtonClick();
             }
             else
             {
