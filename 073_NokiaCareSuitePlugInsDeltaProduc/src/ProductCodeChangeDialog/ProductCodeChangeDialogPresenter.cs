@@ -9,6 +9,8 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
     {
         private readonly object userInteractionSyncObject = new object();
 
+        private bool productCodeChangeCompleted;
+
         public ProductCodeChangeDialogPresenter(IProductCodeChangeDialogView view, IProductCodeChangeDialogModel model)
             : this(view, model, new SystemHelper())
         {
@@ -43,6 +45,11 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
         {
             lock (userInteractionSyncObject)
             {
+                if (productCodeChangeCompleted)
+                {
+                    return;
+                }
+
                 string question = Properties.Resources.CancelDownloadConfirmationDialog_Message;
                 string title = Properties.Resources.CancelDownloadConfirmationDialog_Title;
                 var result = View.ShowUserInteractionDialog(question, title, MessageBoxButtons.YesNoCancel);
@@ -99,8 +106,10 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
             {
                 lock (userInteractionSyncObject)
                 {
-                    View.SetCancelButtonEnabled(false);
+                    productCodeChangeCompleted = true;
                 }
+
+                View.SetCancelButtonEnabled(false);
             }
 
             View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);

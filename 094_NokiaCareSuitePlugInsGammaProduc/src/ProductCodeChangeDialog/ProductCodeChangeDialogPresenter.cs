@@ -11,6 +11,8 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
     {
         private readonly object userInteractionSyncObject = new object();
 
+        private bool productCodeChangeCompleted;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="ProductCodeChangeDialogPresenter" /> classw.
         /// </summary>
@@ -52,6 +54,11 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
         {
             lock (this.userInteractionSyncObject)
             {
+                if (this.productCodeChangeCompleted)
+                {
+                    return;
+                }
+
                 string message = Properties.Resources.CancelDownloadConfirmationDialog_Message;
                 string title = Properties.Resources.CancelDownloadConfirmationDialog_Title;
                 
@@ -106,8 +113,10 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
             {
                 lock (this.userInteractionSyncObject)
                 {
-                    this.View.SetCancelButtonEnabled(false);
+                    this.productCodeChangeCompleted = true;
                 }
+
+                this.View.SetCancelButtonEnabled(false);
             }
 
             this.View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);

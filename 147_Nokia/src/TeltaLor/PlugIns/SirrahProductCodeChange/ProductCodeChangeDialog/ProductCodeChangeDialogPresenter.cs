@@ -73,6 +73,11 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
         {
             lock (this.userInteractionSyncObject)
             {
+                if (this.productCodeChangeCompleted)
+                {
+                    return;
+                }
+
                 string message = Resources.CancelDownloadConfirmationDialog_Message;
                 string title = Resources.CancelDownloadConfirmationDialog_Title;
                 DialogResult result = this.View.ShowUserInteractionDialog(
@@ -149,8 +154,10 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
             {
                 lock (this.userInteractionSyncObject)
                 {
-                    this.View.SetCancelButtonEnabled(false);
+                    this.productCodeChangeCompleted = true;
                 }
+
+                this.View.SetCancelButtonEnabled(false);
             }
 
             this.View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);
@@ -171,5 +178,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
         #endregion
 
         private readonly object userInteractionSyncObject = new object();
+
+        private bool productCodeChangeCompleted;
     }
 }
