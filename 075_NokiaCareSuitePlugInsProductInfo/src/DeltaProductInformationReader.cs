@@ -206,12 +206,20 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 // Order matters: the provider must exist before the component and security object
                 // are built on its connection, and each is initialized before any read.
                 provider = deltaIsi.GetIsiConnectivity();
-                deltaInfo = factory.CreateProductInformationComponent(provider);
-                deltaInfo.Initialize();
-                // The security object is created on the same connection as the product information
-                // component.
-                security = Security.CreateInstance(provider.Connection, null);
-                security.Initialize();
+                try
+                {
+                    deltaInfo = factory.CreateProductInformationComponent(provider);
+                    deltaInfo.Initialize();
+                    // The security object is created on the same connection as the product information
+                    // component.
+                    security = Security.CreateInstance(provider.Connection, null);
+                    security.Initialize();
+                }
+                catch
+                {
+                    provider.Dispose();
+                    throw;
+                }
             }
 
             /// <summary>
