@@ -242,7 +242,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
 
         string RunFastboot(string arguments)
         {
-            Process extractProcess = new Process
+            using (Process extractProcess = new Process
             {
                 StartInfo = {
                     FileName = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "fastboot.exe"),
@@ -253,17 +253,18 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
                     RedirectStandardOutput = true,
                     Arguments = arguments
                 }
-            };
-
-            extractProcess.Start();
-            extractProcess.WaitForExit();
-
-            // Any nonzero exit code throws, and its output is discarded.
-            if (extractProcess.ExitCode != 0)
+            })
             {
-                throw new InvalidOperationException(string.Format("Process returned fail code - {0}", extractProcess.ExitCode));
+                extractProcess.Start();
+                extractProcess.WaitForExit();
+
+                // Any nonzero exit code throws, and its output is discarded.
+                if (extractProcess.ExitCode != 0)
+                {
+                    throw new InvalidOperationException(string.Format("Process returned fail code - {0}", extractProcess.ExitCode));
+                }
+                return extractProcess.StandardOutput.ReadToEnd();
             }
-            return extractProcess.StandardOutput.ReadToEnd();
         }
 
         List<Tuple<string, string>> CheckDataPackage()
