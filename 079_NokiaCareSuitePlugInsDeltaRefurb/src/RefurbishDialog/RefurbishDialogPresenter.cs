@@ -158,6 +158,9 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish.RefurbishDialog
         /// <param name="e">The <see cref="Nokia.CareSuite.PlugIns.DataPackageDownload.DownloadVariantPackageCompletedEventArgs"/> instance containing the event data.</param>
         private void HandleDownloadDataPackageCompleted(object sender, DownloadVariantPackageCompletedEventArgs e)
         {
+            // Waits for an open cancel question so the user's answer is known before it is read.
+            this.waitForCancelResultResetEvent.WaitOne();
+
             // A user cancel counts even when the download itself finished without error.
             bool canceled = e.Cancelled || this.refurbishCanceled;
             // Cancel is disabled from here on; the remaining steps can only be stopped through the

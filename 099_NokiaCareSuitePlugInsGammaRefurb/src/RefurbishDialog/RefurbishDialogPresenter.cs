@@ -90,6 +90,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRefurbish.RefurbishDialog
         /// </summary>
         private void HandleDownloadDataPackageCompleted(object sender, DownloadVariantPackageCompletedEventArgs e)
         {
+            this.waitForCancelResultResetEvent.WaitOne();
             bool canceled = e.Cancelled || this.refurbishCanceled;
             this.view.SetProgress(99, Resources.Dialog_SetProgress_Verification);
             this.view.SetCancelButtonEnabled(false);

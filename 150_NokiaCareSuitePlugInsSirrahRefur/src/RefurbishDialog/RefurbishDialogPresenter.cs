@@ -84,6 +84,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
         private void HandleDownloadDataPackageCompleted(
             object sender, DownloadVariantPackageCompletedEventArgs e)
         {
+            waitForCancelResultResetEvent.WaitOne();
             bool canceled = e.Cancelled || refurbishCanceled;
             if (!canceled && e.Error == null)
             {

@@ -96,6 +96,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
 
         private void HandleDownloadDataPackageCompleted(object sender, DownloadVariantPackageCompletedEventArgs e)
         {
+            waitForCancelResultResetEvent.WaitOne();
             bool dataPackageCanceled = e.Cancelled || refurbishCanceled;
             view.SetCancelButtonEnabled(false);
             if (!dataPackageCanceled && e.Error == null)

@@ -160,6 +160,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
 
 		private void HandleModelDownloadDataPackageCompleted(object sender, DownloadVariantPackageCompletedEventArgs e)
 		{
+			waitForCancelResultResetEvent.WaitOne();
 			bool cancelled = e.Cancelled || refurbishCanceled;
 			
 			if (!cancelled && e.Error == null)

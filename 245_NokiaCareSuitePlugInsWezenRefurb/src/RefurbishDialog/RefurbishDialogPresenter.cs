@@ -80,6 +80,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
         private void HandleDownloadDataPackageCompleted(
             object sender, DownloadVariantPackageCompletedEventArgs e)
         {
+            waitForCancelResultResetEvent.WaitOne();
             bool canceled = e.Cancelled || refurbishCanceled;
             if (!canceled && e.Error == null)
             {
