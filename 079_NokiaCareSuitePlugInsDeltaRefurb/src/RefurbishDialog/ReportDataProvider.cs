@@ -93,9 +93,11 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish.RefurbishDialog
 
                 // Reports the version of the service library found with the assembly that defines
                 // IInitializable.
-                FileStream deltaCommonFile=Assembly.GetAssembly(typeof(IInitializable)).GetFile("Nokia.Delta.Common.dll");
-                string deltaVersion=deltaCommonFile!=null ? System.Diagnostics.FileVersionInfo.GetVersionInfo(deltaCommonFile.Name).FileVersion : "File not exist";
-                reportData.ServiceLayerInfo="DELTA Version: "+deltaVersion;
+                using(FileStream deltaCommonFile=Assembly.GetAssembly(typeof(IInitializable)).GetFile("Nokia.Delta.Common.dll"))
+                {
+                    string deltaVersion=deltaCommonFile!=null ? System.Diagnostics.FileVersionInfo.GetVersionInfo(deltaCommonFile.Name).FileVersion : "File not exist";
+                    reportData.ServiceLayerInfo="DELTA Version: "+deltaVersion;
+                }
             }
             catch(Exception exception)
             {

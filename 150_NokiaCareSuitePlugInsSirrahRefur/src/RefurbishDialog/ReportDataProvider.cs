@@ -88,11 +88,13 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
                 string appVersion = modulePath != null ? FileVersionInfo.GetVersionInfo(modulePath + "\\ProductSupportToolForStore.exe").FileVersion : "File not exist";
                 reportData.ApplicationVersion = appVersion;
 
-                var file = Assembly.GetAssembly(typeof(IInitializable)).GetFile("Nokia.Sirrah.dll");
-                // If the file is not found in the assembly, the text "File not exist" is reported
-                // in its place.
-                string sirrahVersion = file != null ? FileVersionInfo.GetVersionInfo(file.Name).FileVersion : "File not exist";
-                reportData.ServiceLayerInfo = "SIRRAH Version: " + sirrahVersion;
+                using (var file = Assembly.GetAssembly(typeof(IInitializable)).GetFile("Nokia.Sirrah.dll"))
+                {
+                    // If the file is not found in the assembly, the text "File not exist" is reported
+                    // in its place.
+                    string sirrahVersion = file != null ? FileVersionInfo.GetVersionInfo(file.Name).FileVersion : "File not exist";
+                    reportData.ServiceLayerInfo = "SIRRAH Version: " + sirrahVersion;
+                }
             }
             catch (Exception ex)
             {

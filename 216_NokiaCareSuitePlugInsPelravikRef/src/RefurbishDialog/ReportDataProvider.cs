@@ -81,9 +81,11 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                 
                 //Fix for NCSD when it is not loaded at moment to start reporting
                 var pelravikAssembly = Assembly.GetAssembly(typeof(IInitializable));
-                var pelravikFile = pelravikAssembly.GetFile("Nokia.Pelravik.dll");
-                string slVersion = pelravikFile != null ? FileVersionInfo.GetVersionInfo(pelravikFile.Name).FileVersion : "File not exist";
-                reportData.ServiceLayerInfo = "PELRAVIK Version: " + slVersion;
+                using (var pelravikFile = pelravikAssembly.GetFile("Nokia.Pelravik.dll"))
+                {
+                    string slVersion = pelravikFile != null ? FileVersionInfo.GetVersionInfo(pelravikFile.Name).FileVersion : "File not exist";
+                    reportData.ServiceLayerInfo = "PELRAVIK Version: " + slVersion;
+                }
             }
             catch(Exception ex)
             {

@@ -376,6 +376,11 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
                 }
                 FileStream file = asem.GetFile("TaProductInformationLib.dll");
                 string fileName = file != null ? file.Name : string.Empty;
+                if (file != null)
+                {
+                    file.Dispose();
+                }
+
                 object value;
                 string papiPathKey;
                 if (fileName.Contains("papi") || fileName.Contains("Papi"))

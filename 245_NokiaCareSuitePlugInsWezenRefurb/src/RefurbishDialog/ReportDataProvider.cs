@@ -72,9 +72,11 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                 string appVersion = path != null ? FileVersionInfo.GetVersionInfo(path + "\\ProductSupportToolForStore.exe").FileVersion : "File not exist";
                 reportData.ApplicationVersion = appVersion;
                 var assembly = Assembly.GetAssembly(typeof(IInitializable));
-                var file = assembly.GetFile("Nokia.Wezen.dll");
-                string serviceVersion = file != null ? FileVersionInfo.GetVersionInfo(file.Name).FileVersion : "File not exist";              
-                reportData.ServiceLayerInfo = "WEZEN Version: " + serviceVersion;
+                using (var file = assembly.GetFile("Nokia.Wezen.dll"))
+                {
+                    string serviceVersion = file != null ? FileVersionInfo.GetVersionInfo(file.Name).FileVersion : "File not exist";              
+                    reportData.ServiceLayerInfo = "WEZEN Version: " + serviceVersion;
+                }
             }
             catch (Exception exception)
             {
