@@ -119,16 +119,16 @@ namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
 
         private static IDictionary<string, TypeLabelPrintingSettings> DeserializePrinterSettings(string rawSettings)
         {
-            // Printer names cannot contain ';', and numbers must be non-negative digits. Entries
-            // that do not fit are skipped without an error.
-            var regex = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>\d+);(?<OffsetY>\d+);(?<Multiplier>\d+)\]");
+            // Printer names cannot contain ';', offsets may carry a leading '-', and the multiplier
+            // must be non-negative digits. Entries that do not fit are skipped without an error.
+            var regex = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>\d+)\]");
             IDictionary<string, TypeLabelPrintingSettings> result = new Dictionary<string, TypeLabelPrintingSettings>();
             var matches = regex.Matches(rawSettings);
             foreach (Match match in matches)
             {
                 var printer = match.Groups["PrinterName"].Value;
-                var offsetX = int.Parse(match.Groups["OffsetX"].Value);
-                var offsetY = int.Parse(match.Groups["OffsetY"].Value);
+                var offsetX = int.Parse(match.Groups["OffsetX"].Value, CultureInfo.InvariantCulture);
+                var offsetY = int.Parse(match.Groups["OffsetY"].Value, CultureInfo.InvariantCulture);
                 var multiplier = int.Parse(match.Groups["Multiplier"].Value);
                 // Add throws when the stored string names the same printer twice.
                 result.Add(printer, new TypeLabelPrintingSettings(offsetX, offsetY, multiplier));

@@ -93,9 +93,8 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
 
         private static IDictionary<string, TypeLabelPrintingSettings> DeserializePrinterSettings(string rawSettings)
         {
-            // Each number may carry a leading '-', so a negative offset written by
-            // SerializePrinterSettings reads back.
-            var findPrinters = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>-?\d+)\]");
+            // Offsets may carry a leading '-'; the multiplier must be a non-negative whole number.
+            var findPrinters = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>\d+)\]");
 
             var settings = new Dictionary<string, TypeLabelPrintingSettings>();
 
@@ -109,7 +108,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
                 // Parse throw OverflowException.
                 var offsetX = int.Parse(match.Groups["OffsetX"].Value, CultureInfo.InvariantCulture);
                 var offsetY = int.Parse(match.Groups["OffsetY"].Value, CultureInfo.InvariantCulture);
-                var multiplier = int.Parse(match.Groups["Multiplier"].Value, CultureInfo.InvariantCulture);
+                var multiplier = int.Parse(match.Groups["Multiplier"].Value);
 
                 // Add throws if the same printer name appears twice in the stored string.
                 settings.Add(printerName, new TypeLabelPrintingSettings(offsetX, offsetY, multiplier));

@@ -149,9 +149,8 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
         private static IDictionary<string, TypeLabelPrintingSettings> DeserializePrinterSettings(string rawSettings)
         {
             // Setting tag regex
-            Regex regex = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>-?\d+)\]");
-            // Each number may carry a leading '-', so a tag holding a negative offset written by
-            // the serializer reads back.
+            Regex regex = new Regex(@"\[(?<PrinterName>[^;]+);(?<OffsetX>-?\d+);(?<OffsetY>-?\d+);(?<Multiplier>\d+)\]");
+            // Offsets may carry a leading '-', as the serializer writes a negative offset.
             IDictionary<string, TypeLabelPrintingSettings> result = new Dictionary<string, TypeLabelPrintingSettings>();
 
             // Structure of single entry (IPA:printer name;offset x;offset y;multiplier)
@@ -166,7 +165,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
                 // OverflowException and the whole getter fails instead of skipping the entry.
                 int offsetX = Int32.Parse(entry.Groups["OffsetX"].Value, CultureInfo.InvariantCulture);
                 int offsetY = Int32.Parse(entry.Groups["OffsetY"].Value, CultureInfo.InvariantCulture);
-                int multiplier = Int32.Parse(entry.Groups["Multiplier"].Value, CultureInfo.InvariantCulture);
+                int multiplier = Int32.Parse(entry.Groups["Multiplier"].Value);
 
                 // Add throws on a duplicate printer name, so two tags with the same name make the
                 // getter throw; names may not contain ';', and a name with ']' shifts the match.
