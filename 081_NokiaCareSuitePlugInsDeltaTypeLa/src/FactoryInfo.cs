@@ -80,7 +80,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
 
             // With no ids, the result is one "Default" entry marked not default, taken from the
             // resource; the resource must contain "Default".
-            if (ids == null || ids.Count == 0)
+            if (ids == null || ids.All(string.IsNullOrEmpty))
             {
                 FactoryNames defaultFactoryNames = FactoryFriendlyNames["Default"];
                 FactoryInfo defaultFactory = new FactoryInfo(

@@ -91,7 +91,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         {
             // Mutates the passed list by removing null and empty IDs.
             List<FactoryInfo> factories = new List<FactoryInfo>();
-            if (ids == null || ids.Count == 0)
+            if (ids == null || ids.TrueForAll(string.IsNullOrEmpty))
             {
                 // A null or empty list yields a single "Default" entry with IsDefault false. The
                 // resource must define "Default", or this throws KeyNotFoundException.

@@ -99,7 +99,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
         {
             var factoryInfos = new List<FactoryInfo>();
 
-            if (ids == null || ids.Count == 0)
+            if (ids == null || ids.TrueForAll(string.IsNullOrEmpty))
             {
                 var factoryNames = FactoryFriendlyNames["Default"];
                 var info = new FactoryInfo("Default", factoryNames.Name, factoryNames.NameFrench, factoryNames.NameSpanish, factoryNames.NameBrazilian, false);
