@@ -38,6 +38,16 @@ namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
         public bool AccelerometerStarted { get; set; }
 
         /// <summary>
+        /// Incremented by each polling loop on entry; only the newest loop keeps reading
+        /// </summary>
+        private int runGeneration;
+
+        /// <summary>
+        /// Serializes device reads between polling loops
+        /// </summary>
+        private readonly object readLock = new object();
+
+        /// <summary>
         /// Starting the accelerometer reads.
         /// Within separate thread.
         /// </summary>
@@ -81,9 +91,19 @@ namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
         {
             // Each pass is one read plus a 100 ms pause, so a run makes at most about ten reads
             // per second; a read can block up to the execution's timeout.
-            while (AccelerometerStarted)
+            var generation = Interlocked.Increment(ref runGeneration);
+            while (true)
             {
-                ReadAccelerometerCoordinates();
+                lock (readLock)
+                {
+                    if (!AccelerometerStarted || generation != runGeneration)
+                    {
+                        break;
+                    }
+
+                    ReadAccelerometerCoordinates();
+                }
+
                 Thread.Sleep(100);
             }
         }
