@@ -74,14 +74,14 @@ namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
         /// </summary>
         public void Deactivate()
         {
-            // Messaging is released before the worker is stopped, so a read in progress can fail
-            // and raise one error event.
+            // The worker is stopped before messaging is released, so no read uses released
+            // messaging.
             this.draco.Changed -= this.HandleDracoStateChanged;
-            this.Release();
             if (this.worker != null)
             {
                 this.worker.StopAccelerometerReads();
             }
+            this.Release();
         }
 
         /// <summary>
@@ -152,6 +152,13 @@ namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
             // leaves the previous messaging in place.
             IDracoConnection draco = this.draco.GetEndpoint();
 
+            if (this.worker != null)
+            {
+                this.worker.StopAccelerometerReads();
+                this.worker.AccelerometerCoordinatesReceived -= this.OnAccelerometerCoordinatesReceived;
+                this.worker.ErrorOccurred -= this.OnErrorOccured;
+            }
+
             this.Release();
             
             this.dracoMessaging = DracoIsiMessaging.CreateInstance(draco);
@@ -160,8 +167,8 @@ namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
             this.execution =
                 new DracoAccelerometerTestExecution(this.dracoMessaging);
 
-            // Each ready event builds a fresh worker; an older worker still polling keeps its own
-            // flag and events until it ends.
+            // Each ready event builds a fresh worker; an older worker is stopped and detached
+            // above before its messaging is released.
             this.worker = new AccelerometerWorker();
             this.worker.AccelerometerStarted = false;
             this.worker.Execution = this.execution;

@@ -33,16 +33,15 @@ namespace Nokia.CareSuite.PlugIns.QuattroAccelerometerTest {
         }
 
         /// <summary>
-        /// Releases the sensor before stopping the worker, so a read already in progress may fail
-        /// and report an error.
+        /// Stops the worker before releasing the sensor, so no read uses a released sensor.
         /// </summary>
         public void Deactivate() {
             chiTest.StateChanged -= OnChiTestStateChanged;
-            Release();
-
             if (worker != null) {
                 worker.StopAccelerometerReads();
             }
+
+            Release();
         }
 
         /// <summary>
@@ -87,14 +86,19 @@ namespace Nokia.CareSuite.PlugIns.QuattroAccelerometerTest {
             // The previous sensor object is released before a new one is made, so only one is held
             // per connection.
             var chiConnection = chiTest.GetConnection();
+            if (worker != null) {
+                worker.StopAccelerometerReads();
+                worker.AccelerometerCoordinatesReceived -= OnAccelerometerCoordinatesReceived;
+                worker.ErrorOccurred -= OnErrorOccured;
+            }
+
             Release();
 
             chiSensors = ChiSensors.CreateInstance(chiConnection);
             ((IInitializable)chiSensors).Initialize();
 
             execution = new QuattroAccelerometerTestExecution(chiSensors);
-            // Each ready state makes a new worker; a thread still running on the old one keeps
-            // reading the released sensor until it fails.
+            // Each ready state makes a new worker; the old one is stopped and detached above.
             worker = new AccelerometerWorker {
                 AccelerometerStarted = false,
                 Execution = execution
@@ -105,8 +109,8 @@ namespace Nokia.CareSuite.PlugIns.QuattroAccelerometerTest {
             if (e.NewState.IsReady) {
                 InitializeAccelerometer();
 
-                // Handlers attach to the new worker only; the old one stays subscribed from its
-                // own ready state unless a not-ready state came first.
+                // Handlers attach to the new worker only; the old one was detached when it was
+                // replaced.
                 worker.AccelerometerCoordinatesReceived += OnAccelerometerCoordinatesReceived;
                 worker.ErrorOccurred += OnErrorOccured;
             } else {
