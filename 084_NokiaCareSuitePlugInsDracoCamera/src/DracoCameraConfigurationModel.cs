@@ -291,14 +291,19 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                     this.OnWriteCompleted(new WriteCompletedEventArgs(false, ire.Message));
                 }
 
-                // Only InvalidResponseException produces a failed WriteCompleted. Any other
-                // exception leaves the method after the messaging is released, without raising the
-                // event.
+                // InvalidResponseException produces a failed WriteCompleted here. Any other
+                // exception is reported as a failed WriteCompleted by the outer handler.
                 if (exception == null)
                 {
                     this.WriteActionReportLog("DCC Writing", ActionStatus.Succeeded, "DCC writing succeeded");
                     this.OnWriteCompleted(new WriteCompletedEventArgs(true, null));
                 }
+            }
+            catch (Exception ex)
+            {
+                Tracer<DracoCameraConfigurationModel>.WriteError(ex);
+                this.WriteActionReportLog("DCC Writing", ActionStatus.Failed, "DCC writing failed");
+                this.OnWriteCompleted(new WriteCompletedEventArgs(false, ex.Message));
             }
             finally
             {
@@ -553,7 +558,10 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                         if (resourceFileStream != null)
                         {
                             DccDataInfo readResult = ReadDataFromStream(resourceFileStream);
-                            return readResult;
+                            if (readResult != null)
+                            {
+                                return readResult;
+                            }
                         }
                     }
                     catch (Exception)
@@ -584,7 +592,10 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                         using (FileStream phoneFileStream = new FileStream(dccFile, FileMode.Open, FileAccess.Read))
                         {
                             DccDataInfo readResult = ReadDataFromStream(phoneFileStream);
-                            return readResult;
+                            if (readResult != null)
+                            {
+                                return readResult;
+                            }
                         }
                     }
                 }
@@ -640,8 +651,17 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                                         if (IsPathInsideFolder(temp, extractedPath) && zip.ContainsEntry(dccFile))
                                         {
                                             var extractedStream = new FileStream(extractedPath, FileMode.Create);
-                                            var entry = zip[dccFile];
-                                            entry.Extract(extractedStream);
+                                            try
+                                            {
+                                                var entry = zip[dccFile];
+                                                entry.Extract(extractedStream);
+                                            }
+                                            catch
+                                            {
+                                                extractedStream.Dispose();
+                                                throw;
+                                            }
+
                                             return extractedStream;
                                         }
                                     }
