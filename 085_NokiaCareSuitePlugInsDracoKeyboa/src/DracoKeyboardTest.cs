@@ -36,7 +36,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest {
         #region IKeyInfoCollection Members
 
         public bool IsReadOnly {
-            get { return true; }
+            get { return false; }
         }
 
         public KeyInfo this[string keyName] {

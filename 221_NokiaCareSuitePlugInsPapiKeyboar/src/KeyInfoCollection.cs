@@ -31,7 +31,7 @@ namespace Nokia.CareSuite.PlugIns.PapiKeyboardTest
 
         public bool IsReadOnly
         {
-            get { return true; }
+            get { return false; }
         }
 
         public KeyInfo this[string keyName]
