@@ -585,7 +585,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
             new KeyItem((long)KeyCodes.AsciiKeyParenthesisOpen, "("),
             new KeyItem((long)KeyCodes.AsciiKeyParenthesisClose, ")"),
             new KeyItem((long)KeyCodes.AsciiKeyPlus, "+"),
-            new KeyItem((long)KeyCodes.AsciiKeySpot, "."),
+            new KeyItem((long)KeyCodes.AsciiKeySpot, ","),
             new KeyItem((long)KeyCodes.AsciiKeyMinus, "-"),
             new KeyItem((long)KeyCodes.AsciiKeyDot, "."),
             new KeyItem((long)KeyCodes.AsciiKeySlash, "/"),
