@@ -136,6 +136,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
                         if (tableLength > 0)
                         {
                             int offset = 0;
+                            bool keysFound = false;
                             for (int i = 0; i < tableLength; ++i)
                             {
                                 byte keyType = response[IsiMessage.MessageIdIndex + 3 + offset];
@@ -143,14 +144,15 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
                                 if (keyType == KbdMsg.KbdTestUiKeyResult)
                                 {
                                     ushort tempLength = ConvertToUshort(
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.NumberOfKeysLengthPos],
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.NumberOfKeysLengthPos + 1]);
+                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.NumberOfKeysLengthPos + offset],
+                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.NumberOfKeysLengthPos + 1 + offset]);
                                     if (keysLength < tempLength)
                                     {
                                         throw new InvalidOperationException("Too long for buffer");
                                     }
 
                                     keysLength = tempLength;
+                                    keysFound = true;
                                     for (ushort n = 0; n < tempLength; ++n)
                                     {
                                         ushort pos = (ushort)(n * 4);
@@ -162,13 +164,20 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
                                     }
 
                                     offset += ConvertToUshort(
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos],
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + 1]);
+                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + offset],
+                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + 1 + offset]);
                                 }
                                 else
                                 {
-                                    keysLength = 0;
+                                    offset += ConvertToUshort(
+                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + offset],
+                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + 1 + offset]);
                                 }
+                            }
+
+                            if (!keysFound)
+                            {
+                                keysLength = 0;
                             }
                         }
                         else
