@@ -70,7 +70,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
 
                     // Another caller started a new loop while this one was waiting, so this call
                     // leaves.
-                    if (state == CancelRequested && Thread.VolatileRead(ref this.state) == Started)
+                    if (state == Started)
                     {
                         return;
                     }
@@ -94,10 +94,15 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
 
         public void Start()
         {
-            var messaging = DracoIsiMessaging.CreateInstance(this.draco.GetEndpoint());
-            messaging.Initialize();
+            var messaging = CreateMessaging(() => DracoIsiMessaging.CreateInstance(this.draco.GetEndpoint()));
+            if (messaging == null)
+            {
+                return;
+            }
+
             try
             {
+                messaging.Initialize();
                 var test = new KeyTest(messaging);
                 KeyItems result = new KeyItems();
                 // A failed start is retried once after a stop; a second failure is reported
@@ -158,7 +163,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
 
                         if (!string.Equals(currentKeysNames, previousKeysNames, StringComparison.OrdinalIgnoreCase))
                         {
-                            Utilities.TryHandleEvent(this, new KeyboardStateChangedEventArgs(keys), this.KeyboardStateChanged);
+                            Utilities.TryHandleEvent(this, new KeyboardStateChangedEventArgs(new List<KeyInfo>(keys)), this.KeyboardStateChanged);
                             previousKeysNames = currentKeysNames;
                         }
 
@@ -167,6 +172,10 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
                         keys.Clear();
                         test.Stop();
                         test.Start();
+                    }
+                    else
+                    {
+                        previousKeysNames = string.Empty;
                     }
                 }
 
@@ -201,6 +210,23 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
         public void StopAsync()
         {
             Interlocked.CompareExchange(ref this.state, CancelRequested, Started);
+        }
+
+        private T CreateMessaging<T>(Func<T> create) where T : class
+        {
+            try
+            {
+                return create();
+            }
+            catch (Exception ex)
+            {
+                Interlocked.Exchange(ref this.state, Stopped);
+                Utilities.TryHandleEvent(
+                    this,
+                    new ErrorEventArgs(Properties.Resources.KeyboardTestFailedMessage, ex),
+                    this.ErrorOccured);
+                return null;
+            }
         }
     }
 }
