@@ -42,6 +42,7 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
         public DracoS40PatternTestModel(IProductAccessor productAccessor, IActionReporting reportSender)
             : base(productAccessor, reportSender)
         {
+            this.productAccessor = productAccessor;
         }
 
         public event EventHandler<ProductChangedEventArgs> ProductChanged;
