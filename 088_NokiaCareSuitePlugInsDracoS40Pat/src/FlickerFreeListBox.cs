@@ -53,7 +53,10 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                     .GetValue(item, BindingFlags.Instance | BindingFlags.Public, null, null, CultureInfo.CurrentCulture)
                     .ToString();
 
-                e.Graphics.DrawString(text, e.Font, new SolidBrush(e.ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));
+                using (var textBrush = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.DrawString(text, e.Font, textBrush, new PointF(e.Bounds.X, e.Bounds.Y));
+                }
             }
 
             base.OnDrawItem(e);
@@ -69,7 +72,10 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
             // The clip area is cleared to the back colour first so that rows drawn over it do not
             // leave earlier pixels behind.
             var bg = new Region(e.ClipRectangle);
-            e.Graphics.FillRegion(new SolidBrush(this.BackColor), bg);
+            using (var backBrush = new SolidBrush(this.BackColor))
+            {
+                e.Graphics.FillRegion(backBrush, bg);
+            }
 
             if (this.Items.Count > 0)
             {
@@ -116,6 +122,8 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                     bg.Complement(displayZone);
                 }
             }
+
+            bg.Dispose();
 
             base.OnPaint(e);
         }

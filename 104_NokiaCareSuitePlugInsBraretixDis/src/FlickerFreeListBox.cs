@@ -27,7 +27,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
                 // DisplayMember must name a public instance property of every item, or this
                 // throws.
                 string itemString = obj.GetType().GetProperty(this.DisplayMember).GetValue(obj, BindingFlags.Instance | BindingFlags.Public, null, null, CultureInfo.CurrentCulture).ToString();
-                e.Graphics.DrawString(itemString, e.Font, new SolidBrush(e.ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));
+                using (var textBrush = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.DrawString(itemString, e.Font, textBrush, new PointF(e.Bounds.X, e.Bounds.Y));
+                }
             }
 
             base.OnDrawItem(e);
@@ -38,7 +41,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
             // The clip area is first filled with the back colour so space below the last item is
             // cleared too.
             Region iRegion = new Region(e.ClipRectangle);
-            e.Graphics.FillRegion(new SolidBrush(this.BackColor), iRegion);
+            using (var backBrush = new SolidBrush(this.BackColor))
+            {
+                e.Graphics.FillRegion(backBrush, iRegion);
+            }
 
             if (Items.Count > 0)
             {
@@ -72,6 +78,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
                     }
                 }
             }
+
+            iRegion.Dispose();
 
             base.OnPaint(e);
         }

@@ -49,11 +49,14 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
                     null,
                     null,
                     System.Globalization.CultureInfo.CurrentCulture).ToString();
-                e.Graphics.DrawString(
-                    itemText,
-                    e.Font,
-                    new SolidBrush(e.ForeColor),
-                    new PointF(e.Bounds.X, e.Bounds.Y));
+                using (var textBrush = new SolidBrush(e.ForeColor))
+                {
+                    e.Graphics.DrawString(
+                        itemText,
+                        e.Font,
+                        textBrush,
+                        new PointF(e.Bounds.X, e.Bounds.Y));
+                }
             }
 
             base.OnDrawItem(e);
@@ -70,7 +73,11 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
             // The whole clip area is first filled with the background, so any space below the last
             // item is painted too.
             Region r = new Region(e.ClipRectangle);
-            e.Graphics.FillRegion(new SolidBrush(this.BackColor), r);
+            using (var backBrush = new SolidBrush(this.BackColor))
+            {
+                e.Graphics.FillRegion(backBrush, r);
+            }
+
             if (this.Items.Count > 0)
             {
                 for (int ii = 0; ii < this.Items.Count; ii++)
@@ -125,6 +132,8 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
                     }
                 }
             }
+
+            r.Dispose();
 
             // Raises the Paint event for subscribers after the items are drawn.
             base.OnPaint(e);
