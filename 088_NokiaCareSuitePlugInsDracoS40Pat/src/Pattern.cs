@@ -32,7 +32,7 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Id.GetHashCode();
         }
     }
 }
