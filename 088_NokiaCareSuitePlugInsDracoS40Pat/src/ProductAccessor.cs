@@ -205,11 +205,13 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
             if (this.dracoMessaging != null)
             {
                 this.dracoMessaging.Release();
+                this.dracoMessaging = null;
             }
 
             if (this.displayTest != null)
             {
                 this.displayTest.Release();
+                this.displayTest = null;
             }
 
             // Only the service that matches the product type is created. When not ready, nothing
