@@ -28,7 +28,10 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
         {
             // The dialog is modal and blocks the caller until it is closed. The view calls it
             // without marshalling, so callers must already be on the UI thread.
-            new WarningDialog(warningMessage).ShowDialog();
+            using (var dialog = new WarningDialog(warningMessage))
+            {
+                dialog.ShowDialog();
+            }
         }
     }
 }

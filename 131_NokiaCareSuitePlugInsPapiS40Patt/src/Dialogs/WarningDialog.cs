@@ -48,8 +48,10 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest.Dialogs
         /// <param name="papiException">Papi exception instance.</param>
         public static void ShowDialog(PapiException papiException)
         {
-            WarningDialog dialog = new WarningDialog(papiException);
-            dialog.ShowDialog();
+            using (WarningDialog dialog = new WarningDialog(papiException))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -58,8 +60,10 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest.Dialogs
         /// <param name="warningMessage">Warning message text.</param>
         public static void ShowDialog(string warningMessage)
         {
-            WarningDialog dialog = new WarningDialog(warningMessage);
-            dialog.ShowDialog();
+            using (WarningDialog dialog = new WarningDialog(warningMessage))
+            {
+                dialog.ShowDialog();
+            }
         }
     }
 }
