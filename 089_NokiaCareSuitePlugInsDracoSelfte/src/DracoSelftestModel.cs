@@ -591,10 +591,11 @@ namespace Nokia.CareSuite.PlugIns.DracoSelftest
 
         internal SelftestInfo ReadExtendedNames(int testId)
         {
+            IDracoIsiMessaging dracoMessaging = null;
             try
             {
                 /// 1. Build message
-                IDracoIsiMessaging dracoMessaging = DracoIsiMessaging.CreateInstance(this.draco.GetEndpoint());
+                dracoMessaging = DracoIsiMessaging.CreateInstance(this.draco.GetEndpoint());
                 dracoMessaging.Initialize();
 
                 var msg = new IsiMessage();
@@ -668,6 +669,13 @@ namespace Nokia.CareSuite.PlugIns.DracoSelftest
                 // Every failure, including the one thrown above, is rethrown as a DracoException
                 // that carries only the message.
                 throw new DracoException(e.Message);
+            }
+            finally
+            {
+                if (dracoMessaging != null)
+                {
+                    dracoMessaging.Release();
+                }
             }
         }
 
