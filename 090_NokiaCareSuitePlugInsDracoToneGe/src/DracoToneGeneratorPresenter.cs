@@ -14,6 +14,7 @@ namespace Nokia.CareSuite.PlugIns.DracoToneGenerator
         private readonly IDracoToneGeneratorView view;
         private readonly IDracoToneGeneratorModel model;
         private DracoState dracoState;
+        private bool isStoppingOnError;
 
         private readonly IDictionary<string, EnumToneGeneratorOutput> mixerToneOutDictionary = new Dictionary<string, EnumToneGeneratorOutput>
                                                                                         {
@@ -106,7 +107,21 @@ namespace Nokia.CareSuite.PlugIns.DracoToneGenerator
 
         private void HandleErrorOccured(object sender, ErrorOccuredEventArgs e)
         {
-            OnStopTest();
+            if (isStoppingOnError)
+            {
+                return;
+            }
+
+            isStoppingOnError = true;
+            try
+            {
+                OnStopTest();
+            }
+            finally
+            {
+                isStoppingOnError = false;
+            }
+
             view.ShowWarningDialog(e.Message);
         }                
     }
