@@ -115,7 +115,10 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
                     }
 
                     this.cursorPoint = value;
-                    this.pointMatrix[this.cursorPoint.X, this.cursorPoint.Y] = true;
+                    if (value.X >= 0 && value.Y >= 0 && value.X < this.pointMatrix.GetLength(0) && value.Y < this.pointMatrix.GetLength(1))
+                    {
+                        this.pointMatrix[value.X, value.Y] = true;
+                    }
                 }
 
                 this.InvalidateSafe();
@@ -132,6 +135,8 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
 
             set
             {
+                Size controlSize;
+
                 lock (this.syncObject)
                 {
                     if (this.screenSize == value)
@@ -144,8 +149,10 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
                     this.screenSize.Height = Math.Max(this.screenSize.Height, 1);
                     this.screenSize.Width = Math.Max(this.screenSize.Width, 1);
 
-                    this.ChangeControlSize(this.screenSize);
+                    controlSize = new Size(Math.Max(this.screenSize.Width, MinWidth), Math.Max(this.screenSize.Height, MinHeight));
                 }
+
+                this.ChangeControlSize(controlSize);
 
                 this.InvalidateSafe();
             }
@@ -551,7 +558,7 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
 
                 DrawScreen(e.Graphics, fixedWidth, fixedHeight);
 
-                this.ChangeControlSize(this.ScreenSize);
+                this.ChangeControlSize(new Size(fixedWidth, fixedHeight));
 
                 switch (this.Mode)
                 {

@@ -550,9 +550,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest.TouchScreen
                 var fixedHeight = Math.Max(this.ScreenSize.Height, MinHeight);
 
                 this.DrawScreen(e.Graphics, fixedWidth, fixedHeight);
-                // Resets the control to ScreenSize on every paint, undoing any size set from
+                // Resets the control to the drawn size on every paint, undoing any size set from
                 // outside.
-                this.ChangeControlSize(this.ScreenSize);
+                this.ChangeControlSize(new Size(fixedWidth, fixedHeight));
 
                 switch (this.Mode)
                 {
