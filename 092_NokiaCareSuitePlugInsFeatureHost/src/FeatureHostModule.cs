@@ -61,6 +61,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureHost
         public void Initialize()
         {
             cachedFeatures = null;
+            this.featureCollection.Clear();
             foreach (Feature detectedFeature in this.featureCatalog.GetFeatures())
             {
                 this.featureCollection.Add(detectedFeature);
@@ -166,10 +167,12 @@ namespace Nokia.CareSuite.PlugIns.FeatureHost
         /// <param name="newFeature">Updated feature.</param>
         public void UpdateFeatureInternal(Feature oldFeature, Feature newFeature)
         {
-            this.cachedFeatures = null;
-
-            int index = this.featureCollection.IndexOf(oldFeature);
-            this.featureCollection[index] = newFeature;
+            lock (this.syncRoot)
+            {
+                int index = this.featureCollection.IndexOf(oldFeature);
+                this.featureCollection[index] = newFeature;
+                this.cachedFeatures = null;
+            }
         }
 
 
