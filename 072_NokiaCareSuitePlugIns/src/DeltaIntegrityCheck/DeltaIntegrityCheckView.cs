@@ -108,6 +108,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaIntegrityCheck
         public void ShowProcessResultFailed(string processFailedMessage, Exception exception)
         {
             this.InvokeIfNeeded(() => ShowStatus(null));
+            this.InvokeIfNeeded(() => labelResult.Text = processFailedMessage);
         }
 
         public void HideResult()

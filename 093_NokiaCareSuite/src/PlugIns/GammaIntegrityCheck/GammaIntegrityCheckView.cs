@@ -96,6 +96,7 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
         {
             this.InvokeIfNeeded(delegate { ShowProcessResultDetails(null); });
             this.InvokeIfNeeded(delegate { ShowStatus(null); });
+            this.InvokeIfNeeded(delegate { labelResult.Text = processFailedMessage; });
         }
 
         public void HideResult()
