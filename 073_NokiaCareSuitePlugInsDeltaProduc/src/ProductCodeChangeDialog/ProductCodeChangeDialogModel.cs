@@ -558,10 +558,6 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
                             return;
                         }
                         Tracer<ProductCodeChangeDialogModel>.WriteInformation("Product Code Change completed.");
-                        // After a normal return from Flash, ProductCodeChangeCompleted is raised a
-                        // second time with no error, even when Flash has already reported a
-                        // failure to subscribers.
-                        OnProductCodeChangeCompleted(new ProductCodeChangeCompletedEventArgs());
                     });
             }
             else

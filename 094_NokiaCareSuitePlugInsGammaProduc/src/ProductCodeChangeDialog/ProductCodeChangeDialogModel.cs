@@ -653,7 +653,6 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
                     }
 
                     Tracer<ProductCodeChangeDialogModel>.WriteInformation("Product Code Change completed.");
-                    this.OnProductCodeChangeCompleted(new ProductCodeChangeCompletedEventArgs());
                 });
             }
             else

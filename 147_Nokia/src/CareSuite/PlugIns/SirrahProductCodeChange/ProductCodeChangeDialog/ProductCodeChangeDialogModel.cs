@@ -621,7 +621,6 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
                         }
 
                         Tracer<ProductCodeChangeDialogModel>.WriteInformation("Product Code Change completed.");
-                        this.OnProductCodeChangeCompleted(new ProductCodeChangeCompletedEventArgs());
                     });
             }
             else
