@@ -85,7 +85,8 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
             #pragma warning disable 0168
             catch (Exception exception)
             {
-                return DialogResult.Abort;
+                this.ProductCodeChangeError = exception;
+                return DialogResult.Cancel;
             }
             #pragma warning restore 0168
         }
@@ -116,7 +117,8 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
             #pragma warning disable 0168
             catch (Exception exception)
             {
-                return DialogResult.Abort;
+                this.ProductCodeChangeError = exception;
+                return DialogResult.Cancel;
             }
             #pragma warning restore 0168
         }
