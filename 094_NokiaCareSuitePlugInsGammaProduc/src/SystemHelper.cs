@@ -26,8 +26,10 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
         /// <returns>Value end from Registry.</returns>
         public string GetRegistryValue(string registryKey, string registryValue)
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(registryKey);
-            return key.GetValue(registryValue) as string;
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(registryKey))
+            {
+                return key == null ? null : key.GetValue(registryValue) as string;
+            }
         }
 
         /// <summary>

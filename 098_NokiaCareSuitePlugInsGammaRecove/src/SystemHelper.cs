@@ -23,10 +23,12 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery
         public string GetRegistryValue(string registryKey, string registryValue)
         {
             // Reads from HKEY_LOCAL_MACHINE; if the key does not exist OpenSubKey returns null and
-            // the next line throws.
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(registryKey);
-            // A value that is missing or not a string returns null.
-            return key.GetValue(registryValue) as string;
+            // so does this method.
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(registryKey))
+            {
+                // A value that is missing or not a string returns null.
+                return key == null ? null : key.GetValue(registryValue) as string;
+            }
         }
 
         public Stream GetFileStream(string path)

@@ -31,10 +31,12 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery
         /// <returns>System.String.</returns>
         public string GetRegistryValue(string registryKey, string registryValue)
         {
-            // OpenSubKey returns null when the key is missing, and GetValue would then throw here;
-            // a value that is not a string gives null.
-            RegistryKey localMachineKey = Registry.LocalMachine.OpenSubKey(registryKey);
-            return localMachineKey.GetValue(registryValue) as string;
+            // OpenSubKey returns null when the key is missing, which gives null here too; a value
+            // that is not a string gives null.
+            using (RegistryKey localMachineKey = Registry.LocalMachine.OpenSubKey(registryKey))
+            {
+                return localMachineKey == null ? null : localMachineKey.GetValue(registryValue) as string;
+            }
         }
 
         /// <summary>

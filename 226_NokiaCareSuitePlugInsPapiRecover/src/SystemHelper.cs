@@ -13,8 +13,10 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
 
         public string GetRegistryValue(string registryKey, string registryValue)
         {
-            var key = Registry.LocalMachine.OpenSubKey(registryKey);
-            return (key.GetValue(registryValue)) as string;
+            using (var key = Registry.LocalMachine.OpenSubKey(registryKey))
+            {
+                return key == null ? null : (key.GetValue(registryValue)) as string;
+            }
         }
 
         public Stream GetFileStream(string path)
