@@ -114,7 +114,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
             {
                 string pattern = @"\D";
                 // Any non-digit separates numbers and empty pieces are dropped, so "v1..2" gives 1
-                // and 2. A string with no digits yields an empty list and still returns true.
+                // and 2. A string with no digits yields an empty list and is rejected below.
                 string[] subs = Regex.Split(value, pattern).Where(s => !string.IsNullOrEmpty(s)).ToArray();
 
                 foreach (string str in subs)
@@ -127,6 +127,11 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
             catch (Exception ex)
             {
                throw new Exception(string.Format(CultureInfo.InvariantCulture, "Invalid Sw Version: {0} format", rawVersionString), ex);
+            }
+
+            if (versionList.Count == 0)
+            {
+                return false;
             }
 
             return true;

@@ -102,7 +102,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 // "v1.2a3" gives 1, 2, 3.
                 var parts = Regex.Split(cleanVersionString, charactersOrOtherSeparators);
                 // Empty pieces from adjacent or leading separators are skipped; a string with no
-                // digits yields an empty list and still returns true.
+                // digits yields an empty list and is rejected below.
                 foreach (var number in parts.Where(s => !string.IsNullOrEmpty(s)).ToArray())
                 {
                     // Each part must fit in 0..65535; a part like "70000" overflows and throws.
@@ -117,6 +117,11 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                                                   "Invalid Sw Version: {0} format",
                                                   rawVersionString),
                                                   e);
+            }
+
+            if (versionList.Count == 0)
+            {
+                return false;
             }
 
             return true;
