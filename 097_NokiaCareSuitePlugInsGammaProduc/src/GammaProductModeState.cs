@@ -83,7 +83,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductMode
             // not ready.
             if (gammaIsi.IsReady)
             {
-                return "Normal";
+                return Properties.Resources.ModeNormal;
             }
 
             var flash = new Flash();
@@ -93,7 +93,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductMode
             // A zero timeout makes this a single immediate check rather than a wait.
             if (flash.ScanFastbootDevice(0))
             {
-                return "Flash";
+                return Properties.Resources.ModeFlash;
             }
 
             return Properties.Resources.ModeUndetermined;
