@@ -439,7 +439,8 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
                         catch (Exception exception)
                         {
                             Tracer<RecoveryDialogModel>.WriteError(exception, "Recovery failed.");
-                            this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = exception });
+                            // A download that failed is the cause when flashing fails after it.
+                            this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = e.Error ?? exception });
                             return;
                         }
 

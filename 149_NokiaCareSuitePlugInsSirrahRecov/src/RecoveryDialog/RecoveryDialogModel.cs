@@ -352,7 +352,8 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
                     catch (Exception exception)
                     {
                         Tracer<RecoveryDialogModel>.WriteError(exception, "Recovery failed.");
-                        OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = exception });
+                        // A download that failed is the cause when flashing fails after it.
+                        OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = e.Error ?? exception });
                         return;
                     }
                     Tracer<RecoveryDialogModel>.WriteInformation("Recovery completed.");

@@ -624,7 +624,8 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
                         catch (Exception ex)
                         {
                             Tracer<RecoveryDialogModel>.WriteError(ex, "Recovery failed.");
-                            this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = ex });
+                            // A download that failed is the cause when flashing fails after it.
+                            this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = e.Error ?? ex });
                             return;
                         }
 
