@@ -120,6 +120,18 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
+        public void AccelerometerTestStartedBeforeThePhoneWasReadyDoesNotThrow()
+        {
+            using (var phone = new ChiPhone("chi.accelerometer = 10, -20, 980"))
+            {
+                var model = new ChiAccelerometerTestModel(phone.ChiTest);
+
+                Assert.Null(Record.Exception(() => model.StartTest()));
+                model.StopTest();
+            }
+        }
+
+        [Fact]
         public void ProximitySensorTestReadsCrosstalkAndCoverThroughAnNta2Sequence()
         {
             using (var phone = new ChiPhone("chi.proximity.raw = 300", "chi.proximity.threshold = 200"))
@@ -160,6 +172,28 @@ namespace ChiPlugIns.Tests
                 Assert.Equal(
                     new[] { Nokia.Chi.Product.Selftest.EnumSelfTestResultCode.eSelfTestResultCodeOk, Nokia.Chi.Product.Selftest.EnumSelfTestResultCode.eSelfTestResultCodeFail },
                     model.SelftestItems.Select(i => i.ExtendedResult.SelfTestResult).ToArray());
+            }
+        }
+
+        [Fact]
+        public void SelftestRunTwiceReportsEachRunsEndOnce()
+        {
+            using (var phone = new ChiPhone("chi.selftests = 1:ST_LCD_TEST:0"))
+            using (var threadWrapper = new ThreadWrapper())
+            using (var model = new ChiSelftestModel(phone.ChiTest, threadWrapper))
+            using (var finished = new System.Threading.SemaphoreSlim(0))
+            {
+                model.ExecutionFinished += (sender, e) => finished.Release();
+                model.Activate();
+
+                model.RunAllTests();
+                Assert.True(finished.Wait(System.TimeSpan.FromSeconds(20)));
+                model.RunAllTests();
+                Assert.True(finished.Wait(System.TimeSpan.FromSeconds(20)));
+
+                bool finishedAgain = finished.Wait(System.TimeSpan.FromSeconds(1));
+                model.Deactivate();
+                Assert.False(finishedAgain);
             }
         }
 
