@@ -23,6 +23,7 @@ using Nokia.CareSuite.PlugIns.ProductSelection;
 using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.ProductAdaptation.Generic;
+using Nokia.CareSuite.ProductModeManagement;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using IDracoConnection = Nokia.Draco.Connectivity.IDracoConnection;
 using Xunit;
@@ -116,6 +117,23 @@ namespace DracoWezenPlugIns.Tests
                 model.RunToneGenerator(new ToneGeneratorConfiguration { Frequency = 1000, Volume = 5, Output = EnumToneGeneratorOutput.ToneGeneratorOutputHP });
 
                 Assert.Equal("ToneToHpEar:1000Hz", StandInPhone.Get("draco.audioloopback"));
+            });
+        }
+
+        [Fact]
+        public void ToneGeneratorOnAPhoneThatStopsAnsweringStopsOnceAndWarnsOnce()
+        {
+            WithDraco(new string[0], (draco, endpoint) =>
+            {
+                var view = new ToneGeneratorView();
+                var presenter = new DracoToneGeneratorPresenter(view, new DracoToneGeneratorModel(draco, new ToneGeneratorMode()));
+                presenter.Activate();
+                StandInPhone.Set("device", string.Empty);
+
+                presenter.OnStartTest();
+
+                Assert.Equal(new[] { "Phone is not responding. Check the connection and try again." }, view.Warnings);
+                presenter.Deactivate();
             });
         }
 
@@ -260,6 +278,56 @@ namespace DracoWezenPlugIns.Tests
             {
                 get { return false; }
             }
+        }
+
+        /// <summary>The tone generator's view, keeping the warnings it shows.</summary>
+        private sealed class ToneGeneratorView : IDracoToneGeneratorView
+        {
+            public readonly List<string> Warnings = new List<string>();
+
+            public string OutputModeSelectedItem { get { return "Earpiece"; } }
+
+            public int VolumeValue { get { return 5; } }
+
+            public int FrequencyValue { get { return 1000; } }
+
+            public void ShowErrorDialog(string message) { this.Warnings.Add(message); }
+
+            public void ShowWarningDialog(string message) { this.Warnings.Add(message); }
+
+            public void SetStartButtonEnabled(bool enabled) { }
+
+            public void SetStopButtonEnabled(bool enabled) { }
+
+            public void SetVolumeValue(int value) { }
+
+            public void SetFrequencyValue(int value) { }
+
+            public void EnableControls(bool enabled) { }
+
+            public void SetViewState(Nokia.CareSuite.PlugIns.DracoToneGenerator.ViewState viewState) { }
+
+            public void SetViewState(Nokia.CareSuite.PlugIns.DracoToneGenerator.ViewState viewState, string warningMessage) { }
+
+            public void AddOutputMode(string mode) { }
+
+            public void SetOutputModeSelectedItem(string selectedItem) { }
+        }
+
+        /// <summary>The product mode of a phone in the tone generator's test mode.</summary>
+        private sealed class ToneGeneratorMode : IPapiProductModeManager
+        {
+            public event EventHandler<PapiProductModeChangedEventArgs> ProductModeChanged
+            {
+                add { }
+                remove { }
+            }
+
+            public PapiProductMode GetProductMode() { return PapiProductMode.ServiceToneGenerator; }
+
+            public PapiProductMode InvalidateProductMode() { return PapiProductMode.ServiceToneGenerator; }
+
+            public PapiProductMode SetProductMode(PapiProductMode mode) { throw new NotSupportedException(); }
         }
 
         internal sealed class DisplayPolicy : IDisplayPolicy
