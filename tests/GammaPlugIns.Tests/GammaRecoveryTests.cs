@@ -9,6 +9,7 @@ using FuseLib;
 using Nokia.CareSuite;
 using Nokia.CareSuite.Applications;
 using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.DataPackages.DownloadManager;
 using Nokia.CareSuite.FiRe;
 using Nokia.CareSuite.FiRe.FiReIntegration;
@@ -97,6 +98,29 @@ namespace GammaPlugIns.Tests
 
                 Assert.Contains("Incorrect variant package", error.Message);
                 Assert.Contains("1001 1002", shown);
+                Assert.Equal("Fastboot", GammaPhone.Mode);
+            }
+        }
+
+        [Fact]
+        public void ARecoveryWhosePackageFailsToDownloadEndsWithTheDownloadsError()
+        {
+            using (new GammaPhoneInFlashMode())
+            using (var package = new GammaPackage("RM-987", "059W2Z6", "1.1.1.1"))
+            {
+                // A package of the repository (no local path) that no local package stands for; offline.
+                var info = new DataPackageInfo("RM-987", "059W2Z7", "1.1.1.1", "1", "Nokia X", string.Empty, DataPackageOnlineAvailability.Available);
+                var download = CreateDownload(package);
+                Exception downloadError = null;
+                download.DownloadVariantPackageCompleted += (sender, e) => downloadError = e.Error;
+                var model = new RecoveryDialogModel(info, download, package.Preferences, new GammaFlashingPolicy(false, false));
+                var completed = new TaskCompletionSource<Exception>();
+                model.RecoveryCompleted += (sender, e) => completed.TrySetResult(e.Error);
+                model.Start();
+
+                Assert.True(completed.Task.Wait(TimeSpan.FromSeconds(60)));
+                Assert.NotNull(downloadError);
+                Assert.Same(downloadError, completed.Task.Result);
                 Assert.Equal("Fastboot", GammaPhone.Mode);
             }
         }
