@@ -109,6 +109,38 @@ namespace FeatureHost.Tests
         }
 
         [Fact]
+        public void NestedGroupThatEndsItsGroupKeepsItsFeaturesToItself()
+        {
+            File.WriteAllText(Path.Combine(folder, "default_layout.xml"),
+                "<FeatureGroups><FeatureGroup Name=\"Tests\"><Feature>Selftest</Feature>" +
+                "<FeatureGroup Name=\"SIM\"><Feature>SIM Test</Feature></FeatureGroup></FeatureGroup></FeatureGroups>");
+            var featureLayout = new FeatureLayout(plugInsModule, selectedProduct, configuration, new FeatureLayoutConfigurationReader()) { AddFeaturesWithoutLayout = false };
+
+            selectedProduct.OpenProduct("RM-639", "Draco RM-639");
+            IFeatureGroup tests = featureLayout.FeatureGroup.FeatureGroups.Single();
+
+            Assert.Equal(new[] { "Selftest" }, tests.Features.Select(f => f.Name));
+            Assert.Equal(new[] { "SIM Test" }, tests.FeatureGroups.Single().Features.Select(f => f.Name));
+        }
+
+        [Fact]
+        public void EmptyFeatureGroupsAreLaidOutEmpty()
+        {
+            File.WriteAllText(Path.Combine(folder, "default_layout.xml"),
+                "<FeatureGroups><FeatureGroup Name=\"Tests\"><Feature>Selftest</Feature><FeatureGroup Name=\"Calibrations\" /></FeatureGroup>" +
+                "<FeatureGroup Name=\"Tools\" /></FeatureGroups>");
+            var featureLayout = new FeatureLayout(plugInsModule, selectedProduct, configuration, new FeatureLayoutConfigurationReader()) { AddFeaturesWithoutLayout = false };
+
+            selectedProduct.OpenProduct("RM-639", "Draco RM-639");
+            IFeatureGroup root = featureLayout.FeatureGroup;
+
+            Assert.Equal(new[] { "Tests", "Tools" }, root.FeatureGroups.Select(g => g.Name));
+            Assert.Equal(new[] { "Selftest" }, root.FeatureGroups.First().Features.Select(f => f.Name));
+            Assert.Equal(new[] { "Calibrations" }, root.FeatureGroups.First().FeatureGroups.Select(g => g.Name));
+            Assert.Empty(root.FeatureGroups.Last().Features);
+        }
+
+        [Fact]
         public void ProductIsSelectedFromTheSupportedProductsList()
         {
             var openProduct = new OpenProductModel(configuration, new ProductSupportConfigurationReader(), selectedProduct);
