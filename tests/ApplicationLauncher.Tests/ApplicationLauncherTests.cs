@@ -214,6 +214,74 @@ namespace ApplicationLauncher.Tests
             }
         }
 
+        // An update found by the check shows the new-version notice at the bottom of the window.
+        [Fact]
+        public void AnUpdateFoundShowsTheNewVersionNotice()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+            listener.Stop();
+
+            string serverFolder = Path.Combine(Path.GetTempPath(), "LauncherRepository_" + Guid.NewGuid().ToString("N"));
+            string packet = Path.Combine(serverFolder, "packets", "4704", "1");
+            Directory.CreateDirectory(packet);
+            InstalledApplications.BuildMarkerProgram(Path.Combine(packet, "Setup.exe"), "2.0.0.0");
+            File.WriteAllText(Path.Combine(packet, "packet.txt"), "version = 2.0.0.0\n");
+
+            string uniqueId = "ApplicationLauncher.Tests." + Guid.NewGuid().ToString("N");
+            using (var server = new FiReRepositoryServer.RepositoryServer(serverFolder, address))
+            using (var applications = new InstalledApplications())
+            using (var preferences = new LauncherPreferences())
+            using (var store = new CredentialStore())
+            {
+                server.Start();
+                store.WriteCredentials(uniqueId, new UserCredential("technician", "secret", new ServerConfiguration
+                {
+                    Name = "Local",
+                    AuthenticationMethod = AuthenticationMethod.None,
+                    AuthenticationRequired = false,
+                    AuthenticationUrl = address + "auth",
+                    RepositoryUrl = address + "repository",
+                    ReleaseNotesUrl = string.Empty,
+                    ServiceBreakNotificationUrl = string.Empty
+                }));
+                string name = applications.Install("4704", uniqueId, "Updatable");
+                var infoService = new ApplicationInfoService();
+                infoService.ScanApplications();
+                var updateService = new ApplicationUpdateService(new ProxyHelper(preferences.Preferences));
+                updateService.ReadUpdateInformations(infoService.Applications);
+
+                using (var form = new ApplicationLauncherMainFormView(
+                    infoService,
+                    updateService,
+                    new PreferencesEditorModel(),
+                    new SelectedProxy { Proxy = Proxies.None },
+                    new FormHost(),
+                    preferences.Application,
+                    preferences.Preferences))
+                {
+                    form.Initialize();
+                    form.Show();
+                    Application.DoEvents();
+                    Control notice = Find<Control>(form, "newVersionPanel");
+                    Assert.False(notice.Visible);
+
+                    ApplicationUpdateDisplay display = FindAll<ApplicationUpdateDisplay>(form).Single(d => d.ApplicationUpdateInfo.ApplicationInfo.FriendlyName == name);
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(Find<LinkLabel>(display, "commandLinkLabel"), new object[] { new LinkLabelLinkClickedEventArgs(null) });
+
+                    WaitFor(() => notice.Visible);
+                    Assert.Equal(UpdateStatus.OutOfDate, display.ApplicationUpdateInfo.UpdateStatus);
+                    form.Close();
+                }
+
+                store.InvalidateCredentials(uniqueId);
+            }
+
+            Directory.Delete(serverFolder, true);
+        }
+
         private static System.Collections.Generic.IEnumerable<T> FindAll<T>(Control parent) where T : Control
         {
             foreach (Control child in parent.Controls)
