@@ -109,6 +109,37 @@ namespace MultiImeiReader.Tests
             }
         }
 
+        // The label editor refuses a cable name that another cable already has, also when the
+        // IMEI is right.
+        [Fact]
+        public void LabelEditorRefusesACableNameInUseWithAValidImei()
+        {
+            using (var reader = new Reader(WezenPhone))
+            {
+                reader.WaitForDevice("356938035643809");
+                new CableNameMappingManager().SetCableName("USB9", "Bench 9");
+                var grid = (DataGridView)reader.View.Controls.Find("connectedDevicesVeiw", true).Single();
+                grid.Rows[0].Selected = true;
+                bool? okEnabled = null;
+                EventHandler edit = null;
+                edit = (sender, e) =>
+                {
+                    var editor = Application.OpenForms.OfType<LabelCreatorForm>().FirstOrDefault();
+                    if (editor != null)
+                    {
+                        Application.Idle -= edit;
+                        editor.CableName = "Bench 9";
+                        okEnabled = ((Button)editor.AcceptButton).Enabled;
+                        editor.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                Application.Idle += edit;
+                reader.Presenter.EditImeiLabel();
+
+                Assert.False(okEnabled);
+            }
+        }
+
         private static void Type(string text)
         {
             foreach (var character in text)
