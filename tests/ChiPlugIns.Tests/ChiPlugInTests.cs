@@ -82,6 +82,28 @@ namespace ChiPlugIns.Tests
             }
         }
 
+        // A stop while the touch test is still starting ends it, so the test can be started again.
+        [Fact]
+        public void TouchDisplayTestStoppedWhileStartingCanBeStartedAgain()
+        {
+            using (var phone = new ChiPhone("chi.touch.size = 480x800"))
+            using (var starting = new System.Threading.SemaphoreSlim(0))
+            using (var stopped = new System.Threading.ManualResetEventSlim())
+            {
+                var watcher = new TouchpadWatcher(phone.ChiTest);
+                watcher.Starting += (sender, e) => { starting.Release(); stopped.Wait(System.TimeSpan.FromSeconds(20)); };
+
+                watcher.StartPolling();
+                Assert.True(starting.Wait(System.TimeSpan.FromSeconds(20)));
+                watcher.StopPolling();
+                stopped.Set();
+                watcher.StartPolling();
+
+                Assert.True(starting.Wait(System.TimeSpan.FromSeconds(20)));
+                watcher.StopPolling();
+            }
+        }
+
         [Fact]
         public void KeyboardTestReportsThePhonesKeyEventsWhileThePhoneIsReady()
         {
