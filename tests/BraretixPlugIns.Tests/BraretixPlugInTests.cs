@@ -137,6 +137,22 @@ namespace BraretixPlugIns.Tests
             Assert.Equal(800, points[0].YPosition);
         }
 
+        // Leaving the touch display test while it is still starting stops it instead of waiting forever.
+        [Fact]
+        public void TouchDisplayTestDeactivatedWhileStartingReturns()
+        {
+            StandInPhone.Set("braretix.touch.size", "480,800");
+            var model = new BraretixTouchDisplayTestModel(this.braretix, new ActionReporting());
+            var starting = new ManualResetEventSlim();
+            model.TouchpadWatcherStarted += (sender, e) => { starting.Set(); Thread.Sleep(2000); };
+            model.Activate();
+            Assert.True(starting.Wait(5000));
+
+            var deactivated = System.Threading.Tasks.Task.Run(() => model.Deactivate());
+
+            Assert.True(deactivated.Wait(20000));
+        }
+
         [Fact]
         public void SelftestListsThePhonesCareTestsWithoutTheFlashTxPowerTestAndRunsOne()
         {
