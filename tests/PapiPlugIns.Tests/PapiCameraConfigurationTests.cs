@@ -52,6 +52,29 @@ namespace PapiPlugIns.Tests
             }
         }
 
+        // A data package chosen before the phone is connected: the cameras are read once the phone
+        // is there, and writing gives them the package's configuration.
+        [Fact]
+        public void CameraConfigurationReadsTheCamerasOfAPhoneConnectedAfterThePackageWasChosen()
+        {
+            using (var session = new PapiPhoneSession(
+                "papi.camera0.configurationid = MAIN", "papi.camera0.dccversion = 1.0", "papi.dcc.MAIN.version = 1.4"))
+            using (var form = new Form())
+            {
+                session.Unplug();
+                using (var view = Activated(session, form, true))
+                {
+                    session.Plug();
+                    Assert.True(PapiPhoneSession.Until(() => Text(view, "cameraPanel1NewVersion") == "1.4"));
+
+                    ((Button)view.Controls.Find("writeButton", true).Single()).PerformClick();
+                    Assert.True(PapiPhoneSession.Until(() => Text(view, "resultMessageLabel") == "Write successful"));
+                    Assert.Equal("1.4", StandInPhone.Get("papi.camera0.dccversion"));
+                    ((IActivatable)view).Deactivate();
+                }
+            }
+        }
+
         private static PapiCameraConfigurationView Activated(PapiPhoneSession session, Form form, bool withDccFiles)
         {
             string folder = Path.Combine(Path.GetTempPath(), "PapiCameraConfiguration_" + Guid.NewGuid().ToString("N"));

@@ -55,6 +55,18 @@ namespace PapiPlugIns.Tests
 
         public PapiProductModeManager ModeManager { get; private set; }
 
+        /// <summary>Takes the phone's connection away, as unplugging the phone does.</summary>
+        public void Unplug()
+        {
+            selectedConnection.Connection = null;
+        }
+
+        /// <summary>Gives the phone's connection back, as plugging the phone in again does.</summary>
+        public void Plug()
+        {
+            selectedConnection.Connection = nccdConnectivity.GetAllConnections().Single();
+        }
+
         /// <summary>Pumps the UI messages until the condition holds (work done on other threads invokes the view).</summary>
         public static bool Until(Func<bool> condition)
         {
