@@ -6,6 +6,7 @@ using Nokia.CareSuite.PlugIns.PapiAudioInputTest;
 using Nokia.CareSuite.PlugIns.PapiToneGenerator;
 using Nokia.CareSuite.PlugIns.PapiVibraTest;
 using Nokia.CareSuite.Reporting.ActionReporting;
+using Nokia.CareSuite.UI.Controls;
 using Xunit;
 
 namespace PapiPlugIns.Tests
@@ -31,6 +32,27 @@ namespace PapiPlugIns.Tests
 
                 button.PerformClick();
                 Assert.True(PapiPhoneSession.Until(() => StandInPhone.Get("papi.audio.tone") == "Off" && button.Enabled));
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
+        // A data package chosen while no phone is connected leaves the tone generator asking for a phone.
+        [Fact]
+        public void ToneGeneratorAsksForAPhoneWhenAPackageIsChosenWithoutOne()
+        {
+            using (var session = new PapiPhoneSession())
+            using (var form = new Form())
+            using (var view = new PapiToneGeneratorView(session.Papi, session.DataPackage, session.ModeManager))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+                session.Unplug();
+
+                session.SelectDataPackage("<ProductConfiguration />");
+
+                var overview = (PlugInOverview)view.Controls.Find("plugInOverview", true).Single();
+                Assert.Equal("No ready product connection", overview.NoteText);
                 ((IActivatable)view).Deactivate();
             }
         }
