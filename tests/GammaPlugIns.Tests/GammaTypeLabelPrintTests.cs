@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using Nokia.CareSuite.Applications;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.GammaTypeLabelPrint;
 using Nokia.CareSuite.PlugIns.ManualTypeLabelPrint;
@@ -71,6 +72,31 @@ namespace GammaPlugIns.Tests
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        // A printer's settings with a negative offset, saved in the preferences, are read back.
+        [Fact]
+        public void PrinterSettingsWithANegativeOffsetAreReadBack()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "gamma-preferences-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var store = new Nokia.CareSuite.Preferences.Preferences(ApplicationInfo.FromAssembly(typeof(GammaTypeLabelPrintTests).Assembly)) { DirectoryPath = folder };
+                new GammaTypeLabelPrintPreferences(store).PrintingSettings = new Dictionary<string, TypeLabelPrintingSettings>
+                {
+                    { "Label printer", new TypeLabelPrintingSettings(-3, 5, 2) },
+                };
+
+                var settings = new GammaTypeLabelPrintPreferences(store).PrintingSettings["Label printer"];
+                Assert.Equal(new[] { -3, 5, 2 }, new[] { settings.OffsetX, settings.OffsetY, settings.Multiplier });
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
             }
         }
 
