@@ -75,6 +75,40 @@ namespace DeltaPlugIns.Tests
             }
         }
 
+        [Fact]
+        public void PrinterSettingsWithNegativeOffsetsAreKeptForTheNextStart()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "delta-label-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                using (var phone = new DeltaPhoneFixture())
+                {
+                    new DeltaTypeLabelPrintModel(phone.DeltaIsi, new DataPackage(), StoredPreferences(folder))
+                        .SetPrinter("Label printer", new TypeLabelPrintingSettings(-3, -2, 1));
+
+                    // What the printing settings dialog offers for the printer next time.
+                    var settings = new DeltaTypeLabelPrintModel(phone.DeltaIsi, new DataPackage(), StoredPreferences(folder)).Preferences.PrintingSettings["Label printer"];
+                    Assert.Equal(new[] { -3, -2, 1 }, new[] { settings.OffsetX, settings.OffsetY, settings.Multiplier });
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>The user's preferences as the view creates them, kept in the folder.</summary>
+        private static IDeltaTypeLabelPrintPreferences StoredPreferences(string folder)
+        {
+            return new DeltaTypeLabelPrintPreferences(new Nokia.CareSuite.Preferences.Preferences(Nokia.CareSuite.Applications.ApplicationInfo.FromAssembly(typeof(DeltaTypeLabelPrintModel).Assembly))
+            {
+                DirectoryPath = folder,
+                ReadErrorPolicy = Nokia.CareSuite.Preferences.ReadErrorPolicy.ReadDefault,
+                WriteErrorPolicy = Nokia.CareSuite.Preferences.WriteErrorPolicy.CreateNewFile,
+            });
+        }
+
         private sealed class Preferences : IDeltaTypeLabelPrintPreferences
         {
             public bool AutoGenerateFlag { get; set; }
