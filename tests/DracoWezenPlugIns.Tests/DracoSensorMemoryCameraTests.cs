@@ -102,6 +102,43 @@ namespace DracoWezenPlugIns.Tests
             Directory.Delete(folder, true);
         }
 
+        [Fact]
+        public void CameraConfigurationLeavesOutACameraWhoseDccFileFailsItsCrcAndWritesTheOther()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "DracoCameraConfiguration_" + Guid.NewGuid().ToString("N"));
+            string dcc = Path.Combine(folder, "RM-1035", "DCCProductData");
+            Directory.CreateDirectory(dcc);
+            File.WriteAllBytes(Path.Combine(dcc, "MAIN.dcc"), Dcc("001.004"));
+            byte[] corrupt = Dcc("002.001");
+            corrupt[corrupt.Length - 1] ^= 0xFF;
+            File.WriteAllBytes(Path.Combine(dcc, "FRONT.dcc"), corrupt);
+            var keys = new[]
+            {
+                "draco.camera0.configurationid = MAIN", "draco.camera0.dccversion = 001.000",
+                "draco.camera1.configurationid = FRONT", "draco.camera1.dccversion = 002.000",
+            };
+            WithDraco(keys, (draco, endpoint, selectedConnection) =>
+            {
+                var preferences = PreferencesInFile.Create();
+                preferences.GetApplicationPreferenceAccessor().WriteMany("DataPackagesSearchPath", new[] { folder });
+                using (var form = new Form())
+                {
+                    var view = new DracoCameraConfigurationView(endpoint, new Reports(), preferences, selectedConnection);
+                    form.Controls.Add(view);
+                    form.Show();
+                    ((IActivatable)view).Activate();
+                    Assert.Equal("001.000 001.004", Text(view, "camera1OldDccVersionLabel") + " " + Text(view, "camera1NewDccVersionLabel"));
+
+                    ((Button)view.Controls.Find("writeButton", true).Single()).PerformClick();
+                    Assert.True(Until(() => Text(view, "resultMessageLabel") == "Write successful"));
+                    Assert.Equal("001.004", StandInPhone.Get("draco.camera0.dccversion"));
+                    Assert.Equal("002.000", StandInPhone.Get("draco.camera1.dccversion"));
+                    ((IActivatable)view).Deactivate();
+                }
+            });
+            Directory.Delete(folder, true);
+        }
+
         /// <summary>
         /// A DCC file: its first block is the whole file, with the length at 4, the version (major at
         /// 44, minor at 48) and the CRC-32 (polynomial 0x04C11DB7, from 0) of the rest in its last four bytes.
