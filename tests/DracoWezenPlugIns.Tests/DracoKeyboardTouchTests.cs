@@ -52,6 +52,23 @@ namespace DracoWezenPlugIns.Tests
         }
 
         [Fact]
+        public void KeyboardTestTellsTheCommaKeyFromTheDotKey()
+        {
+            DracoPlugInsTests.WithDraco(new[] { "draco.productmode = UUT", "draco.keys = 002C:3, 002E:1" }, (draco, endpoint) =>
+            {
+                var view = new KeyboardView();
+                var model = new DracoKeyboardTestModel(endpoint, view);
+
+                model.Activate();
+                Until(() => view.Keys.Count == 2);
+
+                Assert.Equal(KeyStates.PressedAndReleased, view.Keys[","]);
+                Assert.Equal(KeyStates.Pressed, view.Keys["."]);
+                Stop(model);
+            });
+        }
+
+        [Fact]
         public void TouchDisplayTestShowsThePhonesTouchesOnTheScreenOfItsProduct()
         {
             DracoPlugInsTests.WithDraco(new[] { "draco.touches = 10901:7132:0, 33408:31968:1, 55915:56804:1, 55915:56804:2" }, (draco, endpoint) =>
