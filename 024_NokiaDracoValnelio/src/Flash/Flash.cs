@@ -2052,11 +2052,9 @@ namespace Nokia.Draco.Valnelio.Flash
             uint start = 0;
             uint end = 0;
 
-            // This is the header's own security object, not a copy. Region 0 is rewritten in
-            // place for the erase and restored afterwards, because Program later hands the same
-            // header to Download.
-            Security eraseSec = genHeader.Security;
-            Security.Region savedRegion = null;
+            // A copy of the header's security block, so that region 0 is rewritten for the erase
+            // only; Program later hands the same header to Download.
+            Security eraseSec = new Security(genHeader.Security.Value.ToArray());
 
             foreach (MemoryMap.MemoryMapEntry mmEntry in genHeader.MemoryMap.Entry)
             {
@@ -2064,8 +2062,6 @@ namespace Nokia.Draco.Valnelio.Flash
                 {
                     // Region 0 must already exist in the loaded security block. Its fields are set
                     // to cover the class-6 area.
-                    Security.Region region0 = eraseSec.LoadMap.ElementAt(0);
-                    savedRegion = new Security.Region(region0.Value.ToArray());
                     eraseSec.LoadMap.ElementAt(0).ImageFlags = 0x0;
                     eraseSec.LoadMap.ElementAt(0).StartAddress = mmEntry.Start;
                     eraseSec.LoadMap.ElementAt(0).TotalLength = mmEntry.Start + mmEntry.Length - 0x000002;
@@ -2084,15 +2080,6 @@ namespace Nokia.Draco.Valnelio.Flash
             this.EraseArea(start, end, true);
             ushort hostCrc = 0;
             this.SendSecEnd(ref hostCrc);
-
-            if (savedRegion != null)
-            {
-                Security.Region restored = eraseSec.LoadMap.ElementAt(0);
-                restored.ImageFlags = savedRegion.ImageFlags;
-                restored.StartAddress = savedRegion.StartAddress;
-                restored.TotalLength = savedRegion.TotalLength;
-                restored.UsedLength = savedRegion.UsedLength;
-            }
         }
 
         /// <summary>
