@@ -94,14 +94,10 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
 
         public void Start()
         {
-            var messaging = CreateMessaging(() => DracoIsiMessaging.CreateInstance(this.draco.GetEndpoint()));
-            if (messaging == null)
-            {
-                return;
-            }
-
+            IDracoIsiMessaging messaging = null;
             try
             {
+                messaging = DracoIsiMessaging.CreateInstance(this.draco.GetEndpoint());
                 messaging.Initialize();
                 var test = new KeyTest(messaging);
                 KeyItems result = new KeyItems();
@@ -200,7 +196,10 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
                 Interlocked.CompareExchange(ref this.state, Stopped, CancelRequested);
             }
 
-            messaging.Release();
+            if (messaging != null)
+            {
+                messaging.Release();
+            }
         }
 
         /// <summary>
@@ -210,23 +209,6 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
         public void StopAsync()
         {
             Interlocked.CompareExchange(ref this.state, CancelRequested, Started);
-        }
-
-        private T CreateMessaging<T>(Func<T> create) where T : class
-        {
-            try
-            {
-                return create();
-            }
-            catch (Exception ex)
-            {
-                Interlocked.Exchange(ref this.state, Stopped);
-                Utilities.TryHandleEvent(
-                    this,
-                    new ErrorEventArgs(Properties.Resources.KeyboardTestFailedMessage, ex),
-                    this.ErrorOccured);
-                return null;
-            }
         }
     }
 }
