@@ -199,7 +199,6 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorCalibration
                     viewElement.SetResultVisible(false);
                     viewElement.SetResultText(string.Empty);
                     viewElement.SetRefreshButtonEnabled(true);
-                    viewElement.SetReferencePhonesListEnabled(doDevicesExist);
                 });
 
             model.CalibrationFinished += (sender, args) => Utilities.InvokeIfNeeded(

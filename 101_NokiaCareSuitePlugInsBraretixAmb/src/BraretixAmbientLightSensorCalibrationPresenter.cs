@@ -183,7 +183,6 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorCalibration
                     viewElement.SetResultVisible(false);
                     viewElement.SetResultText(string.Empty);
                     viewElement.SetRefreshButtonEnabled(true);
-                    viewElement.SetReferencePhonesListEnabled(devicesFound);
                 });
             };
 

@@ -205,7 +205,6 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
                         viewElement.SetResultVisible(false);
                         viewElement.SetResultText(string.Empty);
                         viewElement.SetRefreshButtonEnabled(true);
-                        viewElement.SetReferencePhonesListEnabled(anyDevicesFound);
 
                     });
 
