@@ -450,6 +450,14 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
 
         #region Private Methods
 
+        private bool RemoveActiveTask(object taskId)
+        {
+            lock (this.syncRoot)
+            {
+                return this.activeTasks.Remove(taskId);
+            }
+        }
+
         private static bool FileToSkip(
             RepositoryFile repositoryFile,
             VariantPackageDownloadTask task)
@@ -586,13 +594,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new VariantDownloadTask(
@@ -659,13 +664,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new Variant4DownloadTask(
@@ -732,13 +734,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new Variant5DownloadTask(
@@ -805,13 +804,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new Variant6DownloadTask(
@@ -878,13 +874,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new FileBatchDownloadTask(
@@ -951,13 +944,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new File4BatchDownloadTask(
@@ -1024,13 +1014,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new File5BatchDownloadTask(
@@ -1097,13 +1084,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new InstallPacketDownloadTask(
@@ -1170,13 +1154,10 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
             download.ContinueWith(
                 t =>
                 {
-                    lock (this.syncRoot)
+                    if (!this.RemoveActiveTask(startedTask.Id))
                     {
-                        if (!this.activeTasks.Remove(startedTask.Id))
-                        {
-                            // task is cancelled
-                            return;
-                        }
+                        // task is cancelled
+                        return;
                     }
 
                     var finishedDownloadTask = new InstallPacket4DownloadTask(
