@@ -137,11 +137,11 @@ namespace Nokia.CareSuite.UI.Controls
         {
             Size textSize = GetTextSize(button);
 
-            Rectangle checkRect = GetCheckRectangle(new Size(0, Math.Max(CheckSize.Height, textSize.Height)));
-            Rectangle textRect = GetTextRectangle(new Size(0, Math.Max(CheckSize.Height, textSize.Height)), textSize, checkRect);
+            Rectangle checkRect = GetCheckRectangle(new Size(0, 0));
+            Rectangle textRect = GetTextRectangle(new Size(0, 0), textSize, checkRect);
 
             return new Size(Math.Max(checkRect.Right, textRect.Right) + 1,
-                            Math.Max(CheckSize.Height, textRect.Bottom) + 1);
+                            Math.Max(checkRect.Height, textRect.Height) + 1);
         }
 
         /// <summary>
