@@ -46,6 +46,31 @@ namespace ApplicationLauncher.Tests
             }
         }
 
+        /// <summary>An address on a free local port for the repository's local replacement.</summary>
+        private static string FreeAddress()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+            listener.Stop();
+            return address;
+        }
+
+        /// <summary>Stores the technician's sign-in at the repository's local replacement, which asks for no authentication.</summary>
+        private static void SignIn(CredentialStore store, string uniqueId, string address)
+        {
+            store.WriteCredentials(uniqueId, new UserCredential("technician", "secret", new ServerConfiguration
+            {
+                Name = "Local",
+                AuthenticationMethod = AuthenticationMethod.None,
+                AuthenticationRequired = false,
+                AuthenticationUrl = address + "auth",
+                RepositoryUrl = address + "repository",
+                ReleaseNotesUrl = string.Empty,
+                ServiceBreakNotificationUrl = string.Empty
+            }));
+        }
+
         private static ApplicationLauncherModel CreateModel(IApplicationInfoService infoService, LauncherPreferences preferences)
         {
             var updateService = new ApplicationUpdateService(new ProxyHelper(preferences.Preferences));
@@ -82,10 +107,7 @@ namespace ApplicationLauncher.Tests
         [Fact]
         public void ChecksDownloadsWithProgressCancelsAndInstallsAnUpdate()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            string address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-            listener.Stop();
+            string address = FreeAddress();
 
             string serverFolder = Path.Combine(Path.GetTempPath(), "LauncherRepository_" + Guid.NewGuid().ToString("N"));
             string packet = Path.Combine(serverFolder, "packets", "4702", "1");
@@ -101,16 +123,7 @@ namespace ApplicationLauncher.Tests
             using (var store = new CredentialStore())
             {
                 server.Start();
-                store.WriteCredentials(uniqueId, new UserCredential("technician", "secret", new ServerConfiguration
-                {
-                    Name = "Local",
-                    AuthenticationMethod = AuthenticationMethod.None,
-                    AuthenticationRequired = false,
-                    AuthenticationUrl = address + "auth",
-                    RepositoryUrl = address + "repository",
-                    ReleaseNotesUrl = string.Empty,
-                    ServiceBreakNotificationUrl = string.Empty
-                }));
+                SignIn(store, uniqueId, address);
                 string name = applications.Install("4702", uniqueId, "Updatable");
                 var infoService = new ApplicationInfoService();
                 infoService.ScanApplications();
@@ -218,10 +231,7 @@ namespace ApplicationLauncher.Tests
         [Fact]
         public void AnUpdateFoundShowsTheNewVersionNotice()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            string address = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-            listener.Stop();
+            string address = FreeAddress();
 
             string serverFolder = Path.Combine(Path.GetTempPath(), "LauncherRepository_" + Guid.NewGuid().ToString("N"));
             string packet = Path.Combine(serverFolder, "packets", "4704", "1");
@@ -236,16 +246,7 @@ namespace ApplicationLauncher.Tests
             using (var store = new CredentialStore())
             {
                 server.Start();
-                store.WriteCredentials(uniqueId, new UserCredential("technician", "secret", new ServerConfiguration
-                {
-                    Name = "Local",
-                    AuthenticationMethod = AuthenticationMethod.None,
-                    AuthenticationRequired = false,
-                    AuthenticationUrl = address + "auth",
-                    RepositoryUrl = address + "repository",
-                    ReleaseNotesUrl = string.Empty,
-                    ServiceBreakNotificationUrl = string.Empty
-                }));
+                SignIn(store, uniqueId, address);
                 string name = applications.Install("4704", uniqueId, "Updatable");
                 var infoService = new ApplicationInfoService();
                 infoService.ScanApplications();
