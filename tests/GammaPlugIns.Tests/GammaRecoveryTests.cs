@@ -125,6 +125,27 @@ namespace GammaPlugIns.Tests
             }
         }
 
+        [Fact]
+        public void ACancelClickWhileTheRecoveryReportsCompletionDoesNotHangTheDialog()
+        {
+            var view = new MarshallingView();
+            var model = new CompletingModel();
+            var presenter = new RecoveryDialogPresenter(view, model);
+
+            // The recovery thread reports completion; the view marshals the cancel button's update
+            // to the UI thread, which at that moment handles a click on Cancel first.
+            var recovery = Task.Run(() => model.Complete());
+            Assert.True(view.UpdateRequested.Wait(TimeSpan.FromSeconds(10)));
+            var uiThread = Task.Run(() =>
+            {
+                presenter.HandleCancelButtonClick();
+                view.RunPendingUpdate();
+            });
+
+            Assert.True(Task.WaitAll(new[] { recovery, uiThread }, TimeSpan.FromSeconds(10)), "The dialog hangs.");
+            Assert.False(view.CancelEnabled);
+        }
+
         /// <summary>
         /// Runs the recovery dialog's model with the package over the fastboot stand-in, answering
         /// its questions with <paramref name="answer"/>; returns the completion's error.
@@ -178,6 +199,82 @@ namespace GammaPlugIns.Tests
                 Assert.True(watch.Elapsed < TimeSpan.FromSeconds(60), "Timed out.");
                 Application.DoEvents();
                 Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// A dialog view whose cancel button update waits, like a blocking Invoke, until the UI
+        /// thread runs it.
+        /// </summary>
+        private sealed class MarshallingView : IRecoveryDialogView
+        {
+            private readonly ManualResetEventSlim updated = new ManualResetEventSlim();
+
+            public ManualResetEventSlim UpdateRequested { get; } = new ManualResetEventSlim();
+
+            public bool CancelEnabled { get; private set; } = true;
+
+            public Exception RecoveryError { get; set; }
+
+            public DialogResult ShowUserInteractionDialog(string message, string title, MessageBoxButtons buttons)
+            {
+                return DialogResult.Cancel;
+            }
+
+            public DialogResult ShowUserInteractionDialog(string message, System.Drawing.Image image, string title, MessageBoxButtons buttons)
+            {
+                return DialogResult.Cancel;
+            }
+
+            public void SetProgress(int progressPercentage, string message, ProgressType progressType)
+            {
+            }
+
+            public void CloseUserInteractionDialog()
+            {
+            }
+
+            public void SetCancelButtonEnabled(bool enabled)
+            {
+                this.CancelEnabled = enabled;
+                this.UpdateRequested.Set();
+                this.updated.Wait();
+            }
+
+            public void RunPendingUpdate()
+            {
+                this.updated.Set();
+            }
+        }
+
+        /// <summary>A recovery that reports its completion when told.</summary>
+        private sealed class CompletingModel : IRecoveryDialogModel
+        {
+            public event EventHandler<RecoveryProgressChangedEventArgs> ProgressChanged;
+
+            public event EventHandler<UserActionRequestEventArgs> UserActionRequested
+            {
+                add { }
+                remove { }
+            }
+
+            public event EventHandler<RecoveryCompletedEventArgs> RecoveryCompleted
+            {
+                add { }
+                remove { }
+            }
+
+            public void Start()
+            {
+            }
+
+            public void CancelRecovery(bool continueDownload)
+            {
+            }
+
+            public void Complete()
+            {
+                this.ProgressChanged(this, new RecoveryProgressChangedEventArgs(100, "Done", ProgressType.Completed));
             }
         }
 

@@ -16,6 +16,8 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
         /// </summary>
         private readonly object userInteractionSyncObject = new object();
 
+        private bool recoveryCompleted;
+
         /// <summary>Initializes a new instance of the <see cref="RecoveryDialogPresenter"/> class.</summary>
         /// <param name="view">The view.</param>
         /// <param name="model">The model.</param>
@@ -69,6 +71,11 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
             // progress wait until the technician answers.
             lock (this.userInteractionSyncObject)
             {
+                if (this.recoveryCompleted)
+                {
+                    return;
+                }
+
                 string message = Resources.CancelDownloadConfirmationDialog_Message;
                 string caption = Resources.CancelDownloadConfirmationDialog_Title;
                 DialogResult result = this.View.ShowUserInteractionDialog(message, caption, MessageBoxButtons.YesNoCancel);
@@ -150,8 +157,10 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
             {
                 lock (this.userInteractionSyncObject)
                 {
-                    this.View.SetCancelButtonEnabled(false);
+                    this.recoveryCompleted = true;
                 }
+
+                this.View.SetCancelButtonEnabled(false);
             }
 
             this.View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);

@@ -14,6 +14,8 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
     {
         private readonly object userInteractionSyncObject = new object();
 
+        private bool recoveryCompleted;
+
         /// <summary>
         /// Initializes a new instance of the <see cref="RecoveryDialogPresenter"/> class.
         /// </summary>
@@ -65,6 +67,10 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
         public void HandleRecoveryDialogViewLoad()
         {
             View.SetCancelButtonEnabled(true);
+            lock (userInteractionSyncObject)
+            {
+                recoveryCompleted = false;
+            }
             // Recovery runs on a pool thread so the dialog stays responsive; every view call made
             // from the model's events must therefore marshal to the UI thread.
             this.SystemHelper.QueueUserWorkItem(new WaitCallback(StartRecovery));
@@ -77,9 +83,14 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
         {
             // The lock keeps the cancel confirmation and the disabling of the cancel button on
             // completion from overlapping; once the model reports Completed, a pending click
-            // cannot start a new confirmation until that update finishes.
+            // no longer starts a confirmation.
             lock (userInteractionSyncObject)
             {
+                if (recoveryCompleted)
+                {
+                    return;
+                }
+
                 string Message = Resources.CancelDownloadConfirmationDialog_Message;
                 string Title = Resources.CancelDownloadConfirmationDialog_Title;
                 // Yes and No both cancel, passing true or false to the model; Cancel, or any other
@@ -151,10 +162,12 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
             {
                 lock (userInteractionSyncObject)
                 {
-                    // Once recovery reports Completed, cancelling no longer has any effect, so the
-                    // button is disabled before the final progress is shown.
-                    View.SetCancelButtonEnabled(false);
+                    recoveryCompleted = true;
                 }
+
+                // Once recovery reports Completed, cancelling no longer has any effect, so the
+                // button is disabled before the final progress is shown.
+                View.SetCancelButtonEnabled(false);
             }
 
             View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);

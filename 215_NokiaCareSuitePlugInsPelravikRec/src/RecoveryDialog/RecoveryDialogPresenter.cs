@@ -14,6 +14,8 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
 
         private readonly object userInteractionSyncObject = new object();
 
+        private bool recoveryCompleted;
+
         internal RecoveryDialogPresenter(IRecoveryDialogView view, IRecoveryDialogModel model, ISystem systemHelper)
         {
             View = view;
@@ -46,6 +48,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
         {
             lock (userInteractionSyncObject)
             {
+                if (recoveryCompleted)
+                {
+                    return;
+                }
 
              var   text = DataDownloaderStrings.CancelDownloadConfirmationDialog_Message;
              var   title = DataDownloaderStrings.CancelDownloadConfirmationDialog_Title;
@@ -142,8 +148,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
             {
                 lock (userInteractionSyncObject)
                 {
-                    View.SetCancelButtonEnabled(false);
+                    recoveryCompleted = true;
                 }
+
+                View.SetCancelButtonEnabled(false);
             }
             View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);
         }

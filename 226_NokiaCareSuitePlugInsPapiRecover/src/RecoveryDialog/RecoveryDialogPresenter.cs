@@ -12,6 +12,8 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
     {
         private readonly object userInteractionSyncObject = new object();
 
+        private bool recoveryCompleted;
+
         public RecoveryDialogPresenter(IRecoveryDialogView view, IRecoveryDialogModel model)
             : this(view, model, new SystemHelper())
         {
@@ -47,6 +49,11 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
         {
             lock (userInteractionSyncObject)
             {
+                if (recoveryCompleted)
+                {
+                    return;
+                }
+
                 string message = Resources.CancelDownloadConfirmationDialog_Message;
                 string title = Resources.CancelDownloadConfirmationDialog_Title;
 
@@ -219,8 +226,10 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
             {
                 lock (userInteractionSyncObject)
                 {
-                    View.SetCancelButtonEnabled(false);
+                    recoveryCompleted = true;
                 }
+
+                View.SetCancelButtonEnabled(false);
             }
 
             View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);

@@ -12,6 +12,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
     public class RecoveryDialogPresenter
     {
         private readonly object userInteractionSyncObject = new object();
+        private bool recoveryCompleted;
         private IRecoveryDialogModel Model { get; set; }
         private IRecoveryDialogView View { get; set; }
         private ISystem SystemHelper { get; set; }
@@ -60,6 +61,11 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
         {
             lock (userInteractionSyncObject)
             {
+                if (recoveryCompleted)
+                {
+                    return;
+                }
+
                 var result = View.ShowUserInteractionDialog(Resources.CancelDownloadConfirmationDialog_Message, Resources.CancelDownloadConfirmationDialog_Title, MessageBoxButtons.YesNoCancel);
                 switch (result)
                 {
@@ -118,8 +124,10 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
             {
                 lock (userInteractionSyncObject)
                 {
-                    View.SetCancelButtonEnabled(false);
+                    recoveryCompleted = true;
                 }
+
+                View.SetCancelButtonEnabled(false);
             }
 
             View.SetProgress(e.ProgressPercentage, e.Message, e.ProgressType);
