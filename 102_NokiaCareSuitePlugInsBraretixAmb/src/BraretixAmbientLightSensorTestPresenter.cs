@@ -71,6 +71,11 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorTest
                 {
                     HandleErrorOccured(this, new BraretixAmbientLightSensorTestErrorEventArgs(ex.Message));
                 }
+                catch(NullReferenceException)
+                {
+                    // Connected but not ready yet: no execution exists to read the sensor with.
+                    HandleErrorOccured(this, new BraretixAmbientLightSensorTestErrorEventArgs(Resources.ProductDisconnectedMessage));
+                }
             }
             else
             {
