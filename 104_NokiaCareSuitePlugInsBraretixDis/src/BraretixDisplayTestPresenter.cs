@@ -46,6 +46,11 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
 
         public void HandleSelectedIndexChanged(Pattern pattern)
         {
+            if (pattern == null)
+            {
+                return;
+            }
+
             model.SelectPattern(pattern.Id);
         }
 
