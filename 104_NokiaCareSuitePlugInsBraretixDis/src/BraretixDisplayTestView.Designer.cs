@@ -28,7 +28,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
             this.plugInOverview1.SuspendLayout();
             this.SuspendLayout();
 
-            this.panel1.Controls.Add(this.patternTestControl);
+            this.panel1.Controls.Add(this.panelPatterns);
             this.panel1.Controls.Add(this.plugInOverview1);
             this.panel1.Size = new System.Drawing.Size(427, 417);
 
@@ -81,7 +81,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
             this.panelPatterns.Name = "panelPatterns";
             this.panelPatterns.Size = new System.Drawing.Size(335, 130);
             this.panelPatterns.TabIndex = 5;
+            this.panelPatterns.Controls.Add(this.patternTestControl);
 
+                this.patternTestControl.Dock = System.Windows.Forms.DockStyle.Fill;
                 this.patternTestControl.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
                 this.patternTestControl.FormattingEnabled = true;
                 this.patternTestControl.Location = new System.Drawing.Point(40, 141);
