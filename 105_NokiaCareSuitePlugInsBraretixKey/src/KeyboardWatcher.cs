@@ -103,12 +103,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
         public void StopPolling()
         {
             // Request Polling stop by setting the canceled flag to true.
-            if (this.State == KeyboardWatcher.Started)
-            {
-                // Only a running loop is asked to cancel; from Stopped the state stays unchanged,
-                // so a later Start is not blocked waiting in ReadCurrentState.
-                this.State = KeyboardWatcher.CancelRequested;
-            }
+            // Only a running loop is asked to cancel; from Stopped the state stays unchanged,
+            // so a later Start is not blocked waiting in ReadCurrentState.
+            System.Threading.Interlocked.CompareExchange(ref this.state, KeyboardWatcher.CancelRequested, KeyboardWatcher.Started);
 
             // Unsubscribing here stops key events from reaching KeyEventReceived at once, even
             // while the loop finishes its current poll.
@@ -279,10 +276,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
         {
             // Only a failure during an active run is reported; once a stop was requested or
             // completed, exceptions from the winding-down device calls are dropped.
-            if (this.State == KeyboardWatcher.Started)
+            if (System.Threading.Interlocked.Exchange(ref this.state, KeyboardWatcher.Stopped) == KeyboardWatcher.Started)
             {
                 this.ErrorOccured.RaiseEvent(this, new ErrorEventArgs(Resources.KeyboardTestFailedMessage, ex));
-                this.State = KeyboardWatcher.Stopped;
                 this.CleanKeyReporter();
             }
         }
