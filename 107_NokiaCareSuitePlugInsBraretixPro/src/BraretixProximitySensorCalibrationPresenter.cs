@@ -13,6 +13,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixProximitySensorCalibration
         private IBraretixProximitySensorCalibrationView view;
         private IBraretixProximitySensorCalibrationModel model;
         private bool devicePresent;
+        private bool referenceAvailable;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="BraretixProximitySensorCalibrationPresenter"/> class.
@@ -107,6 +108,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixProximitySensorCalibration
             if (state.IsProductConnected)
             {
                 this.devicePresent = true;
+                this.referenceAvailable = false;
                 EnableControls(true);
                 // When a phone connects, only Measure is enabled; Calibrate stays disabled until a
                 // measurement or calibration has finished.
@@ -137,8 +139,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixProximitySensorCalibration
             this.view.SetResultText(Properties.Resources.CalibrationFailed);
             this.view.SetResultIcon(false);
             this.view.SetResultVisible(true);
-            // The buttons are turned back on only if the phone is still connected.
-            EnableControls(devicePresent);
+            // The buttons are turned back on only if the phone is still connected; Calibrate also
+            // needs a reference value from a finished run.
+            view.SetMeasurementButtonEnabled(devicePresent);
+            view.SetCalibrateButtonEnabled(devicePresent && referenceAvailable);
         }
 
         private void HandleCalibrationFinished(object sender, BraretixProximityCalibrationEventArgs e)
@@ -154,6 +158,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixProximitySensorCalibration
                 this.view.SetResultText(Properties.Resources.CalibrationSucceeded);
                 this.view.SetResultIcon(true);
                 this.view.SetResultVisible(true);
+                this.referenceAvailable = true;
                 this.EnableControls(true);
             }
         }
@@ -167,6 +172,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixProximitySensorCalibration
                 this.view.SetReferenceValue(string.Format(CultureInfo.InvariantCulture, "{0}", e.ReferenceValue));
                 // A successful measurement enables Calibrate as well, so the measured value can
                 // now be used as the reference.
+                this.referenceAvailable = true;
                 this.EnableControls(true);
             }
         }
@@ -174,6 +180,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixProximitySensorCalibration
         private void ClearView()
         {
             this.view.SetWarningVisible(true);
+            this.referenceAvailable = false;
             this.view.SetReferenceValue("-");
             this.view.SetCalibratedValue("-");
             this.view.SetResultVisible(false);
