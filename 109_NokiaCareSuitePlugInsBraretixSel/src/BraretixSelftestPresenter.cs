@@ -170,11 +170,15 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
             view.SetWarningVisible(true);
             view.SetWarningText(e.GetException().Message);
 
-            // Controls stay enabled after a run error while tests are listed, so the user can
+            // Controls are re-enabled after a run error while tests are listed, so the user can
             // retry; with no tests nothing can run.
             if (model.SelftestItems.Count == 0)
             {
                 view.DisableControls();
+            }
+            else
+            {
+                view.EnableControls();
             }
 
             view.UpdateList();
