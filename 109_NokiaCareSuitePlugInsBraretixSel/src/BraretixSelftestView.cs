@@ -54,6 +54,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
 
         private RichTextBox resultTextBox;
 
+        private Font boldFont;
+
         private System.Windows.Forms.Splitter splitter1;
 
         public BraretixSelftestView(IBraretixIsi braretixIsi)
@@ -196,7 +198,11 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
                 return;
             }
 
-            Font boldFont = new Font(this.resultTextBox.Font.FontFamily, this.resultTextBox.Font.Size, FontStyle.Bold);
+            if (this.boldFont == null)
+            {
+                this.boldFont = new Font(this.resultTextBox.Font.FontFamily, this.resultTextBox.Font.Size, FontStyle.Bold);
+            }
+
             // Records where the existing text ends, so that only the newly appended header is set
             // in bold afterwards.
             int selectedTextStart = this.resultTextBox.Text.Length > 0 ? this.resultTextBox.Text.Length - 1 : 0;
@@ -209,7 +215,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
             // Selection length is the header only; the appended line break is left out of the bold
             // range.
             this.resultTextBox.SelectionLength = testDetailsHeader.Length;
-            this.resultTextBox.SelectionFont = boldFont;
+            this.resultTextBox.SelectionFont = this.boldFont;
         }
 
         public void AddTestDetails(string testDetails, bool attachEmptyNewLine)
@@ -297,9 +303,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
             // The text is replaced, not appended, so any test details shown earlier are discarded.
             this.resultTextBox.Text = failedTestCount == 0 ? Properties.Resources.TestsRunSuccesfully : string.Format(CultureInfo.InstalledUICulture, Properties.Resources.TestsFailed, failedTestCount);
             this.resultTextBox.SelectionStart = 0;
-            // One character less than the full text is reset to the regular font, undoing bold
+            // The full text is reset to the regular font, undoing bold
             // left by AddTestDetailsHeader.
-            this.resultTextBox.SelectionLength = this.resultTextBox.Text.Length - 1;
+            this.resultTextBox.SelectionLength = this.resultTextBox.Text.Length;
             this.resultTextBox.SelectionFont = new Font(this.resultTextBox.Font.FontFamily, this.resultTextBox.Font.Size, FontStyle.Regular);
         }
 
@@ -353,6 +359,11 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+
+            if (disposing && (this.boldFont != null))
+            {
+                this.boldFont.Dispose();
             }
 
             base.Dispose(disposing);
