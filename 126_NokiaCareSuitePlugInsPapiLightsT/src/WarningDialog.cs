@@ -34,7 +34,10 @@ namespace Nokia.CareSuite.PlugIns.PapiLightsTest
         /// <param name="papiException">Papi warning exception.</param>
         public static void ShowDialog(PapiException papiException)
         {
-            new WarningDialog(papiException).ShowDialog();
+            using (var dialog = new WarningDialog(papiException))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -43,7 +46,10 @@ namespace Nokia.CareSuite.PlugIns.PapiLightsTest
         /// <param name="warningMessage">Warning dialog message</param>
         public static void ShowDialog(string warningMessage)
         {
-            new WarningDialog(warningMessage).ShowDialog();
+            using (var dialog = new WarningDialog(warningMessage))
+            {
+                dialog.ShowDialog();
+            }
         }
     }
 }

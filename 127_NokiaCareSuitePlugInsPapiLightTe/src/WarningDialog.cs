@@ -47,6 +47,7 @@ namespace Nokia.CareSuite.PlugIns.PapiLightTest
             // This calls the parameterless instance ShowDialog, not this static method, so it does
             // not recurse. It blocks until the user closes the dialog.
             warningDialog.ShowDialog();
+            warningDialog.Dispose();
         }
 
         /// <summary>
@@ -59,6 +60,7 @@ namespace Nokia.CareSuite.PlugIns.PapiLightTest
             // as the error form.
             WarningDialog warningDialog = new WarningDialog(warningMessage);
             warningDialog.ShowDialog();
+            warningDialog.Dispose();
         }
     }
 }

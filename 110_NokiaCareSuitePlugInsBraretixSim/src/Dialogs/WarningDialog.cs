@@ -27,7 +27,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest.Dialogs
         /// <param name="warningMessage">The warning message to be displayed.</param>
         public static void ShowDialog(string warningMessage)
         {
-            new WarningDialog(warningMessage).ShowDialog();
+            using (var dialog = new WarningDialog(warningMessage))
+            {
+                dialog.ShowDialog();
+            }
         }
     }
 }

@@ -55,7 +55,10 @@ namespace Nokia.CareSuite.PlugIns.PapiLightTest.Dialogs
             // The constructor puts the exception message first and its ErrorCode second as
             // uppercase hexadecimal with no prefix, so code 255 appears as FF. InvariantCulture
             // keeps the text the same whatever the UI language is.
-            new WarningDialog(papiException).ShowDialog();
+            using (var dialog = new WarningDialog(papiException))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -66,7 +69,10 @@ namespace Nokia.CareSuite.PlugIns.PapiLightTest.Dialogs
         {
             // The text is shown exactly as given. No format resource is applied, unlike the
             // exception overload.
-            new WarningDialog(warningMessage).ShowDialog();
+            using (var dialog = new WarningDialog(warningMessage))
+            {
+                dialog.ShowDialog();
+            }
         }
     }
 }

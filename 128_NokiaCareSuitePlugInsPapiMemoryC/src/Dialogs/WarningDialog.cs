@@ -39,7 +39,10 @@ namespace Nokia.CareSuite.PlugIns.PapiMemoryCardTest.Dialogs
         /// <param name="papiException">The exception to be diaplayed</param>
         public static void ShowDialog(PapiException papiException)
         {
-            new WarningDialog(papiException).ShowDialog();
+            using (var dialog = new WarningDialog(papiException))
+            {
+                dialog.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -48,7 +51,10 @@ namespace Nokia.CareSuite.PlugIns.PapiMemoryCardTest.Dialogs
         /// <param name="warningMessage">Warning message debug msg</param>
         public static void ShowDialog(String warningMessage)
         {
-            new WarningDialog(warningMessage).ShowDialog();
+            using (var dialog = new WarningDialog(warningMessage))
+            {
+                dialog.ShowDialog();
+            }
         }
     }
 }
