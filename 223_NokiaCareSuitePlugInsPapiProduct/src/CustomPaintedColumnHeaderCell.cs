@@ -59,8 +59,8 @@ public class CustomPaintedColumnHeaderCell : DataGridViewColumnHeaderCell
         if (filterControl != null)
         {
             // Paint the filter control
-            base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-            base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, DataGridViewPaintParts.All);
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentBackground);
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentBackground);
         }
 
         // Text position
@@ -92,7 +92,10 @@ public class CustomPaintedColumnHeaderCell : DataGridViewColumnHeaderCell
                 var edgeRect = new Rectangle(filterControl.Location.X - 1, filterControl.Location.Y - 3, filterControl.Bounds.Width + 2, filterControl.Bounds.Height + 7);
                 var internalRect = new Rectangle(edgeRect.X + 1, edgeRect.Y + 1, edgeRect.Width - 2, edgeRect.Height - 2);
                 ControlPaint.DrawBorder(graphics, edgeRect, DataGridView.GridColor, ButtonBorderStyle.Solid);
-                graphics.FillRectangle(new SolidBrush(filterControl.BackColor), internalRect);
+                using (var backBrush = new SolidBrush(filterControl.BackColor))
+                {
+                    graphics.FillRectangle(backBrush, internalRect);
+                }
             }
             else if (filterType == DataGridViewFilteredColumn.Filter.ComboBoxLikeFilter)
             {

@@ -104,10 +104,10 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls
             {
                 base.Paint(graphics, clipBounds, cellBounds, rowIndex,
                     dataGridViewElementState, value, formattedValue, errorText,
-                    cellStyle, advancedBorderStyle, paintParts);                
+                    cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentBackground);
                     base.Paint(graphics, clipBounds, cellBounds, rowIndex,
                         dataGridViewElementState, value, formattedValue, errorText,
-                        cellStyle, advancedBorderStyle, DataGridViewPaintParts.All);
+                        cellStyle, advancedBorderStyle, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentBackground);
             }
 
             // Measured with the grid font so the glyph test below matches the text the header
@@ -174,7 +174,10 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls
 
                     // The inside of the frame is filled with the box's own back color so the
                     // padding around the borderless text box blends with it.
-                    graphics.FillRectangle(new SolidBrush(filterCtrl.BackColor), borderRectInside);
+                    using (var backBrush = new SolidBrush(filterCtrl.BackColor))
+                    {
+                        graphics.FillRectangle(backBrush, borderRectInside);
+                    }
                 }
                 else if (filter == DataGridViewFilteredColumn.Filter.ComboBoxLikeFilter)
                 {

@@ -73,9 +73,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.Controls
 			if (filterControl != null)
 			{
 				base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState,
-					value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
+					value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentBackground);
 				base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState,
-					value, formattedValue, errorText, cellStyle, advancedBorderStyle, DataGridViewPaintParts.All);
+					value, formattedValue, errorText, cellStyle, advancedBorderStyle, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentBackground);
 			}
 
 			// Draw the sort arrow when there is room beside the header text

@@ -89,8 +89,8 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.Controls
             if (control != null)
             {
                 // paint filter background and borders
-                base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-                base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, DataGridViewPaintParts.All);
+                base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts & ~DataGridViewPaintParts.ContentBackground);
+                base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentBackground);
             }
 
             // do not paint sort glyph, if not enough space is left in cell
@@ -138,7 +138,10 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.Controls
 
                             // paint coresponding borders (outer and inner)
                             ControlPaint.DrawBorder(graphics, outerRectangle, DataGridView.GridColor, ButtonBorderStyle.Solid);
-                            graphics.FillRectangle(new SolidBrush(control.BackColor), innerRectangle);
+                            using (var backBrush = new SolidBrush(control.BackColor))
+                            {
+                                graphics.FillRectangle(backBrush, innerRectangle);
+                            }
                         }
                         break;
                     case DataGridViewFilteredColumn.Filter.ComboBoxLikeFilter:
