@@ -140,6 +140,12 @@ public class DataGridViewFilteredColumn : DataGridViewTextBoxColumn
     {
         // Detach existing control
         DetachFilterControl();
+        if (filterControl != null)
+        {
+            var oldFont = filterControl.Font;
+            filterControl.Dispose();
+            oldFont.Dispose();
+        }
 
         // Create a filter control
         filterControl = CreateFilterControl();

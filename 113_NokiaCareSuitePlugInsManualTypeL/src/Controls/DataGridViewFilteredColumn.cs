@@ -162,6 +162,12 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls
             // The old control is removed from the grid before being replaced, so a change of type
             // does not leave a stale box in the header.
             DetachFilterControl();
+            if (filterControl != null)
+            {
+                var oldFont = filterControl.Font;
+                filterControl.Dispose();
+                oldFont.Dispose();
+            }
             filterControl = CreateFilterControl();
             AttachFilterControl();
         }

@@ -171,6 +171,12 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.Controls
         {
             // detach old control
             DetachFilterControl();
+            if (filterControl != null)
+            {
+                var oldFont = filterControl.Font;
+                filterControl.Dispose();
+                oldFont.Dispose();
+            }
 
             // create new control for this cell
             filterControl = CreateFilterControl();
