@@ -61,9 +61,9 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs {
             set {
                 MethodInvoker setter = () => { SelectedOffsetX = value; };
                 if (InvokeRequired) {
-                    // After Invoke returns, execution continues and the text box is written again
-                    // from the calling thread; the setter does not return early.
+                    // Returns after marshalling so the text box is only written on the UI thread.
                     this.Invoke(setter);
+                    return;
                 }
 
                 XOffestTextBox.Text = value;
@@ -83,6 +83,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs {
                 MethodInvoker setter = () => { SelectedOffsetY = value; };
                 if (InvokeRequired) {
                     this.Invoke(setter);
+                    return;
                 }
 
                 YOffsetTextBox.Text = value;
@@ -104,6 +105,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs {
                 MethodInvoker setter = () => { SelectedMultiplier = value; };
                 if (InvokeRequired) {
                     this.Invoke(setter);
+                    return;
                 }
 
                 // Assigning a value outside the 1 to 4 range makes NumericUpDown throw
