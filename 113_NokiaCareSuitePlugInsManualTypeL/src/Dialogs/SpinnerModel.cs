@@ -43,8 +43,14 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs {
             var operation = result.AsyncState as Operation<T>;
             if (operation != null) {
                 // EndInvoke rethrows any exception the operation threw, here on the pool thread,
-                // so the completion event is then never raised.
-                T output = operation.EndInvoke(result);
+                // so it is traced and the completion event is raised with the default result.
+                T output;
+                try {
+                    output = operation.EndInvoke(result);
+                } catch (Exception ex) {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                    output = default(T);
+                }
                 OnOperationCompleted(output);
             }
         }
