@@ -147,10 +147,10 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs
         /// <param name="e">Event arguments.</param>
         private void HandleStatusLabelTextChanged(object sender, EventArgs e)
         {
-            // Centres the label horizontally in screen coordinates of the form. For example, Left
-            // 100, Right 350 and text 50 wide give 100 + (250 - 50) / 2 = 200.
-            int left = this.Left;
-            int right = this.Right;
+            // Centres the label horizontally in client coordinates of the form. For example, Left
+            // 0, Right 250 and text 50 wide give 0 + (250 - 50) / 2 = 100.
+            int left = this.ClientRectangle.Left;
+            int right = this.ClientRectangle.Right;
             int width = right - left;
             using (Graphics g = this.StatusLabel.CreateGraphics())
             {
