@@ -323,7 +323,8 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
             }
             catch (Exception)
             {
-                // not usefull
+                // The preview would not reflect the items, so the error is passed on.
+                throw;
             }
 
             Image typeLabelImage = this.typeLabelComposer.GetImage();
