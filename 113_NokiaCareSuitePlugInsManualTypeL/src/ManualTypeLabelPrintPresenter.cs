@@ -324,7 +324,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
                     .Select(e => e.First())
                     .ToList();
 
-            return showHighestDataPackages ? this.dataPackages : highestDataPackages;
+            return showHighestDataPackages ? highestDataPackages : this.dataPackages;
         }
 
         #endregion
