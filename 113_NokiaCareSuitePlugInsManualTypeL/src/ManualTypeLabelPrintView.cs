@@ -664,8 +664,10 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         /// <returns>An instance of TaskScheduler.</returns>
         public TaskScheduler CreateTaskScheduler()
         {
-            // Returns the scheduler current on the calling thread.
-            return TaskScheduler.Current;
+            // Returns a scheduler bound to the UI thread's synchronization context.
+            TaskScheduler scheduler = null;
+            this.InvokeIfNeeded(() => scheduler = TaskScheduler.FromCurrentSynchronizationContext());
+            return scheduler;
         }
 
         /// <summary>
