@@ -26,12 +26,13 @@ namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
         }
 
         /// <summary>
-        /// The message field is not serialized, so after deserialization Message is back to the
-        /// default text.
+        /// The message field is not serialized, so after deserialization it is taken from the
+        /// inner exception again.
         /// </summary>
         protected PrinterException(SerializationInfo serializationInfo, StreamingContext streamingContext)
             : base(serializationInfo, streamingContext)
         {
+            message = InnerException != null ? InnerException.Message : "Printing failed.";
         }
 
         public override string Message

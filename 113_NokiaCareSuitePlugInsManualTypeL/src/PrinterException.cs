@@ -54,6 +54,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         protected PrinterException(SerializationInfo serializationInfo, StreamingContext streamingContext)
             : base(serializationInfo, streamingContext)
         {
+            this.message = this.InnerException != null ? this.InnerException.Message : "Printing failed.";
         }
 
         /// <inheritdoc/>
@@ -61,7 +62,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
         {
             get
             {
-                // After deserialisation the field initializer does not run, so this returns null
+                // After deserialisation this is taken from the inner exception again
                 // rather than the base's serialised message.
                 return this.message;
             }

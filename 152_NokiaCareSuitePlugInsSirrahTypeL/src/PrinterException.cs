@@ -25,11 +25,12 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
         }
 
         /// <summary>
-        /// The message field is not serialized, so a deserialized instance reports the fixed text.
+        /// The message field is not serialized, so it is taken from the inner exception again.
         /// </summary>
         protected PrinterException(SerializationInfo serializationInfo, StreamingContext streamingContext)
             : base(serializationInfo, streamingContext)
         {
+            message = InnerException != null ? InnerException.Message : "Printing failed.";
         }
 
         public override string Message 
