@@ -211,7 +211,9 @@ namespace Nokia.CareSuite.PlugIns.MaukkaAudioInputTest
                     return;
                 }
 
-                if (earphoneStatus != MaukkaEarphoneStatus.EarphoneIn)
+                if (this.view.SelectedAudioLoop != MaukkaAudioLoop.LoopbackOff
+                    && earphoneStatus != MaukkaEarphoneStatus.EarphoneIn
+                    && earphoneStatus != MaukkaEarphoneStatus.MicrophoneIn)
                 {
                     this.OnErrorOccured("Headset not connected.");
                     return;
@@ -253,9 +255,10 @@ namespace Nokia.CareSuite.PlugIns.MaukkaAudioInputTest
         /// <param name="message">Error message.</param>
         private void OnErrorOccured(string message)
         {
+            // Set first: selecting loopback off sends it to the phone and hides the warning.
+            this.view.SelectedAudioLoop = MaukkaAudioLoop.LoopbackOff;
             this.view.SetWarningVisible(true);
             this.view.SetWarningText(message);
-            this.view.SelectedAudioLoop = MaukkaAudioLoop.LoopbackOff;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
@@ -11,6 +12,7 @@ using Nokia.CareSuite.PlugIns.MaukkaLightTest;
 using Nokia.CareSuite.PlugIns.MaukkaMemoryCardTest;
 using Nokia.CareSuite.PlugIns.MaukkaSimTest;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.CareSuite.UI.Controls;
 using Xunit;
 
 namespace MaukkaPlugIns.Tests
@@ -78,6 +80,29 @@ namespace MaukkaPlugIns.Tests
                 Assert.Equal(MaukkaEarphoneStatus.EarphoneIn, model.ReadEarphoneStatus());
                 Assert.Equal(Nokia.CareSuite.PlugIns.MaukkaAudioInputTest.MaukkaTestStatus.Ok, model.SetLoopback(MaukkaAudioLoop.HeadsetInEarOut));
                 Assert.Equal("2", StandInPhone.Get("maukka.audioloop"));
+            });
+        }
+
+        [Fact]
+        public void AudioInputTestTurnsTheLoopbackOffAndWarnsWithoutAHeadset()
+        {
+            WithSirrahPhone(new[] { "maukka.earphone = 0", "maukka.audioloop = 2" }, sirrahAt =>
+            {
+                using (var form = new Form())
+                using (var view = new MaukkaAudioInputTestView(sirrahAt))
+                {
+                    form.Controls.Add(view);
+                    form.Show();
+                    view.Activate();
+
+                    ((RadioButton)view.Controls.Find("radioButton2", true).Single()).Checked = true;
+
+                    Assert.Equal("0", StandInPhone.Get("maukka.audioloop"));
+                    var overview = (PlugInOverview)view.Controls.Find("plugInOverview1", true).Single();
+                    Assert.True(overview.WarningVisible);
+                    Assert.Equal("Headset not connected.", overview.NoteText);
+                    view.Deactivate();
+                }
             });
         }
 
