@@ -224,10 +224,10 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSelftest
                 }
 
                 // Display TE-line
-                if (IsRivendell() && selected[5])
+                if (selected.Count > 5 && IsRivendell() && selected[5])
                 {
                     // Reached only when the product matched on this call and the sixth row is
-                    // checked; because IsRivendell is tested first, selected[5] is never read for
+                    // checked; because the row count is tested first, selected[5] is never read for
                     // a product that was given only five rows.
                     MaukkaSelftestTeLine test = new MaukkaSelftestTeLine(this.sirrahAt);
                     if (test.Run() == MaukkaTestStatus.Ok)
@@ -242,8 +242,8 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSelftest
             }
             catch (System.InvalidOperationException ioex)
             {
-                // Only these two exception types are handled here; the message goes to the warning
-                // note and execution continues to re-enable the controls below.
+                // The message goes to the warning note and execution continues to re-enable the
+                // controls below.
                 OnErrorOccured("Error occured: " + ioex);
             }
             catch (Nokia.Fuse.FuseException fuseex)
@@ -251,6 +251,14 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSelftest
                 // Only the inner exception is shown; if it is null, string concatenation leaves
                 // just the prefix.
                 OnErrorOccured("Error occured: " + fuseex.InnerException);
+            }
+            catch (System.TimeoutException tex)
+            {
+                OnErrorOccured("Error occured: " + tex);
+            }
+            catch (Nokia.Sirrah.InvalidResponseException irex)
+            {
+                OnErrorOccured("Error occured: " + irex);
             }
 
 			// Enable controls
