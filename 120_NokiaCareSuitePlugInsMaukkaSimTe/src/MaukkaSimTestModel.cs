@@ -18,6 +18,11 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSimTest
         private readonly IMaukkaSimTestView view;
 
         /// <summary>
+        /// True when the last read already showed its own error text.
+        /// </summary>
+        private bool errorReported;
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="MaukkaSimTestModel"/> class.
         /// </summary>
         /// <param name="sirrahAt">
@@ -105,6 +110,7 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSimTest
                 {
                     // Error occured. Setting errorOccured -> false.
                     this.OnErrorOccured("Error occured: " + fex.InnerException);
+                    this.errorReported = true;
                     errorOccured = false;
                 }
 
@@ -151,6 +157,7 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSimTest
 
             try
             {
+                this.errorReported = false;
                 MaukkaSimStatus status = this.ReadSimStatus();
 
                 // Error, and any value not listed, falls to default and shows only the warning,
@@ -174,7 +181,11 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSimTest
                         view.SetSim2Status("found", Color.DarkGreen);
                         break;
                     default:
-                        this.OnErrorOccured("Test failed.");
+                        if (!this.errorReported)
+                        {
+                            this.OnErrorOccured("Test failed.");
+                        }
+
                         break;
                 }
             }
