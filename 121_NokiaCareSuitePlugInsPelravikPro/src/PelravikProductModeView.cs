@@ -31,9 +31,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
     {
         /// <summary>
         /// Static, so it is shared by every instance; each constructor replaces it, and the
-        /// instance methods below act on the most recently built state.
+        /// constructor body copies it into this instance's own state field.
         /// </summary>
         private static WpBlueProductModeState wp8State;
+        private readonly WpBlueProductModeState productModeState;
         private readonly IFormHost formHost;
         
         /// <summary>
@@ -51,6 +52,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
         public PelravikProductModeView(IPelravikNcsd pelravikNcsd, IPelravikLabel pelravikLabel, IPelravikUefi pelravikUefi, IChiTest chiTest, IDeviceOperationScheduler deviceOperationScheduler, IFormHost formHost, IFiRe fire, IPreferences preferences, IApplicationNetworkMode applicationNetworkMode, IDownloadManager downloadManager, [Implementation("AdditionalFileFactory")] IFileDownloadTaskFactory fileDownloadTaskFactory)
             : base(wp8State = new WpBlueProductModeState(pelravikNcsd, pelravikLabel, pelravikUefi, chiTest, fire, preferences, applicationNetworkMode, formHost, downloadManager, fileDownloadTaskFactory), deviceOperationScheduler, formHost)
         {
+            this.productModeState = wp8State;
             this.formHost = formHost;
             this.InitializeComponent();
             // Gives the state a live token before any dialog is shown.
@@ -80,7 +82,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
             using (SetModeDialog form = new SetModeDialog(this.tokenSource, state, operationScheduler, targetMode))
             {
                 // Lets the state reach the open dialog while the change runs.
-                wp8State.SetModeDialog = form;
+                this.productModeState.SetModeDialog = form;
                 // Modal, so this returns only after the dialog closes.
                 this.formHost.ShowDialog(this, form);
 
@@ -95,7 +97,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
         private void ResetCancellationToken()
         {
             this.tokenSource = new CancellationTokenSource();
-            wp8State.CancellationToken = this.tokenSource.Token; 
+            this.productModeState.CancellationToken = this.tokenSource.Token; 
         }
 
         /// <summary>
