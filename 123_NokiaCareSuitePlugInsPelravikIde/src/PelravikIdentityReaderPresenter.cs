@@ -186,6 +186,8 @@ namespace Nokia.CareSuite.PlugIns.PelravikIdentityReader
 
                                                            viewElement.SetButtonReadEnabled(true);
 
+                                                           viewElement.SetButtonPathEnabled(true);
+
                                                            viewElement.SetButtonSaveEnabled(false);
                                                        });
                                        };
