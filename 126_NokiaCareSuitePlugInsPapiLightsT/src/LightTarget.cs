@@ -44,9 +44,8 @@ namespace Nokia.CareSuite.PlugIns.PapiLightsTest
         /// <returns>A hash code for the current <see cref="T:System.Object"/>.</returns>
         public override int GetHashCode()
         {
-            // Equal targets can still get different hash codes, so hashed collections may treat
-            // two equal targets as distinct keys.
-            return base.GetHashCode();
+            // Hash code is derived from Name, so equal targets get equal hash codes.
+            return this.Name == null ? 0 : this.Name.GetHashCode();
         }
     }
 }
