@@ -44,7 +44,7 @@ namespace Nokia.CareSuite.PlugIns.PapiLightTest
         /// <inheritdoc />
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Name == null ? 0 : Name.GetHashCode();
         }
     }
 }
