@@ -36,42 +36,48 @@ namespace Nokia.CareSuite.PlugIns.PapiProximitySensorTest
 
             IMessaging2 phoNetMessaging = product.Communication.Messaging;
             IMessageStream2 messageStream = phoNetMessaging.CreateMessageStream();    
-            PhoNetMsg message = (PhoNetMsg)messageStream.CreatePhoNetMsg();
-
-            string productType = product.ProductInformation.ProductDetection.ProductDetectionInformation.Type;
-
-            // The setup command differs by product type; both branches send it before the status
-            // request, so the read below always follows a setup.
-            if (listOfDevices.Contains(productType))
+            try
             {
-                Byte[] data6 = {0x00, 0x00, 0x10, 0x47, 0x00, 0x06, 0x00, 0x01, 0x00, 0x06, 0x07, 0x00};
-                message.SetData(0, ref data6);
-                messageStream.SendAndReceive(message);
+                PhoNetMsg message = (PhoNetMsg)messageStream.CreatePhoNetMsg();
+
+                string productType = product.ProductInformation.ProductDetection.ProductDetectionInformation.Type;
+
+                // The setup command differs by product type; both branches send it before the status
+                // request, so the read below always follows a setup.
+                if (listOfDevices.Contains(productType))
+                {
+                    Byte[] data6 = {0x00, 0x00, 0x10, 0x47, 0x00, 0x06, 0x00, 0x01, 0x00, 0x06, 0x07, 0x00};
+                    message.SetData(0, ref data6);
+                    messageStream.SendAndReceive(message);
+                }
+                else
+                {
+                    Byte[] data6 = {0x00, 0x00, 0x10, 0x47, 0x00, 0x06, 0x00, 0x01, 0x00, 0x00, 0x07, 0x06};
+                    message.SetData(0, ref data6);
+                    messageStream.SendAndReceive(message);
+                }
+
+                Byte[] data = { 0x00, 0x00, 0x10, 0x47, 0x00, 0x06, 0x00, 0x01, 0x00, 0x02, 0x07, 0x00 };
+                message.SetData(0, ref data);
+                IPhoNetMsg phoNetMsg = messageStream.SendAndReceive(message);
+
+                // A reply of any length other than 20 cannot hold the status byte at offset 16, so it
+                // is rejected rather than read.
+                if (phoNetMsg.GetMessageLength() != 20)
+                {
+                    throw new InvalidOperationException("Error during getting message from device.");
+                }
+                Byte statusValue = phoNetMsg.GetByte(16);
+
+                // A zero status byte counts as covered; any other value counts as uncovered.
+                ProximitySensorStatus result = new ProximitySensorStatus { IsCovered = statusValue == 0 };
+                return result;
             }
-            else
+            finally
             {
-                Byte[] data6 = {0x00, 0x00, 0x10, 0x47, 0x00, 0x06, 0x00, 0x01, 0x00, 0x00, 0x07, 0x06};
-                message.SetData(0, ref data6);
-                messageStream.SendAndReceive(message);
+                // The stream is disposed on every path, including the throw above.
+                messageStream.Dispose();
             }
-
-            Byte[] data = { 0x00, 0x00, 0x10, 0x47, 0x00, 0x06, 0x00, 0x01, 0x00, 0x02, 0x07, 0x00 };
-            message.SetData(0, ref data);
-            IPhoNetMsg phoNetMsg = messageStream.SendAndReceive(message);
-
-            // A reply of any length other than 20 cannot hold the status byte at offset 16, so it
-            // is rejected rather than read.
-            if (phoNetMsg.GetMessageLength() != 20)
-            {
-                throw new InvalidOperationException("Error during getting message from device.");
-            }
-            Byte statusValue = phoNetMsg.GetByte(16);
-
-            // The stream is disposed only on success; the throw above leaves it undisposed.
-            messageStream.Dispose();
-            // A zero status byte counts as covered; any other value counts as uncovered.
-            ProximitySensorStatus result = new ProximitySensorStatus { IsCovered = statusValue == 0 };
-            return result;
         }
     }
 }
