@@ -48,9 +48,8 @@ namespace Nokia.CareSuite.PlugIns.PapiProximitySensorTest {
         private void HandlePapiStateChanged(Object sender, PapiStateChangedEventArgs e) {
             PapiState currentState = e.NewState;
 
-            // Connection, not readiness, decides whether controls are enabled, so a connected
-            // product that is not ready still enables them.
-            if (currentState.IsProductConnected) {
+            // Controls are enabled only for a connected product that is also ready.
+            if (currentState.IsProductConnected && currentState.IsReady) {
                 this.view.ClearResults();
                 this.view.EnableControls();
                 this.view.SetWarningVisible(false);

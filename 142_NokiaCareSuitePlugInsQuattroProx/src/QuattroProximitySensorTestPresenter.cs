@@ -87,9 +87,8 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
         {
             var state = e.NewState;
 
-            // Connection, not readiness, decides this. A connected but unready device gets enabled
-            // controls while the model has still reported it as disconnected.
-            if (state.IsProductConnected)
+            // Controls are enabled only for a connected product that is also ready.
+            if (state.IsProductConnected && state.IsReady)
             {
                 view.ClearResults();
                 view.EnableControls();
