@@ -273,9 +273,9 @@ namespace Nokia.CareSuite.PlugIns.PapiSelftest
             Dictionary<int, string> recommendedTextDictionary = new Dictionary<int, string>();
             GetItemsFromNodes("RecommendedAction", infoNodes, recommendedTextDictionary);
 
-            // Dictionary enumeration order is not guaranteed to follow the keys, so the list is
-            // not sorted by running number.
-            foreach (KeyValuePair<int, int> order in testRunOrderDict)
+            // Dictionary enumeration order is not guaranteed to follow the keys, so the entries
+            // are sorted by running number before listing.
+            foreach (KeyValuePair<int, int> order in new SortedDictionary<int, int>(testRunOrderDict))
             {
                 string name = testNameDictionary.ContainsKey(order.Value) ? testNameDictionary[order.Value] : string.Empty;
 

@@ -79,6 +79,25 @@ namespace PapiPlugIns.Tests
             }
         }
 
+        // The data package's tests are listed by their running numbers, whatever the order of the nodes.
+        [Fact]
+        public void TestsOfTheDataPackageAreListedInTheirRunningOrder()
+        {
+            var configuration = "<ProductConfiguration><SelfTestConfiguration>"
+                + "<SelfTestsOrder><SelfTest><SelfTestID>40</SelfTestID><RunningNumber>2</RunningNumber></SelfTest>"
+                + "<SelfTest><SelfTestID>1A</SelfTestID><RunningNumber>1</RunningNumber></SelfTest></SelfTestsOrder>"
+                + "<SelfTestsInformation>" + Information("1A", string.Empty) + Information("40", "Camera") + "</SelfTestsInformation>"
+                + "</SelfTestConfiguration></ProductConfiguration>";
+            using (var session = new PapiPhoneSession(SelfTests))
+            using (var form = new Form())
+            using (var view = Show(session, form, configuration))
+            {
+                Find<Button>(view, "readTestsButton").PerformClick();
+
+                Assert.Equal(new[] { "Battery temperature", "Camera" }, Find<ListBox>(view, "availableTestsListBox").Items.Cast<string>());
+            }
+        }
+
         private static string Information(string id, string name)
         {
             return "<SelfTest><SelfTestID>" + id + "</SelfTestID><Name>" + name + "</Name><ExplainResults/><TestPurpose/><TestMethod/><RecommendedAction/></SelfTest>";
