@@ -74,6 +74,12 @@ namespace Nokia.CareSuite.PlugIns.PapiSelftest
         /// </summary>
         public void StartAllTests()
         {
+            // With no tests read, no dialog is shown and nothing is run.
+            if (list.Count == 0)
+            {
+                return;
+            }
+
             foreach (SelftestInfo test in list)
             {
                 test.ShouldExecuteNow = true;
@@ -87,13 +93,17 @@ namespace Nokia.CareSuite.PlugIns.PapiSelftest
         public void ReadAndShowAvailableTests()
         {
             // The list is replaced on every read. The run-all button is enabled only when at least
-            // one test was returned, and it is not disabled again here when the list is empty.
+            // one test was returned, and the shown tests are cleared when the list is empty.
             list = model.ReadSelfTests();
 
             if (list.Count > 0)
             {
                 view.FillAvailableTestsPanel(list);
                 view.EnableRunAllButton();
+            }
+            else
+            {
+                view.ClearList();
             }
 
             view.ShowAvailableTestsPanel();   

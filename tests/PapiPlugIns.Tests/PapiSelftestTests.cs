@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using FuseLib;
 using Nokia.CareSuite.Applications;
 using Nokia.CareSuite.PlugIns;
 using Nokia.CareSuite.PlugIns.PapiSelftest;
@@ -95,6 +96,23 @@ namespace PapiPlugIns.Tests
                 Find<Button>(view, "readTestsButton").PerformClick();
 
                 Assert.Equal(new[] { "Battery temperature", "Camera" }, Find<ListBox>(view, "availableTestsListBox").Items.Cast<string>());
+            }
+        }
+
+        // Reading again when the phone lists no tests any more leaves none of the earlier ones shown.
+        [Fact]
+        public void ReadingNoTestsEmptiesTheListOfTests()
+        {
+            using (var session = new PapiPhoneSession(SelfTests))
+            using (var form = new Form())
+            using (var view = Show(session, form, "<ProductConfiguration/>"))
+            {
+                Find<Button>(view, "readTestsButton").PerformClick();
+                StandInPhone.Set("papi.selftests", string.Empty);
+
+                Find<Button>(view, "readTestsButton").PerformClick();
+
+                Assert.Empty(Find<ListBox>(view, "availableTestsListBox").Items);
             }
         }
 
