@@ -42,6 +42,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSimTest.Dialogs
         {
             WarningDialog warningDialog = new WarningDialog(papiException);
             warningDialog.ShowDialog();
+            warningDialog.Dispose();
         }
 
         /// <summary>
@@ -51,6 +52,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSimTest.Dialogs
         {
             WarningDialog warningDialog = new WarningDialog(warningMessage);
             warningDialog.ShowDialog();
+            warningDialog.Dispose();
         }
     }
 }
