@@ -333,9 +333,7 @@ namespace Nokia.CareSuite.PlugIns.PapiLightsTest
         /// <param name="e">Product mode change event arguments.</param>
         private void ProductModeChanged(object sender, PapiProductModeChangedEventArgs e)
         {
-            // The mode is sent as Engineering rather than read from e, so the presenter shows the
-            // normal view on every mode change.
-            this.OnProductStateChanged(new ProductStateChangedEventArgs(this.papi.IsReady, PapiProductMode.Test));
+            this.OnProductStateChanged(new ProductStateChangedEventArgs(this.papi.IsReady, this.Mode()));
         }
 
         /// <summary>

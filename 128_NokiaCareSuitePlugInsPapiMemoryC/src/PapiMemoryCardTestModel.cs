@@ -148,7 +148,7 @@ namespace Nokia.CareSuite.PlugIns.PapiMemoryCardTest
 
         private void ProductModeChanged(object sender, PapiProductModeChangedEventArgs e)
         {
-            RaiseProductStateChanged(new ProductStateChangedEventArgs(papi.IsReady, PapiProductMode.Normal));
+            RaiseProductStateChanged(new ProductStateChangedEventArgs(papi.IsReady, Mode()));
         }
 
         private PapiProductMode Mode()

@@ -80,7 +80,7 @@ namespace Nokia.CareSuite.PlugIns.PapiSimTest
 
         private void ProductModeChanged(object sender, PapiProductModeChangedEventArgs e)
         {
-            this.OnProductStateChanged(new ProductStateChangedEventArgs(this.papi.IsReady, PapiProductMode.Test));
+            this.OnProductStateChanged(new ProductStateChangedEventArgs(this.papi.IsReady, this.Mode()));
         }
 
         private PapiProductMode Mode()

@@ -69,5 +69,26 @@ namespace PapiPlugIns.Tests
                 File.Delete(path);
             }
         }
+
+        // A change of the phone out of Test mode takes the SIM test away.
+        [Fact]
+        public void SimTestIsDisabledWhenThePhoneLeavesTestMode()
+        {
+            using (var session = new PapiPhoneSession("papi.sim1.status = OK"))
+            using (var form = new Form())
+            using (var view = new PapiSimTestView(session.Papi, null, session.ModeManager))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+                var button = (Button)view.Controls.Find("buttonReadSimStatus", true).Single();
+                Assert.True(button.Enabled);
+
+                session.ModeManager.SetProductMode(PapiProductMode.Normal);
+
+                Assert.False(button.Enabled);
+                ((IActivatable)view).Deactivate();
+            }
+        }
     }
 }
