@@ -282,11 +282,14 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
         {
             Connection connection = GetConnectionFor(identifier);
 
-            string configuration = connection.GetConfiguration();
-
-            connection.Detach();
-                    
-            return configuration;
+            try
+            {
+                return connection.GetConfiguration();
+            }
+            finally
+            {
+                connection.Detach();
+            }
         }
 
         /// <summary>
