@@ -32,6 +32,11 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
         private AmbientLightSensorCalibration alsCalibration;
 
         /// <summary>
+        /// Orders the activation call against state-changed events.
+        /// </summary>
+        private readonly object stateSync = new object();
+
+        /// <summary>
         /// Initializes a new instance of the QuattroAmbientLightSensorCalibrationModel class
         /// </summary>
         /// <param name="chi">IChiTest object</param>
@@ -84,12 +89,15 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
         {
             // The current state is passed as both old and new so the handler runs once for a phone
             // that is already connected.
-            var currentState = this.chiTest.GetState();
-            var eventArgs = new ChiTestStateChangedEventArgs(currentState, currentState);
-            // Subscribing before the manual call means a state change arriving in between is still
-            // handled.
-            this.chiTest.StateChanged += this.HandleChiStateChanged;
-            this.HandleChiStateChanged(this, eventArgs);
+            lock (this.stateSync)
+            {
+                // Subscribing before the manual call means a state change arriving in between is still
+                // handled.
+                this.chiTest.StateChanged += this.OnChiStateChanged;
+                var currentState = this.chiTest.GetState();
+                var eventArgs = new ChiTestStateChangedEventArgs(currentState, currentState);
+                this.HandleChiStateChanged(this, eventArgs);
+            }
         }
 
         /// <summary>
@@ -97,7 +105,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
         /// </summary>
         public void Deactivate()
         {
-            this.chiTest.StateChanged -= this.HandleChiStateChanged;
+            this.chiTest.StateChanged -= this.OnChiStateChanged;
             Utilities.RaiseEvent(this.PlugInStopped, this, new ErrorEventArgs(Resources.ProductDisconnectedMessage, false));
         }
 
@@ -161,6 +169,21 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration
                     this.ReportOperationFailed(ex);
                 }
             });
+        }
+
+        /// <summary>
+        /// Runs the state handler after any activation call in progress. The lock is not held
+        /// while the handler runs, as the view marshals its updates to the UI thread.
+        /// </summary>
+        /// <param name="sender">The sender.</param>
+        /// <param name="args">Event args.</param>
+        private void OnChiStateChanged(object sender, ChiTestStateChangedEventArgs args)
+        {
+            lock (this.stateSync)
+            {
+            }
+
+            this.HandleChiStateChanged(sender, args);
         }
 
         /// <summary>
