@@ -73,7 +73,11 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest
             // Call a state changed manually to release stuff.
             OnChiTestStateChanged(this, new ChiTestStateChangedEventArgs(null, new ChiTestState(chiTest.ConnectionId, chiTest.IsProductConnected, chiTest.IsReady)));
 
-            Release();
+            // While a run is still ending, ThreadingWrapperWorkCompleted releases the NTA.
+            if (ThreadingWrapper.IsRunning == false)
+            {
+                Release();
+            }
         }
 
         /// <summary>

@@ -50,7 +50,11 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
             // Raised after unsubscribing so the view is reset one last time. Because this also
             // sets stateChanged, a test cancelled here ends without the "stopped" report.
             OnChiTestStateChanged(this, new ChiTestStateChangedEventArgs(null, new ChiTestState(chiTest.ConnectionId, chiTest.IsProductConnected, chiTest.IsReady)));
-            Release();
+            // While a run is still ending, ThreadingWrapperWorkCompleted releases the sensors.
+            if (ThreadingWrapper.IsRunning == false)
+            {
+                Release();
+            }
         }
 
         public void Initialize()
