@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest.Properties;
 using Nokia.CareSuite.ProductAdaptation;
@@ -194,6 +195,14 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
             // returns, so releasing the sensors here cannot race with a read in progress.
             ThreadingWrapper.WorkCompleted -= ThreadingWrapperWorkCompleted;
             Release();
+            var completed = e as AsyncCompletedEventArgs;
+            if (stateChanged == false && completed != null && completed.Error != null)
+            {
+                // The read loop ended with an exception that none of its own handlers caught.
+                ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = completed.Error.Message });
+                SendActionReport(TestLabelText, ActionStatus.Failed, completed.Error.Message);
+            }
+
             if (stateChanged == false)
             {
                 SendActionReport(TestLabelText, ActionStatus.Information, "ALS test stopped");

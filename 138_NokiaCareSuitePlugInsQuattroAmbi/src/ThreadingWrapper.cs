@@ -83,7 +83,8 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
         {
             // BackgroundWorker raises this on the thread that started it when it has a
             // synchronization context, otherwise on a thread-pool thread.
-            Utilities.InvokeEvent(WorkCompleted, this, EventArgs.Empty);
+            // The arguments carry the error of an operation that ended with an exception.
+            Utilities.InvokeEvent(WorkCompleted, this, e);
         }
     }
 }
