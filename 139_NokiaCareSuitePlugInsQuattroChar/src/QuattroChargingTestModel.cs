@@ -84,6 +84,12 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
 
         private void OnChiTestStateChanged(object sender, ChiTestStateChangedEventArgs e)
         {
+            if (worker != null)
+            {
+                worker.StopCharging();
+                worker.ChargingStatusChanged -= OnChargingStatusChanged;
+                worker.ErrorOccurred -= OnErrorOccurred;
+            }
             // Any previous charging instance is released before a new one is made, so at most one
             // is ever held.
             Release();

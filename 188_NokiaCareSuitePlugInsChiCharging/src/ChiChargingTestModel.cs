@@ -124,6 +124,12 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
 
         private void OnChiTestStateChanged(object sender, ChiTestStateChangedEventArgs e)
         {
+            if (worker != null)
+            {
+                worker.StopCharging();
+                worker.ChargingStatusChanged -= OnChargingStatusChanged;
+                worker.ErrorOccurred -= OnErrorOccured;
+            }
             Release();
 
             if (e.NewState.IsReady)
