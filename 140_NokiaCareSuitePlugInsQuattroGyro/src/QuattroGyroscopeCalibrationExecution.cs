@@ -42,6 +42,8 @@ namespace Nokia.CareSuite.PlugIns.QuattroGyroscopeCalibration
             IChiCamera chiCamera = ChiCamera.CreateInstance(chiTest.GetConnection());
             (chiSensors as IInitializable).Initialize();
             (chiCamera as IInitializable).Initialize();
+            try
+            {
 
             RaiseNewStepStarted(Resources.Progress_PreCalibration);
             chiSensors.GyroscopeCalibrationReset();
@@ -96,10 +98,13 @@ namespace Nokia.CareSuite.PlugIns.QuattroGyroscopeCalibration
             var zOffsetChangePerC = ((zDelta / calibrationData.GyroscopeCalibrationDataPoints[0].TemperatureDelta) / 10.0);
             retVal.ZRLvsTempCoefficientZ = String.Format(CultureInfo.InvariantCulture, "{0:N3}", zOffsetChangePerC);
 
-            (chiSensors as IReleasable).Release();
-            (chiCamera as IReleasable).Release();
-
             return retVal;
+            }
+            finally
+            {
+                (chiSensors as IReleasable).Release();
+                (chiCamera as IReleasable).Release();
+            }
         }
         private void WarmUp()
         {
