@@ -96,7 +96,13 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
         public void StartTest()
         {
             // Worker is only created once the device reports ready, so calling this before then
-            // throws a NullReferenceException.
+            // reports the product as disconnected, which puts the controls back.
+            if (worker == null)
+            {
+                ReportDeviceDisconnected();
+                return;
+            }
+
             worker.MethodToRun = worker.Start;
 
             worker.StartTest();
@@ -121,10 +127,17 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
         {
             Release();
 
-            // Each ready state builds a new execution and worker; the old worker is replaced
-            // without being stopped or detached.
+            // Each ready state builds a new execution and worker; the old worker is stopped and
+            // detached first.
             if (e.NewState.IsReady)
             {
+                if (worker != null)
+                {
+                    worker.StopTest();
+                    worker.QuattroProximitySensorTestEvent -= OnProximitySensorTestEvent;
+                    worker.ErrorOccurred -= OnErrorOccured;
+                }
+
                 InitializeTest();
                 worker.QuattroProximitySensorTestEvent += OnProximitySensorTestEvent;
                 worker.ErrorOccurred += OnErrorOccured;

@@ -1,12 +1,15 @@
 using System;
 using System.Threading;
 using System.Linq;
+using Nokia.CareSuite.Connectivity;
+using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.QuattroAccelerometerTest;
 using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorCalibration;
 using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest;
 using Nokia.CareSuite.PlugIns.QuattroChargingTest;
 using Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration;
 using Nokia.CareSuite.PlugIns.QuattroProximitySensorTest;
+using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.ActionReporting;
 using Xunit;
 
@@ -162,6 +165,28 @@ namespace ChiPlugIns.Tests
                 model.StopTest();
                 Assert.True(status.IsCovered);
                 model.Deactivate();
+            }
+        }
+
+        [Fact]
+        public void ProximityTestStartedWithoutAPhoneReportsTheProductDisconnected()
+        {
+            using (var chiTestConnection = new ChiTestConnection(new SelectedConnection()))
+            {
+                chiTestConnection.Initialize();
+                using (var chiTest = new ChiTest(chiTestConnection, new DataPackage()))
+                {
+                    chiTest.Initialize();
+                    var model = new QuattroProximitySensorTestModel(chiTest);
+                    int errors = 0;
+                    model.ErrorOccurred += (sender, e) => errors++;
+                    model.Activate();
+
+                    model.StartTest();
+
+                    Assert.Equal(2, errors);
+                    model.Deactivate();
+                }
             }
         }
     }
