@@ -105,6 +105,8 @@ namespace Nokia.CareSuite.PlugIns.RepairDataAgent {
 				CancelAndPurgeTasks();
 			}
 
+			InternalTryWaitForPendingTasks(new TimeSpan(0, 0, 0, 0, -1));
+
 			if (ownsState) {
 				var disposable = state as IDisposable;
 
@@ -112,8 +114,6 @@ namespace Nokia.CareSuite.PlugIns.RepairDataAgent {
 					disposable.Dispose();
 				}
 			}
-
-			InternalTryWaitForPendingTasks(new TimeSpan(0, 0, 0, 0, -1));
 		}
 
 		bool TryProcessRepairDataStateAsync(bool repairDataAvailable) {
@@ -146,6 +146,7 @@ namespace Nokia.CareSuite.PlugIns.RepairDataAgent {
 		void CancelAndPurgeTasks() {
 			if (currentCancellationTokenSource != null) {
 				currentCancellationTokenSource.Cancel();
+				currentCancellationTokenSource.Dispose();
 				currentCancellationTokenSource = null;
 			}
 
