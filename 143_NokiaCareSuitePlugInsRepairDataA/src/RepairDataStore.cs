@@ -59,6 +59,7 @@ namespace Nokia.CareSuite.PlugIns.RepairDataAgent {
 				// Release the mutex only if it has been acquired, otherwise ReleaseMutex() throws an ApplicationException.
 				if (acquiredMutex != null) {
 					acquiredMutex.ReleaseMutex();
+					acquiredMutex.Close();
 				}
 			}
 		}
