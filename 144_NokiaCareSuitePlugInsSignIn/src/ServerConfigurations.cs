@@ -25,8 +25,12 @@ namespace Nokia.CareSuite.PlugIns.SignIn
             ReadOnlyCollection<ServerConfiguration> sc = this.serverConfigurations;
 
             string defaultServerConfiguration = null;
-            var reader = this.systemHelper.CreateTextReader(fileFullName);
-            XPathNodeIterator iterator = new XPathDocument(reader).CreateNavigator().Select("/configuration/user_groups");
+            XPathNodeIterator iterator;
+            using (var reader = this.systemHelper.CreateTextReader(fileFullName))
+            {
+                iterator = new XPathDocument(reader).CreateNavigator().Select("/configuration/user_groups");
+            }
+
             iterator.MoveNext();
             if (iterator.Current != null)
             {
