@@ -31,9 +31,9 @@ namespace Nokia.CareSuite.PlugIns.SignIn.SetPassword
             string newPassword = view.GetNewPassword();
             string newConfirmationPassword = view.GetConfirmationPassword();
 
-            // Ordinal-like exact comparison under the current culture; on mismatch both fields are
+            // Ordinal exact comparison; on mismatch both fields are
             // cleared and no server call is made.
-            if (!string.Equals(newPassword, newConfirmationPassword, StringComparison.CurrentCulture))
+            if (!string.Equals(newPassword, newConfirmationPassword, StringComparison.Ordinal))
             {
                 view.SetNewPassword(string.Empty);
                 view.SetConfirmPassword(string.Empty);
