@@ -87,7 +87,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.SupplyChain
                 return this.containsStatusResponse.Value;
             }
 
-            if (!this.CheckContentType("application/xml"))
+            if (string.IsNullOrEmpty(this.response.ContentType) || !this.CheckContentType("application/xml"))
             {
                 this.containsStatusResponse = false;
                 return this.containsStatusResponse.Value;
@@ -104,11 +104,23 @@ namespace Nokia.CareSuite.PlugIns.SignIn.SupplyChain
                 doc.Load(responseStream);
 
                 var node = doc.SelectSingleNode("AccountStatus/statusCode");
-                // A missing statusCode or statusMessage element, or a code that is not an integer,
-                // throws here before the flag is cached.
+                // A missing statusCode or statusMessage element means no status document; a code
+                // that is not an integer throws here before the flag is cached.
+                if (node == null)
+                {
+                    this.containsStatusResponse = false;
+                    return this.containsStatusResponse.Value;
+                }
+
                 var code = int.Parse(node.InnerXml);
 
                 node = doc.SelectSingleNode("AccountStatus/statusMessage");
+                if (node == null)
+                {
+                    this.containsStatusResponse = false;
+                    return this.containsStatusResponse.Value;
+                }
+
                 var message = node.InnerXml;
 
                 // The expiration element is optional; when it is absent, the raw date stays null.
