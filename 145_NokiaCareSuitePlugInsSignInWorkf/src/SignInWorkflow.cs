@@ -180,7 +180,7 @@ namespace Nokia.CareSuite.PlugIns.SignInWorkflow
             ServerAccessProperties serverAccessProperties = new ServerAccessProperties
             {
                 Password = userCredential.Password,
-                Proxy = System.Net.WebRequest.DefaultWebProxy,
+                Proxy = ToWebProxy(this.selectedProxy.Proxy),
                 ServerConfiguration = (ServerConfiguration)userCredential.ServerConfiguration,
                 UserName = userCredential.UserName
             };
@@ -235,6 +235,27 @@ namespace Nokia.CareSuite.PlugIns.SignInWorkflow
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// Returns the web proxy for the selected proxy, the way the FiRe converter makes it.
+        /// </summary>
+        private static System.Net.IWebProxy ToWebProxy(IProxy proxy)
+        {
+            switch (proxy.ProxyType)
+            {
+                case ProxyType.None:
+                    return null;
+                case ProxyType.Manual:
+                    var manualProxy = (ManualProxy)proxy;
+                    return new System.Net.WebProxy(manualProxy.Address, manualProxy.Port)
+                    {
+                        UseDefaultCredentials = false,
+                        Credentials = new System.Net.NetworkCredential(manualProxy.UserName, manualProxy.Password)
+                    };
+                default:
+                    return System.Net.WebRequest.DefaultWebProxy;
+            }
         }
 
         /// <summary>
