@@ -105,8 +105,13 @@ namespace Nokia.CareSuite.PlugIns.SirrahCrashFilesManager
             else
             {
                 // Non-recursive delete, so this throws if anything was written despite an empty
-                // result. The device info is returned on both paths.
-                this.systemHelper.RemoveDirectory(saveFilesPath);
+                // result. The folder may already be gone after a failed read. The device info is
+                // returned on both paths.
+                if (Directory.Exists(saveFilesPath))
+                {
+                    this.systemHelper.RemoveDirectory(saveFilesPath);
+                }
+
                 return deviceInfo;
             }
         }
