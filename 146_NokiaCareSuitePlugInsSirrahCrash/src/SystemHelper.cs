@@ -56,16 +56,17 @@ namespace Nokia.CareSuite.PlugIns.SirrahCrashFilesManager
         /// </summary>
         public void SendDataUsingHttpWebRequest(MemoryStream data)
         {
-            Stream dataRequestStream = httpWebRequest.GetRequestStream();
+            using (Stream dataRequestStream = httpWebRequest.GetRequestStream())
+            {
+                // reset the stream position to 0
+                data.Position = 0;
 
-            // reset the stream position to 0
-            data.Position = 0;
+                // write the data to the request stream.
+                dataRequestStream.Write(data.ToArray(), 0, (int)data.Length);
 
-            // write the data to the request stream.
-            dataRequestStream.Write(data.ToArray(), 0, (int)data.Length);
-
-            // The request stream must be closed before GetResponse sends the body.
-            dataRequestStream.Close();
+                // The request stream must be closed before GetResponse sends the body.
+                dataRequestStream.Close();
+            }
         }
 
         public HttpWebResponse GetHttpWebRequestResponse()

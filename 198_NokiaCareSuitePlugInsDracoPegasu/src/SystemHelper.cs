@@ -45,10 +45,12 @@ namespace Nokia.CareSuite.PlugIns.DracoPegasusCrashFilesManager
 
         public void SendDataUsingHttpWebRequest(MemoryStream data)
         {
-            Stream requestStream = httpWebRequest.GetRequestStream();
-            data.Position = 0;
-            requestStream.Write(data.ToArray(), 0, (int)data.Length);
-            requestStream.Close();
+            using (Stream requestStream = httpWebRequest.GetRequestStream())
+            {
+                data.Position = 0;
+                requestStream.Write(data.ToArray(), 0, (int)data.Length);
+                requestStream.Close();
+            }
         }
 
         public HttpWebResponse GetHttpWebRequestResponse()

@@ -83,11 +83,12 @@ namespace Nokia.CareSuite.PlugIns.PapiCrashFilesManager
         /// <param name="data">The data to send.</param>
         public void SendDataUsingHttpWebRequest(MemoryStream data)
         {
-            Stream requestStream = this.httpWebRequest.GetRequestStream();
-
-            data.Position = 0;
-            requestStream.Write(data.ToArray(), 0, (int)data.Length);
-            requestStream.Close();
+            using (Stream requestStream = this.httpWebRequest.GetRequestStream())
+            {
+                data.Position = 0;
+                requestStream.Write(data.ToArray(), 0, (int)data.Length);
+                requestStream.Close();
+            }
         }
 
         /// <summary>

@@ -108,14 +108,16 @@ namespace Nokia.CareSuite.PlugIns.CrashFilesUpload
         public void SendDataUsingHttpWebRequest(MemoryStream data)
         {
             // Opening the request stream starts the request using the ContentLength set earlier.
-            var stream = httpWebRequest.GetRequestStream();
-            data.Position = 0;
-            // ToArray copies the whole buffer regardless of Position, and the int cast limits a
-            // body to the int range.
-            stream.Write(data.ToArray(), 0, (int)data.Length);
-            // Closing the stream completes the body, which must happen before GetResponse is
-            // called.
-            stream.Close();
+            using (var stream = httpWebRequest.GetRequestStream())
+            {
+                data.Position = 0;
+                // ToArray copies the whole buffer regardless of Position, and the int cast limits a
+                // body to the int range.
+                stream.Write(data.ToArray(), 0, (int)data.Length);
+                // Closing the stream completes the body, which must happen before GetResponse is
+                // called.
+                stream.Close();
+            }
         }
 
         /// <summary>
