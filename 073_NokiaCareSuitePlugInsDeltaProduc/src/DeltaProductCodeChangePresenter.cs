@@ -82,7 +82,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
 
         public void ChangeProductCode()
         {
-            DataPackageInfo newDataPackage = this.view.SelectedDataPackage.GetDataPackageInfo();
+            DataPackageInfo newDataPackage = this.view.SelectedDataPackage == null ? null : this.view.SelectedDataPackage.GetDataPackageInfo();
             if (newDataPackage == null)
             {
                 return;
@@ -352,6 +352,11 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
                                     {
                                         Exception ex1 = ExceptionUtility.ExtractOriginalException(t1.Exception);
                                         Tracer<DeltaProductCodeChangePresenter>.WriteError(ex1);
+                                        return;
+                                    }
+
+                                    if (t1.IsCanceled)
+                                    {
                                         return;
                                     }
 

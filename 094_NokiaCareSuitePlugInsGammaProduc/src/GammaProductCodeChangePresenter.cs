@@ -52,9 +52,6 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
         {
             model.ApplicationNetworkModeChanged += HandleNetworkModeChanged;
             view.AutomaticUpdateChanged += OnAutomaticUpdateChanged;
-            // Subscribes HandleNetworkModeChanged a second time, so each network mode change runs
-            // SetDefaultView twice. Deactivate removes it twice, which keeps the counts balanced.
-            model.ApplicationNetworkModeChanged += HandleNetworkModeChanged;
             model.ConnectionChanged += HandleConnectionChanged;
             view.DataPackageSelectionChanged += OnDataPackageSelectionChanged;
             model.Activate();
@@ -65,9 +62,6 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
             model.Deactivate();
             model.ApplicationNetworkModeChanged -= HandleNetworkModeChanged;
             view.AutomaticUpdateChanged -= OnAutomaticUpdateChanged;
-            // The second removal matches the second subscription in Activate. Dropping one side
-            // leaves a handler attached after deactivation.
-            model.ApplicationNetworkModeChanged -= HandleNetworkModeChanged;
             model.ConnectionChanged -= HandleConnectionChanged;
             view.DataPackageSelectionChanged -= OnDataPackageSelectionChanged;
         }
@@ -84,7 +78,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
 
         public void ChangeProductCode()
         {
-            var selectedDataPackage = view.SelectedDataPackage.GetDataPackageInfo();
+            var selectedDataPackage = view.SelectedDataPackage == null ? null : view.SelectedDataPackage.GetDataPackageInfo();
             if (selectedDataPackage == null) return;
             var uiScheduler = view.CreateTaskScheduler();
 
@@ -369,11 +363,8 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
                                                 Exception faultedException = t1.Exception.ExtractOriginalException();
                                                 Tracer<GammaProductCodeChangePresenter>.WriteError(faultedException);
                                             }
-                                            else
+                                            else if (!t1.IsCanceled)
                                             {
-                                                // The fallback continuation also runs when the
-                                                // offline task is canceled. Reading Result then
-                                                // throws inside the continuation.
                                                 dataPackages = t1.Result ?? new List<DataPackage>().AsReadOnly();
                                                 IEnumerable<DataPackage> matchingDataPackages = GetMatchingDataPackages();
                                                 view.AvailableDataPackages = matchingDataPackages;

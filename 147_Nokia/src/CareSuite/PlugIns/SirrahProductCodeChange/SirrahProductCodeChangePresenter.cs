@@ -80,7 +80,6 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
         {
             model.ApplicationNetworkModeChanged += HandleNetworkModeChanged;
             view.AutomaticUpdateChanged += OnAutomaticUpdateChanged;
-            model.ApplicationNetworkModeChanged += HandleNetworkModeChanged;
             model.ConnectionChanged += HandleConnectionChanged;
             view.DataPackageSelectionChanged += OnDataPackageSelectionChanged;
             model.RefurbishAvailableChanged += HandleModelRefurbishAvailableChanged;
@@ -130,7 +129,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
         /// </summary>
         public void ChangeProductCode()
         {
-            var selectedDataPackage = view.SelectedDataPackage.GetDataPackageInfo();
+            var selectedDataPackage = view.SelectedDataPackage == null ? null : view.SelectedDataPackage.GetDataPackageInfo();
             // Nothing to change without a selection, so no task is started and no report is
             // created.
             if (selectedDataPackage == null)
@@ -444,6 +443,11 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
                                {
                                    var offlineException = ExceptionUtility.ExtractOriginalException(t1.Exception);
                                    Tracer<SirrahProductCodeChangePresenter>.WriteError(offlineException);
+                                   return;
+                               }
+
+                               if (t1.IsCanceled)
+                               {
                                    return;
                                }
 
