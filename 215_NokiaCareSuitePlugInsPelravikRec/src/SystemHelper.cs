@@ -13,8 +13,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
 
         public string GetRegistryValue(string registryKey, string registryValue)
         {
-            var rk = Registry.LocalMachine.OpenSubKey(registryKey);
-            return rk == null ? null : rk.GetValue(registryValue) as string;
+            using (var rk = Registry.LocalMachine.OpenSubKey(registryKey))
+            {
+                return rk == null ? null : rk.GetValue(registryValue) as string;
+            }
         }
 
         public Stream GetFileStream(string path)

@@ -26,8 +26,10 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange
         /// <returns>registry value</returns>
         public string GetRegistryValue(string registryKey, string registryValue)
         {
-            RegistryKey regkey = Registry.LocalMachine.OpenSubKey(registryKey);
-            return regkey != null ? regkey.GetValue(registryValue) as string : null;
+            using (RegistryKey regkey = Registry.LocalMachine.OpenSubKey(registryKey))
+            {
+                return regkey != null ? regkey.GetValue(registryValue) as string : null;
+            }
         }
 
         /// <summary>
