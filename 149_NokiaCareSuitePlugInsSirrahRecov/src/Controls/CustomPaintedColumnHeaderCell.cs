@@ -121,7 +121,10 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.Controls
 							new Rectangle(border.X + 1, border.Y + 1, border.Width - 2, border.Height - 2);
 
 						ControlPaint.DrawBorder(graphics, border, DataGridView.GridColor, ButtonBorderStyle.Solid);
-						graphics.FillRectangle(new SolidBrush(filterControl.BackColor), fillTextBoxPortion);
+						using (var fillBrush = new SolidBrush(filterControl.BackColor))
+						{
+							graphics.FillRectangle(fillBrush, fillTextBoxPortion);
+						}
 						return;
 
 					case DataGridViewFilteredColumn.Filter.ComboBoxLikeFilter:
