@@ -110,9 +110,19 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.Controls
 
 		private void ApplyHeaderCell()
 		{
+			Control oldControl = filterControl;
 			DetachFilterControl();
 			filterControl = CreateFilterControl();
 			AttachFilterControl();
+			if (oldControl != null)
+			{
+				Font oldFont = oldControl.Font;
+				oldControl.Dispose();
+				if (oldFont != Control.DefaultFont)
+				{
+					oldFont.Dispose();
+				}
+			}
 		}
 
 		public enum Filter
