@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using Nokia.CareSuite.Diagnostics;
 using Nokia.CareSuite.PlugIns.SirrahRecovery.DataPackages;
@@ -50,7 +51,12 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
             string caption = Properties.Resources.CancelDownloadConfirmationDialog_Title;
 
             DialogResult result;
-            lock (userInteractionSyncObject)
+            // The lock is held only while Completed disables Cancel, so the click can be dropped.
+            if (!Monitor.TryEnter(userInteractionSyncObject))
+            {
+                return;
+            }
+            try
             {
                 result = View.ShowUserInteractionDialog(message, caption, MessageBoxButtons.YesNoCancel);
 
@@ -65,6 +71,10 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
                         Model.CancelRecovery(false);
                         break;
                 }
+            }
+            finally
+            {
+                Monitor.Exit(userInteractionSyncObject);
             }
         }
 
