@@ -418,14 +418,17 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
             var dataPackage20 = new VariantPackage();
             dataPackage20.LoadPackage(this.DataPackageInfo.VplPath);
 
-            var productConfigurationName =
-              dataPackage20.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='ProductConfiguration']/Name").InnerText;
-            var nonProductConfigurationName =
-              dataPackage20.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='MT6250Configuration']/Name").InnerText;
-            if (productConfigurationName == null || nonProductConfigurationName == null)
+            var productConfigurationNode =
+              dataPackage20.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='ProductConfiguration']/Name");
+            var nonProductConfigurationNode =
+              dataPackage20.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='MT6250Configuration']/Name");
+            if (productConfigurationNode == null || nonProductConfigurationNode == null)
             {
                 throw new Exception("Data package is corrupted");
             }
+
+            var productConfigurationName = productConfigurationNode.InnerText;
+            var nonProductConfigurationName = nonProductConfigurationNode.InnerText;
 
             var centralConfigPath = Path.Combine(Directory.GetParent(dataPackage20.PackageFileName).FullName,
                                                  nonProductConfigurationName);

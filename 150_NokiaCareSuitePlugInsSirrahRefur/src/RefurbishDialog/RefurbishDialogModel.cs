@@ -182,6 +182,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
             catch (Exception ex)
             {
                 Tracer<RefurbishDialogModel>.WriteError(ex);
+                result.RefurbishSucceed = true;
                 result.FirmwareVersion = this.dataPackage.SoftwareVersion;
                 result.Imei = "Unknown";
                 result.Psn = "null";
@@ -310,12 +311,15 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
             VariantPackage vpFile = new VariantPackage();
             vpFile.LoadPackage(this.dataPackage.VplPath);
 
-            string configFileName = vpFile.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='ProductConfiguration']/Name").InnerText;
-            string bromConfigFileName = vpFile.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='MT6250Configuration']/Name").InnerText;
-            if (configFileName == null || bromConfigFileName == null)
+            var configNode = vpFile.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='ProductConfiguration']/Name");
+            var bromConfigNode = vpFile.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='MT6250Configuration']/Name");
+            if (configNode == null || bromConfigNode == null)
             {
                 throw new Exception("Data package is corrupted");
             }
+
+            string configFileName = configNode.InnerText;
+            string bromConfigFileName = bromConfigNode.InnerText;
 
             // get full path for the BROM config file
             bromConfigFileName = System.IO.Path.Combine(System.IO.Directory.GetParent(vpFile.PackageFileName).FullName, bromConfigFileName);

@@ -338,14 +338,17 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
             package.LoadPackage(this.DataPackageInfo.VplPath);
 
             //extract product config file path from the package
-            string productConfigurationFilePath = package.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='ProductConfiguration']/Name").InnerText;
+            var productConfigurationNode = package.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='ProductConfiguration']/Name");
 
             //extract config file path from the package
-            string configFilepath = package.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='MT6250Configuration']/Name").InnerText;
-            if (productConfigurationFilePath == null || configFilepath == null)
+            var configNode = package.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='MT6250Configuration']/Name");
+            if (productConfigurationNode == null || configNode == null)
             {
                 throw new Exception("Data package is corrupted");
             }
+
+            string productConfigurationFilePath = productConfigurationNode.InnerText;
+            string configFilepath = configNode.InnerText;
 
             // File names in the package are relative, so they are resolved against the folder that
             // holds the package file.
