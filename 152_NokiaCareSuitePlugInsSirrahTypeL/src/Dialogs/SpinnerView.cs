@@ -84,7 +84,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint.Dialogs
             using (var graphics = StatusLabel.CreateGraphics())
             {
                 SizeF size = graphics.MeasureString(StatusLabel.Text, StatusLabel.Font);
-                StatusLabel.Left = ((width - (int)size.Width) / 2) + left;
+                StatusLabel.Left = (width - (int)size.Width) / 2;
                 StatusLabel.Refresh();
             }
         }
