@@ -305,9 +305,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
 
         private void CheckPrintingAvailability(DataPackageInfo currentDataPackage, bool manualReading)
         {
-            // The availability check is skipped only when the device is neither connected nor
+            // The availability check is skipped when the device is not both connected and
             // ready, and then only ProductChanged is raised.
-            if (this.sirrahIsi.IsProductConnected == false && this.sirrahIsi.IsReady == false)
+            if (this.sirrahIsi.IsProductConnected == false || this.sirrahIsi.IsReady == false)
             {
                 OnProductChanged(new ProductChangedEventArgs(false, false));
                 return;
