@@ -176,9 +176,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
             {
                 this.view.ShowPrintingSettingsDialog(this.model.SelectedPrinter, this.model.Preferences.PrintingSettings, this.model.Preferences.DefaultPrintingSettings, this.model.Preferences.ShowPrintingConfirmation);
             }
-            catch
+            catch (Exception ex)
             {
-                this.model.GenerateTypeLabels();
+                this.view.ShowErrorDialog(ex.Message, Properties.Resources.TypeLabelPrinting_Error);
             }
         }
 
