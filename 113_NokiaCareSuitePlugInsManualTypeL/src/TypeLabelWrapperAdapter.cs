@@ -263,24 +263,29 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
 
 		private void StopOperationExecutorThread()
 		{
-			if (typeLabelThread != null)
+			lock (syncRoot)
 			{
-				isOperational = false;
-				this.operationAvailableSignaler.Set();
-				typeLabelThread.Join();
-				typeLabelThread = null;
+				if (typeLabelThread != null)
+				{
+					isOperational = false;
+					this.operationAvailableSignaler.Set();
+					typeLabelThread.Join();
+					typeLabelThread = null;
+					this.operationAvailableSignaler.Reset();
+					this.currentTypeLabelOperation = null;
+				}
 			}
 		}
 
 		private void EnqueueOperation(TypeLabelComposerOperation operation)
 		{
-			if (typeLabelThread == null || !typeLabelThread.IsAlive)
-			{
-				throw new ApplicationException("The type label composer thread has not been started.");
-			}
-
 			lock (syncRoot)
 			{
+				if (typeLabelThread == null || !typeLabelThread.IsAlive)
+				{
+					throw new ApplicationException("The type label composer thread has not been started.");
+				}
+
 				this.currentTypeLabelOperation = operation;
 				this.operationAvailableSignaler.Set();
 				this.operationCompletedSignaler.WaitOne();

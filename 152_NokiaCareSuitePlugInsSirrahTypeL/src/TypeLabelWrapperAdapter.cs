@@ -312,14 +312,19 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
 
         private void StopOperationExecutorThread()
         {
-            if (this.typeLabelThread != null)
+            lock (this.syncRoot)
             {
-                this.isOperational = false;
-                this.operationAvailableSignaler.Set();
-                // Join waits for any operation that is already running to finish before the thread
-                // reference is dropped.
-                this.typeLabelThread.Join();
-                this.typeLabelThread = null;
+                if (this.typeLabelThread != null)
+                {
+                    this.isOperational = false;
+                    this.operationAvailableSignaler.Set();
+                    // The lock keeps operations out, and Join waits for the thread to end before
+                    // the thread reference is dropped.
+                    this.typeLabelThread.Join();
+                    this.typeLabelThread = null;
+                    this.operationAvailableSignaler.Reset();
+                    this.currentTypeLabelOperation = null;
+                }
             }
         }
 
@@ -329,13 +334,13 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
         /// </summary>
         private void EnqueueOperation(TypeLabelComposerOperation operation)
         {
-            if (this.typeLabelThread == null || !this.typeLabelThread.IsAlive)
-            {
-                throw new ApplicationException("The type label composer thread has not been started.");
-            }
-
             lock (this.syncRoot)
             {
+                if (this.typeLabelThread == null || !this.typeLabelThread.IsAlive)
+                {
+                    throw new ApplicationException("The type label composer thread has not been started.");
+                }
+
                 this.currentTypeLabelOperation = operation;
                 this.operationAvailableSignaler.Set();
                 this.operationCompletedSignaler.WaitOne();
