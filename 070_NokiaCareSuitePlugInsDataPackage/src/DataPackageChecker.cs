@@ -157,11 +157,11 @@ namespace Nokia.CareSuite.PlugIns.DataPackageDownload
         {
             lock (this.readFileLock)
             {
-                // The key is only adjusted by replacing "//" with "\\", not normalised like in
-                // IsFileCrcEqual, so the path must match the cached form.
-                if (this.crcCollection.ContainsKey(filePath.Replace("//", "\\")))
+                // The path is turned into its full path, the form of the keys stored by
+                // IsFileCrcEqual.
+                if (this.crcCollection.ContainsKey(Path.GetFullPath(filePath)))
                 {
-                    this.crcCollection.Remove(filePath.Replace("//", "\\"));
+                    this.crcCollection.Remove(Path.GetFullPath(filePath));
                 }
             }
         }

@@ -83,11 +83,11 @@ namespace Nokia.CareSuite.PlugIns.PapiTypeLabelPrint
         {
             lock (readFileLock)
             {
-                // Turns "//" into "\\" before lookup, but the key is otherwise used as given, so
-                // it must match the full path stored by the check.
-                if (crcCollection.ContainsKey(filePath.Replace("//", "\\")))
+                // The path is turned into its full path, the form of the keys stored by the
+                // check.
+                if (crcCollection.ContainsKey(Path.GetFullPath(filePath)))
                 {
-                    crcCollection.Remove(filePath.Replace("//", "\\"));
+                    crcCollection.Remove(Path.GetFullPath(filePath));
                 }
             }
         }

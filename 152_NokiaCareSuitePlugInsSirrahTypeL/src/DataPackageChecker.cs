@@ -115,16 +115,15 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
         }
 
         /// <summary>
-        /// Only "//" is turned into a backslash before lookup, so other spellings may miss the
-        /// cached key.
+        /// The path is turned into its full path before lookup, the form of the cached keys.
         /// </summary>
         public void ClearCachedCrcValue(string filePath)
         {
             lock (readFileLock)
             {
-                if (crcCollection.ContainsKey(filePath.Replace("//", "\\")))
+                if (crcCollection.ContainsKey(Path.GetFullPath(filePath)))
                 {
-                    crcCollection.Remove(filePath.Replace("//", "\\"));
+                    crcCollection.Remove(Path.GetFullPath(filePath));
                 }
             }
         }

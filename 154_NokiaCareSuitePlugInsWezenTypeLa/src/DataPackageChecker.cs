@@ -279,12 +279,11 @@ namespace Nokia.CareSuite.PlugIns.WezenTypeLabelPrint
             try
             {
                 Monitor.Enter(this.readFileLock, ref tokenTaken);
-                // Keys are the combined paths stored by IsFileCrcEqual and compared ignoring case.
-                // The argument has to reach that same form after the "//" replacement, or nothing
-                // is removed.
-                if (this.crcCollection.ContainsKey(filePath.Replace("//", "\\")))
+                // Keys are the combined full paths stored by IsFileCrcEqual and compared ignoring
+                // case, so the argument is turned into its full path first.
+                if (this.crcCollection.ContainsKey(Path.GetFullPath(filePath)))
                 {
-                    this.crcCollection.Remove(filePath.Replace("//", "\\"));
+                    this.crcCollection.Remove(Path.GetFullPath(filePath));
                 }
             }
             finally
