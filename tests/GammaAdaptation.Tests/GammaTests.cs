@@ -67,5 +67,22 @@ namespace GammaAdaptation.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void GammaIsiWithNoPhoneYetTellsItIsNotConnected()
+        {
+            var gammaIsi = new GammaIsi(new SelectedConnection(), new DataPackage());
+            try
+            {
+                GammaState state = ((IGamma)gammaIsi).GetState();
+
+                Assert.False(state.IsProductConnected);
+                Assert.False(state.IsReady);
+            }
+            finally
+            {
+                gammaIsi.Dispose();
+            }
+        }
     }
 }

@@ -147,7 +147,13 @@ namespace Nokia.CareSuite.ProductAdaptation
         {
             // Builds a GammaState from the ISI state field, which is only set in
             // OnProductStateChanged; before the first notification that field is null.
-            return new GammaState(this.state.ConnectionId, this.state.IsProductConnected, this.state.IsReady);
+            var currentState = this.state;
+            if (currentState == null)
+            {
+                return new GammaState(null, false, false);
+            }
+
+            return new GammaState(currentState.ConnectionId, currentState.IsProductConnected, currentState.IsReady);
         }
 
         /// <inheritdoc />
