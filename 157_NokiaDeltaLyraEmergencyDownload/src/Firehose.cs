@@ -145,7 +145,7 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
 
             // The command is wrapped in a data root element after an XML declaration, the framing
             // every command from this class uses.
-            string xmlData = string.Format("<?xml version=\"1\" encoding=\"UTF-8\" ?><data>{0}</data>", fhConfigure);
+            string xmlData = string.Format("<?xml version=\"1.0\" encoding=\"UTF-8\" ?><data>{0}</data>", fhConfigure);
             Tracer<Firehose>.WriteVerbose("Sending configuration to target", xmlData);
             
             List<byte> toSend =
@@ -174,6 +174,7 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
 
                     // Resend configuration.
                     Configure(ackRawDataEveryNumPackets, skipWrite, alwaysValidate, verbose, maxDigestTableSizeInBytes, this.maxPayloadSizeToTargetInBytes, targetName, memoryName);
+                    return;
                 }
                 else
                 {
@@ -447,7 +448,10 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
                 BinaryReader reader =
                     new BinaryReader(File.OpenRead(directory + "\\" + fileName));
 
-                ProgramFromStream(reader, element, ref totalBytes);
+                using (reader)
+                {
+                    ProgramFromStream(reader, element, ref totalBytes);
+                }
             }
 
             watcherTotal.Stop();
@@ -875,10 +879,10 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
             ResponseValue responseValue = ResponseValue.Other;
             while (watch.ElapsedMilliseconds < timeout)
             {
-                // Received bytes are inserted at the front of the buffer, which keeps every byte
+                // Received bytes are appended to the end of the buffer, which keeps every byte
                 // from earlier receives in this call, and the whole buffer is split and checked
                 // again on each pass.
-                temp.InsertRange(0, this.connection.Receive(TimeSpan.FromSeconds(5)));
+                temp.AddRange(this.connection.Receive(TimeSpan.FromSeconds(5)));
 
                 Tracer<Firehose>.WriteVerbose(Encoding.UTF8.GetString(temp.ToArray()));
 
