@@ -126,11 +126,10 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
 
                             break;
                         default:
-                            // Any unexpected command ends the loop with a reset and no exception,
-                            // so the caller cannot tell this case from a successful transfer.
+                            // Any unexpected command ends the loop with a reset and an exception,
+                            // so the caller can tell this case from a successful transfer.
                             Reset();
-                            done = true;
-                            break;
+                            throw new SaharaException(string.Format("Device sent unexpected command identifier: {0}", commandPacket.CommandIdentifier));
                     }
                 }
             }
@@ -216,7 +215,7 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
             // A reset is sent so the device comes back with a new hello, which every later
             // operation expects.
             Reset(); // Reset for future commands
-            return null;
+            return memoryBytes;
         }
 
         /// <summary>
@@ -375,9 +374,8 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
                     {
                         // Reset device
                         Reset();
-                        // A failed end of image transfer here resets the device and returns
-                        // without an exception.
-                        return;
+                        // A failed end of image transfer here resets the device and throws.
+                        throw new SaharaException(string.Format("Image transfer ended with failure: {0}", eotPacket.Status));
                     }
 
                     break;
@@ -444,14 +442,14 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
                 throw new SaharaException("Sahara communication issue.", ex);
             }
 
-            // An empty hello triggers a reset and a silent return, so the caller carries on as if
-            // the handshake had succeeded.
+            // An empty hello triggers a reset and an exception, so the caller does not carry on as
+            // if the handshake had succeeded.
             if (!commandPacket.Value.Any())
             {
                 Reset();
-                return;
+                throw new SaharaException("Received empty hello packet");
             }
-            else if(commandPacket.CommandIdentifier != CommandIdentifier.TargetCmdHello && commandPacket.PacketLength != 48)
+            else if(commandPacket.CommandIdentifier != CommandIdentifier.TargetCmdHello || commandPacket.PacketLength != 48)
             {
                 throw new SaharaException("Received packet was not of hello packet type");
             }
