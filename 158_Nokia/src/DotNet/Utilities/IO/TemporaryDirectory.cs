@@ -99,6 +99,7 @@ namespace Nokia.DotNet.Utilities.IO {
             // rather than leaving it behind. This also deletes a named directory, contents
             // included.
             Delete();
+            deleteWhenDisposing = string.IsNullOrEmpty(prefix);
             var tempPath = Path.GetTempPath();
             string path;
             do {
