@@ -76,6 +76,7 @@ namespace Nokia.DotNet.Utilities.Net
         }
         else
         {
+          this.allowAutoRedirect = value;
           this.Request.AllowAutoRedirect = value;
         }
       }
@@ -296,6 +297,7 @@ namespace Nokia.DotNet.Utilities.Net
             }
             else
             {
+                this.timeout = value;
                 this.Request.Timeout = value;
             }
         }
@@ -444,6 +446,18 @@ namespace Nokia.DotNet.Utilities.Net
                 }
                 catch (IOException)
                 {
+                    if (stream != null)
+                    {
+                        stream.Close();
+                        stream = null;
+                    }
+
+                    if (fileStream != null)
+                    {
+                        fileStream.Close();
+                        fileStream = null;
+                    }
+
                     // If file is already in read only, temporary or hidden mode and 
                     // application doesn't have permission, IOException occurs. 
                     // It should be silently ignored and proceed with download.
@@ -480,6 +494,8 @@ namespace Nokia.DotNet.Utilities.Net
                         Nokia.DotNet.Utilities.IO.FileUtility.RevertTemporaryAttributes(fileInfo);
                         break;
                     }
+
+                    length += segmentLength;
                 }
 
                 fileStream.Write(buffer, 0, segmentLength);
