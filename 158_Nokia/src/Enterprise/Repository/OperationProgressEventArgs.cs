@@ -6,11 +6,18 @@ namespace Nokia.Enterprise.Repository
     {
         private int progressPercentage;
         private bool cancel;
+        private object userState;
 
         internal OperationProgressEventArgs(int progressPercentage, object userState)
         {
             this.progressPercentage = progressPercentage;
             this.cancel = false;
+            this.userState = userState;
+        }
+
+        public object UserState
+        {
+            get { return userState; }
         }
 
         public int ProgressPercentage
