@@ -60,7 +60,10 @@ namespace Nokia.FiRe.Repository
             {
                 foreach (XmlNode node in propertiesNode.ChildNodes)
                 {
-                    this.properties.Add(node.Name, node.InnerText);
+                    if (node.NodeType == XmlNodeType.Element)
+                    {
+                        this.properties[node.Name] = node.InnerText;
+                    }
                 }
             }
         }

@@ -62,7 +62,10 @@ namespace Nokia.Enterprise.Repository
             {
                 foreach (XmlNode property in propertiesNode.ChildNodes)
                 {
-                    this.properties.Add(property.Name, property.InnerText);
+                    if (property.NodeType == XmlNodeType.Element)
+                    {
+                        this.properties[property.Name] = property.InnerText;
+                    }
                 }
             }
 		}
