@@ -13,6 +13,9 @@ namespace Nokia.Enterprise.Repository {
 		}
 
 		public void AsyncProcessRequest(System.Runtime.Remoting.Channels.IClientChannelSinkStack sinkStack, System.Runtime.Remoting.Messaging.IMessage message, System.Runtime.Remoting.Channels.ITransportHeaders headers, Stream stream) {
+			if (!string.IsNullOrEmpty(sessionCookie)) {
+				headers["Cookie"] = sessionCookie;
+			}
 			nextSink.AsyncProcessRequest(sinkStack, message, headers, stream);
 		}
 
