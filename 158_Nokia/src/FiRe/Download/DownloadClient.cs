@@ -613,7 +613,8 @@ namespace Nokia.FiRe.Download
                     string fileName = file.FileName;
                     string downloadUrl = file.DownloadUrl;
                     long fileSize = file.FileSize;
-                    int checksumType = -1;
+                    int checksumType = file.ChecksumType;
+                    string checksum = file.Checksum;
                     if(progressInternalCallback == null)
                     {
                         progressInternalCallback = bytesReceived =>
@@ -627,7 +628,7 @@ namespace Nokia.FiRe.Download
                         };
                     }
                     DownloadFile( directory, relativePath, fileName, downloadUrl, fileSize
-                        , checksumType, null, progressInternalCallback, cancellationContext );
+                        , checksumType, checksum, progressInternalCallback, cancellationContext );
                     if(cancellationContext.IsCanceled)
                     {
                         return;
@@ -2063,6 +2064,10 @@ namespace Nokia.FiRe.Download
                             // this event does not have an effect on the download actually (POD-398).
                             // therefore we check if an actual file exists and if the file can be opened for writing.
                             // if it can we continue the download and we won't leave any error message to the user.
+                            if( input != null ) {
+                                input.Close(); input = null; }
+                            if( outputFileStream != null ) {
+                                outputFileStream.Close(); outputFileStream = null; }
                             progress( !fileInfo.Exists ? 0 : fileInfo.Length );
                             if( cancellationContext.IsCancellationRequested ) {
                                 cancellationContext.OnCanceled(); return; }
