@@ -42,6 +42,7 @@ namespace Nokia.Chi
 				}
 			});
 			waitEvent.WaitOne();
+			waitEvent.Dispose();
 			if (exception != null)
 			{
 				throw exception;
