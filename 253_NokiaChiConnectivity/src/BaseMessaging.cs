@@ -75,7 +75,7 @@ namespace Nokia.Chi.Connectivity
             messageStream.SetObjectIdFilterState(objectFilter);
             messageStream.SetUserDefinedFilterState(userDefinedFilter);
             messagingList = new List<byte[]>();
-            eventWaitSemaphore = new Semaphore(0, 1);
+            eventWaitSemaphore = new Semaphore(0, int.MaxValue);
             initialized = true;
         }
 
@@ -91,6 +91,8 @@ namespace Nokia.Chi.Connectivity
 
             messageStream.Dispose();
             messageStream = null;
+            eventWaitSemaphore.Close();
+            eventWaitSemaphore = null;
             initialized = false;
         }
 
@@ -176,9 +178,17 @@ namespace Nokia.Chi.Connectivity
             bool userFilter = messageStream.IsUserFilterEnabled;
             messageStream.SetObjectIdFilterState(false);
             messageStream.SetUserDefinedFilterState(false);
-            Message rcvMessage = messageStream.Receive();
-            messageStream.SetObjectIdFilterState(objectIdFilter);
-            messageStream.SetUserDefinedFilterState(userFilter);
+            Message rcvMessage;
+            try
+            {
+                rcvMessage = messageStream.Receive();
+            }
+            finally
+            {
+                messageStream.SetObjectIdFilterState(objectIdFilter);
+                messageStream.SetUserDefinedFilterState(userFilter);
+            }
+
             return Contents(rcvMessage);
         }
 
@@ -193,6 +203,7 @@ namespace Nokia.Chi.Connectivity
             messageStream.SetUserDefinedFilterState(false);
             messageStream.ClearReceiveBuffer();
             messageStream.ReceiveTimeout = timeSpan;
+            messageStream.Received -= MessageStreamReceived;
             messageStream.Received += MessageStreamReceived;
             messageStream.Send(req);
             return WaitAsync(timeSpan);

@@ -201,10 +201,9 @@ namespace Nokia.Braretix.Connectivity
 
                 messagingList = new List<byte[]>();
 
-                // The count starts at 0 with a maximum of 1, so a wait blocks until the receive
-                // callback releases it. A second release before a wait throws
-                // SemaphoreFullException.
-                eventWaitSemaphore = new Semaphore(0, 1);
+                // The count starts at 0, so a wait blocks until the receive callback releases it.
+                // Each received message adds one, so several may arrive before a wait.
+                eventWaitSemaphore = new Semaphore(0, int.MaxValue);
             }
         }
 
@@ -257,6 +256,12 @@ namespace Nokia.Braretix.Connectivity
                     
                     trace.Close();
                     trace = null;
+                }
+
+                if (eventWaitSemaphore != null)
+                {
+                    eventWaitSemaphore.Close();
+                    eventWaitSemaphore = null;
                 }
 
                 // This is set only inside the releasing branch, so Release(false) leaves the
@@ -326,9 +331,15 @@ namespace Nokia.Braretix.Connectivity
             try
             {
                 // The current count is appended, so each call normally gets a new key. A key can
-                // repeat after a release lowers the count, and then the existing instance is
-                // returned and shared.
-                string connectionId = braretixConnection.GetConnectionId() + ReferenceCount;
+                // repeat after a release lowers the count, and then the suffix is raised until
+                // the key is free.
+                int suffix = ReferenceCount;
+                string connectionId = braretixConnection.GetConnectionId() + suffix;
+                while (baseMessagingInstances.ContainsKey(connectionId))
+                {
+                    suffix++;
+                    connectionId = braretixConnection.GetConnectionId() + suffix;
+                }
 
                 if (!baseMessagingInstances.ContainsKey(connectionId))
                 {
@@ -338,6 +349,7 @@ namespace Nokia.Braretix.Connectivity
                 // The identifier is set here and not in the constructor; Release uses it to find
                 // the registry entry.
                 baseMessagingInstances[connectionId].instanceIdentifier = connectionId;
+                baseMessagingInstances[connectionId].connectionId = connectionId;
 
                 baseMessaging = baseMessagingInstances[connectionId];
 
@@ -578,7 +590,7 @@ namespace Nokia.Braretix.Connectivity
             }
             
             // Filters are turned off only when the last SendAndReceiveAsync recorded them as on,
-            // and they are turned back on after the receive. If Receive throws, they stay off.
+            // and they are turned back on after the receive, also when Receive throws.
             messageStream.ReceiveTimeout = timeSpan;
             
             if (isObjectIdFilterEnabled)
@@ -593,16 +605,23 @@ namespace Nokia.Braretix.Connectivity
 
             trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().Name);
 
-            Message rcvMessage = messageStream.Receive();
+            Message rcvMessage;
 
-            if (isObjectIdFilterEnabled)
+            try
             {
-                messageStream.SetObjectIdFilterState(true);
+                rcvMessage = messageStream.Receive();
             }
-
-            if (isUserFilterEnabled)
+            finally
             {
-                messageStream.SetUserDefinedFilterState(true);
+                if (isObjectIdFilterEnabled)
+                {
+                    messageStream.SetObjectIdFilterState(true);
+                }
+
+                if (isUserFilterEnabled)
+                {
+                    messageStream.SetUserDefinedFilterState(true);
+                }
             }
 
             if (rcvMessage.ContentsLength <= 0)
@@ -655,17 +674,17 @@ namespace Nokia.Braretix.Connectivity
             messageStream.ClearReceiveBuffer();
             
             messageStream.ReceiveTimeout = timeSpan;
-            // The handler stays attached after this method returns, and only WaitIndAsync detaches
-            // it. Each call adds another handler, and then one message releases the semaphore more
-            // than once.
+            // The handler stays attached after this method succeeds, and WaitIndAsync detaches
+            // it. Any handler left by an earlier call is detached first, so only one is attached.
+            messageStream.Received -= new EventHandler<StreamEventArgs>(messageStream_ReceivedCallback);
             messageStream.Received += new EventHandler<StreamEventArgs>(messageStream_ReceivedCallback);
 
             try
             {
                 messageStream.Send(req);
 
-                // A timeout is only traced and does not throw. Then messagingList[0] below throws
-                // ArgumentOutOfRangeException if nothing arrived.
+                // A timeout is traced and throws, and the catch below restores the filters and
+                // detaches the handler.
                 bool returnValue = eventWaitSemaphore.WaitOne(timeSpan);
 
                 if (!returnValue)
@@ -673,11 +692,24 @@ namespace Nokia.Braretix.Connectivity
                     string message = string.Format("Error: Asynchronouse message response was not received in set timeout.!");
                     HelperFunctions.AppendTraceText(message);
                     trace.TraceError(message);
+                    throw new TimeoutException(message);
                 }
                 
             }
             catch (Exception e)
             {
+                messageStream.Received -= new EventHandler<StreamEventArgs>(messageStream_ReceivedCallback);
+
+                if (isObjectIdFilterEnabled)
+                {
+                    messageStream.SetObjectIdFilterState(true);
+                }
+
+                if (isUserFilterEnabled)
+                {
+                    messageStream.SetUserDefinedFilterState(true);
+                }
+
                 string message = string.Format("BaseMessaging:SendAndReceiveAsync exception:{0}", e.Message);
 
                 trace.TraceError(message);
@@ -686,10 +718,15 @@ namespace Nokia.Braretix.Connectivity
 
             // Messages are taken from the front of the list, so they come out in the order the
             // callback added them.
-            byte[] receiveData = messagingList[0];
+            byte[] receiveData;
 
-            trace.TraceVerbose("Messagin List lenght in SendAndReceiveAsync (should be 1): " + messagingList.Count);
-            messagingList.RemoveAt(0);
+            lock (messagingList)
+            {
+                receiveData = messagingList[0];
+
+                trace.TraceVerbose("Messagin List lenght in SendAndReceiveAsync (should be 1): " + messagingList.Count);
+                messagingList.RemoveAt(0);
+            }
             trace.TraceVerbose("Messagin List lenght in SendAndReceiveAsync (should be 0): " + messagingList.Count);
             return receiveData;
         }
@@ -700,7 +737,10 @@ namespace Nokia.Braretix.Connectivity
         /// </summary>
         void messageStream_ReceivedCallback(object sender, StreamEventArgs e)
         {
-            messagingList.Add(e.ReceiveData.Message.Contents);
+            lock (messagingList)
+            {
+                messagingList.Add(e.ReceiveData.Message.Contents);
+            }
             trace.TraceVerbose(" => Semaphore released. Msg:" + HelperFunctions.ByteArrayToString(e.ReceiveData.Message.Contents));
             trace.TraceVerbose("Messagin List lenght in messageStream_ReceivedCallback (after adding) : " + messagingList.Count);
             eventWaitSemaphore.Release();
@@ -728,10 +768,10 @@ namespace Nokia.Braretix.Connectivity
             }
             
 
-            // The current filter states are saved and turned back on after the wait. The
+            // The filter states saved by SendAndReceiveAsync are turned back on after the wait. The
             // leaveFilterFalse argument is not used.
-            bool wasObjectIdFilterEnabled = messageStream.IsObjectIdFilterEnabled;
-            bool wasUserFilterEnabled = messageStream.IsUserFilterEnabled;
+            bool wasObjectIdFilterEnabled = isObjectIdFilterEnabled;
+            bool wasUserFilterEnabled = isUserFilterEnabled;
 
             trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().Name);
             trace.TraceVerbose("Messagin List lenght in WaitIndAsync (before wait...): " + messagingList.Count);
@@ -749,8 +789,13 @@ namespace Nokia.Braretix.Connectivity
                 throw new TimeoutException(message);
             }
 
-            byte[] receiveData = messagingList[0];
-            messagingList.RemoveAt(0);
+            byte[] receiveData;
+
+            lock (messagingList)
+            {
+                receiveData = messagingList[0];
+                messagingList.RemoveAt(0);
+            }
 
             trace.TraceVerbose("Messagin List lenght in WaitIndAsync (after Ind wait... should be 0 ): " + messagingList.Count);
 
@@ -811,11 +856,22 @@ namespace Nokia.Braretix.Connectivity
                 string message = string.Format("Error: Asynchronouse message response was not received in set timeout.!");
                 HelperFunctions.AppendTraceText(message);
                 trace.TraceError(message);
+
+                if (wasObjectIdFilterEnabled)
+                {
+                    messageStream.SetObjectIdFilterState(true);
+                }
+
                 throw new TimeoutException(message);
             }
 
-            byte[] receiveData = messagingList[0];
-            messagingList.RemoveAt(0);
+            byte[] receiveData;
+
+            lock (messagingList)
+            {
+                receiveData = messagingList[0];
+                messagingList.RemoveAt(0);
+            }
 
             trace.TraceVerbose("Messagin List lenght in WaitAsync (after Ind wait... should be 0 ): " + messagingList.Count);
 
