@@ -299,6 +299,11 @@ namespace Nokia.Chi.Connectivity.Messaging
             try
             {
                 string instanceConnectionIdentifier = chiConnection.GetConnectionId() + ReferenceCount;
+                while (s_ChiMessagingInstances.ContainsKey(instanceConnectionIdentifier))
+                {
+                    ReferenceCount++;
+                    instanceConnectionIdentifier = chiConnection.GetConnectionId() + ReferenceCount;
+                }
 
                 if (!s_ChiMessagingInstances.ContainsKey(instanceConnectionIdentifier))
                 {
@@ -401,6 +406,16 @@ namespace Nokia.Chi.Connectivity.Messaging
         private delegate IsiMessage WaitDelegate(TimeSpan timeSpan);
 
         /// <summary>
+        /// Defines a delegate for the SendAndReceiveAsync() method.
+        /// </summary>
+        private delegate IsiMessage SendAndReceiveAsyncDelegate(IsiMessage request, TimeSpan timeSpan, bool leaveFilterFalse);
+
+        /// <summary>
+        /// Defines a delegate for the WaitIndAsync() and WaitAsync() methods.
+        /// </summary>
+        private delegate IsiMessage WaitAsyncDelegate(TimeSpan timeSpan, bool leaveFilterFalse);
+
+        /// <summary>
         /// Waits for a message (any message) coming from the SUT.
         /// This method is blocking as the caller does not return before 
         /// the response message was received, or if the timeSpan time was spent in waiting.
@@ -483,7 +498,7 @@ namespace Nokia.Chi.Connectivity.Messaging
 
             if (InvokeRequired)
             {
-                return (IsiMessage)Invoke(new SendAndReceiveDelegate(SendAndReceive), new object[] { request, timeSpan });
+                return (IsiMessage)Invoke(new SendAndReceiveAsyncDelegate(SendAndReceiveAsync), new object[] { request, timeSpan, leaveFilterFalse });
             }
 
             trace.TraceVerbose("{0} called.", MethodInfo.GetCurrentMethod().Name);
@@ -517,7 +532,7 @@ namespace Nokia.Chi.Connectivity.Messaging
 
             if (InvokeRequired)
             {
-                return (IsiMessage)Invoke(new WaitDelegate(WaitInd), new object[] { timeSpan });
+                return (IsiMessage)Invoke(new WaitAsyncDelegate(WaitIndAsync), new object[] { timeSpan, leaveFilterFalse });
             }
 
             trace.TraceVerbose("{0} called.", MethodInfo.GetCurrentMethod().Name);
@@ -551,7 +566,7 @@ namespace Nokia.Chi.Connectivity.Messaging
 
             if (InvokeRequired)
             {
-                return (IsiMessage)Invoke(new WaitDelegate(WaitInd), new object[] { timeSpan });
+                return (IsiMessage)Invoke(new WaitAsyncDelegate(WaitAsync), new object[] { timeSpan, leaveFilterFalse });
             }
 
             trace.TraceVerbose("{0} called.", MethodInfo.GetCurrentMethod().Name);

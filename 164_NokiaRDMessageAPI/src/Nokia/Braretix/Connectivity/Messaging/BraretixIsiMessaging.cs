@@ -357,6 +357,12 @@ namespace Nokia.Braretix.Connectivity.Messaging
                 // The key includes the current count, so two calls on the same connection normally
                 // get different keys. For example, "X0" first, then "X1" after the count rises.
                 string connectionId = chiConnection.GetConnectionId() + BraretixIsiMessaging.ReferenceCount;
+                while (s_BraretixMessagingInstances.ContainsKey(connectionId))
+                {
+                    BraretixIsiMessaging.ReferenceCount++;
+                    connectionId = chiConnection.GetConnectionId() + BraretixIsiMessaging.ReferenceCount;
+                }
+
                 if (!s_BraretixMessagingInstances.ContainsKey(connectionId))
                 {
                     // The constructor runs inside the lock, so construction failures propagate and
@@ -501,9 +507,9 @@ namespace Nokia.Braretix.Connectivity.Messaging
 
             if (InvokeRequired)
             {
-                // Off the owning thread, this forwards to SendAndReceive with only the request and
-                // timeout. leaveFilterFalse is not passed on this path.
-                return (IsiMessage)Invoke(new SendAndReceiveDelegate(this.SendAndReceive), request, timeSpan);
+                // Off the owning thread, this forwards the request, timeout and leaveFilterFalse
+                // to the owning thread.
+                return (IsiMessage)Invoke(new SendAndReceiveAsyncDelegate(this.SendAndReceiveAsync), request, timeSpan, leaveFilterFalse);
             }
 
             trace.TraceVerbose("{0} called.", MethodInfo.GetCurrentMethod().Name);
@@ -530,9 +536,9 @@ namespace Nokia.Braretix.Connectivity.Messaging
 
             if (InvokeRequired)
             {
-                // Off the owning thread, this forwards to WaitInd with only the timeout.
-                // leaveFilterFalse is not passed on this path.
-                return (IsiMessage)Invoke(new WaitDelegate(this.WaitInd), timeSpan);
+                // Off the owning thread, this forwards the timeout and leaveFilterFalse to the
+                // owning thread.
+                return (IsiMessage)Invoke(new WaitAsyncDelegate(this.WaitIndAsync), timeSpan, leaveFilterFalse);
             }
 
             trace.TraceVerbose("{0} called.", MethodInfo.GetCurrentMethod().Name);
@@ -557,9 +563,9 @@ namespace Nokia.Braretix.Connectivity.Messaging
 
             if (InvokeRequired)
             {
-                // Off the owning thread, this forwards to WaitInd with only the timeout.
-                // leaveFilterFalse is not passed on this path.
-                return (IsiMessage)Invoke(new WaitDelegate(this.WaitInd), timeSpan);
+                // Off the owning thread, this forwards the timeout and leaveFilterFalse to the
+                // owning thread.
+                return (IsiMessage)Invoke(new WaitAsyncDelegate(this.WaitAsync), timeSpan, leaveFilterFalse);
             }
 
             trace.TraceVerbose("{0} called.", MethodInfo.GetCurrentMethod().Name);
@@ -603,6 +609,23 @@ namespace Nokia.Braretix.Connectivity.Messaging
         /// <param name="timeSpan">The maximum time for waiting for the message to arrive.</param>
         /// <returns>ISI message.</returns>
         private delegate IsiMessage WaitDelegate(TimeSpan timeSpan);
+
+        /// <summary>
+        /// Delegate definition for SendAndReceiveAsync method.
+        /// </summary>
+        /// <param name="request">Message to be sent.</param>
+        /// <param name="timeSpan">Timespan for how much we should wait for the response.</param>
+        /// <param name="leaveFilterFalse">Filter handling flag passed to the messaging layer.</param>
+        /// <returns>ISI message.</returns>
+        private delegate IsiMessage SendAndReceiveAsyncDelegate(IsiMessage request, TimeSpan timeSpan, bool leaveFilterFalse);
+
+        /// <summary>
+        /// Delegate definition for WaitIndAsync and WaitAsync methods.
+        /// </summary>
+        /// <param name="timeSpan">The maximum time for waiting for the message to arrive.</param>
+        /// <param name="leaveFilterFalse">Filter handling flag passed to the messaging layer.</param>
+        /// <returns>ISI message.</returns>
+        private delegate IsiMessage WaitAsyncDelegate(TimeSpan timeSpan, bool leaveFilterFalse);
 
         #endregion [ Delegate Definitions ]
     }
