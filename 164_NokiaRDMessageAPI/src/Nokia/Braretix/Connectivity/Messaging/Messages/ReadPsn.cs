@@ -114,11 +114,12 @@ namespace Nokia.Braretix.Connectivity.Messaging.Messages
                 int status = response.IsiData[pos];
                 Console.WriteLine("Response status: " + status);
 
-                if (response.IsiDataLength > 2)
+                if (response.IsiDataLength > 5)
                 {
                     // Byte 1 must be non-zero for the data to be parsed, which the fail message
                     // below reads as a sub block being present.
-                    if (status == 0 && response.IsiData[1] > 0)
+                    if (status == 0 && response.IsiData[1] > 0
+                        && response.IsiData[5] - 1 <= response.IsiData.Length - 6)
                     {
                         byte[] data = response.IsiData;
                         // The length byte is at offset 5, and the text starts at offset 6.
