@@ -135,13 +135,14 @@ namespace Nokia.Braretix.Product.Accessory
                 }
                 else
                 {
-                    iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    iBraretixMessaging.Initialize();
-                    if (iBraretixMessaging == null)
+                    var messaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
+                    if (messaging == null)
                     {
                         Console.WriteLine("CHiCamera exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    messaging.Initialize();
+                    iBraretixMessaging = messaging;
                 }
             }
         }
@@ -199,14 +200,14 @@ namespace Nokia.Braretix.Product.Accessory
             if (releasing)
             {
 
-                trace = null;
                 released = true;
                 initialized = false;
                 connectionId = string.Empty;
 
                 // Runs only after the registry entry is gone and the count is zero, so no other
                 // holder can still be using this messaging layer through the registry.
-                iBraretixMessaging.Release();
+                if (iBraretixMessaging != null)
+                    iBraretixMessaging.Release();
                 iBraretixMessaging = null;
             }
         }
@@ -254,7 +255,11 @@ namespace Nokia.Braretix.Product.Accessory
             if (IsReleased())
                 return;
             if (!IsInitialized())
+            {
+                // Never initialized: the reference is still dropped before reporting it.
+                Release(true);
                 throw new InvalidOperationException("Not initialized.");
+            }
            
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
@@ -324,6 +329,7 @@ namespace Nokia.Braretix.Product.Accessory
                 {
 
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     Console.WriteLine("Camera timeout: " + myTimeSpan);
                 }
                 else

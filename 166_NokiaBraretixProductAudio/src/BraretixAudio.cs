@@ -380,11 +380,12 @@ namespace Nokia.Braretix.Product.Audio
             {
                 trace.TraceInformation("{0} set called.", MethodBase.GetCurrentMethod().Name); 
                 // Only strictly positive spans are accepted; TimeSpan.Zero throws
-                // InvalidDataException just as a negative value does. This setter leaves myTimeout
-                // unchanged, so ConfigureTimeout may then report a different value.
+                // InvalidDataException just as a negative value does. This setter also updates
+                // myTimeout, so ConfigureTimeout reports the same value.
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     System.Console.WriteLine("Information timeout: " + myTimeSpan);
                 }
                 else

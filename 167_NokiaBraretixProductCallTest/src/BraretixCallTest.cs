@@ -216,17 +216,17 @@ public class BraretixCallTest: IBraretixCallTest
             {
                 // Not injected.
                 // Get correct messaging service from connection object's protocol
-                this.iBraretixMessaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
+                IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
 
-                // Initialize is called on the created object before the null check below, so that
-                // check only runs once the object exists.
-                this.iBraretixMessaging.Initialize();
-
-                if (this.iBraretixMessaging == null)
+                if (messaging == null)
                 {
                     Console.WriteLine("BraretixCallTest exception!");
                     throw new WrongConnectionTypeException();
                 }
+
+                // Kept only once initialized, so a failed Initialize is retried by the next call.
+                messaging.Initialize();
+                this.iBraretixMessaging = messaging;
             }
         }
     }
@@ -451,11 +451,12 @@ public class BraretixCallTest: IBraretixCallTest
         set
         {
             trace.TraceVerbose("{0} set called.", MethodBase.GetCurrentMethod().Name);
-            // A zero TimeSpan is rejected as well as a negative one. Setting this does not update
-            // myTimeout, so ConfigureTimeout keeps reading the last value it was given.
+            // A zero TimeSpan is rejected as well as a negative one. Setting this also updates
+            // myTimeout, so ConfigureTimeout reads the same value.
             if(value > new TimeSpan(0,0,0) )
             {
                 myTimeSpan = value;
+                myTimeout = value.Ticks;
                 Console.WriteLine("Information timeout: " + myTimeSpan);
             }
             else

@@ -382,6 +382,7 @@ namespace Nokia.Braretix.Product.Charging
                 if (value > new System.TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     System.Console.WriteLine("Charging timeout: " + myTimeSpan);
                 }
                 else

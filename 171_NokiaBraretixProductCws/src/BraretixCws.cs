@@ -470,9 +470,10 @@ namespace Nokia.Braretix.Product.Cws
                 // as "use the common timeout".
                 if (value > new TimeSpan(0, 0, 0))
                 {
-                    // Only myTimeSpan is updated, so ConfigureTimeout, which reads myTimeout, does
-                    // not reflect a value set through this property.
+                    // myTimeout is updated too, so ConfigureTimeout reflects a value set through
+                    // this property.
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     Console.WriteLine("Cws timeout: " + myTimeSpan);
                 }
                 else

@@ -158,18 +158,16 @@ namespace Nokia.Braretix.Product.DeviceControl
                 }
                 else
                 {
-                    this.iBraretixMessaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
-                    iBraretixMessaging.Initialize();
-
-
-
-                    // This check runs after Initialize has already been called on the result, so
-                    // it only adds a message for a null instance that did not fail there.
-                    if (iBraretixMessaging == null)
+                    IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
+                    if (messaging == null)
                     {
                         Console.WriteLine("BraretixDeviceControl exception!");
                         throw new WrongConnectionTypeException();
                     }
+
+                    // Kept only once initialized, so a failed Initialize is retried by the next call.
+                    messaging.Initialize();
+                    this.iBraretixMessaging = messaging;
                 }
             }
         }

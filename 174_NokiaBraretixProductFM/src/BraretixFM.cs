@@ -370,6 +370,7 @@ namespace Nokia.Braretix.Product.FM
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     Console.WriteLine("Information timeout: " + myTimeSpan);
                 }
                 else
