@@ -190,11 +190,16 @@ namespace Nokia.Braretix.Product.Accessory
             if (IsReleased())
                 return;
 
-            ReleaseInstance(connectionId);
+            int remaining;
+            lock (BraretixAccessoryInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
 
             // Other holders still share this object, so it stays usable and keeps its messaging
             // layer.
-            if (ReferenceCount > 0)
+            if (remaining > 0)
                 return;
 
             if (releasing)

@@ -171,13 +171,14 @@ namespace Nokia.Braretix.Product.Audio
                     //
                     // Initialize Audio
                     //
-                    iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    iBraretixMessaging.Initialize();
-                    if ((object)iBraretixMessaging == null)
+                    IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
+                    if ((object)messaging == null)
                     {
                         Console.WriteLine("BraretixAudio exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    messaging.Initialize();
+                    iBraretixMessaging = messaging;
                 }
             }
         }
@@ -242,8 +243,13 @@ namespace Nokia.Braretix.Product.Audio
 
             // This decrements the shared count first; while other holders remain, the method
             // returns here so the messaging they use stays open and the object stays initialized.
-            ReleaseInstance(connectionId);
-            if (ReferenceCount > 0)
+            bool lastHolder;
+            lock (BraretixAudioInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                lastHolder = ReferenceCount <= 0;
+            }
+            if (!lastHolder)
                 return;
 
             // Only the last holder reaches this point, after the pool entry has been removed, so a
@@ -251,12 +257,9 @@ namespace Nokia.Braretix.Product.Audio
             iBraretixMessaging.Release();
             iBraretixMessaging = null;
 
-            trace = null;
-
             released = true;
             initialized = false;
             connectionId = string.Empty;
-            trace = null;
         }
 
 

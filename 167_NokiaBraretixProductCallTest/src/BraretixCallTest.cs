@@ -291,7 +291,12 @@ public class BraretixCallTest: IBraretixCallTest
         // zero, before the count is checked below. Each Release call removes one reference, so
         // calling it more times than CreateInstance was called lowers the count for other holders
         // too.
-        ReleaseInstance(connectionId);
+        int remaining;
+        lock (BraretixCallTestInstancesFlagLock)
+        {
+            ReleaseInstance(connectionId);
+            remaining = this.ReferenceCount;
+        }
 
         // Log info
         if (this.trace != null)
@@ -299,12 +304,12 @@ public class BraretixCallTest: IBraretixCallTest
             this.trace.TraceVerbose(
                 "{0} called, instance count:{1}",
                 MethodBase.GetCurrentMethod().Name,
-                this.ReferenceCount);
+                remaining);
         }
 
         // Other holders still use this shared object, so messaging and tracing stay open until the
         // last reference is released.
-        if (ReferenceCount > 0)
+        if (remaining > 0)
         {
             // Still someone exists, don't release.
             return;

@@ -248,16 +248,21 @@ namespace Nokia.Braretix.Product.Charging
 			}
 			// The shared reference count is decremented first. The instance's own state is torn
 			// down only when this was the last reference.
-			ReleaseInstance(connectionId);
+			int remaining;
+			lock (BraretixChargingInstancesFlagLock)
+			{
+				ReleaseInstance(connectionId);
+				remaining = ReferenceCount;
+			}
 			if (this.trace != null)
 			{
 				trace.TraceVerbose("{0} called, instance count:{1}",
 				System.Reflection.MethodBase.GetCurrentMethod().Name,
-				ReferenceCount);
+				remaining);
 			}
 			// Other holders still use this instance, so the messaging and trace objects must stay
 			// alive.
-			if (ReferenceCount > 0)
+			if (remaining > 0)
 			{
 				return;
 			}

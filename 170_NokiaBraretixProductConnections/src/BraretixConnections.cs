@@ -193,17 +193,22 @@ namespace Nokia.Braretix.Product.Connections
             // Release single instance: may or may not be released based upon how many connections
             // exist. This was decided not to be an issue as specs implied that the caller decides
             // what to release and when as it owns the connection.
-            ReleaseInstance(connectionId);
+            int remaining;
+            lock (BraretixConnectionsInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
 
             // Trace.
             if (trace != null)
             {
-                trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, ReferenceCount);
+                trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, remaining);
             }
 
             // Other holders of the shared instance still hold references, so the trace, the
             // messaging and the flags stay in place until the last one releases.
-            if (ReferenceCount > 0)
+            if (remaining > 0)
             {
                 // We can only go as far as the single instance can go.
                 return;
@@ -213,7 +218,6 @@ namespace Nokia.Braretix.Product.Connections
             {
                 // Release managed components.
                 trace.Close();
-                trace = null;
 
                 released = true;
                 initialized = false;

@@ -306,7 +306,6 @@ namespace Nokia.Braretix.Product.Cws
                 // The order matters: released is set before messaging is released, so later device
                 // calls fail with ObjectDisposedException instead of using a null iBraretixMessaging.
                 trace.Close();
-                trace = null;
 
                 this.released = true;
                 initialized = false;

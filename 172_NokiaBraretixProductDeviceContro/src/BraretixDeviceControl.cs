@@ -238,7 +238,6 @@ namespace Nokia.Braretix.Product.DeviceControl
             if (releasing)
             {
                 this.trace.Close();
-                this.trace = null;
 
                 this.released = true;
                 this.initialized = false;

@@ -230,16 +230,21 @@ namespace Nokia.Braretix.Product.Information
 
                 // The count is lowered under the static lock before this method decides whether to
                 // tear down.
-                ReleaseInstance(connectionId);
+                int remaining;
+                lock (BraretixInformationInstancesFlagLock)
+                {
+                    ReleaseInstance(connectionId);
+                    remaining = ReferenceCount;
+                }
 
                 if (trace != null)
                 {
-                    trace.TraceVerbose("{0} called, instance count:{1}", MethodInfo.GetCurrentMethod().Name, ReferenceCount);
+                    trace.TraceVerbose("{0} called, instance count:{1}", MethodInfo.GetCurrentMethod().Name, remaining);
                 }
 
                 // Other holders still use this instance, so trace, messaging and the flags must
                 // stay intact.
-                if (ReferenceCount > 0)
+                if (remaining > 0)
                     return;
 
                 // This order matters: the flags are cleared and the messaging object is released
