@@ -142,14 +142,15 @@ namespace Nokia.Braretix.Product.Camera
                 }
                 else
                 {
-                    iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    iBraretixMessaging.Initialize();
-                    if (iBraretixMessaging == null)
+                    IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
+                    if (messaging == null)
                     {
 
                         System.Console.WriteLine("CHiCamera exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    messaging.Initialize();
+                    iBraretixMessaging = messaging;
 
                 }
             }
@@ -197,36 +198,46 @@ namespace Nokia.Braretix.Product.Camera
         /// <param name="releasing">true when releasing</param>
         protected virtual void Release(bool releasing)
         {
-            if (IsReleased())
+            if (!Monitor.TryEnter(BraretixCameraInstancesFlagLock, 5000))
             {
-                return;
+                throw new SimultaneousResourceHandlingException("The method is being called simultaneously.");
             }
-            // The count is lowered before the check below, so every Release call uses up one
-            // reference even when others still hold the instance.
-            ReleaseInstance(connectionId);
-            if (trace != null)
+            try
             {
-                trace.TraceVerbose("{0} called, instance count:{1}",
-                    MethodBase.GetCurrentMethod().Name, ReferenceCount);
+                if (IsReleased())
+                {
+                    return;
+                }
+                // The count is lowered before the check below, so every Release call uses up one
+                // reference even when others still hold the instance.
+                ReleaseInstance(connectionId);
+                if (trace != null)
+                {
+                    trace.TraceVerbose("{0} called, instance count:{1}",
+                        MethodBase.GetCurrentMethod().Name, ReferenceCount);
+                }
+                // While other holders remain, this instance stays initialized and usable; only the
+                // last Release tears it down.
+                if (ReferenceCount > 0)
+                {
+                    return;
+                }
+                if (releasing)
+                {
+                    // Clean managed resources
+                    trace.Close();
+                    // internal
+                    released = true;
+                    initialized = false;
+                    connectionId = string.Empty;
+                    // contained
+                    iBraretixMessaging.Release();
+                    iBraretixMessaging = null;
+                }
             }
-            // While other holders remain, this instance stays initialized and usable; only the
-            // last Release tears it down.
-            if (ReferenceCount > 0)
+            finally
             {
-                return;
-            }
-            if (releasing)
-            {
-                // Clean managed resources
-                trace.Close();
-                trace = null;
-                // internal
-                released = true;
-                initialized = false;
-                connectionId = string.Empty;
-                // contained
-                iBraretixMessaging.Release();
-                iBraretixMessaging = null;
+                Monitor.Exit(BraretixCameraInstancesFlagLock);
             }
         }
 
@@ -343,6 +354,7 @@ namespace Nokia.Braretix.Product.Camera
                 if(value > new TimeSpan(0,0,0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     Console.WriteLine("Camera timeout: " + myTimeSpan);
                 }
                 else {
