@@ -184,13 +184,14 @@ namespace Nokia.Braretix.Product.Charging
 				{
 					// With no object passed, messaging is created from this connection and
 					// initialized at once.
-					iBraretixMessaging = Nokia.Braretix.Connectivity.Messaging.BraretixIsiMessaging.CreateInstance(BraretixConn);
-					iBraretixMessaging.Initialize();
-					if (iBraretixMessaging == null)
+					Nokia.Braretix.Connectivity.Messaging.IBraretixIsiMessaging messaging = Nokia.Braretix.Connectivity.Messaging.BraretixIsiMessaging.CreateInstance(BraretixConn);
+					if (messaging == null)
 					{
 						System.Console.WriteLine("CHiCharging exception!");
 						throw new WrongConnectionTypeException();
 					}
+					messaging.Initialize();
+					iBraretixMessaging = messaging;
 				}
 			}
 		}
@@ -408,6 +409,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <exception cref="System.ObjectDisposedException">Already released.</exception>
 		public bool SetChargingTargetVoltage(int voltage)
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
@@ -441,6 +443,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return <c>true</c> if entire request passed without errors.</c></para></returns>
 		public bool SetChargingInputCurrent(int inputCurrent)
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
                 throw new System.InvalidOperationException("Not initialized.");
@@ -473,6 +476,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return <c>true</c> if entire request passed without errors.</c></para></returns>
 		public bool UsbChargingControlOn()
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
                 throw new System.InvalidOperationException("Not initialized.");
@@ -603,6 +607,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return <c>true</c> if entire request passed without errors.</c></para></returns>
 		public bool UsbChargingControlOff()
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
                 throw new System.InvalidOperationException("Not initialized.");
@@ -682,6 +687,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return battery voltage.</c></para></returns>
 		public int GetBatteryVoltage()
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
 			if (!IsInitialized()){
@@ -799,6 +805,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return battery status.</c></para></returns>
 		public BatteryStatus GetBatteryStatus()
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
                 throw new System.InvalidOperationException("Not initialized.");
@@ -926,6 +933,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return <c>true</c> if entire request passed without errors.</c></para></returns>
 		public bool WirelessChargingControlOn()
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
             if (!IsInitialized())
             {
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
@@ -1008,6 +1016,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return <c>true</c> if entire request passed without errors.</c></para></returns>
 		public bool WirelessChargingControlOff()
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
                 throw new System.InvalidOperationException("Not initialized.");
@@ -1090,6 +1099,7 @@ namespace Nokia.Braretix.Product.Charging
         /// <exception cref="System.InvalidOperationException">Not initialized yet.</exception>
         public WLCSleeveStatus WirelessChargerSleeveDetection(System.Int32 maxSampleCount, System.UInt32 timeout)
 		{           
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
                 throw new System.InvalidOperationException("Not initialized.");
@@ -1207,6 +1217,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <returns><para><c>Return EM boost test status object.</c></para></returns>
         public EmBoostStatus EmControlBoostTest() 
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			if (!IsInitialized()){
                 this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
                 throw new System.InvalidOperationException("Not initialized.");
@@ -1314,6 +1325,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// <param name="channelFlag">Data channel ADC from which the measurement is read.</param>
         public int EmControlAdcRead(byte channelFlag)             
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
                                                           trace.TraceInformation("{0} called.", 
 			System.Reflection.MethodBase.GetCurrentMethod().Name);
 			int dwFirstValue = 0;
@@ -1412,6 +1424,7 @@ namespace Nokia.Braretix.Product.Charging
 		/// </returns>
         public bool EmControlChargingEnable(bool bEnable)
 		{
+			if (IsReleased()) throw new System.ObjectDisposedException(ToString());
 			trace.TraceInformation("{0} called.", 
 			System.Reflection.MethodBase.GetCurrentMethod().Name);
 
