@@ -135,13 +135,14 @@ namespace Nokia.Braretix.Product.Connections
                 }
                 else
                 {
-                    iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    iBraretixMessaging.Initialize();
-                    if (iBraretixMessaging == null)
+                    IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
+                    if (messaging == null)
                     {
                         Console.WriteLine("BraretixConnection exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    messaging.Initialize();
+                    iBraretixMessaging = messaging;
                 }
             }
         }
@@ -301,9 +302,8 @@ namespace Nokia.Braretix.Product.Connections
                 throw new TimeoutException(mess);
             }
 
-            // Here a plain common reply means no version was returned, so it is treated as invalid
-            // data, unlike the service methods, which read it as unsupported or
-            // authentication-required.
+            // The version reply is itself a common message (COMM_SERVER_VERSION_GET_RESP), so any
+            // other reply means no version was returned and is treated as invalid data.
             if (false == HelperFunctions.IsThisCommonMsg(returnMsg))
             {
                 trace.TraceError("Version did not received!");
@@ -331,18 +331,9 @@ namespace Nokia.Braretix.Product.Connections
             Console.WriteLine(mversion);
             trace.TraceVerbose(mversion);
 
-            // Each part is checked on its own, not in order of significance. Example: device 2.0.0
-            // against 1.2.25 gives false, because 0 < 2 and 0 < 25.
-            if (tsv1)
-            {
-                if (tsv2)
-                {
-                    if (tsv3)
-                    {
-                        tsv = true;
-                    }
-                }
-            }
+            // The parts are checked in order of significance. Example: device 2.0.0
+            // against 1.2.25 gives true, because 2 > 1.
+            tsv = (responseZ > VersionZ) || (tsv1 && ((responseY > VersionY) || (tsv2 && tsv3)));
             trace.TraceVerbose("Version query: " + tsv);
             return tsv;
         }
@@ -434,11 +425,12 @@ namespace Nokia.Braretix.Product.Connections
             set
             {
                 trace.TraceVerbose("{0} set called.", MethodBase.GetCurrentMethod().Name);
-                // Only a duration above zero is accepted. This setter does not update myTimeout,
-                // so ConfigureTimeout can then read back an older value.
+                // Only a duration above zero is accepted. This setter also updates myTimeout,
+                // so ConfigureTimeout reads back the same value.
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = myTimeSpan.Ticks;
                     Console.WriteLine("Connections timeout: " + myTimeSpan);
                 }
                 else
@@ -613,7 +605,11 @@ namespace Nokia.Braretix.Product.Connections
             {
                 trace.TraceWarning("No sub block or no TEST_OK status......");
                 // The fallback returns the status byte itself, so callers get values such as 0x40
-                // here, not only 255.
+                // here; an OK status without exactly one subblock gives 255.
+                if (devstatus == 0x00)
+                {
+                    return 255;
+                }
                 return (byte)devstatus;
             }
         }
