@@ -206,8 +206,9 @@ namespace Nokia.Braretix.Product.Cws
                 {
                     // Only reached when no messaging object was injected; Initialize passes null,
                     // so this is the normal path.
-                    this.iBraretixMessaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
-                    this.iBraretixMessaging.Initialize();
+                    IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
+                    messaging.Initialize();
+                    this.iBraretixMessaging = messaging;
 
                     // Initialize is called on the result before this null check, so a null result
                     // fails on that call and never reaches this branch.
@@ -283,20 +284,25 @@ namespace Nokia.Braretix.Product.Cws
 
             // The shared count is decremented first; only the caller that takes it to 0 goes on to
             // tear down trace and messaging below.
-            ReleaseInstance(connectionId);
+            int remaining;
+            lock (BraretixCwsInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
 
            
             if (trace != null)
             {
                 trace.TraceVerbose("{0} called, instance count:{1}",
                                      MethodBase.GetCurrentMethod().Name, 
-                                     ReferenceCount);
+                                     remaining);
 
             }
 
             // Other holders still use this instance, so trace and messaging must stay open for
             // them.
-            if (ReferenceCount > 0)
+            if (remaining > 0)
             {
                 return;
             }
