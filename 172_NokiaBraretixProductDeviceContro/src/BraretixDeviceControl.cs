@@ -221,7 +221,12 @@ namespace Nokia.Braretix.Product.DeviceControl
             // The registry count is decremented before the checks below. The registry entry is
             // removed once it reaches zero, even though this object may keep its messaging until
             // the last holder releases.
-            ReleaseInstance(connectionId);
+            int remainingCount;
+            lock (BraretixDeviceControlInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remainingCount = ReferenceCount;
+            }
 
             if (trace != null)
             {
@@ -230,7 +235,7 @@ namespace Nokia.Braretix.Product.DeviceControl
             
             // While other holders remain, the object stays initialized and keeps its messaging
             // link. Only the last release tears it down.
-            if (ReferenceCount > 0)
+            if (remainingCount > 0)
             {
                 return;
             }
@@ -1143,7 +1148,7 @@ namespace Nokia.Braretix.Product.DeviceControl
                         throw new BraretixDeviceException("Service:" + MethodInfo.GetCurrentMethod().Name.ToString() + " is not supported by the device!"); //response is not supported
                     }
                     retryCount++;
-                    if (retryCount > 1)
+                    if (retryCount > 1 && response.IsiData[0] != 00)
                     {
                         trace.TraceError("Timeout happened in method {0}", MethodInfo.GetCurrentMethod().Name.ToString());
                         // Only the status byte of the last answer is reported. It goes to the
@@ -1338,9 +1343,9 @@ namespace Nokia.Braretix.Product.DeviceControl
 
                     string fileNameAll = fileName + "_" + strLogType + "_" + strLogRevision;
                     long size = this.ReadTraceLog(logType, logRevision, fileNameAll, path);
-                    // The path reported back always ends in .log and is joined with a backslash.
-                    // It matches the written file only for types that ReadTraceLog saves as .log.
-                    string pathFileName = path + "\\" + fileNameAll + ".log";
+                    // The path reported back uses the same extension as ReadTraceLog and is
+                    // joined with a backslash.
+                    string pathFileName = path + "\\" + fileNameAll + (logType == 0x02 ? ".xml" : ".log");
                     Console.WriteLine("FILE NAME TO RETRIVE: " + pathFileName);
 
                     // Combinations that came back empty or failed both retries return size 0 and
@@ -1578,7 +1583,7 @@ namespace Nokia.Braretix.Product.DeviceControl
                         throw new BraretixDeviceException("Service:" + MethodInfo.GetCurrentMethod().Name.ToString() + " is not supported by the device!"); //response is not supported
                     }
                     retryCount++;
-                    if (retryCount > 1)
+                    if (retryCount > 1 && response.IsiData[0] != 00)
                     {
                         trace.TraceError("Timeout happened in method {0}", MethodInfo.GetCurrentMethod().Name.ToString());
                         returnString = string.Format("Tried to receive data for 2 times, but result was: 0x{0:x}", response.IsiData[0]);
