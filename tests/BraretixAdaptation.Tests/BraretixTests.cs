@@ -5,6 +5,8 @@ using System.Linq;
 using FuseLib;
 using Nokia.Braretix.Connectivity;
 using Nokia.Braretix.Connectivity.MerakAdaptation;
+using Nokia.Braretix.Product.DeviceStartup;
+using Nokia.Braretix.Product.DeviceStartupMerak;
 using Nokia.Braretix.Product.Information;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.ProductAdaptation;
@@ -63,6 +65,38 @@ namespace BraretixAdaptation.Tests
                 Assert.False(states.Last().IsProductConnected);
                 braretix.Dispose();
                 merakConnectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void DeviceStartupWaitsForTheConnectedPhoneButDoesNotReportAnAbsentDevice()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[]
+            {
+                "device = Braretix", "media = USB", "product.code = 0421 0710", "usb.interface = 00",
+                "product.series = RM-0000", "product.name = Braretix Phone",
+            });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
+            StandInPhone.Reset();
+            try
+            {
+                var startup = BraretixDeviceStartupMerak.CreateInstance();
+                startup.Initialize();
+                string phonePort = startup.GetDeviceConnections()[0].PortString;
+
+                DeviceConnections phone = startup.WaitDeviceReady(phonePort, ConnectionIdEnum.UNKNOWN, TimeSpan.FromSeconds(1));
+                DeviceConnections absent = startup.WaitDeviceReady(@"\\?\usb#vid_9999&pid_0001", ConnectionIdEnum.UNKNOWN, TimeSpan.FromSeconds(1));
+
+                Assert.Equal(phonePort, phone.portString);
+                Assert.True(string.IsNullOrEmpty(absent.portString));
+                startup.Release();
             }
             finally
             {

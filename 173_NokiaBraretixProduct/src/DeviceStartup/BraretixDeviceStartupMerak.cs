@@ -119,13 +119,16 @@ namespace Nokia.Braretix.Product.DeviceStartup
             {
                 throw new ObjectDisposedException(this.ToString());
             }
-            if (this.IsInitialized())
+            lock (BraretixDeviceStartupInstancesFlagLock)
             {
-                // Initialization has been done and there is no need to do it again.
-                return;
+                if (this.IsInitialized())
+                {
+                    // Initialization has been done and there is no need to do it again.
+                    return;
+                }
+                this.MerakClient = new MerakClient();
+                this.initialized = true;
             }
-            this.MerakClient = new MerakClient();
-            this.initialized = true;
         }
 
         internal virtual bool IsReleased()
@@ -144,35 +147,38 @@ namespace Nokia.Braretix.Product.DeviceStartup
         /// </summary>
         protected virtual void Release(bool releasing)
         {
-            if (this.IsReleased())
+            lock (BraretixDeviceStartupInstancesFlagLock)
             {
-                return;
-            }
-            // Must come before the count check below, otherwise the count would never fall and the
-            // instance would never be torn down.
-            ReleaseInstance();
-            if (this.trace != null)
-            {
-                this.trace.TraceVerbose("{0} called, instance count:{1}", new object[]{
+                if (this.IsReleased())
+                {
+                    return;
+                }
+                // Must come before the count check below, otherwise the count would never fall and the
+                // instance would never be torn down.
+                ReleaseInstance();
+                if (this.trace != null)
+                {
+                    this.trace.TraceVerbose("{0} called, instance count:{1}", new object[]{
 					MethodBase.GetCurrentMethod().Name,
 					this.ReferenceCount});
-            }
-            // Other users still hold the instance, so the trace and client stay alive for them.
-            if (this.ReferenceCount > 0)
-            {
-                return;
-            }
-            if (releasing)
-            {
-                trace.Close();
-                trace = null;
-                this.MerakClient.MerakClientRelease();
-                this.MerakClient = null;
-                this.released = true;
-                this.initialized = false;
-                // Cleared so the next CreateInstance builds a new instance instead of returning
-                // this released one.
-                BraretixDeviceStartupInstances = null;
+                }
+                // Other users still hold the instance, so the trace and client stay alive for them.
+                if (this.ReferenceCount > 0)
+                {
+                    return;
+                }
+                if (releasing)
+                {
+                    trace.Close();
+                    trace = null;
+                    this.MerakClient.MerakClientRelease();
+                    this.MerakClient = null;
+                    this.released = true;
+                    this.initialized = false;
+                    // Cleared so the next CreateInstance builds a new instance instead of returning
+                    // this released one.
+                    BraretixDeviceStartupInstances = null;
+                }
             }
         }
 
@@ -288,17 +294,17 @@ namespace Nokia.Braretix.Product.DeviceStartup
         /// <returns>The connections of the device.</returns>
         public DeviceConnections WaitDeviceReady(DeviceConnectionInfo deviceConnectionInfo, System.TimeSpan timeOut)
         {
-            // The passed DeviceConnectionInfo is not used; an empty port string sends the main
-            // overload down its branch that does not wait.
-            string myPortstring = string.Empty;
-            return WaitDeviceReady(myPortstring, ConnectionIdEnum.UNKNOWN, timeOut, true, true);
+            // The port string of the passed DeviceConnectionInfo selects the device to wait for;
+            // its ISI connection is opened for the result.
+            string myPortstring = deviceConnectionInfo.PortString;
+            return WaitDeviceReady(myPortstring, ConnectionIdEnum.ISI, timeOut, true, true);
         }
 
         public DeviceConnections WaitDeviceReady(string portString, ConnectionIdEnum connectionType, System.TimeSpan timeOut)
         {
-           // The connectionType argument is replaced with UNKNOWN, so any connection type counts
+           // The connectionType argument is passed on; UNKNOWN lets any connection type count
            // as a match.
-           return WaitDeviceReady( portString,  ConnectionIdEnum.UNKNOWN,  timeOut, true, true);
+           return WaitDeviceReady( portString,  connectionType,  timeOut, true, true);
         }
 
         /// <summary>
@@ -334,9 +340,9 @@ namespace Nokia.Braretix.Product.DeviceStartup
             DateTime PhaseFour = System.DateTime.Now;
             DeviceConnections legacyDeviceConnections = new DeviceConnections();
             trace.TraceVerbose("GetExistingConnections");
-            // Lists every present device interface, not only the ones for portString; the branch
-            // below only tests whether this list is empty.
-            ConnectionInfo[] connectionInfos = MerakClient.GetExistingConnections();
+            // With a port string only that device's interfaces are listed; otherwise every present
+            // device interface is listed.
+            ConnectionInfo[] connectionInfos = portString != string.Empty ? MerakClient.GetExistingConnections(portString) : MerakClient.GetExistingConnections();
             Console.WriteLine("connectionInfos count:" + connectionInfos.Length);
 
             // A non-empty portString means wait for that device; an empty one only wraps the
@@ -359,7 +365,7 @@ namespace Nokia.Braretix.Product.DeviceStartup
                     }
                 }
 
-                // Reached only when no interface is present at all; then a presence event is
+                // Reached only when no interface of the device is present; then a presence event is
                 // awaited for up to timeOut.
                 if (!concactFound)
                 {
@@ -430,8 +436,14 @@ namespace Nokia.Braretix.Product.DeviceStartup
                     Mes = string.Format("WaitDeviceReady: ISI connection: Wait TestServer indications");
                     this.trace.TraceVerbose(Mes);
                     HelperFunctions.AppendTraceText(Mes);
-                    // This branch never sets BraretixIsiConnection, so the ISI indication block runs
-                    // only if something else has filled it in.
+                    // The ISI connection is opened from the first ISI interface of the device.
+                    foreach (var connectionInfo in connectionInfos)
+                    {
+                        if (legacyDeviceConnections.BraretixIsiConnection == null && connectionInfo.ConnectionType == ConnectionIdEnum.ISI)
+                        {
+                            legacyDeviceConnections.BraretixIsiConnection = MerakClient.CreateMerakConnection(connectionInfo.PortString);
+                        }
+                    }
                     if (legacyDeviceConnections.BraretixIsiConnection != null)
                     {
                         if (legacyDeviceConnections.BraretixIsiConnection != null)
@@ -572,9 +584,8 @@ namespace Nokia.Braretix.Product.DeviceStartup
                     DeviceConnectionInfo matchInfo = mylist.Find(delegate(DeviceConnectionInfo rInfo)
                     {
                         var portstring = c.PortString.Substring(0, c.PortString.Length - 2);
-                        // A match is a substring test against the stored key, not an equality
-                        // test, so one key can absorb several devices.
-                        return rInfo.PortString.Contains(portstring);
+                        // A match is an equality test against the stored key.
+                        return rInfo.PortString == portstring;
                     });
                     if (matchInfo != null)
                     {
@@ -583,9 +594,9 @@ namespace Nokia.Braretix.Product.DeviceStartup
                     else
                     {
                         matchInfo = new DeviceConnectionInfo();
-                        // New groups after the first drop only one character, unlike the two
-                        // dropped for the first group and for matching.
-                        matchInfo.PortString = c.PortString.Substring(0, c.PortString.Length - 1);
+                        // New groups after the first drop two characters, as for the first group
+                        // and for matching.
+                        matchInfo.PortString = c.PortString.Substring(0, c.PortString.Length - 2);
                         matchInfo.ConnectionList.Add(c);
                         mylist.Add(matchInfo);
                     }

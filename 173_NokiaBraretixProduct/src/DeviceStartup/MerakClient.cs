@@ -133,7 +133,8 @@ namespace Nokia.Braretix.Product.DeviceStartup
         /// <returns></returns>
         public ConnectionInfo[] GetExistingConnections(string portString)
         {
-            throw new Exception(" ConnectionInfo[] GetExistingConnections NOT YET IMPLEMENTED ");
+            // The device's interfaces are those whose path starts with its port string.
+            return Array.FindAll(GetExistingConnections(), c => c.PortString.StartsWith(portString, StringComparison.OrdinalIgnoreCase));
         }
 
         public ConnectionInfo GetExistingConnection(string portString, ConnectionIdEnum connectionType)
