@@ -29,6 +29,7 @@ namespace Nokia.Braretix.Product.DeviceStartup
         string portStringWait = string.Empty;
         ConnectionIdEnum connectionTypeWait = ConnectionIdEnum.ILLEGAL;
         int indicationCount = 0;
+        EventHandler<DeviceChangedEventArgs> presenceHandler;
         /// <summary>
         /// The two device interface class GUIDs that enumeration maps to DeviceInterface entries.
         /// </summary>
@@ -49,21 +50,27 @@ namespace Nokia.Braretix.Product.DeviceStartup
         {
             if (deviceWatcher != null)
             {
-                deviceWatcher.DeviceChanged += (s, e) =>
+                if (presenceHandler != null)
+                {
+                    return;
+                }
+                presenceHandler = (s, e) =>
                 {
                     Console.WriteLine("Device changed: {0}, \n\tAction={1}, \n\tType={2}", e.Path, e.Action, e.DeviceType);
                 };
+                deviceWatcher.DeviceChanged += presenceHandler;
             }
         }
 
         public void UnRegisterFromProductPresences()
         {
-            // A new lambda is a different delegate from the one added at registration, so this
-            // removal leaves that handler attached.
-            deviceWatcher.DeviceChanged -= (s, e) =>
+            // The same delegate that was added at registration is removed.
+            if (deviceWatcher != null && presenceHandler != null)
             {
-                Console.WriteLine("Device state change unregistered.");
-            };
+                deviceWatcher.DeviceChanged -= presenceHandler;
+            }
+            presenceHandler = null;
+            Console.WriteLine("Device state change unregistered.");
         }
         /// <summary>
         /// It will find ISI connection of a one device
