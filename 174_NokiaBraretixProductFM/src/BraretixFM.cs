@@ -173,14 +173,16 @@ namespace Nokia.Braretix.Product.FM
 				{
 					// With no messaging supplied, one is created for the owned connection and
 					// initialized before use.
-					iBraretixMessaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
-					iBraretixMessaging.Initialize();
+					IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
+					if (messaging != null)
+						messaging.Initialize();
 
-					if (iBraretixMessaging == null)
+					if (messaging == null)
 					{
                         Console.WriteLine("BraretixFM exception!");
                         throw new WrongConnectionTypeException();
 					}
+					iBraretixMessaging = messaging;
 				}
 			}
 		}
@@ -237,26 +239,27 @@ namespace Nokia.Braretix.Product.FM
 
             // Each Release drops one reference; the messaging is only released once the last user
             // has released.
-            if (IsReleased())
-                return;
+            lock (BraretixFMInstancesFlagLock)
+            {
+                if (IsReleased())
+                    return;
 
-            ReleaseInstance(connectionId);
+                ReleaseInstance(connectionId);
 
-            // Other users still hold references, so the messaging must stay alive for them.
-            if (ReferenceCount > 0)
-                return;
+                // Other users still hold references, so the messaging must stay alive for them.
+                if (ReferenceCount > 0)
+                    return;
+
+                this.released = true;
+            }
 
             iBraretixMessaging.Release();
             iBraretixMessaging = null;
-
-            trace = null;
 
             this.released = true;
             this.initialized = false;
 
             this.connectionId = string.Empty;
-
-            trace = null;
 
         }
 
