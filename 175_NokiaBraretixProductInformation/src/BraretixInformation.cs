@@ -169,13 +169,14 @@ namespace Nokia.Braretix.Product.Information
                 {
                     // A messaging object built here is created on the same connection and
                     // initialized at once, before any request is sent.
-                    iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    ((IInitializable)iBraretixMessaging).Initialize();
-                    if (iBraretixMessaging == null)
+                    IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
+                    if (messaging == null)
                     {
                         Console.WriteLine("BraretixInformation exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    ((IInitializable)messaging).Initialize();
+                    iBraretixMessaging = messaging;
                 }
             }
         }
@@ -372,6 +373,7 @@ namespace Nokia.Braretix.Product.Information
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     Console.WriteLine("Information timeout: " + myTimeSpan);
                 }
                 else
