@@ -40,7 +40,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // A negative count leaves Data empty, because the loop never runs.
             short dataLen = HelperFunctions.MsLsToWord(bytes[cursor], bytes[cursor + 1]);
             cursor += 2;
-            response.Data = new List<ushort>(dataLen);
+            response.Data = new List<ushort>(dataLen > 0 ? dataLen : 0);
             for (int i = 0; i < dataLen; i++)
             {
                 response.Data.Add(HelperFunctions.UMsLsToWord(bytes[cursor], bytes[cursor + 1]));
