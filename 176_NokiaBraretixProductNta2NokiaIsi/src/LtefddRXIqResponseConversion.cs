@@ -50,8 +50,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // runs.
             int samples = HelperFunctions.MsLsToWord(bytes[cursor], bytes[cursor + 1]);
             cursor += 2;
-            response.I_samples = new List<short>(samples);
-            response.Q_samples = new List<short>(samples);
+            response.I_samples = new List<short>(samples > 0 ? samples : 0);
+            response.Q_samples = new List<short>(samples > 0 ? samples : 0);
             for (int i = 0; i < samples; i++)
             {
                 response.I_samples.Add(HelperFunctions.MsLsToWord(bytes[cursor], bytes[cursor + 1]));
