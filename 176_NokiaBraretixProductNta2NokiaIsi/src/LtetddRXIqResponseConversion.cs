@@ -106,6 +106,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             {
                 itemsSf.Add(new List<short>());
             }
+            if (iqsel == IQSelect.I || iqsel == IQSelect.IQ_INVALID) InsertSubframeSamples(itemsSf, itemsI, (ushort)sfn, num0s);
 
             int qfCount = 10;
             if (iqsel == IQSelect.Q || iqsel == IQSelect.IQ_INVALID) qfCount -= num0s;
@@ -113,10 +114,10 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             {
                 itemsQf.Add(new List<short>());
             }
+            if (iqsel == IQSelect.Q || iqsel == IQSelect.IQ_INVALID) InsertSubframeSamples(itemsQf, itemsQ, (ushort)sfn, num0s);
             #endregion
 
-            // The constructor indexes lists 0 to 9, so if fewer than ten were created this throws
-            // ArgumentOutOfRangeException.
+            // The constructor indexes lists 0 to 9, one I and one Q list for each subframe.
             LtetddRXIqResponse response = new LtetddRXIqResponse(band, Chan, sfn, itemsSf[0], itemsQf[0], itemsSf[1], itemsQf[1], itemsSf[2], itemsQf[2], itemsSf[3], itemsQf[3], itemsSf[4], itemsQf[4], itemsSf[5], itemsQf[5], itemsSf[6], itemsQf[6], itemsSf[7], itemsQf[7], itemsSf[8], itemsQf[8], itemsSf[9], itemsQf[9]);
 
             #region Set Subblock values
@@ -125,6 +126,22 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             #endregion            
 
             return response;
+        }
+
+        // Places an equal share of the samples at the index of each set mask bit, in ascending order.
+        private static void InsertSubframeSamples(List<List<short>> lists, List<short> samples, ushort mask, int setBits)
+        {
+            if (setBits <= 0) return;
+            int chunk = samples.Count / setBits;
+            int used = 0;
+            for (int k = 0; k < 16; k++)
+            {
+                if ((mask & (1 << k)) != 0)
+                {
+                    lists.Insert(k, samples.GetRange(used * chunk, chunk));
+                    used++;
+                }
+            }
         }
     }
 }

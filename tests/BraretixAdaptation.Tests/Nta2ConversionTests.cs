@@ -41,5 +41,22 @@ namespace BraretixAdaptation.Tests
             Assert.Equal((ushort)9800, response.Channel);
             Assert.Equal(unchecked((short)0xC480), response.RSSIValue);
         }
+
+        [Fact]
+        public void LtetddIqResponsePutsTheSamplesOfEachRequestedSubframeInItsList()
+        {
+            ushort id = (ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_RESP;
+            // Subframes 0 and 2, I samples only, four samples: two for each subframe.
+            var response = (LtetddRXIqResponse)new LtetddRXIqResponseConversion().ToResponseSublock(new byte[]
+            {
+                (byte)(id >> 8), (byte)id, 0, 26, 0, 0, 0, 0, 0, 1, 0x26, 0x48, 0, 0x05, 0, 1, 0, 4,
+                0, 1, 0, 2, 0, 3, 0, 4,
+            });
+
+            Assert.Equal(new short[] { 1, 2 }, response.ItemsSf0);
+            Assert.Empty(response.ItemsSf1);
+            Assert.Equal(new short[] { 3, 4 }, response.ItemsSf2);
+            Assert.Empty(response.ItemsQf0);
+        }
     }
 }
