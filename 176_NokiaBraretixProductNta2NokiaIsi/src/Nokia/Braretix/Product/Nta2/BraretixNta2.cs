@@ -100,9 +100,14 @@ namespace Nokia.Braretix.Product.Nta2
 
             try
             {
-                // Because the count is appended, a second call for the same connection usually
-                // builds a new key rather than reusing the registered instance: "A0" then "A1".
+                // Because the count is appended, a second call for the same connection builds a
+                // new key rather than reusing the registered instance: "A0" then "A1"; a key still
+                // in use is skipped.
                 id = braretixConnection.GetConnectionId() + ReferenceCount;
+                for (int suffix = ReferenceCount + 1; BraretixNta2Instances.ContainsKey(id); suffix++)
+                {
+                    id = braretixConnection.GetConnectionId() + suffix;
+                }
                 if (!BraretixNta2Instances.ContainsKey(id))
                 {
                     BraretixNta2Instances[id] = new BraretixNta2(braretixConnection);
@@ -138,14 +143,15 @@ namespace Nokia.Braretix.Product.Nta2
             }
             else
             {
-                iBraretixMessaging =
+                IBraretixIsiMessaging messaging =
                     BraretixIsiMessaging.CreateInstance(BraretixConn);
-                iBraretixMessaging.Initialize();
-                if (iBraretixMessaging == null)
+                if (messaging == null)
                 {
                     Console.WriteLine("BraretixNTA2 exception!");
                     throw new WrongConnectionTypeException();
                 }
+                messaging.Initialize();
+                iBraretixMessaging = messaging;
             }
         }
 
@@ -244,7 +250,7 @@ namespace Nokia.Braretix.Product.Nta2
 
             try
             {
-                if (BraretixNta2Instances.ContainsKey(connectionId))
+                if (connectionId != null && BraretixNta2Instances.ContainsKey(connectionId))
                 {
                     BraretixNta2Instances.Remove(connectionId);
                     --ReferenceCount;
@@ -312,10 +318,13 @@ namespace Nokia.Braretix.Product.Nta2
                 {
                     foreach (InstrumentExtension extension in bItem.InstrumentationParts)
                     {
-                        // An item with two such extensions is decremented twice here but skipped
-                        // only once below, which would leave the count off by one.
+                        // An item with two such extensions is decremented once here, matching the
+                        // single skip below.
                         if (extension.InstrumentExtentionType == InstrumentExtensionType.CONF_EXT_CAPABILITY_REQ)
+                        {
                             numberOfSubblocks--;
+                            break;
+                        }
                     }
                 }
                 tmpIsiMessage += HelperFunctions.MsOfWord(numberOfSubblocks);
@@ -395,9 +404,10 @@ namespace Nokia.Braretix.Product.Nta2
                 {
                     string error = String.Format("Method: {0}: Timeout Exception from messaging:{1}, {2}",
                                                  MethodBase.GetCurrentMethod().Name,
-                                                 e.Message, e.Message);
+                                                 e.Message,
+                                                 e.InnerException != null ? e.InnerException.Message : string.Empty);
                     trace.TraceError(error);
-                    throw new TimeoutException(error);
+                    throw new TimeoutException(error, e);
                 }
                 Console.WriteLine("WaitForResults: " + receivedMessage);
                 if (HelperFunctions.IsThisCommonMsg(receivedMessage))
