@@ -58,5 +58,22 @@ namespace BraretixAdaptation.Tests
             Assert.Equal(new short[] { 3, 4 }, response.ItemsSf2);
             Assert.Empty(response.ItemsQf0);
         }
+
+        [Fact]
+        public void ExtendedDataInformationKeepsTheNestedSubBlocksAfterThePaddedText()
+        {
+            // Text "Hello" (5 bytes) is padded with 3 bytes to a 4-byte boundary; one nested
+            // sub-block of 4 bytes follows.
+            byte[] sbData =
+            {
+                0x02, 0x84, 0, 20, 0, 1, 0, 5, (byte)'H', (byte)'e', (byte)'l', (byte)'l', (byte)'o', 0, 0, 0,
+                0x12, 0x34, 0, 4,
+            };
+
+            InformationSubBlock info = new IsiConverter().IsiSubblockToInfoBlock(0, sbData, string.Empty);
+
+            Assert.Equal("Hello", info.Information);
+            Assert.Equal(new byte[] { 0x12, 0x34, 0, 4 }, info.Data);
+        }
     }
 }

@@ -102,7 +102,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation.Converter
                 if (numberOfSbs > 0)
                 {
                     // count padding
-                    int tmpPadding = tmpSbMessageLen % 4;
+                    int tmpPadding = (4 - tmpSbMessageLen % 4) % 4;
                     sbMessageDataLen += (tmpPadding + tmpSbMessageLen);
 
                     // Trailing nested sub-blocks are copied from after the padded text up to the
