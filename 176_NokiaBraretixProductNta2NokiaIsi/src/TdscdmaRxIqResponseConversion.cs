@@ -125,8 +125,28 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 tsQ_ValueList.Add(new List<short>());
             }
 
-            // Data lists fill the front of each list in order, so index n is the nth set slot in
-            // the mask, not necessarily time slot n.
+            // Data lists fill the front of each list in order of the set slots in the mask; place
+            // each one at the index of its time slot so that index n is time slot n.
+            List<List<short>> slotI_ValueList = new List<List<short>>();
+            List<List<short>> slotQ_ValueList = new List<List<short>>();
+            int dataIndex = 0;
+            for (int slot = 0; slot < 10; slot++)
+            {
+                if (((ushort)timeSlots & (1 << slot)) != 0)
+                {
+                    slotI_ValueList.Add(tsI_ValueList[dataIndex]);
+                    slotQ_ValueList.Add(tsQ_ValueList[dataIndex]);
+                    dataIndex++;
+                }
+                else
+                {
+                    slotI_ValueList.Add(new List<short>());
+                    slotQ_ValueList.Add(new List<short>());
+                }
+            }
+            tsI_ValueList = slotI_ValueList;
+            tsQ_ValueList = slotQ_ValueList;
+
             TdScdmaRXIqResponse tdScdmaRXIqResponse = new TdScdmaRXIqResponse
                 (
                     band, channel, iqSelect, timeSlots,
