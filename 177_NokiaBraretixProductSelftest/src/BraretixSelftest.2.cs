@@ -187,8 +187,7 @@ namespace Nokia.Braretix.Product.Selftest
             DetailedDataDescription = string.Empty;
         }
         /// <summary>
-        /// Copies every description field except MethodDescription, which keeps the empty value
-        /// from the base constructor. Result, extendedResultData and ExecutionTime keep their
+        /// Copies every description field. Result, extendedResultData and ExecutionTime keep their
         /// defaults: Ok, null and 0.
         /// </summary>
         public SelftestItem(SelftestDescription item, bool execute) : base()
@@ -197,6 +196,7 @@ namespace Nokia.Braretix.Product.Selftest
             base.Name = item.Name;
             base.FriendlyName = item.FriendlyName;
             base.Description = item.Description;
+            base.MethodDescription = item.MethodDescription;
             base.DetailedDataDescription = item.DetailedDataDescription;
             Execute = execute;
         }
@@ -360,8 +360,8 @@ namespace Nokia.Braretix.Product.Selftest
                 file = new System.IO.StreamWriter(@"C:\Users\Marvin\Reports\" + logname + ".txt");
 
                 file.WriteLine("Product;{0};", productName);
-                SWVersion = SWVersion.Replace("\r", String.Empty);
                 SWVersion = SWVersion.Replace("\r\n", String.Empty);
+                SWVersion = SWVersion.Replace("\r", String.Empty);
                 file.WriteLine("Release; {0};", SWVersion);
                 file.WriteLine("HW;{0};", HwId);
                 // DateTime.Now is formatted with the current culture, so the report text depends
@@ -386,14 +386,13 @@ namespace Nokia.Braretix.Product.Selftest
 
                     if (!summaryOnly)
                     {
-                        file.WriteLine("ST ID:{0:0x}, Name: {1}, Status: {2}, Execution Time: {3}ms", temp.Id, temp.Name, temp.Result, temp.ExecutionTime);
+                        file.WriteLine("ST ID:0x{0:X}, Name: {1}, Status: {2}, Execution Time: {3}ms", temp.Id, temp.Name, temp.Result, temp.ExecutionTime);
                         file.WriteLine("\tSelftest Friendly name:{0}", temp.FriendlyName);
                         file.WriteLine("\tDescription:{0}", temp.Description);
                         file.WriteLine("\tMethod:{0}", temp.MethodDescription);
                         file.WriteLine("\tDetailed data description:{0}", temp.DetailedDataDescription);
-                        // A null extendedResultData throws here. The exception ends the whole
-                        // report with return code 1.
-                        foreach (ExtDataItems edv in temp.extendedResultData)
+                        // A null extendedResultData is treated as an empty list.
+                        foreach (ExtDataItems edv in temp.extendedResultData ?? new List<ExtDataItems>())
                         {
                             file.WriteLine("\tDetailed text:{0}", edv.detailDataString);
                             file.Write("\tDetailed data:");
@@ -413,7 +412,7 @@ namespace Nokia.Braretix.Product.Selftest
                                         file.Write("\r\n");
                                 }
                                 index++;
-                                if (index < (temp.extendedResultData.Count - 1))
+                                if (index < edv.detailedDataValues.Count)
                                     file.Write("; ");
                             }
                         }

@@ -112,6 +112,7 @@ namespace Nokia.Chi.Product.Selftest
             Name = item.Name;
             FriendlyName = item.FriendlyName;
             Description = item.Description;
+            MethodDescription = item.MethodDescription;
             DetailedDataDescription = item.DetailedDataDescription;
             Execute = execute;
         }

@@ -222,7 +222,7 @@ namespace Nokia.Chi.Product.Selftest
                         file.WriteLine("\tMethod:{0}", item.MethodDescription);
                         file.WriteLine("\tDetailed data description:{0}", item.DetailedDataDescription);
 
-                        foreach (ExtDataItems data in item.extendedResultData)
+                        foreach (ExtDataItems data in item.extendedResultData ?? new List<ExtDataItems>())
                         {
                             file.WriteLine("\tDetailed text:{0}", data.detailDataString);
                             file.Write("\tDetailed data:");
@@ -243,7 +243,7 @@ namespace Nokia.Chi.Product.Selftest
                                     }
                                 }
                                 detailedDataSetCount++;
-                                if (detailedDataSetCount < item.extendedResultData.Count - 1)
+                                if (detailedDataSetCount < data.detailedDataValues.Count)
                                 {
                                     file.Write("; ");
                                 }
