@@ -27,13 +27,13 @@ namespace Nokia.Braretix.Product.Selftest
     {
         /// <summary>
         /// Response timeout kept as ticks for the legacy millisecond property: 5 * 10000000 ticks
-        /// is 5 seconds, since one tick is 100 ns. It is kept in step with myTimeSpan only by the
-        /// ConfigureTimeout setter.
+        /// is 5 seconds, since one tick is 100 ns. It is kept in step with myTimeSpan by both
+        /// timeout setters.
         /// </summary>
         private long myTimeout = 5 * 10000000; // Selftest timeout
         /// <summary>
-        /// Timeout actually passed to SendAndReceive and Wait. Setting ResponseTimeout changes only
-        /// this field, so ConfigureTimeout then still reads the older tick value.
+        /// Timeout actually passed to SendAndReceive and Wait. Setting ResponseTimeout also updates
+        /// myTimeout, so ConfigureTimeout reads the same value.
         /// </summary>
         private TimeSpan myTimeSpan = new TimeSpan(0, 0, 5); // Selftest TimeSpan
         private readonly IBraretixConnection BraretixConn; //connection instance
@@ -158,10 +158,8 @@ namespace Nokia.Braretix.Product.Selftest
                 {
                     //get the initialized Lamdamessaging handle!
                     iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    // Initialize runs on the handle from BraretixIsiMessaging.CreateInstance before
-                    // the null check below. The check can therefore only act if Initialize itself
-                    // left the field null.
-                    iBraretixMessaging.Initialize();
+                    // Initialize runs on the handle from BraretixIsiMessaging.CreateInstance only
+                    // after the null check below.
 
                     if (iBraretixMessaging == null)
                     {
@@ -169,6 +167,7 @@ namespace Nokia.Braretix.Product.Selftest
                         Console.WriteLine("BraretixSelftest exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    iBraretixMessaging.Initialize();
                 }
             }
         }
@@ -372,9 +371,10 @@ namespace Nokia.Braretix.Product.Selftest
                 // throw.
                 if (value > new TimeSpan(0,0,0))
                 {
-                    // myTimeout is not updated here, so ConfigureTimeout still returns the earlier
-                    // millisecond value.
+                    // myTimeout is updated too, so ConfigureTimeout returns the same value in
+                    // milliseconds.
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     Console.WriteLine("Selftest timeout: " + myTimeSpan);
                 }
                 else

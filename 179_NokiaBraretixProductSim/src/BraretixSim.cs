@@ -369,12 +369,12 @@ namespace Nokia.Braretix.Product.Sim
             set
             {
                 trace.TraceVerbose("{0} set called.", MethodBase.GetCurrentMethod().Name);
-                // Only strictly positive spans are accepted. This setter leaves myTimeout
-                // unchanged, so ConfigureTimeout can then report a different value than the one in
-                // use.
+                // Only strictly positive spans are accepted. This setter updates myTimeout too,
+                // so ConfigureTimeout reports the value in use.
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     System.Console.WriteLine("Sim timeout: " + myTimeSpan);
                 }
                 else

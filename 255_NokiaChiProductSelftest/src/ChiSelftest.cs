@@ -290,6 +290,7 @@ namespace Nokia.Chi.Product.Selftest
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     System.Console.WriteLine("Selftest timeout: " + myTimeSpan);
                 }
                 else

@@ -170,12 +170,12 @@ namespace Nokia.Chi.Product.Sim
                     // No need to initialize, it's already done.
                 }
                 this.iChiMessaging = ChiIsiMessaging.CreateInstance(this.ChiConn);
-                this.iChiMessaging.Initialize();
                 if (this.iChiMessaging == null)
                 {
                     Console.WriteLine("ChiSim exception!");
                     throw new WrongConnectionTypeException();
                 }
+                this.iChiMessaging.Initialize();
             }
         }
 
@@ -326,6 +326,7 @@ namespace Nokia.Chi.Product.Sim
             if (value > new TimeSpan(0, 0, 0))
             {
               myTimeSpan = value; 
+              myTimeout = value.Ticks;
               Console.WriteLine("Sim timeout: " + myTimeSpan);
             }
             else
