@@ -162,12 +162,12 @@ namespace Nokia.Braretix.Product.Sensors
                     // The messaging instance is created on this object's connection and
                     // initialized right away, before any request can use it.
                     iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    iBraretixMessaging.Initialize();
                     if (iBraretixMessaging == null)
                     {
                         Console.WriteLine("BraretixSensors exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    iBraretixMessaging.Initialize();
                 }
             }
         }
@@ -315,8 +315,8 @@ namespace Nokia.Braretix.Product.Sensors
             {
                 trace.TraceVerbose("{0} get called.", MethodBase.GetCurrentMethod().Name);
                 trace.TraceWarning("This method will be removed in future. Use ResponseTimeout instead, which is TimeSpan!!");
-                // Integer division of ticks back to milliseconds; the tick value always comes from
-                // whole milliseconds, so nothing is lost.
+                // Integer division of ticks back to milliseconds; any sub-millisecond part is
+                // dropped.
                 return myTimeout / TimeSpan.TicksPerMillisecond;
             }
             set
@@ -360,6 +360,7 @@ namespace Nokia.Braretix.Product.Sensors
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    myTimeout = value.Ticks;
                     Console.WriteLine("Sensors timeout: " + myTimeSpan);
                 }
                 else
@@ -2630,7 +2631,7 @@ namespace Nokia.Braretix.Product.Sensors
                 // Rejection happens before SendAndReceive, so an unsupported type never reaches
                 // the device.
                 trace.TraceError("{0} invalid sensorType inputed.", MethodBase.GetCurrentMethod().Name);
-                throw new ObjectDisposedException(ToString());
+                throw new ArgumentOutOfRangeException("sensorType");
             }
 
             // The value goes out most significant byte first, the same order as the calibration
