@@ -405,8 +405,13 @@ namespace Nokia.Wezen.Product.Information
             // Has the instance been already released?
             if (released) return;
 
-            ReleaseInstance(connectionId);
-            if (ReferenceCount > 0) return;
+            int remaining;
+            lock (WezenInformationInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
+            if (remaining > 0) return;
 
             if (releasing)
             {

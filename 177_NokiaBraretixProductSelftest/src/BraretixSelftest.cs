@@ -217,12 +217,17 @@ namespace Nokia.Braretix.Product.Selftest
             if (IsReleased()) { return; } //already released!
             // Lowers the shared count and removes the table entry at 0, so the next CreateInstance
             // for this connection builds a new object.
-            ReleaseInstance(connectionId);
+            int remaining;
+            lock (BraretixSelftestInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
             if (trace != null)
-                trace.TraceVerbose("{0} called, instance count:{1}", System.Reflection.MethodBase.GetCurrentMethod().Name, ReferenceCount);
+                trace.TraceVerbose("{0} called, instance count:{1}", System.Reflection.MethodBase.GetCurrentMethod().Name, remaining);
             // Other holders still use this object, so the trace and messaging must stay open for
             // them.
-            if (ReferenceCount > 0)
+            if (remaining > 0)
             {
                 //we share the connection with an other instance!
                 return;

@@ -230,13 +230,18 @@ namespace Nokia.Braretix.Product.Sensors
             if (IsReleased()) return;
             // The shared count must be decremented before it is checked below, so the last sharer
             // sees 0.
-            ReleaseInstance(connectionId);
+            int remaining;
+            lock (BraretixSensorsInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
             if (trace != null)
                 trace.TraceVerbose("{0} called, instance count:{1}",
-                               MethodBase.GetCurrentMethod().Name, ReferenceCount);
+                               MethodBase.GetCurrentMethod().Name, remaining);
             // Other clients still use this instance and its messaging, so nothing is torn down yet
             // and released stays false.
-            if (ReferenceCount > 0) return;
+            if (remaining > 0) return;
 
             // Resources are only released when the call comes from Release(), where releasing is
             // true.

@@ -171,14 +171,14 @@ namespace Nokia.Braretix.Product.Sim
                 if (braretixMessaging == null)
                 {
                     iBraretixMessaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    // Initialize runs before the null check, so a null from CreateInstance fails
-                    // at this call rather than reaching the WrongConnectionTypeException below.
-                    iBraretixMessaging.Initialize();
+                    // A null from CreateInstance is reported as a WrongConnectionTypeException
+                    // before Initialize is called.
                     if (iBraretixMessaging == null)
                     {
                         System.Console.WriteLine("BraretixSim exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    iBraretixMessaging.Initialize();
                 }
                 else
                 {
@@ -206,16 +206,30 @@ namespace Nokia.Braretix.Product.Sim
         protected virtual void Release(bool releasing)
         {
             if (IsReleased()) { return; }
-            ReleaseInstance(connectionId);
+            int remaining;
+            if (!Monitor.TryEnter(BraretixSimInstancesFlagLock, 5000))
+            {
+                throw new SimultaneousResourceHandlingException("The method is being called simultaneously.");
+            }
+
+            try
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
+            finally
+            {
+                Monitor.Exit(BraretixSimInstancesFlagLock);
+            }
 
             if (trace != null)
             {
-                trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, ReferenceCount);
+                trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, remaining);
             }
 
             // Other holders still share this instance, so it stays usable and is not marked
             // released.
-            if (ReferenceCount > 0) { return; }
+            if (remaining > 0) { return; }
 
             if (releasing)
             {

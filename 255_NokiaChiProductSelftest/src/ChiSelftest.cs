@@ -163,14 +163,19 @@ namespace Nokia.Chi.Product.Selftest
             {
                 return;
             }
-            ReleaseInstance(connectionId);
+            int remaining;
+            lock (ChiSelftestInstancesFlagLock)
+            {
+                ReleaseInstance(connectionId);
+                remaining = ReferenceCount;
+            }
 
             if (this.trace != null)
             {
-                trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, this.ReferenceCount);
+                trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, remaining);
             }
 
-            if (this.ReferenceCount > 0)
+            if (remaining > 0)
             {
                 return;
             }

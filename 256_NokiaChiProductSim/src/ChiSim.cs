@@ -213,15 +213,20 @@ namespace Nokia.Chi.Product.Sim
                 return;
             }
 
-            ReleaseInstance(this.connectionId);
+            int remaining;
+            lock (ChiSimInstancesFlagLock)
+            {
+                ReleaseInstance(this.connectionId);
+                remaining = this.ReferenceCount;
+            }
             
 
             if (this.trace != null)
             {
-                this.trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, this.ReferenceCount);
+                this.trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, remaining);
             }
 
-            if (this.ReferenceCount > 0)
+            if (remaining > 0)
             {
                 // We are still in use, don't dispose our sub instances!
                 return;
