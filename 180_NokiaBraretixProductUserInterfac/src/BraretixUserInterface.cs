@@ -110,13 +110,13 @@ namespace Nokia.Braretix.Product.UserInterface
                 else
                 {
                     iBraretixMessaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
-                    ((IInitializable)iBraretixMessaging).Initialize();
-                    // This check runs after Initialize has already been called on the result.
+                    // This check runs before Initialize is called on the result.
                     if (iBraretixMessaging == null)
                     {
 						System.Console.WriteLine("BraretixUserInterface exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    ((IInitializable)iBraretixMessaging).Initialize();
                 }
             }
         }
@@ -166,17 +166,22 @@ namespace Nokia.Braretix.Product.UserInterface
             // The count is decremented under the static lock before it is read here. When the
             // count reaches zero, the dictionary entry is removed, so a later CreateInstance
             // builds a new object.
-            ReleaseInstance(this.connectionId);
+            int remainingReferences;
+            lock (BraretixUserInterfaceInstancesFlagLock)
+            {
+                ReleaseInstance(this.connectionId);
+                remainingReferences = ReferenceCount;
+            }
             if (this.trace != null)
             {
                 this.trace.TraceVerbose("{0} called, instance count:{1}",
                                    MethodBase.GetCurrentMethod().Name,
-                                   ReferenceCount);
+                                   remainingReferences);
             }
 
             // Other callers still hold this instance. Trace and messaging must stay alive for
             // them.
-            if (ReferenceCount > 0)
+            if (remainingReferences > 0)
             {
                 return;
             }
@@ -393,6 +398,7 @@ namespace Nokia.Braretix.Product.UserInterface
                 if (value > new TimeSpan(0, 0, 0))
                 {
                     myTimeSpan = value;
+                    this.myTimeout = value.Ticks;
                     Console.WriteLine("User Interface timeout: " + myTimeSpan);
                 }
                 else
@@ -483,11 +489,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// <returns></returns>
         public int TouchpadRawdataReadReq(byte dataType,out TS_SB_TOUCHPAD_SB_RAWDATA returnValue1)
         {
-            trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
+            if (this.trace != null) trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
             if (!this.IsInitialized())
             {
-                trace.TraceError("{0} ...not Initialized.", MethodBase.GetCurrentMethod().Name);
+                if (this.trace != null) trace.TraceError("{0} ...not Initialized.", MethodBase.GetCurrentMethod().Name);
                 throw new InvalidOperationException("Not initialized.");
             }
 
@@ -599,11 +605,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// <returns></returns>
 		public int TsTouchpadActionTypeHwInfoRead(out TS_SB_TOUCHPAD_HWINFO ts_sb_touchpad_hwinfo)
 		{
-			this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if (this.trace != null) this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
 			if (!this.IsInitialized())
 			{
-				this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+				if (this.trace != null) this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 				throw new InvalidOperationException("Not initialized.");
 			}
 			
@@ -679,11 +685,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// <returns></returns>
 		public int TsTouchpadActionTypeBistLimitRead(out TS_SB_TOUCHPAD_BIST_LIMIT ts_sb_touchpad_bist_limit)
 		{
-			this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if (this.trace != null) this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
 			if (!this.IsInitialized())
 			{
-				this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+				if (this.trace != null) this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 				throw new InvalidOperationException("Not initialized.");
 			}
 			
@@ -756,11 +762,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// </summary>
 		public int TsTouchpadActionTypeBistLimitWrite(TS_SB_TOUCHPAD_BIST_LIMIT ts_sb_touchpad_bist_limit)
 		{
-			this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if (this.trace != null) this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
 			if (!this.IsInitialized())
 			{
-				this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+				if (this.trace != null) this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 				throw new InvalidOperationException("Not initialized.");
 			}
 			
@@ -995,10 +1001,10 @@ namespace Nokia.Braretix.Product.UserInterface
             {
                 for (int j = 0; j < numberOfSubBlocksResp; j++)
                 {
-                    // Each event takes 9 bytes. The +3 skips the sub block header, and for later
+                    // Each event takes 8 bytes. The +3 skips the sub block header, and for later
                     // events it also skips the previous event's state byte, since the cursor is
                     // left on it. The first event has X at 4 and 5, Y at 6 and 7, pressure at 8,
-                    // and state at 9. The next X is at 13.
+                    // and state at 9. The next X is at 12.
                     walkPositionInData = walkPositionInData + 3;
 
                     touchEvents[j].Xcordinate = HelperFunctions.MsLsToWord(response.IsiData[walkPositionInData], response.IsiData[walkPositionInData + 1]);
