@@ -61,9 +61,13 @@ namespace Nokia.CareSuite.TypeLabel
             {
                 unsafe
                 {
-                    // Calling Dispose twice passes the same pointer to Module1.xl again, so
-                    // callers should dispose once.
-                    Module1.xl(m_pComposer);
+                    // The pointer is cleared after release, so a second Dispose does not pass
+                    // it to Module1.xl again.
+                    if (m_pComposer != null)
+                    {
+                        Module1.xl(m_pComposer);
+                        m_pComposer = null;
+                    }
                 }
             }
         }
