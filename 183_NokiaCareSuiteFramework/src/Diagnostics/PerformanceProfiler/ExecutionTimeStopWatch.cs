@@ -145,11 +145,15 @@ namespace Nokia.CareSuite.Framework.Diagnostics.PerformanceProfiler
                     var stopWatch = ExecutionTimers[operationName];
                     // The watch is halted while the line is written, so tracing time is not
                     // counted, and then restarted. For example, at 1200 ms the line reports 1200
-                    // and timing continues from there. A paused watch is also restarted by this
+                    // and timing continues from there. A paused watch stays paused after this
                     // call.
+                    var wasRunning = stopWatch.IsRunning;
                     stopWatch.Stop();
                     PrintMessage(operationName, message);
-                    stopWatch.Start();
+                    if (wasRunning)
+                    {
+                        stopWatch.Start();
+                    }
                 }
             }
             catch (Exception)
