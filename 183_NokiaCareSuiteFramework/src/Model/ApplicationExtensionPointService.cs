@@ -80,7 +80,7 @@ namespace Nokia.CareSuite.Framework.Model
 
             foreach (object extensionPoint in extensionPoints.Values)
             {
-                if (extensionPoint.GetType().Equals(typeof(T)))
+                if (extensionPoint is T)
                 {
                     extensionObjects.Add((T)extensionPoint);
                 }
