@@ -108,7 +108,10 @@ namespace Nokia.CareSuite.Framework.Model
 
             if (pluginsForFeature.Count == 0)
             {
-                pluginsForFeature.AddRange(items);
+                foreach (PlugInItem item in items)
+                {
+                    AddFeaturePlugInImplementation(item);
+                }
             }
             else
             {
