@@ -47,6 +47,20 @@ namespace Framework.Tests
             Assert.Equal("default.example", LoadWithUserFile("2.0").GetPreference<string>("Proxy").Value);
         }
 
+        [Fact]
+        public void StringPreferenceCommittedAsNullCanBeEditedAgainAsString()
+        {
+            ComponentPreferencesManager manager = LoadWithUserFile("1.5");
+            Preference<string> proxy = manager.GetPreference<string>("Proxy");
+            PreferenceEditObject<string> edit = manager.RequestPreferenceForEditing(proxy);
+            edit.Preference.Value = null;
+            edit.Commit();
+
+            PreferenceEditObject<string> again = manager.RequestPreferenceForEditing(proxy);
+
+            Assert.Null(again.Preference.Value);
+        }
+
         private sealed class FileLocationPolicy : IPreferencesLocationPolicy
         {
             private readonly string userFile;

@@ -15,15 +15,20 @@ namespace Nokia.CareSuite.Framework.Preferences
             try
             {
                 EditablePreference targetPreference;
-                // A null value gets a plain EditablePreference, so Type is only consulted when a
-                // value exists.
-                if (sourcePreference.Value == null)
+                // A null value has no Type, so a typed Preference<T> gives its T instead; only an
+                // untyped preference with a null value gets a plain EditablePreference.
+                Type type = sourcePreference.Type;
+                if (type == null && sourcePreference.GetType().IsGenericType)
+                {
+                    type = sourcePreference.GetType().GetGenericArguments()[0];
+                }
+                if (type == null)
                 {
                     targetPreference = new EditablePreference();
                 }
                 else
                 {
-                    targetPreference = CreateEmptyEditablePreference(sourcePreference.Type);
+                    targetPreference = CreateEmptyEditablePreference(type);
                 }
                 SetEditablePreferenceCommonData(ref targetPreference, sourcePreference);
 
