@@ -61,6 +61,19 @@ namespace Framework.Tests
             Assert.Null(again.Preference.Value);
         }
 
+        [Fact]
+        public void CommittingAnEqualValueReportsNoChange()
+        {
+            ComponentPreferencesManager manager = LoadWithUserFile("1.5");
+            int changes = 0;
+            manager.PreferenceChanged += (sender, e) => changes++;
+            PreferenceEditObject<string> edit = manager.RequestPreferenceForEditing(manager.GetPreference<string>("Proxy"));
+            edit.Preference.Value = new string("user.example".ToCharArray());
+            edit.Commit();
+
+            Assert.Equal(0, changes);
+        }
+
         private sealed class FileLocationPolicy : IPreferencesLocationPolicy
         {
             private readonly string userFile;

@@ -19,10 +19,10 @@ namespace Nokia.CareSuite.Framework.Preferences
         {
             List<Preference> mergedPreferences = new List<Preference>();
 
-            // Value is typed object here, so != compares references, not Equals. Two separately
-            // boxed 5s count as different and are reported as changed, while the same instance on
-            // both sides does not.
-            if (targetPreference.Value != sourcePreference.Value)
+            // Value is typed object here, so values are compared with Equals, not by reference. Two
+            // separately boxed 5s count as equal and are not reported as changed, and neither is
+            // the same instance on both sides.
+            if (!object.Equals(targetPreference.Value, sourcePreference.Value))
             {
                 targetPreference.Value = sourcePreference.Value;
                 mergedPreferences.Add(targetPreference);
@@ -59,7 +59,7 @@ namespace Nokia.CareSuite.Framework.Preferences
         {
             List<Preference> mergedPreferences = new List<Preference>();
 
-            if (targetPreference.Value != sourcePreference.Value)
+            if (!object.Equals(targetPreference.Value, sourcePreference.Value))
             {
                 targetPreference.Value = sourcePreference.Value;
                 mergedPreferences.Add(targetPreference);
