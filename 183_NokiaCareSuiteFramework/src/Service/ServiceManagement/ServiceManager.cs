@@ -92,13 +92,16 @@ namespace Nokia.CareSuite.Framework.Service.ServiceManagement
                     "service", Properties.Resources.ArgumentNullException_AddService);
             }
 
-            if (GetService<T>() != null)
+            lock (services)
             {
-                throw new System.ArgumentException(
-                    Properties.Resources.ArgumentException_AddService, "service");
-            }
+                if (GetService<T>() != null)
+                {
+                    throw new System.ArgumentException(
+                        Properties.Resources.ArgumentException_AddService, "service");
+                }
 
-            services.Add(service);
+                services.Add(service);
+            }
 
             // Set the reference to ServiceManager.
             if (service is ServiceBase)
@@ -124,6 +127,7 @@ namespace Nokia.CareSuite.Framework.Service.ServiceManagement
                 if (service != null)
                 {
                     services.Remove(service);
+                    service.ServiceStateChanged -= OnServiceStateChanged;
                     FireServiceRemovedEvent(service);
                     return service;
                 }
