@@ -38,6 +38,17 @@ namespace Framework.Tests
         }
 
         [Fact]
+        public void CreateZipFileWithRelativePathWritesTheArchive()
+        {
+            string target = Path.Combine(root, "created.zip");
+            string relative = Uri.UnescapeDataString(new Uri(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar).MakeRelativeUri(new Uri(target)).ToString());
+
+            ZipManager.CreateZipFile(relative, Path.Combine(root, "source"), new[] { Path.Combine(root, "source", "b.txt") });
+
+            Assert.True(File.Exists(target));
+        }
+
+        [Fact]
         public void ExtractFileToStreamOfMissingFileFailsWithFileNotFound()
         {
             Exception error = Assert.Throws<InvalidOperationException>(() => ZipManager.ExtractFileToStream(Path.Combine(root, "package.zip"), "missing.txt"));

@@ -299,7 +299,7 @@ namespace Nokia.CareSuite.Framework.Zip
 
                     if (zipFilePath.ToLower().EndsWith("exe"))
                     {
-                        string replacedZFilePath = zipFilePath.ToLower().Replace("exe", "zip");
+                        string replacedZFilePath = zipFilePath.Substring(0, zipFilePath.Length - 3) + "zip";
 
                         if (File.Exists(replacedZFilePath))
                         {
@@ -449,7 +449,7 @@ namespace Nokia.CareSuite.Framework.Zip
 
                     if (zipFilePath.ToLower().EndsWith("exe"))
                     {
-                        string replacedZFilePath = zipFilePath.ToLower().Replace("exe", "zip");
+                        string replacedZFilePath = zipFilePath.Substring(0, zipFilePath.Length - 3) + "zip";
 
                         if (File.Exists(replacedZFilePath))
                         {
@@ -511,7 +511,7 @@ namespace Nokia.CareSuite.Framework.Zip
 
                     if (zipFilePath.ToLower().EndsWith("exe"))
                     {
-                        string replacedZFilePath = zipFilePath.ToLower().Replace("exe", "zip");
+                        string replacedZFilePath = zipFilePath.Substring(0, zipFilePath.Length - 3) + "zip";
 
                         if (File.Exists(replacedZFilePath))
                         {
@@ -589,7 +589,7 @@ namespace Nokia.CareSuite.Framework.Zip
             long totalBytesNeededInTargetDrive = totalBytesRequired;
 
             DriveInfo tempDrive = GetDriveFromPath(Path.GetTempPath());
-            DriveInfo targetDrive = GetDriveFromPath(targetPath);
+            DriveInfo targetDrive = GetDriveFromPath(Path.GetFullPath(targetPath));
 
             if (splittingEnabled)
             {
