@@ -254,8 +254,11 @@ namespace Nokia.CareSuite.MultiTools.FeatureSelection
             if (featureItem.Icon != null)
             {
                 // The icon is redrawn at 19 by 18 pixels, the same size used for the button image.
-                Bitmap bit = new Bitmap(featureItem.Icon.ToBitmap(), new System.Drawing.Size(19, 18));
-                menuItem.Image = bit;
+                using (Bitmap source = featureItem.Icon.ToBitmap())
+                {
+                    Bitmap bit = new Bitmap(source, new System.Drawing.Size(19, 18));
+                    menuItem.Image = bit;
+                }
             }
             return menuItem;
         }
@@ -306,8 +309,11 @@ namespace Nokia.CareSuite.MultiTools.FeatureSelection
             button.Click += this.HandleFeatureItemButtonClick; 
             if (featureItem.Icon != null)
             {
-                Bitmap bit = new Bitmap(featureItem.Icon.ToBitmap(), new System.Drawing.Size(19, 18));
-                button.Image = bit;
+                using (Bitmap source = featureItem.Icon.ToBitmap())
+                {
+                    Bitmap bit = new Bitmap(source, new System.Drawing.Size(19, 18));
+                    button.Image = bit;
+                }
             }
             return button;
         }
@@ -471,8 +477,9 @@ namespace Nokia.CareSuite.MultiTools.FeatureSelection
             visibleItems[visibleItems.Count - 1].ButtonItem.RoundCorner = RoundedCornerState.BottomRight;
             visibleItems[visibleItems.Count - 1].ButtonItem.Width = this.DisplayRectangle.Width;
 
-            // The last button is tested with the offset where it starts, not its bottom; in the
-            // example it starts at 81, which exceeds 70, so it hides.
+            // The last button is tested with its bottom edge, like the middle ones; in the
+            // example it ends at 108, which exceeds 70, so it hides.
+            topValue += visibleItems[visibleItems.Count - 1].ButtonItem.Height;
             this.SetToolAccessControlsVisibilitiesAccordingToAvailableHeight(visibleItems[visibleItems.Count - 1], topValue);
         }
 

@@ -365,7 +365,10 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
             {
                 // The icon is scaled to 19 by 18 pixels, the same size used for the paired menu
                 // item.
-                button.Image = new System.Drawing.Bitmap(icon.ToBitmap(), new Size(19,18));
+                using (var source = icon.ToBitmap())
+                {
+                    button.Image = new System.Drawing.Bitmap(source, new Size(19,18));
+                }
             }
 
             if (menu != null)
@@ -408,7 +411,10 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
 
             if (icon != null)
             {
-                item.Image = new Bitmap(icon.ToBitmap(), new Size(19, 18));
+                using (var source = icon.ToBitmap())
+                {
+                    item.Image = new Bitmap(source, new Size(19, 18));
+                }
             }
 
             return item;
