@@ -92,7 +92,8 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
         {
             lock (this.readFileLock)
             {
-                if (crcCollection.ContainsKey(filePath))
+                if (crcCollection.ContainsKey(filePath)
+                    && new FileInfo(filePath).LastWriteTimeUtc.ToString(CultureInfo.InvariantCulture) == crcCollection[filePath].Key)
                 {
                     return (crcCollection[filePath].Value == Convert.ToUInt32(crc, 16));
                 }
@@ -107,7 +108,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             {
                 FileInfo fileInfo = new FileInfo(filePath);
                 var lastWriteTime = fileInfo.LastWriteTimeUtc.ToString(CultureInfo.InvariantCulture);
-                crcCollection.Add(filePath, new KeyValuePair<String, uint>(lastWriteTime, Convert.ToUInt32(crc, 16)));
+                crcCollection[filePath] = new KeyValuePair<String, uint>(lastWriteTime, Convert.ToUInt32(crc, 16));
             }
         }
     }
