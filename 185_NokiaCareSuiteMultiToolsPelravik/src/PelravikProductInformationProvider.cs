@@ -24,6 +24,18 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             catch (Exception ex)
             {
                 Tracer<PelravikProductInformationProvider>.WriteError(ex);
+                if (this.ncsd != null)
+                {
+                    try
+                    {
+                        this.ncsd.Release();
+                    }
+                    catch (Exception releaseEx)
+                    {
+                        Tracer<PelravikProductInformationProvider>.WriteError(releaseEx);
+                    }
+                }
+
                 this.ncsd = null;
             }
         }
