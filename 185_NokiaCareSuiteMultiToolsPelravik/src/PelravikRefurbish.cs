@@ -118,7 +118,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
 
         private void Refurbish(DataPackageDescription dataPackageDescription)
         {
-            logInformation = CollectRefurbishLogInformation(dataPackageDescription);
+            logInformation = null;
 
             Exception exception = null;
             IPelravikNcsd pelravikNcsd = null;
@@ -127,6 +127,8 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
 
             try
             {
+                logInformation = CollectRefurbishLogInformation(dataPackageDescription);
+
                 HandleRefurbishProgressChanged(null, new ProgressionEventArgs(0, 0, 0));
 
                 TraceInformation("Getting product information.");
@@ -203,7 +205,10 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             }
             finally
             {
-                WriteRefurbishLog();
+                if (null != logInformation)
+                {
+                    WriteRefurbishLog();
+                }
                 RiseOnCompletedEvent(new FlashingCompletedEventArgs(connection, exception));
 
                 if (null != programmer)
