@@ -136,7 +136,8 @@ namespace Nokia.CareSuite.MultiTools.Papi
             {
                 if (crcCollection.ContainsKey(filePath))
                 {
-                    return crcCollection[filePath].Value == Convert.ToUInt32(crc, 16);
+                    string fileTimestamp = new FileInfo(filePath).LastWriteTimeUtc.ToString(CultureInfo.InvariantCulture);
+                    return fileTimestamp == crcCollection[filePath].Key && crcCollection[filePath].Value == Convert.ToUInt32(crc, 16);
                 }
                 else
                 {
@@ -151,7 +152,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             {
                 var dataPackageFile = new FileInfo(filePath);
                 string fileTimestamp = dataPackageFile.LastWriteTimeUtc.ToString(CultureInfo.InvariantCulture);
-                crcCollection.Add(filePath, new KeyValuePair<string, UInt32>(fileTimestamp, Convert.ToUInt32(crc, 16)));
+                crcCollection[filePath] = new KeyValuePair<string, UInt32>(fileTimestamp, Convert.ToUInt32(crc, 16));
             }
         }
     }

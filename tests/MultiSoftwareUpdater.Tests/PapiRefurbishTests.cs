@@ -88,5 +88,31 @@ namespace MultiSoftwareUpdater.Tests
                 Directory.Delete(folder, true);
             }
         }
+
+        // A package file whose check failed is marked as checked once it is downloaded again; the
+        // mark holds until the file changes.
+        [Fact]
+        public void DataPackageCheckerMarksACheckedFileUntilItChanges()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, "old");
+            try
+            {
+                var checker = new DataPackageChecker();
+                var crc = DataPackageChecker.CalculateCrc32(path).ToString("X8");
+                Assert.False(checker.IsFileCrcEqual(path, "00000000"));
+
+                checker.MarkFileAsChecked(path, crc);
+                Assert.True(checker.IsFileChecked(path, crc));
+
+                File.WriteAllText(path, "new");
+                File.SetLastWriteTimeUtc(path, DateTime.UtcNow.AddMinutes(1));
+                Assert.False(checker.IsFileChecked(path, crc));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
