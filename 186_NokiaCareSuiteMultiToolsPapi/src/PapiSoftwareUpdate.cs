@@ -324,13 +324,21 @@ namespace Nokia.CareSuite.MultiTools.Papi
             // Set before StartDownload so the handlers can recognise events for this task from the
             // start.
             DownloadTaskId = variantPackageDownloadTask.Id;
-            downloadManager.StartDownload(variantPackageDownloadTask);
-            // Handlers are attached after StartDownload and never removed, so each extra download
-            // adds another pair of handlers on the shared manager.
+            // Handlers are attached before StartDownload so a quick completion is not missed, and
+            // are removed once the wait ends.
             downloadManager.DownloadProgressChanged += HandleDownloadProgressChanged;
             downloadManager.DownloadCompleted += HandleDownloadCompleted;
-            // Blocks the worker until HandleDownloadCompleted signals.
-            systemHelper.WaitOneManualResetEvent();
+            try
+            {
+                downloadManager.StartDownload(variantPackageDownloadTask);
+                // Blocks the worker until HandleDownloadCompleted signals.
+                systemHelper.WaitOneManualResetEvent();
+            }
+            finally
+            {
+                downloadManager.DownloadProgressChanged -= HandleDownloadProgressChanged;
+                downloadManager.DownloadCompleted -= HandleDownloadCompleted;
+            }
             if (DownloadTaskError != null)
             {
                 Tracer.WriteError(DownloadTaskError);

@@ -89,6 +89,93 @@ namespace MultiSoftwareUpdater.Tests
             }
         }
 
+        // An online software update of a Papi phone without a local package downloads it; a
+        // download that completes at once still ends the update.
+        [Fact]
+        public void PapiSoftwareUpdateEndsWhenTheDownloadCompletesAtOnce()
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            var phone = Path.Combine(folder, "phone.txt");
+            File.WriteAllLines(phone, new[]
+            {
+                "device = Papi", "media = USB", "product.series = RM-840", "product.name = Nokia 311",
+                "product.code = 0421 0600", "papi.productcode = 059N0K3", "software.version = V 07.51",
+                "papi.charger = Charging", "papi.battery.bars = 4", "papi.battery.maxbars = 4",
+            });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, phone);
+            StandInPhone.Reset();
+            try
+            {
+                Assembly program = typeof(MultiSoftwareUpdaterMainFormView).Assembly;
+                var preferences = (Preferences)Activator.CreateInstance(
+                    typeof(Preferences),
+                    BindingFlags.Instance | BindingFlags.NonPublic,
+                    null,
+                    new[] { program, ApplicationInfo.FromAssembly(program), Activator.CreateInstance(typeof(Preferences).Assembly.GetType("Nokia.CareSuite.Preferences.FileSystem.FileSystem"), true) },
+                    null);
+                preferences.DirectoryPath = folder;
+                preferences.ReadErrorPolicy = ReadErrorPolicy.ReadDefault;
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                var nccdConnectivity = new NccdConnectivity(fuseConnectivity, new DefaultNccdConnectivityFilter());
+                nccdConnectivity.Initialize();
+                var multiPapi = new MultiPapi(new FuseConnectionManager());
+                multiPapi.Initialize();
+                IMultiSoftwareUpdate multiSoftwareUpdate = new MultiPapiSoftwareUpdate(
+                    multiPapi, new OnlineStub(), new InstantDownloadManager(), preferences, new LocalDataPackageAccess());
+
+                var update = multiSoftwareUpdate.GetSoftwareUpdate(nccdConnectivity.GetAllConnections().Single());
+                var completed = new ManualResetEventSlim();
+                FlashingCompletedEventArgs result = null;
+                update.OnCompleted += (sender, e) => { result = e; completed.Set(); };
+                update.Start("07.71");
+
+                Assert.True(completed.Wait(20000));
+                Assert.IsType<InvalidOperationException>(result.Error);
+                nccdConnectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private sealed class OnlineStub : IOnlineAccess, IApplicationNetworkMode
+        {
+            public event EventHandler<ApplicationNetworkModeChangedEventArgs> CurrentModeChanged;
+            public event EventHandler<IsOnlineModeChangingEventArgs> IsOnlineModeChanging;
+            public IApplicationNetworkMode ApplicationNetworkMode { get { return this; } }
+            public bool IsOnlineMode { get { return true; } }
+            public bool IsNetworkAvailable { get { return true; } }
+            public ApplicationNetworkModeInfo GetCurrentMode() { return null; }
+            public bool SetOnlineMode(bool isOnlineMode) { return true; }
+            public string GetLatestVariantPackageInfo(string productCode) { return null; }
+            public System.Collections.Generic.IEnumerable<Nokia.FiRe.Repository.File4> GetLatestVariant(string productCode) { return null; }
+        }
+
+        // Reports every download as completed before StartDownload returns.
+        private sealed class InstantDownloadManager : IDownloadManager
+        {
+            public event EventHandler<DownloadTaskChangedEventArgs> DownloadStarted;
+            public event EventHandler<TaskFileDownloadEventArgs<Nokia.Enterprise.Repository.FileDownloadStartedEventArgs>> FileDownloadStarted;
+            public event EventHandler<DownloadTaskChangedEventArgs> DownloadProgressChanged;
+            public event EventHandler<DownloadTaskChangedEventArgs> DownloadCompleted;
+            public event EventHandler<TaskFileDownloadEventArgs<Nokia.Enterprise.Repository.FileDownloadCompletedEventArgs>> FileDownloadCompleted;
+            public System.Collections.ObjectModel.ReadOnlyCollection<DownloadTask> Tasks { get { return null; } }
+            public void CancelDownload(DownloadTask task) { }
+
+            public void StartDownload(DownloadTask task)
+            {
+                var handler = DownloadCompleted;
+                if (handler != null)
+                {
+                    handler(this, new DownloadTaskChangedEventArgs(task));
+                }
+            }
+        }
+
         // A package file whose check failed is marked as checked once it is downloaded again; the
         // mark holds until the file changes.
         [Fact]
