@@ -27,15 +27,45 @@ namespace Nokia.CareSuite.MultiTools.Wezen
             {
                 this.information = wezenFactory.CreateInformation(wezenConnection);
                 this.information.Initialize();
+            }
+            catch (Exception ex)
+            {
+                Tracer<WezenProductInformationProvider>.WriteError(ex);
+                if (this.information != null)
+                {
+                    try
+                    {
+                        this.information.Release();
+                    }
+                    catch (Exception releaseEx)
+                    {
+                        Tracer<WezenProductInformationProvider>.WriteError(releaseEx);
+                    }
+                }
 
+                this.information = null;
+            }
+
+            try
+            {
                 this.cdmaInformation = wezenFactory.CreateCdmaInformation(wezenConnection);
                 this.cdmaInformation.Initialize();
             }
             catch (Exception ex)
             {
                 Tracer<WezenProductInformationProvider>.WriteError(ex);
+                if (this.cdmaInformation != null)
+                {
+                    try
+                    {
+                        this.cdmaInformation.Release();
+                    }
+                    catch (Exception releaseEx)
+                    {
+                        Tracer<WezenProductInformationProvider>.WriteError(releaseEx);
+                    }
+                }
                 
-                this.information = null;
                 this.cdmaInformation = null;
             }
         }
