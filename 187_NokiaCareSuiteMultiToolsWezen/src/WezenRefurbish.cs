@@ -161,7 +161,17 @@ namespace Nokia.CareSuite.MultiTools.Wezen
         private void Refurbish(DataPackageDescription dataPackageDescription)
         {
             this.HandleRefurbishProgressChanged(null, new ProgressChangedEventArgs(0, null));
-            this.logInformation = this.CollectRefurbishLogInformation(dataPackageDescription.SoftwareVersion);
+            try
+            {
+                this.logInformation = this.CollectRefurbishLogInformation(dataPackageDescription.SoftwareVersion);
+            }
+            catch (Exception ex)
+            {
+                Tracer<WezenRefurbish>.WriteError(ex);
+                this.RiseOnCompletedEvent(new FlashingCompletedEventArgs(this.connection, ex));
+                return;
+            }
+
             IWezenMode operatingMode = null;
             Exception exception = null;
             IWezenFirmwareUpdate wezenFirmwareUpdate = null;
@@ -218,6 +228,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
             if (currentMode != WindowsPhone7ProductOperatingMode.Ncsd)
             {
                 var evnt = new UserInteractionEventArgs(this.connection, "Mode changing", CareMessageBoxButtons.OK);
+                this.userInteractionResetEvent.Reset();
                 this.RiseOnUserInteractionEvent(evnt);
                 this.userInteractionResetEvent.WaitOne();
                 if (!this.continueAction)
