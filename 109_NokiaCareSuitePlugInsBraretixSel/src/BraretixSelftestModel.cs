@@ -160,8 +160,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
         }
 
         /// <summary>
-        /// Handlers are attached on every start and detached only in StopExecution; starting again
-        /// without stopping subscribes them twice and doubles every event.
+        /// Handlers are detached and attached again on every start, so each is subscribed once
+        /// even when the previous run was not stopped.
         /// </summary>
         private void StartTests(IEnumerable<SelftestItem> selftestItems)
         {
@@ -242,6 +242,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
             var usedException = new object();
             bool error = false;
             SelftestItems = new List<SelftestItem>().AsReadOnly();
+            execution = null;
 
             if (eventArguments.NewState.IsProductConnected && eventArguments.NewState.IsReady)
             {
@@ -260,6 +261,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
                     catch (Exception e)
                     {
                         error = true;
+                        execution = null;
                         // "Access is denied", direct or wrapped by reflection, is not retried and
                         // is reported as a connection-open error instead.
                         if (e is System.ComponentModel.Win32Exception && e.Message.Contains("Access is denied") ||
