@@ -446,9 +446,13 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 			foreach (XmlNode item in nodeListFileSubType)
 			{
 				// Each sub type is looked up in the packing list to get the file name, in use case
-				// order; a sub type with no match throws.
+				// order; a sub type with no match is skipped.
 				query = string.Format("/VariantPackingList/Variant/FileList/File[FileSubType='{0}']/Name", item.InnerText);
-				filesForDownload.Add(variantPackage.SelectNode(query).InnerText);
+				XmlNode fileNode = variantPackage.SelectNode(query);
+				if (fileNode != null)
+				{
+					filesForDownload.Add(fileNode.InnerText);
+				}
 			}
 
 			Tracer<SirrahRefurbish>.WriteInformation(productConfigurationFullName);

@@ -312,8 +312,12 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
                 const string fileSubTypeXPathTemplate = "/VariantPackingList/Variant/FileList/File[FileSubType='{0}']/Name";
                 var path = string.Format(fileSubTypeXPathTemplate, node.InnerText);
                 // Each subtype is looked up in the packing list, and the result's order follows
-                // the use-case list.
-                filesForDownload.Add(variantPackage.SelectNode(path).InnerText);
+                // the use-case list; a subtype that the packing list lacks is skipped.
+                var fileNode = variantPackage.SelectNode(path);
+                if (fileNode != null)
+                {
+                    filesForDownload.Add(fileNode.InnerText);
+                }
             }
 
             Tracer<RecoveryDialogModel>.WriteInformation(productConfigPath);

@@ -348,9 +348,12 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
             foreach (XmlNode node in xmlNodeList)
             {
                 string xpath = string.Format("/VariantPackingList/Variant/FileList/File[FileSubType='{0}']/Name", node.InnerText);
-                // A FileSubType with no matching File entry makes SelectNode return null here,
-                // which throws NullReferenceException and ends the refurbish.
-                filesForDownload.Add(vpFile.SelectNode(xpath).InnerText);
+                // A FileSubType with no matching File entry is skipped.
+                XmlNode fileNode = vpFile.SelectNode(xpath);
+                if (fileNode != null)
+                {
+                    filesForDownload.Add(fileNode.InnerText);
+                }
             }
 
             Tracer<RefurbishDialogModel>.WriteInformation(fullConfigFileName);

@@ -391,8 +391,14 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
             {
                 //fileSubType.InnerText can be ID_Bootloader, ID_IOTypes, FileSystem_ADB, FileSystem_zImage etc.,
                 fileForDownload = string.Format(@"/VariantPackingList/Variant/FileList/File[FileSubType='{0}']/Name", fileSubType.InnerText);
-                Tracer<ProductCodeChangeDialogModel>.WriteInformation(@"File to download to phone: {0}", package.SelectNode(fileForDownload).InnerText);
-                filesForDownload.Add(package.SelectNode(fileForDownload).InnerText);
+                var fileNode = package.SelectNode(fileForDownload);
+                if (fileNode == null)
+                {
+                    continue;
+                }
+
+                Tracer<ProductCodeChangeDialogModel>.WriteInformation(@"File to download to phone: {0}", fileNode.InnerText);
+                filesForDownload.Add(fileNode.InnerText);
             }
 
             return configFilepath;
