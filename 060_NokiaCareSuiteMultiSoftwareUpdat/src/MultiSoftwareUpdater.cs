@@ -57,7 +57,8 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
 				{
 					var currentProcess = Process.GetCurrentProcess();
 					var processList = new List<Process>(Process.GetProcessesByName(currentProcess.ProcessName));
-					processList.RemoveAll(p => !string.Equals(GetProcessDirectory(p), GetProcessDirectory(currentProcess), StringComparison.OrdinalIgnoreCase) ||
+					var currentDirectory = GetProcessDirectory(currentProcess);
+					processList.RemoveAll(p => !string.Equals(GetProcessDirectory(p), currentDirectory, StringComparison.OrdinalIgnoreCase) ||
 						p.Id == currentProcess.Id);
 					if (processList.Count > 0 && processList[0].MainWindowHandle != new IntPtr(0))
 					{

@@ -177,9 +177,10 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher
                     new List<Process>(Process.GetProcessesByName(currentProcess.ProcessName));
                 // Copies started from another folder, and the current process itself, are
                 // filtered out.
+                var currentDirectory = GetProcessDirectory(currentProcess);
                 processes.RemoveAll(
                     p =>
-                    !string.Equals(GetProcessDirectory(p), GetProcessDirectory(currentProcess), StringComparison.OrdinalIgnoreCase) || p.Id == currentProcess.Id);
+                    !string.Equals(GetProcessDirectory(p), currentDirectory, StringComparison.OrdinalIgnoreCase) || p.Id == currentProcess.Id);
 
                 // A copy that is still starting, or that has no visible window, has a zero handle;
                 // in that case nothing is brought forward, but -1 is still returned.

@@ -201,7 +201,8 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
                         new List<Process>(Process.GetProcessesByName(process.ProcessName));
 
           // Remove because it is the current management console or other instances from a different location
-          processesWithSameName.RemoveAll(p => !string.Equals(GetProcessDirectory(p), GetProcessDirectory(process), StringComparison.OrdinalIgnoreCase)
+          string currentDirectory = GetProcessDirectory(process);
+          processesWithSameName.RemoveAll(p => !string.Equals(GetProcessDirectory(p), currentDirectory, StringComparison.OrdinalIgnoreCase)
                       || p.Id == process.Id);
 
           if (processesWithSameName.Count > 0 && processesWithSameName[0].MainWindowHandle != IntPtr.Zero)
