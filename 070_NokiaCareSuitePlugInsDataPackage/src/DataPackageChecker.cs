@@ -159,10 +159,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageDownload
             {
                 // The path is turned into its full path, the form of the keys stored by
                 // IsFileCrcEqual.
-                if (this.crcCollection.ContainsKey(Path.GetFullPath(filePath)))
-                {
-                    this.crcCollection.Remove(Path.GetFullPath(filePath));
-                }
+                this.crcCollection.Remove(Path.GetFullPath(filePath));
             }
         }
 

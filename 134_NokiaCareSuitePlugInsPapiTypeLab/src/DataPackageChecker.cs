@@ -85,10 +85,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTypeLabelPrint
             {
                 // The path is turned into its full path, the form of the keys stored by the
                 // check.
-                if (crcCollection.ContainsKey(Path.GetFullPath(filePath)))
-                {
-                    crcCollection.Remove(Path.GetFullPath(filePath));
-                }
+                crcCollection.Remove(Path.GetFullPath(filePath));
             }
         }
 

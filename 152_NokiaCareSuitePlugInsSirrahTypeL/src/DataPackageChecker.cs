@@ -121,10 +121,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahTypeLabelPrint
         {
             lock (readFileLock)
             {
-                if (crcCollection.ContainsKey(Path.GetFullPath(filePath)))
-                {
-                    crcCollection.Remove(Path.GetFullPath(filePath));
-                }
+                crcCollection.Remove(Path.GetFullPath(filePath));
             }
         }
 

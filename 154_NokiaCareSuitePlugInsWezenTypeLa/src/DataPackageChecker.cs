@@ -281,10 +281,7 @@ namespace Nokia.CareSuite.PlugIns.WezenTypeLabelPrint
                 Monitor.Enter(this.readFileLock, ref tokenTaken);
                 // Keys are the combined full paths stored by IsFileCrcEqual and compared ignoring
                 // case, so the argument is turned into its full path first.
-                if (this.crcCollection.ContainsKey(Path.GetFullPath(filePath)))
-                {
-                    this.crcCollection.Remove(Path.GetFullPath(filePath));
-                }
+                this.crcCollection.Remove(Path.GetFullPath(filePath));
             }
             finally
             {
