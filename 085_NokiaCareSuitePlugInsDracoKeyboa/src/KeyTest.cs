@@ -162,17 +162,11 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
                                             response[IsiMessage.MessageIdIndex + KbdMsgPos.KbdResStartPos + pos + 1 + offset]);
                                         keyResults[n] = response[IsiMessage.MessageIdIndex + KbdMsgPos.KbdResStartPos + pos + 3 + offset];
                                     }
+                                }
 
-                                    offset += ConvertToUshort(
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + offset],
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + 1 + offset]);
-                                }
-                                else
-                                {
-                                    offset += ConvertToUshort(
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + offset],
-                                        response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + 1 + offset]);
-                                }
+                                offset += ConvertToUshort(
+                                    response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + offset],
+                                    response[IsiMessage.MessageIdIndex + KbdMsgPos.SbLengthPos + 1 + offset]);
                             }
 
                             if (!keysFound)
