@@ -82,13 +82,11 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
                     return result;
                 }
             }
-            #pragma warning disable 0168
             catch (Exception exception)
             {
                 this.ProductCodeChangeError = exception;
                 return DialogResult.Cancel;
             }
-            #pragma warning restore 0168
         }
 
         /// <summary>
@@ -114,13 +112,11 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
                     return result;
                 }
             }
-            #pragma warning disable 0168
             catch (Exception exception)
             {
                 this.ProductCodeChangeError = exception;
                 return DialogResult.Cancel;
             }
-            #pragma warning restore 0168
         }
 
         /// <summary>
