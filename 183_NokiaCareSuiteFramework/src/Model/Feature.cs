@@ -106,19 +106,9 @@ namespace Nokia.CareSuite.Framework.Model
                 return;
             }
 
-            if (pluginsForFeature.Count == 0)
+            foreach (PlugInItem item in items)
             {
-                foreach (PlugInItem item in items)
-                {
-                    AddFeaturePlugInImplementation(item);
-                }
-            }
-            else
-            {
-                foreach (PlugInItem item in items)
-                {
-                    AddFeaturePlugInImplementation(item);
-                }
+                AddFeaturePlugInImplementation(item);
             }
         }
 
