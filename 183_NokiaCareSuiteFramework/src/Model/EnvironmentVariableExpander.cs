@@ -36,9 +36,7 @@ namespace Nokia.CareSuite.Framework.Model
             set
             {
               entryAssemblyFolderPrefix = value;
-              TokenizedSpecialFolders["$(CommonApplicationDataEntryAssembly)"] = GetCommonApplicationDataEntryAssembly();
-              TokenizedSpecialFolders["$(ApplicationDataEntryAssembly)"] = GetApplicationDataEntryAssembly();
-              TokenizedSpecialFolders["$(NokiaCommonApplicationData)"] = GetCommonApplicationData();
+              SetEntryAssemblyFolders();
             }
         }
 
@@ -94,9 +92,17 @@ namespace Nokia.CareSuite.Framework.Model
           TokenizedSpecialFolders.Add("$(ExecutablePath)", GetEntryAssemblyPath());
           TokenizedSpecialFolders.Add("$(AdminApplicationLocation)", GetAdminApplicationShortcutsLocation());
           TokenizedSpecialFolders.Add("$(UserApplicationLocation)", GetUserApplicationShortcutsLocation());
-          TokenizedSpecialFolders.Add("$(CommonApplicationDataEntryAssembly)", GetCommonApplicationDataEntryAssembly());
-          TokenizedSpecialFolders.Add("$(ApplicationDataEntryAssembly)", GetApplicationDataEntryAssembly());
-          TokenizedSpecialFolders.Add("$(NokiaCommonApplicationData)", GetCommonApplicationData());
+          SetEntryAssemblyFolders();
+        }
+
+        /// <summary>
+        /// Sets the variables of the folders named after the entry assembly (and its folder prefix).
+        /// </summary>
+        private static void SetEntryAssemblyFolders()
+        {
+          TokenizedSpecialFolders["$(CommonApplicationDataEntryAssembly)"] = GetCommonApplicationDataEntryAssembly();
+          TokenizedSpecialFolders["$(ApplicationDataEntryAssembly)"] = GetApplicationDataEntryAssembly();
+          TokenizedSpecialFolders["$(NokiaCommonApplicationData)"] = GetCommonApplicationData();
         }
 
         /// <summary>
