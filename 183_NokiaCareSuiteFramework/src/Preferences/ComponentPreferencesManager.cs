@@ -911,7 +911,7 @@ namespace Nokia.CareSuite.Framework.Preferences
                 throw new InsufficientPreferenceEditRightsException(Resources.InsufficientPreferenceEditRightsException);
             }
 
-            PreferenceEditObject typedEditObject = PreferenceEditObjectCreator.CreatePreferenceEditObject(preference.Type, preference, this);
+            PreferenceEditObject typedEditObject = PreferenceEditObjectCreator.CreatePreferenceEditObject(preference.ValueType, preference, this);
 
             typedEditObject.PreferenceChanged += this.OnPreferenceChanged;
 

@@ -15,13 +15,8 @@ namespace Nokia.CareSuite.Framework.Preferences
             try
             {
                 EditablePreference targetPreference;
-                // A null value has no Type, so a typed Preference<T> gives its T instead; only an
-                // untyped preference with a null value gets a plain EditablePreference.
-                Type type = sourcePreference.Type;
-                if (type == null && sourcePreference.GetType().IsGenericType)
-                {
-                    type = sourcePreference.GetType().GetGenericArguments()[0];
-                }
+                // Only an untyped preference with a null value gets a plain EditablePreference.
+                Type type = sourcePreference.ValueType;
                 if (type == null)
                 {
                     targetPreference = new EditablePreference();

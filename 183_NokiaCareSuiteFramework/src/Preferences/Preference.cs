@@ -229,6 +229,24 @@ namespace Nokia.CareSuite.Framework.Preferences
 
         #region Methods
 
+        /// <summary>
+        /// Gets the type of the value; a null value has no Type, so a typed Preference&lt;T&gt;
+        /// gives its T instead. Null only for an untyped preference with a null value.
+        /// </summary>
+        internal Type ValueType
+        {
+            get
+            {
+                Type type = this.Type;
+                if (type == null && this.GetType().IsGenericType)
+                {
+                    type = this.GetType().GetGenericArguments()[0];
+                }
+
+                return type;
+            }
+        }
+
         /// <summary>Adds a new child preference.</summary>
         /// <param name="childPreference">The child preference to add.</param>
         internal void AddChild(Preference childPreference)

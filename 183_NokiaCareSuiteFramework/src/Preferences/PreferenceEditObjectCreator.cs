@@ -23,12 +23,6 @@ namespace Nokia.CareSuite.Framework.Preferences
             Preference preference,
             ComponentPreferencesManager preferencesManager)
         {
-            // A null value has no type, so a typed Preference<T> gives its T instead.
-            if (type == null && preference != null && preference.GetType().IsGenericType)
-            {
-                type = preference.GetType().GetGenericArguments()[0];
-            }
-
             if (type == typeof(String))
             {
                 return new PreferenceEditObject<String>(preference, preferencesManager);
