@@ -284,37 +284,7 @@ namespace Nokia.CareSuite.PlugIns.FiRe
 
         private Task<T> InvokeBaseMethodAsync<T>(Func<T> method)
         {
-            return Task<T>.Factory.StartNew(() =>
-                                                {
-                                                    int numberOfTry = 0;
-                                                    while (true)
-                                                    {
-                                                        try
-                                                        {
-                                                            // try to invoke the base method
-                                                            return method.Invoke();
-                                                        }
-                                                        catch (UnauthorizedAccessException)
-                                                        {
-                                                            // exceptiom - in case the access not permitted, try it 3 times
-                                                            numberOfTry++;
-                                                            if (numberOfTry > 2)
-                                                            {
-                                                                throw;
-                                                            }
-
-                                                            // take the latest Care Suite authentication data
-                                                            lock (accessPropertiesLock)
-                                                            {
-                                                                FiReManagerConfiguration fiReManagerConfiguration = fiReManager.Configuration;
-                                                                var accessProperties = (ServerAccessProperties)fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
-                                                                var authenticationClient = new AuthenticationClient(accessProperties, 10000);
-                                                                accessProperties.AuthenticationData = authenticationClient.GetAuthenticationData();
-                                                                base.AccessProperties = accessProperties;
-                                                            }
-                                                        }
-                                                    }
-                                                });
+            return Task<T>.Factory.StartNew(() => this.InvokeBaseMethod(method));
         }
 
         #endregion
