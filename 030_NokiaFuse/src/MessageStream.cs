@@ -583,21 +583,7 @@ namespace Nokia.Fuse
 		/// <returns>The received message.</returns>
 		public Message Receive()
         {
-            try
-            {
-                return context.Invoke(() => MessageHandler.Receive(
-                    this.cookie,
-                    new ReceiveParameters(this.IsTimestampEnabled, this.ReceiveTimeout, new MessageCheckParameters(), this.ReceiveBufferSize)));
-            }
-            catch (Exception ex)
-            {
-                tracer.TraceException(ex, TraceId);
-                throw;
-            }
-            finally
-            {
-                GC.KeepAlive(this);
-            }
+            return this.Receive(this.ReceiveBufferSize);
         }
 
         /// <summary>
