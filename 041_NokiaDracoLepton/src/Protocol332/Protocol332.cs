@@ -99,7 +99,6 @@ namespace Nokia.Draco.Lepton.Protocol332
                 if (data.Count() - dataSentTotal > Settings.MaxPacketSize)
                 {
                     package.AddRange(data.Skip(dataSentTotal).Take(Settings.MaxPacketSize));
-                    data.ToList().RemoveRange(0, Settings.MaxPacketSize);
                     dataSent = Settings.MaxPacketSize;
                 }
                 else
