@@ -140,10 +140,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAccelerometerTest
         {
             // Every ready state builds a new NTA2 instance, a new execution and a new worker.
             IChiConnection connection = chiTest.GetConnection();
-            if (worker != null)
-            {
-                worker.StopAccelerometerReads();
-            }
+            StopTest();
             if (chiNta2 != null)
             {
                 chiNta2.Release();
