@@ -59,10 +59,7 @@ namespace Nokia.CareSuite.PlugIns.ChiSelftest
 
         public void StopExecution()
         {
-            worker.ResultsChanged -= OnResultsChanged;
-            worker.ErrorOccured -= OnErrorOccured;
-            worker.TestFinished -= OnTestFinished;
-            worker.ExecutionFinished -= OnExecutionFinished;
+            DetachWorkerHandlers();
             worker.Stop();
         }
 
@@ -101,12 +98,17 @@ namespace Nokia.CareSuite.PlugIns.ChiSelftest
             }
         }
 
-        private void StartTests(IEnumerable<SelftestItem> selftestItems)
+        private void DetachWorkerHandlers()
         {
             worker.ResultsChanged -= OnResultsChanged;
             worker.ErrorOccured -= OnErrorOccured;
             worker.TestFinished -= OnTestFinished;
             worker.ExecutionFinished -= OnExecutionFinished;
+        }
+
+        private void StartTests(IEnumerable<SelftestItem> selftestItems)
+        {
+            DetachWorkerHandlers();
             worker.ResultsChanged += OnResultsChanged;
             worker.ErrorOccured += OnErrorOccured;
             worker.TestFinished += OnTestFinished;
