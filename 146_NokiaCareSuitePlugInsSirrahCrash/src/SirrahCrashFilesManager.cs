@@ -107,11 +107,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahCrashFilesManager
                 // Non-recursive delete, so this throws if anything was written despite an empty
                 // result. The folder may already be gone after a failed read. The device info is
                 // returned on both paths.
-                if (Directory.Exists(saveFilesPath))
-                {
-                    this.systemHelper.RemoveDirectory(saveFilesPath);
-                }
-
+                this.systemHelper.RemoveDirectory(saveFilesPath);
                 return deviceInfo;
             }
         }

@@ -36,8 +36,12 @@ namespace Nokia.CareSuite.PlugIns.SirrahCrashFilesManager
 
         public void RemoveDirectory(string path)
         {
-            // Non-recursive, so this throws IOException when the folder is not empty.
-            Directory.Delete(path, recursive: false);
+            // Non-recursive, so this throws IOException when the folder is not empty; a folder
+            // that is already gone is left as it is.
+            if (Directory.Exists(path))
+            {
+                Directory.Delete(path, recursive: false);
+            }
         }
 
         public void CreateHttpRequest(string requestUriString, string method, string contentType, long contentLength, IWebProxy proxy)
