@@ -341,10 +341,7 @@ namespace Nokia.Braretix.Connectivity
                     connectionId = braretixConnection.GetConnectionId() + suffix;
                 }
 
-                if (!baseMessagingInstances.ContainsKey(connectionId))
-                {
-                    baseMessagingInstances[connectionId] = new BaseMessaging(braretixConnection);
-                }
+                baseMessagingInstances[connectionId] = new BaseMessaging(braretixConnection);
 
                 // The identifier is set here and not in the constructor; Release uses it to find
                 // the registry entry.
@@ -353,8 +350,7 @@ namespace Nokia.Braretix.Connectivity
 
                 baseMessaging = baseMessagingInstances[connectionId];
 
-                // The count is increased even when an existing instance was reused, so it counts
-                // calls and not distinct instances.
+                // The count rises once per created instance.
                 ReferenceCount++;
             }
             finally

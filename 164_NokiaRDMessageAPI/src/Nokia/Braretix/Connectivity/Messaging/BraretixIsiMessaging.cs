@@ -355,26 +355,26 @@ namespace Nokia.Braretix.Connectivity.Messaging
             try
             {
                 // The key includes the current count, so two calls on the same connection normally
-                // get different keys. For example, "X0" first, then "X1" after the count rises.
-                string connectionId = chiConnection.GetConnectionId() + BraretixIsiMessaging.ReferenceCount;
+                // get different keys. For example, "X0" first, then "X1" after the count rises. A key
+                // can repeat after a release lowers the count, and then the suffix is raised until
+                // the key is free.
+                int suffix = BraretixIsiMessaging.ReferenceCount;
+                string connectionId = chiConnection.GetConnectionId() + suffix;
                 while (s_BraretixMessagingInstances.ContainsKey(connectionId))
                 {
-                    BraretixIsiMessaging.ReferenceCount++;
-                    connectionId = chiConnection.GetConnectionId() + BraretixIsiMessaging.ReferenceCount;
+                    suffix++;
+                    connectionId = chiConnection.GetConnectionId() + suffix;
                 }
 
-                if (!s_BraretixMessagingInstances.ContainsKey(connectionId))
-                {
-                    // The constructor runs inside the lock, so construction failures propagate and
-                    // leave no dictionary entry.
-                    s_BraretixMessagingInstances[connectionId] = new BraretixIsiMessaging(chiConnection);
-                }
+                // The constructor runs inside the lock, so construction failures propagate and
+                // leave no dictionary entry.
+                s_BraretixMessagingInstances[connectionId] = new BraretixIsiMessaging(chiConnection);
 
                 // The identifier is set from the key, which lets Release find and remove this
                 // entry.
                 s_BraretixMessagingInstances[connectionId].instanceIdentifier = connectionId;
                 instance = s_BraretixMessagingInstances[connectionId];
-                // The count rises on every call, including one that returns an existing entry.
+                // The count rises once per created instance.
                 BraretixIsiMessaging.ReferenceCount++;
             }
             finally
