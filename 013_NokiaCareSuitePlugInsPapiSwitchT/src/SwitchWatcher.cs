@@ -188,8 +188,8 @@ namespace Nokia.CareSuite.PlugIns.PapiSwitchTest
         /// </summary>
         public void StopAsync()
         {
-            // Only clears the flag; the loop notices it on its next check, so one more read and
-            // event may still follow this call.
+            // Clears the flag and ends this run's generation; the loop notices it on its next
+            // check, so one more read and event may still follow this call.
             Interlocked.Increment(ref this.generation);
             Interlocked.Exchange(ref this.state, Stopped);
         }

@@ -74,8 +74,8 @@ namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
         /// </summary>
         public void Deactivate()
         {
-            // The worker is stopped before messaging is released, so no read uses released
-            // messaging.
+            // The worker is stopped before messaging is released, so only a read already in
+            // progress can still use the released messaging.
             this.draco.Changed -= this.HandleDracoStateChanged;
             if (this.worker != null)
             {

@@ -238,7 +238,8 @@ namespace Nokia.CareSuite.PlugIns.SignInWorkflow
         }
 
         /// <summary>
-        /// Returns the web proxy for the selected proxy, the way the FiRe converter makes it.
+        /// Returns the web proxy for the selected proxy: None and Manual as the FiRe converter makes
+        /// them; any other type keeps WebRequest.DefaultWebProxy.
         /// </summary>
         private static System.Net.IWebProxy ToWebProxy(IProxy proxy)
         {

@@ -444,11 +444,7 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
 
                 OnProgress(new EmergencyDownloadProgressEventArgs(string.Format("Send file: {0}", fileName), percent));
 
-                // The file stays open until ProgramFromStream disposes the reader.
-                BinaryReader reader =
-                    new BinaryReader(File.OpenRead(directory + "\\" + fileName));
-
-                using (reader)
+                using (BinaryReader reader = new BinaryReader(File.OpenRead(directory + "\\" + fileName)))
                 {
                     ProgramFromStream(reader, element, ref totalBytes);
                 }

@@ -51,7 +51,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
             string caption = Properties.Resources.CancelDownloadConfirmationDialog_Title;
 
             DialogResult result;
-            // The lock is held only while Completed disables Cancel, so the click can be dropped.
+            // Completed may hold the lock while it disables Cancel; a click arriving then is dropped.
             if (!Monitor.TryEnter(userInteractionSyncObject))
             {
                 return;
