@@ -118,15 +118,8 @@ namespace Nokia.CareSuite.UI.Controls
             // control resizes.
             if ((image != null) && (pictureBox1 != null) && (pictureBox2 != null))
             {
-                Image oldScaled = pictureBox1.Image;
-                Image oldMirrored = pictureBox2.Image;
-                pictureBox1.Image = CreateScaledImage(image);
-                pictureBox2.Image = CreateMirroredImage(pictureBox1.Image, pictureBox2.ClientRectangle.Size, GetBackColor());
-                if ((oldScaled != null) && (oldScaled != image))
-                {
-                    oldScaled.Dispose();
-                }
-                oldMirrored?.Dispose();
+                // Reassigning the image releases the old bitmaps and builds them again.
+                Image = image;
             }
         }
 
@@ -259,11 +252,8 @@ namespace Nokia.CareSuite.UI.Controls
             }
             if (disposing)
             {
-                if ((pictureBox1.Image != null) && (pictureBox1.Image != image))
-                {
-                    pictureBox1.Image.Dispose();
-                }
-                pictureBox2.Image?.Dispose();
+                // Clearing the image releases the bitmaps built from it.
+                Image = null;
             }
             // The two picture boxes and the table are child controls, so the base disposal
             // releases them.

@@ -22,11 +22,8 @@ namespace Nokia.CareSuite.WinForms.Controls
             }
             if (disposing)
             {
-                if (pictureBox1.Image != null && pictureBox1.Image != _image)
-                {
-                    pictureBox1.Image.Dispose();
-                }
-                pictureBox2.Image?.Dispose();
+                // Clearing the image releases the bitmaps built from it.
+                Image = null;
             }
             base.Dispose(disposing);
         }

@@ -231,15 +231,8 @@ namespace Nokia.CareSuite.WinForms.Controls
             {
                 // Scaling depends on pictureBox1's size and the reflection height on
                 // pictureBox2's, so both bitmaps must be remade after any resize.
-                Image oldScaled = pictureBox1.Image;
-                Image oldMirrored = pictureBox2.Image;
-                pictureBox1.Image = CreateScaledImage(_image);
-                pictureBox2.Image = CreateMirroredImage(pictureBox1.Image, pictureBox2.ClientRectangle.Size, GetBackColor());
-                if (oldScaled != null && oldScaled != _image)
-                {
-                    oldScaled.Dispose();
-                }
-                oldMirrored?.Dispose();
+                // Reassigning the image releases the old bitmaps and builds them again.
+                Image = _image;
             }
         }
 
