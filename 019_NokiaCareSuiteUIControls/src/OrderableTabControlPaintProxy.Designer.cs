@@ -111,16 +111,11 @@ namespace Nokia.CareSuite.UI.Controls
         {
             try
             {
-                string formattedvalue = Convert.ToString(lparam.ToInt32(), 2).PadLeft(32, '0');
-                if (formattedvalue.Length > 16)
-                {
-                    if (Convert.ToInt32(formattedvalue.Remove(0, formattedvalue.Length - 16), 2) > 20)
-                        return ArrowStatus.RightArrowClicked;
-                    else
-                        return ArrowStatus.LeftArrowClicked;
-                }
+                // The x position is the low word of lparam.
+                if ((lparam.ToInt32() & 0xFFFF) > 20)
+                    return ArrowStatus.RightArrowClicked;
                 else
-                    return ArrowStatus.NotClicked;
+                    return ArrowStatus.LeftArrowClicked;
             }
             catch (Exception e)
             {

@@ -175,19 +175,14 @@ namespace Nokia.CareSuite.WinForms.Components
         {
             try
             {
-                string lparamString = Convert.ToString(lparam.ToInt32(), 2).PadLeft(32, '0');
-                if (lparamString.Length > 16)
+                // The x position is the low word of lparam.
+                int xPosition = lparam.ToInt32() & 0xFFFF;
+                if (xPosition > 20)
                 {
-                    int yPosition = Convert.ToInt32(lparamString.Remove(0, lparamString.Length - 16), 2);
-                    if (yPosition > 20)
-                    {
-                        return ArrowStatus.RightArrowClicked;
-                    }
-
-                    return ArrowStatus.LeftArrowClicked;
+                    return ArrowStatus.RightArrowClicked;
                 }
 
-                return ArrowStatus.NotClicked;
+                return ArrowStatus.LeftArrowClicked;
             }
             catch (Exception)
             {
