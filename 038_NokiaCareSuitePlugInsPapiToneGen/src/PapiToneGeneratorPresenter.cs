@@ -160,13 +160,34 @@ namespace Nokia.CareSuite.PlugIns.PapiToneGenerator
         /// <param name="e">The event data.</param>
         private void HandleProductChanged(object sender, ProductChangedEventArgs e)
         {
+            this.productConnected = e.ProductConnected;
+            this.UpdateViewState(e.ProductConnected, e.DataPackageAvailable);
+        }
+
+        /// <summary>
+        /// Handles the PAPI data package changed event.
+        /// </summary>
+        /// <param name="sender">The event source.</param>
+        /// <param name="e">The event data.</param>
+        private void HandleDataPackageChanged(object sender, DataPackageChangedEventArgs e)
+        {
+            // As in HandleProductChanged, with the last known connection state.
+            this.UpdateViewState(this.productConnected, e.DataPackageAvailable);
+        }
+
+        /// <summary>
+        /// Shows the view state for the product's connection, the data package and the product mode.
+        /// </summary>
+        /// <param name="productConnected">Whether a product is connected.</param>
+        /// <param name="dataPackageAvailable">Whether a data package is available.</param>
+        private void UpdateViewState(bool productConnected, bool dataPackageAvailable)
+        {
             // Checks run in order of precedence: no product beats no data package, which beats
             // wrong mode. For example, connected with a package but not in test mode gives Warning
             // with the change-mode text. Only all three conditions true give Normal.
-            this.productConnected = e.ProductConnected;
-            if (e.ProductConnected)
+            if (productConnected)
             {
-                if (e.DataPackageAvailable)
+                if (dataPackageAvailable)
                 {
                     if (this.model.IsProductInTestMode())
                     {
@@ -185,36 +206,6 @@ namespace Nokia.CareSuite.PlugIns.PapiToneGenerator
             else
             {
                 this.view.SetViewState(ViewState.WarningWithoutProperties, Resources.NoProductConnectedText);
-            }
-        }
-
-        /// <summary>
-        /// Handles the PAPI data package changed event.
-        /// </summary>
-        /// <param name="sender">The event source.</param>
-        /// <param name="e">The event data.</param>
-        private void HandleDataPackageChanged(object sender, DataPackageChangedEventArgs e)
-        {
-            // As in HandleProductChanged, the last known connection state is checked first, then
-            // package availability and product mode.
-            if (!this.productConnected)
-            {
-                this.view.SetViewState(ViewState.WarningWithoutProperties, Resources.NoProductConnectedText);
-            }
-            else if (e.DataPackageAvailable)
-            {
-                if (this.model.IsProductInTestMode())
-                {
-                    this.view.SetViewState(ViewState.Normal);
-                }
-                else
-                {
-                    this.view.SetViewState(ViewState.Warning, Resources.ChangeProductModeMessage);
-                }
-            }
-            else
-            {
-                this.view.SetViewState(ViewState.WarningWithoutProperties, Resources.NoDataPackageSelectedText);
             }
         }
 
