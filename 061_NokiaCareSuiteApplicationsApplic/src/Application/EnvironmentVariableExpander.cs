@@ -78,9 +78,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Application
             set
             {
                 entryAssemblyFolderPrefix = value;
-                TokenizedSpecialFolders["$(CommonApplicationDataEntryAssembly)"] = GetCommonApplicationDataEntryAssembly();
-                TokenizedSpecialFolders["$(ApplicationDataEntryAssembly)"] = GetApplicationDataEntryAssembly();
-                TokenizedSpecialFolders["$(NokiaCommonApplicationData)"] = GetCommonApplicationData();
+                SetEntryAssemblyFolders();
             }
         }
 
@@ -236,15 +234,17 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Application
                 "$(UserApplicationLocation)",
                 GetUserApplicationShortcutsLocation());
 
-            TokenizedSpecialFolders.Add(
-                "$(CommonApplicationDataEntryAssembly)",
-                GetCommonApplicationDataEntryAssembly());
+            SetEntryAssemblyFolders();
+        }
 
-            TokenizedSpecialFolders.Add(
-                "$(ApplicationDataEntryAssembly)",
-                GetApplicationDataEntryAssembly());
-
-            TokenizedSpecialFolders.Add("$(NokiaCommonApplicationData)", GetCommonApplicationData());
+        /// <summary>
+        /// Sets the variables of the folders named after the entry assembly (and its folder prefix).
+        /// </summary>
+        private static void SetEntryAssemblyFolders()
+        {
+            TokenizedSpecialFolders["$(CommonApplicationDataEntryAssembly)"] = GetCommonApplicationDataEntryAssembly();
+            TokenizedSpecialFolders["$(ApplicationDataEntryAssembly)"] = GetApplicationDataEntryAssembly();
+            TokenizedSpecialFolders["$(NokiaCommonApplicationData)"] = GetCommonApplicationData();
         }
 
         /// <summary>
