@@ -278,10 +278,7 @@ namespace Nokia.CareSuite.UI.Controls
             base.OnMouseLeave(e);
 
             SplitterCollapserImageToShow = GetSplitterCollapserImage(SplitterCollapserImageType.Normal);
-            using (Graphics graphics = CreateGraphics())
-            {
-                DrawSplitterCollapser(SplitterCollapserImageToShow, graphics);
-            }
+            RedrawSplitterCollapser();
             Cursor = Cursors.Arrow;
         }
 
@@ -316,10 +313,7 @@ namespace Nokia.CareSuite.UI.Controls
             }
 
             // Draws the selected image on every move, without waiting for a paint.
-            using (Graphics graphics = CreateGraphics())
-            {
-                DrawSplitterCollapser(SplitterCollapserImageToShow, graphics);
-            }
+            RedrawSplitterCollapser();
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -338,10 +332,7 @@ namespace Nokia.CareSuite.UI.Controls
                 base.OnMouseDown(e);
             }
             
-            using (Graphics graphics = CreateGraphics())
-            {
-                DrawSplitterCollapser(SplitterCollapserImageToShow, graphics);
-            }
+            RedrawSplitterCollapser();
 
             // Saves the distance to restore later, except when the press is on the image and the
             // panel is already collapsed; saving then would replace the position before the
@@ -594,6 +585,17 @@ namespace Nokia.CareSuite.UI.Controls
             }
 
             return image;
+        }
+
+        /// <summary>
+        /// Draws the collapser image to show on the control's own graphics.
+        /// </summary>
+        private void RedrawSplitterCollapser()
+        {
+            using (Graphics graphics = CreateGraphics())
+            {
+                DrawSplitterCollapser(SplitterCollapserImageToShow, graphics);
+            }
         }
 
         private void DrawSplitterCollapser(Bitmap splitterCollapserImage, Graphics graphics)
