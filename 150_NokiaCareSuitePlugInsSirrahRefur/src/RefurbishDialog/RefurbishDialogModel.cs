@@ -159,14 +159,14 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
         private RefurbishLogInformation CollectRefurbishLogInformation()
         {
             RefurbishLogInformation result = new RefurbishLogInformation();
+            result.RefurbishSucceed = true;
+            result.FirmwareVersion = this.dataPackage.SoftwareVersion;
             try
             {
                 ISirrahInfoIsi sirrahInfoIsi = this.sirrahComponentsFactory.CreateSirrahInfo(this.sirrahIsi.GetIsiConnectivity());
                 sirrahInfoIsi.Initialize();
 
-                result.RefurbishSucceed = true;
                 result.RefurbishErrorText = null;
-                result.FirmwareVersion = this.dataPackage.SoftwareVersion;
                 result.Imei = TryReadValue(sirrahInfoIsi.ReadImei);
                 result.ModelName = string.Empty;
                 result.Psn = TryReadValue(sirrahInfoIsi.ReadPsn);
@@ -182,8 +182,6 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
             catch (Exception ex)
             {
                 Tracer<RefurbishDialogModel>.WriteError(ex);
-                result.RefurbishSucceed = true;
-                result.FirmwareVersion = this.dataPackage.SoftwareVersion;
                 result.Imei = "Unknown";
                 result.Psn = "null";
             }
