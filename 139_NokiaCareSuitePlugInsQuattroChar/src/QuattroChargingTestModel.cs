@@ -86,6 +86,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
         {
             if (worker != null)
             {
+                // Remove event handlers so object will be garbage collected and thread will be destroyed.
                 worker.StopCharging();
                 worker.ChargingStatusChanged -= OnChargingStatusChanged;
                 worker.ErrorOccurred -= OnErrorOccurred;
@@ -101,12 +102,6 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
                 // attached to that new instance.
                 worker.ChargingStatusChanged += OnChargingStatusChanged;
                 worker.ErrorOccurred += OnErrorOccurred;
-            }
-            else if (worker != null)
-            {
-                // Remove event handlers so object will be garbage collected and thread will be destroyed.
-                worker.ChargingStatusChanged -= OnChargingStatusChanged;
-                worker.ErrorOccurred -= OnErrorOccurred;
             }
 
             SendStateChanged(e);
