@@ -56,20 +56,9 @@ namespace ShortcutCreator.Tests
             Assert.Equal(Path.Combine(second, "Uninstall Nokia Care Suite.lnk"), Recorded("MenuStartUninstall", application));
             Assert.True(File.Exists(Path.Combine(second, "Troubleshooting.lnk")));
             Assert.Contains(second, File.ReadAllText(LogPath));
-        }
 
-        // The launcher's and the troubleshooting tool's start-menu shortcuts are recorded apart,
-        // so a second run clears the first run's launcher shortcut too.
-        [Fact]
-        public void SecondRunClearsTheFirstRunsLauncherShortcut()
-        {
-            var application = "Test" + Guid.NewGuid().ToString("N");
-            var first = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), application, "first")).FullName;
-            var second = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), application, "second")).FullName;
-
-            Assert.Equal(0, Run(first, "{PRODUCT}", "0", "0", application));
-            Assert.Equal(0, Run(second, "{PRODUCT}", "0", "0", application));
-
+            // The launcher's and the troubleshooting tool's start-menu shortcuts are recorded apart,
+            // so a second run clears the first run's launcher shortcut too.
             Assert.False(File.Exists(Path.Combine(first, "Launch Nokia Care Suite.lnk")));
             Assert.Equal(Path.Combine(second, "Launch Nokia Care Suite.lnk"), Recorded("MenuStartAL", application));
         }
