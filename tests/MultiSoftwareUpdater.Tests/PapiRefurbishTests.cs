@@ -29,9 +29,60 @@ namespace MultiSoftwareUpdater.Tests
         [Fact]
         public void PapiPhoneIsRefurbishedWithTheLocalDataPackage()
         {
+            WithPapiPhone((folder, applicationInfo, preferences, multiPapi, connection) =>
+            {
+                var vpl = Path.Combine(folder, "RM-840_059N0K3_07.71_v1.vpl");
+                File.WriteAllText(vpl, "<VariantPackingList><Variant><FileList /></Variant></VariantPackingList>");
+                var fireManager = new FiReManager();
+                IMultiRefurbish multiRefurbish = new MultiPapiRefurbish(
+                    multiPapi,
+                    new DownloadManager(fireManager, applicationInfo),
+                    preferences,
+                    new LocalDataPackageAccess(),
+                    new OnlineAccess(new Nokia.CareSuite.PlugIns.FiRe.FiRe(fireManager, new FiReConverter()), new ApplicationNetworkMode()));
+
+                var refurbish = multiRefurbish.GetRefurbish(connection);
+                var completed = new ManualResetEventSlim();
+                FlashingCompletedEventArgs result = null;
+                int progress = -1;
+                refurbish.OnProgress += (sender, e) => progress = e.ProgressPercentage;
+                refurbish.OnCompleted += (sender, e) => { result = e; completed.Set(); };
+                refurbish.Start(new DataPackageDescription(vpl));
+
+                Assert.True(completed.Wait(20000));
+                Assert.Null(result.Error);
+                Assert.Equal(100, progress);
+            });
+        }
+
+        // An online software update of a Papi phone without a local package downloads it; a
+        // download that completes at once still ends the update.
+        [Fact]
+        public void PapiSoftwareUpdateEndsWhenTheDownloadCompletesAtOnce()
+        {
+            WithPapiPhone((folder, applicationInfo, preferences, multiPapi, connection) =>
+            {
+                IMultiSoftwareUpdate multiSoftwareUpdate = new MultiPapiSoftwareUpdate(
+                    multiPapi, new OnlineStub(), new InstantDownloadManager(), preferences, new LocalDataPackageAccess());
+
+                var update = multiSoftwareUpdate.GetSoftwareUpdate(connection);
+                var completed = new ManualResetEventSlim();
+                FlashingCompletedEventArgs result = null;
+                update.OnCompleted += (sender, e) => { result = e; completed.Set(); };
+                update.Start("07.71");
+
+                Assert.True(completed.Wait(20000));
+                Assert.IsType<InvalidOperationException>(result.Error);
+            });
+        }
+
+        // Stands a Papi phone (RM-840, software 07.51) in a fresh folder, builds the program's
+        // preferences on that folder and joins the phone through Fuse/NCCD to an initialized
+        // MultiPapi; hands the folder, the program's ApplicationInfo, the preferences, the
+        // MultiPapi and the phone's connection to the test, then cleans up.
+        private static void WithPapiPhone(Action<string, ApplicationInfo, Preferences, MultiPapi, IConnection> test)
+        {
             var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-            var vpl = Path.Combine(folder, "RM-840_059N0K3_07.71_v1.vpl");
-            File.WriteAllText(vpl, "<VariantPackingList><Variant><FileList /></Variant></VariantPackingList>");
             var phone = Path.Combine(folder, "phone.txt");
             File.WriteAllLines(phone, new[]
             {
@@ -58,27 +109,10 @@ namespace MultiSoftwareUpdater.Tests
                 fuseConnectivity.LoadFuse();
                 var nccdConnectivity = new NccdConnectivity(fuseConnectivity, new DefaultNccdConnectivityFilter());
                 nccdConnectivity.Initialize();
-                var fireManager = new FiReManager();
                 var multiPapi = new MultiPapi(new FuseConnectionManager());
                 multiPapi.Initialize();
-                IMultiRefurbish multiRefurbish = new MultiPapiRefurbish(
-                    multiPapi,
-                    new DownloadManager(fireManager, applicationInfo),
-                    preferences,
-                    new LocalDataPackageAccess(),
-                    new OnlineAccess(new Nokia.CareSuite.PlugIns.FiRe.FiRe(fireManager, new FiReConverter()), new ApplicationNetworkMode()));
 
-                var refurbish = multiRefurbish.GetRefurbish(nccdConnectivity.GetAllConnections().Single());
-                var completed = new ManualResetEventSlim();
-                FlashingCompletedEventArgs result = null;
-                int progress = -1;
-                refurbish.OnProgress += (sender, e) => progress = e.ProgressPercentage;
-                refurbish.OnCompleted += (sender, e) => { result = e; completed.Set(); };
-                refurbish.Start(new DataPackageDescription(vpl));
-
-                Assert.True(completed.Wait(20000));
-                Assert.Null(result.Error);
-                Assert.Equal(100, progress);
+                test(folder, applicationInfo, preferences, multiPapi, nccdConnectivity.GetAllConnections().Single());
                 nccdConnectivity.Dispose();
             }
             finally
@@ -89,56 +123,29 @@ namespace MultiSoftwareUpdater.Tests
             }
         }
 
-        // An online software update of a Papi phone without a local package downloads it; a
-        // download that completes at once still ends the update.
+        // A package file whose check failed is marked as checked once it is downloaded again; the
+        // mark holds until the file changes.
         [Fact]
-        public void PapiSoftwareUpdateEndsWhenTheDownloadCompletesAtOnce()
+        public void DataPackageCheckerMarksACheckedFileUntilItChanges()
         {
-            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
-            var phone = Path.Combine(folder, "phone.txt");
-            File.WriteAllLines(phone, new[]
-            {
-                "device = Papi", "media = USB", "product.series = RM-840", "product.name = Nokia 311",
-                "product.code = 0421 0600", "papi.productcode = 059N0K3", "software.version = V 07.51",
-                "papi.charger = Charging", "papi.battery.bars = 4", "papi.battery.maxbars = 4",
-            });
-            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, phone);
-            StandInPhone.Reset();
+            var path = Path.GetTempFileName();
+            File.WriteAllText(path, "old");
             try
             {
-                Assembly program = typeof(MultiSoftwareUpdaterMainFormView).Assembly;
-                var preferences = (Preferences)Activator.CreateInstance(
-                    typeof(Preferences),
-                    BindingFlags.Instance | BindingFlags.NonPublic,
-                    null,
-                    new[] { program, ApplicationInfo.FromAssembly(program), Activator.CreateInstance(typeof(Preferences).Assembly.GetType("Nokia.CareSuite.Preferences.FileSystem.FileSystem"), true) },
-                    null);
-                preferences.DirectoryPath = folder;
-                preferences.ReadErrorPolicy = ReadErrorPolicy.ReadDefault;
-                var fuseConnectivity = new FuseConnectivity();
-                fuseConnectivity.LoadFuse();
-                var nccdConnectivity = new NccdConnectivity(fuseConnectivity, new DefaultNccdConnectivityFilter());
-                nccdConnectivity.Initialize();
-                var multiPapi = new MultiPapi(new FuseConnectionManager());
-                multiPapi.Initialize();
-                IMultiSoftwareUpdate multiSoftwareUpdate = new MultiPapiSoftwareUpdate(
-                    multiPapi, new OnlineStub(), new InstantDownloadManager(), preferences, new LocalDataPackageAccess());
+                var checker = new DataPackageChecker();
+                var crc = DataPackageChecker.CalculateCrc32(path).ToString("X8");
+                Assert.False(checker.IsFileCrcEqual(path, "00000000"));
 
-                var update = multiSoftwareUpdate.GetSoftwareUpdate(nccdConnectivity.GetAllConnections().Single());
-                var completed = new ManualResetEventSlim();
-                FlashingCompletedEventArgs result = null;
-                update.OnCompleted += (sender, e) => { result = e; completed.Set(); };
-                update.Start("07.71");
+                checker.MarkFileAsChecked(path, crc);
+                Assert.True(checker.IsFileChecked(path, crc));
 
-                Assert.True(completed.Wait(20000));
-                Assert.IsType<InvalidOperationException>(result.Error);
-                nccdConnectivity.Dispose();
+                File.WriteAllText(path, "new");
+                File.SetLastWriteTimeUtc(path, DateTime.UtcNow.AddMinutes(1));
+                Assert.False(checker.IsFileChecked(path, crc));
             }
             finally
             {
-                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
-                StandInPhone.Reset();
-                Directory.Delete(folder, true);
+                File.Delete(path);
             }
         }
 
@@ -173,32 +180,6 @@ namespace MultiSoftwareUpdater.Tests
                 {
                     handler(this, new DownloadTaskChangedEventArgs(task));
                 }
-            }
-        }
-
-        // A package file whose check failed is marked as checked once it is downloaded again; the
-        // mark holds until the file changes.
-        [Fact]
-        public void DataPackageCheckerMarksACheckedFileUntilItChanges()
-        {
-            var path = Path.GetTempFileName();
-            File.WriteAllText(path, "old");
-            try
-            {
-                var checker = new DataPackageChecker();
-                var crc = DataPackageChecker.CalculateCrc32(path).ToString("X8");
-                Assert.False(checker.IsFileCrcEqual(path, "00000000"));
-
-                checker.MarkFileAsChecked(path, crc);
-                Assert.True(checker.IsFileChecked(path, crc));
-
-                File.WriteAllText(path, "new");
-                File.SetLastWriteTimeUtc(path, DateTime.UtcNow.AddMinutes(1));
-                Assert.False(checker.IsFileChecked(path, crc));
-            }
-            finally
-            {
-                File.Delete(path);
             }
         }
     }
