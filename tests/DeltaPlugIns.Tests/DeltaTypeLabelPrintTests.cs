@@ -88,7 +88,7 @@ namespace DeltaPlugIns.Tests
                         .SetPrinter("Label printer", new TypeLabelPrintingSettings(-3, -2, 1));
 
                     // What the printing settings dialog offers for the printer next time.
-                    var settings = new DeltaTypeLabelPrintModel(phone.DeltaIsi, new DataPackage(), StoredPreferences(folder)).Preferences.PrintingSettings["Label printer"];
+                    var settings = StoredPreferences(folder).PrintingSettings["Label printer"];
                     Assert.Equal(new[] { -3, -2, 1 }, new[] { settings.OffsetX, settings.OffsetY, settings.Multiplier });
                 }
             }
