@@ -43,7 +43,7 @@ namespace PapiPlugIns.Tests
             DataPackage = new DataPackage();
             Papi = new Papi(papiConnection, DataPackage);
             Papi.Initialize(Path.GetTempPath());
-            selectedConnection.Connection = nccdConnectivity.GetAllConnections().Single();
+            Plug();
             Assert.True(SpinWait.SpinUntil(() => Papi.IsReady, 10000));
             DataPackage.CurrentDataPackage = new DataPackageInfo("RM-840", "059N0K3", "07.71", "1", "Nokia 311", path, DataPackageOnlineAvailability.Available);
             ModeManager = new PapiProductModeManager(Papi);
