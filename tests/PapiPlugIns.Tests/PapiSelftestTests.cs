@@ -61,11 +61,7 @@ namespace PapiPlugIns.Tests
         [Fact]
         public void TestsOfTheDataPackageRunWithThePhonesNamesAndErrors()
         {
-            var configuration = "<ProductConfiguration><SelfTestConfiguration>"
-                + "<SelfTestsOrder><SelfTest><SelfTestID>1A</SelfTestID><RunningNumber>1</RunningNumber></SelfTest>"
-                + "<SelfTest><SelfTestID>40</SelfTestID><RunningNumber>2</RunningNumber></SelfTest></SelfTestsOrder>"
-                + "<SelfTestsInformation>" + Information("1A", string.Empty) + Information("40", "Camera") + "</SelfTestsInformation>"
-                + "</SelfTestConfiguration></ProductConfiguration>";
+            var configuration = Configuration(Order("1A", 1), Order("40", 2));
             using (var session = new PapiPhoneSession(SelfTests))
             using (var form = new Form())
             using (var view = Show(session, form, configuration))
@@ -84,11 +80,7 @@ namespace PapiPlugIns.Tests
         [Fact]
         public void TestsOfTheDataPackageAreListedInTheirRunningOrder()
         {
-            var configuration = "<ProductConfiguration><SelfTestConfiguration>"
-                + "<SelfTestsOrder><SelfTest><SelfTestID>40</SelfTestID><RunningNumber>2</RunningNumber></SelfTest>"
-                + "<SelfTest><SelfTestID>1A</SelfTestID><RunningNumber>1</RunningNumber></SelfTest></SelfTestsOrder>"
-                + "<SelfTestsInformation>" + Information("1A", string.Empty) + Information("40", "Camera") + "</SelfTestsInformation>"
-                + "</SelfTestConfiguration></ProductConfiguration>";
+            var configuration = Configuration(Order("40", 2), Order("1A", 1));
             using (var session = new PapiPhoneSession(SelfTests))
             using (var form = new Form())
             using (var view = Show(session, form, configuration))
@@ -114,6 +106,21 @@ namespace PapiPlugIns.Tests
 
                 Assert.Empty(Find<ListBox>(view, "availableTestsListBox").Items);
             }
+        }
+
+        // A product configuration whose self tests run in the given order (Order nodes, kept in the
+        // given node order); 1A has no name of its own and 40 is named Camera.
+        private static string Configuration(params string[] order)
+        {
+            return "<ProductConfiguration><SelfTestConfiguration>"
+                + "<SelfTestsOrder>" + string.Concat(order) + "</SelfTestsOrder>"
+                + "<SelfTestsInformation>" + Information("1A", string.Empty) + Information("40", "Camera") + "</SelfTestsInformation>"
+                + "</SelfTestConfiguration></ProductConfiguration>";
+        }
+
+        private static string Order(string id, int runningNumber)
+        {
+            return "<SelfTest><SelfTestID>" + id + "</SelfTestID><RunningNumber>" + runningNumber + "</RunningNumber></SelfTest>";
         }
 
         private static string Information(string id, string name)
