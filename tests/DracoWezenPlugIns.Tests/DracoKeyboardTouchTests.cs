@@ -15,10 +15,13 @@ namespace DracoWezenPlugIns.Tests
     [Collection("Simulated phone")]
     public class DracoKeyboardTouchTests
     {
-        [Fact]
-        public void KeyboardTestListsThePhonesKeysWithTheirStates()
+        // The second row tells the comma key from the dot key.
+        [Theory]
+        [InlineData("draco.keys = 0031:1, E005:3", "1", KeyStates.Pressed, "SEND", KeyStates.PressedAndReleased)]
+        [InlineData("draco.keys = 002C:3, 002E:1", ",", KeyStates.PressedAndReleased, ".", KeyStates.Pressed)]
+        public void KeyboardTestListsThePhonesKeysWithTheirStates(string keys, string firstKey, KeyStates firstState, string secondKey, KeyStates secondState)
         {
-            DracoPlugInsTests.WithDraco(new[] { "draco.productmode = UUT", "draco.keys = 0031:1, E005:3" }, (draco, endpoint) =>
+            DracoPlugInsTests.WithDraco(new[] { "draco.productmode = UUT", keys }, (draco, endpoint) =>
             {
                 var view = new KeyboardView();
                 var model = new DracoKeyboardTestModel(endpoint, view);
@@ -26,8 +29,8 @@ namespace DracoWezenPlugIns.Tests
                 model.Activate();
                 Until(() => view.Keys.Count == 2);
 
-                Assert.Equal(KeyStates.Pressed, view.Keys["1"]);
-                Assert.Equal(KeyStates.PressedAndReleased, view.Keys["SEND"]);
+                Assert.Equal(firstState, view.Keys[firstKey]);
+                Assert.Equal(secondState, view.Keys[secondKey]);
                 Assert.False(view.OverviewWarningVisible);
                 Stop(model);
             });
@@ -47,23 +50,6 @@ namespace DracoWezenPlugIns.Tests
                 Until(() => view.Keys["1"] == KeyStates.PressedAndReleased);
 
                 Assert.True(view.OverviewWarningVisible);
-                Stop(model);
-            });
-        }
-
-        [Fact]
-        public void KeyboardTestTellsTheCommaKeyFromTheDotKey()
-        {
-            DracoPlugInsTests.WithDraco(new[] { "draco.productmode = UUT", "draco.keys = 002C:3, 002E:1" }, (draco, endpoint) =>
-            {
-                var view = new KeyboardView();
-                var model = new DracoKeyboardTestModel(endpoint, view);
-
-                model.Activate();
-                Until(() => view.Keys.Count == 2);
-
-                Assert.Equal(KeyStates.PressedAndReleased, view.Keys[","]);
-                Assert.Equal(KeyStates.Pressed, view.Keys["."]);
                 Stop(model);
             });
         }
