@@ -69,49 +69,46 @@ namespace DracoWezenPlugIns.Tests
         [Fact]
         public void CameraConfigurationShowsThePhonesAndTheDataPackagesDccVersionsAndWritesThePackagesOnes()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "DracoCameraConfiguration_" + Guid.NewGuid().ToString("N"));
-            string dcc = Path.Combine(folder, "RM-1035", "DCCProductData");
-            Directory.CreateDirectory(dcc);
-            File.WriteAllBytes(Path.Combine(dcc, "MAIN.dcc"), Dcc("001.004"));
-            File.WriteAllBytes(Path.Combine(dcc, "FRONT.dcc"), Dcc("002.001"));
-            var keys = new[]
+            WithCameraConfiguration(Dcc("002.001"), view =>
             {
-                "draco.camera0.configurationid = MAIN", "draco.camera0.dccversion = 001.000",
-                "draco.camera1.configurationid = FRONT", "draco.camera1.dccversion = 002.000",
-            };
-            WithDraco(keys, (draco, endpoint, selectedConnection) =>
-            {
-                var preferences = PreferencesInFile.Create();
-                preferences.GetApplicationPreferenceAccessor().WriteMany("DataPackagesSearchPath", new[] { folder });
-                using (var form = new Form())
-                {
-                    var view = new DracoCameraConfigurationView(endpoint, new Reports(), preferences, selectedConnection);
-                    form.Controls.Add(view);
-                    form.Show();
-                    ((IActivatable)view).Activate();
-                    Assert.Equal("001.000 001.004", Text(view, "camera1OldDccVersionLabel") + " " + Text(view, "camera1NewDccVersionLabel"));
-                    Assert.Equal("002.000 002.001", Text(view, "camera2OldDccVersionLabel") + " " + Text(view, "camera2NewDccVersionLabel"));
+                Assert.Equal("001.000 001.004", Text(view, "camera1OldDccVersionLabel") + " " + Text(view, "camera1NewDccVersionLabel"));
+                Assert.Equal("002.000 002.001", Text(view, "camera2OldDccVersionLabel") + " " + Text(view, "camera2NewDccVersionLabel"));
 
-                    ((Button)view.Controls.Find("writeButton", true).Single()).PerformClick();
-                    Assert.True(Until(() => Text(view, "resultMessageLabel") == "Write successful"));
-                    Assert.Equal("001.004", StandInPhone.Get("draco.camera0.dccversion"));
-                    Assert.Equal("002.001", StandInPhone.Get("draco.camera1.dccversion"));
-                    ((IActivatable)view).Deactivate();
-                }
+                ((Button)view.Controls.Find("writeButton", true).Single()).PerformClick();
+                Assert.True(Until(() => Text(view, "resultMessageLabel") == "Write successful"));
+                Assert.Equal("001.004", StandInPhone.Get("draco.camera0.dccversion"));
+                Assert.Equal("002.001", StandInPhone.Get("draco.camera1.dccversion"));
             });
-            Directory.Delete(folder, true);
         }
 
         [Fact]
         public void CameraConfigurationLeavesOutACameraWhoseDccFileFailsItsCrcAndWritesTheOther()
         {
+            byte[] corrupt = Dcc("002.001");
+            corrupt[corrupt.Length - 1] ^= 0xFF;
+            WithCameraConfiguration(corrupt, view =>
+            {
+                Assert.Equal("001.000 001.004", Text(view, "camera1OldDccVersionLabel") + " " + Text(view, "camera1NewDccVersionLabel"));
+
+                ((Button)view.Controls.Find("writeButton", true).Single()).PerformClick();
+                Assert.True(Until(() => Text(view, "resultMessageLabel") == "Write successful"));
+                Assert.Equal("001.004", StandInPhone.Get("draco.camera0.dccversion"));
+                Assert.Equal("002.000", StandInPhone.Get("draco.camera1.dccversion"));
+            });
+        }
+
+        /// <summary>
+        /// A Draco phone whose MAIN camera has DCC version 001.000 and FRONT camera 002.000, and a
+        /// data package (RM-1035) with MAIN.dcc of version 001.004 and the given FRONT.dcc: shows and
+        /// activates the camera configuration view, hands it to the test, then deactivates it.
+        /// </summary>
+        private static void WithCameraConfiguration(byte[] front, Action<DracoCameraConfigurationView> test)
+        {
             string folder = Path.Combine(Path.GetTempPath(), "DracoCameraConfiguration_" + Guid.NewGuid().ToString("N"));
             string dcc = Path.Combine(folder, "RM-1035", "DCCProductData");
             Directory.CreateDirectory(dcc);
             File.WriteAllBytes(Path.Combine(dcc, "MAIN.dcc"), Dcc("001.004"));
-            byte[] corrupt = Dcc("002.001");
-            corrupt[corrupt.Length - 1] ^= 0xFF;
-            File.WriteAllBytes(Path.Combine(dcc, "FRONT.dcc"), corrupt);
+            File.WriteAllBytes(Path.Combine(dcc, "FRONT.dcc"), front);
             var keys = new[]
             {
                 "draco.camera0.configurationid = MAIN", "draco.camera0.dccversion = 001.000",
@@ -127,12 +124,7 @@ namespace DracoWezenPlugIns.Tests
                     form.Controls.Add(view);
                     form.Show();
                     ((IActivatable)view).Activate();
-                    Assert.Equal("001.000 001.004", Text(view, "camera1OldDccVersionLabel") + " " + Text(view, "camera1NewDccVersionLabel"));
-
-                    ((Button)view.Controls.Find("writeButton", true).Single()).PerformClick();
-                    Assert.True(Until(() => Text(view, "resultMessageLabel") == "Write successful"));
-                    Assert.Equal("001.004", StandInPhone.Get("draco.camera0.dccversion"));
-                    Assert.Equal("002.000", StandInPhone.Get("draco.camera1.dccversion"));
+                    test(view);
                     ((IActivatable)view).Deactivate();
                 }
             });
