@@ -113,14 +113,10 @@ namespace GammaPlugIns.Tests
                 var download = CreateDownload(package);
                 Exception downloadError = null;
                 download.DownloadVariantPackageCompleted += (sender, e) => downloadError = e.Error;
-                var model = new RecoveryDialogModel(info, download, package.Preferences, new GammaFlashingPolicy(false, false));
-                var completed = new TaskCompletionSource<Exception>();
-                model.RecoveryCompleted += (sender, e) => completed.TrySetResult(e.Error);
-                model.Start();
+                var error = Recover(package, info, download, new GammaFlashingPolicy(false, false), null);
 
-                Assert.True(completed.Task.Wait(TimeSpan.FromSeconds(60)));
                 Assert.NotNull(downloadError);
-                Assert.Same(downloadError, completed.Task.Result);
+                Assert.Same(downloadError, error);
                 Assert.Equal("Fastboot", GammaPhone.Mode);
             }
         }
@@ -152,9 +148,23 @@ namespace GammaPlugIns.Tests
         /// </summary>
         private static Exception Recover(GammaPackage package, GammaFlashingPolicy policy, Action<UserActionRequestEventArgs> answer)
         {
-            var model = new RecoveryDialogModel(package.Info, CreateDownload(package), package.Preferences, policy);
+            return Recover(package, package.Info, CreateDownload(package), policy, answer);
+        }
+
+        /// <summary>
+        /// Runs the recovery dialog's model for <paramref name="info"/> with the given download and
+        /// the package's preferences, answering its questions with <paramref name="answer"/> (none
+        /// are answered when it is null); returns the completion's error.
+        /// </summary>
+        private static Exception Recover(GammaPackage package, DataPackageInfo info, DataPackageDownload download, GammaFlashingPolicy policy, Action<UserActionRequestEventArgs> answer)
+        {
+            var model = new RecoveryDialogModel(info, download, package.Preferences, policy);
             var completed = new TaskCompletionSource<Exception>();
-            model.UserActionRequested += (sender, e) => answer(e);
+            if (answer != null)
+            {
+                model.UserActionRequested += (sender, e) => answer(e);
+            }
+
             model.RecoveryCompleted += (sender, e) => completed.TrySetResult(e.Error);
             model.Start();
             Assert.True(completed.Task.Wait(TimeSpan.FromSeconds(60)));
