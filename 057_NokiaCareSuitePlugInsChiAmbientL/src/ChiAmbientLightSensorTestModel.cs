@@ -321,15 +321,15 @@ namespace Nokia.CareSuite.PlugIns.ChiAmbientLightSensorTest
             ThreadingWrapper.WorkCompleted -= ThreadingWrapperWorkCompleted;
             Release();
             var completed = e as AsyncCompletedEventArgs;
-            if (!stateChanged && completed != null && completed.Error != null)
-            {
-                // The read loop ended with an exception that none of its own handlers caught.
-                ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = completed.Error.Message });
-                SendActionReport("ALSTest", ActionStatus.Failed, completed.Error.Message);
-            }
-
             if (!stateChanged)
             {
+                if (completed != null && completed.Error != null)
+                {
+                    // The read loop ended with an exception that none of its own handlers caught.
+                    ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = completed.Error.Message });
+                    SendActionReport("ALSTest", ActionStatus.Failed, completed.Error.Message);
+                }
+
                 SendActionReport("ALSTest", ActionStatus.Succeeded, "ALS test stopped");
                 Utilities.InvokeEvent(TestStopped, this, EventArgs.Empty);
             }

@@ -196,15 +196,15 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
             ThreadingWrapper.WorkCompleted -= ThreadingWrapperWorkCompleted;
             Release();
             var completed = e as AsyncCompletedEventArgs;
-            if (stateChanged == false && completed != null && completed.Error != null)
-            {
-                // The read loop ended with an exception that none of its own handlers caught.
-                ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = completed.Error.Message });
-                SendActionReport(TestLabelText, ActionStatus.Failed, completed.Error.Message);
-            }
-
             if (stateChanged == false)
             {
+                if (completed != null && completed.Error != null)
+                {
+                    // The read loop ended with an exception that none of its own handlers caught.
+                    ReportBrightness(new BrightnessReadReportEventArgs { Brightness = long.MinValue, ReadResult = false, FailureMessage = completed.Error.Message });
+                    SendActionReport(TestLabelText, ActionStatus.Failed, completed.Error.Message);
+                }
+
                 SendActionReport(TestLabelText, ActionStatus.Information, "ALS test stopped");
                 Utilities.InvokeEvent(TestStopped, this, EventArgs.Empty);
             }
