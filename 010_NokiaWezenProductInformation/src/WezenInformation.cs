@@ -405,12 +405,7 @@ namespace Nokia.Wezen.Product.Information
             // Has the instance been already released?
             if (released) return;
 
-            int remaining;
-            lock (WezenInformationInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
+            int remaining = ReleaseInstance(connectionId);
             if (remaining > 0) return;
 
             if (releasing)
@@ -611,7 +606,8 @@ namespace Nokia.Wezen.Product.Information
             return int.Parse(resp.Result.ToString());
         }
 
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (!Monitor.TryEnter(WezenInformationInstancesFlagLock, 5000))
             {
@@ -630,6 +626,7 @@ namespace Nokia.Wezen.Product.Information
                         WezenInformationInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

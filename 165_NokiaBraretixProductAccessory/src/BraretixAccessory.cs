@@ -190,12 +190,7 @@ namespace Nokia.Braretix.Product.Accessory
             if (IsReleased())
                 return;
 
-            int remaining;
-            lock (BraretixAccessoryInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
+            int remaining = ReleaseInstance(connectionId);
 
             // Other holders still share this object, so it stays usable and keeps its messaging
             // layer.
@@ -221,7 +216,8 @@ namespace Nokia.Braretix.Product.Accessory
         /// Decrements the shared count and removes the entry at zero or below. An unknown id is
         /// ignored, so the count never changes for a connection that is no longer registered.
         /// </summary>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (!System.Threading.Monitor.TryEnter(BraretixAccessoryInstancesFlagLock, 5000))
                 throw new SimultaneousResourceHandlingException("The method is being called simultaneously.");
@@ -239,6 +235,7 @@ namespace Nokia.Braretix.Product.Accessory
                         BraretixAccessoryInstances.Remove(connectionId);
                 }
 
+                return ReferenceCount;
             }
             finally
             {

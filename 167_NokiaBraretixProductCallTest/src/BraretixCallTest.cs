@@ -291,12 +291,7 @@ public class BraretixCallTest: IBraretixCallTest
         // zero, before the count is checked below. Each Release call removes one reference, so
         // calling it more times than CreateInstance was called lowers the count for other holders
         // too.
-        int remaining;
-        lock (BraretixCallTestInstancesFlagLock)
-        {
-            ReleaseInstance(connectionId);
-            remaining = this.ReferenceCount;
-        }
+        int remaining = ReleaseInstance(connectionId);
 
         // Log info
         if (this.trace != null)
@@ -339,7 +334,8 @@ public class BraretixCallTest: IBraretixCallTest
     /// Uses the same 5000 ms lock wait as CreateInstance; if the lock cannot be taken in that time
     /// it throws and the reference count is not changed.
     /// </summary>
-    private static void ReleaseInstance(string connectionId)
+    /// <returns>This instance's reference count, read while the lock is still held.</returns>
+    private int ReleaseInstance(string connectionId)
     {
         // Please note that we want to atomically fetch an instance from
         // Dictionary or create a new instance. This same object goes
@@ -369,6 +365,7 @@ public class BraretixCallTest: IBraretixCallTest
                     BraretixCallTestInstances.Remove(connectionId);
                 }
             }
+            return ReferenceCount;
         }
         finally
         {

@@ -249,12 +249,7 @@ namespace Nokia.Braretix.Product.Charging
 			}
 			// The shared reference count is decremented first. The instance's own state is torn
 			// down only when this was the last reference.
-			int remaining;
-			lock (BraretixChargingInstancesFlagLock)
-			{
-				ReleaseInstance(connectionId);
-				remaining = ReferenceCount;
-			}
+			int remaining = ReleaseInstance(connectionId);
 			if (this.trace != null)
 			{
 				trace.TraceVerbose("{0} called, instance count:{1}",
@@ -284,7 +279,8 @@ namespace Nokia.Braretix.Product.Charging
 		/// </summary>
 		/// <param name="connectionId">ConnectionId of the instance to be released.</param>
 		/// <exception cref="SimultaneousResourceHandlingException">Method was called from two threads at exactly same time.</exception>
-		private static void ReleaseInstance(string connectionId)
+		/// <returns>This instance's reference count, read while the lock is still held.</returns>
+		private int ReleaseInstance(string connectionId)
 		{
 			if (!System.Threading.Monitor.TryEnter(BraretixChargingInstancesFlagLock, 5 * 1000))
 			{
@@ -303,6 +299,7 @@ namespace Nokia.Braretix.Product.Charging
 						BraretixChargingInstances.Remove(connectionId);
 					}
 				}
+				return ReferenceCount;
 			}
 			finally
 			{

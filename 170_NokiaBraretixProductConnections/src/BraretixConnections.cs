@@ -194,12 +194,7 @@ namespace Nokia.Braretix.Product.Connections
             // Release single instance: may or may not be released based upon how many connections
             // exist. This was decided not to be an issue as specs implied that the caller decides
             // what to release and when as it owns the connection.
-            int remaining;
-            lock (BraretixConnectionsInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
+            int remaining = ReleaseInstance(connectionId);
 
             // Trace.
             if (trace != null)
@@ -234,7 +229,8 @@ namespace Nokia.Braretix.Product.Connections
             }
         }
 
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (!Monitor.TryEnter(BraretixConnectionsInstancesFlagLock, 5000))
             {
@@ -257,6 +253,7 @@ namespace Nokia.Braretix.Product.Connections
                         BraretixConnectionsInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

@@ -284,12 +284,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // The shared count is decremented first; only the caller that takes it to 0 goes on to
             // tear down trace and messaging below.
-            int remaining;
-            lock (BraretixCwsInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
+            int remaining = ReleaseInstance(connectionId);
 
            
             if (trace != null)
@@ -326,7 +321,8 @@ namespace Nokia.Braretix.Product.Cws
         }
 
 
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             // Uses the same 5000 ms bounded wait as CreateInstance, so release fails with
             // SimultaneousResourceHandlingException when the registry lock stays busy.
@@ -350,6 +346,7 @@ namespace Nokia.Braretix.Product.Cws
                     if (braretixCws.ReferenceCount <= 0)
                         BraretixCwsInstances.Remove(connectionId);
                 }
+                return ReferenceCount;
             }
             finally
             {

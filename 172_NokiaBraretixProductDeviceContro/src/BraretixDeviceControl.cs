@@ -221,16 +221,11 @@ namespace Nokia.Braretix.Product.DeviceControl
             // The registry count is decremented before the checks below. The registry entry is
             // removed once it reaches zero, even though this object may keep its messaging until
             // the last holder releases.
-            int remainingCount;
-            lock (BraretixDeviceControlInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remainingCount = ReferenceCount;
-            }
+            int remainingCount = ReleaseInstance(connectionId);
 
             if (trace != null)
             {
-                this.trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, ReferenceCount);
+                this.trace.TraceVerbose("{0} called, instance count:{1}", MethodBase.GetCurrentMethod().Name, remainingCount);
             }
             
             // While other holders remain, the object stays initialized and keeps its messaging
@@ -262,7 +257,8 @@ namespace Nokia.Braretix.Product.DeviceControl
         /// Removes the Braretix connection's instance.
         /// </summary>
         /// <param name="connectionId">The Braretix connection id.</param>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (!Monitor.TryEnter(BraretixDeviceControlInstancesFlagLock, 5000))
             {
@@ -279,6 +275,7 @@ namespace Nokia.Braretix.Product.DeviceControl
                         BraretixDeviceControlInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

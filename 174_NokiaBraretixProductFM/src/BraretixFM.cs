@@ -239,24 +239,20 @@ namespace Nokia.Braretix.Product.FM
 
             // Each Release drops one reference; the messaging is only released once the last user
             // has released.
-            lock (BraretixFMInstancesFlagLock)
-            {
-                if (IsReleased())
-                    return;
+            if (IsReleased())
+                return;
 
-                ReleaseInstance(connectionId);
+            int remaining = ReleaseInstance(connectionId);
 
-                // Other users still hold references, so the messaging must stay alive for them.
-                if (ReferenceCount > 0)
-                    return;
+            // Other users still hold references, so the messaging must stay alive for them.
+            if (remaining > 0)
+                return;
 
-                this.released = true;
-            }
+            this.released = true;
 
             iBraretixMessaging.Release();
             iBraretixMessaging = null;
 
-            this.released = true;
             this.initialized = false;
 
             this.connectionId = string.Empty;
@@ -267,7 +263,8 @@ namespace Nokia.Braretix.Product.FM
         /// Release instance.
         /// </summary>
         /// <param name="connectionId"></param>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
 		{
 			// Uses the same 5000 ms lock wait as CreateInstance.
 			if (Monitor.TryEnter(BraretixFMInstancesFlagLock, 5000))
@@ -285,6 +282,7 @@ namespace Nokia.Braretix.Product.FM
                             BraretixFMInstances.Remove(connectionId);
                         
                     }
+					return ReferenceCount;
 				}
 				finally
 				{

@@ -231,12 +231,7 @@ namespace Nokia.Braretix.Product.Information
 
                 // The count is lowered under the static lock before this method decides whether to
                 // tear down.
-                int remaining;
-                lock (BraretixInformationInstancesFlagLock)
-                {
-                    ReleaseInstance(connectionId);
-                    remaining = ReferenceCount;
-                }
+                int remaining = ReleaseInstance(connectionId);
 
                 if (trace != null)
                 {
@@ -268,7 +263,8 @@ namespace Nokia.Braretix.Product.Information
         /// </summary>
         /// <param name="connectionId">Connection id.</param> 
         /// <exception cref="SimultaneousResourceHandlingException">Method is simultaneously called from multiple threads.</exception>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             // Same 5000 ms lock limit as CreateInstance, with the same exception when the limit is
             // reached.
@@ -289,6 +285,7 @@ namespace Nokia.Braretix.Product.Information
                         BraretixInformationInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

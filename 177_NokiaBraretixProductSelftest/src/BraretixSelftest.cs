@@ -217,12 +217,7 @@ namespace Nokia.Braretix.Product.Selftest
             if (IsReleased()) { return; } //already released!
             // Lowers the shared count and removes the table entry at 0, so the next CreateInstance
             // for this connection builds a new object.
-            int remaining;
-            lock (BraretixSelftestInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
+            int remaining = ReleaseInstance(connectionId);
             if (trace != null)
                 trace.TraceVerbose("{0} called, instance count:{1}", System.Reflection.MethodBase.GetCurrentMethod().Name, remaining);
             // Other holders still use this object, so the trace and messaging must stay open for
@@ -255,7 +250,8 @@ namespace Nokia.Braretix.Product.Selftest
         /// Lowers the reference count for connectionId under the static lock and removes the entry
         /// once the count is 0 or less. An unknown id does nothing.
         /// </summary>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             BraretixSelftest instance;
 
@@ -277,6 +273,7 @@ namespace Nokia.Braretix.Product.Selftest
                         BraretixSelftestInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

@@ -230,12 +230,7 @@ namespace Nokia.Braretix.Product.Sensors
             if (IsReleased()) return;
             // The shared count must be decremented before it is checked below, so the last sharer
             // sees 0.
-            int remaining;
-            lock (BraretixSensorsInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
+            int remaining = ReleaseInstance(connectionId);
             if (trace != null)
                 trace.TraceVerbose("{0} called, instance count:{1}",
                                MethodBase.GetCurrentMethod().Name, remaining);
@@ -265,7 +260,8 @@ namespace Nokia.Braretix.Product.Sensors
         /// This methods decreses number of references to BraretixSensors instance.
         /// </summary>
         /// <param name="connectionId">connectionId</param>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             // Same 5000 ms limit as CreateInstance; if the lock cannot be taken in time, the call
             // throws and the count is left unchanged.
@@ -284,6 +280,7 @@ namespace Nokia.Braretix.Product.Sensors
                         BraretixSensorsInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

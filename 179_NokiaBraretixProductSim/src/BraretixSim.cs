@@ -206,21 +206,7 @@ namespace Nokia.Braretix.Product.Sim
         protected virtual void Release(bool releasing)
         {
             if (IsReleased()) { return; }
-            int remaining;
-            if (!Monitor.TryEnter(BraretixSimInstancesFlagLock, 5000))
-            {
-                throw new SimultaneousResourceHandlingException("The method is being called simultaneously.");
-            }
-
-            try
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
-            finally
-            {
-                Monitor.Exit(BraretixSimInstancesFlagLock);
-            }
+            int remaining = ReleaseInstance(connectionId);
 
             if (trace != null)
             {
@@ -253,7 +239,8 @@ namespace Nokia.Braretix.Product.Sim
         /// This drops one reference and removes the map entry at zero or below. After that, the
         /// next CreateInstance for the same id builds a fresh instance.
         /// </summary>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (!Monitor.TryEnter(BraretixSimInstancesFlagLock, 5000))
             {
@@ -271,6 +258,7 @@ namespace Nokia.Braretix.Product.Sim
                         BraretixSimInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

@@ -166,12 +166,7 @@ namespace Nokia.Braretix.Product.UserInterface
             // The count is decremented under the static lock before it is read here. When the
             // count reaches zero, the dictionary entry is removed, so a later CreateInstance
             // builds a new object.
-            int remainingReferences;
-            lock (BraretixUserInterfaceInstancesFlagLock)
-            {
-                ReleaseInstance(this.connectionId);
-                remainingReferences = ReferenceCount;
-            }
+            int remainingReferences = ReleaseInstance(this.connectionId);
             if (this.trace != null)
             {
                 this.trace.TraceVerbose("{0} called, instance count:{1}",
@@ -299,7 +294,8 @@ namespace Nokia.Braretix.Product.UserInterface
         /// Braretix instance. Method is thread safe.
         /// </summary>
         /// <param name="connectionId"></param>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (!System.Threading.Monitor.TryEnter(BraretixUserInterfaceInstancesFlagLock, 5000))
             {
@@ -318,6 +314,7 @@ namespace Nokia.Braretix.Product.UserInterface
                         BraretixUserInterfaceInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

@@ -163,12 +163,7 @@ namespace Nokia.Chi.Product.Selftest
             {
                 return;
             }
-            int remaining;
-            lock (ChiSelftestInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                remaining = ReferenceCount;
-            }
+            int remaining = ReleaseInstance(connectionId);
 
             if (this.trace != null)
             {
@@ -193,7 +188,8 @@ namespace Nokia.Chi.Product.Selftest
             }
         }
 
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (Monitor.TryEnter(ChiSelftestInstancesFlagLock, 5000) == false)
             {
@@ -212,6 +208,7 @@ namespace Nokia.Chi.Product.Selftest
                         ChiSelftestInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {

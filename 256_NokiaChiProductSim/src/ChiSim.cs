@@ -213,12 +213,7 @@ namespace Nokia.Chi.Product.Sim
                 return;
             }
 
-            int remaining;
-            lock (ChiSimInstancesFlagLock)
-            {
-                ReleaseInstance(this.connectionId);
-                remaining = this.ReferenceCount;
-            }
+            int remaining = ReleaseInstance(this.connectionId);
             
 
             if (this.trace != null)
@@ -245,7 +240,8 @@ namespace Nokia.Chi.Product.Sim
             }
         }
 
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             if (!System.Threading.Monitor.TryEnter(ChiSimInstancesFlagLock, (int)TimeSpan.FromSeconds(5).TotalMilliseconds))
             {
@@ -264,6 +260,7 @@ namespace Nokia.Chi.Product.Sim
                         ChiSimInstances.Remove(connectionId);
                     }
                 }
+                return ReferenceCount;
             }
             finally
             {
