@@ -207,16 +207,13 @@ namespace Nokia.Braretix.Product.Cws
                     // Only reached when no messaging object was injected; Initialize passes null,
                     // so this is the normal path.
                     IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
-                    messaging.Initialize();
-                    this.iBraretixMessaging = messaging;
-
-                    // Initialize is called on the result before this null check, so a null result
-                    // fails on that call and never reaches this branch.
-                    if (this.iBraretixMessaging == null)
+                    if (messaging == null)
                     {
                         System.Console.WriteLine("BraretixCws exception!");
                         throw new WrongConnectionTypeException();
                     }
+                    messaging.Initialize();
+                    this.iBraretixMessaging = messaging;
                 }
             }
         }

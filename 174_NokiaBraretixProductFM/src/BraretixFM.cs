@@ -174,14 +174,12 @@ namespace Nokia.Braretix.Product.FM
 					// With no messaging supplied, one is created for the owned connection and
 					// initialized before use.
 					IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(this.BraretixConn);
-					if (messaging != null)
-						messaging.Initialize();
-
 					if (messaging == null)
 					{
                         Console.WriteLine("BraretixFM exception!");
                         throw new WrongConnectionTypeException();
 					}
+					messaging.Initialize();
 					iBraretixMessaging = messaging;
 				}
 			}
