@@ -184,10 +184,9 @@ namespace Nokia.Braretix.Product.UserInterface
             // Asked to release managed resources
             if (releasing)
             {
-                // The trace is closed here and later null-checked above. The checks at the top of
-                // public methods come before any trace use once the object is released.
+                // The trace is closed but kept, so methods called after release can still trace
+                // before their initialized/released checks.
                 this.trace.Close();         // Trace is also a managed resource 
-                this.trace = null;
 
                 this.released = true;
                 this.initialized = false;   // This shoudn't be needed, but just in case - if eventhine is later released or init again.
@@ -486,11 +485,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// <returns></returns>
         public int TouchpadRawdataReadReq(byte dataType,out TS_SB_TOUCHPAD_SB_RAWDATA returnValue1)
         {
-            if (this.trace != null) trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
+            trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
 
             if (!this.IsInitialized())
             {
-                if (this.trace != null) trace.TraceError("{0} ...not Initialized.", MethodBase.GetCurrentMethod().Name);
+                trace.TraceError("{0} ...not Initialized.", MethodBase.GetCurrentMethod().Name);
                 throw new InvalidOperationException("Not initialized.");
             }
 
@@ -602,11 +601,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// <returns></returns>
 		public int TsTouchpadActionTypeHwInfoRead(out TS_SB_TOUCHPAD_HWINFO ts_sb_touchpad_hwinfo)
 		{
-			if (this.trace != null) this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+			this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
 			if (!this.IsInitialized())
 			{
-				if (this.trace != null) this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+				this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 				throw new InvalidOperationException("Not initialized.");
 			}
 			
@@ -682,11 +681,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// <returns></returns>
 		public int TsTouchpadActionTypeBistLimitRead(out TS_SB_TOUCHPAD_BIST_LIMIT ts_sb_touchpad_bist_limit)
 		{
-			if (this.trace != null) this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+			this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
 			if (!this.IsInitialized())
 			{
-				if (this.trace != null) this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+				this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 				throw new InvalidOperationException("Not initialized.");
 			}
 			
@@ -759,11 +758,11 @@ namespace Nokia.Braretix.Product.UserInterface
         /// </summary>
 		public int TsTouchpadActionTypeBistLimitWrite(TS_SB_TOUCHPAD_BIST_LIMIT ts_sb_touchpad_bist_limit)
 		{
-			if (this.trace != null) this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+			this.trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 			
 			if (!this.IsInitialized())
 			{
-				if (this.trace != null) this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
+				this.trace.TraceError("{0} ...not Initialized.", System.Reflection.MethodBase.GetCurrentMethod().Name);
 				throw new InvalidOperationException("Not initialized.");
 			}
 			
