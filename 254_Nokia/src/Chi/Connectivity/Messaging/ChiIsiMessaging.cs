@@ -298,17 +298,15 @@ namespace Nokia.Chi.Connectivity.Messaging
             ChiIsiMessaging chiMessaging;
             try
             {
+                // A key still in use is skipped with a local suffix; ReferenceCount itself only
+                // counts instances (one increment here, one decrement in ReleaseInstance).
                 string instanceConnectionIdentifier = chiConnection.GetConnectionId() + ReferenceCount;
-                while (s_ChiMessagingInstances.ContainsKey(instanceConnectionIdentifier))
+                for (int suffix = ReferenceCount + 1; s_ChiMessagingInstances.ContainsKey(instanceConnectionIdentifier); suffix++)
                 {
-                    ReferenceCount++;
-                    instanceConnectionIdentifier = chiConnection.GetConnectionId() + ReferenceCount;
+                    instanceConnectionIdentifier = chiConnection.GetConnectionId() + suffix;
                 }
 
-                if (!s_ChiMessagingInstances.ContainsKey(instanceConnectionIdentifier))
-                {
-                    s_ChiMessagingInstances[instanceConnectionIdentifier] = new ChiIsiMessaging(chiConnection);
-                }
+                s_ChiMessagingInstances[instanceConnectionIdentifier] = new ChiIsiMessaging(chiConnection);
 
                 s_ChiMessagingInstances[instanceConnectionIdentifier].instanceIdentifier = instanceConnectionIdentifier;
 

@@ -64,8 +64,9 @@ namespace Nokia.Braretix.Product.Nta2
                 throw new ArgumentNullException("BraretixConnection");
             }
 
-            // Same key formula as CreateInstance, so the id depends on ReferenceCount at
-            // construction time; with a count of 2 and connection "A" the id is "A2".
+            // The connection id plus ReferenceCount at construction time; with a count of 2 and
+            // connection "A" the id is "A2". This is the first key CreateInstance tries, but when
+            // that key is taken the registry key differs; the key is kept in instanceIdentifier.
             connectionId = BraretixConnection.GetConnectionId() + ReferenceCount;
             BraretixConn = BraretixConnection;
 
@@ -108,15 +109,12 @@ namespace Nokia.Braretix.Product.Nta2
                 {
                     id = braretixConnection.GetConnectionId() + suffix;
                 }
-                if (!BraretixNta2Instances.ContainsKey(id))
-                {
-                    BraretixNta2Instances[id] = new BraretixNta2(braretixConnection);
-                }
+                BraretixNta2Instances[id] = new BraretixNta2(braretixConnection);
 
                 BraretixNta2Instances[id].instanceIdentifier = id;
                 c = BraretixNta2Instances[id];
-                // Counted on every call, including when an existing instance is returned;
-                // ReleaseInstance decrements only when the key is actually removed.
+                // Every call creates and registers a new instance, so the count rises once per
+                // instance; ReleaseInstance decrements when it removes the key.
                 ReferenceCount++;
             }
             finally
