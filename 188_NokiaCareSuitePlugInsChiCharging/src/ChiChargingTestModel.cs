@@ -138,14 +138,6 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
                 worker.ChargingStatusChanged += OnChargingStatusChanged;
                 worker.ErrorOccurred += OnErrorOccured;
             }
-            else
-            {
-                if (worker != null)
-                {
-                    worker.ChargingStatusChanged -= OnChargingStatusChanged;
-                    worker.ErrorOccurred -= OnErrorOccured;
-                }
-            }
             SendStateChanged(e);
         }
 
