@@ -106,10 +106,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
         /// <inheritdoc />
         public void StopExecution()
         {
-            worker.ResultsChanged -= OnResultsChanged;
-            worker.ErrorOccured -= OnErrorOccured;
-            worker.TestFinished -= OnTestFinished;
-            worker.ExecutionFinished -= OnExecutionFinished;
+            DetachWorkerHandlers();
 
             worker.Stop();
         }
@@ -165,10 +162,7 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
         /// </summary>
         private void StartTests(IEnumerable<SelftestItem> selftestItems)
         {
-            worker.ResultsChanged -= OnResultsChanged;
-            worker.ErrorOccured -= OnErrorOccured;
-            worker.TestFinished -= OnTestFinished;
-            worker.ExecutionFinished -= OnExecutionFinished;
+            DetachWorkerHandlers();
             worker.ResultsChanged += OnResultsChanged;
             worker.ErrorOccured += OnErrorOccured;
             worker.TestFinished += OnTestFinished;
@@ -176,6 +170,14 @@ namespace Nokia.CareSuite.PlugIns.BraretixSelftest
             worker.Execution = execution;
             worker.SelftestItems = selftestItems;
             worker.Start();
+        }
+
+        private void DetachWorkerHandlers()
+        {
+            worker.ResultsChanged -= OnResultsChanged;
+            worker.ErrorOccured -= OnErrorOccured;
+            worker.TestFinished -= OnTestFinished;
+            worker.ExecutionFinished -= OnExecutionFinished;
         }
 
         private void OnTestFinished(object sender, TestFinishedEventArgs e)
