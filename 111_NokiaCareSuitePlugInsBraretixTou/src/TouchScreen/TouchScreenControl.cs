@@ -131,6 +131,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest.TouchScreen
 
             set
             {
+                Size controlSize;
+
                 lock (this.syncObject)
                 {
                     if (this.screenSize == value)
@@ -143,11 +145,13 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest.TouchScreen
                     // divides by them.
                     this.screenSize.Height = Math.Max(this.screenSize.Height, 1);
                     this.screenSize.Width = Math.Max(this.screenSize.Width, 1);
+
+                    controlSize = this.screenSize;
                 }
 
                 // Called after the lock is released; off the UI thread this blocks on the UI
                 // thread, which may be waiting for the same lock in OnPaint.
-                this.ChangeControlSize(screenSize);
+                this.ChangeControlSize(controlSize);
 
                 this.InvalidateSafe();
             }
