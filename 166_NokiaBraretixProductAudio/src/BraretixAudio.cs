@@ -243,13 +243,7 @@ namespace Nokia.Braretix.Product.Audio
 
             // This decrements the shared count first; while other holders remain, the method
             // returns here so the messaging they use stays open and the object stays initialized.
-            bool lastHolder;
-            lock (BraretixAudioInstancesFlagLock)
-            {
-                ReleaseInstance(connectionId);
-                lastHolder = ReferenceCount <= 0;
-            }
-            if (!lastHolder)
+            if (ReleaseInstance(connectionId) > 0)
                 return;
 
             // Only the last holder reaches this point, after the pool entry has been removed, so a
@@ -271,7 +265,8 @@ namespace Nokia.Braretix.Product.Audio
         /// <param name="connectionId">
         /// The id of the connection which should be released.
         /// </param>
-        private static void ReleaseInstance(string connectionId)
+        /// <returns>This instance's reference count, read while the lock is still held.</returns>
+        private int ReleaseInstance(string connectionId)
         {
             // The count is changed under the same lock as CreateInstance, so an increment and a
             // decrement cannot interleave on the same entry.
@@ -294,6 +289,8 @@ namespace Nokia.Braretix.Product.Audio
                         BraretixAudioInstances.Remove(connectionId);
                     }
                 }
+
+                return ReferenceCount;
             }
             finally
             {
