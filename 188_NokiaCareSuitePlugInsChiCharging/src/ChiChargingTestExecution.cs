@@ -199,7 +199,7 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
             List<EmAdcChannelReading> list = new List<EmAdcChannelReading>();
 
             EmAdcChannelReading emAdcChannelReading = new EmAdcChannelReading();
-            emAdcChannelReading.ADCLogicalChannel = EmAdcLogicalChannel.VBAT;
+            emAdcChannelReading.ADCLogicalChannel = EmAdcLogicalChannel.VCHAR;
             emAdcChannelReading.NumOfAverages = 1;
             list.Add(emAdcChannelReading);
 

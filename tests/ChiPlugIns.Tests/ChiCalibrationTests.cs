@@ -59,6 +59,23 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
+        public void ChargingTestReadsTheWirelessChargerVoltageFromTheChargerChannel()
+        {
+            // Channel 1 is VBAT, channel 2 VCHAR; joined as the charging test model joins them.
+            using (var phone = new ChiPhone("chi.adc.1 = 3900", "chi.adc.2 = 5000"))
+            {
+                var charging = Nokia.Chi.Product.Charging.ChiCharging.CreateInstance(phone.ChiTest.GetConnection());
+                charging.Initialize();
+                var chiNta2 = Nokia.Chi.Product.Nta2.ChiNta2.CreateInstance(phone.ChiTest.GetConnection());
+                chiNta2.Initialize();
+
+                Assert.Equal(5000, new ChiChargingTestExecution(charging, chiNta2).ReadVChar());
+                chiNta2.Release();
+                charging.Release();
+            }
+        }
+
+        [Fact]
         public void AntennaTunerCalibrationFailsWhileThePhoneIsNotInLocalMode()
         {
             using (var phone = new ChiPhone("chi.devicemode = Normal"))
