@@ -84,7 +84,7 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection
             set
             {
                 // Let eventual subscribers know the connection selection process will begin.
-                OnSelectedConnectionChanged(new SelectedConnectionChangedEventArgs(value, null, true));
+                OnSelectedConnectionChanged(new SelectedConnectionChangedEventArgs(value, null, false));
 
                 // The task's token is linked to the scheduler's default token, so cancelling that
                 // token stops this selection before it starts or at the next
