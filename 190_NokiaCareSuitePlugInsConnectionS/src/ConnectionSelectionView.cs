@@ -51,7 +51,8 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection
         public ConnectionSelectionView()
         {
             InitializeComponent();
-            toolTip = new ToolTip();
+            components = new Container();
+            toolTip = new ToolTip(components);
             AutomaticProductSelectionCheckBox.Adapter = CareSuiteCheckBoxAdapter.Instance;
         }
 
