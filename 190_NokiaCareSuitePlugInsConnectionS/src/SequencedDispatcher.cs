@@ -72,7 +72,6 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection
                             catch (Exception e)
                             {
                                 Tracer<SequencedDispatcher>.WriteError(e);
-                                throw;
                             }
                         }
                     });
