@@ -216,7 +216,7 @@ namespace Nokia.CareSuite.PlugIns.CrashFilesUpload
                 // The boundary named in the content type must equal the AaB03x marker written by
                 // PrepareData. The length given here must equal the bytes that
                 // SendDataUsingHttpWebRequest writes.
-                systemHelper.CreateHttpRequest(serverUrl, "POST", "multipart/form-data, boundary=AaB03x", data.Length, proxy);
+                systemHelper.CreateHttpRequest(serverUrl, "POST", "multipart/form-data; boundary=AaB03x", data.Length, proxy);
                 // The order matters because the helper stores the request made by
                 // CreateHttpRequest, and the send and response calls both use it.
                 systemHelper.SendDataUsingHttpWebRequest(data);
