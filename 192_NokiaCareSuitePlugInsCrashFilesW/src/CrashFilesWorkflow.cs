@@ -98,7 +98,8 @@ namespace Nokia.CareSuite.PlugIns.CrashFilesWorkflow
 
                 if (productsHandled.Contains(imei))
                 {
-                    throw new OperationCanceledException();
+                    tokenSource.Cancel();
+                    tokenSource.Token.ThrowIfCancellationRequested();
                 }
 
                 if (!string.IsNullOrEmpty(imei))
@@ -111,6 +112,8 @@ namespace Nokia.CareSuite.PlugIns.CrashFilesWorkflow
                 .ContinueWith(
                     t =>
                     {
+                        tokenSource.Dispose();
+
                         if (t.IsFaulted)
                         {
                             Tracer<CrashFilesWorkflow>.WriteWarning(t.Exception, "Error during reading crash files.");
