@@ -612,6 +612,8 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
                 this.mandatoryFileUpdater.ServiceFileUnzipCompleted -= this.HandleMandatoryFilePartialCompleted;
                 this.mandatoryFileUpdater.MandatoryFileUpdateCompleted -= this.HandleMandatoryFileUpdateCompleted;
 
+                this.OnMandatoryFilePartialCompleted(e);
+
                 if (this.partialArgs.FirstOrDefault(a => a.Cancelled) != null)
                 {
                     this.taskCompletionSource.SetCanceled();
