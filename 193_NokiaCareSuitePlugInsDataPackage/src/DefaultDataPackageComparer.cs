@@ -100,6 +100,11 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
         /// </returns>
         public Boolean Equals(DataPackageInfo x, DataPackageInfo y)
         {
+            if (x.ProductType != y.ProductType || x.ProductCode != y.ProductCode)
+            {
+                return false;
+            }
+
             if (DataPackageUtility.IsSupportedSoftwareVersion(x.SoftwareVersion)
                 && DataPackageUtility.IsSupportedSoftwareVersion(y.SoftwareVersion))
             {
@@ -130,14 +135,10 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
                 hash ^= obj.ProductCode.GetHashCode();
             }
 
-            if (!String.IsNullOrEmpty(obj.SoftwareVersion))
+            if (!String.IsNullOrEmpty(obj.SoftwareVersion)
+                && !DataPackageUtility.IsSupportedSoftwareVersion(obj.SoftwareVersion))
             {
                 hash ^= obj.SoftwareVersion.GetHashCode();
-            }
-
-            if (!String.IsNullOrEmpty(obj.VariantVersion))
-            {
-                hash ^= obj.VariantVersion.GetHashCode();
             }
 
             return hash;

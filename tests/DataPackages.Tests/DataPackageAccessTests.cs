@@ -80,6 +80,20 @@ namespace DataPackages.Tests
             Assert.Equal("Asia", dataPackage.CurrentDataPackage.VariantDescription);
         }
 
+        [Fact]
+        public void TheOnlineListKeepsOnePackageForEachProductCodeWhateverTheVersionSpelling()
+        {
+            // The repository's variants go through Distinct with this comparer.
+            var variants = new[]
+            {
+                new DataPackageInfo("RM-1001", "059Z001", "02.01"),
+                new DataPackageInfo("RM-1001", "059Z001", "2.01"),
+                new DataPackageInfo("RM-1001", "059Z002", "2.01"),
+            };
+
+            Assert.Equal(new[] { "059Z001", "059Z002" }, variants.Distinct(new DefaultDataPackageComparer()).Select(p => p.ProductCode));
+        }
+
         private void WriteVpl(string subFolder, string productType, string productCode, string softwareVersion, string variantVersion, string description)
         {
             string directory = Path.Combine(this.folder, subFolder.Replace('/', Path.DirectorySeparatorChar));
