@@ -73,8 +73,11 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
 
         public void Clear()
         {
-            this.lastProductType = String.Empty;
-            this.allVariantsLastProductType = String.Empty;
+            lock (this.syncRoot)
+            {
+                this.lastProductType = String.Empty;
+                this.allVariantsLastProductType = String.Empty;
+            }
         }
 
         private Task<GetListOfDataPackagesResultInternal> GetListOfAllLatestVariantsAsyncInternal(String productType)
@@ -84,7 +87,10 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
                 {
                     if (t.IsFaulted)
                     {
-                        this.lastProductType = String.Empty;
+                        lock (this.syncRoot)
+                        {
+                            this.lastProductType = String.Empty;
+                        }
                         return this.OnGetListOfDataPackagesFaulted(t, SourceMethod.GetLatestVariants);
                     }
 
@@ -100,7 +106,10 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
                 {
                     if (t.IsFaulted)
                     {
-                        this.allVariantsLastProductType = String.Empty;
+                        lock (this.syncRoot)
+                        {
+                            this.allVariantsLastProductType = String.Empty;
+                        }
                         return this.OnGetListOfDataPackagesFaulted(t, SourceMethod.GetAllVariants);
                     }
 
