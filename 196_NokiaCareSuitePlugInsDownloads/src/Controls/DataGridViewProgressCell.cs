@@ -181,7 +181,7 @@ namespace Nokia.CareSuite.PlugIns.Downloads.Controls
             );
 
             var targetRectangle = new Rectangle(
-                bounds.Left + ProgressBarCapSize.Width + ProgressBarPadding.Left,
+                bounds.Left + ProgressBarCapSize.Width + ProgressBarPadding.Left + HorizontalOffset,
                 (Int32)(bounds.Top + bounds.Height / 2d - ProgressBarCapSize.Height / 2d),
                 Math.Min(bounds.Width - ProgressBarPadding.Vertical - 2 * ProgressBarCapSize.Width, width),
                 sourceRectangle.Height
