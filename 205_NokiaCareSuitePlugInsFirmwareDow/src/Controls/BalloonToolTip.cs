@@ -265,7 +265,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload.Controls
                 private const int TTS_BALLOON = 0x40;
                 private const int TTS_CLOSE = 0x80;
                 private const int TTM_DELTOOL = 0x0405;
-                private const int TTM_UPDATETIPTEXT = 0x040C;
+                private const int TTM_UPDATETIPTEXT = 0x0439;
                 private const int WM_CLOSE = 0x0010;
 
                 private readonly BalloonToolTipNativeWindow internalWindow;
