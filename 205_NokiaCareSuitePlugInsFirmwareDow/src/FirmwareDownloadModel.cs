@@ -129,8 +129,8 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
                 TaskContinuationOptions.NotOnFaulted | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.ExecuteSynchronously);
 
             task.ContinueWith(
-                t => this.OnAvailabilityCheckCompleted(new AvailabilityCheckCompletedEventArgs(firmwareInfo, t.Exception)),
-                TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnCanceled | TaskContinuationOptions.ExecuteSynchronously);
+                t => this.OnAvailabilityCheckCompleted(new AvailabilityCheckCompletedEventArgs(firmwareInfo, t.IsCanceled ? new OperationCanceledException() : (Exception)t.Exception)),
+                TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.ExecuteSynchronously);
         }
 
         /// <summary>
