@@ -9,6 +9,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
     {
         private readonly IFirmwareDownloadView view;
         private readonly IFirmwareDownloadModel model;
+        private string productCodeText;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="FirmwareDownloadPresenter"/> class.
@@ -40,6 +41,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
         /// <param name="text">text.</param>
         public void HandleProductCodeTextChanged(string text)
         {
+            this.productCodeText = text;
             if (string.IsNullOrEmpty(text) || !this.model.IsNetworkAvailable())
             {
                 this.view.DisableCheckAvailability();
@@ -76,6 +78,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
             this.view.DisableDownloadAvailability();
 
             var productCode = this.model.ReadProductCode();
+            this.productCodeText = productCode;
             if (string.IsNullOrEmpty(productCode))
             {
                 this.view.DisableCheckAvailability();
@@ -103,6 +106,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
 
             this.view.ClearEstimatedSize();
             this.view.ClearProductCode();
+            this.productCodeText = null;
             this.view.ClearVariantName();
             this.view.ClearSoftwareVersion();
 
@@ -167,7 +171,10 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
             if (e.NetworkAvailable == true)
             {
                 this.view.HideNetworkWarning();
-                this.view.EnableCheckAvailability();
+                if (!string.IsNullOrEmpty(this.productCodeText))
+                {
+                    this.view.EnableCheckAvailability();
+                }
             }
             else
             {
