@@ -352,10 +352,10 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
                 return;
             }
 
-            // Unlike HideNetworkWarning, this leaves InfoBox untouched, so its error icon stays
-            // visible until another call hides it.
+            // Like HideNetworkWarning, this also hides InfoBox together with its error icon.
             this.label5.Text = string.Empty;
             this.label5.Visible = false;
+            this.InfoBox.Visible = false;
         }
 
         protected override void Dispose(bool disposing)
