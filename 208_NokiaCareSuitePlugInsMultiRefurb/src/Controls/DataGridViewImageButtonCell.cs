@@ -112,6 +112,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish.Controls
             cell.ButtonImageMouseOver = ButtonImageMouseOver;
             cell.ButtonImageNormal = ButtonImageNormal;
             cell.Enabled = Enabled;
+            cell.AdditionalInfo = AdditionalInfo;
             return cell;
         }
 
