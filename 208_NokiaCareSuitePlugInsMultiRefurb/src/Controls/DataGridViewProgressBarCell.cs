@@ -202,7 +202,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish.Controls
 
         private void RenderProgressBarRightCap(Graphics graphics, Rectangle bounds, int width)
         {
-            width -= bounds.Width - ProgressBarCapSize.Width - ProgressBarPadding.Horizontal;
+            width -= bounds.Width - (2 * HorizontalOffset) - 1 - ProgressBarCapSize.Width;
 
             if (width <= 0)
             {
@@ -213,7 +213,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish.Controls
                 ProgressBarImage.Width - ProgressBarCapSize.Width, 0, Math.Min(ProgressBarCapSize.Width, width), ProgressBarCapSize.Height);
 
             Rectangle destination = new Rectangle(
-                bounds.Right - ProgressBarPadding.Right - ProgressBarCapSize.Width,
+                bounds.Right - ProgressBarPadding.Right - HorizontalOffset - ProgressBarCapSize.Width,
                 (int)(bounds.Top + bounds.Height / 2.0 - ProgressBarCapSize.Height / 2.0), source.Width, source.Height);
 
             graphics.DrawImage(ProgressBarImage, destination, source, GraphicsUnit.Pixel);
