@@ -146,7 +146,6 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
                 if (connectionsWithOnGoingFlashing.ContainsKey(connection.ConnectionId))
                 {
                     Tracer<MultiRefurbishModel>.WriteWarning("Connection {0} has refurbish ongoing", connection.ConnectionId);
-                    this.HandleRefurbishCompleted(this, new FlashingCompletedEventArgs(connection, new Exception(string.Format("Connection {0} has refurbish ongoing", connection.ConnectionId))));
                     return;
                 }
 
