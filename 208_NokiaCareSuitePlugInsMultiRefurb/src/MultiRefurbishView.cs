@@ -198,6 +198,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
             if (rowToRemove != null)
             {
                 this.ConnectionsDataGridView.Rows.Remove(rowToRemove);
+                this.UpdateStartAllButton();
             }
         }
 
