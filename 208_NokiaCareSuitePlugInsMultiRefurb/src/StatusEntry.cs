@@ -188,7 +188,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish
                     Image = Properties.Resources.ErrorIcon;
                     break;
                 case StatusType.Info:
-                    Image = Properties.Resources.ErrorIcon;
+                    Image = SystemIcons.Information.ToBitmap();
                     break;
                 case StatusType.Warning:
                     Image = Properties.Resources.WarningIcon;
