@@ -580,6 +580,8 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
             {
                 this.RaiseEvent(this.BasicInfoReceiving, EventArgs.Empty);
 
+                this.readingBasicInfoOngoing = true;
+
                 // Read product info
                 PelravikCdmaProductInfoReader.ReadBasicInfoAsync(pelravikNcsd, null);
             }
@@ -621,6 +623,8 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
             {
                 this.RaiseEvent(this.BasicInfoReceiving, EventArgs.Empty);
 
+                this.readingBasicInfoOngoing = true;
+
                 // Read product info
                 PelravikCdmaProductInfoReader.ReadBasicInfoAsync(pelravikLabel, null);
             }
@@ -661,6 +665,8 @@ namespace Nokia.CareSuite.PlugIns.PelravikCdmaProductInfo
             if (readBasicInfo && ready)
             {
                 this.RaiseEvent(this.BasicInfoReceiving, EventArgs.Empty);
+
+                this.readingBasicInfoOngoing = true;
 
                 // Read product info
                 PelravikCdmaProductInfoReader.ReadBasicInfoAsync(pelravikLabel, null);
