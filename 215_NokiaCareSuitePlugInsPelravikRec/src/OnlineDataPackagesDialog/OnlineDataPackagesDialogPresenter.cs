@@ -131,6 +131,11 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.OnlineDataPackagesDialog
         private void OnGetDataPackagesError(Exception error)
         {
             this.OnGetDataPackagesDone(new List<SoftwareVersionItem>());
+            if (this.cancellationPending)
+            {
+                return;
+            }
+
             this.View.ShowError(error);
         }
 
