@@ -56,6 +56,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
             this.FuseLoader = fuseLoader;
             this.DtlConnection = this.FuseLoader.CreateDtlConnection();
             this.connectionServices = this.FuseLoader.CreateConnectionServices();
+            this.fuseDetection = this.FuseLoader.CreateDetection();
             
             if (connection != null)
             {
@@ -63,8 +64,6 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
                 this.DtlConnection.ConnectToMedia();
                 return;
             }
-
-            this.fuseDetection = this.FuseLoader.CreateDetection();
 
             // the first round tries only once (CU-4 connections are skipped)
             int attempts = 1;         
@@ -102,6 +101,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
             }
             while (userInteractionDelegate());
 
+            this.Dispose();
             throw new InvalidOperationException(Resources.RecoveryAborted);
         }
         #endregion
