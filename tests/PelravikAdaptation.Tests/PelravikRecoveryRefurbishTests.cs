@@ -124,6 +124,31 @@ namespace PelravikAdaptation.Tests
             });
         }
 
+        [Fact]
+        public void RecoveryThatTheUserCancelsCompletesOnceWithTheAbort()
+        {
+            PelravikTests.WithPhone("0421 066E", "USB1", (selectedConnection, connection) =>
+            {
+                WithPackage("059R1Q9", true, (info, download, preferences) =>
+                {
+                    var completions = new List<Nokia.CareSuite.PlugIns.PelravikRecovery.EventArgs.RecoveryCompletedEventArgs>();
+                    var model = new RecoveryDialogModel(info, null, download, preferences, null);
+                    model.RecoveryCompleted += (sender, e) => { lock (completions) completions.Add(e); };
+                    var view = new RecoveryView(DialogResult.Cancel);
+                    new RecoveryDialogPresenter(view, model).HandleRecoveryDialogViewLoad();
+                    Assert.True(view.Closed.WaitOne(TimeSpan.FromSeconds(90)));
+                    Thread.Sleep(1000);
+
+                    lock (completions)
+                    {
+                        Assert.IsType<WarningException>(Assert.Single(completions).Error);
+                    }
+
+                    return view;
+                });
+            });
+        }
+
         /// <summary>
         /// Runs the refurbish dialog's presenter and model, as the dialog view joins them, on the
         /// Pelravik adaptations of the phone, with a data package whose checksum matches its

@@ -51,6 +51,11 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
         /// </summary>
         private bool restoringPartition;
 
+        /// <summary>
+        /// A boolean that indicates that the user aborted the flashing procedure.
+        /// </summary>
+        private bool recoveryAborted;
+
         #region Warning Disabler Events
 
         /// <summary>
@@ -259,6 +264,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
         /// </summary>
         private void Flash()
         {
+            this.recoveryAborted = false;
             this.OnProgressChanged(new RecoveryProgressChangedEventArgs(0, "Starting.", ProgressType.Normal));
 
             using (var connectionManager = new RecoveryConnectionManager(this.CurrentConnection, this.HandleAutomaticConnectionSelectionUserInteraction))
@@ -309,6 +315,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
 
                             if (!eventArguments.ContinueAction)
                             {
+                                this.recoveryAborted = true;
                                 Tracer<RecoveryDialogModel>.WriteInformation("Recovery aborted by user");
                                 this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = new WarningException(string.Empty) });
                                 return;
@@ -321,6 +328,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
                         {
                             // In this case the phone is already in UEFI mode.
                             Tracer<RecoveryDialogModel>.WriteWarning("InvalidResponseException", exception);
+                        }
+                        else
+                        {
+                            throw;
                         }
                     }
 
@@ -367,6 +378,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
                             if (!eventArgs.ContinueAction)
                             {
                                 bootManagerComponent.Reboot();
+                                this.recoveryAborted = true;
                                 Tracer<RecoveryDialogModel>.WriteInformation("Recovery aborted by user");
                                 this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = new WarningException(string.Empty) });
                                 return;
@@ -620,6 +632,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
                             }
 
                             this.Flash();
+                            if (this.recoveryAborted)
+                            {
+                                return;
+                            }
                         }
                         catch (Exception ex)
                         {
