@@ -60,6 +60,21 @@ namespace PelravikAdaptation.Tests
         }
 
         [Fact]
+        public void RefurbishThatTheUserStopsAtTheMemoryCardQuestionEndsCanceled()
+        {
+            PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>
+            {
+                var view = RunRefurbish(selectedConnection, connection, DialogResult.Cancel, true);
+                Thread.Sleep(1000);
+
+                Assert.Contains(view.Questions, question => question.StartsWith("A memory card is inserted", StringComparison.Ordinal));
+                Assert.True(view.Canceled);
+                Assert.IsType<WarningException>(view.RefurbishError);
+                Assert.Null(StandInPhone.Get("pelravik.flashed"));
+            }, "pelravik.battery = 80", "pelravik.sdcard = 8");
+        }
+
+        [Fact]
         public void RefurbishRefusesASoftwareFileThatDoesNotMatchItsChecksumBeforeTheModeChange()
         {
             PelravikTests.WithPhone("0421 0661", "USB1&1", (selectedConnection, connection) =>

@@ -361,6 +361,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
         {
             this.logInformation = null;
             Exception refurbishError = null;
+            bool refurbishCompletedRaised = false;
 
             Nokia.Pelravik.Ncsd.IPelravikNcsd productInformationComponent = null;
             IPelravikFlashApp pelravikProgrammerComponent = null;
@@ -439,10 +440,12 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                 ((IInitializable)pelravikProgrammerComponent).Initialize();
 
                 RefurbishActionRequestEventArgs refurbishActionRequestEventArgs = new RefurbishActionRequestEventArgs(RefurbishActionRequest.RemoveMemoryCard);
+                bool sdCardSizeRead = false;
 
                 try
                 {
                     int sdCardSize = pelravikProgrammerComponent.ReadSdCardSize();
+                    sdCardSizeRead = true;
 
                     if (sdCardSize > 0)
                     {
@@ -456,6 +459,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                             bootManager.Reboot();
 
                             Tracer<RefurbishDialogModel>.WriteInformation("Refurbish aborted by user");
+                            refurbishCompletedRaised = true;
                             this.OnRefurbishCompleted(new AsyncCompletedEventArgs(new WarningException(string.Empty), true, this.userStateObject));
                             return;
                         }
@@ -463,6 +467,11 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                 }
                 catch (Exception ex)
                 {
+                    if (sdCardSizeRead)
+                    {
+                        throw;
+                    }
+
                     Tracer<RefurbishDialogModel>.WriteInformation("ReadSdCardSize failed: " + ex.Message);
                 }
 
@@ -538,7 +547,10 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
             {
                 this.TryWriteRefurbishLog();
 
-                this.OnRefurbishCompleted(new AsyncCompletedEventArgs(refurbishError, false, this.userStateObject));
+                if (!refurbishCompletedRaised)
+                {
+                    this.OnRefurbishCompleted(new AsyncCompletedEventArgs(refurbishError, false, this.userStateObject));
+                }
 
                 if (pelravikProgrammerComponent != null)
                 {
