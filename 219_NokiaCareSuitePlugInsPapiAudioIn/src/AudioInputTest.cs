@@ -20,7 +20,15 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
             IAudioControl8 control = (IAudioControl8) ((IAudioTests2) product.AudioVisual.AudioTests).AudioControl;
             control.RegisterInToAudioServer();
 
-            control.StartAudioTest(CurrentTest, 0, 0);
+            try
+            {
+                control.StartAudioTest(CurrentTest, 0, 0);
+            }
+            catch
+            {
+                control.RegisterOutFromAudioServer();
+                throw;
+            }
 
         }
 
