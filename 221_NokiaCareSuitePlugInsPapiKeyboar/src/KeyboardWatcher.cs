@@ -194,8 +194,19 @@ namespace Nokia.CareSuite.PlugIns.PapiKeyboardTest
 
                 Interlocked.CompareExchange(ref this.state, Stopped, CancelRequested);
             }
-            catch (COMException ex)
+            catch (Exception ex)
             {
+                if (keyTest != null)
+                {
+                    try
+                    {
+                        keyTest.Stop();
+                    }
+                    catch (COMException)
+                    {
+                    }
+                }
+
                 Interlocked.Exchange(ref this.state, Stopped);
 
                 Utilities.TryHandleEvent(
