@@ -63,13 +63,18 @@ namespace Nokia.CareSuite.PlugIns.PapiPatternTest.Controls
                                                    // Setting DataSource moves the selection and fires
                                                    // SelectedValueChanged. Raising the flag first keeps
                                                    // that from reaching PatternChanged. If the bind
-                                                   // throws, the flag stays set and later events are
-                                                   // dropped.
+                                                   // throws, the flag is still cleared.
                                                    SuppressRaisingEvents = true;
-                                                   patternComboBox.DisplayMember = "Name";
-                                                   patternComboBox.ValueMember = "Id";
-                                                   patternComboBox.DataSource = patternTests;
-                                                   SuppressRaisingEvents = false;
+                                                   try
+                                                   {
+                                                       patternComboBox.DisplayMember = "Name";
+                                                       patternComboBox.ValueMember = "Id";
+                                                       patternComboBox.DataSource = patternTests;
+                                                   }
+                                                   finally
+                                                   {
+                                                       SuppressRaisingEvents = false;
+                                                   }
                                                });
         }
 
@@ -78,12 +83,18 @@ namespace Nokia.CareSuite.PlugIns.PapiPatternTest.Controls
             Utilities.InvokeIfNeeded(this, () =>
             {
                 SuppressRaisingEvents = true;
-                // DisplayMember and ValueMember are set before DataSource, so the list binds with
-                // them in place.
-                displayComboBox.DisplayMember = "Id";
-                displayComboBox.ValueMember = "Id";
-                displayComboBox.DataSource = productDisplayInfomations;
-                SuppressRaisingEvents = false;
+                try
+                {
+                    // DisplayMember and ValueMember are set before DataSource, so the list binds with
+                    // them in place.
+                    displayComboBox.DisplayMember = "Id";
+                    displayComboBox.ValueMember = "Id";
+                    displayComboBox.DataSource = productDisplayInfomations;
+                }
+                finally
+                {
+                    SuppressRaisingEvents = false;
+                }
             });
         }
 
