@@ -74,7 +74,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.DataPackages
 
         private static void Check(IList<Nokia.CareSuite.DataPackages.DataPackageInfo> dataPackageInfos)
         {
-            string productType =
+            string productType = (dataPackageInfos[0] == null) ? null :
                 string.Format(CultureInfo.InvariantCulture,
                 "{0}{1}{2}",
                 dataPackageInfos[0].ProductType,
