@@ -69,10 +69,10 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.DataPackages
                 }
                 catch (Exception ex)
                 {
-                    // Errors are traced, not thrown, so callers and EndInvoke get a list that is
-                    // either empty or holds the variants converted before the failure.
+                    // Errors are traced and rethrown, so callers and EndInvoke see the failure
+                    // rather than a list that is empty or holds only some variants.
                     Tracer<OnlineDataPackageAccessor>.WriteError(ex, "Unable to get data package list");
-                    return packages;
+                    throw;
                 }
             }
             return packages;
