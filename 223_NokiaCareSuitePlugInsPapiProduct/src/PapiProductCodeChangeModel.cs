@@ -303,6 +303,10 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
             {
                 return false;
             }
+            catch (InvalidCastException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
