@@ -802,7 +802,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
                 return;
             }
 
-            string removeTrace = string.Empty;
+            object removeTrace = string.Empty;
 
             try
             {
@@ -813,7 +813,9 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
                     return;
                 }
 
-                if (downloadTask.State == DownloadTaskState.Completed)
+                removeTrace = userState.Item1.GetDataPackageTrace();
+
+                if (downloadTask.State != DownloadTaskState.Completed)
                 {
                     return;
                 }
