@@ -513,8 +513,8 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
         }
 
         /// <summary>
-        /// Same field-by-field pattern for SIM and SIM-lock data. Here the message passed on is
-        /// always the empty string, so a handler sees failures only through each item's Error.
+        /// Same field-by-field pattern for SIM and SIM-lock data; the first failed item supplies
+        /// the message.
         /// </summary>
         internal void ReadSimInfoAsync(object state)
         {
@@ -546,6 +546,11 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
                 results,
                 Resources.SimlockOperator,
                 ProductInformation.SimlockOperator);
+
+            if (thereWereErrors)
+            {
+                firstErrorMessage = results.Find(item => item.Error != null).Error.Message;
+            }
 
             this.OnReadSimInfoCompleted(new ProductInfoEventArgs(results, state, firstErrorMessage));
         }

@@ -61,6 +61,16 @@ namespace PapiPlugIns.Tests
             Assert.Equal("Finland", items.Single(i => i.Name == "SIM Card Country").Value);
         }
 
+        [Fact]
+        public void ASimValueThePhoneDoesNotGiveNamesTheError()
+        {
+            var completed = Read("ReadSimInfoCompleted", model => model.ReadSimInfoAsync(null), "papi.sim1.status = OK");
+
+            var failed = completed.Information.FirstOrDefault(i => i.Error != null);
+            Assert.NotNull(failed);
+            Assert.Equal(failed.Error.Message, completed.ErrorMessage);
+        }
+
         // Reads one section through the plug-in's model over the simulated phone, as its view's
         // presenter starts it, and gives what the model reports when the section is read.
         private static ProductInfoEventArgs Read(string completedEvent, Action<PapiProductInfoModel> read, params string[] phoneLines)
