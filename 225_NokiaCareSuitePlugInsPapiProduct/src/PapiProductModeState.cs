@@ -63,9 +63,12 @@ namespace Nokia.CareSuite.PlugIns.PapiProductModeSelection
                     break;
                 }
                 productMode = PapiProductMode.Unknown;
-                this.systemContext.Sleep(millisecondsTimeoutBetweenAttempts);
+                if (++attempts < maximumAttempts)
+                {
+                    this.systemContext.Sleep(millisecondsTimeoutBetweenAttempts);
+                }
             }
-            while (attempts++ < maximumAttempts);
+            while (attempts < maximumAttempts);
 
             return productMode.ToString();
         }
