@@ -130,7 +130,11 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
             var recoveryProgressChangedEventArgs = new RecoveryProgressChangedEventArgs(1, "Starting flashing...", ProgressType.Normal);
             OnProgressChanged(recoveryProgressChangedEventArgs);
 
-            if (!e.Cancelled && UserRequestAbort == false)
+            if (!e.Cancelled && UserRequestAbort == false && e.Error != null)
+            {
+                OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = e.Error });
+            }
+            else if (!e.Cancelled && UserRequestAbort == false)
             {
                 SystemHelper.QueueUserWorkItem(state =>
                     {
