@@ -157,13 +157,18 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
 
                 Utilities.TryHandleEvent(this, EventArgs.Empty, Starting);
 
-                while (Interlocked.CompareExchange(ref state, Started, Started) == Started)
+                try
                 {
-                    Thread.Sleep(10);
-                    StartLoopBody(keytest2, ref lastResultFullValue, watch, settings);
+                    while (Interlocked.CompareExchange(ref state, Started, Started) == Started)
+                    {
+                        Thread.Sleep(10);
+                        StartLoopBody(keytest2, ref lastResultFullValue, watch, settings);
+                    }
                 }
-
-                keytest2.Stop();
+                finally
+                {
+                    keytest2.Stop();
+                }
                 Interlocked.Exchange(ref state, Stopped);
             }
             catch (Exception e)
