@@ -95,7 +95,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
                     !String.IsNullOrEmpty(shiftY) && Int32.TryParse(shiftY, out sy))
                 {
                     var squareDiagonal = Math.Pow(x, 2) + Math.Pow(y, 2);
-                    if (squareDiagonal >= maxSquareDiagonal)
+                    if (squareDiagonal > maxSquareDiagonal)
                     {
                         Utilities.TryHandleEvent(this, new ErrorEventArgs(Resources.TouchpadConfigurationReadFailedMessage), ErrorOccured);
                         return null;
