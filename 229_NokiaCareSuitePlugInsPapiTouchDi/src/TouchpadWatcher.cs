@@ -125,6 +125,17 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
             }
             catch (COMException ex)
             {
+                if (null != keyTest2)
+                {
+                    try
+                    {
+                        keyTest2.Stop();
+                    }
+                    catch (COMException)
+                    {
+                    }
+                }
+
                 Utilities.TryHandleEvent(this, new ErrorEventArgs(Resources.TouchpadTestFailedMessage, ex), ErrorOccured);
                 Interlocked.Exchange(ref _state, Stopped);
             }
