@@ -198,6 +198,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.TouchPad
             // Probably during the while cycle the Stop method get called
             if (Thread.VolatileRead(ref state) == CancelRequested)
             {
+                Interlocked.Exchange(ref state, Stopped);
                 return;
             }
 
