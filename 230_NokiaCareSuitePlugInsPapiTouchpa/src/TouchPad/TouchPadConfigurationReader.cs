@@ -58,6 +58,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.TouchPad
             if (this.dataPackage.CurrentDataPackage == null)
             {
                 Utilities.TryHandleEvent(this, new ErrorEventArgs(Resources.TouchpadConfigurationReadFailedMessage), ErrorOccured);
+                return null;
             }
             else
             {
@@ -72,6 +73,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.TouchPad
                 catch (COMException ex)
                 {
                     Utilities.TryHandleEvent(this, new ErrorEventArgs(Resources.TouchpadConfigurationReadFailedMessage, ex), ErrorOccured);
+                    return null;
                 }
             }
 
