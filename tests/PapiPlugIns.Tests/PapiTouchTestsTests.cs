@@ -102,6 +102,35 @@ namespace PapiPlugIns.Tests
             }
         }
 
+        // Leaving the screen stops a running calibration; back on the screen, a new one runs to its end.
+        [Fact]
+        public void CalibrationStoppedByLeavingTheScreenStartsAgain()
+        {
+            using (var session = new PapiPhoneSession("papi.touchpad.touches = 0,0,Up; 3000,3000,Down"))
+            using (var form = new Form())
+            using (var view = new PapiTouchpadCalibrationView(session.Papi, session.ModeManager, session.DataPackage))
+            {
+                SelectDataPackage(session, Layout240By400);
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+                var start = (Button)view.Controls.Find("buttonStartStop", true).Single();
+                Assert.True(PapiPhoneSession.Until(() => start.Enabled));
+                start.PerformClick();
+                Assert.True(PapiPhoneSession.Until(() => StandInPhone.Get("papi.touchpad.touches") == "3000,3000,Down"));
+                ((IActivatable)view).Deactivate();
+                System.Threading.Thread.Sleep(500);
+
+                StandInPhone.Set("papi.touchpad.touches", "0,0,Up; 3000,3000,Down; 28000,3000,Down; 15000,48000,Down");
+                ((IActivatable)view).Activate();
+                Assert.True(PapiPhoneSession.Until(() => start.Enabled));
+                start.PerformClick();
+                Assert.True(PapiPhoneSession.Until(() => view.CalibrationStatusVisible));
+                Assert.Equal("3000,3000;28000,3000;15000,48000", StandInPhone.Get("papi.touchpad.calibration"));
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
         // Without a data package there is no layout to calibrate against.
         [Fact]
         public void CalibrationCannotStartWithoutADataPackage()

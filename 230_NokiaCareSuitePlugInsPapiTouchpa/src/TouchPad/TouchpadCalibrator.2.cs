@@ -334,7 +334,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Touchpad
                 string lastResultFullValue = string.Empty;
                 foreach (ITouchpadItem item in touchpadTest.GetResults())
                 {
-                    lastResultFullValue = item.CoordinateX + item.CoordinateY.ToString(CultureInfo.CurrentCulture) + item.PenState;
+                    lastResultFullValue = string.Format(CultureInfo.InvariantCulture, "{0};{1};{2}", item.CoordinateX, item.CoordinateY, item.PenState);
                     break;
                 }
 
@@ -358,7 +358,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Touchpad
                         continue;
                     }
 
-                    string resultFullValue = item.CoordinateX + item.CoordinateY.ToString(CultureInfo.InvariantCulture) + item.PenState;
+                    string resultFullValue = string.Format(CultureInfo.InvariantCulture, "{0};{1};{2}", item.CoordinateX, item.CoordinateY, item.PenState);
 
                     // compare whether pen state is different in 2 results
                     if (!IsPenPressedStateResultsDiffer(item, resultFullValue, lastResultFullValue))
@@ -389,6 +389,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Touchpad
 
                 if (Thread.VolatileRead(ref this.state) == CancelRequested)
                 {
+                    Interlocked.Exchange(ref this.state, Stopped);
                     return;
                 }
 
