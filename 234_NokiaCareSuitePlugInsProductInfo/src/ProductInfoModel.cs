@@ -149,7 +149,10 @@ namespace Nokia.CareSuite.PlugIns.ProductInfo
                             {
                                 using (var imageStream = packageFile.GetStream())
                                 {
-                                    ProductImage = Image.FromStream(imageStream);
+                                    using (var loadedImage = Image.FromStream(imageStream))
+                                    {
+                                        ProductImage = new Bitmap(loadedImage);
+                                    }
                                 }
                             }
                             catch (UnauthorizedAccessException)
