@@ -220,6 +220,8 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
                     this.currentCancellationTokenSource.Token);
 
             CancellationToken cancellationToken = linkedCancellationTokenSource.Token;
+            CancellationToken activeToken = this.currentCancellationTokenSource.Token;
+            bool completed = false;
 
             section.Clear();
             section.IsBusy = true;
@@ -247,6 +249,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
 
                         section.IsBusy = false;
                         section.SetRows(rows);
+                        completed = true;
                     }
                     catch (OperationCanceledException)
                     {
@@ -259,7 +262,22 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
                 }, 
                 cancellationToken,
                 TaskCreationOptions.PreferFairness,
-                this.deviceOperationScheduler.DeviceTaskScheduler);
+                this.deviceOperationScheduler.DeviceTaskScheduler).ContinueWith(
+                    task =>
+                    {
+                        if (!completed && !activeToken.IsCancellationRequested)
+                        {
+                            lock (this)
+                            {
+                                this.startedQueries.Remove(section.Header);
+                            }
+
+                            section.IsBusy = false;
+                        }
+
+                        linkedCancellationTokenSource.Dispose();
+                    },
+                    TaskScheduler.Default);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
