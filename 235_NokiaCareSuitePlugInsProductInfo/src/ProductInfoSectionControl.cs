@@ -43,6 +43,10 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
         /// discards them.
         /// </summary>
         private readonly List<IProductInfoRow> rowsToUpdate = new List<IProductInfoRow>();
+        /// <summary>
+        /// Blank image shared by updated rows that carry no error.
+        /// </summary>
+        private static readonly Bitmap BlankImage = new Bitmap(1, 1);
 
         private IContainer components;
         private ContextMenuStrip contextMenuStrip;
@@ -253,7 +257,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
                 rowToUpdate.Cells[ErrorColumnNumber].Tag = row.Error;
                 // Rows without an error get a blank 1x1 bitmap, so the cell still holds an image.
                 // Whether a row has an error is read from Tag, not from Value.
-                rowToUpdate.Cells[ErrorColumnNumber].Value = row.Error == null ? new Bitmap(1, 1) : Resources.WarningIcon;
+                rowToUpdate.Cells[ErrorColumnNumber].Value = row.Error == null ? BlankImage : Resources.WarningIcon;
 
                 UpdateErrorColumnVisibility();
             }
