@@ -30,6 +30,8 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
             // InitializeComponent already put the busy picture into the content panel, so this
             // call removes it and every new section starts not busy.
             IsBusy = false;
+            // The busy picture is not owned by the panel while detached, so the section releases it.
+            this.Disposed += (sender, e) => this.busyAnimationPictureBox.Dispose();
         }
 
         public event EventHandler<ExpandedChangedEventArgs> ExpandedChanged;
