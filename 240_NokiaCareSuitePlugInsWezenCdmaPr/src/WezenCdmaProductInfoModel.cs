@@ -665,6 +665,7 @@ namespace Nokia.CareSuite.PlugIns.WezenCdmaProductInfo
                 {
                     status = ActionStatus.Failed;
                     failMessage = Properties.Resources.ReadCdmaInfoFailed;
+                    this.currentCdmaInfo = null;
 
                     break;
                 }
