@@ -171,18 +171,41 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.Controls
         {
             // detach old control
             DetachFilterControl();
-            if (filterControl != null)
-            {
-                var oldFont = filterControl.Font;
-                filterControl.Dispose();
-                oldFont.Dispose();
-            }
+            DisposeFilterControl();
 
             // create new control for this cell
             filterControl = CreateFilterControl();
 
             // attach new control to the data grid
             AttachFilterControl();
+        }
+
+        /// <summary>
+        /// Releases the current filter control and its font.
+        /// </summary>
+        private void DisposeFilterControl()
+        {
+            if (filterControl != null)
+            {
+                var font = filterControl.Font;
+                filterControl.Dispose();
+                font.Dispose();
+                filterControl = null;
+            }
+        }
+
+        /// <summary>
+        /// Releases resources used by this column.
+        /// </summary>
+        /// <param name="disposing">True when called from Dispose.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                DetachFilterControl();
+                DisposeFilterControl();
+            }
+            base.Dispose(disposing);
         }
     }
 }
