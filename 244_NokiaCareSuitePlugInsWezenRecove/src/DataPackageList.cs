@@ -81,6 +81,11 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
                     }
                 }
 
+                if (dataPackagesView.SelectedRows.Count.Equals(0))
+                {
+                    return;
+                }
+
                 string oldKey = string.Empty;
                 foreach (DataGridViewCell cell in dataPackagesView.SelectedRows[0].Cells)
                 {
@@ -211,6 +216,26 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
                         item.Value);
 
                 removed = this.dataPackages.Remove(key);
+
+                if (removed)
+                {
+                    foreach (DataGridViewRow row in dataPackagesView.Rows)
+                    {
+                        string rowKey = string.Format(
+                                CultureInfo.InvariantCulture,
+                                "{0}{1}{2}{3}",
+                                row.Cells[ProductCodeId].Value,
+                                row.Cells[VariantNameId].Value,
+                                row.Cells[SoftwareVersionId].Value,
+                                row.Cells[ProductCodeId].ToolTipText);
+
+                        if (rowKey.Equals(key))
+                        {
+                            dataPackagesView.Rows.Remove(row);
+                            break;
+                        }
+                    }
+                }
             });
 
             return removed;
