@@ -76,7 +76,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog
                 catch (Exception e)
                 {
                     Tracer<OnlineDataPackageAccessor>.WriteError(e, "Unable to get data package list");
-                    return softwareVersionList;
+                    throw;
                 }
             }
 
