@@ -15,6 +15,8 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
 
         internal RecoveryConnectionManager(FuseLoader fuseLoader, IConnection connection, UserInteractionDelegate userInteractionDelegate)
         {
+            try
+            {
             FuseLoader = fuseLoader;
             DtlConnection = FuseLoader.CreateDtlConnection();
             connectionServices = FuseLoader.CreateConnectionServices();
@@ -64,6 +66,12 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
             }
 
             throw new InvalidOperationException(Resources.RecoveryAborted);
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public FuseLoader FuseLoader { get; private set; }
