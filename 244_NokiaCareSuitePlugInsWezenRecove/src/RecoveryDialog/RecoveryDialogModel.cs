@@ -340,7 +340,12 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
             var progressChangedEventArgs = new ProgressChangedEventArgs(1, "Starting flashing...", ProgressType.Normal);
             this.OnProgressChanged(progressChangedEventArgs);
 
-            if (!e.Cancelled)
+            if (!e.Cancelled && e.Error != null)
+            {
+                Tracer<RecoveryDialogModel>.WriteError(e.Error, "Recovery failed.");
+                this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = e.Error });
+            }
+            else if (!e.Cancelled)
             {
                 var thereadSystemHelper = this.SystemHelper;
                 thereadSystemHelper.QueueUserWorkItem(
