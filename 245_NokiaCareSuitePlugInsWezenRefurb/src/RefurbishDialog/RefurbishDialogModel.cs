@@ -284,7 +284,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
 
             logInformation = CollectRefurbishLogInformation();
             
-            var currentProductType = logInformation.TypeDesignator.ToUpper();
+            var currentProductType = (logInformation.TypeDesignator ?? string.Empty).ToUpper();
             OnRefurbishProgressChanged(new RefurbishProgressChangedEventArgs(0, "Starting.", userStateObject));
             string flashFileName = GetFlashFileName(currentProductType);
 
@@ -344,7 +344,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                                 Tracer<RefurbishDialogModel>.WriteError(ex);
                             }
                             
-                            if (count++ >= 1)
+                            if (count++ >= 1 && operatingMode.GetMode() != WindowsPhone7ProductOperatingMode.Charge)
                             {
                                 throw new Exception("Cannot change the mode.");
                             }
@@ -523,6 +523,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
             catch (Exception ex)
             {
                 Tracer<RefurbishDialogModel>.WriteError(ex);
+                throw;
             }
             finally
             {
