@@ -134,7 +134,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
             }
             else
             {
-                actionReport = new ActionReport("WezenRefurbish", "Refurbish", ActionStatus.Canceled, exception, Resources.RefurbishFailedMessage);
+                actionReport = new ActionReport("WezenRefurbish", "Refurbish", ActionStatus.Failed, exception, Resources.RefurbishFailedMessage);
                 actionReportSender.Send(actionReport);
             }
         }
