@@ -20,7 +20,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
                 process.EnableRaisingEvents = true;
 
                 process.StartInfo.FileName = updaterName;
-                process.StartInfo.Arguments = flasherName + " /ffu " + flashFileName;
+                process.StartInfo.Arguments = "\"" + flasherName + "\" /ffu \"" + flashFileName + "\"";
 
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.CreateNoWindow = true;
@@ -37,6 +37,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
                 {
                     process.Start();
                     process.BeginOutputReadLine();
+                    process.BeginErrorReadLine();
                     process.WaitForExit();
                 }
                 finally
