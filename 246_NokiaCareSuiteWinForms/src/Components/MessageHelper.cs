@@ -39,7 +39,7 @@ namespace Nokia.CareSuite.WinForms.Components
         {
             int result = SendWindowsStringMessage(hWnd, 0, msg);
 
-            return result == 0;
+            return hWnd > 0 && result == 0;
         }
     }
 }
