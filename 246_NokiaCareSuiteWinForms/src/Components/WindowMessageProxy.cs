@@ -61,6 +61,10 @@ namespace Nokia.CareSuite.WinForms.Components
 				{
 					// The old window is always released first, so the proxy never hooks two
 					// windows. A null value leaves it detached.
+					if (this.control != null)
+					{
+						this.RemoveControlEventHandlers(this.control);
+					}
 					this.ReleaseHandle();
 
 					Control control = this.control = value;
