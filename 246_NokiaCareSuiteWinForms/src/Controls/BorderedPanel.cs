@@ -54,6 +54,7 @@ namespace Nokia.CareSuite.WinForms.Controls
         {
             try
             {
+                base.OnPaint(e);
                 if (e != null)
                 {
                     using (Pen pen1 = new Pen(this.BorderColor))
