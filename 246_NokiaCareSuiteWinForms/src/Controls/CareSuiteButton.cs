@@ -515,7 +515,7 @@ namespace Nokia.CareSuite.WinForms.Controls
             DrawGradientRectangle(graphics, rect, buttonDisabledTopColor,
                                   buttonDisabledBottomColor, RoundedCornerSize);
 
-            using (Pen disableBorderPen = new Pen(Color.FromArgb(150, buttonUnfocusedBorderColor)))
+            using (Pen disableBorderPen = new Pen(Color.FromArgb(150, buttonDisabledBorderColor)))
             {
                 DrawRoundRectangle(graphics, disableBorderPen, rect.X, rect.Y, rect.Width, rect.Height,
                                    RoundedCornerSize);
