@@ -231,8 +231,9 @@ namespace Nokia.CareSuite.WinForms.Controls
         protected override Size GetPreferredSizeCore(ButtonBase button, Size proposedSize)
         {
             Size textSize = GetTextSize(button);
-            Rectangle checkRect = GetCheckRectangle(new Size());
-            Rectangle textRect = GetTextRectangle(new Size(), textSize, checkRect);
+            Size layoutSize = new Size(0, Math.Max(CheckSize.Height, textSize.Height));
+            Rectangle checkRect = GetCheckRectangle(layoutSize);
+            Rectangle textRect = GetTextRectangle(layoutSize, textSize, checkRect);
 
             return new Size(Math.Max(checkRect.Right, textRect.Right) + 1, Math.Max(CheckSize.Height, textRect.Bottom) + 1);
         }
