@@ -34,7 +34,7 @@ namespace Nokia.CareSuite.WinForms.Controls
                         // the entries themselves; for example A, C, B becomes A, B, C and then C,
                         // B, A.
                         ArrayList arrayList = ArrayList.Adapter(this.Items);
-                        arrayList.Sort();
+                        arrayList.Sort(new ItemTextComparer(this));
                         arrayList.Reverse();
                     }
                 }
@@ -80,6 +80,21 @@ namespace Nokia.CareSuite.WinForms.Controls
         {
             this.SuspendLayout();
             this.ResumeLayout(false);
+        }
+
+        private sealed class ItemTextComparer : IComparer
+        {
+            private readonly ComboBox owner;
+
+            public ItemTextComparer(ComboBox owner)
+            {
+                this.owner = owner;
+            }
+
+            public int Compare(object x, object y)
+            {
+                return String.Compare(owner.GetItemText(x), owner.GetItemText(y), StringComparison.CurrentCulture);
+            }
         }
     }
 }
