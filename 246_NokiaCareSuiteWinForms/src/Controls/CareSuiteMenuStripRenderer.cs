@@ -235,8 +235,9 @@ namespace Nokia.CareSuite.WinForms.Controls {
                     using (Brush selectionBrush = GetSelectionBrush(e.Item)) {
                         // Top-bar items are filled through the outline, so pressed and hovered
                         // states get their rounded corners.
-                        GraphicsPath buttonPath = CreateToolStripItemBackgroundPath(e.Item);
-                        e.Graphics.FillPath(selectionBrush, buttonPath);
+                        using (GraphicsPath buttonPath = CreateToolStripItemBackgroundPath(e.Item)) {
+                            e.Graphics.FillPath(selectionBrush, buttonPath);
+                        }
                     }
                 }
             }
