@@ -28,7 +28,10 @@ namespace Nokia.CareSuite.WinForms.Controls
         /// </summary>
         public void RemoveImage()
         {
-            this.Image.Dispose();
+            if (this.Image != null)
+            {
+                this.Image.Dispose();
+            }
             this.Image = null;
         }
 
