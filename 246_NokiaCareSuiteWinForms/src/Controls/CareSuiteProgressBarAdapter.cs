@@ -269,7 +269,7 @@ namespace Nokia.CareSuite.WinForms.Controls
 
         private static int GetProgressBarWidth(Rectangle bounds, ProgressBar progressBar)
         {
-            return Convert.ToInt32((float)progressBar.Value / (progressBar.Maximum - progressBar.Minimum) * (bounds.Width - ProgressBarPadding.Horizontal));
+            return Convert.ToInt32((float)(progressBar.Value - progressBar.Minimum) / (progressBar.Maximum - progressBar.Minimum) * (bounds.Width - ProgressBarPadding.Horizontal));
         }
 
         private void RenderProgressBarLeftCap(Rectangle bounds, ProgressBarRenderEventArgs args)
