@@ -266,6 +266,8 @@ namespace Nokia.CareSuite.WinForms.Controls
                 xeNumericUpDown.Maximum = Int32.MaxValue;
             }
 
+            xeNumericUpDown.Disposed += new EventHandler(control_Disposed);
+
             control = xeNumericUpDown;
             return control;
         }
@@ -294,6 +296,11 @@ namespace Nokia.CareSuite.WinForms.Controls
         public Int32 DefaultValue
         {
             get { return _defaultValue; }
+        }
+
+        private void control_Disposed(object sender, EventArgs e)
+        {
+            this._editor = null;
         }
     }
 
@@ -352,11 +359,11 @@ namespace Nokia.CareSuite.WinForms.Controls
                 {
                     if (DataType != value.GetType())
                     {
-                        if (!TypeConverter.CanConvertTo(DataType))
+                        if (!TypeConverter.CanConvertFrom(value.GetType()))
                         {
                             throw new ArgumentException();
                         }
-                        _value = (Boolean)TypeConverter.ConvertTo(value, DataType);
+                        _value = (Boolean)TypeConverter.ConvertFrom(value);
                     }
                     else
                     {
