@@ -211,7 +211,7 @@ namespace Nokia.CareSuite.WinForms.Controls
 		/// <param name="m"></param>
 		protected override void WndProc(ref Message m)
 		{
-			if(m.Msg == WM_DELETEITEM)
+			if(m.Msg == WM_REFLECT + WM_DELETEITEM)
 			{
 				// Reads the deleted item's index from the structure pointed to by LParam.
 				DELETEITEMSTRUCT dis = m.GetLParam(typeof(DELETEITEMSTRUCT)) as DELETEITEMSTRUCT;
@@ -292,7 +292,7 @@ namespace Nokia.CareSuite.WinForms.Controls
 			{
 				// A selected row uses a fixed background color instead of e.BackColor. The same
 				// color is passed to the text drawing so the text background matches.
-				backColor = Color.FromArgb(0x7ABEDF);
+				backColor = Color.FromArgb(0x7A, 0xBE, 0xDF);
 			}
 
 			using(Brush brush = new SolidBrush(backColor))
