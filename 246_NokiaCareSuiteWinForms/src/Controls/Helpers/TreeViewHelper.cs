@@ -23,8 +23,11 @@ namespace Nokia.CareSuite.WinForms.Controls.Helpers
                         treeView.BeginUpdate();
                     }
 
-                    RepairDown(treeView.Nodes[0]);
-                    RepairUp(treeView.Nodes[0]);
+                    foreach (TreeNode rootNode in treeView.Nodes)
+                    {
+                        RepairDown(rootNode);
+                        RepairUp(rootNode);
+                    }
 
                     if (updateTreeView == true)
                     {
@@ -68,7 +71,7 @@ namespace Nokia.CareSuite.WinForms.Controls.Helpers
 
                     foreach (TreeNode node in treeNode.Nodes)
                     {
-                        treeNode.Checked = treeNode.Checked && RepairUp(node);
+                        treeNode.Checked = RepairUp(node) && treeNode.Checked;
                     }
 
                     return treeNode.Checked;
