@@ -177,7 +177,10 @@ namespace Nokia.CareSuite.WinForms.Controls
             }
 
             //// remove the item
-            this.m_buttons.Remove(item);
+            if (!this.m_buttons.Remove(item))
+            {
+                return false;
+            }
 
             //// remove the item from the owner's buttons
             this.m_owner.RemoveButton(item);
@@ -237,6 +240,9 @@ namespace Nokia.CareSuite.WinForms.Controls
         {
             //// insert the item
             this.m_buttons.Insert(index, item);
+
+            //// add to the owner's buttons
+            this.m_owner.AddButton(item);
         }
 
         /// <summary>
@@ -267,8 +273,14 @@ namespace Nokia.CareSuite.WinForms.Controls
 
             set
             {
+                //// remove the old button from the owner's buttons
+                this.m_owner.RemoveButton(this.m_buttons[index]);
+
                 //// perform setting
                 this.m_buttons[index] = value;
+
+                //// add to the owner's buttons
+                this.m_owner.AddButton(value);
             }
         }
 
