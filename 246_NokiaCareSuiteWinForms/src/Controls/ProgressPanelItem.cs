@@ -46,6 +46,8 @@ namespace Nokia.CareSuite.WinForms.Controls
 
         private void RefreshIcon()
         {
+            if (_statusIconHolder == null)
+                return;
             switch (Status)
             {
                 case ProgressPanelItemStatuses.None:
