@@ -404,14 +404,9 @@ namespace Nokia.CareSuite.WinForms.Controls
             {
                 if (this.InvokeRequired)
                 {
-                    // This delayed path only replaces the items; the measuring, sorting and
-                    // clearing of the saved code below run only when the setter is called on the
-                    // UI thread.
-                    MethodInvoker del = () =>
-                    {
-                        cbNewProductCodes.Items.Clear();
-                        cbNewProductCodes.Items.AddRange(value.ToArray());
-                    };
+                    // This delayed path runs the whole setter later on the UI thread, including
+                    // the measuring, sorting and clearing of the saved code below.
+                    MethodInvoker del = () => { ComboBoxNewProductCodesList = value; };
                     this.BeginInvoke(del);
                     return;
                 }
