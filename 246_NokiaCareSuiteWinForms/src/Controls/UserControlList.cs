@@ -411,9 +411,9 @@ namespace Nokia.CareSuite.WinForms.Controls
         if ( IsCyclic )
         {
           // C# % keeps the sign. With 5 controls: 4+1=5 gives 0, and 0-1=-1 gives 4. With -10 from
-          // index 2: -8 % 5 is -3, which is then mapped to 4, the last item.
+          // index 2: -8 % 5 is -3, which is then mapped to 2.
           index = index % layoutPanel.Controls.Count;
-          index = index < 0 ? layoutPanel.Controls.Count - 1 : index;
+          index = index < 0 ? index + layoutPanel.Controls.Count : index;
         }
         else
         {     
