@@ -180,7 +180,9 @@ namespace Nokia.CareSuite.WinForms.Controls
 
                 if ( value.GetType() != _dataModel.DataType )
                 {
-                    returnValue = _dataModel.TypeConverter.ConvertTo(value, _dataModel.DataType);
+                    returnValue = _dataModel.TypeConverter.CanConvertFrom(value.GetType())
+                        ? _dataModel.TypeConverter.ConvertFrom(value)
+                        : _dataModel.TypeConverter.ConvertTo(value, _dataModel.DataType);
                 }
                 returnValue = _dataModel.TypeConverter.ConvertTo(returnValue, typeof(System.String));
                 return returnValue;
@@ -237,6 +239,8 @@ namespace Nokia.CareSuite.WinForms.Controls
 
                 control.LostFocus += new EventHandler(EditingControl_LostFocus);
                 (control as IXEditorControl).XEditorValueChanged += new EventHandler(EditingControl_XEditorValueChanged);
+                if (_internalHost != null)
+                    _internalHost.ReleaseHandle();
                 _internalHost = new XEditorInternalHost();
                 _internalHost.AssignHandle(EditingControl.Handle);
 
@@ -331,7 +335,7 @@ namespace Nokia.CareSuite.WinForms.Controls
             Control control = (Control)editor;
             control.Dock = DockStyle.Fill;
 
-            if (value.GetType() != dataModel.DataType)
+            if (value != null && value.GetType() != dataModel.DataType)
             {
                 editor.XEditorValue = dataModel.TypeConverter.ConvertFrom(value);
             }
