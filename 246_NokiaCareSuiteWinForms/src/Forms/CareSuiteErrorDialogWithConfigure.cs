@@ -308,7 +308,7 @@ namespace Nokia.CareSuite.WinForms.Forms
                 tableLayoutPanel1.Controls.Add(CopyToClipBoardButton, 0, 2);
                 tableLayoutPanel1.Controls.Add(panel1, 0, 3);
                 tableLayoutPanel1.Controls.Add(panel2, 0, 4);
-                tableLayoutPanel1.RowCount = 4;
+                tableLayoutPanel1.RowCount = 5;
             }
             else
             {
