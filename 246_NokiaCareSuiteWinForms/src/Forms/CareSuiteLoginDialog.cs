@@ -805,6 +805,7 @@ namespace Nokia.CareSuite.WinForms.Forms
                             // enabled exactly when the restored name is non-empty.
                             this.btnOK.Enabled = false;
                             this.textBoxUserName.Text = string.Empty;
+                            this.textBoxUserName.TextChanged -= this.TextBoxUserName_TextChanged;
                             this.textBoxUserName.TextChanged += this.TextBoxUserName_TextChanged;
                             this.labelUserName.Enabled = true;
                             this.labelPassword.Enabled = true;
