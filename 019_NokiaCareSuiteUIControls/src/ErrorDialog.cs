@@ -248,7 +248,7 @@ namespace Nokia.CareSuite.UI.Controls
                 tableLayoutPanel1.Controls.Add(textBox1, 0, 1);
                 tableLayoutPanel1.Controls.Add(CopyToClipBoardButton, 0, 2);                
                 tableLayoutPanel1.Controls.Add(buttonPanel, 0, 3);
-                tableLayoutPanel1.RowCount = 4;
+                tableLayoutPanel1.RowCount = 5;
             }
             else
             {
