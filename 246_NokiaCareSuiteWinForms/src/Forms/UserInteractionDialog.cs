@@ -103,8 +103,8 @@ namespace Nokia.CareSuite.WinForms.Forms
         /// </summary>
         private Nokia.CareSuite.Framework.Preferences.ComponentPreferencesManager componentPreferencesManager;
         /// <summary>
-        /// OnClosed returns early only when this is null, and otherwise saves through
-        /// componentPreferencesManager.
+        /// OnClosed returns early when this or componentPreferencesManager is null, and otherwise
+        /// saves through componentPreferencesManager.
         /// </summary>
         private Nokia.CareSuite.Framework.Preferences.Preference preference;
 
@@ -296,7 +296,7 @@ namespace Nokia.CareSuite.WinForms.Forms
             //This can happen if the the calling Assemlby/plugin does not have a preference, in this 
             //case we won't save the preference. This is a violation of CD2 compliance but if this is the case then,
             //a preference cannot be constructed for the assembly/plugin.
-            if (ShowDialogAgain == null)
+            if (ShowDialogAgain == null || componentPreferencesManager == null)
             {
                 return;
             }
