@@ -59,7 +59,12 @@ namespace Nokia.CareSuite.PlugIns
                 }
 
                 if(iconStream != null)
-                    plugInIcon = new Icon(iconStream);
+                {
+                    using (iconStream)
+                    {
+                        plugInIcon = new Icon(iconStream);
+                    }
+                }
 
             }
 
