@@ -12,8 +12,8 @@ namespace Nokia.CareSuite.WinForms.Patterns
         public static DialogResult ShowUnskinned(CommonDialog dialog)
         {
             /* we add a dummy form to the host of the dialog*/
-            var dummy = new Form { ShowIcon = false, ShowInTaskbar = false };
-            return dialog.ShowDialog(dummy);
+            using (var dummy = new Form { ShowIcon = false, ShowInTaskbar = false })
+                return dialog.ShowDialog(dummy);
         }
 
         #region DummyForm
