@@ -115,9 +115,10 @@ namespace Nokia.CareSuite.WinForms.Views {
 
                     var message = string.Format(Resources.ExceptionFormMessage, reporter, exception.Message);
 
-                    var form = new ExceptionDialog(Resources.ExceptionFormTitle, message, exception);
-                    if (form != null) {
-                        form.ShowDialog(Form.ActiveForm);
+                    using (var form = new ExceptionDialog(Resources.ExceptionFormTitle, message, exception)) {
+                        if (form != null) {
+                            form.ShowDialog(Form.ActiveForm);
+                        }
                     }
                 }
             }
