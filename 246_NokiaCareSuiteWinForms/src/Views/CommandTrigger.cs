@@ -271,7 +271,7 @@ namespace Nokia.CareSuite.WinForms.Views {
                 }
                 // Re-evaluates the command so that Enabled matches the current handler set before
                 // CommandHandlersChanged subscribers run.
-                c.UpdateCommand();
+                if (c != null) c.UpdateCommand();
                 EventHandler handler = CommandHandlersChanged;
                 if (handler != null) handler(this, e);
             }
@@ -379,13 +379,18 @@ namespace Nokia.CareSuite.WinForms.Views {
         #region IDisposable Members
 
         public void Dispose() {
-            // Finalization is suppressed before Dispose(true) runs; the base Dispose(Boolean) does
-            // nothing, so any cleanup has to be done in an override.
+            // Finalization is suppressed before Dispose(true) runs; the base Dispose(Boolean) drops
+            // the command subscriptions, and any further cleanup has to be done in an override.
             GC.SuppressFinalize(this);
             Dispose(true);
         }
 
         protected virtual void Dispose(Boolean disposing) {
+            if (disposing && _command != null) {
+                _command.EnabledChanged -= new EventHandler(Command_OnEnabledChanged);
+                _command.HandlerAdded -= new EventHandler(Command_HandlerAdded);
+                _command.HandlerRemoved -= new EventHandler(Command_HandlerRemoved);
+            }
         }
         #endregion
     }
