@@ -174,6 +174,10 @@ namespace Nokia.CareSuite.WinForms.Views
                             host.AddView(view);
                         }
                     }
+
+                    m_Panel1Collapsed = false;
+                    splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
+                    splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
                 }
                 else
                 {
@@ -190,6 +194,10 @@ namespace Nokia.CareSuite.WinForms.Views
                             host.AddView(view);
                         }
                     }
+
+                    m_Panel2Collapsed = false;
+                    splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
+                    splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
                 }
             }
             catch
