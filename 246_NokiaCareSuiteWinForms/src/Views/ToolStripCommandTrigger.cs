@@ -156,13 +156,10 @@ namespace Nokia.CareSuite.WinForms.Views
         /// </param>
         protected override void Dispose(bool disposing)
         {
-            if (!disposing)
-                return;
+            if (disposing && Trigger != null)
+                Trigger.Click -= new EventHandler(Trigger_Click);
 
-            if (Trigger == null)
-                return;
-
-            Trigger.Click -= new EventHandler(Trigger_Click);
+            base.Dispose(disposing);
         }
     }
 }
