@@ -121,9 +121,15 @@ namespace Nokia.CareSuite.WinForms.Wizard
                 {
                     d.ShowDialog();
                 }
+                d.Dispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (exception != null)
+                {
+                    Nokia.CareSuite.Framework.Diagnostics.CareSuiteTracer<WizardExceptionService>.WriteError(exception);
+                }
+                Nokia.CareSuite.Framework.Diagnostics.CareSuiteTracer<WizardExceptionService>.WriteError(ex);
             }
         }
 
