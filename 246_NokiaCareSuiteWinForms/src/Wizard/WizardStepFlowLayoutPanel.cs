@@ -1087,7 +1087,8 @@ namespace Nokia.CareSuite.WinForms.Wizard
 
                 SetProperStep(e.NewStepState, e.Step);
 
-                if (e.Step.StepId == WizardController.CurrentStep.StepId)
+                if (WizardController != null && WizardController.CurrentStep != null &&
+                    e.Step.StepId == WizardController.CurrentStep.StepId)
                 {
                     if (MarkCurrentStepIfCompletedOrFailed &&
                         (e.NewStepState == StepState.Completed ||
