@@ -87,5 +87,36 @@ namespace WinForms.Tests
                 Assert.Equal(WizardState.CompletedSuccessfully, finished);
             }
         }
+
+        [Fact]
+        public void NextShowsAgainWhenTheUserGoesBackFromTheLastPage()
+        {
+            WizardUI.ExceptionService = new FailingExceptionService();
+            var controller = new WizardController();
+            var first = new Page("first", null, "second");
+            var second = new Page("second", "first", null);
+            controller.AddStep(first);
+            controller.AddStep(second);
+
+            using (var form = new Form { ShowInTaskbar = false })
+            {
+                var ui = new WizardUI { Dock = DockStyle.Fill, WizardController = controller };
+                form.Controls.Add(ui);
+                form.Show();
+                ui.InitializeWizardUI();
+
+                first.StepState = StepState.Completed;
+                ui.NextButton.PerformClick();
+                Assert.False(ui.NextButton.Visible);
+
+                // The first page runs again when the user comes back to it.
+                first.StepState = StepState.NotStarted;
+                ui.BackButton.PerformClick();
+                Assert.Same(first, controller.CurrentStep);
+                Assert.Equal(StepState.Started, first.StepState);
+                Assert.True(ui.NextButton.Visible);
+                Assert.False(ui.NextButton.Enabled);
+            }
+        }
     }
 }

@@ -542,8 +542,8 @@ namespace Nokia.CareSuite.WinForms.Wizard
                 }
                 else
                 {
-                    // Visible is not touched here, so Next keeps whatever visibility it had
-                    // before.
+                    // Next is shown but disabled until the step can continue.
+                    cmdNext.Visible = true;
                     cmdNext.Enabled = false;
                 }
 
