@@ -12,7 +12,7 @@ namespace Nokia.CareSuite.WinForms.WizardControl.Controls
         Finish = 8,
         Cancel = 16,
 
-        BackNextFinish = 0,
-        BackNextSkipFinish = 0
+        BackNextFinish = Back | Next | Finish,
+        BackNextSkipFinish = Back | Next | Skip | Finish
     }
 }
