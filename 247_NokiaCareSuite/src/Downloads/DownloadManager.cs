@@ -18,6 +18,7 @@ namespace Nokia.CareSuite.Downloads {
 
         public event EventHandler<DownloadEventArgs> DownloadCreated;
 
+        [ImportingConstructor]
         public DownloadManager(IFileDownloadTaskFactory fileDownloadTaskFactory)
             : this(new DownloadTaskRunner(new ParallelFileDownloadTaskFactory())) {
             this.defaultFileDownloadTaskFactory = fileDownloadTaskFactory;
