@@ -27,7 +27,7 @@ namespace Nokia.CareSuite.Downloads.Internals {
             CancellationTokenSource internalTokenSource = new CancellationTokenSource();
             CancellationTokenSource linkedCancellationTokenSource = CancellationTokenSource.CreateLinkedTokenSource(token, internalTokenSource.Token);
 
-            return addresses.Select(address => this.Run(address, downloadTask.GetFileName(address), linkedCancellationTokenSource.Token, new Progress(bytesReceived => {
+            Task[] tasks = addresses.Select(address => this.Run(address, downloadTask.GetFileName(address), linkedCancellationTokenSource.Token, new Progress(bytesReceived => {
                 var i = Interlocked.Add(ref currentBytesDownloaded, bytesReceived);
                 long? calcPercentage = totalBytes == 0 ? ((long?)100) : i * 100 / totalBytes;
                 progress.Report(new DownloadProgressInfo(i, totalBytes, (int?)calcPercentage));
@@ -38,6 +38,13 @@ namespace Nokia.CareSuite.Downloads.Internals {
 
                 return t;
             }).Unwrap()).ToArray();
+
+            Task.WhenAll(tasks).ContinueWith(_ => {
+                linkedCancellationTokenSource.Dispose();
+                internalTokenSource.Dispose();
+            });
+
+            return tasks;
         }
 
         private Task Run(string address, string fileName, CancellationToken token, IProgress<long> progress, IFileDownloadTaskFactory singleFileDownloadTaskFactory) {
