@@ -1,6 +1,6 @@
 /*
  * Keeps a running total of download progress under a lock: the first report is stored as it is,
- * and each later report is added to it field by field.
+ * and each later report's byte counts are added to it, with the percentage recomputed from the totals.
  */
 namespace Nokia.CareSuite.Downloads.Internals
 {
@@ -19,11 +19,14 @@ namespace Nokia.CareSuite.Downloads.Internals
 				}
 				else
 				{
-					// Percentages add up too, so reports of 30 and 50 give 80.
+					// The percentage is taken from the combined byte counts as DownloadTaskRunner takes it,
+					// so an unknown total gives no percentage.
+					var bytesDownloaded = currentProgress.BytesDownloaded + info.BytesDownloaded;
+					var totalBytes = currentProgress.Totalbytes + info.Totalbytes;
 					currentProgress = new DownloadProgressInfo(
-						currentProgress.BytesDownloaded + info.BytesDownloaded,
-						currentProgress.Totalbytes + info.Totalbytes,
-						currentProgress.ProgressPercentage + info.ProgressPercentage);
+						bytesDownloaded,
+						totalBytes,
+						totalBytes == 0 ? 100 : (int?)(bytesDownloaded * 100 / totalBytes));
 				}
 				return currentProgress;
 			}
