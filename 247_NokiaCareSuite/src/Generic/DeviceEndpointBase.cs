@@ -212,10 +212,17 @@ namespace Nokia.CareSuite.Generic
 
 		private void OnInterfaceRemoved(DeviceInterfaceInfo interfaceInfo)
 		{
-			// Removal disposes and resets unconditionally, then reports the removed interface as
-			// not ready.
-			OnDisposeEndpoint();
-			ClearInterfaceInfo();
+			// Removal of the tracked interface disposes and resets, then reports the removed
+			// interface as not ready.
+			lock (SyncRoot)
+			{
+				if (InterfaceInfo.Id != interfaceInfo.Id)
+					return;
+
+				OnDisposeEndpoint();
+				ClearInterfaceInfo();
+			}
+
 			OnEndpointChanged(interfaceInfo, false);
 		}
 
