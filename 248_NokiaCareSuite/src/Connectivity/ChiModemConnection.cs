@@ -218,17 +218,23 @@ namespace Nokia.CareSuite.Connectivity
             }
             finally
             {
-                if (!attachedState)
+                ChiModemConnectionStateChangedEventArgs args;
+                lock (syncRoot)
                 {
-                    dtlConnection.Detach();
-                    ConnectionId = null;
-                    ProductConnected = false;
-                    Tracer<ChiModemConnection>.WriteInformation("Device not in Chi mode.");
+                    if (!attachedState)
+                    {
+                        dtlConnection.Detach();
+                        ConnectionId = null;
+                        ProductConnected = false;
+                        Tracer<ChiModemConnection>.WriteInformation("Device not in Chi mode.");
+                    }
+
+                    args = new ChiModemConnectionStateChangedEventArgs(ConnectionId, ProductConnected);
                 }
 
                 if (sendEvent)
                 {
-                    OnProductStateChanged(new ChiModemConnectionStateChangedEventArgs(ConnectionId, ProductConnected));
+                    OnProductStateChanged(args);
                 }
             }
         }
