@@ -217,18 +217,26 @@ namespace Nokia.CareSuite.Connectivity
             }
             finally
             {
-                if (!attachedState)
+                string currentConnectionId;
+                bool currentProductConnected;
+                lock (syncRoot)
                 {
-                    dtlConnection.Detach();
-                    ConnectionId = null;
-                    ProductConnected = false;
+                    if (!attachedState)
+                    {
+                        dtlConnection.Detach();
+                        ConnectionId = null;
+                        ProductConnected = false;
 
-                    Tracer<ChiTestConnection>.WriteInformation("Device not in Chi mode.");
+                        Tracer<ChiTestConnection>.WriteInformation("Device not in Chi mode.");
+                    }
+
+                    currentConnectionId = ConnectionId;
+                    currentProductConnected = ProductConnected;
                 }
 
                 if (sendEvent)
                 {
-                    OnProductStateChanged(new ChiTestConnectionStateChangedEventArgs(ConnectionId, ProductConnected));
+                    OnProductStateChanged(new ChiTestConnectionStateChangedEventArgs(currentConnectionId, currentProductConnected));
                 }
             }
         }
