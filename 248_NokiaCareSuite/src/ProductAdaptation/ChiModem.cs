@@ -299,11 +299,13 @@ namespace Nokia.CareSuite.ProductAdaptation
             string path = e.DataPackageInfo.VplPath;
             try
             {
-                pelravikVariantPackage = new VariantPackage();
-                pelravikVariantPackage.LoadPackage(path);
+                VariantPackage variantPackage = new VariantPackage();
+                variantPackage.LoadPackage(path);
+                pelravikVariantPackage = variantPackage;
             }
             catch (Exception exception)
             {
+                pelravikVariantPackage = null;
                 Tracer<ChiModem>.WriteWarning(exception, "Datapackage could not be set");
             }
         }
