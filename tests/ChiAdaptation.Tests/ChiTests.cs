@@ -59,5 +59,47 @@ namespace ChiAdaptation.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ChiPackageWhoseFileIsMissingIsNotHandedOut()
+        {
+            var path = Path.GetTempFileName();
+            var vplPath = Path.GetTempFileName();
+            File.WriteAllLines(path, new[] { "device = Chi", "media = USB", "port = USB1&5", "product.code = 0421 0660" });
+            File.WriteAllText(vplPath, "<VariantPackingList />");
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
+            StandInPhone.Reset();
+            try
+            {
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                var wp8Connectivity = new Wp8Connectivity(fuseConnectivity, new DefaultWp8ConnectivityFilter());
+                wp8Connectivity.Initialize();
+                var selectedConnection = new SelectedConnection();
+                var chiTestConnection = new ChiTestConnection(selectedConnection);
+                chiTestConnection.Initialize();
+                var dataPackage = new DataPackage();
+                var chiTest = new ChiTest(chiTestConnection, dataPackage);
+                chiTest.Initialize();
+                selectedConnection.Connection = wp8Connectivity.GetAllConnections().Single();
+
+                dataPackage.CurrentDataPackage = new DataPackageInfo("RM-914", "059R1Q3", "1", "1", "", vplPath, DataPackageOnlineAvailability.NotAvailable);
+                Assert.NotNull(chiTest.GetVariantPackage());
+                File.Delete(vplPath);
+                dataPackage.CurrentDataPackage = new DataPackageInfo("RM-914", "059R1Q3", "2", "1", "", vplPath, DataPackageOnlineAvailability.NotAvailable);
+                Assert.Null(chiTest.GetVariantPackage());
+
+                chiTest.Dispose();
+                chiTestConnection.Dispose();
+                wp8Connectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(path);
+                File.Delete(vplPath);
+            }
+        }
     }
 }

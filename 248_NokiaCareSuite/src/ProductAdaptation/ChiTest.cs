@@ -311,11 +311,13 @@ namespace Nokia.CareSuite.ProductAdaptation
 			var packagePath = e.DataPackageInfo.VplPath;
 			try
 			{
-				this.pelravikVariantPackage = new VariantPackage();
-				this.pelravikVariantPackage.LoadPackage(packagePath);
+				var variantPackage = new VariantPackage();
+				variantPackage.LoadPackage(packagePath);
+				this.pelravikVariantPackage = variantPackage;
 			}
 			catch (Exception ex)
 			{
+				this.pelravikVariantPackage = null;
 				Tracer<ChiTest>.WriteWarning(ex, "Datapackage could not be set");
 			}
 		}
