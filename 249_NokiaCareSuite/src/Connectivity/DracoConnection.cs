@@ -163,7 +163,7 @@ namespace Nokia.CareSuite.Connectivity
 
                 // Any previously recorded id leads to a detach, so even an unchanged id gets a
                 // fresh connection on every change or update event.
-                if (!string.IsNullOrEmpty(oldConnectionId))
+                if (!string.IsNullOrEmpty(oldConnectionId) && fuseConnection != null)
                 {
                     fuseConnection.Detach();
                     fuseConnection = null;
