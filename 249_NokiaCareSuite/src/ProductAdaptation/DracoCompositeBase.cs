@@ -30,8 +30,8 @@ namespace Nokia.CareSuite.ProductAdaptation
         private readonly Func<Connection> connectionCreator;
         private readonly IConnectionManagement connectionManagement;
         /// <summary>
-        /// Held only for the body of the try block in RefreshConnectionData; its finally block
-        /// detaches and notifies after the lock is released.
+        /// Held for the body of the try block in RefreshConnectionData and again for the detach in
+        /// its finally block, which notifies after the lock is released.
         /// </summary>
         private readonly object syncRoot = new object();
         private Nokia.Fuse.IConnection connection;
@@ -144,6 +144,14 @@ namespace Nokia.CareSuite.ProductAdaptation
 
             selectedConnection.ConnectionChanged -= HandleConnectionChangedOrUpdated;
             selectedConnection.ConnectionUpdated -= HandleConnectionChangedOrUpdated;
+
+            lock (syncRoot)
+            {
+                if (connection != null)
+                {
+                    connection.Detach();
+                }
+            }
 
             State = null;
 
@@ -317,18 +325,21 @@ namespace Nokia.CareSuite.ProductAdaptation
             {
                 // Also runs when attaching threw; attachedState is then still false from the
                 // reset, so the connection is detached and the properties are cleared.
-                if (!attachedState)
+                lock (syncRoot)
                 {
-                    if (connection != null)
+                    if (!attachedState)
                     {
-                        connection.Detach();
+                        if (connection != null)
+                        {
+                            connection.Detach();
+                        }
+
+                        ConnectionId = null;
+                        IsProductConnected = false;
+
+                        Tracer<DracoCompositeBase>.WriteInformation(
+                            "Device not in correct mode.");
                     }
-
-                    ConnectionId = null;
-                    IsProductConnected = false;
-
-                    Tracer<DracoCompositeBase>.WriteInformation(
-                        "Device not in correct mode.");
                 }
 
                 if (productStateChanged)
