@@ -64,10 +64,24 @@ namespace Nokia.CareSuite.ProductAdaptation.Generic
             var internalConnection = new Connection(this.fuseService);
             internalConnection.Attach(connectionIdentifier);
 
-            var dracoFuseConnection = this.createMurizmFuseConnection.Invoke(internalConnection);
-            dracoFuseConnection.SetFuseService((FuseService)this.fuseService);
-            dracoFuseConnection.Initialize();
-            internalConnection.ConnectToMedia();
+            DracoFuseConnection dracoFuseConnection = null;
+            try
+            {
+                dracoFuseConnection = this.createMurizmFuseConnection.Invoke(internalConnection);
+                dracoFuseConnection.SetFuseService((FuseService)this.fuseService);
+                dracoFuseConnection.Initialize();
+                internalConnection.ConnectToMedia();
+            }
+            catch
+            {
+                if (dracoFuseConnection != null)
+                {
+                    dracoFuseConnection.Release();
+                }
+
+                internalConnection.Detach();
+                throw;
+            }
 
             endpoint = dracoFuseConnection;
 
