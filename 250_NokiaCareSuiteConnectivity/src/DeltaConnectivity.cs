@@ -299,6 +299,10 @@ namespace Nokia.CareSuite.Connectivity
             else
             {
                 internalConnection.ProductType = connection.ProductType;
+                internalConnection.ProductId = connection.ProductId;
+                internalConnection.ProductName = connection.ProductName;
+                internalConnection.ProductConnected = connection.ProductConnected;
+                internalConnection.ProductIdentified = connection.ProductIdentified;
 
                 TryAddConnectionInternal(internalConnection, connection);
 
@@ -322,6 +326,14 @@ namespace Nokia.CareSuite.Connectivity
 
         public void Dispose()
         {
+            fuseConnectivity.ConnectionUpdated -=
+                HandleConnectionAddedOrUpdated;
+            fuseConnectivity.ConnectionAdded -=
+                HandleConnectionAddedOrUpdated;
+            fuseConnectivity.ConnectionRemoved -=
+                HandleConnectionRemoved;
+            fuseConnectivity.ConnectionParametersUpdated -=
+                HandleConnectionParametersUpdated;
         }
 
         #endregion
