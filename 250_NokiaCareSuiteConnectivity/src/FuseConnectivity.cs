@@ -98,7 +98,7 @@ namespace Nokia.CareSuite.Connectivity
                 }
 
                 // Do not listen for any events any more.
-                foreach (var connectionIdentifier in internalConnections.Where(c => c.ProductConnected).Select(c => connectionServices.GetConnectionIdentifier(c.ConnectionId)))
+                foreach (var connectionIdentifier in internalConnections.Select(c => connectionServices.GetConnectionIdentifier(c.ConnectionId)))
                 {
                     fuseProductPresence.UnregisterProductPresenceEvents(connectionIdentifier);
                     fuseProductIdentification.UnregisterProductIdentificationEvents(connectionIdentifier);
@@ -415,6 +415,7 @@ namespace Nokia.CareSuite.Connectivity
             connection.Attach(connectionIdentifier);
             // The result is supposedly in the form "BUS_NAME:Ethernet PORT_ID:Castor_LAN_C_Connection IP_ADDRESS:<address>"
             string properties = connection.GetConfiguration();
+            ReleaseComObject(connection);
             string[] dtlConnectionItemsString = properties.Split(' ');
             foreach (string dtlConnectionItemString in dtlConnectionItemsString)
             {
@@ -435,6 +436,7 @@ namespace Nokia.CareSuite.Connectivity
             connection.Attach(connectionIdentifier);
             // The result is supposedly in the form "BUS_NAME:Ethernet PORT_ID:Castor_LAN_C_Connection IP_ADDRESS:<address>"
             string properties = connection.GetConfiguration();
+            ReleaseComObject(connection);
             string[] dtlConnectionItemsString = properties.Split(' ');
             foreach (string dtlConnectionItemString in dtlConnectionItemsString)
             {
