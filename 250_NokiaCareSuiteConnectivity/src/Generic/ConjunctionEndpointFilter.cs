@@ -41,7 +41,7 @@ namespace Nokia.CareSuite.Connectivity.Generic
             if (deviceInterfaceInfo == null)
                 throw new ArgumentNullException("deviceInterfaceInfo");
 
-            return filters.Any(f => f.Match(deviceInterfaceInfo));
+            return filters.All(f => f.Match(deviceInterfaceInfo));
         }
     }
 }
