@@ -87,6 +87,26 @@ namespace PelravikAdaptation.Tests
         }
 
         [Fact]
+        public void LabelPhoneStaysAttachedWhenItsConnectionIsUpdatedUnchanged()
+        {
+            WithPhone("0421 0660", "USB1&4", (selectedConnection, connection) =>
+            {
+                var labelConnection = new PelravikLabelConnection(selectedConnection);
+                labelConnection.Initialize();
+                var changes = 0;
+                labelConnection.ConnectionStateChanged += (sender, e) => changes++;
+                selectedConnection.Connection = connection;
+                var count = changes;
+
+                selectedConnection.Connection = connection;
+
+                Assert.Equal(count, changes);
+                Assert.True(labelConnection.ProductConnected);
+                labelConnection.Dispose();
+            });
+        }
+
+        [Fact]
         public void UefiPhoneIsReadyAndTellsItsPlatformThenGoesBackWhenUnplugged()
         {
             // A Pelravik phone in UEFI (flash) mode: USB PID 066E.

@@ -218,7 +218,7 @@ namespace Nokia.CareSuite.Connectivity
                     {
                         wasAttached &= this.ConnectionId == wp8Connection.ConnectionId;
 
-                        bool endpointCountChanged = !this.EndpointCountChanged(wp8Connection.FuseConnectionInternalList.Count);
+                        bool endpointCountChanged = this.EndpointCountChanged(wp8Connection.FuseConnectionInternalList.Count);
 
                         foreach (var fuseConnection in new List<FuseConnectionInternal>(wp8Connection.FuseConnectionInternalList))
                         {
