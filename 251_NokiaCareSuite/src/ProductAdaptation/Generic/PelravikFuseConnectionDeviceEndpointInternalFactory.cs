@@ -63,10 +63,24 @@ namespace Nokia.CareSuite.ProductAdaptation.Generic
             var connectionIdentifier = this.connectionServices.GetConnectionIdentifier(deviceInterfaceInfo.Id);
             var dtlConnection = this.fuseLoader.CreateDtlConnection();
             dtlConnection.Attach((DtlConnectionIdentifier)connectionIdentifier);            
-            var pelravikFuseConnection = this.createMurizmFuseConnection(dtlConnection);
-            dtlConnection.ConnectToMedia();
-            pelravikFuseConnection.SetFuseLoader(this.fuseLoader);
-            pelravikFuseConnection.Initialize();
+            PelravikFuseConnection pelravikFuseConnection = null;
+            try
+            {
+                pelravikFuseConnection = this.createMurizmFuseConnection(dtlConnection);
+                dtlConnection.ConnectToMedia();
+                pelravikFuseConnection.SetFuseLoader(this.fuseLoader);
+                pelravikFuseConnection.Initialize();
+            }
+            catch
+            {
+                if (pelravikFuseConnection != null)
+                {
+                    pelravikFuseConnection.Release();
+                }
+
+                dtlConnection.Detach();
+                throw;
+            }
             endpoint = pelravikFuseConnection;
 
             return new Disposable(() =>
