@@ -238,6 +238,15 @@ namespace Nokia.CareSuite.ProductAdaptation
             selectedConnection.ConnectionChanged -= HandleConnectionChangedOrUpdated;
             selectedConnection.ConnectionUpdated -= HandleConnectionChangedOrUpdated;
 
+            lock (syncRoot)
+            {
+                if (attachedState && connection != null)
+                {
+                    connection.Detach();
+                }
+                attachedState = false;
+            }
+
             // After this, GetState returns null.
             State = null;
 
@@ -296,7 +305,7 @@ namespace Nokia.CareSuite.ProductAdaptation
                         // and new is attached with different connection identifier.
                         wasAttached &= ConnectionId == connection.ConnectionId;
                         // EndpointCountChanged also stores the current count for the next refresh.
-                        var endPointCountChanged = !EndpointCountChanged(connection.FuseConnectionInternalList.Count);
+                        var endPointCountChanged = EndpointCountChanged(connection.FuseConnectionInternalList.Count);
                         // Iterates over a copy, so changes to the live list during the loop do not
                         // break the enumeration.
                         foreach (var fuseConnectionInternal in new List<FuseConnectionInternal>(connection.FuseConnectionInternalList))
@@ -365,19 +374,22 @@ namespace Nokia.CareSuite.ProductAdaptation
             }
             finally
             {
-                // This runs after the lock is released, so ConnectionId and IsProductConnected are
-                // cleared outside it.
-                if (!attachedState)
+                // This runs after the first lock is released, so the lock is taken again before
+                // ConnectionId and IsProductConnected are cleared.
+                lock (syncRoot)
                 {
-                    if (this.connection != null)
+                    if (!attachedState)
                     {
-                        this.connection.Detach();
+                        if (this.connection != null)
+                        {
+                            this.connection.Detach();
+                        }
+
+                        ConnectionId = null;
+                        IsProductConnected = false;
+
+                        Tracer<SirrahIsi>.WriteInformation("Device not in correct mode.");
                     }
-
-                    ConnectionId = null;
-                    IsProductConnected = false;
-
-                    Tracer<SirrahIsi>.WriteInformation("Device not in correct mode.");
                 }
 
                 // The subclass callback runs outside the lock, so its own locking and event

@@ -61,5 +61,41 @@ namespace SirrahAdaptation.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void SirrahPhoneStaysAttachedWhenItsConnectionIsUpdatedUnchanged()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[] { "device = Sirrah", "media = USB", "port = USB1&0", "product.code = 0421 069A" });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
+            StandInPhone.Reset();
+            try
+            {
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                var maukkaConnectivity = new MaukkaConnectivity(fuseConnectivity, new DefaultMaukkaConnectivityFilter());
+                maukkaConnectivity.Initialize();
+                var selectedConnection = new SelectedConnection();
+                var sirrahIsi = new SirrahIsi(selectedConnection, new DataPackage());
+                sirrahIsi.Initialize();
+                var states = new List<SirrahIsiState>();
+                sirrahIsi.StateChanged += (sender, e) => states.Add(e.NewState);
+                selectedConnection.Connection = maukkaConnectivity.GetAllConnections().Single();
+                var count = states.Count;
+
+                selectedConnection.Connection = selectedConnection.Connection;
+
+                Assert.Equal(count, states.Count);
+                Assert.True(sirrahIsi.GetState().IsReady);
+                sirrahIsi.Dispose();
+                maukkaConnectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(path);
+            }
+        }
     }
 }
