@@ -86,9 +86,10 @@ namespace Nokia.CareSuite.ProductAdaptation
         /// <returns>SirrahState</returns>
         SirrahState ISirrah.GetState()
         {
-            // Copies the ISI state into a base state; state must have been set by
-            // OnProductStateChanged, since it is null before that.
-            return new SirrahState(state.ConnectionId, state.IsProductConnected, state.IsReady);
+            // Copies the ISI state into a base state; before OnProductStateChanged has run,
+            // state is null and an empty state is returned instead.
+            var current = state;
+            return current != null ? new SirrahState(current.ConnectionId, current.IsProductConnected, current.IsReady) : new SirrahState(null, false, false);
         }
 
         /// <summary>
@@ -139,7 +140,7 @@ namespace Nokia.CareSuite.ProductAdaptation
                     }
                     catch (System.Runtime.InteropServices.COMException exc)
                     {
-                        Tracer<SirrahAt>.WriteWarning(exc, "Connect to media fails. Connection Id: {0}", tempConnectionId);
+                        Tracer<SirrahIsi>.WriteWarning(exc, "Connect to media fails. Connection Id: {0}", tempConnectionId);
                         throw;
                     }
                     tempIsReady = true;
