@@ -5,6 +5,7 @@ using System.Linq;
 using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.ProductAdaptation;
+using Nokia.Draco.Connectivity.Connection;
 using Nokia.Draco.Pegasus.ProductInformation;
 using Xunit;
 
@@ -46,6 +47,15 @@ namespace DracoAdaptation.Tests
                 Assert.Equal("059W8J1", productInfo.ReadProductCode());
                 Assert.Equal("Nokia 220", productInfo.ReadProductName());
                 Assert.Equal("V 10.01.11", productInfo.ReadMcuswVersion().Split('\n')[0]);
+                productInfo.Release();
+
+                // A connection released by one job is initialized again by the next one.
+                var fuseConnection = (IDracoFuseConnection)draco.GetConnection();
+                fuseConnection.Release();
+                fuseConnection.Initialize();
+                productInfo = ProductInfo.CreateInstance(draco.GetConnection());
+                productInfo.Initialize();
+                Assert.Equal("059W8J1", productInfo.ReadProductCode());
                 productInfo.Release();
 
                 selectedConnection.Connection = null;

@@ -32,6 +32,11 @@ namespace Nokia.Draco.Connectivity.Connection
         private bool resourcesReleased;
 
         /// <summary>
+        /// Boolean value whether Initialize has completed and Release has not run since
+        /// </summary>
+        private bool initialized;
+
+        /// <summary>
         /// Fuse Service class that Fuse uses internally
         /// </summary>
         private Nokia.Fuse.FuseService myFuseService;
@@ -90,9 +95,9 @@ namespace Nokia.Draco.Connectivity.Connection
         /// </summary>
         public void Initialize()
         {
-            // A non-null productServices shows that an earlier Initialize got this far, so a
-            // second call throws instead of rebuilding.
-            if (productServices != null)
+            // A completed Initialize that has not been released since makes a second call throw
+            // instead of rebuilding.
+            if (initialized)
             {
                 throw new InvalidOperationException("Already initialized");
             }
@@ -137,6 +142,7 @@ namespace Nokia.Draco.Connectivity.Connection
             // A new ISI messaging object is created on every successful Initialize.
             dracoIsiMessaging = Nokia.Draco.Connectivity.Messaging.DracoIsiMessaging.CreateInstance(this);
             dracoIsiMessaging.Initialize();
+            initialized = true;
         }
 
         /// <summary>
@@ -256,6 +262,7 @@ namespace Nokia.Draco.Connectivity.Connection
 
             // Stays set until the next Initialize clears it.
             resourcesReleased = true;
+            initialized = false;
         }
     }
 }
