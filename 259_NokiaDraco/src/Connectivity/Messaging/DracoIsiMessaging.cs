@@ -360,12 +360,20 @@ namespace Nokia.Draco.Connectivity.Messaging
              * Clear receive buffers and set message send and response wait times.
              * Send the message and wait for the response.
              */
-            this.messageStreamSendWait.ClearReceiveBuffer();
-            this.messageStreamSendWait.SendTimeout = timeSpan;
-            this.messageStreamSendWait.ReceiveTimeout = timeSpan;
+            try
+            {
+                this.messageStreamSendWait.ClearReceiveBuffer();
+                this.messageStreamSendWait.SendTimeout = timeSpan;
+                this.messageStreamSendWait.ReceiveTimeout = timeSpan;
 
-            // Send message.
-            this.messageStreamSendWait.Send(request);
+                // Send message.
+                this.messageStreamSendWait.Send(request);
+            }
+            catch
+            {
+                this.dracoMessagingMutex.ReleaseMutex();
+                throw;
+            }
 
             Tracer<DracoIsiMessaging>.WriteInformation(
                     "Draco: Message to send: " + request);
