@@ -33,12 +33,33 @@ namespace Nokia.Draco.Diagnostics
         }
 
         /// <summary>
-        /// Only the structured TraceData overload is forwarded: the cache, source, event type, id
+        /// Structured TraceData is forwarded: the cache, source, event type, id
         /// and data array reach the writer as received.
         /// </summary>
         public override void TraceData(TraceEventCache eventCache, string source, TraceEventType eventType, int id, params object[] data)
         {
             this.writer.TraceData(eventCache, source, eventType, id, data);
+        }
+
+        public override void TraceData(TraceEventCache eventCache, string source, TraceEventType eventType, int id, object data)
+        {
+            this.writer.TraceData(eventCache, source, eventType, id, new object[] { data });
+        }
+
+        public override void TraceEvent(TraceEventCache eventCache, string source, TraceEventType eventType, int id, string message)
+        {
+            this.writer.TraceData(eventCache, source, eventType, id, new object[] { message });
+        }
+
+        public override void TraceEvent(TraceEventCache eventCache, string source, TraceEventType eventType, int id, string format, params object[] args)
+        {
+            string message = args != null ? string.Format(format, args) : format;
+            this.writer.TraceData(eventCache, source, eventType, id, new object[] { message });
+        }
+
+        public override void Fail(string message, string detailMessage)
+        {
+            this.writer.TraceData(new TraceEventCache(), this.Name, TraceEventType.Error, 0, new object[] { message, detailMessage });
         }
 
         public override void Write(string message)
