@@ -68,7 +68,33 @@ namespace Nokia.Draco.ProductInformation
         {
             Tracer<FileSystem>.WriteInformation(MethodBase.GetCurrentMethod().Name);
             this.messaging = this.connection.GetMessaging() as IDracoIsiMessaging;
-            this.messaging.ReceivedIndication += (sender, e) => this.responses.Enqueue(e.Message);
+            this.messaging.ReceivedIndication += (sender, e) => { lock (this.responses) { this.responses.Enqueue(e.Message); } };
+        }
+
+        /// <summary>
+        /// Waits for the next queued response message from device.
+        /// </summary>
+        /// <returns>The dequeued message.</returns>
+        private MessagingMessage WaitForResponse()
+        {
+            DateTime deadline = DateTime.UtcNow + this.defaultWaitTimeout;
+            while (true)
+            {
+                lock (this.responses)
+                {
+                    if (this.responses.Any())
+                    {
+                        return this.responses.Dequeue();
+                    }
+                }
+
+                if (DateTime.UtcNow > deadline)
+                {
+                    throw new FileSystemException("No response received from device within {0}", this.defaultWaitTimeout);
+                }
+
+                Thread.Sleep(100);
+            }
         }
 
         internal enum DeviceResource : byte
@@ -225,19 +251,14 @@ namespace Nokia.Draco.ProductInformation
 
                 IsiMessage messageRequest = new IsiMessage { Resource = (byte)DeviceResource.File, MessageId = (byte)MessageId.DirectoryListGetReq, IsiData = request.ToArray() };
 
-                this.responses.Clear();
+                lock (this.responses) { this.responses.Clear(); }
                 this.messaging.Send(messageRequest, this.defaultWaitTimeout);
 
                 bool more = false;
                 do
                 {
                     more = true;
-                    while (!this.responses.Any())
-                    {
-                        Thread.Sleep(100);
-                    }
-
-                    IsiMessage messageResponse = new IsiMessage(this.responses.Dequeue().Contents, false, false);
+                    IsiMessage messageResponse = new IsiMessage(this.WaitForResponse().Contents, false, false);
 
                     if (messageResponse[IsiMessage.MessageIdIndex] != (byte)MessageId.DirectoryListGetResp)
                     {
@@ -357,19 +378,14 @@ namespace Nokia.Draco.ProductInformation
             request.AddRange(TtoA((uint)fileHandle)); // handle            
             IsiMessage messageRequest = new IsiMessage { Resource = (byte)DeviceResource.File, MessageId = (byte)MessageId.FileReadReq, IsiData = request.ToArray() };
 
-            this.responses.Clear();
+            lock (this.responses) { this.responses.Clear(); }
             this.messaging.Send(messageRequest, this.defaultWaitTimeout);
 
             bool more = false;
             do
             {
                 more = true;
-                while (!this.responses.Any())
-                {
-                    Thread.Sleep(100);
-                }
-
-                IsiMessage messageResponse = new IsiMessage(this.responses.Dequeue().Contents, false, false);
+                IsiMessage messageResponse = new IsiMessage(this.WaitForResponse().Contents, false, false);
 
                 if (messageResponse[IsiMessage.MessageIdIndex] != (byte)MessageId.FileReadResp)
                 {
