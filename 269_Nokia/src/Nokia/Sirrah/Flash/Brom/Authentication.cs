@@ -140,6 +140,7 @@ namespace Nokia.Sirrah.Flash.Brom
 		/// <remarks></remarks>
 		protected BromException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
 		{
+			bromErrorCode = info.GetInt32("bromErrorCode");
 		}
 
 		/// <summary>
