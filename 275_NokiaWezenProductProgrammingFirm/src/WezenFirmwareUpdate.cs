@@ -32,6 +32,7 @@ namespace Nokia.Wezen.Product.Programming.FirmwareUpdate
         private bool resourcesReleased;
         private Programmer programmer;
         private string connectionId;
+        private bool resetFactorySettings = true;
 
         private EventHandler<ProgressChangedEventArgs> progressChangedEventSync;
 
@@ -106,11 +107,15 @@ namespace Nokia.Wezen.Product.Programming.FirmwareUpdate
         {
             get
             {
-                return this.programmer.RestoreModemSw;
+                return this.programmer != null ? this.programmer.RestoreModemSw : this.resetFactorySettings;
             }
             set
             {
-                this.programmer.RestoreModemSw = value;
+                this.resetFactorySettings = value;
+                if (this.programmer != null)
+                {
+                    this.programmer.RestoreModemSw = value;
+                }
             }
         }
 
@@ -190,13 +195,6 @@ namespace Nokia.Wezen.Product.Programming.FirmwareUpdate
                 throw new InvalidOperationException("Variant package can't be null");
             }
 
-            this.programmer = new Programmer();
-            this.programmer.ProgressChanged += this.ProgrammerProgressEvent;
-            this.programmer.DeviceTraceUpdate += this.ProgrammerTraceEvent;
-            this.programmer.OutputUpdate += ProgrammerOutputUpdate;
-            this.programmer.SetConnection(this.wezenConnection.GetConnectionId());
-            this.programmer.EraseMethod = EraseMethod.Normal;
-
             var esconodes = this.wezenVariantConfiguration.SelectNodes("//File[FileType=\"Esco\"]/Name");
             IList<System.IO.FileInfo> inputfiles = new List<System.IO.FileInfo>();
             
@@ -209,6 +207,14 @@ namespace Nokia.Wezen.Product.Programming.FirmwareUpdate
             {
                 throw new InvalidOperationException("Can't initialize as vpl package does not contain any esco files");
             }
+
+            this.programmer = new Programmer();
+            this.programmer.ProgressChanged += this.ProgrammerProgressEvent;
+            this.programmer.DeviceTraceUpdate += this.ProgrammerTraceEvent;
+            this.programmer.OutputUpdate += ProgrammerOutputUpdate;
+            this.programmer.SetConnection(this.wezenConnection.GetConnectionId());
+            this.programmer.EraseMethod = EraseMethod.Normal;
+            this.programmer.RestoreModemSw = this.resetFactorySettings;
             this.programmer.SetInputFiles(inputfiles);
         }
 
