@@ -85,7 +85,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
 								var temp = new byte[4]; // Magic number is the four first bytes in header
 								Array.Copy(buffer, 0, temp, 0, 4);
 								Array.Reverse(temp);
-								currentMagicNumber = BitConverter.ToInt32(data, 0);
+								currentMagicNumber = BitConverter.ToInt32(temp, 0);
 							};
 						}
 
@@ -127,7 +127,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
 		public void StartReading(string fileName, EscoCallbackData[] hashDatas)
 		{
 			// Check that datas are given in right order and that buffers don't overlay
-			Array.Sort(hashDatas, (i1, i2) => (int)(i1.ImageOffset - i2.ImageOffset));
+			Array.Sort(hashDatas, (i1, i2) => i1.ImageOffset.CompareTo(i2.ImageOffset));
 			Array.ForEach(hashDatas, i => {
 				if (Array.Find(hashDatas, j => j.ImageOffset > i.ImageOffset && j.ImageOffset <= i.ImageEndOffset) != null) {
 					throw new Exception("Hashes overlay each other! Cannot continue!");
