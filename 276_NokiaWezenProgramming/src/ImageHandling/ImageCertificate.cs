@@ -198,7 +198,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
 
         public UInt64 Address
         {
-            get { return BitConverter.ToUInt32(data, 12); }
+            get { return BitConverter.ToUInt64(data, 12); }
         }
 
         public UInt64 ImageLength
@@ -299,8 +299,8 @@ namespace Nokia.Wezen.Programming.ImageHandling
         public byte[] GetData()
         {
             byte[] tempArray = new byte[this.Length];
-            Buffer.BlockCopy(data, 0, tempArray, 0, 4);
-            int offset = 4;
+            Buffer.BlockCopy(data, 0, tempArray, 0, data.Length);
+            int offset = data.Length;
 
             foreach (var imageHash in ImageHashStructures)
             {
