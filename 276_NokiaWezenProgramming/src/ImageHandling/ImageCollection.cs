@@ -26,6 +26,10 @@ namespace Nokia.Wezen.Programming.ImageHandling
         {
             tracer.LogText(this,"Loading programming files...");
 
+            foreach (var imageFile in imageFiles)
+            {
+                imageFile.Dispose();
+            }
             imageFiles.Clear();
             TotalDataSize = 0;
 			TotalEraseAreaSize = 0;
@@ -63,6 +67,8 @@ namespace Nokia.Wezen.Programming.ImageHandling
             {
                 if (!inputFiles.Contains(loadedFiles.FileInfo))
                 {
+                    TotalDataSize -= loadedFiles.GetDataSize();
+                    TotalEraseAreaSize -= loadedFiles.GetEraseAreaSize();
                     loadedFiles.Dispose();
                     removable.Add(loadedFiles);                    
                 }
@@ -77,7 +83,15 @@ namespace Nokia.Wezen.Programming.ImageHandling
         private void LoadImageFile(FileInfo fileInfo)
         {
             var imageFile = new ImageFile(fileInfo, tracer);
-            imageFile.LoadFile();
+            try
+            {
+                imageFile.LoadFile();
+            }
+            catch
+            {
+                imageFile.Dispose();
+                throw;
+            }
 	        TotalDataSize += imageFile.GetDataSize();
 			TotalEraseAreaSize += imageFile.GetEraseAreaSize();
             imageFiles.Add(imageFile);
