@@ -59,7 +59,7 @@ namespace Nokia.Wezen.Programming.Logger
 
                     // Avoid a divide by zero error on next line
                     if (timeSpan.TotalSeconds != 0)
-                        speed = ((dataProgrammed / 1024 / 1024) / (timeSpan.TotalSeconds));
+                        speed = ((dataProgrammed / 1024.0 / 1024.0) / (timeSpan.TotalSeconds));
                 }
                 int tempPercent = (int)((dataProgrammed * 100) / totalData);
                 programmingPercent = tempPercent <= 100 ? tempPercent : 100;
