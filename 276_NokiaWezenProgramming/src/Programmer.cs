@@ -443,9 +443,8 @@ namespace Nokia.Wezen.Programming
                 }
             }
 
-            // The tracing thread is replaced whenever its state is anything other than exactly
-            // Running.
-            if (this.tracingThread == null || (this.tracingThread.ThreadState.Equals(ThreadState.Running)) == false)
+            // A new tracing thread is created only when none exists or the last one has ended.
+            if (this.tracingThread == null || this.tracingThread.IsAlive == false)
             {
                 this.tracingThread = new Thread(this.tracer.ListenTraces);
                 this.tracingThread.Start();
