@@ -193,7 +193,7 @@ namespace Nokia.CareSuite.PlugIns.MultiRefurbish.Controls
 
             Rectangle source = new Rectangle(ProgressBarCapSize.Width, 0, 1, ProgressBarHeight - ProgressBarPadding.Vertical);
             Rectangle destination = new Rectangle(
-                bounds.Left + ProgressBarCapSize.Width + ProgressBarPadding.Left,
+                bounds.Left + ProgressBarCapSize.Width + ProgressBarPadding.Left + HorizontalOffset,
                 (int)(bounds.Top + bounds.Height / 2.0 - ProgressBarCapSize.Height / 2.0),
                 Math.Min(bounds.Width - ProgressBarPadding.Vertical - (2 * ProgressBarCapSize.Width), width), source.Height);
 
