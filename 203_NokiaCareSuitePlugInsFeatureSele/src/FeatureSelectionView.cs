@@ -186,10 +186,51 @@ namespace Nokia.CareSuite.PlugIns.FeatureSelection
         /// </summary>
         private void Clear()
         {
+            var removedControls = this.featureControls.Values.ToList();
             this.featureControls.Clear();
 
             this.toolsContainer.Controls.Clear();
             this.contextMenuMoreItems.Items.Clear();
+
+            foreach (var control in removedControls)
+            {
+                var menu = control.ButtonItem.ContextMenuStrip;
+                if (menu != null)
+                {
+                    DisposeMenuImages(menu.Items);
+                    menu.Dispose();
+                }
+
+                if (control.ButtonItem.Image != null)
+                {
+                    control.ButtonItem.Image.Dispose();
+                }
+
+                if (control.MenuItem.Image != null)
+                {
+                    control.MenuItem.Image.Dispose();
+                }
+
+                control.ButtonItem.Dispose();
+                control.MenuItem.Dispose();
+            }
+        }
+
+        private static void DisposeMenuImages(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                var dropDownItem = item as ToolStripDropDownItem;
+                if (dropDownItem != null && dropDownItem.HasDropDownItems)
+                {
+                    DisposeMenuImages(dropDownItem.DropDownItems);
+                }
+
+                if (item.Image != null)
+                {
+                    item.Image.Dispose();
+                }
+            }
         }
 
         /// <summary>
