@@ -195,6 +195,16 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery
             this.informationLabel.Visible = true;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.toolTip.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
         private void InitializeComponent()
         {
             var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Padding = new Padding(12) };

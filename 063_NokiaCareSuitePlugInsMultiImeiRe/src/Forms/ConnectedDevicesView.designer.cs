@@ -39,6 +39,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Forms
             if (disposing && (components != null))
             {
                 components.Dispose();
+                toolTip.Dispose();
             }
 
             base.Dispose(disposing);
