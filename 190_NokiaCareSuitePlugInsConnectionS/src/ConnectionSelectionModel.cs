@@ -151,7 +151,7 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection
                     value,
                     cancellationToken,
                     TaskCreationOptions.None,
-                    deviceOperationScheduler.DeviceTaskScheduler);
+                    deviceOperationScheduler.DeviceTaskScheduler).ContinueWith(t => cancellationTokenSource.Dispose(), TaskScheduler.Default);
             }
         }
 
