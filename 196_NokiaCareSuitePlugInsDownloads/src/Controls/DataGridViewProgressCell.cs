@@ -192,7 +192,7 @@ namespace Nokia.CareSuite.PlugIns.Downloads.Controls
 
         private void RenderProgressBarRightCap(Graphics graphics, Rectangle bounds, Int32 width)
         {
-            width -= bounds.Width - ProgressBarCapSize.Width - ProgressBarPadding.Horizontal;
+            width -= bounds.Width - 2 * HorizontalOffset - 1 - ProgressBarCapSize.Width;
             if (width <= 0)
                 return;
 
@@ -204,7 +204,7 @@ namespace Nokia.CareSuite.PlugIns.Downloads.Controls
             );
 
             var targetRectangle = new Rectangle(
-                bounds.Right - ProgressBarPadding.Right - ProgressBarCapSize.Width,
+                bounds.Right - ProgressBarPadding.Right - HorizontalOffset - ProgressBarCapSize.Width,
                 (Int32)(bounds.Top + bounds.Height / 2d - ProgressBarCapSize.Height / 2d),
                 sourceRectangle.Width,
                 sourceRectangle.Height
