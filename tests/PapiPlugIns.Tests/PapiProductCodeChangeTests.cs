@@ -97,6 +97,22 @@ namespace PapiPlugIns.Tests
             }
         }
 
+        [Fact]
+        public void TheReportDataOfAChangeAreReadWhereTheShellsExeIsAbsent()
+        {
+            using (var session = new PapiPhoneSession())
+            {
+                // The refurbish plug-in compiles the same class, so it is taken from this plug-in's assembly.
+                var reportData = (IReportDataProvider)Activator.CreateInstance(typeof(ProductCodeChange).Assembly.GetType(
+                    "Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog.ReportDataProvider"), true);
+
+                reportData.SetProductData(session.Papi.GetProduct(), Package("RM-840", "059N0K4", "07.71", "1"));
+
+                Assert.Equal(string.Empty, reportData.ApplicationVersion);
+                Assert.NotNull(reportData.ServiceLayerInfo);
+            }
+        }
+
         // Runs the change as the presenter starts it once the package is at hand and the phone is
         // charged, and gives its completion. The report data are left out: they name the shell's
         // exe, which the test host is not.

@@ -363,6 +363,11 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
                 Tracer<ReportDataProvider>.WriteInformation(exception, "Could not read application version");
                 return string.Empty;
             }
+            catch (FileNotFoundException exception)
+            {
+                Tracer<ReportDataProvider>.WriteInformation(exception, "Could not read application version");
+                return string.Empty;
+            }
         }
 
         private static string ReadServiceLayerInfo()
