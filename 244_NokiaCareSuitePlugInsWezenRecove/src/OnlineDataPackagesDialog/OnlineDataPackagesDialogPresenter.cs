@@ -52,6 +52,9 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.OnlineDataPackagesDialog {
         }
         private void OnGetDataPackagesError(Exception error) {
             OnGetDataPackagesDone(new List<SoftwareVersionItem>());
+            if (cancellationPending) {
+                return;
+            }
             View.ShowError(error);
         }
         private void RunUpdateDataPackagesViewAsync() {
