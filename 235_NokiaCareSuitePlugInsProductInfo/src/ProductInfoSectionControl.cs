@@ -44,7 +44,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
         /// </summary>
         private readonly List<IProductInfoRow> rowsToUpdate = new List<IProductInfoRow>();
         /// <summary>
-        /// Blank image shared by updated rows that carry no error.
+        /// Blank image shared by rows that carry no error.
         /// </summary>
         private static readonly Bitmap BlankImage = new Bitmap(1, 1);
 
@@ -443,7 +443,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInfoPrimitives
             gridViewRow.Cells[ValueColumnNumber].Value = row.Value;
             gridViewRow.Cells[ValueColumnNumber].Style.ForeColor = row.ForeColor;
             gridViewRow.Cells[ErrorColumnNumber].Tag = row.Error;
-            gridViewRow.Cells[ErrorColumnNumber].Value = row.Error == null ? new Bitmap(1, 1) : Resources.WarningIcon;
+            gridViewRow.Cells[ErrorColumnNumber].Value = row.Error == null ? BlankImage : Resources.WarningIcon;
             return gridViewRow;
         }
 
