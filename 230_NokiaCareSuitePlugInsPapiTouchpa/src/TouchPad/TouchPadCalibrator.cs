@@ -152,7 +152,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.TouchPad
             string lastResultFullValue = string.Empty;
             foreach (ITouchpadItem firstRes in testTouchpad.GetResults())
             {
-                lastResultFullValue = firstRes.CoordinateX + firstRes.CoordinateY.ToString() + firstRes.PenState;
+                lastResultFullValue = firstRes.CoordinateX + "|" + firstRes.CoordinateY + "|" + firstRes.PenState;
                 break;
             }
 
@@ -173,7 +173,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.TouchPad
 
               if (touchpadItem != null)
               {
-                string resultFullValue = touchpadItem.CoordinateX + touchpadItem.CoordinateY.ToString() + touchpadItem.PenState;
+                string resultFullValue = touchpadItem.CoordinateX + "|" + touchpadItem.CoordinateY + "|" + touchpadItem.PenState;
                 if (IsPenPressedStateResultsDiffer(touchpadItem, resultFullValue, lastResultFullValue))
                 {
                   lastResultFullValue = resultFullValue;
