@@ -20,7 +20,7 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
         private readonly Dictionary<string, TouchpadSettings> touchpadParametersForS40;
         /// <summary>
         /// Squared length of a 1920 x 1080 diagonal (3,686,400 + 1,166,400 = 4,852,800); a
-        /// configured resolution whose squared diagonal reaches this value is rejected.
+        /// configured resolution whose squared diagonal exceeds this value is rejected.
         /// </summary>
         private readonly double maxSquareDiagonal = Math.Pow(1920, 2) + Math.Pow(1080, 2);
 
@@ -151,10 +151,10 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
                         !string.IsNullOrEmpty(verticalShiftValue) && int.TryParse(verticalShiftValue, out verticalShift))
                     {
                         // Squared values are compared so no square root is needed; for example
-                        // 1080 x 1920 gives exactly the limit and is rejected, while 1079 x 1920
-                        // passes.
+                        // 1080 x 1920 gives exactly the limit and passes, while 1081 x 1920
+                        // is rejected.
                         double squareDiagonal = Math.Pow(horizontalResolution, 2) + Math.Pow(verticalResolution, 2);
-                        if (squareDiagonal >= this.maxSquareDiagonal)
+                        if (squareDiagonal > this.maxSquareDiagonal)
                         {
                             Utilities.TryHandleEvent(this, new ErrorEventArgs(Properties.Resources.TouchpadConfigurationReadFailedMessage), this.ErrorOccured);
                             return null;

@@ -101,7 +101,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
                 {
                     var xyPowSum = Math.Pow(nResolutionX, 2) + Math.Pow(nResolutionY, 2);
 
-                    if(xyPowSum >= maxSquareDiagonal)
+                    if(xyPowSum > maxSquareDiagonal)
                     {
                         var args = new ErrorEventArgs(Resources.TouchpadConfigurationReadFailedMessage);
                         Utilities.TryHandleEvent(this, args, ErrorOccured);

@@ -130,7 +130,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.TouchPad
                 if (!string.IsNullOrEmpty(xshiftPixel) && int.TryParse(xshiftPixel, out xshiftPixelValue) && !string.IsNullOrEmpty(yshiftPixel) && int.TryParse(yshiftPixel, out yshiftPixelValue))
                 {
                     var squareDiagonal = Math.Pow(xresolutionValue, 2) + Math.Pow(yresolutionValue, 2);
-                    if (squareDiagonal >= this.maxSquareDiagonal)
+                    if (squareDiagonal > this.maxSquareDiagonal)
                     {
                         Utilities.TryHandleEvent(this, new ErrorEventArgs(Resources.TouchpadConfigurationReadFailedMessage), ErrorOccured);
                     }

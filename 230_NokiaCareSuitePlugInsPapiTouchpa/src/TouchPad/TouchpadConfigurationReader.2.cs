@@ -112,9 +112,9 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchpadCalibration.Touchpad
                 && !string.IsNullOrEmpty(shiftPixelY) && int.TryParse(shiftPixelY, out shiftY))
             {
                 double diagonal = Math.Pow(xPixel, 2) + Math.Pow(yPixel, 2);
-                // The limit is exclusive, so 1920x1080 itself is rejected; 1280x720 gives 2156800
-                // and is accepted.
-                if (diagonal >= maxSquareDiagonal)
+                // The limit is inclusive, so 1920x1080 itself is accepted; 1280x720 gives 2156800
+                // and is accepted too.
+                if (diagonal > maxSquareDiagonal)
                 {
                     Utilities.TryHandleEvent(this, new Error(Resources.TouchpadConfigurationReadFailedMessage), ErrorOccured);
                 }
