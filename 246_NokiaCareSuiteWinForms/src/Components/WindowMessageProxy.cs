@@ -99,6 +99,10 @@ namespace Nokia.CareSuite.WinForms.Components
 			{
 				if (this.Handle != value)
 				{
+					if (this.control != null)
+					{
+						this.RemoveControlEventHandlers(this.control);
+					}
 					this.ReleaseHandle();
 
 					// Control.FromHandle returns null for a window that no managed control owns;
