@@ -59,13 +59,12 @@ namespace Nokia.CareSuite.UI.Controls
         /// </summary>
         /// <param name="hWnd">Target window handle; nothing is sent unless it is positive</param>
         /// <param name="msg">Message</param>
-        /// <returns>True if the result was 0, false otherwise</returns>
+        /// <returns>True if the message was sent and the result was 0, false otherwise</returns>
         public static bool SendWindowsStringMessage(Int32 hWnd, string msg)
         {
-            // A non-positive handle sends nothing and leaves the result at 0, so that case also
-            // returns true.
+            // A non-positive handle sends nothing, so that case returns false.
             int result = SendWindowsStringMessage(hWnd, 0, msg);
-            return result == 0;
+            return hWnd > 0 && result == 0;
         }        
     }
 }
