@@ -303,7 +303,7 @@ namespace Nokia.CareSuite.UI.Controls
 		{
 			DrawButtonShadow(graphics, rect, RoundedCornerSize, ShadowSize, 10);
 			DrawGradientRectangle(graphics, rect, ButtonDisabledTopColor, ButtonDisabledBottomColor, RoundedCornerSize);
-			using(var aptDisabledBorder = new Pen(Color.FromArgb(150, ButtonUnfocusedBorderColor)))
+			using(var aptDisabledBorder = new Pen(Color.FromArgb(150, ButtonDisabledBorderColor)))
 			{
 				DrawRoundRectangle(graphics, aptDisabledBorder, rect.X, rect.Y, rect.Width, rect.Height, RoundedCornerSize);
 			}
