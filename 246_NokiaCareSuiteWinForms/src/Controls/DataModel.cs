@@ -392,6 +392,7 @@ namespace Nokia.CareSuite.WinForms.Controls
             IXEditorControl control;
 
             var checkbox = new XEditorCheckBox();
+            checkbox.Disposed += new EventHandler(control_Disposed);
 
             control = checkbox;
             return control;
@@ -421,6 +422,11 @@ namespace Nokia.CareSuite.WinForms.Controls
         public Boolean DefaultValue
         {
             get { return _defaultValue; }
+        }
+
+        private void control_Disposed(object sender, EventArgs e)
+        {
+            this._editor = null;
         }
     }
 }
