@@ -161,8 +161,8 @@ namespace Nokia.CareSuite.WinForms.Forms
             var remainingRect = Rectangle.Round(
                 RectangleF.Inflate(
                     windowRect,
-                    -borderSize.Height,
-                    -borderSize.Width
+                    -borderSize.Width,
+                    -borderSize.Height
                     )
                 );
 
