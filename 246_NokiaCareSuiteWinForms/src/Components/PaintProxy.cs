@@ -145,7 +145,7 @@ namespace Nokia.CareSuite.WinForms.Components
 					graphics = Graphics.FromHwnd(args.HWnd);
 				}
 
-				return new PaintEventArgs(graphics, bounds);
+				return new OwnedGraphicsPaintEventArgs(graphics, bounds);
 			}
 		}
 
@@ -313,6 +313,23 @@ namespace Nokia.CareSuite.WinForms.Components
 			}
 		}
 		#endregion BufferedPaintEventArgs
+
+		private sealed class OwnedGraphicsPaintEventArgs : PaintEventArgs
+		{
+			public OwnedGraphicsPaintEventArgs(Graphics graphics, Rectangle clipRect) : base(graphics, clipRect)
+			{
+			}
+
+			protected override void Dispose(bool disposing)
+			{
+				if (disposing)
+				{
+					this.Graphics.Dispose();
+				}
+
+				base.Dispose(disposing);
+			}
+		}
 		#endregion Nested Types
     }
 }
