@@ -176,7 +176,7 @@ namespace Nokia.CareSuite.UI.Controls
                     graphics = Graphics.FromHwnd(args.HWnd);
                 }
 
-                return new PaintEventArgs(graphics, clientRect);
+                return new OwnedGraphicsPaintEventArgs(graphics, clientRect);
             }
         }
 
@@ -326,6 +326,23 @@ namespace Nokia.CareSuite.UI.Controls
                     throw new ArgumentNullException("bufferedGraphics");
                 }
                 return bufferedGraphics.Graphics;
+            }
+        }
+
+        private sealed class OwnedGraphicsPaintEventArgs : PaintEventArgs
+        {
+            public OwnedGraphicsPaintEventArgs(Graphics graphics, Rectangle clipRect) : base(graphics, clipRect)
+            {
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    Graphics.Dispose();
+                }
+
+                base.Dispose(disposing);
             }
         }
     }
