@@ -306,6 +306,7 @@ namespace Nokia.CareSuite.ProductAdaptation
 			}
 			catch (Exception ex)
 			{
+				this.pelravikVariantPackage = null;
 				Tracer<PelravikUefi>.WriteWarning(ex, "Datapackage could not be set");
 			}
 		}
