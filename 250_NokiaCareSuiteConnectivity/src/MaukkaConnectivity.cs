@@ -270,6 +270,13 @@ namespace Nokia.CareSuite.Connectivity
         private void AddOrUpdateConnection(FuseConnectionInternal connection)
         {
             var portId = GetPortId(connection);
+            MaukkaConnectionInternal previousConnection;
+            FuseConnectionInternal previousFuseConnection;
+            if (this.TryGetConnections(connection, out previousConnection, out previousFuseConnection) && !string.Equals(previousConnection.ConnectionId, portId, StringComparison.OrdinalIgnoreCase))
+            {
+                this.RemoveConnection(connection);
+            }
+
             MaukkaConnectionInternal internalConnection;
             if (!this.internalConnections.TryGetValue(portId, out internalConnection))
             {
