@@ -258,19 +258,25 @@ namespace Nokia.CareSuite.Connectivity
             }
             finally                
             {
-                if (!this.attachedState)
+                PelravikLabelConnectionStateChangedEventArgs args;
+                lock (this.syncRoot)
                 {
-                    this.dtlConnection.Detach();
+                    if (!this.attachedState)
+                    {
+                        this.dtlConnection.Detach();
 
-                    this.ConnectionId = null;
-                    this.ProductConnected = false;
+                        this.ConnectionId = null;
+                        this.ProductConnected = false;
 
-                    Tracer<PelravikLabelConnection>.WriteInformation("Device not in Label mode.");
+                        Tracer<PelravikLabelConnection>.WriteInformation("Device not in Label mode.");
+                    }
+
+                    args = new PelravikLabelConnectionStateChangedEventArgs(this.ConnectionId, this.ProductConnected);
                 }
 
                 if (sendEvent)
                 {
-                    this.OnProductStateChanged(new PelravikLabelConnectionStateChangedEventArgs(this.ConnectionId, this.ProductConnected));
+                    this.OnProductStateChanged(args);
                 }
             }
         }
