@@ -245,6 +245,13 @@ namespace Nokia.CareSuite.Connectivity
         private void AddOrUpdateConnection(FuseConnectionInternal connection)
         {
             var portId = GetPortId(connection);
+            CompositeConnectionInternal previousConnection;
+            FuseConnectionInternal previousFuseConnection;
+            if (TryGetConnections(connection, out previousConnection, out previousFuseConnection) && !string.Equals(previousConnection.ConnectionId, portId, StringComparison.OrdinalIgnoreCase))
+            {
+                RemoveConnection(connection);
+            }
+
             CompositeConnectionInternal internalConnection;
             if (!internalConnections.TryGetValue(portId, out internalConnection))
             {
