@@ -275,8 +275,16 @@ namespace Nokia.CareSuite.ProductAdaptation
             this.dataPackage.CurrentDataPackageChanged -= this.CurrentDataPackageChanged;
             this.selectedConnection.ConnectionChanged -= this.HandleConnectionChangedOrUpdated;
             this.selectedConnection.ConnectionUpdated -= this.HandleConnectionChangedOrUpdated;
-            // State is cleared, but the attached channel is left as it is; GetState returns null
-            // after disposal.
+            lock (this.syncRoot)
+            {
+                if (this.connection != null)
+                {
+                    this.connection.Detach();
+                }
+            }
+
+            // State is cleared and the attached channel detached; GetState returns null after
+            // disposal.
             this.State = null;
             this.disposed = true;
         }
@@ -339,9 +347,9 @@ namespace Nokia.CareSuite.ProductAdaptation
                         state = state && (this.ConnectionId == connection.ConnectionId);
                         // This call also stores the new count, so comparing twice in one refresh
                         // would always report no change. Example: a previous count of 3 and a
-                        // current count of 3 give true here; a current count of 4 gives false and
+                        // current count of 3 give false here; a current count of 4 gives true and
                         // saves 4.
-                        var endpointCountUnchanged = !this.EndpointCountChanged(connection.FuseConnectionInternalList.Count);
+                        var endpointCountChanged = this.EndpointCountChanged(connection.FuseConnectionInternalList.Count);
                         // Iterates over a copy so that changes made to the live list during the
                         // scan do not break the enumeration.
                         foreach (var fuseConnection in new List<FuseConnectionInternal>(connection.FuseConnectionInternalList))
@@ -364,10 +372,10 @@ namespace Nokia.CareSuite.ProductAdaptation
                                     portId.EndsWith(this.ConnectionEndPointSuffix))
                                 {
                                     // Re-attaches when there was no valid attachment to this
-                                    // connection, or when the endpoint count did not change. An
-                                    // already attached connection whose endpoint count changed
-                                    // keeps its current channel.
-                                    if (!state || endpointCountUnchanged)
+                                    // connection, or when the endpoint count changed. An
+                                    // already attached connection whose endpoint count is
+                                    // unchanged keeps its current channel.
+                                    if (!state || endpointCountChanged)
                                     {
                                         if (this.connection != null)
                                         {
@@ -400,8 +408,8 @@ namespace Nokia.CareSuite.ProductAdaptation
 
                         // Subclass notification is only possible when the caller asked for it. It
                         // then fires when the attached status flipped, when not attached, or when
-                        // the endpoint count stayed the same.
-                        productStateChanged = productStateChanged && (state != this.attachedState || !this.attachedState || endpointCountUnchanged);
+                        // the endpoint count changed.
+                        productStateChanged = productStateChanged && (state != this.attachedState || !this.attachedState || endpointCountChanged);
                     }
                 }
             }
@@ -410,17 +418,20 @@ namespace Nokia.CareSuite.ProductAdaptation
                 // This runs in the finally block so that an exception while attaching still
                 // detaches the channel and clears the identifier and connected flag before the
                 // exception propagates.
-                if (!this.attachedState)
+                lock (this.syncRoot)
                 {
-                    if (this.connection != null)
+                    if (!this.attachedState)
                     {
-                        this.connection.Detach();
+                        if (this.connection != null)
+                        {
+                            this.connection.Detach();
+                        }
+
+                        this.ConnectionId = null;
+                        this.IsProductConnected = false;
+
+                        Tracer<GammaIsi>.WriteInformation("Device not in correct mode.");
                     }
-
-                    this.ConnectionId = null;
-                    this.IsProductConnected = false;
-
-                    Tracer<GammaIsi>.WriteInformation("Device not in correct mode.");
                 }
 
                 // OnProductStateChanged is called outside the lock, so subclass code and event
