@@ -259,7 +259,7 @@ namespace Nokia.Draco.ProductData
             }
 
             responseStatus = (SimLockActionStatus)response.IsiData[0];
-            if (responseStatus == SimLockActionStatus.Fail)
+            if (responseStatus >= SimLockActionStatus.NotOk && responseStatus <= SimLockActionStatus.HandlingBlocked)
             {
                 throw new SimLockDataVerifierException("Unable read simlock data: error code {0}", response.IsiData[0]);
             }
