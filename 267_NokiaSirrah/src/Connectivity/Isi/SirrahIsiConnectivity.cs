@@ -120,10 +120,19 @@ namespace Nokia.Sirrah.Connectivity.Isi
         public void Send(Message request, TimeSpan timeSpan)
         {
             this.EnterTransaction();
-            this.messageStreamSendWait.ClearReceiveBuffer();
-            this.messageStreamSendWait.SendTimeout = timeSpan;
-            this.messageStreamSendWait.ReceiveTimeout = timeSpan;
-            this.messageStreamSendWait.Send(request);
+            try
+            {
+                this.messageStreamSendWait.ClearReceiveBuffer();
+                this.messageStreamSendWait.SendTimeout = timeSpan;
+                this.messageStreamSendWait.ReceiveTimeout = timeSpan;
+                this.messageStreamSendWait.Send(request);
+            }
+            catch
+            {
+                Monitor.Exit(this.transactionLock);
+                throw;
+            }
+
             Tracer<SirrahIsiConnectivity>.WriteInformation("Sirrah: Message to send: " + request);
         }
 
