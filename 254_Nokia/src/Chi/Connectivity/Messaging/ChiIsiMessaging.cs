@@ -192,11 +192,6 @@ namespace Nokia.Chi.Connectivity.Messaging
         /// </summary>
         public void Release()
         {
-            if (!initialized)
-            {
-                return;
-            }
-
             if (resourcesReleased)
             {
                 return;
@@ -237,7 +232,10 @@ namespace Nokia.Chi.Connectivity.Messaging
 
             if (releasing)
             {
-                trace.Close();
+                if (trace != null)
+                {
+                    trace.Close();
+                }
                 trace = null;
                 initialized = false;
                 connectionId = string.Empty;
