@@ -771,7 +771,7 @@ namespace Nokia.Chi.Product.Selftest
                 Console.WriteLine("Added SelfTestName: " + names[i]);
                 trace.TraceVerbose("Added SelfTestName: " + names[i]);
             }
-            peResult = EnumSelfTestResultCode.eSelfTestResultCodeOk;
+            peResult = (EnumSelfTestResultCode)response[10];
 
             return names;
         }
