@@ -250,8 +250,8 @@ namespace Nokia.Chi.Product.Selftest
                             }
                         }
                         file.Write("\r\n");
-                        file.WriteLine("SUMMARY;{0}(0X{1:X});{2};\r\n", item.Name, item.Id, isTested.ToString());
                     }
+                    file.WriteLine("SUMMARY;{0}(0X{1:X});{2};\r\n", item.Name, item.Id, isTested.ToString());
                 }
                 // Close off the file handle
                 file.Dispose();
