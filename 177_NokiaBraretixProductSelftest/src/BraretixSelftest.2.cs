@@ -368,8 +368,7 @@ namespace Nokia.Braretix.Product.Selftest
                 // on the machine's settings.
                 file.WriteLine("Date;Chi manual test:{0};", DateTime.Now);
                 file.WriteLine("Selftest report: total number of selftests: {0}", this.Count);
-                // When summaryOnly is true, only the header lines above are written and this loop
-                // writes nothing.
+                // When summaryOnly is true, this loop writes only the SUMMARY line of each test.
                 foreach (SelftestItem temp in this)
                 {
                     // Ok maps to PASS. NotSupported and NotExecuted map to NOT_TESTED. Every other
@@ -417,9 +416,9 @@ namespace Nokia.Braretix.Product.Selftest
                             }
                         }
                         file.Write("\r\n");
-                        // The id is printed in upper-case hex, e.g. id 26 gives "0X1A".
-                        file.WriteLine("SUMMARY;{0}(0X{1:X});{2};\r\n", temp.Name, temp.Id, (testedStatus).ToString());
                     }
+                    // The id is printed in upper-case hex, e.g. id 26 gives "0X1A".
+                    file.WriteLine("SUMMARY;{0}(0X{1:X});{2};\r\n", temp.Name, temp.Id, (testedStatus).ToString());
                 }
                 // Disposing flushes the buffered text. Without it the file could stay incomplete
                 // and locked.
