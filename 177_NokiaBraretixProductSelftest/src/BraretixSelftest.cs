@@ -877,8 +877,7 @@ namespace Nokia.Braretix.Product.Selftest
                 p += response[p + 1];
             }
 
-            // Ok is set whatever status byte the device sent. This method never reads byte 10.
-            peResult = EnumSelfTestResultCode.eSelfTestResultCodeOk;
+            peResult = (EnumSelfTestResultCode)response[10];
             return nameList;
         }
         #endregion
