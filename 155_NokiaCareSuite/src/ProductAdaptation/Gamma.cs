@@ -277,10 +277,11 @@ namespace Nokia.CareSuite.ProductAdaptation
             this.selectedConnection.ConnectionUpdated -= this.HandleConnectionChangedOrUpdated;
             lock (this.syncRoot)
             {
-                if (this.connection != null)
+                if (this.attachedState && this.connection != null)
                 {
                     this.connection.Detach();
                 }
+                this.attachedState = false;
             }
 
             // State is cleared and the attached channel detached; GetState returns null after

@@ -147,10 +147,11 @@ namespace Nokia.CareSuite.ProductAdaptation
 
             lock (syncRoot)
             {
-                if (connection != null)
+                if (attachedState && connection != null)
                 {
                     connection.Detach();
                 }
+                attachedState = false;
             }
 
             State = null;
