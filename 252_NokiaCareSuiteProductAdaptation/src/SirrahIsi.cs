@@ -88,8 +88,7 @@ namespace Nokia.CareSuite.ProductAdaptation
         {
             // Copies the ISI state into a base state; before OnProductStateChanged has run,
             // state is null and an empty state is returned instead.
-            var current = state;
-            return current != null ? new SirrahState(current.ConnectionId, current.IsProductConnected, current.IsReady) : new SirrahState(null, false, false);
+            return ToSirrahState(state);
         }
 
         /// <summary>
@@ -224,9 +223,17 @@ namespace Nokia.CareSuite.ProductAdaptation
         /// </summary>
         private SirrahStateChangedEventArgs CreateSirrahStateChangedEventArgs(SirrahIsiStateChangedEventArgs args)
         {
-            var oldState = args.OldState != null ? new SirrahState(args.OldState.ConnectionId, args.OldState.IsProductConnected, args.OldState.IsReady) : new SirrahState(null, false, false);
-            var newState = args.NewState != null ? new SirrahState(args.NewState.ConnectionId, args.NewState.IsProductConnected, args.NewState.IsReady) : new SirrahState(null, false, false);
+            var oldState = ToSirrahState(args.OldState);
+            var newState = ToSirrahState(args.NewState);
             return new SirrahStateChangedEventArgs(oldState, newState);
+        }
+
+        /// <summary>
+        /// Copies an ISI state into a base state; a null state becomes SirrahState(null, false, false).
+        /// </summary>
+        private static SirrahState ToSirrahState(SirrahIsiState s)
+        {
+            return s != null ? new SirrahState(s.ConnectionId, s.IsProductConnected, s.IsReady) : new SirrahState(null, false, false);
         }
 
         /// <summary>
