@@ -107,7 +107,7 @@ namespace Nokia.Wezen.Product.Programming.FirmwareUpdate
         {
             get
             {
-                return this.programmer != null ? this.programmer.RestoreModemSw : this.resetFactorySettings;
+                return this.resetFactorySettings;
             }
             set
             {
