@@ -64,7 +64,7 @@ namespace Nokia.Draco.Diagnostics
 
         public override void Write(string message)
         {
-            // Plain text output is not supported, so a trace source must emit through TraceData.
+            // Plain text output is not supported; the structured calls above (TraceData, TraceEvent, Fail) are forwarded.
             throw new NotSupportedException();
         }
 
