@@ -7,6 +7,7 @@ using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.Sirrah.Info;
+using TestSupport;
 using Xunit;
 
 namespace SirrahAdaptation.Tests
@@ -65,11 +66,7 @@ namespace SirrahAdaptation.Tests
         [Fact]
         public void SirrahPhoneStaysAttachedWhenItsConnectionIsUpdatedUnchanged()
         {
-            var path = Path.GetTempFileName();
-            File.WriteAllLines(path, new[] { "device = Sirrah", "media = USB", "port = USB1&0", "product.code = 0421 069A" });
-            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
-            StandInPhone.Reset();
-            try
+            using (new PhoneFile("device = Sirrah", "media = USB", "port = USB1&0", "product.code = 0421 069A"))
             {
                 var fuseConnectivity = new FuseConnectivity();
                 fuseConnectivity.LoadFuse();
@@ -89,12 +86,6 @@ namespace SirrahAdaptation.Tests
                 Assert.True(sirrahIsi.GetState().IsReady);
                 sirrahIsi.Dispose();
                 maukkaConnectivity.Dispose();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
-                StandInPhone.Reset();
-                File.Delete(path);
             }
         }
     }
