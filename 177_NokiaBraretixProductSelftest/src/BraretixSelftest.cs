@@ -784,8 +784,8 @@ namespace Nokia.Braretix.Product.Selftest
             trace.TraceInformation("{0} called.", MethodBase.GetCurrentMethod().Name);
             Console.WriteLine("\r\nGetSelftestNames()");
 
-            // The result starts as NotSupported, so the early return below reports that. It is set
-            // to Ok only once the whole reply has been parsed.
+            // The result starts as NotSupported, so the early return below reports that. Once the
+            // whole reply has been parsed it is set to the status the device sent in byte 10.
             peResult = (EnumSelfTestResultCode)EnumSelfTestResultCode.eSelfTestResultCodeNotSupported;
 
             // Returns an int[] even though successful calls return string[]. Callers that cast the
