@@ -1026,9 +1026,21 @@ namespace Nokia.CareSuite.WinForms.Wizard
         /// </returns>
         private bool IsItCurrentStep(WizardStepFlowLayoutItem stepFlowItem)
         {
+            return stepFlowItem != null && stepFlowItem.Step != null &&
+                    IsItCurrentStep(stepFlowItem.Step);
+        }
+
+        /// <summary>
+        /// Determines whether the given step is the current one.
+        /// </summary>
+        /// <param name="wizardStep">The step; must not be null.</param>
+        /// <returns>
+        /// <c>true</c> if it is the current step; otherwise, <c>false</c>.
+        /// </returns>
+        private bool IsItCurrentStep(IWizardStep wizardStep)
+        {
             return this.WizardController != null && this.WizardController.CurrentStep != null &&
-                    stepFlowItem != null && stepFlowItem.Step != null &&
-                    stepFlowItem.Step.StepId == this.WizardController.CurrentStep.StepId;
+                    wizardStep.StepId == this.WizardController.CurrentStep.StepId;
         }
 
 
@@ -1087,8 +1099,7 @@ namespace Nokia.CareSuite.WinForms.Wizard
 
                 SetProperStep(e.NewStepState, e.Step);
 
-                if (WizardController != null && WizardController.CurrentStep != null &&
-                    e.Step.StepId == WizardController.CurrentStep.StepId)
+                if (IsItCurrentStep(e.Step))
                 {
                     if (MarkCurrentStepIfCompletedOrFailed &&
                         (e.NewStepState == StepState.Completed ||
