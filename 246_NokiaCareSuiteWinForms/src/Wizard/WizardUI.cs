@@ -533,17 +533,17 @@ namespace Nokia.CareSuite.WinForms.Wizard
                 // Wizard is in a state NOT to FINISH:
                 // Wizard would continue if cmdNext button is clicked
                 // Display "NEXT"
+                cmdNext.Visible = true;
+
                 if (step.StepState == StepState.Completed ||
                         (step.StepState == StepState.Failed && step.CanContinueToNextStepIfFails)
                     )
                 {
-                    cmdNext.Visible = true;
                     cmdNext.Enabled = true;
                 }
                 else
                 {
                     // Next is shown but disabled until the step can continue.
-                    cmdNext.Visible = true;
                     cmdNext.Enabled = false;
                 }
 
