@@ -104,24 +104,25 @@ namespace Nokia.CareSuite.WinForms.Wizard
                 string message = String.Format(WizardResources.WizardExceptionMessage, exceptionSource, exception.Message);
                 
                 //Show exception dialog
-                UI.Controls.ExceptionDialog.ExceptionDialog d = new UI.Controls.ExceptionDialog.ExceptionDialog(WizardResources.WizardExceptionTitle, message, exception);
-                if (ParentForm != null && ParentForm.Icon != null)
+                using (UI.Controls.ExceptionDialog.ExceptionDialog d = new UI.Controls.ExceptionDialog.ExceptionDialog(WizardResources.WizardExceptionTitle, message, exception))
                 {
-                    d.Icon = ParentForm.Icon;
+                    if (ParentForm != null && ParentForm.Icon != null)
+                    {
+                        d.Icon = ParentForm.Icon;
+                    }
+                    
+                    d.TopMost = true;
+                    d.StartPosition = FormStartPosition.CenterParent;
+                    
+                    if (ParentForm != null)
+                    {
+                        d.ShowDialog(ParentForm);
+                    }
+                    else
+                    {
+                        d.ShowDialog();
+                    }
                 }
-                
-                d.TopMost = true;
-                d.StartPosition = FormStartPosition.CenterParent;
-                
-                if (ParentForm != null)
-                {
-                    d.ShowDialog(ParentForm);
-                }
-                else
-                {
-                    d.ShowDialog();
-                }
-                d.Dispose();
             }
             catch (Exception ex)
             {
