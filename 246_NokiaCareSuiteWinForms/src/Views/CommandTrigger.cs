@@ -288,11 +288,7 @@ namespace Nokia.CareSuite.WinForms.Views {
                 // un-register from listen for various events
                 if (e.PreviousCommand != null)
                 {
-                    // Unsubscribing with a new delegate instance works because delegates for the
-                    // same method and target compare equal.
-                    e.PreviousCommand.EnabledChanged -= new EventHandler(Command_OnEnabledChanged);
-                    e.PreviousCommand.HandlerAdded -= new EventHandler(Command_HandlerAdded);
-                    e.PreviousCommand.HandlerRemoved -= new EventHandler(Command_HandlerRemoved);
+                    UnsubscribeFromCommand(e.PreviousCommand);
                 }
 
                 // register for various events from the Command
@@ -310,6 +306,15 @@ namespace Nokia.CareSuite.WinForms.Views {
             {
                 CommandRepository.ReportException(this, ex);
             }
+        }
+
+        private void UnsubscribeFromCommand(Command command)
+        {
+            // Unsubscribing with a new delegate instance works because delegates for the
+            // same method and target compare equal.
+            command.EnabledChanged -= new EventHandler(Command_OnEnabledChanged);
+            command.HandlerAdded -= new EventHandler(Command_HandlerAdded);
+            command.HandlerRemoved -= new EventHandler(Command_HandlerRemoved);
         }
         
         private void InternalSetCommand(Command command)
@@ -387,9 +392,7 @@ namespace Nokia.CareSuite.WinForms.Views {
 
         protected virtual void Dispose(Boolean disposing) {
             if (disposing && _command != null) {
-                _command.EnabledChanged -= new EventHandler(Command_OnEnabledChanged);
-                _command.HandlerAdded -= new EventHandler(Command_HandlerAdded);
-                _command.HandlerRemoved -= new EventHandler(Command_HandlerRemoved);
+                UnsubscribeFromCommand(_command);
             }
         }
         #endregion
