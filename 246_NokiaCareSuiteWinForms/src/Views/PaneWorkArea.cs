@@ -175,9 +175,7 @@ namespace Nokia.CareSuite.WinForms.Views
                         }
                     }
 
-                    m_Panel1Collapsed = false;
-                    splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
-                    splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
+                    ExpandPanel1();
                 }
                 else
                 {
@@ -195,9 +193,7 @@ namespace Nokia.CareSuite.WinForms.Views
                         }
                     }
 
-                    m_Panel2Collapsed = false;
-                    splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
-                    splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
+                    ExpandPanel2();
                 }
             }
             catch
@@ -393,11 +389,7 @@ namespace Nokia.CareSuite.WinForms.Views
                         // panel layout is still in its previous state.
                         FireShowMeEvent();
 
-                        m_Panel1Collapsed = false;
-                        splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
-                        // Re-applying the stored Panel2 flag keeps Panel2 as it was, collapsed if
-                        // it had been emptied, while Panel1 expands.
-                        splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
+                        ExpandPanel1();
 
                         return true;
                     }
@@ -411,9 +403,7 @@ namespace Nokia.CareSuite.WinForms.Views
                         viewHost2.ShowView(viewName);
                         FireShowMeEvent();
 
-                        m_Panel2Collapsed = false;
-                        splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
-                        splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
+                        ExpandPanel2();
 
                         return true;
                     }
@@ -426,6 +416,28 @@ namespace Nokia.CareSuite.WinForms.Views
                 
                 throw new ViewHandlingException(Resources.PaneWorkArea_CannotHideView, ex);
             }
+        }
+
+        /// <summary>
+        /// Expands Panel1 and re-applies the stored Panel2 flag.
+        /// </summary>
+        private void ExpandPanel1()
+        {
+            m_Panel1Collapsed = false;
+            splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
+            // Re-applying the stored Panel2 flag keeps Panel2 as it was, collapsed if
+            // it had been emptied, while Panel1 expands.
+            splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
+        }
+
+        /// <summary>
+        /// Expands Panel2 and re-applies the stored Panel1 flag.
+        /// </summary>
+        private void ExpandPanel2()
+        {
+            m_Panel2Collapsed = false;
+            splitContainer1.Panel2Collapsed = m_Panel2Collapsed;
+            splitContainer1.Panel1Collapsed = m_Panel1Collapsed;
         }
 
         #endregion
