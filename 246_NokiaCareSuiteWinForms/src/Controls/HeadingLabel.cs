@@ -53,6 +53,17 @@ namespace Nokia.CareSuite.WinForms.Controls
             buttonPanel.Controls.Add(button);
         }
 
+        // Adds the button and moves it to the given index, so the shown order matches the
+        // order of HeadingButtons.
+        internal void AddButton(ImageButton button, int index)
+        {
+            AddButton(button);
+            if (button != null)
+            {
+                buttonPanel.Controls.SetChildIndex(button, index);
+            }
+        }
+
         internal void RemoveButton(ImageButton button)
         {
             buttonPanel.Controls.Remove(button);

@@ -241,8 +241,8 @@ namespace Nokia.CareSuite.WinForms.Controls
             //// insert the item
             this.m_buttons.Insert(index, item);
 
-            //// add to the owner's buttons
-            this.m_owner.AddButton(item);
+            //// add to the owner's buttons at the same index
+            this.m_owner.AddButton(item, index);
         }
 
         /// <summary>
@@ -279,8 +279,8 @@ namespace Nokia.CareSuite.WinForms.Controls
                 //// perform setting
                 this.m_buttons[index] = value;
 
-                //// add to the owner's buttons
-                this.m_owner.AddButton(value);
+                //// add to the owner's buttons at the same index
+                this.m_owner.AddButton(value, index);
             }
         }
 
