@@ -133,11 +133,7 @@ namespace Nokia.CareSuite.PlugIns.DataPackageAccess
 
         private void HandleApplicationNetworkModeChanged(Object sender, ApplicationNetworkModeChangedEventArgs e)
         {
-            lock (this.syncRoot)
-            {
-                this.lastProductType = String.Empty;
-                this.allVariantsLastProductType = String.Empty;
-            }
+            this.Clear();
         }
 
         private void UpdateGetLatestDataPackagesQueryResultIfPossible(IEnumerable<DataPackageInfo> infos, String productType)
