@@ -323,9 +323,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
                 return;
             }
 
-            this.label5.Text = string.Empty;
-            this.label5.Visible = false;
-            this.InfoBox.Visible = false;
+            this.HideMessageAndIcon();
         }
 
         void IFirmwareDownloadView.ShowError(string message)
@@ -353,9 +351,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
             }
 
             // Like HideNetworkWarning, this also hides InfoBox together with its error icon.
-            this.label5.Text = string.Empty;
-            this.label5.Visible = false;
-            this.InfoBox.Visible = false;
+            this.HideMessageAndIcon();
         }
 
         protected override void Dispose(bool disposing)
@@ -367,6 +363,13 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
             }
 
             base.Dispose(disposing);
+        }
+
+        private void HideMessageAndIcon()
+        {
+            this.label5.Text = string.Empty;
+            this.label5.Visible = false;
+            this.InfoBox.Visible = false;
         }
 
         private void HandleAvailabilityCheck(object sender, EventArgs e)
