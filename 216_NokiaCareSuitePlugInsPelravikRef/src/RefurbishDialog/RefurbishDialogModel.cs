@@ -440,39 +440,33 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                 ((IInitializable)pelravikProgrammerComponent).Initialize();
 
                 RefurbishActionRequestEventArgs refurbishActionRequestEventArgs = new RefurbishActionRequestEventArgs(RefurbishActionRequest.RemoveMemoryCard);
-                bool sdCardSizeRead = false;
+                int sdCardSize = 0;
 
                 try
                 {
-                    int sdCardSize = pelravikProgrammerComponent.ReadSdCardSize();
-                    sdCardSizeRead = true;
-
-                    if (sdCardSize > 0)
-                    {
-                        //call to disable timeouts
-                        bootManager.DisableTimeouts();
-
-                        this.OnRefurbishActionRequest(refurbishActionRequestEventArgs);
-
-                        if (!refurbishActionRequestEventArgs.ContinueAction)
-                        {
-                            bootManager.Reboot();
-
-                            Tracer<RefurbishDialogModel>.WriteInformation("Refurbish aborted by user");
-                            refurbishCompletedRaised = true;
-                            this.OnRefurbishCompleted(new AsyncCompletedEventArgs(new WarningException(string.Empty), true, this.userStateObject));
-                            return;
-                        }
-                    }
+                    sdCardSize = pelravikProgrammerComponent.ReadSdCardSize();
                 }
                 catch (Exception ex)
                 {
-                    if (sdCardSizeRead)
-                    {
-                        throw;
-                    }
-
                     Tracer<RefurbishDialogModel>.WriteInformation("ReadSdCardSize failed: " + ex.Message);
+                }
+
+                if (sdCardSize > 0)
+                {
+                    //call to disable timeouts
+                    bootManager.DisableTimeouts();
+
+                    this.OnRefurbishActionRequest(refurbishActionRequestEventArgs);
+
+                    if (!refurbishActionRequestEventArgs.ContinueAction)
+                    {
+                        bootManager.Reboot();
+
+                        Tracer<RefurbishDialogModel>.WriteInformation("Refurbish aborted by user");
+                        refurbishCompletedRaised = true;
+                        this.OnRefurbishCompleted(new AsyncCompletedEventArgs(new WarningException(string.Empty), true, this.userStateObject));
+                        return;
+                    }
                 }
 
                 Tracer<RefurbishDialogModel>.WriteInformation("Start flashing.");             
