@@ -146,14 +146,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
                         catch (Exception ex)
                         {
                             Tracer<RecoveryDialogModel>.WriteError(ex, "Recovery failed.");
-                            if (e.Error != null)
-                            {
-                                OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = e.Error });
-                            }
-                            else
-                            {
-                                OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = ex });
-                            }
+                            OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = ex });
                             return;
                         }
 

@@ -370,8 +370,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
                         {
                             Tracer<RecoveryDialogModel>.WriteError(ex, "Recovery failed.");
 
-                            // A download that failed is the cause when flashing fails after it.
-                            this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = e.Error ?? ex });
+                            this.OnRecoveryCompleted(new RecoveryCompletedEventArgs { Error = ex });
 
                             return;
                         }
