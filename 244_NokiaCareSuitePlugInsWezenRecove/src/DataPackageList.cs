@@ -72,15 +72,6 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
         {
             dataPackagesView.InvokeIfNeeded(() =>
             {
-                var dataPackagesCount = dataPackages.Count;
-                if (dataPackagesCount.Equals(0))
-                {
-                    if (dataPackagesView.Rows.Count.Equals(0))
-                    {
-                        return;
-                    }
-                }
-
                 if (dataPackagesView.SelectedRows.Count.Equals(0))
                 {
                     return;
