@@ -49,13 +49,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
 
                     if (selectedRow != null)
                     {
-                        string key = string.Format(
-                                CultureInfo.InvariantCulture,
-                                "{0}{1}{2}{3}",
-                                selectedRow.Cells[ProductCodeId].Value,
-                                selectedRow.Cells[VariantNameId].Value,
-                                selectedRow.Cells[SoftwareVersionId].Value,
-                                selectedRow.Cells[ProductCodeId].ToolTipText);
+                        string key = GetRowKey(selectedRow);
 
                         selected = this.dataPackages[key];
                     }
@@ -212,13 +206,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
                 {
                     foreach (DataGridViewRow row in dataPackagesView.Rows)
                     {
-                        string rowKey = string.Format(
-                                CultureInfo.InvariantCulture,
-                                "{0}{1}{2}{3}",
-                                row.Cells[ProductCodeId].Value,
-                                row.Cells[VariantNameId].Value,
-                                row.Cells[SoftwareVersionId].Value,
-                                row.Cells[ProductCodeId].ToolTipText);
+                        string rowKey = GetRowKey(row);
 
                         if (rowKey.Equals(key))
                         {
@@ -230,6 +218,22 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
             });
 
             return removed;
+        }
+
+        /// <summary>
+        /// Builds the dictionary key of the package shown in the given row.
+        /// </summary>
+        /// <param name="row">The row showing the package.</param>
+        /// <returns>The key under which the package is stored.</returns>
+        private static string GetRowKey(DataGridViewRow row)
+        {
+            return string.Format(
+                    CultureInfo.InvariantCulture,
+                    "{0}{1}{2}{3}",
+                    row.Cells[ProductCodeId].Value,
+                    row.Cells[VariantNameId].Value,
+                    row.Cells[SoftwareVersionId].Value,
+                    row.Cells[ProductCodeId].ToolTipText);
         }
     }
 }
