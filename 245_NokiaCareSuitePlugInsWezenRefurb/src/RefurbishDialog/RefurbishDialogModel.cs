@@ -325,6 +325,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                         var recoveryActionRequest = new RefurbishActionRequestEventArgs(RefurbishActionRequest.HoldVolumeUp);
                         OnRefurbishProgressChanged(new RefurbishProgressChangedEventArgs(0, string.Empty, userStateObject));
                         int count = 0;
+                        WindowsPhone7ProductOperatingMode currentMode;
                         do
                         {
                             OnRefurbishProgressChanged(new RefurbishProgressChangedEventArgs(1, "Preparing Nokia flashing.", userStateObject));
@@ -344,12 +345,13 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
                                 Tracer<RefurbishDialogModel>.WriteError(ex);
                             }
                             
-                            if (count++ >= 1 && operatingMode.GetMode() != WindowsPhone7ProductOperatingMode.Charge)
+                            currentMode = operatingMode.GetMode();
+                            if (count++ >= 1 && currentMode != WindowsPhone7ProductOperatingMode.Charge)
                             {
                                 throw new Exception("Cannot change the mode.");
                             }
                         }
-                        while (operatingMode.GetMode() != WindowsPhone7ProductOperatingMode.Charge);
+                        while (currentMode != WindowsPhone7ProductOperatingMode.Charge);
                     }
                 }
                 else
