@@ -822,7 +822,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
 
                 var dataPackageInfo = userState.Item1;
 
-                if (!DownloadingDataPackagesTracer.Instance.ContainsTrace(dataPackageInfo.GetDataPackageTrace()))
+                if (!DownloadingDataPackagesTracer.Instance.ContainsTrace(removeTrace))
                 {
                     return;
                 }
