@@ -299,11 +299,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
                 productDetect.ParseSwVersion(dataPackage.SoftwareVersion);
                 return true;
             }
-            catch (COMException)
-            {
-                return false;
-            }
-            catch (InvalidCastException)
+            catch (Exception ex) when (ex is COMException || ex is InvalidCastException)
             {
                 return false;
             }

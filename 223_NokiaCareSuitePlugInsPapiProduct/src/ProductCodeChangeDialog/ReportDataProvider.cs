@@ -358,12 +358,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
                 string applicationVersion = directory != null ? FileVersionInfo.GetVersionInfo(directory + "\\ProductSupportToolForStore.exe").FileVersion : "File not exist";
                 return applicationVersion;
             }
-            catch (COMException exception)
-            {
-                Tracer<ReportDataProvider>.WriteInformation(exception, "Could not read application version");
-                return string.Empty;
-            }
-            catch (FileNotFoundException exception)
+            catch (Exception exception) when (exception is COMException || exception is FileNotFoundException)
             {
                 Tracer<ReportDataProvider>.WriteInformation(exception, "Could not read application version");
                 return string.Empty;
