@@ -172,7 +172,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
                 index++;
             }
 
-            // An exception from StartReading is logged and not rethrown. The finally step still
+            // An exception from StartReading is logged and rethrown. The finally step still
             // asks the HashLoader to check its own error state, whether or not reading finished.
             try
             {
@@ -181,6 +181,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             catch (Exception)
             {
                 this.tracer.LogText(this, "error occcured during programming!");
+                throw;
             }
             finally
             {
