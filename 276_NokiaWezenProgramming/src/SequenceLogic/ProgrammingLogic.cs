@@ -126,39 +126,45 @@ namespace Nokia.Wezen.Programming.SequenceLogic
 				return;
 			}
 
-			foreach (var imageFile in imageFileCollection)
-			{ 
-				ImageCertificate certificate;
-				tracer.LogText(this, "Program file " + imageFile.FileInfo.FullName);
+			try
+			{
+				foreach (var imageFile in imageFileCollection)
+				{ 
+					ImageCertificate certificate;
+					tracer.LogText(this, "Program file " + imageFile.FileInfo.FullName);
 				
-				// Prepare erasing
-				if (imageFile.GetEraseCertificate(out certificate))
-				{
-					tracer.SetProgressState(ProgressState.Erasing);
-					imageLoader.LoadCertificate(certificate);
-					imageLoader.EraseStorage(certificate, eraseMethod);
-				}
-				else
-				{
-					tracer.LogText(this,"File " + imageFile.FileInfo.FullName
-									+ " does not contain erase certificate. Skip this erasing for this file...");
-				}
+					// Prepare erasing
+					if (imageFile.GetEraseCertificate(out certificate))
+					{
+						tracer.SetProgressState(ProgressState.Erasing);
+						imageLoader.LoadCertificate(certificate);
+						imageLoader.EraseStorage(certificate, eraseMethod);
+					}
+					else
+					{
+						tracer.LogText(this,"File " + imageFile.FileInfo.FullName
+										+ " does not contain erase certificate. Skip this erasing for this file...");
+					}
 
-				// Prepare programming
-				if (!imageFile.GetWriteCertificate(out certificate))
-				{
-					tracer.LogText(this, "File " + imageFile.FileInfo.FullName
-									+ " does not contain write certificate. Skip this file...");
+					// Prepare programming
+					if (!imageFile.GetWriteCertificate(out certificate))
+					{
+						tracer.LogText(this, "File " + imageFile.FileInfo.FullName
+										+ " does not contain write certificate. Skip this file...");
+					}
+					else
+					{
+						tracer.SetProgressState(ProgressState.Programming);
+						imageLoader.LoadCertificate(certificate);
+						imageLoader.LoadImageFile(imageFile.GetBinary(), certificate);
+					}
+					imageFile.Dispose();	// Release memory from images
 				}
-				else
-				{
-					tracer.SetProgressState(ProgressState.Programming);
-					imageLoader.LoadCertificate(certificate);
-					imageLoader.LoadImageFile(imageFile.GetBinary(), certificate);
-				}
-				imageFile.Dispose();	// Release memory from images
 			}
-			imageFileCollection.Dispose();
+			finally
+			{
+				imageFileCollection.Dispose();
+			}
 		}
 
 		public void Restart(RestartMode mode)
