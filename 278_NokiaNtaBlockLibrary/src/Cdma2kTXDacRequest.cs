@@ -39,6 +39,15 @@ namespace Nokia.NtaBlockLibrary
             this.SpreadingFactor = spreadingFactor;
             this.RadioConfig = radioConfig;
             this.StepDuration = stepDuration;
+            if (power != null)
+            {
+                ushort[] data = new ushort[power.Length];
+                for (int i = 0; i < power.Length; i++)
+                {
+                    data[i] = unchecked((ushort)power[i]);
+                }
+                this.TxControlData = data;
+            }
 
         }
         [PropertyOrder(0)]
