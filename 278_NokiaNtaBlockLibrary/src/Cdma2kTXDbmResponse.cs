@@ -78,6 +78,7 @@ namespace Nokia.NtaBlockLibrary
         #endregion
     }
 
+    [Serializable] // required for binary serialization for SubBlock transmission
     public sealed class Cdma2kTXDbmResponse : Cdma2kResponseSubBlock
     {
         public Cdma2kTXDbmResponse()
