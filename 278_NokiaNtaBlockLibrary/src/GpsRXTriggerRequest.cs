@@ -97,6 +97,8 @@ namespace Nokia.NtaBlockLibrary
 
             info.AddValue("triggerLevel", triggerLevel);
             info.AddValue("timeout", timeout);
+            info.AddValue("sampleCount", sampleCount);
+            info.AddValue("integrationCount", integrationCount);
         }
 
         private GpsRXTriggerRequest(SerializationInfo info, StreamingContext context)
@@ -104,6 +106,8 @@ namespace Nokia.NtaBlockLibrary
         {
             triggerLevel = info.GetInt16("triggerLevel");
             timeout = info.GetUInt16("timeout");
+            sampleCount = info.GetByte("sampleCount");
+            integrationCount = info.GetByte("integrationCount");
         }
 
         #endregion
