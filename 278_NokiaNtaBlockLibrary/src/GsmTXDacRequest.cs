@@ -120,6 +120,14 @@ namespace Nokia.NtaBlockLibrary
             {
                 throw new NtaBlockException("String conversion failure", e);
             }
+            catch (FormatException e)
+            {
+                throw new NtaBlockException("String conversion failure", e);
+            }
+            catch (OverflowException e)
+            {
+                throw new NtaBlockException("String conversion failure", e);
+            }
 
             try
             {
