@@ -75,6 +75,14 @@ namespace Nokia.NtaBlockLibrary
             {
                 throw new NtaBlockException("String conversion failure", exception);
             }
+            catch (FormatException exception)
+            {
+                throw new NtaBlockException("String conversion failure", exception);
+            }
+            catch (OverflowException exception)
+            {
+                throw new NtaBlockException("String conversion failure", exception);
+            }
             try
             {
                 this.TSActivity = Utility.StringConversions.ConvertToGsmTimeSlots(strTSActivity);
