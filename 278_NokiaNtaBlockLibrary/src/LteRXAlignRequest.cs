@@ -146,7 +146,7 @@ namespace Nokia.NtaBlockLibrary
         /// <returns>Time in millisecond</returns>
         public double GetTimeInMilliseconds()
         {
-            double timeInMs = duration * 3.66412213740458e-06 * 1000;
+            double timeInMs = duration;
             return timeInMs;
         }
         #endregion
