@@ -178,7 +178,7 @@ namespace Nokia.NtaBlockLibrary
     /// <param name="rfSignalPath">Signal RF Path</param>
     public LteRXPoint(string strRFBand, string channel, short level, uint time, RFSignalPath rfSignalPath)
     {
-      this.RFBand = rfBand;
+      this.RFBand = (LteBand)Enum.Parse(typeof(LteBand), strRFBand, true);
       this.Channel = channel;
       this.Level = level;
       this.Time = time;
@@ -219,10 +219,10 @@ namespace Nokia.NtaBlockLibrary
     /// <returns>Retruns the time in millisecond.</returns>
     public double GetTimeInMilliseconds()
     {
-      // Multiplies the raw count by a fixed factor and then by 1000; for example, time = 1000
-      // gives 1000 × 0.00000366412213740458 × 1000 ≈ 3.664 ms. The product is computed in double,
+      // Divides the raw count by the 1.92 MHz sample rate and then multiplies by 1000; for example,
+      // time = 1000 gives 1000 / 1920000 × 1000 ≈ 0.521 ms. The product is computed in double,
       // so no uint value can overflow.
-      double result = time * 0.00000366412213740458 * 1000;
+      double result = time / 1920000.0 * 1000;
 
       return result;
     }
