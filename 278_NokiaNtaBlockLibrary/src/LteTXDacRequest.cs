@@ -141,6 +141,7 @@ namespace Nokia.NtaBlockLibrary
             UInt16[] sF_7_DAC,
             UInt16[] sF_8_DAC,
             UInt16[] sF_9_DAC)
+            : this((LteBand)Enum.Parse(typeof(LteBand), band, true), channel)
         {
             LteModulation mod;
             try { mod = StringConversions.ConvertToLteModulation(strModulation); }
