@@ -115,6 +115,7 @@ namespace Nokia.NtaBlockLibrary
             Int16 sf7Power,
             Int16 sf8Power,
             Int16 sf9Power)
+            : base((LteBand)Enum.Parse(typeof(LteBand), band, true), channel)
         {
             LteSubFrames sfa;
             try { sfa = StringConversions.ConvertToLteSubFrames(strSFActivity); }
