@@ -122,10 +122,15 @@ namespace Nokia.NtaBlockLibrary.UISupport
         {
             StreamWriter writer = new StreamWriter(fileName, false, System.Text.Encoding.UTF8);
 
-            XmlSerializer xs = new XmlSerializer(obj.GetType());
-            xs.Serialize(writer, obj);
-
-            writer.Close();
+            try
+            {
+                XmlSerializer xs = new XmlSerializer(obj.GetType());
+                xs.Serialize(writer, obj);
+            }
+            finally
+            {
+                writer.Close();
+            }
         }
     }
 }
