@@ -232,9 +232,9 @@ namespace Nokia.NtaBlockLibrary
     /// <returns>Retruns the time in millisecond.</returns>
     public double GetTimeInMilliseconds()
     {
-      // Uses the same factor as LteRXPoint: the raw count times 0.00000366412213740458 times 1000,
-      // so time = 10000 gives about 36.64 ms. The double product cannot overflow for any uint.
-      double result = time * 0.00000366412213740458 * 1000;
+      // Converts the raw WCDMA chip count at 3.84 MHz: the count divided by 3840000 times 1000,
+      // so time = 10000 gives about 2.604 ms. The double result cannot overflow for any uint.
+      double result = time / 3840000.0 * 1000;
      
       return result;
     }
