@@ -123,6 +123,17 @@ namespace Nokia.NtaBlockLibrary
         {
         }
 
+        /// <summary>
+        /// Constructor reserved for serialization
+        /// </summary>
+        ///<include file='CommonComments.xml' path='comments/DeserializationConstructor/*' />
+        private WcdmaRXSnrRequest(
+            SerializationInfo info,
+            StreamingContext context)
+            : base(info, context)
+        {
+        }
+
         #region SubBlock Members
         /// <summary>
         /// Type of the subblock
