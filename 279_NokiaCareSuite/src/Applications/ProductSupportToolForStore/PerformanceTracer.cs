@@ -14,7 +14,10 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         {
             get
             {
-                return new List<PerformanceTracerInternal>(PerformanceTracerInternals).AsReadOnly();
+                lock (PerformanceTracerInternals)
+                {
+                    return new List<PerformanceTracerInternal>(PerformanceTracerInternals).AsReadOnly();
+                }
             }
         }
 
