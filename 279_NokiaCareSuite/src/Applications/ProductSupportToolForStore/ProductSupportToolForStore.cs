@@ -419,8 +419,6 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 
         Tracer<ProductSupportToolForStore>.WriteInformation("Product configuration has finished loading.");
 
-        mRefurbishLoggerWrapper = new RefurbishLoggerWrapper();
-
         ProductInformation productInformation = new ProductInformation();
 
         IFiRe fire = new PlugIns.FiRe.FiRe(fireManager, fireConverter);
