@@ -296,7 +296,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
                 this.AddFeaturesFromFeatureGroup(features, this.mainMenuStrip.Items);
             }
 
-            if (featureGroup.FeatureGroups.Count != 0)
+            if (featureGroup.Features.Count != 0)
             {
                 menuItems.Insert(0, new ToolStripSeparator());
             }
