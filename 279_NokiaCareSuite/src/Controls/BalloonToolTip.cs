@@ -695,7 +695,7 @@ namespace Nokia.CareSuite.Controls
                     Controls.Interop.UnsafeNativeMethods.ClientToScreen(new System.Runtime.InteropServices.HandleRef(toolWindow, toolWindow.Handle), ref point);
 
                     Controls.Interop.UnsafeNativeMethods.SendMessage(new System.Runtime.InteropServices.HandleRef(this, this.Handle),
-                        Controls.Interop.TTM.TTM_TRACKPOSITION, System.IntPtr.Zero, new System.IntPtr((((point.y << 16) + point.x))));
+                        Controls.Interop.TTM.TTM_TRACKPOSITION, System.IntPtr.Zero, new System.IntPtr((((point.y << 16) | (point.x & 0xFFFF)))));
                 }
 
                 #endregion
