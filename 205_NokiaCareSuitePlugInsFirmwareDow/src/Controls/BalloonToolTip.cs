@@ -396,9 +396,9 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload.Controls
                     UnsafeNativeMethods.ClientToScreen(new HandleRef(toolWindow, toolWindow.Handle), ref point);
 
                     // TTM_TRACKPOSITION takes screen coordinates packed as x in the low word and y
-                    // in the high word, e.g. (120, 45) becomes (45 << 16) + 120. This packing
-                    // assumes both values are non-negative and fit in 16 bits.
-                    UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), NativeConstants.TTM_TRACKPOSITION, IntPtr.Zero, new IntPtr((point.y << 16) + point.x));
+                    // in the high word, e.g. (120, 45) becomes (45 << 16) | 120. x is masked to its low
+                    // word, so a negative x on a monitor left of the primary one does not change y.
+                    UnsafeNativeMethods.SendMessage(new HandleRef(this, Handle), NativeConstants.TTM_TRACKPOSITION, IntPtr.Zero, new IntPtr((point.y << 16) | (point.x & 0xFFFF)));
                 }
 
                 public void SetText(IWin32Window toolWindow, string text)
