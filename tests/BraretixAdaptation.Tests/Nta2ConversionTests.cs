@@ -43,6 +43,23 @@ namespace BraretixAdaptation.Tests
         }
 
         [Fact]
+        public void TxRequestsBuiltFromSpreadsheetTextGoOutWithTheirBandChannelAndSteps()
+        {
+            var words = new ushort[] { 1 };
+            var dbm = new LteTXDbmRequest("band_VII", "3100", "SF0", "QPSK", 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+            var dac = new LteTXDacRequest("band_VII", "3100", "SF0", 0, 1, 0, 0, "QPSK", 1,
+                words, words, words, words, words, words, words, words, words, words);
+            byte[] cdma = new Cdma2kTxDacRequestConversion().ToIsiMessage(
+                new Cdma2kTXDacRequest(Cdma2kBand.BC1, "384", 4, Cdma2kRadio.RC1, 100, new short[] { 0x100, -1 }));
+
+            // Band 6 (band_VII) and channel 3100 right after the header.
+            Assert.Equal(new byte[] { 0, 6, 0x0C, 0x1C }, new LteTxDbmRequestConversion().ToIsiMessage(dbm).Skip(4).Take(4));
+            Assert.Equal(new byte[] { 0, 6, 0x0C, 0x1C }, new LteTxDacRequestConversion().ToIsiMessage(dac).Skip(4).Take(4));
+            Assert.Equal(new byte[] { 0, 2 }, cdma.Skip(16).Take(2));
+            Assert.Equal(new byte[] { 1, 0, 0xFF, 0xFF }, cdma.Skip(20).Take(4));
+        }
+
+        [Fact]
         public void LtetddIqResponsePutsTheSamplesOfEachRequestedSubframeInItsList()
         {
             ushort id = (ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_RESP;
