@@ -116,15 +116,7 @@ namespace Nokia.NtaBlockLibrary
             {
                 this.Modulation = Convert.ToUInt16(strModulation);
             }
-            catch (ArgumentException e)
-            {
-                throw new NtaBlockException("String conversion failure", e);
-            }
-            catch (FormatException e)
-            {
-                throw new NtaBlockException("String conversion failure", e);
-            }
-            catch (OverflowException e)
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException)
             {
                 throw new NtaBlockException("String conversion failure", e);
             }

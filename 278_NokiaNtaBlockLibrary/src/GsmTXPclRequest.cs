@@ -71,15 +71,7 @@ namespace Nokia.NtaBlockLibrary
             {
                 this.Modulation = Convert.ToUInt16(strModulation);
             }
-            catch (ArgumentException exception)
-            {
-                throw new NtaBlockException("String conversion failure", exception);
-            }
-            catch (FormatException exception)
-            {
-                throw new NtaBlockException("String conversion failure", exception);
-            }
-            catch (OverflowException exception)
+            catch (Exception exception) when (exception is ArgumentException || exception is FormatException || exception is OverflowException)
             {
                 throw new NtaBlockException("String conversion failure", exception);
             }
