@@ -217,8 +217,7 @@ namespace Nokia.CareSuite.Connectivity
             }
             finally
             {
-                string currentConnectionId;
-                bool currentProductConnected;
+                ChiTestConnectionStateChangedEventArgs args;
                 lock (syncRoot)
                 {
                     if (!attachedState)
@@ -230,13 +229,12 @@ namespace Nokia.CareSuite.Connectivity
                         Tracer<ChiTestConnection>.WriteInformation("Device not in Chi mode.");
                     }
 
-                    currentConnectionId = ConnectionId;
-                    currentProductConnected = ProductConnected;
+                    args = new ChiTestConnectionStateChangedEventArgs(ConnectionId, ProductConnected);
                 }
 
                 if (sendEvent)
                 {
-                    OnProductStateChanged(new ChiTestConnectionStateChangedEventArgs(currentConnectionId, currentProductConnected));
+                    OnProductStateChanged(args);
                 }
             }
         }
