@@ -17,55 +17,55 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
         {
             try
             {
-            FuseLoader = fuseLoader;
-            DtlConnection = FuseLoader.CreateDtlConnection();
-            connectionServices = FuseLoader.CreateConnectionServices();
+                FuseLoader = fuseLoader;
+                DtlConnection = FuseLoader.CreateDtlConnection();
+                connectionServices = FuseLoader.CreateConnectionServices();
 
-            if (connection == null)
-            {
-                fuseDetection = FuseLoader.CreateDetection();
-
-                var tries = 1;
-
-                do
+                if (connection == null)
                 {
-                    for (var i = 0; i < tries; i++)
+                    fuseDetection = FuseLoader.CreateDetection();
+
+                    var tries = 1;
+
+                    do
                     {
-                        var deviceIds = connectionServices.ConnectionIdentifiers;
-
-                        for (int x = 1; x <= deviceIds.Count; x++)
+                        for (var i = 0; i < tries; i++)
                         {
-                            var deviceId = deviceIds[x];
+                            var deviceIds = connectionServices.ConnectionIdentifiers;
 
-                            // IGNORE CU-4
-                            if (deviceId.FriendlyName.Contains("CU-4"))
+                            for (int x = 1; x <= deviceIds.Count; x++)
                             {
-                                continue;
+                                var deviceId = deviceIds[x];
+
+                                // IGNORE CU-4
+                                if (deviceId.FriendlyName.Contains("CU-4"))
+                                {
+                                    continue;
+                                }
+
+                                var product = fuseDetection.ProductPresence.ReadProductPresence(deviceId);
+                                if (product == EnumDtlProductPresenceState.DtlProductPresenceStatePCOMClosed)
+                                {
+                                    DtlConnection.Attach(deviceId);
+                                    DtlConnection.ConnectToMedia();
+                                    return;
+                                }
                             }
 
-                            var product = fuseDetection.ProductPresence.ReadProductPresence(deviceId);
-                            if (product == EnumDtlProductPresenceState.DtlProductPresenceStatePCOMClosed)
-                            {
-                                DtlConnection.Attach(deviceId);
-                                DtlConnection.ConnectToMedia();
-                                return;
-                            }
+                            Thread.Sleep(1000);
                         }
 
-                        Thread.Sleep(1000);
-                    }
+                        tries = 15;
+                    } while (userInteractionDelegate());
+                }
+                else
+                {
+                    DtlConnection.Attach(connectionServices.GetConnectionIdentifier(connection.ConnectionId));
+                    DtlConnection.ConnectToMedia();
+                    return;
+                }
 
-                    tries = 15;
-                } while (userInteractionDelegate());
-            }
-            else
-            {
-                DtlConnection.Attach(connectionServices.GetConnectionIdentifier(connection.ConnectionId));
-                DtlConnection.ConnectToMedia();
-                return;
-            }
-
-            throw new InvalidOperationException(Resources.RecoveryAborted);
+                throw new InvalidOperationException(Resources.RecoveryAborted);
             }
             catch
             {
