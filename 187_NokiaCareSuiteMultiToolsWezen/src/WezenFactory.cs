@@ -1,32 +1,56 @@
-using Nokia.Wezen.Connectivity.FuseAdaptation;
+/*
+ * The Wezen factory that the refurbish and information readers use by default: each method calls
+ * the factory method of the Wezen library class it names.
+ */
 using FuseLib;
-using Nokia.Wezen.Product.OperatingMode;
 using Nokia.Wezen.Connectivity;
-using Nokia.Wezen.Product.Information;
-using Nokia.Wezen.VariantPackage.DataPackage20;
-using Nokia.Packages.VariantPackage.DataPackage20;
-using Nokia.Wezen.Product.Programming.FirmwareUpdate;
+using Nokia.Wezen.Connectivity.FuseAdaptation;
 using Nokia.Wezen.Product.CdmaInformation;
+using Nokia.Wezen.Product.Information;
+using Nokia.Wezen.Product.OperatingMode;
+using Nokia.Wezen.Product.Programming.FirmwareUpdate;
+using Nokia.Wezen.VariantPackage.DataPackage20;
 
 namespace Nokia.CareSuite.MultiTools.Wezen
 {
-    internal delegate IWezenInformation CreateWezenInformationDelegate(IWezenConnection connection);
-    internal delegate IWezenFuseConnection CreateWezenConnectionDelegate(DtlConnection connection);
-
-    internal interface IWezenFactory
+    /// <summary>
+    /// Creates the Wezen library objects through their own factory methods.
+    /// </summary>
+    internal sealed class WezenFactory : IWezenFactory
     {
-        IWezenInformation CreateInformation(IWezenConnection connection);
+        public IWezenInformation CreateInformation(IWezenConnection connection)
+        {
+            return WezenInformation.CreateInstance(connection);
+        }
 
-        IWezenCdmaInformation CreateCdmaInformation(IWezenConnection connection);
+        public IWezenCdmaInformation CreateCdmaInformation(IWezenConnection connection)
+        {
+            return WezenCdmaInformation.CreateInstance(connection);
+        }
 
-        Packages.VariantPackage.DataPackage20.VariantPackage CreateVariantPackage();
+        public Packages.VariantPackage.DataPackage20.VariantPackage CreateVariantPackage()
+        {
+            return new Packages.VariantPackage.DataPackage20.VariantPackage();
+        }
 
-        IWezenMode CreateMode(IWezenConnection connection);
+        public IWezenMode CreateMode(IWezenConnection connection)
+        {
+            return WezenMode.CreateInstance(connection);
+        }
 
-        IWezenFirmwareUpdate CreateFirmwareUpdate(IWezenConnection connection, IWezenVariantConfiguration configuration, IWezenMode mode);
+        public IWezenFirmwareUpdate CreateFirmwareUpdate(IWezenConnection connection, IWezenVariantConfiguration configuration, IWezenMode mode)
+        {
+            return WezenFirmwareUpdate.CreateInstance(connection, configuration, mode);
+        }
 
-        IWezenFuseConnection CreateConnection(DtlConnection connection);
+        public IWezenFuseConnection CreateConnection(DtlConnection connection)
+        {
+            return WezenFuseConnection.CreateInstance(connection);
+        }
 
-        IWezenVariantConfiguration CreateVariantConfiguration(string vplPath);
+        public IWezenVariantConfiguration CreateVariantConfiguration(string vplPath)
+        {
+            return WezenVariantConfiguration.CreateInstance(vplPath);
+        }
     }
 }
