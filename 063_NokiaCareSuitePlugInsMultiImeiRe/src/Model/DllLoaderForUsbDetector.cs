@@ -23,17 +23,17 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
         public int CreateObject(IntPtr ptrDll, Guid guidClass, Guid guidInterface, out object obj)
         {
             IntPtr procAddress = GetProcAddress(ptrDll, "DllGetClassObject");
-            DllGetClassObject obj3 = (DllGetClassObject) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(DllGetClassObject));
+            DllGetClassObject getClassObject = (DllGetClassObject) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(DllGetClassObject));
             obj = null;
-            object obj2 = null;
-            int num = obj3(ref guidClass, ref this.m_guidClassFactory, out obj2);
-            if (num == 0)
+            object classFactoryObject = null;
+            int hresult = getClassObject(ref guidClass, ref this.m_guidClassFactory, out classFactoryObject);
+            if (hresult == 0)
             {
-                IClassFactory factory = (IClassFactory) obj2;
-                num = factory.CreateInstance(IntPtr.Zero, ref guidInterface, out obj);
-                this.ReleaseObject(obj2);
+                IClassFactory factory = (IClassFactory) classFactoryObject;
+                hresult = factory.CreateInstance(IntPtr.Zero, ref guidInterface, out obj);
+                this.ReleaseObject(classFactoryObject);
             }
-            return num;
+            return hresult;
         }
 
         [DllImport("Kernel32.dll")]
@@ -44,29 +44,29 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model
         public static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string strFileName);
         public int ReleaseObject(object obj)
         {
-            int num = 1;
+            int referenceCount = 1;
             if ((obj != null) && Marshal.IsComObject(obj))
             {
-                num = Marshal.FinalReleaseComObject(obj);
+                referenceCount = Marshal.FinalReleaseComObject(obj);
                 obj = null;
             }
-            return num;
+            return referenceCount;
         }
 
         public int UnloadCapiDll(IntPtr ptrDll)
         {
             IntPtr procAddress = GetProcAddress(ptrDll, "DllCanUnloadNow");
-            DllCanUnloadNow now = (DllCanUnloadNow) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(DllCanUnloadNow));
-            int num = now();
-            if (num == 0)
+            DllCanUnloadNow canUnloadNow = (DllCanUnloadNow) Marshal.GetDelegateForFunctionPointer(procAddress, typeof(DllCanUnloadNow));
+            int hresult = canUnloadNow();
+            if (hresult == 0)
             {
-                bool flag = FreeLibrary(ptrDll);
-                if (flag)
+                bool freed = FreeLibrary(ptrDll);
+                if (freed)
                 {
-                    num = 0;
+                    hresult = 0;
                 }
             }
-            return num;
+            return hresult;
         }
 
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
