@@ -32,8 +32,8 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
             int sum = 0;
             for (int index = 0; index < imei.Length; index = index + 2) {
                 if (index + 1 < imei.Length) {
-                    int tmp = int.Parse(imei.Substring(index + 1, 1)) * 2; // the next digit
-                    sum = sum + (tmp / 10) + (tmp % 10);
+                    int doubled = int.Parse(imei.Substring(index + 1, 1)) * 2; // the next digit
+                    sum = sum + (doubled / 10) + (doubled % 10);
                 }
 
                 sum = sum + int.Parse(imei.Substring(index, 1)); // the current digit
