@@ -413,8 +413,8 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
         {
             // Copying the delegate to a local first means that an unsubscribe between the null
             // check and the call cannot cause a null call.
-            var tmp = CommandExecuted;
-            if (tmp != null) tmp(this, args);
+            var handler = CommandExecuted;
+            if (handler != null) handler(this, args);
         }
 
         void ApplicationUpdateInfoDisplayEnter(object sender, EventArgs e)
