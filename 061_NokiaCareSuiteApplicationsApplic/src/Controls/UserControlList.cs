@@ -244,7 +244,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
             // slot 0 in item order. With items A, B and C where B has none, slots 0 and 1 hold the
             // controls of A and C.
             int index = 0;
-            Control[] array = new Control[itemsRange.Length];
+            Control[] controls = new Control[itemsRange.Length];
 
             foreach (var item in itemsRange)
             {
@@ -267,13 +267,13 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
                     control.Margin = new Padding(0, 0, 0, 0);
                     control.Dock = DockStyle.None;
                     control.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-                    array[index++] = control;
+                    controls[index++] = control;
                 }
             }
 
             // Controls join the panel in item order, and the top-down flow shows them from top to
             // bottom in that order.
-            this.layoutPanel.Controls.AddRange(array);
+            this.layoutPanel.Controls.AddRange(controls);
             this.layoutPanel.ResumeLayout();
             this.ResumeLayout(true);
         }
