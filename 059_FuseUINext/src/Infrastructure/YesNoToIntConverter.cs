@@ -9,13 +9,13 @@ namespace FuseUINext.Infrastructure
         public object Convert(object value, Type targetType,
                                 object parameter, CultureInfo culture)
         {
-            string str = value as string;
+            string answer = value as string;
 
-            if (str == "YES")
+            if (answer == "YES")
             {
                 return 0;
             }
-            if(str == "NO")
+            if(answer == "NO")
             {
                 return 1;
             }
@@ -25,13 +25,13 @@ namespace FuseUINext.Infrastructure
         public object ConvertBack(object value, Type targetType,
                                     object parameter, CultureInfo culture)
         {
-            int num;
-           Int32.TryParse(value.ToString(), out num);
-            if (num == 0)
+            int index;
+           Int32.TryParse(value.ToString(), out index);
+            if (index == 0)
             {
                 return "YES";
             }
-            if(num == 1)
+            if(index == 1)
             {
                 return "NO";
             }
