@@ -346,21 +346,21 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange
                             // the label is not overwritten with a count. If the local lookup also
                             // fails, the error is only logged.
                             this.GetOfflineDataPackagesAsyncContinuationTask = this.model.GetOfflineAvailableDataPackagesAsync().ContinueWith(
-                                t1 =>
+                                offlineTask =>
                                 {
-                                    if (t1.IsFaulted)
+                                    if (offlineTask.IsFaulted)
                                     {
-                                        Exception ex1 = ExceptionUtility.ExtractOriginalException(t1.Exception);
-                                        Tracer<DeltaProductCodeChangePresenter>.WriteError(ex1);
+                                        Exception offlineException = ExceptionUtility.ExtractOriginalException(offlineTask.Exception);
+                                        Tracer<DeltaProductCodeChangePresenter>.WriteError(offlineException);
                                         return;
                                     }
 
-                                    if (t1.IsCanceled)
+                                    if (offlineTask.IsCanceled)
                                     {
                                         return;
                                     }
 
-                                    this.dataPackages = t1.Result ?? new List<DataPackage>().AsReadOnly();
+                                    this.dataPackages = offlineTask.Result ?? new List<DataPackage>().AsReadOnly();
                                     IEnumerable<DataPackage> matchingPackages = this.GetMatchingDataPackages();
                                     this.view.AvailableDataPackages = matchingPackages;
                                     this.view.SetDataPackages(matchingPackages);
