@@ -30,8 +30,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 				var path = applicationPreferencesAccessor.Read<string>("AttRefurbishLogPath");
 				// The path must be stored; a null value throws here. The token becomes the common
 				// application data folder.
-				var convertedPath = path.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
-				return convertedPath;
+				return path.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
 			}
 		}
 
@@ -39,8 +38,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 		{
 			get
 			{
-				bool logEnabled = applicationPreferencesAccessor.Read<bool>("EnableRefurbishLog");
-				return logEnabled;
+				return applicationPreferencesAccessor.Read<bool>("EnableRefurbishLog");
 			}
 		}
 
@@ -49,8 +47,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 			get
 			{
 				var path = applicationPreferencesAccessor.Read<string>("DiagnosticLogPath");
-				var convertedPath = path.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
-				return convertedPath;
+				return path.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
 			}
 		}
 
@@ -58,8 +55,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 		{
 			get
 			{
-				var logFormat = applicationPreferencesAccessor.Read<string>("RefurbishLogFormat");
-				return logFormat;
+				return applicationPreferencesAccessor.Read<string>("RefurbishLogFormat");
 			}
 		}
 
@@ -67,8 +63,7 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 		{
 			// Unlike ParseFileFormat, the match here ignores case, so "at&t xml" still turns on
 			// the second AT&T log.
-			var isAttLogFormatSelected = String.Equals(LogFormat, "AT&T Xml", StringComparison.OrdinalIgnoreCase);
-			return isAttLogFormatSelected;
+			return String.Equals(LogFormat, "AT&T Xml", StringComparison.OrdinalIgnoreCase);
 		}
 	}
 }
