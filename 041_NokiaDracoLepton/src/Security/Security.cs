@@ -215,8 +215,7 @@ namespace Nokia.Draco.Lepton.Security
             {
                 Tracer<Security>.WriteError("More than once ASED was returned, using only the first one");
             }
-            var asedDataUsed = asedData.ElementAt(0);
-            return asedDataUsed;
+            return asedData.ElementAt(0);
         }
 
         /// <summary>
@@ -813,8 +812,7 @@ namespace Nokia.Draco.Lepton.Security
         {
             Tracer<Security>.WriteInformation(MethodBase.GetCurrentMethod().Name);
             var lengthRev = TtoA(length).Reverse();
-            var retData = this.p332.SendAndReceive(PackageType.ReqOutOfSessionDataRead, lengthRev, (int)length);
-            return retData;
+            return this.p332.SendAndReceive(PackageType.ReqOutOfSessionDataRead, lengthRev, (int)length);
         }
 
         /// <summary>
