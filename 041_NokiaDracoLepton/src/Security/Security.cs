@@ -448,10 +448,10 @@ namespace Nokia.Draco.Lepton.Security
                 return;
             }
             
-            AsedType type = (AsedType)(asedData.ContainsKey(AsedType.InfineonSimLock2) ? 
+            AsedType type = asedData.ContainsKey(AsedType.InfineonSimLock2) ? 
                 AsedType.InfineonSimLock2 : asedData.ContainsKey(AsedType.InfineonSimLock3) ? 
-                AsedType.InfineonSimLock3 : AsedType.Unknown);
-            if ((uint)type == 0)
+                AsedType.InfineonSimLock3 : AsedType.Unknown;
+            if (type == AsedType.Unknown)
             {
                 throw new SecurityException("No Simlock data present in ASED data");
             }
