@@ -264,9 +264,9 @@ namespace FuseUINext
                 return false;
             }
 
-            var cm = configurations.FirstOrDefault();
+            var configuration = configurations.FirstOrDefault();
 
-            if (cm == null)
+            if (configuration == null)
             {
                 return false;
             }
@@ -276,14 +276,14 @@ namespace FuseUINext
                 return false;
             }
 
-            var reservedParm = cm.ConnectivityMediaParameters.FirstOrDefault(param => param.Name == "IS_RESERVED");
+            var reservedParm = configuration.ConnectivityMediaParameters.FirstOrDefault(param => param.Name == "IS_RESERVED");
 
             if (reservedParm == null)
             {
                 return true;
             }
 
-            var index = cm.ConnectivityMediaParameters.IndexOf(reservedParm);
+            var index = configuration.ConnectivityMediaParameters.IndexOf(reservedParm);
 
             return string.Equals(SelectedItem[index], "no", System.StringComparison.InvariantCultureIgnoreCase);
         }
