@@ -62,14 +62,14 @@ namespace Nokia.CareSuite.PlugIns.DracoAccelerometerTest
                 AccelerometerStarted = true;
                 // The thread runs the wrapper's MethodToRun, not this worker's Start directly; the
                 // caller must set MethodToRun first or the Thread constructor gets null.
-                var t = new Thread(wrapper.MethodToRun)
+                var thread = new Thread(wrapper.MethodToRun)
                 {
                     IsBackground = true
                 };
 
                 // Background thread, so an unfinished polling loop does not keep the process alive
                 // on exit.
-                t.Start();
+                thread.Start();
             }
         }
 
