@@ -103,8 +103,8 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
                 if (this.model.GetDownloadManagerTasks().Count > 0)
                 {
                     // show question
-                    var r = this.view.ShowModeChangeWarningDialog();
-                    if (r == DialogResult.OK)
+                    var answer = this.view.ShowModeChangeWarningDialog();
+                    if (answer == DialogResult.OK)
                     {
                         // cancel all downloads
                         foreach (DownloadTask task in this.model.GetDownloadManagerTasks())
