@@ -31,22 +31,22 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         public event EventHandler<EventArgs> LastDeviceDisconnected {
             add {
                 EventHandler<EventArgs> handler = lastDeviceDisconnected;
-                EventHandler<EventArgs> handler2;
+                EventHandler<EventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<EventArgs> handler3 = (EventHandler<EventArgs>)Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.lastDeviceDisconnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<EventArgs> updated = (EventHandler<EventArgs>)Delegate.Combine(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.lastDeviceDisconnected, updated, expected);
+                } while (handler != expected);
             }
 
             remove {
                 EventHandler<EventArgs> handler = lastDeviceDisconnected;
-                EventHandler<EventArgs> handler2;
+                EventHandler<EventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<EventArgs> handler3 = (EventHandler<EventArgs>)Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.lastDeviceDisconnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<EventArgs> updated = (EventHandler<EventArgs>)Delegate.Remove(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.lastDeviceDisconnected, updated, expected);
+                } while (handler != expected);
             }
         }
 
@@ -63,22 +63,22 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         public event EventHandler<EventArgs> FirstDeviceConnected {
             add {
                 EventHandler<EventArgs> handler = firstDeviceConnected;
-                EventHandler<EventArgs> handler2;
+                EventHandler<EventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<EventArgs> handler3 = (EventHandler<EventArgs>)Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.firstDeviceConnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<EventArgs> updated = (EventHandler<EventArgs>)Delegate.Combine(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.firstDeviceConnected, updated, expected);
+                } while (handler != expected);
             }
 
             remove {
                 EventHandler<EventArgs> handler = firstDeviceConnected;
-                EventHandler<EventArgs> handler2;
+                EventHandler<EventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<EventArgs> handler3 = (EventHandler<EventArgs>)Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.firstDeviceConnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<EventArgs> updated = (EventHandler<EventArgs>)Delegate.Remove(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<EventArgs>>(ref this.firstDeviceConnected, updated, expected);
+                } while (handler != expected);
             }
         }
 

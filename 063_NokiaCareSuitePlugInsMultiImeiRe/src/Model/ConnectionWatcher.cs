@@ -33,22 +33,22 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         public event EventHandler<DeviceConnectedEventArgs> DeviceConnected {
             add {
                 EventHandler<DeviceConnectedEventArgs> handler = this.deviceConnected;
-                EventHandler<DeviceConnectedEventArgs> handler2;
+                EventHandler<DeviceConnectedEventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<DeviceConnectedEventArgs> handler3 = (EventHandler<DeviceConnectedEventArgs>)Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<DeviceConnectedEventArgs>>(ref this.deviceConnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<DeviceConnectedEventArgs> updated = (EventHandler<DeviceConnectedEventArgs>)Delegate.Combine(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceConnectedEventArgs>>(ref this.deviceConnected, updated, expected);
+                } while (handler != expected);
             }
             
             remove {
                 EventHandler<DeviceConnectedEventArgs> handler = this.deviceConnected;
-                EventHandler<DeviceConnectedEventArgs> handler2;
+                EventHandler<DeviceConnectedEventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<DeviceConnectedEventArgs> handler3 = (EventHandler<DeviceConnectedEventArgs>)Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<DeviceConnectedEventArgs>>(ref this.deviceConnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<DeviceConnectedEventArgs> updated = (EventHandler<DeviceConnectedEventArgs>)Delegate.Remove(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceConnectedEventArgs>>(ref this.deviceConnected, updated, expected);
+                } while (handler != expected);
             }
         }
 
@@ -58,22 +58,22 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         public event EventHandler<DeviceDisconnectedEventArgs> DeviceDisconnected {
             add {
                 EventHandler<DeviceDisconnectedEventArgs> handler = this.deviceDisconnected;
-                EventHandler<DeviceDisconnectedEventArgs> handler2;
+                EventHandler<DeviceDisconnectedEventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<DeviceDisconnectedEventArgs> handler3 = (EventHandler<DeviceDisconnectedEventArgs>)Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<DeviceDisconnectedEventArgs>>(ref this.deviceDisconnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<DeviceDisconnectedEventArgs> updated = (EventHandler<DeviceDisconnectedEventArgs>)Delegate.Combine(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceDisconnectedEventArgs>>(ref this.deviceDisconnected, updated, expected);
+                } while (handler != expected);
             }
             
             remove {
                 EventHandler<DeviceDisconnectedEventArgs> handler = this.deviceDisconnected;
-                EventHandler<DeviceDisconnectedEventArgs> handler2;
+                EventHandler<DeviceDisconnectedEventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<DeviceDisconnectedEventArgs> handler3 = (EventHandler<DeviceDisconnectedEventArgs>)Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<DeviceDisconnectedEventArgs>>(ref this.deviceDisconnected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<DeviceDisconnectedEventArgs> updated = (EventHandler<DeviceDisconnectedEventArgs>)Delegate.Remove(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<DeviceDisconnectedEventArgs>>(ref this.deviceDisconnected, updated, expected);
+                } while (handler != expected);
             }
         }
 
@@ -83,22 +83,22 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
         public event EventHandler<ConnectedDevicesCollectedEventArgs> ConnecetedDevicesCollected {
             add {
                 EventHandler<ConnectedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
-                EventHandler<ConnectedDevicesCollectedEventArgs> handler2;
+                EventHandler<ConnectedDevicesCollectedEventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<ConnectedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnectedDevicesCollectedEventArgs>)Delegate.Combine(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<ConnectedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<ConnectedDevicesCollectedEventArgs> updated = (EventHandler<ConnectedDevicesCollectedEventArgs>)Delegate.Combine(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<ConnectedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, updated, expected);
+                } while (handler != expected);
             }
             
             remove {
                 EventHandler<ConnectedDevicesCollectedEventArgs> handler = this.connecetedDevicesCollected;
-                EventHandler<ConnectedDevicesCollectedEventArgs> handler2;
+                EventHandler<ConnectedDevicesCollectedEventArgs> expected;
                 do {
-                    handler2 = handler;
-                    EventHandler<ConnectedDevicesCollectedEventArgs> handler3 = (EventHandler<ConnectedDevicesCollectedEventArgs>)Delegate.Remove(handler2, value);
-                    handler = Interlocked.CompareExchange<EventHandler<ConnectedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, handler3, handler2);
-                } while (handler != handler2);
+                    expected = handler;
+                    EventHandler<ConnectedDevicesCollectedEventArgs> updated = (EventHandler<ConnectedDevicesCollectedEventArgs>)Delegate.Remove(expected, value);
+                    handler = Interlocked.CompareExchange<EventHandler<ConnectedDevicesCollectedEventArgs>>(ref this.connecetedDevicesCollected, updated, expected);
+                } while (handler != expected);
             }
         }
 
