@@ -38,29 +38,29 @@ namespace FuseUINext
 
     private Tuple<T, Action> ActualFactoryImplementation<T>() where T : Window
     {
-      var window = this.compositionContainer.GetExport<T>();
-      if (window == null)
+      var windowExport = this.compositionContainer.GetExport<T>();
+      if (windowExport == null)
       {
         throw new InvalidOperationException();
       }
 
-      var window2 = window.Value;
-      var dataContext = this.GetDataContextForWindow(window2);
+      var window = windowExport.Value;
+      var dataContext = this.GetDataContextForWindow(window);
       if (dataContext != null)
       {
-        window2.DataContext = dataContext.Value;
+        window.DataContext = dataContext.Value;
       }
 
       Action releaseResources = () =>
         {
-          this.compositionContainer.ReleaseExport(window);
+          this.compositionContainer.ReleaseExport(windowExport);
           if (dataContext != null)
           {
             this.compositionContainer.ReleaseExport(dataContext);
           }
         };
 
-      return new Tuple<T, Action>(window2, releaseResources);
+      return new Tuple<T, Action>(window, releaseResources);
     }
   }
 }
