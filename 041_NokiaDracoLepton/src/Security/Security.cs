@@ -390,16 +390,16 @@ namespace Nokia.Draco.Lepton.Security
                         }
                         var data = headers[i++].ToList();
                         data.AddRange(Enumerable.Repeat<byte>(0, 2));
-                        var len1 = BitConverter.ToInt32(ased.Value.Skip(j + 4).Take(4).ToArray(), 0);
+                        var entryLength = BitConverter.ToInt32(ased.Value.Skip(j + 4).Take(4).ToArray(), 0);
                         j += 8;
 
-                        for (; len1 % 4 > 0; len1++)
+                        for (; entryLength % 4 > 0; entryLength++)
                         {
                             // Non existent in ASED message padding
                         }
 
-                        j += len1 + 20;
-                        var sendLen = len1 + 20 + 8;
+                        j += entryLength + 20;
+                        var sendLen = entryLength + 20 + 8;
 
                         data.AddRange(TtoA((uint)sendLen).Skip(2).Take(2));
                         data.AddRange(ased.Value.Skip(j - sendLen).Take(sendLen));
