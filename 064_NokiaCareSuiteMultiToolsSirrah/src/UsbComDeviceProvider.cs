@@ -31,8 +31,8 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 			this.connectionId = connectionId;
 			// Both handlers dispose on process exit or an unhandled exception, so the native
 			// object is released even if the caller never disposes.
-			this.processExitHandler = (param0, param1) => this.Dispose();
-			this.unhandledExceptionHandler = (param0, param1) => this.Dispose();
+			this.processExitHandler = (sender, e) => this.Dispose();
+			this.unhandledExceptionHandler = (sender, e) => this.Dispose();
 			AppDomain.CurrentDomain.ProcessExit += this.processExitHandler;
 			AppDomain.CurrentDomain.UnhandledException += this.unhandledExceptionHandler;
 
