@@ -341,7 +341,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaTypeLabelPrint
                 this.view.SetViewState(ViewState.Blank);
 
                 this.systemContext.QueueUserWorkItem(
-                    new EventHandler(delegate(object param0, EventArgs param1)
+                    new EventHandler(delegate(object state, EventArgs args)
                     {
                         // Short pause on the worker thread before the spinner is shown, so the
                         // view can apply the Blank state set just before this work item was
