@@ -212,15 +212,15 @@ namespace Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration
                 RfStopRequest stop = new RfStopRequest();
 
                 RfIcWriteRequest rfIcWrite = new RfIcWriteRequest();
-                rfIcWrite.Identifier = (ushort)281;
-                rfIcWrite.Offset = (short)0x02;
+                rfIcWrite.Identifier = 281;
+                rfIcWrite.Offset = 0x02;
                 rfIcWrite.Data = new System.Collections.Generic.List<ushort> { 0x12 }.ToArray();
 
                 GsmTXAlignRequest gsmTx = new GsmTXAlignRequest();
                 gsmTx.RFBand = GsmBand.GSM900;
                 gsmTx.Channel = "190";
-                gsmTx.ConfigPattern = (ushort)0x4;
-                gsmTx.Duration = (ushort)200;
+                gsmTx.ConfigPattern = 0x4;
+                gsmTx.Duration = 200;
 
                 BlockSequence rfIcWriteSequence = new BlockSequence();
                 // Items run in the order added: init, the RFIC write, the GSM TX align, then stop.
@@ -321,7 +321,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAntennaTunerCalibration
                 RfStopRequest stop = new RfStopRequest();
 
                 RfCalibrationValuesStoreRequest calValuesStore = new RfCalibrationValuesStoreRequest();
-                calValuesStore.Config = (ushort)0x0;
+                calValuesStore.Config = 0x0;
 
                 BlockSequence calValueStoringSequence = new BlockSequence();
                 calValueStoringSequence.Items.Add(new BlockItem("RfInit", init));
