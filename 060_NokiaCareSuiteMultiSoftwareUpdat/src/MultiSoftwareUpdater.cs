@@ -60,7 +60,7 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
 					var currentDirectory = GetProcessDirectory(currentProcess);
 					processList.RemoveAll(p => !string.Equals(GetProcessDirectory(p), currentDirectory, StringComparison.OrdinalIgnoreCase) ||
 						p.Id == currentProcess.Id);
-					if (processList.Count > 0 && processList[0].MainWindowHandle != new IntPtr(0))
+					if (processList.Count > 0 && processList[0].MainWindowHandle != IntPtr.Zero)
 					{
 						SystemHelper.BringToFront(processList[0].MainWindowHandle);
 					}					
