@@ -166,7 +166,7 @@ namespace Nokia.Draco.Lepton.Flash
             Tracer<Flash>.WriteInformation("Using " + this.filesToFlash.First().Path + " to set device to flashmode");
             IfxFileParser fileParser = new IfxFileParser(this.filesToFlash.First().Path);
 
-            this.refFileGenericHeader = fileParser.GetGenericHeader((uint)0);
+            this.refFileGenericHeader = fileParser.GetGenericHeader(0);
 
             if (this.refFileGenericHeader.Hardware.Platform != 21 && this.refFileGenericHeader.Hardware.Platform != 24)
             {
@@ -334,7 +334,7 @@ namespace Nokia.Draco.Lepton.Flash
 
                     this.protocol332.CommunicationTimeout = pfOptions.TimeoutComm;
 
-                    GenericHeader genHeader = fileParser.GetGenericHeader((uint)0);
+                    GenericHeader genHeader = fileParser.GetGenericHeader(0);
                     if (!genHeader.MemoryMap.Value.SequenceEqual(this.refFileGenericHeader.MemoryMap.Value))
                     {
                         throw new FlashException("Memory maps are not the same");
@@ -414,7 +414,7 @@ namespace Nokia.Draco.Lepton.Flash
 
                     this.protocol332.CommunicationTimeout = pfOptions.TimeoutComm;
 
-                    GenericHeader genHeader = fileParser.GetGenericHeader((uint)0);
+                    GenericHeader genHeader = fileParser.GetGenericHeader(0);
                     uint usedFeatureFlags = 0x0;
                     this.SetHandlingFlags(genHeader, ref usedFeatureFlags, pfOptions, subfileEntry);
 
@@ -547,7 +547,7 @@ namespace Nokia.Draco.Lepton.Flash
 
                     this.protocol332.CommunicationTimeout = pfOptions.TimeoutComm;
 
-                    GenericHeader genHeader = fileParser.GetGenericHeader((uint)0);
+                    GenericHeader genHeader = fileParser.GetGenericHeader(0);
                     uint handlingFlags = 0x0;
                     this.SetHandlingFlags(genHeader, ref handlingFlags, pfOptions, subfileEntry);
 
@@ -658,7 +658,7 @@ namespace Nokia.Draco.Lepton.Flash
 
                     this.protocol332.CommunicationTimeout = pfOptions.TimeoutComm;
 
-                    GenericHeader genHeader = fileParser.GetGenericHeader((uint)0);
+                    GenericHeader genHeader = fileParser.GetGenericHeader(0);
                     uint handlingFlags = 0x0;
                     this.SetHandlingFlags(genHeader, ref handlingFlags, pfOptions, subfileEntry);
 
@@ -1424,7 +1424,7 @@ namespace Nokia.Draco.Lepton.Flash
                     new Security.Region()
                     {
                         ImageFlags = 0x00000000, // No special utilization, loadmap will be erased no matter what
-                        StartAddress = (uint)0x00000000,
+                        StartAddress = 0x00000000,
                         TotalLength = 0xFFFFFFFF,
                         UsedLength = 0xFFFFFFFF
                     });
