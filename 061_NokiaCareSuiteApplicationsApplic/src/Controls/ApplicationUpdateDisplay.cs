@@ -123,7 +123,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
 
         void SetProgressBarState(UpdateStatus status, int progressPercentage = 0)
         {
-            var optinal = false;
+            var keepCurrentState = false;
 
             switch (status)
             {
@@ -141,7 +141,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
             // Returning early here leaves the bar's state, value and visibility exactly as the
             // previous status set them.
             case UpdateStatus.DownloadCanceling:
-                optinal = true;
+                keepCurrentState = true;
                 break;
 
             default:
@@ -149,7 +149,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
                 break;
             }
 
-            if (optinal)
+            if (keepCurrentState)
             {
                 return;
             }
@@ -180,7 +180,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
 
         void SetStatusLinkLabelState(UpdateStatus status, int progressPercentage, String message, Exception error)
         {
-            var optinal = false;
+            var keepCurrentState = false;
             var	text = String.Empty;
             Color color;
 
@@ -239,12 +239,12 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
                 break;
 
             case UpdateStatus.DownloadCanceling:
-                optinal = true;
+                keepCurrentState = true;
                 break;
 
             }
 
-            if (optinal)
+            if (keepCurrentState)
             {
                 return;
             }
