@@ -210,8 +210,8 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
             Tracer<UpdateInstaller>.WriteInformation("Installing MSI package '{0}'.", msiPackagePath);
 
             // The mode returned by this first call is the one the finally block restores.
-            IntPtr v = IntPtr.Zero;
-            int prevMode = MsiInstaller.MsiSetInternalUI(2, ref v);
+            IntPtr parentWindow = IntPtr.Zero;
+            int prevMode = MsiInstaller.MsiSetInternalUI(2, ref parentWindow);
             try
             {
                 this.newHandler = this.HandleExternalUI;
@@ -285,7 +285,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
                 }
 
                 this.newHandler = null;
-                MsiInstaller.MsiSetInternalUI(prevMode, ref v);
+                MsiInstaller.MsiSetInternalUI(prevMode, ref parentWindow);
                 Tracer<UpdateInstaller>.WriteInformation("Removing MSI package file from '{0}'", msiPackagePath);
                 // Deletion errors are only logged as a warning, so they never hide the install
                 // outcome or a rethrown exception.
