@@ -81,10 +81,10 @@ namespace Nokia.CareSuite.MultiTools.Sirrah
 			var info = parameters[1].Split(new[] { "\r\n" }, StringSplitOptions.None)[0]; // get the first line
 			// All digits after COM are matched. With no match the
 			// value is empty and parsing fails.
-			var res = Regex.Match(info, @"COM\d+").Value; // retrieve COMx
+			var portName = Regex.Match(info, @"COM\d+").Value; // retrieve COMx
 			try
 			{
-				comPort = int.Parse(res.Replace("COM", string.Empty));
+				comPort = int.Parse(portName.Replace("COM", string.Empty));
 			}
 			catch (Exception)
 			{
