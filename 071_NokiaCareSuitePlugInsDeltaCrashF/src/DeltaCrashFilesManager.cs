@@ -61,12 +61,12 @@ namespace Nokia.CareSuite.PlugIns.DeltaCrashFilesManager
                 throw new OperationCanceledException(cancellationToken);
 
             String deviceInfo = GetDeviceInfoAsString(cancellationToken);
-            String save = Path.Combine(crashFilePath, deviceInfo);
+            String deviceCrashFilePath = Path.Combine(crashFilePath, deviceInfo);
             cancellationToken.ThrowIfCancellationRequested();
 
-            systemHelper.CreateDirectory(save);
+            systemHelper.CreateDirectory(deviceCrashFilePath);
             cancellationToken.ThrowIfCancellationRequested();
-            ReadCrashFilesFromProduct(save);
+            ReadCrashFilesFromProduct(deviceCrashFilePath);
             return deviceInfo;
         }
         #endregion
