@@ -89,10 +89,10 @@ namespace Nokia.CareSuite.PlugIns.PreferencesEditor
 
             // Each page is itself a UserControl; it is docked to fill its tab page, which shows
             // the page's ItemName as its caption.
-            UserControl uc = preferencesEditorItem as UserControl;
+            UserControl page = preferencesEditorItem as UserControl;
             TabPage tabPage = new TabPage(preferencesEditorItem.ItemName);
-            uc.Dock = DockStyle.Fill;
-            tabPage.Controls.Add(uc);
+            page.Dock = DockStyle.Fill;
+            tabPage.Controls.Add(page);
             this.mainTabControl.TabPages.Add(tabPage);
         }
  
