@@ -130,9 +130,9 @@ namespace Nokia.CareSuite.PlugIns.PreferencesEditor.DataPackagePreferences
                 var pathList = this.gridView.Rows.Cast<DataGridViewRow>();
                 // Rows are compared by exact string equality on the first cell, so the same text
                 // is never listed twice, whichever caller adds it.
-                var path = pathList.Any(dataRow => dataRow.Cells[0].Value.ToString() == newPath);
+                var alreadyListed = pathList.Any(dataRow => dataRow.Cells[0].Value.ToString() == newPath);
 
-                if (!path)
+                if (!alreadyListed)
                 {
                     DataGridViewRow gridViewRow = new DataGridViewRow();
                     gridViewRow.CreateCells(this.gridView);
