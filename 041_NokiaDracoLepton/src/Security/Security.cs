@@ -548,16 +548,16 @@ namespace Nokia.Draco.Lepton.Security
                     throw new SecurityException("Invalid message received from the phone");
                 }
             }
-            ushort lenint;
+            ushort terminalResponseLength;
             switch (responce.IsiData[2])
             {
                 case TerminalResponseSb:
-                    lenint = (ushort)((responce.IsiData[8] << 8) | (responce.IsiData[9]));
-                    if (responce.IsiData.Count() != 10 + lenint)
+                    terminalResponseLength = (ushort)((responce.IsiData[8] << 8) | (responce.IsiData[9]));
+                    if (responce.IsiData.Count() != 10 + terminalResponseLength)
                     {
-                        throw new SecurityException("Terminal response size mismatch: {0} Expected: {1}", responce.IsiData.Count(), 10 + lenint);
+                        throw new SecurityException("Terminal response size mismatch: {0} Expected: {1}", responce.IsiData.Count(), 10 + terminalResponseLength);
                     }
-                    return responce.IsiData.Skip(10).Take(lenint).ToArray();
+                    return responce.IsiData.Skip(10).Take(terminalResponseLength).ToArray();
                 case TerminalResponseErrorSb:
                     throw new SecurityException("Terminal response error, error_type: {0} error_specifier: {1}", responce.IsiData[6], responce.IsiData[7]);
                 default:
