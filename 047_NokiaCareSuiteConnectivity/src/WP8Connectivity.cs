@@ -106,20 +106,20 @@ namespace Nokia.CareSuite.Connectivity
 
         private static string GetPortId(FuseConnectionInternal connection)
         {
-            string era = connection.PortId;
+            string portId = connection.PortId;
 
             if (string.IsNullOrEmpty(connection.ProductId))
             {
-                return era;
+                return portId;
             }
 
             if (connection.ProductId.EndsWith("0660", StringComparison.Ordinal) ||
                 connection.ProductId.EndsWith("0661", StringComparison.Ordinal))
             {
-                int index = era.LastIndexOf('&');
-                return era.Remove(index);
+                int index = portId.LastIndexOf('&');
+                return portId.Remove(index);
             }
-            return era;
+            return portId;
         }
 
         #endregion Public methods
