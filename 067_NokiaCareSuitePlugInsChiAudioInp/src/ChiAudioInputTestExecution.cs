@@ -71,18 +71,18 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioInputTest
             nta2.Initialize(conversionHandler);
 
             BlockSequence sequence = new BlockSequence();
-            BlockItem bi = new BlockItem("AudioRequest", request);
-            sequence.Items.Add(bi);
+            BlockItem requestItem = new BlockItem("AudioRequest", request);
+            sequence.Items.Add(requestItem);
             var response = nta2.SendSequenceRequest(sequence, new TimeSpan(0, 0, 5));
             if (response.Status != RequestAcceptedStatus)
             {
                 ThrowError(response);
             }
 
-            var bus = nta2.WaitForResults(new TimeSpan(0, 0, 5));
-            if (bus.Status != ResultOkStatus)
+            var results = nta2.WaitForResults(new TimeSpan(0, 0, 5));
+            if (results.Status != ResultOkStatus)
             {
-                ThrowError(bus);
+                ThrowError(results);
             }
         }
     }
