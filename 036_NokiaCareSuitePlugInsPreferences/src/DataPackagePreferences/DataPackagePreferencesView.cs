@@ -235,10 +235,10 @@ namespace Nokia.CareSuite.PlugIns.PreferencesEditor.DataPackagePreferences
         {
             // The handler is copied to a local first, so a subscriber removed between the null
             // check and the call cannot cause a null reference.
-            EventHandler<EventArgs> h = this.PreferencesChanged;
-            if (h != null)
+            EventHandler<EventArgs> handler = this.PreferencesChanged;
+            if (handler != null)
             {
-                h(this, EventArgs.Empty);
+                handler(this, EventArgs.Empty);
             }
         }
 
