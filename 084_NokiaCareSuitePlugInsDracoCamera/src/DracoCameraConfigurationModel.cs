@@ -381,12 +381,12 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
 
                 try
                 {
-                    IsiMessage resposne = dracoMessaging.SendAndReceive(request, TimeSpan.FromSeconds(5));
+                    IsiMessage response = dracoMessaging.SendAndReceive(request, TimeSpan.FromSeconds(5));
                     // Success needs response ID 152 and a zero first data byte. Any other ID, or a
                     // non-zero status, counts as a rejected sub-block.
-                    if (resposne[IsiMessage.MessageIdIndex] != 152
-                        || (resposne[IsiMessage.MessageIdIndex] == 152
-                        && resposne[IsiMessage.FirstDataByteIndex] != 0))
+                    if (response[IsiMessage.MessageIdIndex] != 152
+                        || (response[IsiMessage.MessageIdIndex] == 152
+                        && response[IsiMessage.FirstDataByteIndex] != 0))
                     {
                         throw new InvalidResponseException(string.Format(
                                     CultureInfo.InvariantCulture,
@@ -395,7 +395,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                                     Environment.NewLine,
                                     BitConverter.ToString(request.Contents).Replace("-", ","),
                                     Environment.NewLine,
-                                    BitConverter.ToString(resposne.Contents).Replace("-", ",")));
+                                    BitConverter.ToString(response.Contents).Replace("-", ",")));
                     }
 
                     ++subBlockNo;
@@ -433,12 +433,12 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                     0
                 };
             
-            IsiMessage resposne = dracoMessaging.SendAndReceive(message, TimeSpan.FromSeconds(5));
+            IsiMessage response = dracoMessaging.SendAndReceive(message, TimeSpan.FromSeconds(5));
 
             // Success needs response ID 12 and a zero first data byte.
-            if (resposne[IsiMessage.MessageIdIndex] != 12
-                || (resposne[IsiMessage.MessageIdIndex] == 12
-                && resposne[IsiMessage.FirstDataByteIndex] != 0))
+            if (response[IsiMessage.MessageIdIndex] != 12
+                || (response[IsiMessage.MessageIdIndex] == 12
+                && response[IsiMessage.FirstDataByteIndex] != 0))
             {
                 throw new InvalidResponseException(string.Format(
                             CultureInfo.InvariantCulture,
@@ -447,7 +447,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                             Environment.NewLine,
                             BitConverter.ToString(message.Contents).Replace("-", ","),
                             Environment.NewLine,
-                            BitConverter.ToString(resposne.Contents).Replace("-", ",")));
+                            BitConverter.ToString(response.Contents).Replace("-", ",")));
             }
 
             string version = "";
@@ -456,8 +456,8 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                 // IsiData[9] holds a length that counts one byte more than the text read from
                 // offset 10. A length shorter than expected, or an index past the end of the data,
                 // throws and is reported as an invalid response format.
-                int data_length = resposne.IsiData[9] - 1;
-                string responseString = Encoding.ASCII.GetString(resposne.IsiData, 10, data_length);
+                int data_length = response.IsiData[9] - 1;
+                string responseString = Encoding.ASCII.GetString(response.IsiData, 10, data_length);
                 // Takes the last six characters as three major and three minor characters. For
                 // example, with data_length 10, characters 4–6 become the major part and 7–9 the
                 // minor part, giving "MMM.mmm". This is the same form as LocalDccFileVersion, so
@@ -472,7 +472,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                             Environment.NewLine,
                             BitConverter.ToString(message.Contents).Replace("-", ","),
                             Environment.NewLine,
-                            BitConverter.ToString(resposne.Contents).Replace("-", ",")), ex);
+                            BitConverter.ToString(response.Contents).Replace("-", ",")), ex);
             }
 
             return version;
@@ -499,11 +499,11 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                     0
                 };
 
-            IsiMessage resposne = dracoMessaging.SendAndReceive(message, TimeSpan.FromSeconds(5));
+            IsiMessage response = dracoMessaging.SendAndReceive(message, TimeSpan.FromSeconds(5));
 
-            if (resposne[IsiMessage.MessageIdIndex] != 12
-                || (resposne[IsiMessage.MessageIdIndex] == 12
-                && resposne[IsiMessage.FirstDataByteIndex] != 0))
+            if (response[IsiMessage.MessageIdIndex] != 12
+                || (response[IsiMessage.MessageIdIndex] == 12
+                && response[IsiMessage.FirstDataByteIndex] != 0))
             {
                 throw new InvalidResponseException(string.Format(
                             CultureInfo.InvariantCulture,
@@ -512,7 +512,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                             Environment.NewLine,
                             BitConverter.ToString(message.Contents).Replace("-", ","),
                             Environment.NewLine,
-                            BitConverter.ToString(resposne.Contents).Replace("-", ",")));
+                            BitConverter.ToString(response.Contents).Replace("-", ",")));
             }
 
             string configId;
@@ -520,7 +520,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
             {
                 // Same layout as the version reply: text starts at offset 10, and its length is
                 // IsiData[9] - 1.
-                configId = Encoding.ASCII.GetString(resposne.IsiData, 10, resposne.IsiData[9] - 1);
+                configId = Encoding.ASCII.GetString(response.IsiData, 10, response.IsiData[9] - 1);
             }
             catch (Exception ex)
             {
@@ -530,7 +530,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
                             Environment.NewLine,
                             BitConverter.ToString(message.Contents).Replace("-", ","),
                             Environment.NewLine,
-                            BitConverter.ToString(resposne.Contents).Replace("-", ",")), ex);
+                            BitConverter.ToString(response.Contents).Replace("-", ",")), ex);
             }
 
             return configId;
