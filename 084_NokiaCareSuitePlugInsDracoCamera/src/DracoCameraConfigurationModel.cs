@@ -727,10 +727,10 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
 
                 uint firstBlockLen = BitConverter.ToUInt32(firstBlockDataLength, 0);
 
-                byte[] firstBlockData = new byte[(long)firstBlockLen];
+                byte[] firstBlockData = new byte[firstBlockLen];
                 // The first block is copied from byte 0, so it includes the header and its own
                 // length field. A length larger than the file makes Array.Copy throw.
-                Array.Copy(byteData, 0, firstBlockData, 0, (long)firstBlockLen);
+                Array.Copy(byteData, 0, firstBlockData, 0, firstBlockLen);
 
                 dccDataInfo.FirstBlockData = new List<byte>(firstBlockData);
                 return dccDataInfo;
