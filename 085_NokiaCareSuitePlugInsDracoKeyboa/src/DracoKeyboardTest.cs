@@ -120,7 +120,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest {
         /// </summary>
         public KeyItem(long code, string name) {
             this.Name = name;
-            this.Code = (long)code;
+            this.Code = code;
         }
 
         /// <summary>
