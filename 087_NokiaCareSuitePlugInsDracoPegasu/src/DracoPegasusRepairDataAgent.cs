@@ -199,19 +199,19 @@ namespace Nokia.CareSuite.PlugIns.DracoPegasusRepairDataAgent
                 if (!this.TryRead(
                     () =>
                         {
-                            string tmp = dracoInformation.ReadMcuswVersion();
+                            string mcuswVersion = dracoInformation.ReadMcuswVersion();
                             // Only the first line of the MCU software version text is kept. For
                             // example "V 10.0\n12-03-10\nRM-123" becomes "V 10.0"; text with no
                             // newline is kept as is, and text starting with a newline gives an
                             // empty string. A null from ReadMcuswVersion throws here and is caught
                             // by TryRead as a failed read.
-                            int index = tmp.IndexOf('\n');
+                            int index = mcuswVersion.IndexOf('\n');
                             if (index >= 0)
                             {
-                                return tmp.Remove(index);
+                                return mcuswVersion.Remove(index);
                             }
 
-                            return tmp;
+                            return mcuswVersion;
                         },
                     cancellationToken, 
                     out softwareVersion))
