@@ -180,16 +180,16 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorTest
         /// </summary>
         private static uint GetUInt32FromByteTable(byte[] byteData, int position)
         {
-            var tmp = new byte[4];
-            Array.Copy(byteData, position, tmp, 0, 4);
+            var valueBytes = new byte[4];
+            Array.Copy(byteData, position, valueBytes, 0, 4);
             // BitConverter follows host byte order, so the bytes are reversed on little-endian
             // hosts to keep the big-endian reading.
             if (BitConverter.IsLittleEndian)
             {
-                Array.Reverse(tmp);
+                Array.Reverse(valueBytes);
             }
 
-            return BitConverter.ToUInt32(tmp, 0);
+            return BitConverter.ToUInt32(valueBytes, 0);
         }
     }
 }
