@@ -79,7 +79,7 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
             
             if(e.Exception == null)
             {
-                string s = string.Empty;
+                string details = string.Empty;
                 string filesInfo = string.Empty;
                 // Details are built only when a status exists; otherwise an empty text is shown.
                 if (e.Status.HasValue && e.UserObject is XmlNodeList)
@@ -87,7 +87,7 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
                     foreach(var node in (XmlNodeList) e.UserObject)
                     {
                         XmlElement xe = (System.Xml.XmlElement)node;
-                        s = xe.GetElementsByTagName("summary")[0].InnerText;
+                        details = xe.GetElementsByTagName("summary")[0].InnerText;
                         // A report without a details element throws here; the empty catch keeps
                         // the summary and drops the file lists.
                         try
@@ -106,12 +106,12 @@ namespace Nokia.CareSuite.PlugIns.GammaIntegrityCheck
                             }
                             // Example: summary "S", one added file "a" gives "S", two blank lines,
                             // then "Added: a".
-                            s = s + System.Environment.NewLine + System.Environment.NewLine + filesInfo;
+                            details = details + System.Environment.NewLine + System.Environment.NewLine + filesInfo;
                         }
                         catch { }
                     }
                 }
-                view.ShowProcessResultDetails(s);
+                view.ShowProcessResultDetails(details);
                 view.ShowProcessResultCompleted(e.Status);
                 return;
             }
