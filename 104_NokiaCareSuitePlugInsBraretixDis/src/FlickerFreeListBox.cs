@@ -22,11 +22,11 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
             if (Items.Count > 0)
             {
                 e.DrawBackground();
-                object obj = Items[e.Index];
+                object item = Items[e.Index];
                 // The text is read by reflection from the property named by DisplayMember, so
                 // DisplayMember must name a public instance property of every item, or this
                 // throws.
-                string itemString = obj.GetType().GetProperty(this.DisplayMember).GetValue(obj, BindingFlags.Instance | BindingFlags.Public, null, null, CultureInfo.CurrentCulture).ToString();
+                string itemString = item.GetType().GetProperty(this.DisplayMember).GetValue(item, BindingFlags.Instance | BindingFlags.Public, null, null, CultureInfo.CurrentCulture).ToString();
                 using (var textBrush = new SolidBrush(e.ForeColor))
                 {
                     e.Graphics.DrawString(itemString, e.Font, textBrush, new PointF(e.Bounds.X, e.Bounds.Y));
