@@ -92,16 +92,16 @@ namespace Nokia.CareSuite.PlugIns.MaukkaKeyboardTest
                 AtMessage response = new AtMessage(sirrahatConnectivity.SendAndReceive(outputMessage, TimeSpan.FromSeconds(5)));
                 if (response.Status == AtStatus.Ok)
                 {
-                    string str = string.Empty;
+                    string receivedText = string.Empty;
                     // Reads up to 30 further messages, appending their text, and stops once the
                     // text so far contains OK or ERROR in any case; after 30 reads it parses
                     // whatever arrived.
                     for (int i = 0; i < 30; i++)
                     {
                         AtMessage resultMessage = new AtMessage(sirrahatConnectivity.Wait());
-                        str += resultMessage.AtCommand;
+                        receivedText += resultMessage.AtCommand;
 
-                        if (str.ToUpperInvariant().Contains("OK") || str.ToUpperInvariant().Contains("ERROR"))
+                        if (receivedText.ToUpperInvariant().Contains("OK") || receivedText.ToUpperInvariant().Contains("ERROR"))
                         {
                             break;
                         }
@@ -109,7 +109,7 @@ namespace Nokia.CareSuite.PlugIns.MaukkaKeyboardTest
 
                     // For example, gathered text "10,22,5\r\nOK\r\n" splits into "10", "22", "5",
                     // "\nOK" and "\n".
-                    string[] pressedKeysArray = str.Split(new[] { ',', '\r' });
+                    string[] pressedKeysArray = receivedText.Split(new[] { ',', '\r' });
 
                     foreach (var keyValue in pressedKeysArray)
                     {
