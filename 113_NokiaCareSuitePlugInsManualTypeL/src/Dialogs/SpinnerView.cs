@@ -157,7 +157,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs
                 SizeF size = g.MeasureString(this.StatusLabel.Text, this.StatusLabel.Font);
                 // The measured width is truncated to an int, so odd differences round the label
                 // one pixel left.
-                this.StatusLabel.Left = (((int)width - (int)size.Width) / 2) + left;
+                this.StatusLabel.Left = ((width - (int)size.Width) / 2) + left;
                 this.StatusLabel.Refresh();
             }
         }
