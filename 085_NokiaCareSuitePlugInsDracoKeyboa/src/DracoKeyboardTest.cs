@@ -84,9 +84,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest {
         /// Matches by name only, so a different KeyInfo with the same name counts as contained.
         /// </summary>
         public bool Contains(KeyInfo item) {
-            var result = this.keys.ContainsKey(item.Name);
-
-            return result;
+            return this.keys.ContainsKey(item.Name);
         }
 
         public void CopyTo(KeyInfo[] array, int arrayIndex) {
