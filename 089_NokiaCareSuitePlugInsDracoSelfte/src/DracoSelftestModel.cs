@@ -649,7 +649,7 @@ namespace Nokia.CareSuite.PlugIns.DracoSelftest
 
                     // Only the fields that came back as sub-blocks are filled. The name is left
                     // empty, and any missing sub-block gives an empty string.
-                    var info = new SelftestInfo(
+                    return new SelftestInfo(
                         testId,
                         string.Empty,
                         subBlocks.ContainsKey(SelfestExtendedNamesSubblockId.FriendlyName) ? subBlocks[SelfestExtendedNamesSubblockId.FriendlyName] : string.Empty,
@@ -657,7 +657,6 @@ namespace Nokia.CareSuite.PlugIns.DracoSelftest
                         string.Empty,
                         subBlocks.ContainsKey(SelfestExtendedNamesSubblockId.MethodDescription) ? subBlocks[SelfestExtendedNamesSubblockId.MethodDescription] : string.Empty,
                         subBlocks.ContainsKey(SelfestExtendedNamesSubblockId.DefinitionDescription) ? subBlocks[SelfestExtendedNamesSubblockId.DefinitionDescription] : string.Empty);
-                    return info;
                 }
                 else
                 {
