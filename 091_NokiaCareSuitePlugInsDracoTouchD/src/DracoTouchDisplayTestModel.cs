@@ -95,8 +95,7 @@ namespace Nokia.CareSuite.PlugIns.DracoTouchDisplayTest
         {
             // The presenter treats a null result as having no usable configuration and does not
             // start the watcher.
-            var touchpadSettings = this.ConfigurationReader.CreateSettings();
-            return touchpadSettings;
+            return this.ConfigurationReader.CreateSettings();
         }
 
         private void HandleDracoStateChanged(object sender, DeviceEndpointEventArgs<Nokia.Draco.Connectivity.IDracoConnection> e)
