@@ -218,9 +218,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
 
             // An empty string, not null, signals no match; the caller compares against
             // string.Empty.
-            string VplPath = dataPackage != null ? dataPackage.VplPath : string.Empty;
-
-            return VplPath;
+            return dataPackage != null ? dataPackage.VplPath : string.Empty;
         }
 
         private void Flash()
