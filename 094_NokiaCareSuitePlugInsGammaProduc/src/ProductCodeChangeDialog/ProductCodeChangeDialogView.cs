@@ -78,8 +78,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
 
                 using (var warningDialog = new WarningDialog(message, title, buttons))
                 {
-                    DialogResult result = formHost.ShowDialog(warningDialog);
-                    return result;
+                    return formHost.ShowDialog(warningDialog);
                 }
             }
             catch (Exception exception)
@@ -108,8 +107,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange.ProductCodeChangeDialog
 
                 using (var productCodeChangeDialog = new ImageDialog(message, image, title, buttons, Properties.Resources.UsbProductCodeChange))
                 {
-                    DialogResult result = formHost.ShowDialog(productCodeChangeDialog);
-                    return result;
+                    return formHost.ShowDialog(productCodeChangeDialog);
                 }
             }
             catch (Exception exception)
