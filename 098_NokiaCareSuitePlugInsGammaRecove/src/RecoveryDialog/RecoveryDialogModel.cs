@@ -226,8 +226,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
 
             // An empty string, not null, signals "not found" to the caller, which compares against
             // string.Empty.
-            var vplPath = dataPackage != null ? dataPackage.VplPath : string.Empty;
-            return vplPath;
+            return dataPackage != null ? dataPackage.VplPath : string.Empty;
         }
 
         private void Flash()
