@@ -69,8 +69,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
             // method.
             using (var warning = new WarningDialog(message, title, buttons))
             {
-                DialogResult result = formHost.ShowDialog(warning);
-                return result;
+                return formHost.ShowDialog(warning);
             }
         }
 
@@ -93,8 +92,7 @@ namespace Nokia.CareSuite.PlugIns.GammaRecovery.RecoveryDialog
             // extra image.
             using (var imageDialog = new ImageDialog(message, image, title, buttons, Resources.UsbRecovery))
             {
-                DialogResult result = formHost.ShowDialog(imageDialog);
-                return result;
+                return formHost.ShowDialog(imageDialog);
             }
         }
 
