@@ -89,12 +89,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorTest
 
                     var brightness = GetUInt32FromByteTable(resp.IsiData, offset);
 
-                    var status = new AmbientLightSensorStatus
+                    return new AmbientLightSensorStatus
                     {
                         Brightness = brightness
                     };
-
-                    return status;
                 }
                 catch (Exception ex)
                 {
