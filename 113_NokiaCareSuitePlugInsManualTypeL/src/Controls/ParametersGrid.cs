@@ -130,9 +130,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Controls
                     usedRowsHeight += row.Height;
                 }
 
-                int recommendedHeight = usedRowsHeight + dataGridEdgeSpace + headerHeight + nonDataGridHeight;
-
-                return recommendedHeight;
+                return usedRowsHeight + dataGridEdgeSpace + headerHeight + nonDataGridHeight;
             }
         }
 
