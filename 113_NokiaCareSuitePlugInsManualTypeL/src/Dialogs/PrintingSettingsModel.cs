@@ -122,8 +122,7 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint.Dialogs
             {
                 // A null printer list becomes a new empty list on each call, so callers can
                 // enumerate without a null check.
-                var printers = systemContext.InstalledPrinters ?? new List<string>();
-                return printers;
+                return systemContext.InstalledPrinters ?? new List<string>();
             }
         }
 
