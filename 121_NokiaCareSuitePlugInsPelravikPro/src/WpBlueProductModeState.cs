@@ -185,8 +185,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductMode
         {
             // The && binds tighter than ||, so this reads as: the phone is in normal mode, or the
             // test and label adaptations are both ready.
-            bool canChange = pelravikNcsd.IsReady || chiTest.IsReady && pelravikLabel.IsReady;
-            return canChange;
+            return pelravikNcsd.IsReady || chiTest.IsReady && pelravikLabel.IsReady;
         }
 
         /// <summary>
