@@ -430,8 +430,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikLabelProdDataEdit
             using ( WarningDialog dialog = new WarningDialog( message, header, buttons, SystemIcons.Question ) )
             {
                 dialog.ShowCloseButton = false;
-                DialogResult dialogResult = dialog.ShowDialog();
-                return dialogResult;
+                return dialog.ShowDialog();
             }
         }
 
