@@ -70,8 +70,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProximitySensorTest
                 Byte statusValue = phoNetMsg.GetByte(16);
 
                 // A zero status byte counts as covered; any other value counts as uncovered.
-                ProximitySensorStatus result = new ProximitySensorStatus { IsCovered = statusValue == 0 };
-                return result;
+                return new ProximitySensorStatus { IsCovered = statusValue == 0 };
             }
             finally
             {
