@@ -60,25 +60,25 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSelftest
             if ((SirrahAt.GetState().IsReady) && (SirrahAt.GetState().IsProductConnected))
             {
                 // Get main cam id
-                ISirrahAtConnectivity memoryCardSlotAtConnectivity = SirrahAt.GetAtConnectivity();
+                ISirrahAtConnectivity atConnectivity = SirrahAt.GetAtConnectivity();
                 // Parameter 0 asks for the sensor ID, parameter 1 for the BER; both replies must
                 // be Ok for a pass.
                 AtMessage atMessageObject = new AtMessage("AT+ECMFP=0");
 
-                AtMessage responseMessageObject = new AtMessage(memoryCardSlotAtConnectivity.SendAndReceive(atMessageObject, new TimeSpan(0, 0, 5)));
+                AtMessage idResponseMessageObject = new AtMessage(atConnectivity.SendAndReceive(atMessageObject, new TimeSpan(0, 0, 5)));
                 // Short pause between the two commands, so the second is not sent right after the
                 // first reply.
                 Thread.Sleep(100);
 
                 // Get main cam ber
                 atMessageObject = new AtMessage("AT+ECMFP=1");
-                AtMessage responseMessageObject2 = new AtMessage(memoryCardSlotAtConnectivity.SendAndReceive(atMessageObject, new TimeSpan(0, 0, 5)));
+                AtMessage berResponseMessageObject = new AtMessage(atConnectivity.SendAndReceive(atMessageObject, new TimeSpan(0, 0, 5)));
                 // The test passes only when both commands succeed; if one fails, details stay
                 // empty.
-                if ((responseMessageObject.Status == AtStatus.Ok) && (responseMessageObject2.Status == AtStatus.Ok))
+                if ((idResponseMessageObject.Status == AtStatus.Ok) && (berResponseMessageObject.Status == AtStatus.Ok))
                 {
                     // Parse details
-                    string[] splitted = responseMessageObject.AtCommand.Split(new char[] { ':', '\r' });
+                    string[] splitted = idResponseMessageObject.AtCommand.Split(new char[] { ':', '\r' });
                     // The reply is split on ':' and '\r'. More than three parts are needed before
                     // the third part is used. For example, "X\r+ECMFP:12\r\rOK" gives ["X",
                     // "+ECMFP", "12", "", "OK"], so the ID is "12".
@@ -89,7 +89,7 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSelftest
 
                     // Same parsing for the BER reply. If only this one is long enough, details
                     // starts with ", BER=".
-                    splitted = responseMessageObject2.AtCommand.Split(new char[] { ':', '\r' });
+                    splitted = berResponseMessageObject.AtCommand.Split(new char[] { ':', '\r' });
                     if (splitted.Length > 3)
                     {
                         details += ", BER=" + splitted[2];
