@@ -112,14 +112,14 @@ namespace Nokia.CareSuite.PlugIns.PapiMemoryCardTest
         public string RunMemoryCardTest()
         {
             product7 = (IProduct7)papi.GetProduct();
-            var _imHT = product7.HardwareTest.MmcTest as IMmcTest3;
+            var mmcTest = product7.HardwareTest.MmcTest as IMmcTest3;
 
-            _imHT.TestType = EnumCardTestTypes.FUNCTIONAL_TEST;
+            mmcTest.TestType = EnumCardTestTypes.FUNCTIONAL_TEST;
 
-            EnumMmcTestResult pEnumMmcTestResult;
-            _imHT.RunMmcTest(0, EnumCardDriveType.CDT_SPECIFIC_DRIVE, out pEnumMmcTestResult);
+            EnumMmcTestResult testResult;
+            mmcTest.RunMmcTest(0, EnumCardDriveType.CDT_SPECIFIC_DRIVE, out testResult);
 
-            return pEnumMmcTestResult == EnumMmcTestResult.READ_OK ? "PASS" : "FAIL";
+            return testResult == EnumMmcTestResult.READ_OK ? "PASS" : "FAIL";
         }
 
         /// <summary>
