@@ -167,9 +167,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixSimTest
 
         internal string ReadSimPresenceStatus(TsSimSlotNum slotNumber, IBraretixSim braretixSim)
         {
-            bool isIncerted = braretixSim.TsSimIsInserted((int)slotNumber);
+            bool isInserted = braretixSim.TsSimIsInserted((int)slotNumber);
 
-            if (!isIncerted)
+            if (!isInserted)
             {
                 return "Not inserted";
             }
