@@ -73,11 +73,11 @@ namespace Nokia.CareSuite.PlugIns.ManualTypeLabelPrint
 
         void ClearInstalledDataPackages();
 
-        void SetInformationPictureBoxVisible(bool b);
+        void SetInformationPictureBoxVisible(bool visible);
 
-        void SetInformationLabelVisible(bool b);
+        void SetInformationLabelVisible(bool visible);
 
-        void SetMoreLinkVisible(bool b);
+        void SetMoreLinkVisible(bool visible);
 
         /// <summary>
         /// Lets the presenter continue work started on other threads on a scheduler that the view
