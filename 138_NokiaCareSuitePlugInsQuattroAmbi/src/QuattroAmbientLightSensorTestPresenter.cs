@@ -88,15 +88,15 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
 
         private void OnBrightnessReadReport(object sender, BrightnessReadReportEventArgs e)
         {
-            long tmp;
+            long lux;
             
             if (e.ReadResult)
             {
                 // Integer division truncates, so for example a raw value of 1999 is shown as 1
                 // Lux.
-                tmp = e.Brightness / 1000;
+                lux = e.Brightness / 1000;
 
-                var reportedValueText = string.Format(CultureInfo.InvariantCulture, "{0} Lux", tmp.ToString(CultureInfo.InvariantCulture));
+                var reportedValueText = string.Format(CultureInfo.InvariantCulture, "{0} Lux", lux.ToString(CultureInfo.InvariantCulture));
                 var color = Color.White;
                 if (e.Brightness < DarkGrayLowerLimit) {
                     color = Color.Black;
