@@ -103,21 +103,21 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
 
         private void SendErrorOccured(string errorMessage)
         {
-            var tmp = ErrorOccurred;
-            if (tmp != null)
+            var handler = ErrorOccurred;
+            if (handler != null)
             {
                 var eventArg = new QuattroProximitySensorTestErrorEventArgs(errorMessage);
-                tmp(this, eventArg);
+                handler(this, eventArg);
             }
         }
 
         private void SendStatusEvent(ProximitySensorStatus sensorStatus)
         {
-            var tmp = QuattroProximitySensorTestEvent;
-            if (tmp != null)
+            var handler = QuattroProximitySensorTestEvent;
+            if (handler != null)
             {
                 var eventArg = new QuattroProximitySensorTestEventArgs(sensorStatus);
-                tmp(this, eventArg);
+                handler(this, eventArg);
             }
         }
 	}
