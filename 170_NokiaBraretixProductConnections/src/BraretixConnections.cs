@@ -709,9 +709,9 @@ namespace Nokia.Braretix.Product.Connections
 
             // One row for each set bit in the low 16 bits. Example: 0x0005 gives two rows, for
             // 0x0001 and 0x0004.
-            for (int num = 0; num < 16; num++)
+            for (int bit = 0; bit < 16; bit++)
             {
-                int onebitswitch = 1 << num;
+                int onebitswitch = 1 << bit;
                 if (((switchId) & (onebitswitch)) > 0)
                 {
                     trace.TraceVerbose("Added Switch ID: " + onebitswitch);
@@ -750,9 +750,9 @@ namespace Nokia.Braretix.Product.Connections
             uint rowi = 0;
             // The rows follow the order of the bits, from the lowest to the highest, using the
             // same walk as the counting loop above.
-            for (int num = 0; num < 16; num++)
+            for (int bit = 0; bit < 16; bit++)
             {
-                int onebitswitch = 1 << num;
+                int onebitswitch = 1 << bit;
                 if (((switchId) & (onebitswitch)) > 0)
                 {
                     swInfo[rowi].SwitchId = onebitswitch;
@@ -792,10 +792,10 @@ namespace Nokia.Braretix.Product.Connections
 
             // Verify that the version is OK, it is not required since everything goes ok also for older ones, but braretix library is developed withs
             // actual test server code, and it could break sometimes with older devices, e.g. now with older 1.2.0.0, test server does not answer at all
-            bool b = this.TestServerVersionThisOrNewerThan(1, 2, 25);
-            Console.WriteLine("Test Server version query result: " + b);
+            bool serverVersionSupported = this.TestServerVersionThisOrNewerThan(1, 2, 25);
+            Console.WriteLine("Test Server version query result: " + serverVersionSupported);
 
-            if (b)
+            if (serverVersionSupported)
             {
                 IsiMessage SendMsg = new IsiMessage();
                 SendMsg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
@@ -854,9 +854,9 @@ namespace Nokia.Braretix.Product.Connections
             || devstatus == 0x40)
                 {
                     // Loop supported switch ids
-                    for (int num = 0; num < 16; num++)
+                    for (int bit = 0; bit < 16; bit++)
                     {
-                        int onebitswitch = 1 << num;
+                        int onebitswitch = 1 << bit;
                         if (((switchstatus) & (onebitswitch)) > 0)
                         {
                             trace.TraceVerbose("Found Switch ID: " + Convert.ToString(onebitswitch, 2).PadLeft(16, '0'));
@@ -876,9 +876,9 @@ namespace Nokia.Braretix.Product.Connections
                     int swStatusRows = 0;
 
                     // Loop supported switch ids
-                    for (int num = 0; num < 16; num++)
+                    for (int bit = 0; bit < 16; bit++)
                     {
-                        int onebitswitch = 1 << num;
+                        int onebitswitch = 1 << bit;
                         if (((switchstatus) & (onebitswitch)) > 0)
                         {
                             // Add swithc id to struct array
