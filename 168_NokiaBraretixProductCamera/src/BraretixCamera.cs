@@ -884,39 +884,39 @@ namespace Nokia.Braretix.Product.Camera
             
 
 
-            int o = 0x00;
+            int index = 0x00;
             //intialize status as OK and look for errors.
             CameraResult analyzedResult = new CameraResult();
-            analyzedResult.TestResultStatus = messageIn.IsiData[o];
-            o++;
-            int numbOfMainSB = messageIn.IsiData[o];
+            analyzedResult.TestResultStatus = messageIn.IsiData[index];
+            index++;
+            int numbOfMainSB = messageIn.IsiData[index];
             trace.TraceVerbose("Number of the main sub blocks in response msg: " + numbOfMainSB);
             // Sub-blocks are parsed only when the status is 0 and at least one block is present.
             // Otherwise the result holds only the status, with every other field at its default.
             if (numbOfMainSB > 0 && analyzedResult.TestResultStatus == 0)
             {
                 //At least one sub block
-                o++;
-                if (messageIn.IsiData[o] != 0x0d)
+                index++;
+                if (messageIn.IsiData[index] != 0x0d)
                 {
-                    trace.TraceError("Test result SB was not TS_CAMERA_TEST_RESULT! It was: " + messageIn.IsiData[o]);
+                    trace.TraceError("Test result SB was not TS_CAMERA_TEST_RESULT! It was: " + messageIn.IsiData[index]);
                     throw new InvalidDataException("Test result SB was not TS_CAMERA_TEST_RESULT");
                 }
-                // This skips the length byte of the result block, so o then points at the camera
+                // This skips the length byte of the result block, so index then points at the camera
                 // id.
-                o++;
-                o++;
-                analyzedResult.CameraId = messageIn.IsiData[o];
-                o++;
-                int numberOfSubBlocks = messageIn.IsiData[o];
+                index++;
+                index++;
+                analyzedResult.CameraId = messageIn.IsiData[index];
+                index++;
+                int numberOfSubBlocks = messageIn.IsiData[index];
                 trace.TraceVerbose("Number of the sub blocks in response msg: " + numberOfSubBlocks);
-                // Each case moves o onto the last byte of its block, so the o++ at the top of the
+                // Each case moves index onto the last byte of its block, so the index++ at the top of the
                 // next pass lands on the next block id.
                 while (numberOfSubBlocks>0)
                 {
                     trace.TraceVerbose("Sub block number: " + numberOfSubBlocks + " under reading.");
-                    o++;
-                    CameraResultSbId sbId = (CameraResultSbId)messageIn.IsiData[o];
+                    index++;
+                    CameraResultSbId sbId = (CameraResultSbId)messageIn.IsiData[index];
                     trace.TraceVerbose("Sub block ID: " + sbId + " under reading.");
 
                     switch(sbId)
@@ -925,139 +925,139 @@ namespace Nokia.Braretix.Product.Camera
                         trace.TraceVerbose("Sub block ID: CameraResultSbId.CamTestResBayer.");
                         // These four steps skip the id, the length and two header bytes; every
                         // 32-bit value after that takes four bytes.
-                        o++;
-                        o++;
-                        o++;
-                        o++;
-                        analyzedResult.TotalPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        index++;
+                        index++;
+                        index++;
+                        analyzedResult.TotalPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.TotalPixels: " + analyzedResult.TotalPixels);
-                        o++;
-                        analyzedResult.Vignetting = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.Vignetting = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.Vignetting: " + analyzedResult.Vignetting);
-                        o++;
-                        analyzedResult.ExposureTime = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.ExposureTime = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.ExposureTime: " + analyzedResult.ExposureTime);
-                        o++;
-                        analyzedResult.AnalogGain = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.AnalogGain = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.AnalogGain: " + analyzedResult.AnalogGain);
-                        o++;
-                        analyzedResult.AverageBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.AverageBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.AverageBrightnessLow: " + analyzedResult.AverageBrightnessLow);
-                        o++;
-                        analyzedResult.AverageBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.AverageBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.AverageBrightnessHigh: " + analyzedResult.AverageBrightnessHigh);
-                        o++;
-                        analyzedResult.MinorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.MinorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.MinorCoupletCentre: " + analyzedResult.MinorCoupletCentre);
-                        o++;
-                        analyzedResult.MinorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.MinorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.MinorCoupletBorder: " + analyzedResult.MinorCoupletBorder);
-                        o++;
-                        analyzedResult.MajorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.MajorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.MajorCoupletCentre: " + analyzedResult.MajorCoupletCentre);
-                        o++;
-                        analyzedResult.MajorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.MajorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.MajorCoupletBorder: " + analyzedResult.MajorCoupletBorder);
-                        o++;
-                        analyzedResult.GreenRedDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.GreenRedDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.GreenRedDeadPixels: " + analyzedResult.GreenRedDeadPixels);
-                        o++;
-                        analyzedResult.GreenBlueDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.GreenBlueDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.GreenBlueDeadPixels: " + analyzedResult.GreenBlueDeadPixels);
-                        o++;
-                        analyzedResult.RedDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.RedDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.RedDeadPixels: " + analyzedResult.RedDeadPixels);
-                        o++;
-                        analyzedResult.BlueDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.BlueDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.BlueDeadPixels: " + analyzedResult.BlueDeadPixels);
-                        o++;
-                        analyzedResult.GreenRedWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.GreenRedWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.GreenRedWeakPixels: " + analyzedResult.GreenRedWeakPixels);
-                        o++;
-                        analyzedResult.GreenBlueWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.GreenBlueWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.GreenBlueWeakPixels: " + analyzedResult.GreenBlueWeakPixels);
-                        o++;
-                        analyzedResult.RedWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.RedWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.RedWeakPixels: " + analyzedResult.RedWeakPixels);
-                        o++;
-                        analyzedResult.BlueWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.BlueWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.BlueWeakPixels: " + analyzedResult.BlueWeakPixels);
-                        o++;
-                        analyzedResult.DigitalGain = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.DigitalGain = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.DigitalGain: " + analyzedResult.DigitalGain);
                         numberOfSubBlocks--;
                         break;
 
                     case CameraResultSbId.CamTestResBayerNdShutter:
                         trace.TraceVerbose("Sub block ID: CameraResultSbId.CamTestResBayerNdShutter");
-                        o++;
-                        o++;
-                        o++;
-                        o++;
-                        analyzedResult.NdFilterBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        index++;
+                        index++;
+                        index++;
+                        analyzedResult.NdFilterBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.NdFilterBrightnessLow: " + analyzedResult.NdFilterBrightnessLow);
-                        o++;
-                        analyzedResult.NdFilterBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.NdFilterBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.NdFilterBrightnessHigh: " + analyzedResult.NdFilterBrightnessHigh);
-                        o++;
-                        analyzedResult.ShutterBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.ShutterBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.ShutterBrightnessLow: " + analyzedResult.ShutterBrightnessLow);
-                        o++;
-                        analyzedResult.ShutterBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.ShutterBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.ShutterBrightnessHigh: " + analyzedResult.ShutterBrightnessHigh);
                         numberOfSubBlocks--;
                         break;
                     case CameraResultSbId.CamTestResBayerAfBrighness:
                         trace.TraceVerbose("Sub block ID: CameraResultSbId.CamTestResBayerAfBrighness");
-                        o++;
-                        o++;
-                        o++;
-                        o++;
-                        analyzedResult.InfinityVignetting = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        index++;
+                        index++;
+                        index++;
+                        analyzedResult.InfinityVignetting = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.InfinityVignetting: " + analyzedResult.InfinityVignetting);
-                        o++;
-                        analyzedResult.InfinityBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.InfinityBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.InfinityBrightnessLow: " + analyzedResult.InfinityBrightnessLow);
-                        o++;
-                        analyzedResult.InfinityBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.InfinityBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.InfinityBrightnessHigh: " + analyzedResult.InfinityBrightnessHigh);
-                        o++;
-                        analyzedResult.MacroVignetting = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.MacroVignetting = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.MacroVignetting: " + analyzedResult.MacroVignetting);
-                        o++;
-                        analyzedResult.MacroBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.MacroBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.MacroBrightnessLow: " + analyzedResult.MacroBrightnessLow);
-                        o++;
-                        analyzedResult.MacroBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.MacroBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.MacroBrightnessHigh: " + analyzedResult.MacroBrightnessHigh);
                         numberOfSubBlocks--;
                         break;
@@ -1066,11 +1066,11 @@ namespace Nokia.Braretix.Product.Camera
                         // The Iris block keeps its item count in the third byte and has one more
                         // header byte, then holds count four-byte values. With a count of 0,
                         // IrisAperture is left unset.
-                        o++;
-                        o++;
-                        int itemCount = messageIn.IsiData[o];
+                        index++;
+                        index++;
+                        int itemCount = messageIn.IsiData[index];
                         trace.TraceVerbose("CamTestResBayerIris ItemCount: " + itemCount);
-                        o++;
+                        index++;
                         int item = 0;
                         if (itemCount > 0)
                         {
@@ -1080,10 +1080,10 @@ namespace Nokia.Braretix.Product.Camera
                         {
                             // The cursor is moved forward before each item because the previous
                             // step left it on the last byte of the earlier value.
-                            o++;
+                            index++;
                             trace.TraceVerbose("Item: " + item);
-                            analyzedResult.IrisAperture[item] = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                            o = o + 3;
+                            analyzedResult.IrisAperture[item] = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                            index = index + 3;
                             trace.TraceVerbose("analyzedResult.IrisAperture: " + analyzedResult.IrisAperture[item]);
                             item++;
                             itemCount--;
@@ -1093,74 +1093,74 @@ namespace Nokia.Braretix.Product.Camera
 
                     case CameraResultSbId.CamTestResBayerBlemish:
                         trace.TraceVerbose("Sub block ID: CameraResultSbId.CamTestResBayerBlemish");
-                        o++;
-                        o++;
-                        o++;
-                        o++;
+                        index++;
+                        index++;
+                        index++;
+                        index++;
                         // Blemish values are 16-bit words, so each one moves the cursor by two
                         // instead of four.
-                        analyzedResult.BlemishCountLow = HelperFunctions.MsLsToWord(messageIn.IsiData[o], messageIn.IsiData[o + 1]);
-                        o++;
+                        analyzedResult.BlemishCountLow = HelperFunctions.MsLsToWord(messageIn.IsiData[index], messageIn.IsiData[index + 1]);
+                        index++;
                         trace.TraceVerbose("analyzedResult.BlemishCountLow: " + analyzedResult.BlemishCountLow);
-                        o++;
-                        analyzedResult.BlemishCountHigh = HelperFunctions.MsLsToWord(messageIn.IsiData[o], messageIn.IsiData[o + 1]);
-                        o++;
+                        index++;
+                        analyzedResult.BlemishCountHigh = HelperFunctions.MsLsToWord(messageIn.IsiData[index], messageIn.IsiData[index + 1]);
+                        index++;
                         trace.TraceVerbose("analyzedResult.BlemishCountHigh: " + analyzedResult.BlemishCountHigh);
-                        o++;
-                        analyzedResult.TresholdLow = HelperFunctions.MsLsToWord(messageIn.IsiData[o], messageIn.IsiData[o + 1]);
-                        o++;
+                        index++;
+                        analyzedResult.TresholdLow = HelperFunctions.MsLsToWord(messageIn.IsiData[index], messageIn.IsiData[index + 1]);
+                        index++;
                         trace.TraceVerbose("analyzedResult.TresholdLow: " + analyzedResult.TresholdLow);
-                        o++;
-                        analyzedResult.TresholdHigh = HelperFunctions.MsLsToWord(messageIn.IsiData[o], messageIn.IsiData[o + 1]);
-                        o++;
+                        index++;
+                        analyzedResult.TresholdHigh = HelperFunctions.MsLsToWord(messageIn.IsiData[index], messageIn.IsiData[index + 1]);
+                        index++;
                         trace.TraceVerbose("analyzedResult.TresholdHigh: " + analyzedResult.TresholdHigh);
                         numberOfSubBlocks--;
                         break;
 
                     case CameraResultSbId.CamTestResBayerHotPixel:
                         trace.TraceVerbose("Sub block ID: CameraResultSbId.CamTestResBayerHotPixel.");
-                        o++;
-                        o++;
-                        o++;
-                        o++;
-                        analyzedResult.HotPixelExposureTime = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        index++;
+                        index++;
+                        index++;
+                        analyzedResult.HotPixelExposureTime = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelExposureTime: " + analyzedResult.HotPixelExposureTime);
-                        o++;
-                        analyzedResult.HotPixelAnalogGain = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelAnalogGain = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.AnalogGain: " + analyzedResult.HotPixelAnalogGain);
-                        o++;
-                        analyzedResult.HotPixelDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelDeadPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelDeadPixels: " + analyzedResult.HotPixelDeadPixels);
-                        o++;
-                        analyzedResult.HotPixelWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelWeakPixels = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelWeakPixels: " + analyzedResult.HotPixelWeakPixels);
-                        o++;
-                        analyzedResult.HotPixelAveraBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelAveraBrightnessLow = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelAveraBrightnessLow: " + analyzedResult.HotPixelAveraBrightnessLow);
-                        o++;
-                        analyzedResult.HotPixelAverageBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelAverageBrightnessHigh = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelAverageBrightnessHigh: " + analyzedResult.HotPixelAverageBrightnessHigh);
-                        o++;
-                        analyzedResult.HotPixelMinorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelMinorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelMinorCoupletCentre: " + analyzedResult.HotPixelMinorCoupletCentre);
-                        o++;
-                        analyzedResult.HotPixelMinorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelMinorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelMinorCoupletBorder: " + analyzedResult.HotPixelMinorCoupletBorder);
-                        o++;
-                        analyzedResult.HotPixelMajorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelMajorCoupletCentre = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelMajorCoupletCentre: " + analyzedResult.HotPixelMajorCoupletCentre);
-                        o++;
-                        analyzedResult.HotPixelMajorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[o], messageIn.IsiData[o + 1], messageIn.IsiData[o + 2], messageIn.IsiData[o + 3]);
-                        o = o + 3;
+                        index++;
+                        analyzedResult.HotPixelMajorCoupletBorder = HelperFunctions.fourBytesToInt32(messageIn.IsiData[index], messageIn.IsiData[index + 1], messageIn.IsiData[index + 2], messageIn.IsiData[index + 3]);
+                        index = index + 3;
                         trace.TraceVerbose("analyzedResult.HotPixelMajorCoupletBorder: " + analyzedResult.HotPixelMajorCoupletBorder);
                         numberOfSubBlocks--;
                         break;
