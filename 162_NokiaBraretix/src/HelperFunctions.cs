@@ -300,7 +300,7 @@ namespace Nokia.Braretix
         static public UInt16 SwapByteOrder(UInt16 uvalue)
         {
             UInt16 swapped = (UInt16)((255 & (uvalue >> 8)) | (65280 & (uvalue << 8)));
-            return (UInt16)swapped;
+            return swapped;
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace Nokia.Braretix
         static public Int32 SwapByteOrder(Int32 value)
         {
             UInt32 tmp = (UInt32)value;
-            UInt32 swapped = (uint)((255 & (tmp >> 24)) | (65280 & (tmp >> 8)) | (16711680 & (tmp << 8)) | (4278190080 & (tmp << 24)));
+            UInt32 swapped = (255 & (tmp >> 24)) | (65280 & (tmp >> 8)) | (16711680 & (tmp << 8)) | (4278190080 & (tmp << 24));
             return (Int32)swapped;
         }
 
@@ -324,8 +324,8 @@ namespace Nokia.Braretix
         /// <returns>Byte-swapped value</returns>
         static public UInt32 SwapByteOrder(UInt32 uvalue)
         {
-            UInt32 swapped = (UInt32)((255 & (uvalue >> 24)) | (65280 & (uvalue >> 8)) | (16711680 & (uvalue << 8)) | (4278190080 & (uvalue << 24)));
-            return (UInt32)swapped;
+            UInt32 swapped = (255 & (uvalue >> 24)) | (65280 & (uvalue >> 8)) | (16711680 & (uvalue << 8)) | (4278190080 & (uvalue << 24));
+            return swapped;
         }
 
         /// <summary>
@@ -742,7 +742,7 @@ namespace Nokia.Braretix
                         index += 3;
                         // A length byte comes before the comment. Each comment byte is widened to
                         // a char, with no UTF-8 decoding.
-                        Int32 stringLenght = (Int32)tempMsg.IsiData[index];
+                        Int32 stringLenght = tempMsg.IsiData[index];
                         Console.WriteLine("Version lenght: " + stringLenght);
                         char[] tempC = new char[stringLenght];
                         index++;
