@@ -286,8 +286,8 @@ namespace Nokia.Braretix
         /// <returns>Byte-swapped value</returns>
         static public Int16 SwapByteOrder(Int16 value)
         {
-            UInt16 tmp = (UInt16)value;
-            UInt16 swapped = (UInt16)((255 & (tmp >> 8)) | (65280 & (tmp << 8)));
+            UInt16 uvalue = (UInt16)value;
+            UInt16 swapped = (UInt16)((255 & (uvalue >> 8)) | (65280 & (uvalue << 8)));
             return (Int16)swapped;
         }
 
@@ -311,8 +311,8 @@ namespace Nokia.Braretix
         /// <returns>Byte-swapped value</returns>
         static public Int32 SwapByteOrder(Int32 value)
         {
-            UInt32 tmp = (UInt32)value;
-            UInt32 swapped = (255 & (tmp >> 24)) | (65280 & (tmp >> 8)) | (16711680 & (tmp << 8)) | (4278190080 & (tmp << 24));
+            UInt32 uvalue = (UInt32)value;
+            UInt32 swapped = (255 & (uvalue >> 24)) | (65280 & (uvalue >> 8)) | (16711680 & (uvalue << 8)) | (4278190080 & (uvalue << 24));
             return (Int32)swapped;
         }
 
