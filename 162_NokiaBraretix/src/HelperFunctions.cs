@@ -698,13 +698,13 @@ namespace Nokia.Braretix
         /// <returns>Common message</returns>
         static public CommonMsg CommonMessage (IsiMessage tempMsg)
         {
-            CommonMsg temp = new CommonMsg();
-            temp.EntityNotReachable = false;
-            temp.ServiceNotIdentified = false;
-            temp.ServerVersionResponse = false;
-            temp.versionX = 0x00;
-            temp.versionY = 0x00;
-            temp.versionZ = 0x00;
+            CommonMsg commonMsg = new CommonMsg();
+            commonMsg.EntityNotReachable = false;
+            commonMsg.ServiceNotIdentified = false;
+            commonMsg.ServerVersionResponse = false;
+            commonMsg.versionX = 0x00;
+            commonMsg.versionY = 0x00;
+            commonMsg.versionZ = 0x00;
 
             int index = 0;
             switch ((CommmonMsgType)tempMsg.IsiData[index])
@@ -712,32 +712,32 @@ namespace Nokia.Braretix
                 case CommmonMsgType.ServNotIdent:
                     {
                         Console.WriteLine("Case: CommmonMsgType.ServNotIdent ");
-                        temp.ServiceNotIdentified = true;
+                        commonMsg.ServiceNotIdentified = true;
                     };
                     break;
                 case CommmonMsgType.EntNotReac:
                     {
                         Console.WriteLine("Case: CommmonMsgType.EntNotReac ");
-                        temp.EntityNotReachable = true;
+                        commonMsg.EntityNotReachable = true;
                     };
                     break;
                 case CommmonMsgType.ServerVersion:
                     {
                         Console.WriteLine("Case: CommmonMsgType.ServerVersion ");
-                        temp.ServerVersionResponse = true;
+                        commonMsg.ServerVersionResponse = true;
                         // The version bytes arrive in the order Z, Y, X.
                         index++;
-                        temp.versionZ = tempMsg.IsiData[index];
-                        Console.WriteLine("versionZ: "  + temp.versionZ);
+                        commonMsg.versionZ = tempMsg.IsiData[index];
+                        Console.WriteLine("versionZ: "  + commonMsg.versionZ);
                         index++;
-                        temp.versionY = tempMsg.IsiData[index];
-                        Console.WriteLine("versionY: " + temp.versionY);
+                        commonMsg.versionY = tempMsg.IsiData[index];
+                        Console.WriteLine("versionY: " + commonMsg.versionY);
                         index++;
-                        temp.versionX = tempMsg.IsiData[index];
-                        Console.WriteLine("versionX: " + temp.versionX);
+                        commonMsg.versionX = tempMsg.IsiData[index];
+                        Console.WriteLine("versionX: " + commonMsg.versionX);
                         index++;
                         DateTime date = new DateTime(tempMsg.IsiData[index], tempMsg.IsiData[index], tempMsg.IsiData[index]);
-                        temp.releaseDate = date;
+                        commonMsg.releaseDate = date;
                         Console.WriteLine("Date: " + date);
                         index += 3;
                         // A length byte comes before the comment. Each comment byte is widened to
@@ -750,7 +750,7 @@ namespace Nokia.Braretix
                         {
                             tempC[i] = (char)tempMsg.IsiData[index + i];
                         }
-                        temp.versionComment = new String(tempC);
+                        commonMsg.versionComment = new String(tempC);
                     };
                     break;
                 default:
@@ -758,7 +758,7 @@ namespace Nokia.Braretix
                     throw new InvalidDataException("Common message was not strutured correct way!");
             }
             
-            return temp;
+            return commonMsg;
         }
 
         /// <summary>
