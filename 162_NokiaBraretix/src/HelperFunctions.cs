@@ -793,8 +793,7 @@ namespace Nokia.Braretix
             {
                 tempC[i] = (char)data[offset + i];
             }
-            String str = new String(tempC);
-            return str;
+            return new String(tempC);
             
         }
 
