@@ -483,8 +483,8 @@ namespace Nokia.Braretix.Product.DeviceControl
             Console.WriteLine("Sleep time + reset bit was set to: {0}", Aux);
 
             // The two bytes go out high byte first: bits 15 to 8, then bits 7 to 0 of Aux.
-            request += (byte)(HelperFunctions.LMidByteOfDWord((uint)Aux));
-            request += (byte)(HelperFunctions.LoByteOfDWord((uint)Aux));
+            request += HelperFunctions.LMidByteOfDWord((uint)Aux);
+            request += HelperFunctions.LoByteOfDWord((uint)Aux);
             //trace request
             this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 
@@ -718,7 +718,7 @@ namespace Nokia.Braretix.Product.DeviceControl
             request.Resource = Nokia.RD.MessageAPI.Mtc.MtcResource.ResourceId;
             request.MessageId = (byte)MtcMsgIds.ModeReq;
             request.SenderObject = 0x01;
-            request += (byte)((int)state);
+            request += (byte)state;
             request += (byte)0x00;
 
 
