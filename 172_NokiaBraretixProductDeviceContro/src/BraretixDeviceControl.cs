@@ -647,8 +647,7 @@ namespace Nokia.Braretix.Product.DeviceControl
         {
             // The enum is passed on as its integer value. The comparison and the request both work
             // on raw numbers.
-            int newState = ChangeDeviceEnoswState((int)state);
-            return newState;
+            return ChangeDeviceEnoswState((int)state);
         }
         /// <summary>
         /// Change state of enosw of device
