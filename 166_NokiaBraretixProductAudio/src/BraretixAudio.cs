@@ -172,7 +172,7 @@ namespace Nokia.Braretix.Product.Audio
                     // Initialize Audio
                     //
                     IBraretixIsiMessaging messaging = BraretixIsiMessaging.CreateInstance(BraretixConn);
-                    if ((object)messaging == null)
+                    if (messaging == null)
                     {
                         Console.WriteLine("BraretixAudio exception!");
                         throw new WrongConnectionTypeException();
@@ -925,7 +925,7 @@ namespace Nokia.Braretix.Product.Audio
             }
 
             // numSubBlocks
-            int numSubBlocks = (int)recvMsg.IsiData[cmdIndex + 1];
+            int numSubBlocks = recvMsg.IsiData[cmdIndex + 1];
             // Always two entries, zeroed when the reply carries no sub-blocks.
             frequencyDetected = new short[2];
             if (numSubBlocks > 0)
