@@ -39,13 +39,13 @@ namespace Nokia.CareSuite.PlugIns.RepairDataAgent {
 
 		IPreferencesAccessor PreferenceAccessor {
 			get {
-				IPreferencesAccessor temp = cachedApplicationPreferenceAccessor;
-				if (temp == null) {
-					temp = preferences.GetApplicationPreferenceAccessor();
-					Interlocked.CompareExchange(ref cachedApplicationPreferenceAccessor, temp, null);
+				IPreferencesAccessor accessor = cachedApplicationPreferenceAccessor;
+				if (accessor == null) {
+					accessor = preferences.GetApplicationPreferenceAccessor();
+					Interlocked.CompareExchange(ref cachedApplicationPreferenceAccessor, accessor, null);
 				}
 
-				return temp;
+				return accessor;
 			}
 		}
 
