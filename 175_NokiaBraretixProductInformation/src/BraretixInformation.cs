@@ -175,7 +175,7 @@ namespace Nokia.Braretix.Product.Information
                         Console.WriteLine("BraretixInformation exception!");
                         throw new WrongConnectionTypeException();
                     }
-                    ((IInitializable)messaging).Initialize();
+                    messaging.Initialize();
                     iBraretixMessaging = messaging;
                 }
             }
