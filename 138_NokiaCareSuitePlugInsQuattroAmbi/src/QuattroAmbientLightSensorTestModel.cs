@@ -63,7 +63,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest
             // A new sensor instance is created for every run. It is released in
             // ThreadingWrapperWorkCompleted, so Initialize must be called again before each
             // StartTest.
-            chiSensors = ChiSensors.CreateInstance((IChiConnection)chiTest.GetConnection());
+            chiSensors = ChiSensors.CreateInstance(chiTest.GetConnection());
             chiSensors.Initialize();
         }
 
