@@ -32,7 +32,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration
         {
             // A fresh sensor interface is created and initialized on every call, so each
             // calibration uses the connection current at that moment.
-            IChiSensors chiSensors = ChiSensors.CreateInstance((IChiConnection)chiTest.GetConnection());
+            IChiSensors chiSensors = ChiSensors.CreateInstance(chiTest.GetConnection());
             ((IInitializable)chiSensors).Initialize();
             // The argument 0 is passed as given; its meaning is decided by the sensor library.
             ProximityCrosstalkCalibrationResult calibrationResult = chiSensors.ProximityCrosstalkCalibration(0);
@@ -45,7 +45,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration
         /// <returns>measured result</returns>
         public int Measure()
         {
-            IChiSensors chiSensors = ChiSensors.CreateInstance((IChiConnection)chiTest.GetConnection());
+            IChiSensors chiSensors = ChiSensors.CreateInstance(chiTest.GetConnection());
             ((IInitializable)chiSensors).Initialize();
             ProximityMeasurement proximitySensorSampleRsp = chiSensors.ProximityValueRead();
             // RawValue is cast to int, so a value outside the int range would not keep its value.
