@@ -27,7 +27,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest
         /// </summary>
         public ProximitySensorStatus Measure()
         {
-            var chiSensor = ChiSensors.CreateInstance((IChiConnection)chiTest.GetConnection());
+            var chiSensor = ChiSensors.CreateInstance(chiTest.GetConnection());
             chiSensor.Initialize();
             var proximityValue = chiSensor.ProximityValueRead();
 
