@@ -33,7 +33,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration
             // A fresh sensor interface is created and initialized on every call, so each
             // calibration uses the connection current at that moment.
             IChiSensors chiSensors = ChiSensors.CreateInstance(chiTest.GetConnection());
-            ((IInitializable)chiSensors).Initialize();
+            chiSensors.Initialize();
             // The argument 0 is passed as given; its meaning is decided by the sensor library.
             ProximityCrosstalkCalibrationResult calibrationResult = chiSensors.ProximityCrosstalkCalibration(0);
             return calibrationResult;
@@ -46,7 +46,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration
         public int Measure()
         {
             IChiSensors chiSensors = ChiSensors.CreateInstance(chiTest.GetConnection());
-            ((IInitializable)chiSensors).Initialize();
+            chiSensors.Initialize();
             ProximityMeasurement proximitySensorSampleRsp = chiSensors.ProximityValueRead();
             // RawValue is cast to int, so a value outside the int range would not keep its value.
             return (int)proximitySensorSampleRsp.RawValue;
