@@ -35,8 +35,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration
             IChiSensors chiSensors = ChiSensors.CreateInstance(chiTest.GetConnection());
             chiSensors.Initialize();
             // The argument 0 is passed as given; its meaning is decided by the sensor library.
-            ProximityCrosstalkCalibrationResult calibrationResult = chiSensors.ProximityCrosstalkCalibration(0);
-            return calibrationResult;
+            return chiSensors.ProximityCrosstalkCalibration(0);
         }
 
         /// <summary>
