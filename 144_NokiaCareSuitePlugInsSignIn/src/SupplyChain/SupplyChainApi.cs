@@ -36,8 +36,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.SupplyChain
 			Uri requestUrl = GetHeartbeatRequestUrl(applicationName);
 
 			var handler = new HeartbeatApiHandler(requestUrl, this.requestHandler);
-			HeartbeatResult result = handler.HandleApi(cancellationToken);
-			return result;
+			return handler.HandleApi(cancellationToken);
 		}
 
 		public Task<HeartbeatResult> HeartbeatAsync(string applicationName, CancellationToken cancellationToken = default(CancellationToken))
@@ -52,8 +51,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.SupplyChain
 			Uri requestUrl = GetSetPasswordRequestUrl();
 
 			var handler = new SetPasswordApiHandler(requestUrl, this.requestHandler, userName, oldPassword, newPassword);
-			SetPasswordResult result = handler.HandleApi(cancellationToken);
-			return result;
+			return handler.HandleApi(cancellationToken);
 		}
 
 		public Task<SetPasswordResult> SetPasswordAsync(string userName, string oldPassword, string newPassword, CancellationToken cancellationToken = default(CancellationToken))
@@ -67,8 +65,7 @@ namespace Nokia.CareSuite.PlugIns.SignIn.SupplyChain
 			Uri requestUrl = GetResetPasswordRequestUrl();
 
 			var handler = new ResetPasswordApiHandler(requestUrl, requestHandler, userName);
-			ResetPasswordResult result = handler.HandleApi(cancellationToken);
-			return result;
+			return handler.HandleApi(cancellationToken);
 		}
 
 		public Task<ResetPasswordResult> ResetPasswordAsync(string userName, CancellationToken cancellationToken = default(CancellationToken))
