@@ -15,8 +15,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahCrashFilesManager
 
         public byte[] ReadAllBytesFromFile(string path)
         {
-            var data = File.ReadAllBytes(path);
-            return data;
+            return File.ReadAllBytes(path);
         }
 
         public void DeleteFile(string path)
