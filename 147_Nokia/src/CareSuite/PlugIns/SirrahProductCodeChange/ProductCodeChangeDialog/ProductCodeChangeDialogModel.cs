@@ -199,8 +199,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
         {
             var prefsAccessor = this.preferences.GetApplicationPreferenceAccessor();
             string tmpPath = prefsAccessor.Read<string>("DataPackagesDownloadPath");
-            string packageDownloadPath = tmpPath.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
-            return packageDownloadPath;
+            return tmpPath.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
         }
 
         private string GetVplPathFromDownloadPath(DataPackageInfo selectedDataPackage)

@@ -110,8 +110,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
 
             using (var warningDialog = new WarningDialog(message, title, buttons))
             {
-                DialogResult result = this.formHost.ShowDialog(warningDialog);
-                return result;
+                return this.formHost.ShowDialog(warningDialog);
             }
         }
 
@@ -132,8 +131,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
 
             using (ImageDialog warningDialog = new ImageDialog(message, image, title, buttons, Resources.UsbProductCodeChange))
             {
-                DialogResult result = this.formHost.ShowDialog(warningDialog);
-                return result;
+                return this.formHost.ShowDialog(warningDialog);
             }
         }
 
