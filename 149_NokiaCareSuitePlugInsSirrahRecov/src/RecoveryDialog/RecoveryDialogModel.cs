@@ -145,8 +145,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
 
             // An empty string, never null, signals that no matching package was found in the
             // download folder.
-            var path = dataPackageFound != null ? dataPackageFound.VplPath : String.Empty;
-            return path;
+            return dataPackageFound != null ? dataPackageFound.VplPath : String.Empty;
         }
         private void Flash()
         {

@@ -102,8 +102,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
             // again.
             using (var dialog = new WarningDialog(message, title, buttons))
             {
-                DialogResult dialogResult = formHost.ShowDialog(dialog);
-                return dialogResult;
+                return formHost.ShowDialog(dialog);
             }
         }
 
@@ -129,8 +128,7 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
             // The image dialog also carries the recovery icon from the plug-in's resources.
             using (var dialog = new ImageDialog(message, image, title, buttons, Resources.UsbRecovery))
             {
-                DialogResult dialogResult = formHost.ShowDialog(dialog);
-                return dialogResult;
+                return formHost.ShowDialog(dialog);
             }
         }
 
