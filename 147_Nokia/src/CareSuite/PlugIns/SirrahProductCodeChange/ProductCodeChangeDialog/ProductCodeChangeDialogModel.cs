@@ -74,11 +74,11 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
 
 
             this.enableRefurbishLog = readOnlyAppPreferenceAccessor.Read<bool>("EnableRefurbishLog");
-            string tmpPath = readOnlyAppPreferenceAccessor.Read<string>("DiagnosticLogPath");
+            string logPath = readOnlyAppPreferenceAccessor.Read<string>("DiagnosticLogPath");
             // The placeholder is expanded here so the path can be stored in preferences without a
             // machine-specific folder. A missing DiagnosticLogPath value makes the constructor
             // throw.
-            this.refurbishLogdirectory = tmpPath.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
+            this.refurbishLogdirectory = logPath.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
         }
 
         public event EventHandler<ProductCodeChangeProgressChangedEventArgs> ProgressChanged;
@@ -198,8 +198,8 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
         private string GetDownloadPath()
         {
             var prefsAccessor = this.preferences.GetApplicationPreferenceAccessor();
-            string tmpPath = prefsAccessor.Read<string>("DataPackagesDownloadPath");
-            return tmpPath.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
+            string downloadPath = prefsAccessor.Read<string>("DataPackagesDownloadPath");
+            return downloadPath.Replace("$(CommonApplicationData)", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
         }
 
         private string GetVplPathFromDownloadPath(DataPackageInfo selectedDataPackage)
