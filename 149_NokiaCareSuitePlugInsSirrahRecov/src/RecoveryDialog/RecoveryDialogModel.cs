@@ -50,10 +50,10 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
             var preferencesAccessor = preferences.GetApplicationPreferenceAccessor();
             enableRefurbishLog = preferencesAccessor.Read<bool>("EnableRefurbishLog");
 
-            string tempPath = preferencesAccessor.Read<string>("DiagnosticLogPath");
+            string logPath = preferencesAccessor.Read<string>("DiagnosticLogPath");
             // The configured path may hold the $(CommonApplicationData) token; it is expanded once
             // here, so later preference changes are not picked up by this instance.
-            refurbishLogdirectory = tempPath.Replace("$(CommonApplicationData)", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData));
+            refurbishLogdirectory = logPath.Replace("$(CommonApplicationData)", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData));
         }
 
         #endregion
@@ -123,8 +123,8 @@ namespace Nokia.CareSuite.PlugIns.SirrahRecovery.RecoveryDialog
         private string GetDownloadPath()
         {
             var preferencesAccessor = Preferences.GetApplicationPreferenceAccessor();
-            string tempPath = preferencesAccessor.Read<string>("DataPackagesDownloadPath");
-            return tempPath.Replace("$(CommonApplicationData)", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData));
+            string downloadPath = preferencesAccessor.Read<string>("DataPackagesDownloadPath");
+            return downloadPath.Replace("$(CommonApplicationData)", System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData));
         }
 
         private string GetVplPathFromDownloadPath(DataPackageInfo selectedDataPackage)
