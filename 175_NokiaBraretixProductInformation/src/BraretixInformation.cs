@@ -3111,7 +3111,7 @@ namespace Nokia.Braretix.Product.Information
 
             lcResponse.strData = HelperFunctions.ByteArrayToString(isiMessageReceived.IsiData, subBlockCounter, lcResponse.nSize);
             
-            int tmpInt = 0;
+            int index = 0;
             LogcatContent[] lcExpandResponse = new LogcatContent[num_pieces - 1];
 
             // Each further piece is awaited with the full timeout, so n pieces can take up to n
@@ -3131,19 +3131,19 @@ namespace Nokia.Braretix.Product.Information
                 
                 // Indications use the same layout as the first reply, so parsing again starts at
                 // byte 1.
-                tmpInt = 1;
+                index = 1;
                 
                 lcExpandResponse[i] = new LogcatContent();
-                lcExpandResponse[i].nOrderNum = isiMessageReceived.IsiData[tmpInt];
-                tmpInt++;
-                lcExpandResponse[i].nSize = HelperFunctions.fourBytesToInt32(isiMessageReceived.IsiData[tmpInt],
-                                       isiMessageReceived.IsiData[tmpInt + 1],
-                                       isiMessageReceived.IsiData[tmpInt + 2],
-                                       isiMessageReceived.IsiData[tmpInt + 3]);
+                lcExpandResponse[i].nOrderNum = isiMessageReceived.IsiData[index];
+                index++;
+                lcExpandResponse[i].nSize = HelperFunctions.fourBytesToInt32(isiMessageReceived.IsiData[index],
+                                       isiMessageReceived.IsiData[index + 1],
+                                       isiMessageReceived.IsiData[index + 2],
+                                       isiMessageReceived.IsiData[index + 3]);
                 // increase the index pointer
-                tmpInt = tmpInt + 4;
+                index = index + 4;
 
-                lcExpandResponse[i].strData = HelperFunctions.ByteArrayToString(isiMessageReceived.IsiData, tmpInt, lcExpandResponse[i].nSize);
+                lcExpandResponse[i].strData = HelperFunctions.ByteArrayToString(isiMessageReceived.IsiData, index, lcExpandResponse[i].nSize);
 
             }
 
@@ -3247,7 +3247,7 @@ namespace Nokia.Braretix.Product.Information
 
             lcResponse.strData = HelperFunctions.ByteArrayToString(isiMessageReceived.IsiData, subBlockCounter, lcResponse.nSize);
             
-            int tmpInt = 0;
+            int index = 0;
             LogcatContent[] lcExpandResponse = new LogcatContent[num_pieces - 1];
 
             for (int i = 0; i < (num_pieces - 1); i++)
@@ -3263,19 +3263,19 @@ namespace Nokia.Braretix.Product.Information
                     throw new TimeoutException(errorMsg); // Throw new TimeoutException if sending fails.
                 }
 
-                tmpInt = 1;
+                index = 1;
 
                 lcExpandResponse[i] = new LogcatContent();
-                lcExpandResponse[i].nOrderNum = isiMessageReceived.IsiData[tmpInt];
-                tmpInt++;
-                lcExpandResponse[i].nSize = HelperFunctions.fourBytesToInt32(isiMessageReceived.IsiData[tmpInt],
-                                       isiMessageReceived.IsiData[tmpInt + 1],
-                                       isiMessageReceived.IsiData[tmpInt + 2],
-                                       isiMessageReceived.IsiData[tmpInt + 3]);
+                lcExpandResponse[i].nOrderNum = isiMessageReceived.IsiData[index];
+                index++;
+                lcExpandResponse[i].nSize = HelperFunctions.fourBytesToInt32(isiMessageReceived.IsiData[index],
+                                       isiMessageReceived.IsiData[index + 1],
+                                       isiMessageReceived.IsiData[index + 2],
+                                       isiMessageReceived.IsiData[index + 3]);
                 // increase the index pointer
-                tmpInt = tmpInt + 4;
+                index = index + 4;
 
-                lcExpandResponse[i].strData = HelperFunctions.ByteArrayToString(isiMessageReceived.IsiData, tmpInt, lcExpandResponse[i].nSize);
+                lcExpandResponse[i].strData = HelperFunctions.ByteArrayToString(isiMessageReceived.IsiData, index, lcExpandResponse[i].nSize);
                 
             }
 
