@@ -354,13 +354,13 @@ public class BraretixCallTest: IBraretixCallTest
             if (BraretixCallTestInstances.ContainsKey(connectionId))
             {
                 // Fetch instance.
-                BraretixCallTest tmpResourceDeviceAccess = BraretixCallTestInstances[connectionId];
+                BraretixCallTest instance = BraretixCallTestInstances[connectionId];
 
                 // Decrease instance count.
-                tmpResourceDeviceAccess.ReferenceCount--;
+                instance.ReferenceCount--;
 
                 // If last object, release also singleton object
-                if (tmpResourceDeviceAccess.ReferenceCount <= 0)
+                if (instance.ReferenceCount <= 0)
                 {
                     BraretixCallTestInstances.Remove(connectionId);
                 }
