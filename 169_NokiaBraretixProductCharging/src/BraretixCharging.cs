@@ -292,9 +292,9 @@ namespace Nokia.Braretix.Product.Charging
 				// reaches zero, so the next CreateInstance builds a fresh object.
 				if (BraretixChargingInstances.ContainsKey(connectionId))
 				{
-					BraretixCharging Ref = BraretixChargingInstances[connectionId];
-					Ref.ReferenceCount--;
-					if (Ref.ReferenceCount <= 0)
+					BraretixCharging instance = BraretixChargingInstances[connectionId];
+					instance.ReferenceCount--;
+					if (instance.ReferenceCount <= 0)
 					{
 						BraretixChargingInstances.Remove(connectionId);
 					}
