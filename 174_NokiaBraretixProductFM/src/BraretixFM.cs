@@ -272,11 +272,11 @@ namespace Nokia.Braretix.Product.FM
 					// An id that is not in the collection is ignored.
 					if (BraretixFMInstances.ContainsKey(connectionId))
 					{
-						var cat = BraretixFMInstances[connectionId];
+						var instance = BraretixFMInstances[connectionId];
 
 						//decreases the reference count
-						cat.ReferenceCount--;
-                        if (cat.ReferenceCount <= 0)
+						instance.ReferenceCount--;
+                        if (instance.ReferenceCount <= 0)
                             BraretixFMInstances.Remove(connectionId);
                         
                     }
