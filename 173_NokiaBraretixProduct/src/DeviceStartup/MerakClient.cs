@@ -113,17 +113,17 @@ namespace Nokia.Braretix.Product.DeviceStartup
 
                 // Copies each entry into a new ConnectionInfo so callers do not share objects with
                 // the working list.
-                var temp = new ConnectionInfo[merakConnections.Count];
+                var connections = new ConnectionInfo[merakConnections.Count];
                 for (int i = 0; i < merakConnections.Count; i++)
                 {
-                    temp[i] = new ConnectionInfo();
-                    temp[i].PortString = merakConnections[i].PortString;
-                    temp[i].ConnectionStatus = merakConnections[i].ConnectionStatus;
-                    temp[i].ConnectionType = merakConnections[i].ConnectionType;
-                    temp[i].DeviceDescription = merakConnections[i].DeviceDescription;
+                    connections[i] = new ConnectionInfo();
+                    connections[i].PortString = merakConnections[i].PortString;
+                    connections[i].ConnectionStatus = merakConnections[i].ConnectionStatus;
+                    connections[i].ConnectionType = merakConnections[i].ConnectionType;
+                    connections[i].DeviceDescription = merakConnections[i].DeviceDescription;
                 }
 
-                return temp;
+                return connections;
             }
             catch (Exception e)
             {
