@@ -871,19 +871,19 @@ namespace Nokia.Delta.Lyra.EmergencyDownload
                 Send(dataOut);
             }
 
-            List<byte> temp = new List<byte>();
+            List<byte> received = new List<byte>();
             ResponseValue responseValue = ResponseValue.Other;
             while (watch.ElapsedMilliseconds < timeout)
             {
                 // Received bytes are appended to the end of the buffer, which keeps every byte
                 // from earlier receives in this call, and the whole buffer is split and checked
                 // again on each pass.
-                temp.AddRange(this.connection.Receive(TimeSpan.FromSeconds(5)));
+                received.AddRange(this.connection.Receive(TimeSpan.FromSeconds(5)));
 
-                Tracer<Firehose>.WriteVerbose(Encoding.UTF8.GetString(temp.ToArray()));
+                Tracer<Firehose>.WriteVerbose(Encoding.UTF8.GetString(received.ToArray()));
 
                 List<string> xmlMessages =
-                    new List<string>(SplitXmlMessages(temp));
+                    new List<string>(SplitXmlMessages(received));
 
                 // Both helpers throw ArgumentException when no complete message was split out.
                 LogReceivedMessage(xmlMessages);
