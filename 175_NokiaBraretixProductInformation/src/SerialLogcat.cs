@@ -71,14 +71,14 @@ namespace Nokia.Braretix.Product.Information
 
         public void DeSerializeLogcat()
         {
-            LogcatToSerialize temp = new LogcatToSerialize();
+            LogcatToSerialize logcat = new LogcatToSerialize();
             // Reads "logcat.log" relative to the working directory, not the timestamped names
             // SerializeLogcat writes.
             FileStream inFile = new FileStream("logcat.log",
                                       FileMode.Open, FileAccess.Read, FileShare.Read);
             StreamReader reader = new StreamReader(inFile);
-            temp.logcatData = reader.ReadToEnd();
-            Console.WriteLine(temp.logcatData);
+            logcat.logcatData = reader.ReadToEnd();
+            Console.WriteLine(logcat.logcatData);
             inFile.Close();
         }
     }
