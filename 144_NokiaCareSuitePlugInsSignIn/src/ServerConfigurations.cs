@@ -37,13 +37,13 @@ namespace Nokia.CareSuite.PlugIns.SignIn
                 defaultServerConfiguration = iterator.Current.GetAttribute("default", string.Empty);
             }
 
-            ServerConfiguration tempServerConfiguration = sc.FirstOrDefault(item => item.Name == defaultServerConfiguration);
-            if (tempServerConfiguration == null && this.serverConfigurations.Count > 0)
+            ServerConfiguration defaultConfiguration = sc.FirstOrDefault(item => item.Name == defaultServerConfiguration);
+            if (defaultConfiguration == null && this.serverConfigurations.Count > 0)
             {
-                tempServerConfiguration = sc[0];
+                defaultConfiguration = sc[0];
             }
 
-            this.DefaultServerConfiguration = tempServerConfiguration;
+            this.DefaultServerConfiguration = defaultConfiguration;
         }
 
         public ReadOnlyCollection<ServerConfiguration> GetServerConfigurations()
