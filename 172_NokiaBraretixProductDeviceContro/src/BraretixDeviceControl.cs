@@ -1185,7 +1185,7 @@ namespace Nokia.Braretix.Product.DeviceControl
                                 throw new InvalidDataException("Trace log: Some of data was not received. Test server responded FAIL. Received data amount: " + MemoryIncrementar);
                             }
 
-                            Int32 tempData = (Int32)HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
+                            Int32 tempData = HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
                             Console.WriteLine("Received data amount: " + MemoryIncrementar + " Starting address: " + tempData);
                             Start_addresss = tempData; //start address from response.
                             // Each chunk's start address must equal the number of bytes already
@@ -1614,7 +1614,7 @@ namespace Nokia.Braretix.Product.DeviceControl
                                 throw new InvalidDataException("Trace log: Some of data was not received. Test server responded FAIL. Received data amount: " + MemoryIncrementar);
                             }
 
-                            Int32 tempData = (Int32)HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
+                            Int32 tempData = HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
                             Console.WriteLine("Received data amount: " + MemoryIncrementar + " Starting address: " + tempData);
                             Start_addresss = tempData; //start address from response.
                             if (Start_addresss != MemoryIncrementar)
