@@ -669,7 +669,7 @@ namespace Nokia.Braretix.Product.DeviceControl
             }
 
             // WRONGTOKEN is the result reported when no mode request ends up being sent.
-            MtcIndStateConstants tempConstant = MtcIndStateConstants.WRONGTOKEN;
+            MtcIndStateConstants reachedState = MtcIndStateConstants.WRONGTOKEN;
 
 
 
@@ -687,23 +687,23 @@ namespace Nokia.Braretix.Product.DeviceControl
                 // the requested state, the second request is skipped.
                 if (myDeviceState.CurrentState == DeviceMode.RfInactive)
                 {
-                    tempConstant = ChangeEnoswState(MtcIndStateConstants.MTC_NORMAL);
+                    reachedState = ChangeEnoswState(MtcIndStateConstants.MTC_NORMAL);
                     //Modem 1 NORMAL state
                 }
                 // A second mode request is sent unless the device started in RfInactive and the
                 // switch to normal already gave the requested state.
-                if (myDeviceState.CurrentState != DeviceMode.RfInactive || (int)tempConstant != state)
+                if (myDeviceState.CurrentState != DeviceMode.RfInactive || (int)reachedState != state)
                 {
-                    tempConstant = ChangeEnoswState((MtcIndStateConstants)state);
+                    reachedState = ChangeEnoswState((MtcIndStateConstants)state);
                     //Modem 1 requested state
                 }
                 else
                 {
                     // Reaching here means the switch to normal produced the requested state, so
                     // the state number itself is returned.
-                    tempConstant = (MtcIndStateConstants)state;
+                    reachedState = (MtcIndStateConstants)state;
                 }
-                return (int)tempConstant;
+                return (int)reachedState;
             }
         }
 
