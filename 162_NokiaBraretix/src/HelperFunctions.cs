@@ -564,10 +564,9 @@ namespace Nokia.Braretix
         /// </summary>
         static private byte[] StructToBytesBigEndian(Object structObj)
         {
-            object o = structObj;
-            Type type = o.GetType();
+            Type type = structObj.GetType();
             int pointer = 0;
-            byte[] bytes = new byte[Marshal.SizeOf(o)];
+            byte[] bytes = new byte[Marshal.SizeOf(structObj)];
             try
             {
                 object fieldValue;
@@ -578,7 +577,7 @@ namespace Nokia.Braretix
                 // struct layout has no padding between fields.
                 foreach (System.Reflection.FieldInfo field in type.GetFields())
                 {
-                    fieldValue = field.GetValue(o);
+                    fieldValue = field.GetValue(structObj);
                     typeCode = Type.GetTypeCode(fieldValue.GetType());
 
                     // All two-or-four-byte types have to be reversed, otherwise conversion 
