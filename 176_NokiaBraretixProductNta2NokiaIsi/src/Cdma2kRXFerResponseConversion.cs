@@ -5,6 +5,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -61,7 +62,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			offset = offset + 2;
 			// The id is checked before the result is built, so a wrong reply type throws
 			// InvalidDataException.
-			if (subBlockIdentifier != 4211)
+			if (subBlockIdentifier != (ushort)SubblockIdsShared.TS_SB_NTA_CDMA2K_RX_FER_RESP)
 			{
 				trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockIdentifier);
 				throw new InvalidDataException("Wrong subblock id reseived");

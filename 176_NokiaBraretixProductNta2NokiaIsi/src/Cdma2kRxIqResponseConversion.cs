@@ -8,6 +8,7 @@ using Nokia.Marvin.Utilities;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.Service.Messages;
 using System.IO;
 using System.Reflection;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -29,7 +30,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             UInt16 subblockID = HelperFunctions.UMsLsToWord( bytes[startIndex], bytes[startIndex + 1] );
             startIndex += 2;
             // Only sub-block id 0x1052 is accepted.
-            if (subblockID != 0x1052)
+            if (subblockID != (ushort)SubblockIdsShared.TS_SB_NTA_CDMA2K_RX_IQ_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodInfo.GetCurrentMethod().DeclaringType.Name, subblockID);
                 throw new InvalidDataException( "Wrong subblock id reseived" );

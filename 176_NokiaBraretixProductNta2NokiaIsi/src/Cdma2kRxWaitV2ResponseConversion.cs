@@ -5,6 +5,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -60,7 +61,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			ushort subBlockIdentifier = (ushort)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
 			offset = offset + 2;
 			// A wrong id throws InvalidDataException before the result object is created.
-			if (subBlockIdentifier != 4201)
+			if (subBlockIdentifier != (ushort)SubblockIdsShared.TS_SB_NTA_CDMA2K_RX_WAIT_V2_RESP)
 			{
 				trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockIdentifier);
 				throw new InvalidDataException("Wrong subblock id reseived");

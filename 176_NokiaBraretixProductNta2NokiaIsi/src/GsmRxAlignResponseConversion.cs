@@ -7,6 +7,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     /// <summary>
     /// This class represents Gsm Rx Align Response Conversion.
@@ -33,7 +34,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Only a 0x103E reply is accepted; any other identifier is traced and throws
             // InvalidDataException.
-            if (sb_id != 0x103E)
+            if (sb_id != (ushort)SubblockIdsShared.TS_SB_NTA_GSM_RX_ALIGN_RESP)
             {
                 this.trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, sb_id);
                 throw new InvalidDataException("Wrong subblock id reseived");

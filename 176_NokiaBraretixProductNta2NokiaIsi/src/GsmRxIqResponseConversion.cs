@@ -7,6 +7,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     public class GsmRxIqResponseConversion : INta2ResponseSubblockConverter
     {
@@ -25,7 +26,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // The header is checked before anything else is read; a reply with any identifier
             // other than 0x1008 is traced and rejected.
-            if (sb_id != 0x1008)
+            if (sb_id != (ushort)SubblockIdsShared.TS_SB_NTA_GSM_RX_IQ_RESP)
             {
                 this.trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, sb_id);
                 throw new InvalidDataException("Wrong subblock id reseived");

@@ -7,6 +7,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     /// <summary>
     ///  Conversion class to convert bytes into ResponseSubBlock.
@@ -34,7 +35,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort subBlockId = HelperFunctions.UMsLsToWord(bytes[byteIndex], bytes[byteIndex + 1]);
             byteIndex += 2;
 
-            if (subBlockId != 4235)
+            if (subBlockId != (ushort)SubblockIdsShared.TS_SB_NTA_GSM_RX_SNR_MEAS_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockId);
                 throw new InvalidDataException("Wrong subblock id reseived");

@@ -6,6 +6,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     /// <summary>
     /// This class represents Gsm Tx Pcl Response Conversion.
@@ -32,7 +33,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Only a 0x100A reply is accepted; any other identifier is traced and throws
             // InvalidDataException.
-            if (sb_id != 0x100A)
+            if (sb_id != (ushort)SubblockIdsShared.TS_SB_NTA_GSM_TX_PCL_RESP)
             {
                 this.trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, sb_id);
                 throw new InvalidDataException("Wrong subblock id reseived");

@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -24,7 +25,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       });
       int index = 0;
       // A mismatched id is traced in hex and then raised as InvalidDataException.
-      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != 4275)
+      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_GAIN_CALIB_RESP)
       {
         trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", new object[2]
         {

@@ -6,6 +6,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     /// <summary>
     /// Conversion class to convert bytes into ResponseSubBlock
@@ -34,7 +35,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             byteCounter += 2;
 
             // lte rx wait response should only be received
-            if (subBlockId != 4148)
+            if (subBlockId != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_WAIT_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockId);
                 throw new InvalidDataException("Wrong subblock id reseived");

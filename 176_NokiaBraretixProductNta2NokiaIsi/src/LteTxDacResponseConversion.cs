@@ -2,6 +2,7 @@ using System.IO;
 using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -25,7 +26,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort subblkId = HelperFunctions.UMsLsToWord(bytes[i], bytes[i + 1]);
             i += 2;
 
-            if (subblkId != 4154)
+            if (subblkId != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_TX_DAC_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodInfo.GetCurrentMethod().DeclaringType.Name, subblkId);
                 throw new InvalidDataException("Wrong subblock id reseived");

@@ -5,6 +5,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using System.Reflection;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -23,7 +24,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             int cursor = 0;
             ushort subblockId = HelperFunctions.UMsLsToWord(bytes[cursor], bytes[cursor + 1]);
             cursor += 2;
-            if (subblockId != 0x10DD)
+            if (subblockId != (ushort)SubblockIdsShared.TS_SB_NTA_LTEFDD_TX_ALIGN_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, subblockId);
                 throw new InvalidDataException("Wrong subblock id reseived");

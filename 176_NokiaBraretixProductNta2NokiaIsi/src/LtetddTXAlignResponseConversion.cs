@@ -5,6 +5,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -60,7 +61,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			ushort subBlockIdentifier = HelperFunctions.UMsLsToWord (bytes[offset], bytes[offset + 1]);
 			offset = offset + 2;
 		    // A mismatched id throws before any measurement is read.
-		    if (subBlockIdentifier != 4351)
+		    if (subBlockIdentifier != (ushort)SubblockIdsShared.TS_SB_NTA_LTETDD_TX_ALIGN_RESP)
 			{
 				trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockIdentifier);
 				throw new InvalidDataException("Wrong subblock id reseived");

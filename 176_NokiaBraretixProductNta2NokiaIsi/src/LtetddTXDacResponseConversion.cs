@@ -5,6 +5,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -64,7 +65,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			offset = offset + 2;
 			// The subblock id is checked before any field is read, so a reply of another type
 			// fails here rather than being misparsed.
-			if (subBlockIdentifier != 4349)
+			if (subBlockIdentifier != (ushort)SubblockIdsShared.TS_SB_NTA_LTETDD_TX_DAC_RESP)
 			{
 				trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockIdentifier);
 				throw new InvalidDataException("Wrong subblock id reseived");

@@ -5,6 +5,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -62,7 +63,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			offset = offset + 2;
 			// The id is checked first, so a reply for another request type throws
 			// InvalidDataException instead of yielding wrong fields.
-			if (subBlockIdentifier != 4347)
+			if (subBlockIdentifier != (ushort)SubblockIdsShared.TS_SB_NTA_LTETDD_TX_DBM_RESP)
 			{
 				trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockIdentifier);
 				throw new InvalidDataException("Wrong subblock id reseived");

@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -20,7 +21,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             int offset = 0;
             ushort subblock_id = HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
             offset = offset + 2;
-            if (subblock_id != 0x1026)
+            if (subblock_id != (ushort)SubblockIdsShared.TS_SB_NTA_RF_CAL_LOAD_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, subblock_id);
                 throw new InvalidDataException("Wrong subblock id reseived");

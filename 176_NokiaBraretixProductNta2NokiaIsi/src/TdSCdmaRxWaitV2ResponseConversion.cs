@@ -1,6 +1,7 @@
 using System.IO;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -22,7 +23,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Words are read high byte first, and the id is checked before any field is decoded.
             subBlockId = HelperFunctions.UMsLsToWord(bytes[p], bytes[p + 1]); p += 2;
-            if (subBlockId != 0x1065)
+            if (subBlockId != (ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_WAIT_V2_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name,subBlockId);
                 throw new InvalidDataException("Wrong subblock id reseived");

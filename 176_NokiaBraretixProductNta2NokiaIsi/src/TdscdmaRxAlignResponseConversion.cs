@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.IO;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -26,7 +27,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort subBlockId = HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
             offset += 2;
 
-            if (subBlockId != 4166)
+            if (subBlockId != (ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_ALIGN_RESP)
             {
                 this.trace.TraceError(
                     "In {0}, there is wrong subblock id reseived: 0x{1:X}", 

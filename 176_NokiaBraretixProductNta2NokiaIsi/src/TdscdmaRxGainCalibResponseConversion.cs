@@ -4,6 +4,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -27,7 +28,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // InvalidDataException.
             var subblockId = HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]);
             index += 2;
-            if (subblockId != 4249)
+            if (subblockId != (ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_GAIN_CALIB_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}",MethodBase.GetCurrentMethod().DeclaringType.Name,subblockId);
                 throw new InvalidDataException("Wrong subblock id reseived");

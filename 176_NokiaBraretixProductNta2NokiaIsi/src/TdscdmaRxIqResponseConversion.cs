@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.IO;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -24,7 +25,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Only subblock id 4124 is accepted; any other id is traced and rejected before any
             // field is read.
-            if (subBlockId != 4124)
+            if (subBlockId != (ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_IQ_RESP)
             {
                 this.trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockId);
                 throw new InvalidDataException("Wrong subblock id reseived");

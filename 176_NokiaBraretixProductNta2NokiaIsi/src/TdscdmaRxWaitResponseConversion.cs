@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -30,7 +31,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             index += 2;
             // Only subblock id 4122 is accepted. Other ids are logged and rejected with
             // InvalidDataException.
-            if (subblockID != 4122)
+            if (subblockID != (ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_WAIT_RESP)
             {
                 this.trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, subblockID);
                 throw new InvalidDataException("Wrong subblock id reseived");

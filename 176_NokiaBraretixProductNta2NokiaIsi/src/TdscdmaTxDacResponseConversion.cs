@@ -3,6 +3,7 @@ using Nokia.Marvin.Utilities;
 using System.Reflection;
 using System.IO;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -27,7 +28,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort subBlockId = HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
             offset += 2;
 
-            if (subBlockId != 4128)
+            if (subBlockId != (ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_TX_DAC_RESP)
             {
                 this.trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}",
                     MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockId);

@@ -8,6 +8,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.Service.Messages;
 using System.IO;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -32,7 +33,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             startIndex += 2;
             // Only sub-block id 0x10A3 is accepted; any other id is traced and rejected before the
             // remaining fields are read.
-            if (subblockID != 0x10A3)
+            if (subblockID != (ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_AFC_CALIB_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodInfo.GetCurrentMethod().DeclaringType.Name, subblockID);
                 throw new InvalidDataException( "Wrong subblock id reseived" );

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Nokia.NtaBlockLibrary;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -33,7 +34,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Any other id means the reply belongs to a different request, so it is rejected
             // before more fields are read.
-            const int expected = 0x1042;
+            const int expected = (int)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_ALIGN_RESP;
             if (isiSubblockId != expected)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, isiSubblockId);

@@ -1,6 +1,7 @@
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.NtaBlockLibrary;
 using System.IO;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -22,7 +23,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // The id is checked before the reply object is created, so a reply with the wrong id
             // yields no partial result.
             subBlockId = HelperFunctions.UMsLsToWord(bytes[p], bytes[p + 1]); p += 2;
-            if (subBlockId != 0x106D)
+            if (subBlockId != (ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_BER_RESP)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, subBlockId);
 

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Nokia.NtaBlockLibrary;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -32,7 +33,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             position += 2;
 
             // A reply with any other id is logged and rejected with InvalidDataException.
-            const int expected = 0x10A5;
+            const int expected = (int)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_GAIN_CALIB_RESP;
             if (isiSubblockId != expected)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, isiSubblockId);

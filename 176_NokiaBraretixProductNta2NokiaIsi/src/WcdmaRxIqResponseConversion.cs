@@ -4,6 +4,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -20,7 +21,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         MethodBase.GetCurrentMethod().DeclaringType.Name
       });
       int index = 0;
-      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != 4114)
+      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_IQ_RESP)
       {
         trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", new object[2]
         {

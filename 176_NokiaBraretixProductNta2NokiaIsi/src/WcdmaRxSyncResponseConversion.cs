@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using Nokia.NtaBlockLibrary;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -31,7 +32,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             position += 2;
 
             // Any other id is logged with its hex value and raises InvalidDataException.
-            const int expected = 0x10A1;
+            const int expected = (int)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_SYNC_RESP;
             if (isiSubblockId != expected)
             {
                 trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", MethodBase.GetCurrentMethod().DeclaringType.Name, isiSubblockId);
