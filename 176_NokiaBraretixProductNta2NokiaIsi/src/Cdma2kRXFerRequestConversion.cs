@@ -4,6 +4,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -63,8 +64,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			ushort length = 2 + 2 + 2 + 2 + 2 + 2 + 2 + 2 + 2 + 2;
 			byte[] result = new byte[length];
 			// Subblock identifier (2 bytes)
-			result[0] = HelperFunctions.MsOfWord(4210);
-			result[1] = HelperFunctions.LsOfWord(4210);
+			result[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_CDMA2K_RX_FER_REQ);
+			result[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_CDMA2K_RX_FER_REQ);
 			// Length (2 bytes)
 			result[2] = (byte)(result[2] + HelperFunctions.MsOfWord(length));
 			result[3] = (byte)(result[3] + HelperFunctions.LsOfWord(length));

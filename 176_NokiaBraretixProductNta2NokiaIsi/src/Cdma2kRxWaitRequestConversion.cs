@@ -4,6 +4,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.Service.Messages;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
 using System.Reflection;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -25,8 +26,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             UInt16 SubBlockLength = 16;
             Byte[] dataBytes = new Byte[SubBlockLength];
-            dataBytes[0] += HelperFunctions.MsOfWord( ( UInt16 )0x104F );
-            dataBytes[1] += HelperFunctions.LsOfWord( ( UInt16 )0x104F );
+            dataBytes[0] += HelperFunctions.MsOfWord( ( UInt16 )SubblockIdsShared.TS_SB_NTA_CDMA2K_RX_WAIT_REQ );
+            dataBytes[1] += HelperFunctions.LsOfWord( ( UInt16 )SubblockIdsShared.TS_SB_NTA_CDMA2K_RX_WAIT_REQ );
             dataBytes[2] += HelperFunctions.MsOfWord( SubBlockLength );
             dataBytes[3] += HelperFunctions.LsOfWord( SubBlockLength );
 

@@ -7,6 +7,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     /// <summary>
     /// Conversion class to convert SubBlock into bytes.
@@ -35,8 +36,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             var bytes = new byte[length];
             // The first four bytes are the subblock ID and the total length, both written most
             // significant byte first, as every field in this block is.
-            bytes[0] = HelperFunctions.MsOfWord(4234);
-            bytes[1] = HelperFunctions.LsOfWord(4234);
+            bytes[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_GSM_RX_SNR_MEAS_REQ);
+            bytes[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_GSM_RX_SNR_MEAS_REQ);
             bytes[2] = HelperFunctions.MsOfWord(length);
             bytes[3] = HelperFunctions.LsOfWord(length);
             // These two bytes stay zero and the point count follows at offset 6.

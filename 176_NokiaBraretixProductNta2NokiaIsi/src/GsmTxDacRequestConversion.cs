@@ -6,6 +6,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     /// <summary>
     /// This class represents Gsm Tx Dac Request Conversion.
@@ -44,8 +45,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             }
 
             byte[] Bytes = new byte[msgSize];
-            Bytes[0] += HelperFunctions.MsOfWord(0x100B);
-            Bytes[1] += HelperFunctions.LsOfWord(0x100B);
+            Bytes[0] += HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_GSM_TX_DAC_REQ);
+            Bytes[1] += HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_GSM_TX_DAC_REQ);
             Bytes[2] = HelperFunctions.MsOfWord(msgSize);
             Bytes[3] = HelperFunctions.LsOfWord(msgSize);
 

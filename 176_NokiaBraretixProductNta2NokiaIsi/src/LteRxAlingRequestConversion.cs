@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -33,8 +34,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             byte[] bytes = new byte[len];
 
-            bytes[0] |= HelperFunctions.MsOfWord(4169);
-            bytes[1] |= HelperFunctions.LsOfWord(4169);
+            bytes[0] |= HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_RX_ALIGN_REQ);
+            bytes[1] |= HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_RX_ALIGN_REQ);
             bytes[2] |= HelperFunctions.MsOfWord(len);
             bytes[3] |= HelperFunctions.LsOfWord(len);     
 

@@ -4,6 +4,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -28,8 +29,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       // the buffer comes out too short.
       ushort length = (ushort) (8 + 12 * lteRxGainCalibRequest.NumberOfPoints);
       var data = new byte[(int) length];
-      data[0] = HelperFunctions.MsOfWord((ushort) 4274);
-      data[1] = HelperFunctions.LsOfWord((ushort) 4274);
+      data[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_GAIN_CALIB_REQ);
+      data[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_GAIN_CALIB_REQ);
       data[2] = HelperFunctions.MsOfWord(length);
       data[3] = HelperFunctions.LsOfWord(length);
       // Bytes 4 and 5 are always written as zero.

@@ -7,6 +7,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
     using global::Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
     using global::Nokia.Marvin.Utilities;
     using global::Nokia.NtaBlockLibrary;
+    using global::Nokia.RD.MessageAPI.NtaRfTest;
 
     /// <summary>
     /// Conversion class to convert SubBlock into bytes.
@@ -35,8 +36,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             var bytes = new byte[20];
 
             // subblock ID
-            bytes[0] += HelperFunctions.MsOfWord((ushort)4145);
-            bytes[1] += HelperFunctions.LsOfWord((ushort)4145);
+            bytes[0] += HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_RSSI_REQ);
+            bytes[1] += HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_RSSI_REQ);
 
             // subblock total length
             bytes[2] += HelperFunctions.MsOfWord((ushort)(16 + 4));

@@ -4,6 +4,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -28,8 +29,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       // the total exceed 65535.
       ushort length = (ushort) (8 + 12 * lteRxSnrRequest.NumberOfPoints);
       var data = new byte[(int) length];
-      data[0] = HelperFunctions.MsOfWord((ushort) 4276);
-      data[1] = HelperFunctions.LsOfWord((ushort) 4276);
+      data[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SNR_MEAS_REQ);
+      data[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SNR_MEAS_REQ);
       data[2] = HelperFunctions.MsOfWord(length);
       data[3] = HelperFunctions.LsOfWord(length);
       data[4] = (byte) 0;

@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -34,8 +35,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             byte[] bytes = new byte[len];
 
-            bytes[0] = HelperFunctions.MsOfWord(4171);
-            bytes[1] = HelperFunctions.LsOfWord(4171);
+            bytes[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_TX_ALIGN_REQ);
+            bytes[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_TX_ALIGN_REQ);
             // 12 bytes, a multiple of 4, so no padding is needed.
             bytes[2] = HelperFunctions.MsOfWord(len);
             bytes[3] = HelperFunctions.LsOfWord(len);

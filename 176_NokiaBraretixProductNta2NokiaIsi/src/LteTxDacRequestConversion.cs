@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -60,8 +61,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             byte[] bytes = new byte[nLength];
 
-            bytes[0] |= HelperFunctions.MsOfWord(4153);
-            bytes[1] |= HelperFunctions.LsOfWord(4153);
+            bytes[0] |= HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_TX_DAC_REQ);
+            bytes[1] |= HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_TX_DAC_REQ);
             // The header length must include the padding so that it matches the array size.
             bytes[2] = HelperFunctions.MsOfWord(nLength);
             bytes[3] = HelperFunctions.LsOfWord(nLength);

@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -30,8 +31,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Header layout shared by every request here: sub-block id in bytes 0-1, total length
             // in bytes 2-3, most significant byte first.
-            bytes[0] |= HelperFunctions.MsOfWord(4151);
-            bytes[1] |= HelperFunctions.LsOfWord(4151);
+            bytes[0] |= HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_TX_DBM_REQ);
+            bytes[1] |= HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTE_TX_DBM_REQ);
             bytes[2] |= HelperFunctions.MsOfWord(len);
             bytes[3] |= HelperFunctions.LsOfWord(len);     
 

@@ -4,6 +4,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using System.Reflection;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -25,8 +26,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort subblockLength = 16;
             byte[] byteData = new byte[subblockLength];
 
-            byteData[0] = HelperFunctions.MsOfWord(4311);
-            byteData[1] = HelperFunctions.LsOfWord(4311);
+            byteData[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTEFDD_RX_ALIGN_REQ);
+            byteData[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTEFDD_RX_ALIGN_REQ);
             // The array starts zeroed, so adding the length bytes gives the same result as
             // assigning them.
             byteData[2] += HelperFunctions.MsOfWord(subblockLength);

@@ -4,6 +4,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using System.Reflection;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -24,8 +25,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort subblockLength = 12;
             byte[] byteData = new byte[subblockLength];
 
-            byteData[0] = HelperFunctions.MsOfWord((ushort)4316);
-            byteData[1] = HelperFunctions.LsOfWord((ushort)4316);
+            byteData[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTEFDD_TX_ALIGN_REQ);
+            byteData[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTEFDD_TX_ALIGN_REQ);
             // The array starts zeroed, so adding the length bytes acts as plain assignment.
             byteData[2] += HelperFunctions.MsOfWord(subblockLength);
             byteData[3] += HelperFunctions.LsOfWord(subblockLength);

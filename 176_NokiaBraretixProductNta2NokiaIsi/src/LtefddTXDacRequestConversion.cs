@@ -5,6 +5,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using System.Reflection;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -28,7 +29,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             List<byte> byteData = new List<byte>();
             ushort subblockLength = 0;
 
-            byteData.Add(HelperFunctions.MsOfWord(4314)); byteData.Add(HelperFunctions.LsOfWord(4314)); subblockLength += 2;
+            byteData.Add(HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTEFDD_TX_DAC_REQ)); byteData.Add(HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTEFDD_TX_DAC_REQ)); subblockLength += 2;
             // Placeholder for the length, which is written after padding.
             byteData.Add(0); byteData.Add(0); subblockLength += 2;
 

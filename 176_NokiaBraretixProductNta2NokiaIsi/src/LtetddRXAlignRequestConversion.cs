@@ -4,6 +4,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using System.Reflection;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -28,8 +29,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // The running index must end at 15, the last byte, so the word count has to match the
             // fixed length.
             int index = 0;
-            byteData[index] = HelperFunctions.MsOfWord(4342); index++;
-            byteData[index] = HelperFunctions.LsOfWord(4342); index++;
+            byteData[index] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTETDD_RX_ALIGN_REQ); index++;
+            byteData[index] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_LTETDD_RX_ALIGN_REQ); index++;
             byteData[index] = HelperFunctions.MsOfWord(subblockLength); index++;
             byteData[index] = HelperFunctions.LsOfWord(subblockLength); index++;
             byteData[index] = HelperFunctions.MsOfWord((ushort)request.RFBand); index++;

@@ -2,6 +2,7 @@ using System.Reflection;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -21,8 +22,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			// alignment bytes are needed.
 			ushort messages_length = 8;
             byte[] isi_message = new byte[messages_length];
-            isi_message[0] = HelperFunctions.MsOfWord(0x1025);
-            isi_message[1] = HelperFunctions.LsOfWord(0x1025);
+            isi_message[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_RF_CAL_LOAD_REQ);
+            isi_message[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_RF_CAL_LOAD_REQ);
             isi_message[2] = HelperFunctions.MsOfWord(messages_length);
             isi_message[3] = HelperFunctions.LsOfWord(messages_length);
             isi_message[4] = HelperFunctions.MsOfWord(request.Config);

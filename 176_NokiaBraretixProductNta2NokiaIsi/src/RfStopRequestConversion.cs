@@ -2,6 +2,7 @@ using System.Reflection;
 using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -18,8 +19,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().DeclaringType.Name);
 			ushort messages_length = 4;
             byte[] isi_message = new byte[messages_length];
-            isi_message[0] = HelperFunctions.MsOfWord(0x1021);
-            isi_message[1] = HelperFunctions.LsOfWord(0x1021);
+            isi_message[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_RF_STOP_REQ);
+            isi_message[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_RF_STOP_REQ);
             isi_message[2] = HelperFunctions.MsOfWord(messages_length);
             isi_message[3] = HelperFunctions.LsOfWord(messages_length);
             return isi_message;

@@ -2,6 +2,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -22,8 +23,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             const ushort lengthBytes = 20;
             var returnArray = new byte[lengthBytes];
-            returnArray[0] = HelperFunctions.MsOfWord((ushort) 4246);
-            returnArray[1] = HelperFunctions.LsOfWord((ushort) 4246);
+            returnArray[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_AFC_CALIB_REQ);
+            returnArray[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_AFC_CALIB_REQ);
             returnArray[2] = HelperFunctions.MsOfWord(lengthBytes);
             returnArray[3] = HelperFunctions.LsOfWord(lengthBytes);
             // Bytes 4-5 are written as zero, and the point count in bytes 6-7 is hard-coded to 1

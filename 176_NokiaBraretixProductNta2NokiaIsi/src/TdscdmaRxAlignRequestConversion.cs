@@ -3,6 +3,7 @@ using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -27,9 +28,9 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             byte[] bytes = new byte[SUBBLOCK_SIZE];
 
             // Fill the header       
-            bytes[0] += HelperFunctions.MsOfWord((ushort)4165);
+            bytes[0] += HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_ALIGN_REQ);
             // The array is freshly zeroed, so += acts as plain assignment.
-            bytes[1] += HelperFunctions.LsOfWord((ushort)4165);
+            bytes[1] += HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_ALIGN_REQ);
             bytes[2] += HelperFunctions.MsOfWord(SUBBLOCK_SIZE);
             bytes[3] += HelperFunctions.LsOfWord(SUBBLOCK_SIZE);
 

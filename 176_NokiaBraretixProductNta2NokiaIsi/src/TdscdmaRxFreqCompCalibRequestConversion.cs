@@ -3,6 +3,7 @@ using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
 using System.Linq;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -25,8 +26,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // wraps past 65535.
             var lengthBytes = (ushort) (8 + 12*subblockToConvert.NumberOfPoints);
             var returnArray = new byte[lengthBytes];
-            returnArray[0] = HelperFunctions.MsOfWord((ushort) 4250);
-            returnArray[1] = HelperFunctions.LsOfWord((ushort) 4250);
+            returnArray[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_FREQCOMP_CALIB_REQ);
+            returnArray[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_RX_FREQCOMP_CALIB_REQ);
             returnArray[2] = HelperFunctions.MsOfWord(lengthBytes);
             returnArray[3] = HelperFunctions.LsOfWord(lengthBytes);
             // Bytes 4-5 are written as zero, and the count follows in bytes 6-7.

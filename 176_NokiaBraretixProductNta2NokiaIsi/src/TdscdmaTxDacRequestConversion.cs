@@ -3,6 +3,7 @@ using Nokia.NtaBlockLibrary;
 using Nokia.Marvin.Utilities;
 using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -39,8 +40,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             byte[] bytes = new byte[SUBBLOCK_SIZE];
 
             // Fill the header       
-            bytes[0] = HelperFunctions.MsOfWord((ushort)4127);
-            bytes[1] = HelperFunctions.LsOfWord((ushort)4127);
+            bytes[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_TX_DAC_REQ);
+            bytes[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_TDSCDMA_TX_DAC_REQ);
             bytes[2] = HelperFunctions.MsOfWord(SUBBLOCK_SIZE);
             bytes[3] = HelperFunctions.LsOfWord(SUBBLOCK_SIZE);
 

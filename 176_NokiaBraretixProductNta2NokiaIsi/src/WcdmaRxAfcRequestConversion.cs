@@ -4,6 +4,7 @@ using System.Reflection;
 using Nokia.NtaBlockLibrary;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 
 
@@ -31,8 +32,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             ushort byteArrayLenght = 20;
             byte[] parameters = new Byte[byteArrayLenght];
-            parameters[0] = HelperFunctions.MsOfWord(0x10A2);
-            parameters[1] = HelperFunctions.LsOfWord(0x10A2);
+            parameters[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_AFC_CALIB_REQ);
+            parameters[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_AFC_CALIB_REQ);
             parameters[2] = HelperFunctions.MsOfWord(byteArrayLenght);
             parameters[3] = HelperFunctions.LsOfWord(byteArrayLenght);
             // Bytes 4 and 5 stay zero and bytes 6 and 7 hold a fixed point count of 1, matching

@@ -4,6 +4,7 @@ using System.Reflection;
 using Nokia.NtaBlockLibrary;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
@@ -30,8 +31,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort byteArrayLenght = 16;
             byte[] parameters = new Byte[byteArrayLenght];
             // The array starts zeroed, so adding here gives the same result as assigning.
-            parameters[0] += HelperFunctions.MsOfWord(0x1041);
-            parameters[1] += HelperFunctions.LsOfWord(0x1041);
+            parameters[0] += HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_ALIGN_REQ);
+            parameters[1] += HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_ALIGN_REQ);
             parameters[2] += HelperFunctions.MsOfWord(byteArrayLenght);
             parameters[3] += HelperFunctions.LsOfWord(byteArrayLenght);
             // A direct cast throws InvalidCastException for any other sub-block type; a null

@@ -5,6 +5,7 @@ using System.Reflection;
 using Nokia.NtaBlockLibrary;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -31,8 +32,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             var subblockLength = (ushort)(8 + 12 * wcdmaRxGainCalibRequest.NumberOfPoints);
             byte[] parameters = new Byte[subblockLength];
 
-            parameters[0] = HelperFunctions.MsOfWord(0x10A4);
-            parameters[1] = HelperFunctions.LsOfWord(0x10A4);
+            parameters[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_GAIN_CALIB_REQ);
+            parameters[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_GAIN_CALIB_REQ);
             parameters[2] = HelperFunctions.MsOfWord(subblockLength);
             parameters[3] = HelperFunctions.LsOfWord(subblockLength);
 

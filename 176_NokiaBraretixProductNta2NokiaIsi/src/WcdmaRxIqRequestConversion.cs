@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -24,8 +25,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       });
       ushort length = 16;
       var data = new byte[(int) length];
-      data[0] += HelperFunctions.MsOfWord((ushort) 4113);
-      data[1] += HelperFunctions.LsOfWord((ushort) 4113);
+      data[0] += HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_IQ_REQ);
+      data[1] += HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_IQ_REQ);
       data[2] += HelperFunctions.MsOfWord(length);
       data[3] += HelperFunctions.LsOfWord(length);
       // A non-null object of another type fails at the cast, not at the null check.

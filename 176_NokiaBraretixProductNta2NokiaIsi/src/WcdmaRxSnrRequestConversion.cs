@@ -7,6 +7,7 @@ using Nokia.NtaBlockLibrary;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.Service.Messages;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -30,8 +31,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // written as the length field.
             UInt16 SubBlockLength = ( UInt16 )(8 + 12 * wcdmaRXSnrRequest.NumberOfPoints);
             Byte[] dataBytes = new Byte[SubBlockLength];
-            dataBytes[0] = HelperFunctions.MsOfWord( ( UInt16 )0x10A8 );
-            dataBytes[1] = HelperFunctions.LsOfWord( ( UInt16 )0x10A8 );
+            dataBytes[0] = HelperFunctions.MsOfWord( ( UInt16 )SubblockIdsShared.TS_SB_NTA_WCDMA_RX_SNR_MEAS_REQ );
+            dataBytes[1] = HelperFunctions.LsOfWord( ( UInt16 )SubblockIdsShared.TS_SB_NTA_WCDMA_RX_SNR_MEAS_REQ );
             dataBytes[2] = HelperFunctions.MsOfWord( SubBlockLength );
             dataBytes[3] = HelperFunctions.LsOfWord( SubBlockLength );
             // Bytes 4 and 5 are filler and always zero.

@@ -3,6 +3,7 @@ using System.Reflection;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -25,8 +26,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       var data = new byte[(int) length];
       // The new array is all zeros, so the compound adds here store the id and length bytes
       // exactly.
-      data[0] += HelperFunctions.MsOfWord((ushort) 4111);
-      data[1] += HelperFunctions.LsOfWord((ushort) 4111);
+      data[0] += HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_WAIT_REQ);
+      data[1] += HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_WAIT_REQ);
       data[2] += HelperFunctions.MsOfWord(length);
       data[3] += HelperFunctions.LsOfWord(length);
       // An explicit cast throws InvalidCastException for a different type, so the null check only

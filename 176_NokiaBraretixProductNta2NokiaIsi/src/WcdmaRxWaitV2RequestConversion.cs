@@ -2,6 +2,7 @@ using System;
 using Nokia.Braretix.Product.Nta2.Nokia.Nta2.IsiAdaptation;
 using Nokia.Marvin.Utilities;
 using Nokia.NtaBlockLibrary;
+using Nokia.RD.MessageAPI.NtaRfTest;
 
 namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 {
@@ -24,8 +25,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort tLen = 16;
             byte[] bytes = new byte[tLen];
 
-            bytes[0] = HelperFunctions.MsOfWord(0x1062);
-            bytes[1] = HelperFunctions.LsOfWord(0x1062);
+            bytes[0] = HelperFunctions.MsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_WAIT_V2_REQ);
+            bytes[1] = HelperFunctions.LsOfWord((short)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_WAIT_V2_REQ);
             
             bytes[2] |= HelperFunctions.MsOfWord(tLen);
             bytes[3] |= HelperFunctions.LsOfWord(tLen);
