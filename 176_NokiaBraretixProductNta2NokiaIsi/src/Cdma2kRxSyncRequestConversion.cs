@@ -30,15 +30,15 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Example: 3 points give 8 + 36 = 44 bytes. At 5461 points or more the total exceeds
             // 65535, and the unchecked ushort cast wraps.
-            byte[] array = new byte[length];
-            array[0] = HelperFunctions.MsOfWord((ushort)SubBlockIdentifier.CDMA2K_RX_SYNC_REQ_ID);
-            array[1] = HelperFunctions.LsOfWord((ushort)SubBlockIdentifier.CDMA2K_RX_SYNC_REQ_ID);
-            array[2] = HelperFunctions.MsOfWord(length);
-            array[3] = HelperFunctions.LsOfWord(length);
-            array[4] = HelperFunctions.MsOfWord(isiStruct.Timeout);
-            array[5] = HelperFunctions.LsOfWord(isiStruct.Timeout);
-            array[6] = HelperFunctions.MsOfWord(isiStruct.NumberOfPoints);
-            array[7] = HelperFunctions.LsOfWord(isiStruct.NumberOfPoints);
+            byte[] bytes = new byte[length];
+            bytes[0] = HelperFunctions.MsOfWord((ushort)SubBlockIdentifier.CDMA2K_RX_SYNC_REQ_ID);
+            bytes[1] = HelperFunctions.LsOfWord((ushort)SubBlockIdentifier.CDMA2K_RX_SYNC_REQ_ID);
+            bytes[2] = HelperFunctions.MsOfWord(length);
+            bytes[3] = HelperFunctions.LsOfWord(length);
+            bytes[4] = HelperFunctions.MsOfWord(isiStruct.Timeout);
+            bytes[5] = HelperFunctions.LsOfWord(isiStruct.Timeout);
+            bytes[6] = HelperFunctions.MsOfWord(isiStruct.NumberOfPoints);
+            bytes[7] = HelperFunctions.LsOfWord(isiStruct.NumberOfPoints);
 
             int position = 8; //this position determines the next area will be written to array (id,length,timeout and number of point part writed totaly 8 byte)
 
@@ -51,41 +51,41 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 {
                     // Each record holds a 32-bit time, then band, channel, signal path and level
                     // as 16-bit words, all most significant byte first.
-                    array[position++] = HelperFunctions.HiByteOfDWord(isiStruct.Points[i].Time);
-                    array[position++] = HelperFunctions.HMidByteOfDWord(isiStruct.Points[i].Time);
-                    array[position++] = HelperFunctions.LMidByteOfDWord(isiStruct.Points[i].Time);
-                    array[position++] = HelperFunctions.LoByteOfDWord(isiStruct.Points[i].Time);
-                    array[position++] = HelperFunctions.MsOfWord((ushort)isiStruct.Points[i].RFBand);
-                    array[position++] = HelperFunctions.LsOfWord((ushort)isiStruct.Points[i].RFBand);
+                    bytes[position++] = HelperFunctions.HiByteOfDWord(isiStruct.Points[i].Time);
+                    bytes[position++] = HelperFunctions.HMidByteOfDWord(isiStruct.Points[i].Time);
+                    bytes[position++] = HelperFunctions.LMidByteOfDWord(isiStruct.Points[i].Time);
+                    bytes[position++] = HelperFunctions.LoByteOfDWord(isiStruct.Points[i].Time);
+                    bytes[position++] = HelperFunctions.MsOfWord((ushort)isiStruct.Points[i].RFBand);
+                    bytes[position++] = HelperFunctions.LsOfWord((ushort)isiStruct.Points[i].RFBand);
                     // The point's channel text must parse as 0 to 65535, or Convert throws.
                     ushort channelNumber = System.Convert.ToUInt16(isiStruct.Points[i].Channel);
-                    array[position++] = HelperFunctions.MsOfWord(channelNumber);
-                    array[position++] = HelperFunctions.LsOfWord(channelNumber);
-                    array[position++] = HelperFunctions.MsOfWord((ushort)isiStruct.Points[i].RFSignalPath);
-                    array[position++] = HelperFunctions.LsOfWord((ushort)isiStruct.Points[i].RFSignalPath);
-                    array[position++] = HelperFunctions.MsOfWord(isiStruct.Points[i].Level);
-                    array[position++] = HelperFunctions.LsOfWord(isiStruct.Points[i].Level);
+                    bytes[position++] = HelperFunctions.MsOfWord(channelNumber);
+                    bytes[position++] = HelperFunctions.LsOfWord(channelNumber);
+                    bytes[position++] = HelperFunctions.MsOfWord((ushort)isiStruct.Points[i].RFSignalPath);
+                    bytes[position++] = HelperFunctions.LsOfWord((ushort)isiStruct.Points[i].RFSignalPath);
+                    bytes[position++] = HelperFunctions.MsOfWord(isiStruct.Points[i].Level);
+                    bytes[position++] = HelperFunctions.LsOfWord(isiStruct.Points[i].Level);
 
                 }
                 else //fill zero remaining points
                 {
                     // These writes keep position advancing by 12, so later records stay aligned
                     // even though the array is already zero.
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
-                    array[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
+                    bytes[position++] = 0;
                 }
             }
-            return array;
+            return bytes;
         }
 
     }

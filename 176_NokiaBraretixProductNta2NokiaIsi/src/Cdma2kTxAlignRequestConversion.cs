@@ -26,27 +26,27 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             Cdma2kTXAlignRequest isiStruct = (Cdma2kTXAlignRequest)subblock;
 
             ushort length = 12;
-            byte[] array = new byte[length];
+            byte[] bytes = new byte[length];
 
-            array[0] = HelperFunctions.MsOfWord((ushort)SubBlockIdentifier.CDMA2K_TX_SET_DAC_REQ_ID);
-            array[1] = HelperFunctions.LsOfWord((ushort)SubBlockIdentifier.CDMA2K_TX_SET_DAC_REQ_ID);
-            array[2] = HelperFunctions.MsOfWord(length);
-            array[3] = HelperFunctions.LsOfWord(length);
-            array[4] = HelperFunctions.MsOfWord((ushort)isiStruct.RFBand);
-            array[5] = HelperFunctions.LsOfWord((ushort)isiStruct.RFBand);
+            bytes[0] = HelperFunctions.MsOfWord((ushort)SubBlockIdentifier.CDMA2K_TX_SET_DAC_REQ_ID);
+            bytes[1] = HelperFunctions.LsOfWord((ushort)SubBlockIdentifier.CDMA2K_TX_SET_DAC_REQ_ID);
+            bytes[2] = HelperFunctions.MsOfWord(length);
+            bytes[3] = HelperFunctions.LsOfWord(length);
+            bytes[4] = HelperFunctions.MsOfWord((ushort)isiStruct.RFBand);
+            bytes[5] = HelperFunctions.LsOfWord((ushort)isiStruct.RFBand);
             // Non-numeric channel text throws FormatException, and a value above 65535 throws
             // OverflowException.
             ushort channelNumber = System.Convert.ToUInt16(isiStruct.Channel);
-            array[6] = HelperFunctions.MsOfWord(channelNumber);
-            array[7] = HelperFunctions.LsOfWord(channelNumber);
+            bytes[6] = HelperFunctions.MsOfWord(channelNumber);
+            bytes[7] = HelperFunctions.LsOfWord(channelNumber);
             // Duration and config pattern are written as 16-bit words, most significant byte
             // first.
-            array[8] = HelperFunctions.MsOfWord(isiStruct.Duration);
-            array[9] = HelperFunctions.LsOfWord(isiStruct.Duration);
-            array[10] = HelperFunctions.MsOfWord(isiStruct.ConfigPattern);
-            array[11] = HelperFunctions.LsOfWord(isiStruct.ConfigPattern);
+            bytes[8] = HelperFunctions.MsOfWord(isiStruct.Duration);
+            bytes[9] = HelperFunctions.LsOfWord(isiStruct.Duration);
+            bytes[10] = HelperFunctions.MsOfWord(isiStruct.ConfigPattern);
+            bytes[11] = HelperFunctions.LsOfWord(isiStruct.ConfigPattern);
 
-            return array;
+            return bytes;
         }
     }
 }
