@@ -26,11 +26,11 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // The array is freshly zeroed, so "+=" here leaves the same value a plain assignment
             // would.
-            tempBytes[0] += (byte)(HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_REQ));
-            tempBytes[1] += (byte)(HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_REQ));
+            tempBytes[0] += HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_REQ);
+            tempBytes[1] += HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_IQ_REQ);
 
-            tempBytes[2] += (byte)(HelperFunctions.MsOfWord(requestSize));
-            tempBytes[3] += (byte)(HelperFunctions.LsOfWord(requestSize));
+            tempBytes[2] += HelperFunctions.MsOfWord(requestSize);
+            tempBytes[3] += HelperFunctions.LsOfWord(requestSize);
             #endregion
 
             #region Add SubBlock information
@@ -43,35 +43,35 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 throw new ArgumentNullException("LtetddRXIqRequest");
             }
 
-            tempBytes[4] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
-            tempBytes[5] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
 
             // Convert.ToUInt16 throws OverflowException for a channel outside 0 to 65535 instead
             // of wrapping.
             ushort chan = Convert.ToUInt16((paramsForFunctionality as LtetddSubBlock).Channel);
-            tempBytes[6] = (byte)HelperFunctions.MsOfWord(chan);
-            tempBytes[7] = (byte)HelperFunctions.LsOfWord(chan);
+            tempBytes[6] = HelperFunctions.MsOfWord(chan);
+            tempBytes[7] = HelperFunctions.LsOfWord(chan);
 
             // Enum values are cast through UInt32 to ushort, so only the low 16 bits reach the
             // message.
-            tempBytes[8] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
-            tempBytes[9] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+            tempBytes[8] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+            tempBytes[9] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
 
-            tempBytes[10] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.Bandwidth);
-            tempBytes[11] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.Bandwidth);
+            tempBytes[10] = HelperFunctions.MsOfWord(paramsForFunctionality.Bandwidth);
+            tempBytes[11] = HelperFunctions.LsOfWord(paramsForFunctionality.Bandwidth);
 
-            tempBytes[12] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);
-            tempBytes[13] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);    
+            tempBytes[12] = HelperFunctions.MsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);
+            tempBytes[13] = HelperFunctions.LsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);    
 
-            tempBytes[14] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
-            tempBytes[15] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+            tempBytes[14] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+            tempBytes[15] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
 
-            tempBytes[16] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.ExpectedLevel);
-            tempBytes[17] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.ExpectedLevel);
+            tempBytes[16] = HelperFunctions.MsOfWord(paramsForFunctionality.ExpectedLevel);
+            tempBytes[17] = HelperFunctions.LsOfWord(paramsForFunctionality.ExpectedLevel);
 
             // The last word is filler that keeps the length at 20, a multiple of four.
-            tempBytes[18] = (byte)(0);
-            tempBytes[19] = (byte)(0);
+            tempBytes[18] = 0;
+            tempBytes[19] = 0;
             #endregion
 
             return tempBytes;

@@ -25,11 +25,11 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             byte[] tempBytes = new byte[requestSize];
 
             // The new array is all zero, so "+=" yields the plain id bytes.
-            tempBytes[0] += (byte)(HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_RSSI_REQ));
-            tempBytes[1] += (byte)(HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_RSSI_REQ));
+            tempBytes[0] += HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_RSSI_REQ);
+            tempBytes[1] += HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_RSSI_REQ);
 
-            tempBytes[2] += (byte)(HelperFunctions.MsOfWord(requestSize));
-            tempBytes[3] += (byte)(HelperFunctions.LsOfWord(requestSize));
+            tempBytes[2] += HelperFunctions.MsOfWord(requestSize);
+            tempBytes[3] += HelperFunctions.LsOfWord(requestSize);
             #endregion
 
             #region Add SubBlock information
@@ -41,33 +41,33 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 throw new ArgumentNullException("ltetddRxRssiRequest");
             }
 
-            tempBytes[4] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
-            tempBytes[5] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
 
             // Throws OverflowException for a channel that does not fit in 16 bits.
             ushort chan = Convert.ToUInt16((paramsForFunctionality as LtetddSubBlock).Channel);
-            tempBytes[6] = (byte)HelperFunctions.MsOfWord(chan);
-            tempBytes[7] = (byte)HelperFunctions.LsOfWord(chan);
+            tempBytes[6] = HelperFunctions.MsOfWord(chan);
+            tempBytes[7] = HelperFunctions.LsOfWord(chan);
 
             // Casting through UInt32 to ushort keeps only the low 16 bits of the enum value.
-            tempBytes[8] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
-            tempBytes[9] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+            tempBytes[8] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+            tempBytes[9] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
 
-            tempBytes[10] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.Bandwidth);
-            tempBytes[11] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.Bandwidth);
+            tempBytes[10] = HelperFunctions.MsOfWord(paramsForFunctionality.Bandwidth);
+            tempBytes[11] = HelperFunctions.LsOfWord(paramsForFunctionality.Bandwidth);
 
-            tempBytes[12] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);
-            tempBytes[13] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);
+            tempBytes[12] = HelperFunctions.MsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);
+            tempBytes[13] = HelperFunctions.LsOfWord(paramsForFunctionality.RadioFrameActivityAsInt16);
 
-            tempBytes[14] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
-            tempBytes[15] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+            tempBytes[14] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+            tempBytes[15] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
 
-            tempBytes[16] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.ExpectedLevel);
-            tempBytes[17] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.ExpectedLevel);            
+            tempBytes[16] = HelperFunctions.MsOfWord(paramsForFunctionality.ExpectedLevel);
+            tempBytes[17] = HelperFunctions.LsOfWord(paramsForFunctionality.ExpectedLevel);            
 
             // OR with zero leaves the zeroed filler word as is; it keeps the subblock at 20 bytes.
-            tempBytes[18] |= (byte)(0x00);
-            tempBytes[19] |= (byte)(0x00);
+            tempBytes[18] |= 0x00;
+            tempBytes[19] |= 0x00;
             #endregion
 
             return tempBytes;

@@ -25,11 +25,11 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             byte[] tempBytes = new byte[requestSize];
 
             // Adding to the zeroed array yields the id bytes unchanged.
-            tempBytes[0] += (byte)(HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_WAIT_REQ));
-            tempBytes[1] += (byte)(HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_WAIT_REQ));
+            tempBytes[0] += HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_WAIT_REQ);
+            tempBytes[1] += HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_RX_WAIT_REQ);
 
-            tempBytes[2] += (byte)(HelperFunctions.MsOfWord(requestSize));
-            tempBytes[3] += (byte)(HelperFunctions.LsOfWord(requestSize));
+            tempBytes[2] += HelperFunctions.MsOfWord(requestSize);
+            tempBytes[3] += HelperFunctions.LsOfWord(requestSize);
             #endregion
 
             #region Add SubBlock information
@@ -41,33 +41,33 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 throw new ArgumentNullException("ltetddRxWaitRequest");
             }
 
-            tempBytes[4] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
-            tempBytes[5] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
 
             // Throws OverflowException for a channel outside 0 to 65535.
             ushort chan = Convert.ToUInt16((paramsForFunctionality as LtetddSubBlock).Channel);
-            tempBytes[6] = (byte)HelperFunctions.MsOfWord(chan);
-            tempBytes[7] = (byte)HelperFunctions.LsOfWord(chan);
+            tempBytes[6] = HelperFunctions.MsOfWord(chan);
+            tempBytes[7] = HelperFunctions.LsOfWord(chan);
 
-            tempBytes[8] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
-            tempBytes[9] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+            tempBytes[8] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
+            tempBytes[9] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFSignalPath);
 
-            tempBytes[10] = (byte)HelperFunctions.MsOfWord(paramsForFunctionality.Bandwidth);
-            tempBytes[11] = (byte)HelperFunctions.LsOfWord(paramsForFunctionality.Bandwidth);
+            tempBytes[10] = HelperFunctions.MsOfWord(paramsForFunctionality.Bandwidth);
+            tempBytes[11] = HelperFunctions.LsOfWord(paramsForFunctionality.Bandwidth);
                                     
             // IQSelect sits at bytes 12 and 13 here, with no radio-frame-activity field.
-            tempBytes[12] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
-            tempBytes[13] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+            tempBytes[12] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
+            tempBytes[13] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.IQSelect);
 
-            tempBytes[14] = (byte)HelperFunctions.MsOfWord( paramsForFunctionality.TriggerLevel);
-            tempBytes[15] = (byte)HelperFunctions.LsOfWord( paramsForFunctionality.TriggerLevel);
+            tempBytes[14] = HelperFunctions.MsOfWord( paramsForFunctionality.TriggerLevel);
+            tempBytes[15] = HelperFunctions.LsOfWord( paramsForFunctionality.TriggerLevel);
 
-            tempBytes[16] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.TriggerMode);
-            tempBytes[17] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.TriggerMode);
+            tempBytes[16] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.TriggerMode);
+            tempBytes[17] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.TriggerMode);
 
             // OR into zeroed bytes gives the timeout value unchanged.
-            tempBytes[18] |= (byte)HelperFunctions.MsOfWord(paramsForFunctionality.Timeout);
-            tempBytes[19] |= (byte)HelperFunctions.LsOfWord(paramsForFunctionality.Timeout);
+            tempBytes[18] |= HelperFunctions.MsOfWord(paramsForFunctionality.Timeout);
+            tempBytes[19] |= HelperFunctions.LsOfWord(paramsForFunctionality.Timeout);
             #endregion
 
             return tempBytes;

@@ -40,12 +40,12 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             byte[] tempBytes = new byte[requestSize];
 
-            tempBytes[0] += (byte)(HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_TX_DAC_REQ));
-            tempBytes[1] += (byte)(HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_TX_DAC_REQ));
+            tempBytes[0] += HelperFunctions.MsOfWord((ushort)IsiProtocolDefinitions.LTETDD_TX_DAC_REQ);
+            tempBytes[1] += HelperFunctions.LsOfWord((ushort)IsiProtocolDefinitions.LTETDD_TX_DAC_REQ);
 
             // The written length includes the padding.
-            tempBytes[2] = (byte)HelperFunctions.MsOfWord(requestSize);
-            tempBytes[3] = (byte)HelperFunctions.LsOfWord(requestSize);
+            tempBytes[2] = HelperFunctions.MsOfWord(requestSize);
+            tempBytes[3] = HelperFunctions.LsOfWord(requestSize);
 
             #region Add SubBlock information
             if (ltetddTxDacRequest == null)
@@ -53,41 +53,41 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 throw new ArgumentNullException("ltetddTXDacRequest");
             }
 
-            tempBytes[4] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)(ltetddTxDacRequest as LtetddSubBlock).RFBand);
-            tempBytes[5] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)(ltetddTxDacRequest as LtetddSubBlock).RFBand);
+            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)(ltetddTxDacRequest as LtetddSubBlock).RFBand);
+            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)(ltetddTxDacRequest as LtetddSubBlock).RFBand);
 
             // Throws OverflowException for a channel that does not fit in 16 bits.
             ushort chan = Convert.ToUInt16((ltetddTxDacRequest as LtetddSubBlock).Channel);
-            tempBytes[6] = (byte)HelperFunctions.MsOfWord(chan);
-            tempBytes[7] = (byte)HelperFunctions.LsOfWord(chan);
+            tempBytes[6] = HelperFunctions.MsOfWord(chan);
+            tempBytes[7] = HelperFunctions.LsOfWord(chan);
 
-            tempBytes[8] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)ltetddTxDacRequest.RFSignalPath);
-            tempBytes[9] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)ltetddTxDacRequest.RFSignalPath);
+            tempBytes[8] = HelperFunctions.MsOfWord((ushort)(UInt32)ltetddTxDacRequest.RFSignalPath);
+            tempBytes[9] = HelperFunctions.LsOfWord((ushort)(UInt32)ltetddTxDacRequest.RFSignalPath);
 
             // Radio frame activity comes before bandwidth here, the reverse of the RX requests.
-            tempBytes[10] = (byte)HelperFunctions.MsOfWord(ltetddTxDacRequest.RadioFrameActivityAsInt16);
-            tempBytes[11] = (byte)HelperFunctions.LsOfWord(ltetddTxDacRequest.RadioFrameActivityAsInt16);
+            tempBytes[10] = HelperFunctions.MsOfWord(ltetddTxDacRequest.RadioFrameActivityAsInt16);
+            tempBytes[11] = HelperFunctions.LsOfWord(ltetddTxDacRequest.RadioFrameActivityAsInt16);
 
-            tempBytes[12] = (byte)HelperFunctions.MsOfWord(ltetddTxDacRequest.Bandwidth);
-            tempBytes[13] = (byte)HelperFunctions.LsOfWord(ltetddTxDacRequest.Bandwidth);
+            tempBytes[12] = HelperFunctions.MsOfWord(ltetddTxDacRequest.Bandwidth);
+            tempBytes[13] = HelperFunctions.LsOfWord(ltetddTxDacRequest.Bandwidth);
 
-            tempBytes[14] = (byte)HelperFunctions.MsOfWord(ltetddTxDacRequest.ResourceBlocks);
-            tempBytes[15] = (byte)HelperFunctions.LsOfWord(ltetddTxDacRequest.ResourceBlocks);
+            tempBytes[14] = HelperFunctions.MsOfWord(ltetddTxDacRequest.ResourceBlocks);
+            tempBytes[15] = HelperFunctions.LsOfWord(ltetddTxDacRequest.ResourceBlocks);
 
-            tempBytes[16] = (byte)HelperFunctions.MsOfWord(ltetddTxDacRequest.ResourceBlockStartIndex);
-            tempBytes[17] = (byte)HelperFunctions.LsOfWord(ltetddTxDacRequest.ResourceBlockStartIndex);
+            tempBytes[16] = HelperFunctions.MsOfWord(ltetddTxDacRequest.ResourceBlockStartIndex);
+            tempBytes[17] = HelperFunctions.LsOfWord(ltetddTxDacRequest.ResourceBlockStartIndex);
 
-            tempBytes[18] = (byte)HelperFunctions.MsOfWord(ltetddTxDacRequest.CyclicPrefix);
-            tempBytes[19] = (byte)HelperFunctions.LsOfWord(ltetddTxDacRequest.CyclicPrefix);
+            tempBytes[18] = HelperFunctions.MsOfWord(ltetddTxDacRequest.CyclicPrefix);
+            tempBytes[19] = HelperFunctions.LsOfWord(ltetddTxDacRequest.CyclicPrefix);
 
-            tempBytes[20] = (byte)HelperFunctions.MsOfWord((ushort)(UInt32)ltetddTxDacRequest.Modulation);
-            tempBytes[21] = (byte)HelperFunctions.LsOfWord((ushort)(UInt32)ltetddTxDacRequest.Modulation);
+            tempBytes[20] = HelperFunctions.MsOfWord((ushort)(UInt32)ltetddTxDacRequest.Modulation);
+            tempBytes[21] = HelperFunctions.LsOfWord((ushort)(UInt32)ltetddTxDacRequest.Modulation);
 
             // The count is written as a signed word, so values above 32767 show up with the top
             // bit set.
             Int16 value = (Int16)ltetddTxDacRequest.DataSize;
-            tempBytes[22] = (byte)HelperFunctions.MsOfWord(value);
-            tempBytes[23] = (byte)HelperFunctions.LsOfWord(value);
+            tempBytes[22] = HelperFunctions.MsOfWord(value);
+            tempBytes[23] = HelperFunctions.LsOfWord(value);
 
             // Each array is placed right after the previous one, in subframe order 0 to 9.
             int offset = 24;
