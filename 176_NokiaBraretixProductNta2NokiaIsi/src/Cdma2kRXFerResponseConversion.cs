@@ -71,9 +71,9 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			// Length
 			UInt16 Length = (ushort)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
 			offset = offset + 2;
-			result.Status = (int)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			result.Status = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
 			offset = offset + 2;
-			result.Info = (int)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			result.Info = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
 			offset = offset + 2;
 			// Band
 			result.RFBand = (Cdma2kBand)(UInt16)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);

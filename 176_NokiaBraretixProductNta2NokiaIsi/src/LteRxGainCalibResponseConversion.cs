@@ -25,26 +25,26 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       });
       int index = 0;
       // A mismatched id is traced in hex and then raised as InvalidDataException.
-      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_GAIN_CALIB_RESP)
+      if (HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_GAIN_CALIB_RESP)
       {
         trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", new object[2]
         {
           MethodBase.GetCurrentMethod().DeclaringType.Name,
-          (object) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
+          HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
         });
         throw new InvalidDataException("Wrong subblock id reseived");
       }
       int offset = index + 2;
       // Length is not checked against the buffer; reads go past its end only when count asks for
       // more words than are present.
-      int length = (int) HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
+      int length = HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int status = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int status = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int info = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int info = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       // A count read as negative skips the loop and returns an empty Data list.
-      int count = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int count = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       var data = new System.Collections.Generic.List<ushort>();
       for (int i = 0; i < count; ++i)

@@ -25,21 +25,21 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       });
       int index = 0;
       // An unexpected id throws before any measurement is read.
-      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SNR_MEAS_RESP)
+      if (HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SNR_MEAS_RESP)
       {
         trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", new object[2]
         {
           MethodBase.GetCurrentMethod().DeclaringType.Name,
-          (object) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
+          HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
         });
         throw new InvalidDataException("Wrong subblock id reseived");
       }
       int offset = index + 2;
-      int length = (int) HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
+      int length = HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int status = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int status = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int info = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int info = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       // SNR and IQ difference are signed 16-bit values, so negative readings survive the read.
       short snr = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
@@ -47,7 +47,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       short iqDifference = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       // Count sits after the two measurement words; moving it changes every later offset.
-      int count = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int count = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       var data = new System.Collections.Generic.List<ushort>();
       for (int i = 0; i < count; ++i)

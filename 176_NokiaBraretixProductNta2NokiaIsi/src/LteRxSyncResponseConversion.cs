@@ -26,27 +26,27 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       int index = 0;
       // Any other id throws InvalidDataException before a field is read, so a sub-block routed to
       // the wrong converter fails early.
-      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SYNC_RESP)
+      if (HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SYNC_RESP)
       {
         trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", new object[2]
         {
           MethodBase.GetCurrentMethod().DeclaringType.Name,
-          (object) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
+          HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
         });
         throw new InvalidDataException("Wrong subblock id reseived");
       }
       int offset = index + 2;
       // Length is read but never used; the data loop is bounded only by count, so a count larger
       // than the buffer throws IndexOutOfRangeException.
-      int length = (int) HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
+      int length = HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int status = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int status = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int info = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int info = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       // Count is read signed; a value of 0x8000 or above comes out negative and the loop adds no
       // data.
-      int count = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int count = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       var data = new System.Collections.Generic.List<ushort>();
       for (int i = 0; i < count; ++i)

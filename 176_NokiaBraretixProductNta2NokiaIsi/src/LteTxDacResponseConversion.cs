@@ -40,9 +40,9 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             NtaBlockLibrary.LteTXDacResponse response = new NtaBlockLibrary.LteTXDacResponse();
 
             // Status and info are signed, so 0xFFFF comes through as -1.
-            response.Status = (int)HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
+            response.Status = HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
             i+= 2;
-            response.Info = (int)HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
+            response.Info = HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
             i += 2;
             response.RFBand = (NtaBlockLibrary.LteBand)HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
             i += 2;

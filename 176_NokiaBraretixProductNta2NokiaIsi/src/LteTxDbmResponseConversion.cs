@@ -41,9 +41,9 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             NtaBlockLibrary.LteTXDbmResponse response = new NtaBlockLibrary.LteTXDbmResponse();
 
             // Status and info are signed words widened to int, so 0xFFFF becomes -1.
-            response.Status = (int)HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
+            response.Status = HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
             i+= 2;
-            response.Info = (int)HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
+            response.Info = HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
             i += 2;
             response.RFBand = (NtaBlockLibrary.LteBand)HelperFunctions.MsLsToWord(bytes[i], bytes[i + 1]);
             i += 2;

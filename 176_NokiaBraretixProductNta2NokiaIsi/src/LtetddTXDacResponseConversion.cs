@@ -76,9 +76,9 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			LtetddTXDacResponse result = new LtetddTXDacResponse();
 			// Status and info are read as signed words and widened to int, so the value 0xFFFF
 			// becomes -1.
-			result.Status = (int)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			result.Status = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
 			offset = offset + 2;
-			result.Info = (int)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+			result.Info = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
 			offset = offset + 2;
 			// Band
 			result.RFBand = (LteBand)(UInt16)HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);

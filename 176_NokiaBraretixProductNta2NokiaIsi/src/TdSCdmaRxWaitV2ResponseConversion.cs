@@ -34,8 +34,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort subBlockLen = HelperFunctions.UMsLsToWord(bytes[p], bytes[p + 1]); p += 2;
             // Fields follow in fixed order: status, info, band, channel, RSSI. A buffer shorter
             // than 14 bytes throws IndexOutOfRangeException.
-            resp.Status = (int)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
-            resp.Info = (int)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
+            resp.Status = HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
+            resp.Info = HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
             resp.RFBand = (TdScdmaBand)(ushort)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
             ushort channal = (ushort)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]);
             resp.Channel = channal; p += 2;

@@ -35,8 +35,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // The length word is skipped unchecked. Reading past the end of a reply shorter than
             // 14 bytes throws IndexOutOfRangeException.
             ushort subBlockLen = HelperFunctions.UMsLsToWord(bytes[p], bytes[p+1]); p+=2;          
-            resp.Status = (int)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
-            resp.Info = (int)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]);   p += 2;
+            resp.Status = HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
+            resp.Info = HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]);   p += 2;
             resp.RFBand = (WcdmaBand)(ushort)HelperFunctions.MsLsToWord(bytes[p], bytes[p+1]); p+=2;
             ushort channel = (ushort)HelperFunctions.MsLsToWord(bytes[p], bytes[p+1]);
             resp.Channel = channel; p += 2;

@@ -21,21 +21,21 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         MethodBase.GetCurrentMethod().DeclaringType.Name
       });
       int index = 0;
-      if ((int) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_IQ_RESP)
+      if (HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1]) != (ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_IQ_RESP)
       {
         trace.TraceError("In {0}, there is wrong subblock id reseived: 0x{1:X}", new object[2]
         {
           MethodBase.GetCurrentMethod().DeclaringType.Name,
-          (object) HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
+          HelperFunctions.UMsLsToWord(bytes[index], bytes[index + 1])
         });
         throw new InvalidDataException("Wrong subblock id reseived");
       }
       int offset = index + 2;
-      int length = (int) HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
+      int length = HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int status = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int status = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
-      int info = (int) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
+      int info = HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;
       var rfBand = (WcdmaBand) (ushort) HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]);
       offset += 2;

@@ -33,8 +33,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // The length word is skipped unchecked, and the fields are read at fixed offsets up to
             // byte 13.
             ushort subBlockLen = HelperFunctions.UMsLsToWord(bytes[p], bytes[p + 1]); p += 2;
-            resp.Status = (int)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
-            resp.Info = (int)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
+            resp.Status = HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
+            resp.Info = HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
             resp.RFBand = (WcdmaBand)(ushort)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]); p += 2;
             ushort channal = (ushort)HelperFunctions.MsLsToWord(bytes[p], bytes[p + 1]);
             resp.Channel = channal; p += 2;
