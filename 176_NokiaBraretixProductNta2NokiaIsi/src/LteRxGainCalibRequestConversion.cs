@@ -28,14 +28,14 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       // Example: 3 points give 8 + 12 * 3 = 44 bytes. Above 5460 points the ushort cast wraps and
       // the buffer comes out too short.
       ushort length = (ushort) (8 + 12 * lteRxGainCalibRequest.NumberOfPoints);
-      var data = new byte[(int) length];
+      var data = new byte[length];
       data[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_GAIN_CALIB_REQ);
       data[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_GAIN_CALIB_REQ);
       data[2] = HelperFunctions.MsOfWord(length);
       data[3] = HelperFunctions.LsOfWord(length);
       // Bytes 4 and 5 are always written as zero.
-      data[4] = (byte) 0;
-      data[5] = (byte) 0;
+      data[4] = 0;
+      data[5] = 0;
       data[6] = HelperFunctions.MsOfWord((ushort) lteRxGainCalibRequest.NumberOfPoints);
       data[7] = HelperFunctions.LsOfWord((ushort) lteRxGainCalibRequest.NumberOfPoints);
       int offset = 8;
@@ -66,7 +66,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         else
         {
           for (int i = 0; i < 12; ++i)
-            data[offset++] = (byte) 0;
+            data[offset++] = 0;
         }
       }
       return data;

@@ -28,13 +28,13 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       // Example: 2 points give 8 + 24 = 32 bytes. The ushort cast wraps once the point count makes
       // the total exceed 65535.
       ushort length = (ushort) (8 + 12 * lteRxSnrRequest.NumberOfPoints);
-      var data = new byte[(int) length];
+      var data = new byte[length];
       data[0] = HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SNR_MEAS_REQ);
       data[1] = HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_LTE_RX_SNR_MEAS_REQ);
       data[2] = HelperFunctions.MsOfWord(length);
       data[3] = HelperFunctions.LsOfWord(length);
-      data[4] = (byte) 0;
-      data[5] = (byte) 0;
+      data[4] = 0;
+      data[5] = 0;
       // The header carries NumberOfPoints even when the Points list is shorter.
       data[6] = HelperFunctions.MsOfWord((ushort) lteRxSnrRequest.NumberOfPoints);
       data[7] = HelperFunctions.LsOfWord((ushort) lteRxSnrRequest.NumberOfPoints);
@@ -63,7 +63,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         else
         {
           for (int i = 0; i < 12; ++i)
-            data[offset++] = (byte) 0;
+            data[offset++] = 0;
         }
       }
       return data;

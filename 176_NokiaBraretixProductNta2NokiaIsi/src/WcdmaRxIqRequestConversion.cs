@@ -24,7 +24,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         MethodBase.GetCurrentMethod().DeclaringType.Name
       });
       ushort length = 16;
-      var data = new byte[(int) length];
+      var data = new byte[length];
       data[0] += HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_IQ_REQ);
       data[1] += HelperFunctions.LsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_IQ_REQ);
       data[2] += HelperFunctions.MsOfWord(length);

@@ -23,7 +23,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         MethodBase.GetCurrentMethod().DeclaringType.Name
       });
       ushort length = 16;
-      var data = new byte[(int) length];
+      var data = new byte[length];
       // The new array is all zeros, so the compound adds here store the id and length bytes
       // exactly.
       data[0] += HelperFunctions.MsOfWord((ushort)SubblockIdsShared.TS_SB_NTA_WCDMA_RX_WAIT_REQ);
@@ -48,8 +48,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       data[12] = HelperFunctions.MsOfWord(subBlock.Timeout);
       data[13] = HelperFunctions.LsOfWord(subBlock.Timeout);
       // The last two bytes are always sent as zero to fill out the fixed length.
-      data[14] = (byte) 0;
-      data[15] = (byte) 0;
+      data[14] = 0;
+      data[15] = 0;
       return data;
     }
   }
