@@ -1369,8 +1369,8 @@ namespace Nokia.Braretix.Product.Selftest
             int pointer = 9;
             int msgId = response[pointer++];
 
-            ExtendedResultList d = new ExtendedResultList();
-            d.selftestID = stID;
+            ExtendedResultList extendedResults = new ExtendedResultList();
+            extendedResults.selftestID = stID;
 
 
             if (msgId == (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_READ_EXTENDED_RESULTS_RESP)
@@ -1378,35 +1378,35 @@ namespace Nokia.Braretix.Product.Selftest
                 // This top-level status is overwritten below by the subblock's own status once a
                 // matching subblock is found.
                 int status = response[pointer++];
-                d.SelfTestResult = (EnumSelfTestResultCode)status;
+                extendedResults.SelfTestResult = (EnumSelfTestResultCode)status;
                 int subblockCount = response[pointer++];
 
                 trace.TraceVerbose("Sub block count: " + subblockCount);
                 Console.WriteLine("\nSub block count: " + subblockCount);
 
                 // Only a reply with exactly one subblock is parsed. Zero or several subblocks
-                // return d without extended data.
+                // return extendedResults without extended data.
                 if (subblockCount < 1)
                 {
                     //error, no selftest ID in the response!
-                    return d;
+                    return extendedResults;
                 }
                 else if (subblockCount == 1)
                 {
                     //Skip the sub block header.
                     pointer += 5;
 
-                    // The echoed ID is compared with the low byte of stID. A mismatch returns d
+                    // The echoed ID is compared with the low byte of stID. A mismatch returns extendedResults
                     // with extendedResultData left unset.
                     if (response[pointer++] != (byte)stID)
                     {
                         //error, no selftest ID in the response or wrong ID in the response!
-                        return d;
+                        return extendedResults;
                     }
 
                     //Sub-block specific data
                     status = response[pointer++];
-                    d.SelfTestResult = (EnumSelfTestResultCode)status;
+                    extendedResults.SelfTestResult = (EnumSelfTestResultCode)status;
                     byte dataType = response[pointer++];
                     trace.TraceVerbose("Data type of ST_SELFTEST_EXTENDED_RESP: " + dataType);
                     Console.WriteLine("Data type of ST_SELFTEST_EXTENDED_RESP: " + dataType);
@@ -1425,9 +1425,9 @@ namespace Nokia.Braretix.Product.Selftest
                             bin.detailedDataValues = new List<Array>();
                             bin.detailedDataValues.Add(binaryArr);
 
-                            d.extendedResultData = new List<ExtDataItems>();
+                            extendedResults.extendedResultData = new List<ExtDataItems>();
 
-                            d.extendedResultData.Add(bin);
+                            extendedResults.extendedResultData.Add(bin);
 
                             break;
                         case (byte)enDataTypes.ST_DATA_TYPE_STRING: //string
@@ -1438,13 +1438,13 @@ namespace Nokia.Braretix.Product.Selftest
                             byte[] stringArr = new byte[stringLength - 1];
                             pointer += STRINGSIZE;
                             Buffer.BlockCopy(response.Data, pointer - 8, stringArr, 0, (stringLength - 1) * STRINGSIZE);
-                            string s = System.Text.Encoding.ASCII.GetString(stringArr);
+                            string detailText = System.Text.Encoding.ASCII.GetString(stringArr);
                             ExtDataItems str = new ExtDataItems();
-                            str.detailDataString = s;
+                            str.detailDataString = detailText;
 
-                            d.extendedResultData = new List<ExtDataItems>();
+                            extendedResults.extendedResultData = new List<ExtDataItems>();
 
-                            d.extendedResultData.Add(str);
+                            extendedResults.extendedResultData.Add(str);
                             break;
                         case (byte)enDataTypes.ST_DATA_TYPE_WORD: //word
                             const int WORDSIZE = 2;
@@ -1465,9 +1465,9 @@ namespace Nokia.Braretix.Product.Selftest
                             wrd.detailedDataValues = new List<Array>();
                             wrd.detailedDataValues.Add(wordArr);
 
-                            d.extendedResultData = new List<ExtDataItems>();
+                            extendedResults.extendedResultData = new List<ExtDataItems>();
 
-                            d.extendedResultData.Add(wrd);
+                            extendedResults.extendedResultData.Add(wrd);
 
                             break;
                         case (byte)enDataTypes.ST_DATA_TYPE_32BIT_INT: //32bit
@@ -1487,9 +1487,9 @@ namespace Nokia.Braretix.Product.Selftest
                             intrgr.detailedDataValues = new List<Array>();
                             intrgr.detailedDataValues.Add(intArr);
 
-                            d.extendedResultData = new List<ExtDataItems>();
+                            extendedResults.extendedResultData = new List<ExtDataItems>();
 
-                            d.extendedResultData.Add(intrgr);
+                            extendedResults.extendedResultData.Add(intrgr);
 
                             break;
                         case (byte)enDataTypes.ST_DATA_TYPE_STRUCT: //struct
@@ -1530,14 +1530,14 @@ namespace Nokia.Braretix.Product.Selftest
                                                 binx.detailDataString = String.Empty;
                                                 binx.detailedDataValues = new List<Array>();
 
-                                                d.extendedResultData = new List<ExtDataItems>();
+                                                extendedResults.extendedResultData = new List<ExtDataItems>();
 
-                                                d.extendedResultData.Add(binx);
+                                                extendedResults.extendedResultData.Add(binx);
                                             }
                                             // Binary data is appended to the most recent string
                                             // item, or to the empty item created just above when
                                             // none exists yet.
-                                            d.extendedResultData[counter].detailedDataValues.Add(binaryArr2);
+                                            extendedResults.extendedResultData[counter].detailedDataValues.Add(binaryArr2);
                                             break;
                                         case (byte)enDataTypes.ST_DATA_TYPE_STRING:
                                             const int STRINGSIZE2 = 1;
@@ -1555,9 +1555,9 @@ namespace Nokia.Braretix.Product.Selftest
                                             strx.detailedDataValues = new List<Array>();
                                             if (counter == 0)
                                             {
-                                                d.extendedResultData = new List<ExtDataItems>();
+                                                extendedResults.extendedResultData = new List<ExtDataItems>();
                                             }
-                                            d.extendedResultData.Add(strx);
+                                            extendedResults.extendedResultData.Add(strx);
                                             break;
                                         case (byte)enDataTypes.ST_DATA_TYPE_WORD:
                                             const int WORDSIZE2 = 2;
@@ -1575,10 +1575,10 @@ namespace Nokia.Braretix.Product.Selftest
                                                 ExtDataItems wrdx = new ExtDataItems();
                                                 wrdx.detailDataString = String.Empty;
                                                 wrdx.detailedDataValues = new List<Array>();
-                                                d.extendedResultData = new List<ExtDataItems>();
-                                                d.extendedResultData.Add(wrdx);
+                                                extendedResults.extendedResultData = new List<ExtDataItems>();
+                                                extendedResults.extendedResultData.Add(wrdx);
                                             }
-                                            d.extendedResultData[counter].detailedDataValues.Add(wordArr2);
+                                            extendedResults.extendedResultData[counter].detailedDataValues.Add(wordArr2);
                                             break;
                                         case (byte)enDataTypes.ST_DATA_TYPE_32BIT_INT:
                                             const int INTSIZE2 = 4;
@@ -1596,10 +1596,10 @@ namespace Nokia.Braretix.Product.Selftest
                                                 ExtDataItems intrgrx = new ExtDataItems();
                                                 intrgrx.detailDataString = String.Empty;
                                                 intrgrx.detailedDataValues = new List<Array>();
-                                                d.extendedResultData = new List<ExtDataItems>();
-                                                d.extendedResultData.Add(intrgrx);
+                                                extendedResults.extendedResultData = new List<ExtDataItems>();
+                                                extendedResults.extendedResultData.Add(intrgrx);
                                             }
-                                            d.extendedResultData[counter].detailedDataValues.Add(intArr2);
+                                            extendedResults.extendedResultData[counter].detailedDataValues.Add(intArr2);
                                             break;
                                         default:
                                             //Should not be here!
@@ -1630,7 +1630,7 @@ namespace Nokia.Braretix.Product.Selftest
                 }
             }
 
-            return d;
+            return extendedResults;
         }
         #endregion
 
@@ -1655,16 +1655,16 @@ namespace Nokia.Braretix.Product.Selftest
             Console.WriteLine("ReadSelftestDescription()");
 
             // Result is ignored. following commands will fail if the selftest id is unknown!
-            SelftestDescription d = new SelftestDescription();
-            d.Id = stID;
+            SelftestDescription description = new SelftestDescription();
+            description.Id = stID;
 
-            int[] qwe = { stID };
+            int[] testIds = { stID };
 
-            EnumSelfTestResultCode tmp;
+            EnumSelfTestResultCode nameReadResult;
             // The name comes from a separate round trip. Its status is ignored, and an unknown ID
             // makes the description request below fail instead.
-            Array testNameArr = ReadListedTestNames(qwe, out tmp);
-            d.Name = (string)testNameArr.GetValue(0);
+            Array testNameArr = ReadListedTestNames(testIds, out nameReadResult);
+            description.Name = (string)testNameArr.GetValue(0);
 
             IsiMessage message = new IsiMessage();
             message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
@@ -1736,9 +1736,9 @@ namespace Nokia.Braretix.Product.Selftest
                             // Data is offset from IsiData by COMMON_HEADER_SIZE, so the same
                             // position is converted before copying.
                             Buffer.BlockCopy(response.Data, subBlockHeaderPointer-HelperFunctions.COMMON_HEADER_SIZE, tmpData, 0, FriendlyNameLength);
-                            d.FriendlyName = System.Text.Encoding.ASCII.GetString(tmpData);
+                            description.FriendlyName = System.Text.Encoding.ASCII.GetString(tmpData);
                             char nullChar = '\0';
-                            d.FriendlyName = d.FriendlyName.Trim(new char[] { nullChar });
+                            description.FriendlyName = description.FriendlyName.Trim(new char[] { nullChar });
                             break;
                         }
                     case RD.MessageAPI.Selftest.SubblockIds.ST_SB_DESCRIPTION:
@@ -1754,10 +1754,10 @@ namespace Nokia.Braretix.Product.Selftest
 
                             byte[] tmpData = new byte[nStDescriptionLength];
                             Buffer.BlockCopy(response.Data, subBlockHeaderPointer-HelperFunctions.COMMON_HEADER_SIZE, tmpData, 0, nStDescriptionLength);
-                            d.Description = System.Text.Encoding.ASCII.GetString(tmpData);
+                            description.Description = System.Text.Encoding.ASCII.GetString(tmpData);
                             // Every null byte is removed, not only trailing ones, since the text
                             // may be padded anywhere.
-                            d.Description = d.Description.Replace("\0",String.Empty);
+                            description.Description = description.Description.Replace("\0",String.Empty);
 
                             break;
                         }
@@ -1773,8 +1773,8 @@ namespace Nokia.Braretix.Product.Selftest
 
                             byte[] tmpData = new byte[nStMethodDescriptionLength];
                             Buffer.BlockCopy(response.Data, subBlockHeaderPointer-HelperFunctions.COMMON_HEADER_SIZE, tmpData, 0, nStMethodDescriptionLength);
-                            d.MethodDescription = System.Text.Encoding.ASCII.GetString(tmpData);
-                            d.MethodDescription = d.MethodDescription.Replace("\0", String.Empty);
+                            description.MethodDescription = System.Text.Encoding.ASCII.GetString(tmpData);
+                            description.MethodDescription = description.MethodDescription.Replace("\0", String.Empty);
                             
                             break;
                         }
@@ -1789,8 +1789,8 @@ namespace Nokia.Braretix.Product.Selftest
 
                             byte[] tmpData = new byte[nStDetailDataStringLength];
                             Buffer.BlockCopy(response.Data, subBlockHeaderPointer-HelperFunctions.COMMON_HEADER_SIZE, tmpData, 0, nStDetailDataStringLength);
-                            d.DetailedDataDescription = System.Text.Encoding.ASCII.GetString(tmpData);
-                            d.DetailedDataDescription = d.DetailedDataDescription.Replace("\0", String.Empty);
+                            description.DetailedDataDescription = System.Text.Encoding.ASCII.GetString(tmpData);
+                            description.DetailedDataDescription = description.DetailedDataDescription.Replace("\0", String.Empty);
                             break;
                         }
                     default:
@@ -1803,7 +1803,7 @@ namespace Nokia.Braretix.Product.Selftest
                 // jump to next sub-block
                 pointer += dataLength;
             }
-            return d;
+            return description;
         }
         #endregion
 
