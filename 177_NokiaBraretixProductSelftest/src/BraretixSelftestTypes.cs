@@ -252,16 +252,16 @@ namespace Nokia.Braretix.Product.Selftest
         /// </summary>
         public SelftestItem GetSelftestById(int id)
         {
-            SelftestItem s = null;
-            foreach (SelftestItem temp in this)
-                if (temp.Id == id)
+            SelftestItem match = null;
+            foreach (SelftestItem candidate in this)
+                if (candidate.Id == id)
                 {
-                    s = temp;
+                    match = candidate;
                     break;
                 }
-            if (s == null)
+            if (match == null)
                 throw new KeyNotFoundException("The key " + id + " does not exist");
-            return s;
+            return match;
         }
 
         /// <summary>
@@ -270,20 +270,20 @@ namespace Nokia.Braretix.Product.Selftest
         /// </summary>
         public int GetSelftestCollectionIndexById(int id)
         {
-            SelftestItem st = null;
+            SelftestItem match = null;
             int index = 0;
-            foreach (SelftestItem temp in this)
+            foreach (SelftestItem candidate in this)
             {
-                if (temp.Id == id)
+                if (candidate.Id == id)
                 {
-                    st = temp;
+                    match = candidate;
                     break;
                 }
                 else
                     index++;
             }
 
-            if (st == null)
+            if (match == null)
                 throw new KeyNotFoundException("The key " + id + " does not exist");
             return index;
         }
@@ -293,16 +293,16 @@ namespace Nokia.Braretix.Product.Selftest
         /// </summary>
         public SelftestItem UpdateSelftestById(int id, bool execute)
         {
-            SelftestItem s = null;
-            foreach (SelftestItem temp in this)
-                if (temp.Id == id)
+            SelftestItem match = null;
+            foreach (SelftestItem candidate in this)
+                if (candidate.Id == id)
                 {
-                    temp.Execute = execute;
-                    s = temp;
+                    candidate.Execute = execute;
+                    match = candidate;
                 }
-            if (s == null)
+            if (match == null)
                 throw new KeyNotFoundException("The key " + id + " does not exist");
-            return s;
+            return match;
         }
 
         /// <summary>
@@ -310,16 +310,16 @@ namespace Nokia.Braretix.Product.Selftest
         /// </summary>
         public SelftestItem UpdateSelftestById(int id, string desription)
         {
-            SelftestItem s = null;
-            foreach (SelftestItem temp in this)
-                if (temp.Id == id)
+            SelftestItem match = null;
+            foreach (SelftestItem candidate in this)
+                if (candidate.Id == id)
                 {
-                    temp.Description = desription;
-                    s = temp;
+                    candidate.Description = desription;
+                    match = candidate;
                 }
-            if (s == null)
+            if (match == null)
                 throw new KeyNotFoundException("The key " + id + " does not exist");
-            return s;
+            return match;
         }
 
         /// <summary>
@@ -328,21 +328,21 @@ namespace Nokia.Braretix.Product.Selftest
         /// </summary>
         public SelftestItem UpdateSelftestById(int id, EnumSelfTestResultCode result, string detailedResultText, List<ExtDataItems> extendedResultData, int executionTime)
         {
-            SelftestItem s = null;
-            foreach (SelftestItem temp in this)
+            SelftestItem match = null;
+            foreach (SelftestItem candidate in this)
             {
-                if (temp.Id == id)
+                if (candidate.Id == id)
                 {
-                    temp.Result = result;
-                    temp.extendedResultData = extendedResultData;
-                    temp.ExecutionTime = executionTime;
-                    s = temp;
+                    candidate.Result = result;
+                    candidate.extendedResultData = extendedResultData;
+                    candidate.ExecutionTime = executionTime;
+                    match = candidate;
                     break;
                 }
             }
-            if (s == null)
+            if (match == null)
                 throw new KeyNotFoundException("The key " + id + " does not exist");
-            return s;
+            return match;
         }
 
 
@@ -369,29 +369,29 @@ namespace Nokia.Braretix.Product.Selftest
                 file.WriteLine("Date;Chi manual test:{0};", DateTime.Now);
                 file.WriteLine("Selftest report: total number of selftests: {0}", this.Count);
                 // When summaryOnly is true, this loop writes only the SUMMARY line of each test.
-                foreach (SelftestItem temp in this)
+                foreach (SelftestItem selftest in this)
                 {
                     // Ok maps to PASS. NotSupported and NotExecuted map to NOT_TESTED. Every other
                     // code maps to FAIL, including Busy, Executing, Timeout and ResultUndef.
                     TestedStatus testedStatus = TestedStatus.NOT_TESTED;
 
-                    if (temp.Result == EnumSelfTestResultCode.eSelfTestResultCodeOk)
+                    if (selftest.Result == EnumSelfTestResultCode.eSelfTestResultCodeOk)
                         testedStatus = TestedStatus.PASS;
-                    else if ((temp.Result == EnumSelfTestResultCode.eSelfTestResultCodeNotSupported) ||
-                             (temp.Result == EnumSelfTestResultCode.eSelfTestResultCodeNotExecuted))
+                    else if ((selftest.Result == EnumSelfTestResultCode.eSelfTestResultCodeNotSupported) ||
+                             (selftest.Result == EnumSelfTestResultCode.eSelfTestResultCodeNotExecuted))
                         testedStatus = TestedStatus.NOT_TESTED;
                     else
                         testedStatus = TestedStatus.FAIL;
 
                     if (!summaryOnly)
                     {
-                        file.WriteLine("ST ID:0x{0:X}, Name: {1}, Status: {2}, Execution Time: {3}ms", temp.Id, temp.Name, temp.Result, temp.ExecutionTime);
-                        file.WriteLine("\tSelftest Friendly name:{0}", temp.FriendlyName);
-                        file.WriteLine("\tDescription:{0}", temp.Description);
-                        file.WriteLine("\tMethod:{0}", temp.MethodDescription);
-                        file.WriteLine("\tDetailed data description:{0}", temp.DetailedDataDescription);
+                        file.WriteLine("ST ID:0x{0:X}, Name: {1}, Status: {2}, Execution Time: {3}ms", selftest.Id, selftest.Name, selftest.Result, selftest.ExecutionTime);
+                        file.WriteLine("\tSelftest Friendly name:{0}", selftest.FriendlyName);
+                        file.WriteLine("\tDescription:{0}", selftest.Description);
+                        file.WriteLine("\tMethod:{0}", selftest.MethodDescription);
+                        file.WriteLine("\tDetailed data description:{0}", selftest.DetailedDataDescription);
                         // A null extendedResultData is treated as an empty list.
-                        foreach (ExtDataItems edv in temp.extendedResultData ?? new List<ExtDataItems>())
+                        foreach (ExtDataItems edv in selftest.extendedResultData ?? new List<ExtDataItems>())
                         {
                             file.WriteLine("\tDetailed text:{0}", edv.detailDataString);
                             file.Write("\tDetailed data:");
@@ -418,7 +418,7 @@ namespace Nokia.Braretix.Product.Selftest
                         file.Write("\r\n");
                     }
                     // The id is printed in upper-case hex, e.g. id 26 gives "0X1A".
-                    file.WriteLine("SUMMARY;{0}(0X{1:X});{2};\r\n", temp.Name, temp.Id, (testedStatus).ToString());
+                    file.WriteLine("SUMMARY;{0}(0X{1:X});{2};\r\n", selftest.Name, selftest.Id, (testedStatus).ToString());
                 }
                 // Disposing flushes the buffered text. Without it the file could stay incomplete
                 // and locked.
