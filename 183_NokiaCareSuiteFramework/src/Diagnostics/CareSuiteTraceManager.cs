@@ -94,16 +94,16 @@ namespace Nokia.CareSuite.Framework.Diagnostics
                     // The new tracer starts at the shared level. That is Off, the enum's zero
                     // default, before any registration or after Disable(false), and All after
                     // Register, Enable or Move.
-                    var t = new ThreadSafeTracer(sourceName, traceLevel);
+                    var tracer = new ThreadSafeTracer(sourceName, traceLevel);
                     // The writer is attached here only when it derives from TraceListener itself.
                     var writer = MainTraceWriter as TraceListener;
                     if (writer != null)
                     {
-                        t.AddTraceListener(writer);
+                        tracer.AddTraceListener(writer);
                     }
 
-                    Tracers.Add(t);
-                    return t;
+                    Tracers.Add(tracer);
+                    return tracer;
                 }
             }
             catch(Exception e)
