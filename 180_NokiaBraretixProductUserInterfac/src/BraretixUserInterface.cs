@@ -1795,15 +1795,15 @@ namespace Nokia.Braretix.Product.UserInterface
 					walkPositionInData++;//name lenght
 					if (LedNameLenght > 0)
 					{
-						char[] temp = new char[LedNameLenght];
+						char[] nameChars = new char[LedNameLenght];
 						for (int i = 0; i < LedNameLenght; i++)
 						{
 							// Each byte is widened straight to a char, so only single-byte
 							// character codes come through unchanged.
-							temp[i] = (char)response.IsiData[walkPositionInData++];
+							nameChars[i] = (char)response.IsiData[walkPositionInData++];
 						}
 						
-						returnRes.LedChannelName[SbID] = new string(temp);
+						returnRes.LedChannelName[SbID] = new string(nameChars);
 					}
 					else
 					{
