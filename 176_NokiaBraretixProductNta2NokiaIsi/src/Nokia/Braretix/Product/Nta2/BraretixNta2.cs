@@ -367,8 +367,7 @@ namespace Nokia.Braretix.Product.Nta2
                 else
                 {
 
-                    BlockResponse operationResult = convertISiToblock(receivedMessage);
-                    return operationResult;
+                    return convertISiToblock(receivedMessage);
                 }
             }
         }
@@ -425,8 +424,7 @@ namespace Nokia.Braretix.Product.Nta2
                 else
                 {
 
-                    var operationResult = convertISiToblock(receivedMessage);
-                    return operationResult;
+                    return convertISiToblock(receivedMessage);
                 }
             }
         }
