@@ -688,8 +688,7 @@ namespace Nokia.Braretix.Product.Selftest
             if (eAction == EnumSelfTestAction.eSelfTestActionListedTests)
             {
                 peResult = EnumSelfTestResultCode.eSelfTestResultCodeNotSupported;
-                int[] nameList1 = new int[0];
-                return nameList1;
+                return new int[0];
             }
 
             //Prepare request message
@@ -792,8 +791,7 @@ namespace Nokia.Braretix.Product.Selftest
             // Array must allow for both.
             if (eAction == EnumSelfTestAction.eSelfTestActionListedTests)
             {
-                int[] nameList1 = new int[0];
-                return nameList1;
+                return new int[0];
             }
 
 
@@ -910,8 +908,7 @@ namespace Nokia.Braretix.Product.Selftest
             if (eAction == EnumSelfTestAction.eSelfTestActionListedTests)
             {
                 peResult = EnumSelfTestResultCode.eSelfTestResultCodeNotSupported;
-                int[] nameList1 = new int[0];
-                return nameList1;
+                return new int[0];
             }
 
             //Prepare request message
