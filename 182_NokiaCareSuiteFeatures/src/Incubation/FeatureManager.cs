@@ -87,8 +87,7 @@ namespace Nokia.CareSuite.Features.Incubation {
 
                 FeatureInfo newFeature = new FeatureInfo(feature.Name, feature.DisplayName, feature.Icon, feature.IsSupported, isActive);
                 KeyValuePair<FeatureInfo, FeatureInfo> pair = policy.UpdateFeature(newFeature);
-                FeatureInfo updatedFeature = pair.Value;
-                return updatedFeature;
+                return pair.Value;
             }
         }
 
