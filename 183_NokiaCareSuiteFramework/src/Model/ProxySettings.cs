@@ -281,14 +281,14 @@ namespace Nokia.CareSuite.Framework.Model
           break;
 
         case ProxyMode.Manual:
-          ProxySettings obj = other as ProxySettings;
+          ProxySettings otherProxySettings = other as ProxySettings;
           // Make sure every property is the same as the other's.
-          result = obj != null &&
-            this.proxyMode == obj.ProxyMode &&
-            this.address == obj.Address &&
-            this.Port == obj.Port &&
-            this.userName == obj.UserName &&
-            this.password == obj.Password;
+          result = otherProxySettings != null &&
+            this.proxyMode == otherProxySettings.ProxyMode &&
+            this.address == otherProxySettings.Address &&
+            this.Port == otherProxySettings.Port &&
+            this.userName == otherProxySettings.UserName &&
+            this.password == otherProxySettings.Password;
           break;
       }
       return result;
