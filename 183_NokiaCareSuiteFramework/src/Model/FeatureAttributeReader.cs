@@ -14,8 +14,7 @@ namespace Nokia.CareSuite.Framework.Model
         /// <returns>The <see cref="FeatureAttribute"/> of the type.</returns>
         public static FeatureAttribute GetFeatureAttribute(Type type)
         {
-            FeatureAttribute result = GetCustomAttribute<FeatureAttribute>(type);
-            return result;
+            return GetCustomAttribute<FeatureAttribute>(type);
         }
 
         /// <summary>

@@ -196,8 +196,7 @@ namespace Nokia.CareSuite.Framework.Preferences
                 // Any slash in the name switches to path resolution, starting at this node.
                 if (preferenceName.Contains("/"))
                 {
-                    var preference = GetPreference(this, preferenceName);
-                    return preference;
+                    return GetPreference(this, preferenceName);
                 }
                 
                 foreach (Preference preference in this.childPreferences)
@@ -262,8 +261,7 @@ namespace Nokia.CareSuite.Framework.Preferences
         internal EditablePreference AsEditable()
         {
             // Builds an EditablePreference from this node through EditablePreferenceCreator.
-            var editablePrefernecePart = EditablePreferenceCreator.CreateEditablePreference(this);
-            return editablePrefernecePart;
+            return EditablePreferenceCreator.CreateEditablePreference(this);
         }
 
         private static Preference GetPreference(Preference startPreference, string fullName)

@@ -141,8 +141,7 @@ namespace Nokia.CareSuite.Framework.Preferences
                 preferencesOwner += "_";
             }
 
-            string wholePath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\Nokia" + @"\" + preferencesLocationFolder + @"\" + GetEntryAssemblyName() + @"\" + preferencesOwner + @"UserPreferences.xml";
-            return wholePath;
+            return Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\Nokia" + @"\" + preferencesLocationFolder + @"\" + GetEntryAssemblyName() + @"\" + preferencesOwner + @"UserPreferences.xml";
         }
 
         /// <summary>

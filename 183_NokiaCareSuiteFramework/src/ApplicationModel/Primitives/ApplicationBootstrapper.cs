@@ -66,8 +66,7 @@ namespace Nokia.CareSuite.Framework.ApplicationModel.Primitives
         protected internal virtual Application GetApplicationCore()
         {
             ApplicationFactory applicationFactory = GetApplicationFactory();
-            Application application = applicationFactory.CreateApplication();
-            return application;
+            return applicationFactory.CreateApplication();
         }
 
         protected internal virtual ApplicationFactory GetApplicationFactoryCore()
@@ -82,8 +81,7 @@ namespace Nokia.CareSuite.Framework.ApplicationModel.Primitives
         protected internal virtual IEnumerable<IApplicationModule> GetModulesCore()
         {
             ApplicationModuleRepository moduleRepository = GetModuleRepository();
-            IEnumerable<IApplicationModule> modules = moduleRepository.GetModules();
-            return modules;
+            return moduleRepository.GetModules();
         }
 
         protected internal virtual ApplicationModuleRepository GetModuleRepositoryCore()
