@@ -364,8 +364,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             variantPackage.LoadPackage(vplPath);
             string ffuFileName = variantPackage.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='WindowsPhone']/Name").InnerText;
             ffuFile = Path.Combine(Path.GetDirectoryName(vplPath), ffuFileName);
-            string crc = variantPackage.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='WindowsPhone']/Crc").InnerText;
-            return crc;
+            return variantPackage.SelectNode("/VariantPackingList/Variant/FileList/File[FileSubType='WindowsPhone']/Crc").InnerText;
         }
 
         private void WriteRefurbishLog()
