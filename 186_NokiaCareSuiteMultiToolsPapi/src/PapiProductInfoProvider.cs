@@ -86,8 +86,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
         {
             try
             {
-                var value = method(this.product);
-                return value;
+                return method(this.product);
             }
             catch (System.Runtime.InteropServices.COMException e)
             {
@@ -111,8 +110,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             {
                 var papiGetEsn = new GetProductInfo(delegate(IProduct product)
                             {
-                                var serialNumber = product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.EnumInfoSerialNumberD);
-                                return serialNumber;
+                                return product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.EnumInfoSerialNumberD);
                             });
                 return papiGetEsn;
             }
@@ -125,8 +123,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             {
                 var papiGetImei = new GetProductInfo(delegate(IProduct product)
                 {
-                    var serialNumber = product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.EnumInfoSerialNumberA);
-                    return serialNumber;
+                    return product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.EnumInfoSerialNumberA);
                 });
                 return papiGetImei;
             }
@@ -139,8 +136,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
             {
                 var papiGetMeid = new GetProductInfo(delegate(IProduct product)
                 {
-                    var serialNumber = product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.EnumInfoSerialNumberC);
-                    return serialNumber;
+                    return product.ProductInformation.ProductInfo.ReadSerialNumber(EnumInfoSerialNumber.EnumInfoSerialNumberC);
                 });
                 return papiGetMeid;
             }
