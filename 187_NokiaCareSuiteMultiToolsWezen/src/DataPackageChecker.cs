@@ -16,17 +16,17 @@ namespace Nokia.CareSuite.MultiTools.Wezen
         {
             var crcTable = new uint[256];
 
-            for (uint num1 = 0; num1 < 256; num1++)
+            for (uint tableIndex = 0; tableIndex < 256; tableIndex++)
             {
-                var val = num1;
+                var checksum = tableIndex;
                 for (var i = 8; i > 0; i--)
                 {
-                    if ((val & 1) == 1)
-                        val = (val >> 1) ^ 0xEDB88320;
+                    if ((checksum & 1) == 1)
+                        checksum = (checksum >> 1) ^ 0xEDB88320;
                     else
-                        val >>= 1;
+                        checksum >>= 1;
                 }
-                crcTable[num1] = val;
+                crcTable[tableIndex] = checksum;
             }
 
             var crc32Result = uint.MaxValue;
@@ -36,11 +36,11 @@ namespace Nokia.CareSuite.MultiTools.Wezen
                 while (true)
                 {
                     var buff = new Byte[65536];
-                    var num2 = fileStream.Read(buff, 0, buff.Length);
-                    if (num2 == 0)
+                    var readSize = fileStream.Read(buff, 0, buff.Length);
+                    if (readSize == 0)
                         break;
 
-                    for (var i = 0; i < num2; i++)
+                    for (var i = 0; i < readSize; i++)
                         crc32Result = (crc32Result >> 8) ^ crcTable[buff[i] ^ (crc32Result & 0x000000FF)];
                 }
             }
