@@ -53,8 +53,7 @@ namespace Nokia.CareSuite.MultiTools.Wezen
 
         public bool IsAttLogFormatSelected()
         {
-            bool atLogFormatSelected = string.Equals(this.LogFormat, "AT&T Xml", StringComparison.OrdinalIgnoreCase);
-            return atLogFormatSelected;
+            return string.Equals(this.LogFormat, "AT&T Xml", StringComparison.OrdinalIgnoreCase);
         }
     }
 }
