@@ -111,8 +111,7 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection
             // The connection name is always passed. The second argument is the failure text
             // whenever an exception is stored, even if the product type is known, and the product
             // type otherwise.
-            string formattedLabel = string.Format(CultureInfo.CurrentCulture, label, Connection.ConnectionName, Exception != null ? Nokia.CareSuite.PlugIns.ConnectionSelection.Properties.Resources.ConnectionAdapter_ConnectingFailed : productType);
-            return formattedLabel;
+            return string.Format(CultureInfo.CurrentCulture, label, Connection.ConnectionName, Exception != null ? Nokia.CareSuite.PlugIns.ConnectionSelection.Properties.Resources.ConnectionAdapter_ConnectingFailed : productType);
         }
 
         /// <summary>
