@@ -38,8 +38,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
             // Invert the CRC for the final output
             crc32Result = ~crc32Result;
 
-            var output = crc32Result.ToString(CultureInfo.InvariantCulture);
-            return output;
+            return crc32Result.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -89,8 +89,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
         private double GetAdjustedDataLength(double rank)
         {
             var adjustment = Math.Pow(1024, rank);
-            var result = this.length / adjustment;
-            return result;
+            return this.length / adjustment;
         }
     }
 }
