@@ -37,8 +37,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
             }
             using (var warningDialog = new WarningDialog(message, title, buttons, Nokia.CareSuite.PlugIns.PelravikRecovery.Properties.Resources.UsbRecovery))
             {
-                var result = warningDialog.ShowDialog(this);
-                return result;
+                return warningDialog.ShowDialog(this);
             }
         }
 
@@ -68,8 +67,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery.RecoveryDialog
             }
             using (var imageDialog = new ImageDialog(message, image, title, buttons, Nokia.CareSuite.PlugIns.PelravikRecovery.Properties.Resources.UsbRecovery))
             {
-                var result = imageDialog.ShowDialog(this);
-                return result;
+                return imageDialog.ShowDialog(this);
             }
         }
 
