@@ -78,8 +78,7 @@ namespace Nokia.CareSuite.PlugIns.PapiKeyboardTest
 
         public bool Contains(KeyInfo item)
         {
-            bool contains = this.keys.ContainsKey(item.Name);
-            return contains;
+            return this.keys.ContainsKey(item.Name);
         }
 
         public void CopyTo(KeyInfo[] array, int arrayIndex)
