@@ -249,8 +249,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange
         /// <returns>Returns an IProduct interface.</returns>
         public IProduct GetProduct()
         {
-            IProduct product = this.papi.GetProduct();
-            return product;
+            return this.papi.GetProduct();
         }
 
         /// <summary>

@@ -340,8 +340,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
             try
             {
                 string directory = Path.GetDirectoryName(Application.ExecutablePath);
-                string applicationName = directory != null ? directory.Split(Path.DirectorySeparatorChar).Last() : string.Empty;
-                return applicationName;
+                return directory != null ? directory.Split(Path.DirectorySeparatorChar).Last() : string.Empty;
             }
             catch (COMException exception)
             {
@@ -355,8 +354,7 @@ namespace Nokia.CareSuite.PlugIns.PapiProductCodeChange.ProductCodeChangeDialog
             try
             {
                 string directory = Path.GetDirectoryName(Application.ExecutablePath);
-                string applicationVersion = directory != null ? FileVersionInfo.GetVersionInfo(directory + "\\ProductSupportToolForStore.exe").FileVersion : "File not exist";
-                return applicationVersion;
+                return directory != null ? FileVersionInfo.GetVersionInfo(directory + "\\ProductSupportToolForStore.exe").FileVersion : "File not exist";
             }
             catch (Exception exception) when (exception is COMException || exception is FileNotFoundException)
             {
