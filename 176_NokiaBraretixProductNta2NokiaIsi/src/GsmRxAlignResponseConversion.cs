@@ -64,7 +64,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 offset += sizeof(ushort);
             }
 
-            GsmRXAlignResponse rsp = new GsmRXAlignResponse((int)status, (int)rssi, iqValues);
+            GsmRXAlignResponse rsp = new GsmRXAlignResponse(status, rssi, iqValues);
 
             return rsp;
         }

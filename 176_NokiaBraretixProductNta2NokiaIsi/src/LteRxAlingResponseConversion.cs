@@ -65,8 +65,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             NtaBlockLibrary.LteRXAlignResponse response = new NtaBlockLibrary.LteRXAlignResponse(list);
 
-            response.Status = (int)status;
-            response.Info = (int)info;
+            response.Status = status;
+            response.Info = info;
 
             return response;
         }

@@ -52,7 +52,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         data.Add(HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]));
         offset += 2;
       }
-      return (ResponseSubBlock) new LteRXGainCalibResponse()
+      return new LteRXGainCalibResponse()
       {
         Status = status,
         Info = info,

@@ -55,7 +55,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         data.Add(HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]));
         offset += 2;
       }
-      return (ResponseSubBlock) new LteRXSnrResponse()
+      return new LteRXSnrResponse()
       {
         Status = status,
         Info = info,

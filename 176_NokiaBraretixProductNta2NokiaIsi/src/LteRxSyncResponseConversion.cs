@@ -54,7 +54,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
         data.Add(HelperFunctions.UMsLsToWord(bytes[offset], bytes[offset + 1]));
         offset += 2;
       }
-      return (ResponseSubBlock) new LteRXSyncResponse()
+      return new LteRXSyncResponse()
       {
         Status = status,
         Info = info,

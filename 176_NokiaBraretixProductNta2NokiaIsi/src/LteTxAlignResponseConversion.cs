@@ -56,8 +56,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             NtaBlockLibrary.LteTXAlignResponse response = new NtaBlockLibrary.LteTXAlignResponse(list);
 
-            response.Status = (int)status;
-            response.Info = (int)info;
+            response.Status = status;
+            response.Info = info;
 
             return response;
         }

@@ -89,8 +89,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			// Status and info are set after construction, and each measurement is kept as an
 			// unsigned 16-bit value.
 			LtetddTXAlignResponse result = new LtetddTXAlignResponse(resultList);
-			result.Status = (int)status;
-			result.Info = (int)Info;
+			result.Status = status;
+			result.Info = Info;
 			return result;
 		}
 	}

@@ -50,7 +50,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       var qSamples = new List<short>();
       if (iqSelect == IQSelect.I || iqSelect == IQSelect.IQ)
       {
-        for (int i = 0; i < (int) sampleSize; ++i)
+        for (int i = 0; i < sampleSize; ++i)
         {
           iSamples.Add(HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]));
           offset += 2;
@@ -58,7 +58,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       }
       if (iqSelect == IQSelect.Q || iqSelect == IQSelect.IQ)
       {
-        for (int i = 0; i < (int) sampleSize; ++i)
+        for (int i = 0; i < sampleSize; ++i)
         {
           qSamples.Add(HelperFunctions.MsLsToWord(bytes[offset], bytes[offset + 1]));
           offset += 2;
@@ -67,7 +67,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       var wcdmaRxIqResponse = new WcdmaRXIqResponse(rfBand, channel, iqSelect, iSamples, qSamples);
       wcdmaRxIqResponse.Status = status;
       wcdmaRxIqResponse.Info = info;
-      return (ResponseSubBlock) wcdmaRxIqResponse;
+      return wcdmaRxIqResponse;
     }
   }
 }
