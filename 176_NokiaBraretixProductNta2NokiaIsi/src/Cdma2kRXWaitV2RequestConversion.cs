@@ -79,8 +79,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			result[10] = HelperFunctions.MsOfWord(castSubblock.TriggerLevel);
 			result[11] = HelperFunctions.LsOfWord(castSubblock.TriggerLevel);
 			// The trigger mode enum is truncated to its low 16 bits.
-			result[12] = HelperFunctions.MsOfWord((UInt16)castSubblock.TriggerMode);
-			result[13] = HelperFunctions.LsOfWord((UInt16)castSubblock.TriggerMode);
+			result[12] = HelperFunctions.MsOfWord(castSubblock.TriggerMode);
+			result[13] = HelperFunctions.LsOfWord(castSubblock.TriggerMode);
 			result[14] = HelperFunctions.MsOfWord(castSubblock.Timeout);
 			result[15] = HelperFunctions.LsOfWord(castSubblock.Timeout);
 			return result;

@@ -24,7 +24,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             trace = new MarvinTraceSource(MethodBase.GetCurrentMethod().DeclaringType.Namespace);
             trace.TraceVerbose("{0} called.", MethodBase.GetCurrentMethod().DeclaringType.Name);
             //get subblock length
-            ushort length = (ushort)(16);
+            ushort length = 16;
       
             //create isi byte array
             byte[] isiMessage = new byte[length];

@@ -43,8 +43,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ret[5] = 0;
             // The header ends with the declared point count as a word, most significant byte
             // first.
-            ret[6] = HelperFunctions.MsOfWord((ushort)req.NumberOfPoints);
-            ret[7] = HelperFunctions.LsOfWord((ushort)req.NumberOfPoints);
+            ret[6] = HelperFunctions.MsOfWord(req.NumberOfPoints);
+            ret[7] = HelperFunctions.LsOfWord(req.NumberOfPoints);
 
             int index = 8;
             // The loop runs over NumberOfPoints, not over Points, so the output size always

@@ -42,8 +42,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ret[4] = 0;
             ret[5] = 0;
             // The declared point count closes the header, most significant byte first.
-            ret[6] = HelperFunctions.MsOfWord((ushort)req.NumberOfPoints);
-            ret[7] = HelperFunctions.LsOfWord((ushort)req.NumberOfPoints);
+            ret[6] = HelperFunctions.MsOfWord(req.NumberOfPoints);
+            ret[7] = HelperFunctions.LsOfWord(req.NumberOfPoints);
 
             int index = 8;
             // The iteration count comes from NumberOfPoints, not Points.Count(), so the buffer is

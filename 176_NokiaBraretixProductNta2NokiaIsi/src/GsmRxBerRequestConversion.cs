@@ -80,8 +80,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			result[11] = HelperFunctions.LsOfWord(castSubblock.ExpectedLevel);
 			// The word order from here on fixes the byte positions the device expects: modulation
 			// at bytes 12 and 13, and MCS at bytes 14 and 15.
-			result[12] = HelperFunctions.MsOfWord((UInt16)castSubblock.Modulation);     // modulation
-			result[13] = HelperFunctions.LsOfWord((UInt16)castSubblock.Modulation);
+			result[12] = HelperFunctions.MsOfWord(castSubblock.Modulation);     // modulation
+			result[13] = HelperFunctions.LsOfWord(castSubblock.Modulation);
 			result[14] = HelperFunctions.MsOfWord(castSubblock.MCS);     // MCS
 			result[15] = HelperFunctions.LsOfWord(castSubblock.MCS);
 			result[16] = HelperFunctions.MsOfWord(castSubblock.AmountOfBits);     // amount of Bits

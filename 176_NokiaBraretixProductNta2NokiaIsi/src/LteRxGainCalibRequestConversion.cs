@@ -36,8 +36,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       // Bytes 4 and 5 are always written as zero.
       data[4] = 0;
       data[5] = 0;
-      data[6] = HelperFunctions.MsOfWord((ushort) lteRxGainCalibRequest.NumberOfPoints);
-      data[7] = HelperFunctions.LsOfWord((ushort) lteRxGainCalibRequest.NumberOfPoints);
+      data[6] = HelperFunctions.MsOfWord(lteRxGainCalibRequest.NumberOfPoints);
+      data[7] = HelperFunctions.LsOfWord(lteRxGainCalibRequest.NumberOfPoints);
       int offset = 8;
       for (int index = 0; index < lteRxGainCalibRequest.NumberOfPoints; ++index)
       {

@@ -36,8 +36,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
       data[4] = 0;
       data[5] = 0;
       // The header carries NumberOfPoints even when the Points list is shorter.
-      data[6] = HelperFunctions.MsOfWord((ushort) lteRxSnrRequest.NumberOfPoints);
-      data[7] = HelperFunctions.LsOfWord((ushort) lteRxSnrRequest.NumberOfPoints);
+      data[6] = HelperFunctions.MsOfWord(lteRxSnrRequest.NumberOfPoints);
+      data[7] = HelperFunctions.LsOfWord(lteRxSnrRequest.NumberOfPoints);
       int offset = 8;
       for (int index = 0; index < lteRxSnrRequest.NumberOfPoints; ++index)
       {

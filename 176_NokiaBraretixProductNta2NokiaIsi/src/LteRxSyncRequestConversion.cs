@@ -40,10 +40,10 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             bytes[3] = HelperFunctions.LsOfWord(len);
 
             // Timeout is a 32-bit value written most significant byte first in bytes 4 to 7.
-            bytes[4] = HelperFunctions.HiByteOfDWord((uint)request.Timeout);
-            bytes[5] = HelperFunctions.HMidByteOfDWord((uint)request.Timeout);
-            bytes[6] = HelperFunctions.LMidByteOfDWord((uint)request.Timeout);
-            bytes[7] = HelperFunctions.LoByteOfDWord((uint)request.Timeout);
+            bytes[4] = HelperFunctions.HiByteOfDWord(request.Timeout);
+            bytes[5] = HelperFunctions.HMidByteOfDWord(request.Timeout);
+            bytes[6] = HelperFunctions.LMidByteOfDWord(request.Timeout);
+            bytes[7] = HelperFunctions.LoByteOfDWord(request.Timeout);
             // The two filler bytes put NumberOfPoints at offset 10, so the first point record
             // starts at offset 12.
             bytes[8] = 0x00; //Filler byte 1

@@ -49,7 +49,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Example: DataSize 3 gives 24 + 60 = 84, already a multiple of 4. DataSize 1 gives
             // 44. DataSize 5 gives 124. An odd count times 20 always stays divisible by 4.
-            ushort nLength = (ushort)(24 + 20*(int)txRequest.DataSize);
+            ushort nLength = (ushort)(24 + 20*txRequest.DataSize);
             //need padding so divide by 4
             bool needPadding = ((nLength) % 4) != 0;
             if (needPadding) // now it cannot be divided by 4, we need padding

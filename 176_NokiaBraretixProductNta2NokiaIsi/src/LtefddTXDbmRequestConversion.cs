@@ -45,11 +45,11 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             byteData.Add(HelperFunctions.MsOfWord((ushort)request.RFSignalPath));
             byteData.Add(HelperFunctions.LsOfWord((ushort)request.RFSignalPath));
             subblockLength += 2;
-            byteData.Add(HelperFunctions.MsOfWord((ushort)request.Bandwidth));
-            byteData.Add(HelperFunctions.LsOfWord((ushort)request.Bandwidth));
+            byteData.Add(HelperFunctions.MsOfWord(request.Bandwidth));
+            byteData.Add(HelperFunctions.LsOfWord(request.Bandwidth));
             subblockLength += 2;
-            byteData.Add(HelperFunctions.MsOfWord((ushort)request.ResourceBlocks));
-            byteData.Add(HelperFunctions.LsOfWord((ushort)request.ResourceBlocks));
+            byteData.Add(HelperFunctions.MsOfWord(request.ResourceBlocks));
+            byteData.Add(HelperFunctions.LsOfWord(request.ResourceBlocks));
             subblockLength += 2;
             byteData.Add(HelperFunctions.MsOfWord(request.ResourceBlockStartIndex));
             byteData.Add(HelperFunctions.LsOfWord(request.ResourceBlockStartIndex));
@@ -79,7 +79,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // Pads the length to a multiple of four; 26 bytes (two steps) gets 2 zero bytes to
             // make 28, and 24 gets 4, which is skipped.
-            int paddingBytes = 4 - ((int)subblockLength % 4);
+            int paddingBytes = 4 - (subblockLength % 4);
             if (paddingBytes < 4)
             {
                 for (int i = 0; i < paddingBytes; i++)

@@ -43,12 +43,12 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 throw new ArgumentNullException("LtetddRXIqRequest");
             }
 
-            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
-            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFBand);
+            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFBand);
 
             // Convert.ToUInt16 throws OverflowException for a channel outside 0 to 65535 instead
             // of wrapping.
-            ushort chan = Convert.ToUInt16((paramsForFunctionality as LtetddSubBlock).Channel);
+            ushort chan = Convert.ToUInt16(paramsForFunctionality.Channel);
             tempBytes[6] = HelperFunctions.MsOfWord(chan);
             tempBytes[7] = HelperFunctions.LsOfWord(chan);
 

@@ -41,11 +41,11 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 throw new ArgumentNullException("ltetddRxRssiRequest");
             }
 
-            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
-            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)(paramsForFunctionality as LtetddSubBlock).RFBand);
+            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)paramsForFunctionality.RFBand);
+            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)paramsForFunctionality.RFBand);
 
             // Throws OverflowException for a channel that does not fit in 16 bits.
-            ushort chan = Convert.ToUInt16((paramsForFunctionality as LtetddSubBlock).Channel);
+            ushort chan = Convert.ToUInt16(paramsForFunctionality.Channel);
             tempBytes[6] = HelperFunctions.MsOfWord(chan);
             tempBytes[7] = HelperFunctions.LsOfWord(chan);
 

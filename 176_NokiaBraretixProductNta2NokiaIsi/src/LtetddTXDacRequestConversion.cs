@@ -53,11 +53,11 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 throw new ArgumentNullException("ltetddTXDacRequest");
             }
 
-            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)(ltetddTxDacRequest as LtetddSubBlock).RFBand);
-            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)(ltetddTxDacRequest as LtetddSubBlock).RFBand);
+            tempBytes[4] = HelperFunctions.MsOfWord((ushort)(UInt32)ltetddTxDacRequest.RFBand);
+            tempBytes[5] = HelperFunctions.LsOfWord((ushort)(UInt32)ltetddTxDacRequest.RFBand);
 
             // Throws OverflowException for a channel that does not fit in 16 bits.
-            ushort chan = Convert.ToUInt16((ltetddTxDacRequest as LtetddSubBlock).Channel);
+            ushort chan = Convert.ToUInt16(ltetddTxDacRequest.Channel);
             tempBytes[6] = HelperFunctions.MsOfWord(chan);
             tempBytes[7] = HelperFunctions.LsOfWord(chan);
 

@@ -95,8 +95,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			result[17] = HelperFunctions.LsOfWord(castSubblock.ResourceBlockStartIndex);
 			result[18] = HelperFunctions.MsOfWord(castSubblock.CyclicPrefix);
 			result[19] = HelperFunctions.LsOfWord(castSubblock.CyclicPrefix);
-			result[20] = HelperFunctions.MsOfWord((UInt16)castSubblock.Modulation);
-			result[21] = HelperFunctions.LsOfWord((UInt16)castSubblock.Modulation);
+			result[20] = HelperFunctions.MsOfWord(castSubblock.Modulation);
+			result[21] = HelperFunctions.LsOfWord(castSubblock.Modulation);
 			// Sf0Power to Sf9Power fill bytes 22 to 41 in subframe order. The device reads them by
 			// position, so the order must stay as it is.
 			result[22] = HelperFunctions.MsOfWord(castSubblock.Sf0Power);

@@ -23,7 +23,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             this.trace.TraceVerbose("{0} called.", 
                 MethodBase.GetCurrentMethod().DeclaringType.Name);
 
-            const int SUBBLOCK_SIZE = (int)16;
+            const int SUBBLOCK_SIZE = 16;
 
             byte[] bytes = new byte[SUBBLOCK_SIZE];
 

@@ -45,8 +45,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             // then 0x34.
             bytes[10] = HelperFunctions.MsOfWord(reqBlock.TriggerLevel);
             bytes[11] = HelperFunctions.LsOfWord(reqBlock.TriggerLevel);
-            bytes[12] = HelperFunctions.MsOfWord((ushort)reqBlock.TriggerMode);
-            bytes[13] = HelperFunctions.LsOfWord((ushort)reqBlock.TriggerMode);
+            bytes[12] = HelperFunctions.MsOfWord(reqBlock.TriggerMode);
+            bytes[13] = HelperFunctions.LsOfWord(reqBlock.TriggerMode);
             bytes[14] = HelperFunctions.MsOfWord(reqBlock.Timeout);
             bytes[15] = HelperFunctions.LsOfWord(reqBlock.Timeout);
 

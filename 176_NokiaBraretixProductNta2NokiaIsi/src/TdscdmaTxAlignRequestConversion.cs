@@ -39,7 +39,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			bytes[5] = HelperFunctions.LsOfWord((ushort)request.RFBand);
 
             // Convert.ToUInt16 throws for channels outside 0 to 65535.
-            ushort channel = Convert.ToUInt16(((TdScdmaSubBlock)request).Channel);
+            ushort channel = Convert.ToUInt16(request.Channel);
             bytes[6] = HelperFunctions.MsOfWord(channel);
             bytes[7] = HelperFunctions.LsOfWord(channel);
 

@@ -48,15 +48,15 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             bytes[4] = HelperFunctions.MsOfWord((ushort)request.RFBand);
             bytes[5] = HelperFunctions.LsOfWord((ushort)request.RFBand);
 
-            ushort channel = Convert.ToUInt16(((TdScdmaSubBlock)request).Channel);
+            ushort channel = Convert.ToUInt16(request.Channel);
             bytes[6] = HelperFunctions.MsOfWord(channel);
             bytes[7] = HelperFunctions.LsOfWord(channel);
 
             bytes[8] = HelperFunctions.MsOfWord(request.TSActivityAsInt16);
             bytes[9] = HelperFunctions.LsOfWord(request.TSActivityAsInt16);
 
-            bytes[10] = HelperFunctions.MsOfWord((ushort)request.Modulation);
-            bytes[11] = HelperFunctions.LsOfWord((ushort)request.Modulation);
+            bytes[10] = HelperFunctions.MsOfWord(request.Modulation);
+            bytes[11] = HelperFunctions.LsOfWord(request.Modulation);
 
             bytes[12] = HelperFunctions.MsOfWord(request.ScrambleCode);
             bytes[13] = HelperFunctions.LsOfWord(request.ScrambleCode);

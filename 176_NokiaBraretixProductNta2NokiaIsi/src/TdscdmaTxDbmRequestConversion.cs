@@ -24,7 +24,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             this.trace.TraceVerbose("{0} called.", 
                 MethodBase.GetCurrentMethod().DeclaringType.Name);
 
-            const int SUBBLOCK_SIZE = (int)32;
+            const int SUBBLOCK_SIZE = 32;
 
             byte[] bytes = new byte[SUBBLOCK_SIZE];
 
@@ -57,8 +57,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             bytes[8] = HelperFunctions.MsOfWord(request.TSActivityAsInt16);
             bytes[9] = HelperFunctions.LsOfWord(request.TSActivityAsInt16);
 
-            bytes[10] = HelperFunctions.MsOfWord((ushort)request.Modulation);
-            bytes[11] = HelperFunctions.LsOfWord((ushort)request.Modulation);
+            bytes[10] = HelperFunctions.MsOfWord(request.Modulation);
+            bytes[11] = HelperFunctions.LsOfWord(request.Modulation);
 
             bytes[12] = HelperFunctions.MsOfWord(request.ScrambleCode);
             bytes[13] = HelperFunctions.LsOfWord(request.ScrambleCode);

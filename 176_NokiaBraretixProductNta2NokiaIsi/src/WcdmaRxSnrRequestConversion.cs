@@ -50,10 +50,10 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
                 {
                     // Time goes out as four bytes, most significant first, followed by band,
                     // channel, signal path and level as two bytes each: 4 + 2 * 4 = 12 bytes.
-                    dataBytes[byteIndex++] = HelperFunctions.HiByteOfDWord( ( UInt32 )wcdmaRXSnrRequest.Points[pointIndex].Time );
-                    dataBytes[byteIndex++] = HelperFunctions.HMidByteOfDWord( ( UInt32 )wcdmaRXSnrRequest.Points[pointIndex].Time );
-                    dataBytes[byteIndex++] = HelperFunctions.LMidByteOfDWord( ( UInt32 )wcdmaRXSnrRequest.Points[pointIndex].Time );
-                    dataBytes[byteIndex++] = HelperFunctions.LoByteOfDWord( ( UInt32 )wcdmaRXSnrRequest.Points[pointIndex].Time );
+                    dataBytes[byteIndex++] = HelperFunctions.HiByteOfDWord( wcdmaRXSnrRequest.Points[pointIndex].Time );
+                    dataBytes[byteIndex++] = HelperFunctions.HMidByteOfDWord( wcdmaRXSnrRequest.Points[pointIndex].Time );
+                    dataBytes[byteIndex++] = HelperFunctions.LMidByteOfDWord( wcdmaRXSnrRequest.Points[pointIndex].Time );
+                    dataBytes[byteIndex++] = HelperFunctions.LoByteOfDWord( wcdmaRXSnrRequest.Points[pointIndex].Time );
                     dataBytes[byteIndex++] = HelperFunctions.MsOfWord( ( UInt16 )wcdmaRXSnrRequest.Points[pointIndex].RFBand );
                     dataBytes[byteIndex++] = HelperFunctions.LsOfWord( ( UInt16 )wcdmaRXSnrRequest.Points[pointIndex].RFBand );
                     // Convert.ToUInt16 throws when the channel string is not a number or falls

@@ -39,10 +39,10 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 
             // The timeout is cast to UInt32 and written most significant byte first in bytes 4 to
             // 7.
-            parameters[4] = HelperFunctions.HiByteOfDWord((UInt32)wcdmaRxSyncRequest.Timeout);
-            parameters[5] = HelperFunctions.HMidByteOfDWord((UInt32)wcdmaRxSyncRequest.Timeout);
-            parameters[6] = HelperFunctions.LMidByteOfDWord((UInt32)wcdmaRxSyncRequest.Timeout);
-            parameters[7] = HelperFunctions.LoByteOfDWord((UInt32)wcdmaRxSyncRequest.Timeout);
+            parameters[4] = HelperFunctions.HiByteOfDWord(wcdmaRxSyncRequest.Timeout);
+            parameters[5] = HelperFunctions.HMidByteOfDWord(wcdmaRxSyncRequest.Timeout);
+            parameters[6] = HelperFunctions.LMidByteOfDWord(wcdmaRxSyncRequest.Timeout);
+            parameters[7] = HelperFunctions.LoByteOfDWord(wcdmaRxSyncRequest.Timeout);
 
             // Bytes 8 and 9 stay zero before the point count in bytes 10 and 11.
             parameters[8] = 0;

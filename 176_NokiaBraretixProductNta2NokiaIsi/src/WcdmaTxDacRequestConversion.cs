@@ -54,8 +54,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             bytes[6] = HelperFunctions.MsOfWord(channel);
             bytes[7] = HelperFunctions.LsOfWord(channel);
 
-            bytes[8] = HelperFunctions.MsOfWord((UInt16)wcdmaTXDacRequest.SpreadingFactor);
-            bytes[9] = HelperFunctions.LsOfWord((UInt16)wcdmaTXDacRequest.SpreadingFactor);
+            bytes[8] = HelperFunctions.MsOfWord(wcdmaTXDacRequest.SpreadingFactor);
+            bytes[9] = HelperFunctions.LsOfWord(wcdmaTXDacRequest.SpreadingFactor);
 
             bytes[10] = HelperFunctions.MsOfWord(wcdmaTXDacRequest.StepDuration);
             bytes[11] = HelperFunctions.LsOfWord(wcdmaTXDacRequest.StepDuration);

@@ -42,8 +42,8 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             ushort channel = Convert.ToUInt16(request.Channel);
             isi_message[6] = HelperFunctions.MsOfWord(channel);
             isi_message[7] = HelperFunctions.LsOfWord(channel);
-            isi_message[8] = HelperFunctions.MsOfWord((ushort)request.SpreadingFactor);
-            isi_message[9] = HelperFunctions.LsOfWord((ushort)request.SpreadingFactor);
+            isi_message[8] = HelperFunctions.MsOfWord(request.SpreadingFactor);
+            isi_message[9] = HelperFunctions.LsOfWord(request.SpreadingFactor);
             isi_message[10] = HelperFunctions.MsOfWord(request.StepDuration);
             isi_message[11] = HelperFunctions.LsOfWord(request.StepDuration);
             isi_message[12] = HelperFunctions.MsOfWord(request.NumberOfSteps);
@@ -53,7 +53,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             {
                 // A negative power is cast to its two's-complement bit pattern, so -1 is sent as
                 // 0xFFFF.
-                ushort val = (ushort)request.Power[i];
+                ushort val = request.Power[i];
                 isi_message[pointer] = HelperFunctions.MsOfWord(val);
                 isi_message[pointer + 1] = HelperFunctions.LsOfWord(val);
                 pointer = pointer + 2;
