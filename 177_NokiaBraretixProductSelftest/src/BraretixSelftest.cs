@@ -432,7 +432,7 @@ namespace Nokia.Braretix.Product.Selftest
             IsiMessage message = new IsiMessage();
             // Request layout: filler, subblock count 1, filler, subblock length, ID count, padding
             // byte, one byte per ID, then zero padding.
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_GET_TEST_NAMES_REQ;
             message += (byte)0; //filler
             //Number of following subblocks.
@@ -576,7 +576,7 @@ namespace Nokia.Braretix.Product.Selftest
             //Prepare request message
             //Handle message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_GET_RESULTS_REQ;
             message += (byte)0; //filler
             //Number of following subblocks.
@@ -651,9 +651,9 @@ namespace Nokia.Braretix.Product.Selftest
                 // each result subblock is 4 bytes long, and the lengths the device sends are not
                 // read.
                 p += 3;
-                ids[i * 2] = (int)(response[p]);
+                ids[i * 2] = response[p];
                 p++;
-                ids[i * 2 + 1] = (int)(response[p]);
+                ids[i * 2 + 1] = response[p];
             }
 
             return ids;
@@ -694,7 +694,7 @@ namespace Nokia.Braretix.Product.Selftest
             //Prepare request message
             //Handle message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_QUERY_TEST_IDS_REQ;
             // The action enum is sent as one byte in place of a test ID list.
             message += (byte)(int)eAction;
@@ -785,7 +785,7 @@ namespace Nokia.Braretix.Product.Selftest
 
             // The result starts as NotSupported, so the early return below reports that. Once the
             // whole reply has been parsed it is set to the status the device sent in byte 10.
-            peResult = (EnumSelfTestResultCode)EnumSelfTestResultCode.eSelfTestResultCodeNotSupported;
+            peResult = EnumSelfTestResultCode.eSelfTestResultCodeNotSupported;
 
             // Returns an int[] even though successful calls return string[]. Callers that cast the
             // Array must allow for both.
@@ -797,7 +797,7 @@ namespace Nokia.Braretix.Product.Selftest
 
             //Prepare request message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_GET_TEST_NAMES_REQ;
             //Selftest ID.
             message += (byte)(int)eAction;
@@ -913,7 +913,7 @@ namespace Nokia.Braretix.Product.Selftest
 
             //Prepare request message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_GET_RESULTS_REQ;
             message += (byte)(int)eAction; 
             message += (byte)0; //filler
@@ -966,9 +966,9 @@ namespace Nokia.Braretix.Product.Selftest
             for (int i = 0; i < subblockCount; i++)
             {
                 p += 3;
-                ids[i * 2] = (int)(response[p]);
+                ids[i * 2] = response[p];
                 p++;
-                ids[i * 2 + 1] = (int)(response[p]);
+                ids[i * 2 + 1] = response[p];
             }
 
             return ids;
@@ -1000,7 +1000,7 @@ namespace Nokia.Braretix.Product.Selftest
 
             //Prepare request message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_RUN_DETAILED_TEST_REQ;
             // The index is cut to one byte, so values above 255 wrap around.
             message += (byte)lIndex;
@@ -1110,7 +1110,7 @@ namespace Nokia.Braretix.Product.Selftest
             //Prepare request message
             //Handle message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_START_TESTS_REQ;
             message += (byte)0; //filler
             //Number of following subblocks.
@@ -1178,7 +1178,7 @@ namespace Nokia.Braretix.Product.Selftest
             //Prepare request message
             //Handle message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_START_TESTS_REQ;
             message += (byte)(int)eAction;
             message += (byte)0; //filler
@@ -1264,9 +1264,9 @@ namespace Nokia.Braretix.Product.Selftest
             for (int i = 0; i < subblockCount; i++)
             {
                 p += 3;
-                ids[i * 2] = (int)(response[p]);
+                ids[i * 2] = response[p];
                 p++;
-                ids[i * 2 + 1] = (int)(response[p]);
+                ids[i * 2 + 1] = response[p];
             }
 
             return ids;
@@ -1307,7 +1307,7 @@ namespace Nokia.Braretix.Product.Selftest
             //Prepare request message
             //Handle message
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_READ_EXTENDED_RESULTS_REQ;
             message += (byte)0; //filler
             // The execute flag takes the slot where other requests put the subblock count, between
@@ -1664,7 +1664,7 @@ namespace Nokia.Braretix.Product.Selftest
             description.Name = (string)testNameArr.GetValue(0);
 
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_SELFTEST_READ_SELFTEST_DESCRIPTION_REQ;
             // Only the low byte of stID is sent, and there are no filler bytes after it.
             message += (byte)stID;
@@ -1865,7 +1865,7 @@ namespace Nokia.Braretix.Product.Selftest
 
             //Prepare message.
             IsiMessage message = new IsiMessage();
-            message.Resource = (byte)RD.MessageAPI.Selftest.SelftestResource.ResourceId;
+            message.Resource = RD.MessageAPI.Selftest.SelftestResource.ResourceId;
             // The ping request has no payload after the message ID.
             message.MessageId = (byte)RD.MessageAPI.Selftest.MessageIds.ST_PING_TESTDAEMON_REQ;
 
