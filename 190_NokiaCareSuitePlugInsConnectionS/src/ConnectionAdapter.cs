@@ -50,9 +50,9 @@ namespace Nokia.CareSuite.PlugIns.ConnectionSelection
             // equal. For example, an adapter with an exception and one without, for the same
             // connection id, are equal. This is what lets an updated adapter replace its entry in
             // the list.
-            string id1 = Connection != null ? Connection.ConnectionId : string.Empty;
-            string id2 = other.Connection != null ? other.Connection.ConnectionId : string.Empty;
-            return id1.Equals(id2);
+            string ownId = Connection != null ? Connection.ConnectionId : string.Empty;
+            string otherId = other.Connection != null ? other.Connection.ConnectionId : string.Empty;
+            return ownId.Equals(otherId);
         }
 
         /// <summary>
