@@ -83,9 +83,9 @@ public class CustomPaintedColumnHeaderCell : DataGridViewColumnHeaderCell
                 int y = cellBounds.Bottom;
 
                 // At the bottom of the cell aligned left minus some padding
-                var size2 = Size;
-                size2.Width -= 4;
-                filterControl.Size = new Size(size2.Width - 3, size2.Height - 2);
+                var filterSize = Size;
+                filterSize.Width -= 4;
+                filterControl.Size = new Size(filterSize.Width - 3, filterSize.Height - 2);
                 filterControl.Location = new Point(cellBounds.Location.X + 3, y - filterControl.Height - 8);
 
                 // We want a 1px border in the grid color around filterControl.
