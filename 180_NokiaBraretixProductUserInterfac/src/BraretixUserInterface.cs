@@ -1632,7 +1632,7 @@ namespace Nokia.Braretix.Product.UserInterface
 			request += HelperFunctions.LoByteOfDWord(channels); //ChannelLo
 			
 			// Logged in binary so the selected channel bits can be seen directly.
-			this.trace.TraceVerbose("Channels: " + Convert.ToString((long)channels, 2));
+			this.trace.TraceVerbose("Channels: " + Convert.ToString(channels, 2));
 			this.trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
 			string error;
 			IsiMessage response;
@@ -2322,21 +2322,21 @@ namespace Nokia.Braretix.Product.UserInterface
 				// Each value is an unsigned 32-bit number divided by 65536. For example,
 				// 0x00005000 = 20480 gives 0.3125. The order of points on the wire is white, red,
 				// blue, green.
-				res.WhitePoint.X = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.WhitePoint.Y = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.WhitePoint.Z = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
+				res.WhitePoint.X = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.WhitePoint.Y = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.WhitePoint.Z = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
 				
-				res.RedPoint.X = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.RedPoint.Y = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.RedPoint.Z = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
+				res.RedPoint.X = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.RedPoint.Y = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.RedPoint.Z = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
 				
-				res.BluePoint.X = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.BluePoint.Y = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.BluePoint.Z = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
+				res.BluePoint.X = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.BluePoint.Y = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.BluePoint.Z = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
 				
-				res.GreenPoint.X = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.GreenPoint.Y = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
-				res.GreenPoint.Z = ((float)HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++])) / 65536.0f;
+				res.GreenPoint.X = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.GreenPoint.Y = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
+				res.GreenPoint.Z = HelperFunctions.fourBytesToUInt32(response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++], response.IsiData[walkPositionInData++]) / 65536.0f;
 			}
 			//If there is no subblocks and test is OK
 			else if (res.testStatus == StatusOk)
