@@ -122,7 +122,7 @@ namespace Nokia.CareSuite.Framework.Service.ServiceManagement
         {
             lock (services)
             {
-                IService service = (IService)GetService<T>();
+                IService service = GetService<T>();
 
                 if (service != null)
                 {
@@ -144,7 +144,7 @@ namespace Nokia.CareSuite.Framework.Service.ServiceManagement
         {
             try
             {
-                IService service = (IService)GetService<T>();
+                IService service = GetService<T>();
                 if (service.ServiceState != ServiceState.Started)
                 {
                     service.StartService();
