@@ -302,17 +302,17 @@ namespace Nokia.CareSuite.WinForms.Forms
             }
 
             // Value must hold a boxed bool, or this cast throws.
-            bool x = (bool)ShowDialogAgain.Value;
-            bool y = cbShowDialog.Checked;
+            bool showDialogAgain = (bool)ShowDialogAgain.Value;
+            bool checkBoxChecked = cbShowDialog.Checked;
             // The stored value is kept as the inverse of the checkbox. Example: preference true
             // and checkbox ticked are equal, so false is stored and saved; preference true and
             // checkbox clear already differ, so nothing is written.
-            if (x.Equals(y))
+            if (showDialogAgain.Equals(checkBoxChecked))
             {
                 // The change goes through an edit object and is committed before SavePreferences
                 // persists it.
                 var editObject = componentPreferencesManager.RequestPreferenceForEditing(ShowDialogAgain as Nokia.CareSuite.Framework.Preferences.Preference<bool>);
-                editObject.Preference.Value = !y;
+                editObject.Preference.Value = !checkBoxChecked;
                 editObject.Commit();
                 componentPreferencesManager.SavePreferences();
             }
