@@ -154,9 +154,7 @@ namespace Nokia.CareSuite.WinForms.Forms
 			string addressString = textBoxProxyServerAddress.Text;
 
 			int port;
-			bool temp = int.TryParse(portString, out port) && portString.Trim() != string.Empty && addressString.Trim() != string.Empty;
-
-			return temp;
+			return int.TryParse(portString, out port) && portString.Trim() != string.Empty && addressString.Trim() != string.Empty;
 		}
 
         private void manualConfRBtn_CheckedChanged(object sender, EventArgs e)
