@@ -232,8 +232,7 @@ namespace Nokia.CareSuite.WinForms.Wizard
         {
             try
             {
-                IWizardStep desiredStep = this.m_Steps.Find(StepIdEquals(stepId));
-                return desiredStep;
+                return this.m_Steps.Find(StepIdEquals(stepId));
             }
             catch (Exception ex)
             {
@@ -274,8 +273,7 @@ namespace Nokia.CareSuite.WinForms.Wizard
         {
             try
             {
-                int i = this.Steps.IndexOf(step);
-                return i;
+                return this.Steps.IndexOf(step);
             }
             catch (Exception ex)
             {
