@@ -115,8 +115,7 @@ namespace Nokia.CareSuite.WinForms.Controls
             Size scaledPictureSize = CalculateScaledPictureSize(image);
             // The Bitmap constructor resamples the whole source to the computed size, enlarging
             // images smaller than the box.
-            Image scaledImage = new Bitmap(image, scaledPictureSize);
-            return scaledImage;
+            return new Bitmap(image, scaledPictureSize);
         }
 
         private Image CreateMirroredImage(Image image, Size fadingEffectSize, Color backgroundColor)
