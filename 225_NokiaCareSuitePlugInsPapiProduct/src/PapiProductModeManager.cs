@@ -52,8 +52,7 @@ namespace Nokia.CareSuite.ProductModeManagement
             {
                 throw new InvalidOperationException(Properties.Resources.ProductModeManager_InvalidOperationException_Message_ErrorWhileReadingProductMode, e);
             }
-            PapiProductMode productMode = productModeLookup[productState];
-            return productMode;
+            return productModeLookup[productState];
         }
 
         public PapiProductMode InvalidateProductMode()
