@@ -43,8 +43,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
             {
                 using (var dialog = new WarningDialog(message, title, buttons, Resources.UsbRecovery))
                 {
-                    var result = dialog.ShowDialog(this);
-                    return result;
+                    return dialog.ShowDialog(this);
                 }
             }
         }
