@@ -92,8 +92,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRefurbish.RefurbishDialog
 
         public bool IsDeviceConnected()
         {
-            bool isConnected = product.ProductInformation.ProductDetection.ProductDetectionAvailability.IsProductAvailable;
-            return isConnected;
+            return product.ProductInformation.ProductDetection.ProductDetectionAvailability.IsProductAvailable;
         }
 
         public bool? IsBatteryLevelEnough()
