@@ -14,8 +14,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish
 
         public IDisposable CreateFileStream(string path, FileMode mode, FileAccess access)
         {
-            var fileStream = new FileStream(path, mode, access);
-            return fileStream;
+            return new FileStream(path, mode, access);
         }
 
         public XmlDocument OpenXmlDocument(string path)
