@@ -263,12 +263,12 @@ namespace Nokia.CareSuite.WinForms.Controls
 
         #region Private Methods
 
-        private static void DrawRoundRectangle(Graphics objG, Pen objP, float x, float y, float width,
+        private static void DrawRoundRectangle(Graphics graphics, Pen pen, float x, float y, float width,
                                                float height, float radius)
         {
             using (GraphicsPath path = GetRoundRectangle(x, y, width, height, radius))
             {
-                objG.DrawPath(objP, path);
+                graphics.DrawPath(pen, path);
             }
         }
 
@@ -291,7 +291,7 @@ namespace Nokia.CareSuite.WinForms.Controls
         }
 
 
-        private static void DrawGradientRectangle(Graphics objG, Rectangle rect, Color topColor,
+        private static void DrawGradientRectangle(Graphics graphics, Rectangle rect, Color topColor,
                                                   Color bottomColor, float radius)
         {
             using (LinearGradientBrush br = new LinearGradientBrush(rect, topColor, bottomColor,
@@ -300,13 +300,13 @@ namespace Nokia.CareSuite.WinForms.Controls
                 using (GraphicsPath fillPath = GetRoundRectangle(rect.X, rect.Y, rect.Width, rect.Height,
                                                                  radius))
                 {
-                    objG.FillPath(br, fillPath);
+                    graphics.FillPath(br, fillPath);
                 }
             }
         }
 
 
-        private static void DrawButtonGlow(Graphics objG, Rectangle rect, float radius,
+        private static void DrawButtonGlow(Graphics graphics, Rectangle rect, float radius,
                                            Color glowColor, int glowSize, int glowAlpha)
         {
             if (glowAlpha <= 0)
@@ -322,7 +322,7 @@ namespace Nokia.CareSuite.WinForms.Controls
                 {
                     for (int i = 0; i < glowSize; i++)
                     {
-                        objG.DrawPath(drawPen, drawPath);
+                        graphics.DrawPath(drawPen, drawPath);
 
                         float newWidth = drawPen.Width - 2;
                         if (!(newWidth > 0))
@@ -338,7 +338,7 @@ namespace Nokia.CareSuite.WinForms.Controls
         }
 
 
-        private static void DrawButtonShadow(Graphics objG, Rectangle rect, float radius,
+        private static void DrawButtonShadow(Graphics graphics, Rectangle rect, float radius,
                                              int shadowSize, int shadowAlpha)
         {
             ++rect.X;
@@ -346,11 +346,11 @@ namespace Nokia.CareSuite.WinForms.Controls
             --rect.Width;
             --rect.Height;
 
-            DrawButtonGlow(objG, rect, radius, Color.Black, shadowSize, shadowAlpha);
+            DrawButtonGlow(graphics, rect, radius, Color.Black, shadowSize, shadowAlpha);
         }
 
 
-        private static void DrawButtonEmboss(Graphics objG, Rectangle rect, float radius)
+        private static void DrawButtonEmboss(Graphics graphics, Rectangle rect, float radius)
         {
             GraphicsPath pth = new GraphicsPath();
 
@@ -368,7 +368,7 @@ namespace Nokia.CareSuite.WinForms.Controls
             {
                 using (Pen pen = new Pen(br))
                 {
-                    objG.DrawPath(pen, pth);
+                    graphics.DrawPath(pen, pth);
                 }
             }
         }
