@@ -114,14 +114,14 @@ namespace Nokia.CareSuite.WinForms.Controls.Helpers
             }
             else
             {
-                bool parentBool = true;
+                bool allSiblingsChecked = true;
                 foreach (TreeNode parentNode in node.Parent.Nodes)
                 {
-                    parentBool = parentBool && parentNode.Checked;
+                    allSiblingsChecked = allSiblingsChecked && parentNode.Checked;
                 }
-                if (node.Parent.Checked != parentBool)
+                if (node.Parent.Checked != allSiblingsChecked)
                 {
-                    node.Parent.Checked = parentBool;
+                    node.Parent.Checked = allSiblingsChecked;
                 }
                 CheckParent(node.Parent);
             }
