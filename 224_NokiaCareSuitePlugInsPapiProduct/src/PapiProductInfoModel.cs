@@ -758,9 +758,9 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
 
             try
             {
-                var rve = method.Invoke(this.papi.GetProduct());
+                var values = method.Invoke(this.papi.GetProduct());
 
-                foreach (var valueEntry in rve)
+                foreach (var valueEntry in values)
                 {
                     info.Add(new ProductInfoItem(valueEntry.Key, valueEntry.Value));
                 }
