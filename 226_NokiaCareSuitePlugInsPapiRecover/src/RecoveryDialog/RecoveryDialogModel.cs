@@ -367,8 +367,8 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery.RecoveryDialog
         private string ReadAdlSearchPath(IPreferences preferences)
         {
             string flashPath;
-            var readFromRegverty = preferences.GetApplicationPreferenceAccessor().Read<bool>("IsFlashDirectoryReadFromRegistry");
-            if (readFromRegverty)
+            var readFromRegistry = preferences.GetApplicationPreferenceAccessor().Read<bool>("IsFlashDirectoryReadFromRegistry");
+            if (readFromRegistry)
             {
                 var regKeyFlashPath = preferences.GetApplicationPreferenceAccessor().Read<string>("FlashDirectoryRegistryKey");
                 var regValueFlashPath = preferences.GetApplicationPreferenceAccessor().Read<string>("FlashDirectoryRegistryValue");
