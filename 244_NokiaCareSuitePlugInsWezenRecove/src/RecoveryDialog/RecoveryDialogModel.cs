@@ -347,8 +347,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery.RecoveryDialog
             }
             else if (!e.Cancelled)
             {
-                var thereadSystemHelper = this.SystemHelper;
-                thereadSystemHelper.QueueUserWorkItem(
+                this.SystemHelper.QueueUserWorkItem(
                     state =>
                     {
                         Tracer<RecoveryDialogModel>.WriteInformation("Recovery started.");
