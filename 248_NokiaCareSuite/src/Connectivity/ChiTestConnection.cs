@@ -241,9 +241,9 @@ namespace Nokia.CareSuite.Connectivity
 
         private bool EndpointCountChanged(int currentEndPointCount)
         {
-            int temp = enpointCount;
+            int previousEndpointCount = enpointCount;
             enpointCount = currentEndPointCount;
-            return temp != currentEndPointCount;
+            return previousEndpointCount != currentEndPointCount;
         }
 
         /// <summary>
