@@ -181,19 +181,19 @@ namespace Nokia.CareSuite.WinForms.Controls
                 double ratioH = pbHeight / height;
 
                 // The smaller ratio makes both sides fit: a 200x100 box and a 400x100 image give
-                // ratioW 0.5 and ratioH 1, so 0.5 is used and the result is 200x50; y holds the
-                // width and goes first into Size.
+                // ratioW 0.5 and ratioH 1, so 0.5 is used and the result is 200x50; the width
+                // goes first into Size.
                 if (ratioW < ratioH)
                 {
-                    int x = Convert.ToInt32(height * ratioW);
-                    int y = Convert.ToInt32(width * ratioW);
-                    scaledSize = new Size(y, x);
+                    int scaledHeight = Convert.ToInt32(height * ratioW);
+                    int scaledWidth = Convert.ToInt32(width * ratioW);
+                    scaledSize = new Size(scaledWidth, scaledHeight);
                 }
                 else
                 {
-                    int x = Convert.ToInt32(height * ratioH);
-                    int y = Convert.ToInt32(width * ratioH);
-                    scaledSize = new Size(y, x);
+                    int scaledHeight = Convert.ToInt32(height * ratioH);
+                    int scaledWidth = Convert.ToInt32(width * ratioH);
+                    scaledSize = new Size(scaledWidth, scaledHeight);
                 }
             }
             catch (Exception)
