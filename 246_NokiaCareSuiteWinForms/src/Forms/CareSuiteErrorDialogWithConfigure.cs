@@ -81,7 +81,7 @@ namespace Nokia.CareSuite.WinForms.Forms
             ShowRowOfDetails(false);
 
             // This overload always shows the standard error picture beside the message.
-            pictureBox1.Image = (Bitmap)CommonUIResources.ErrorIcon.ToBitmap();
+            pictureBox1.Image = CommonUIResources.ErrorIcon.ToBitmap();
             Text = dialogTitle;
             label1.Text = errorText;
             careSuiteButton1.Click += new EventHandler(button1_Click);
