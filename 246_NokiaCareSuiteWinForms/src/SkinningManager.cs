@@ -365,7 +365,7 @@ namespace Nokia.CareSuite.WinForms
 				if( type == DecorationType.Default ) //SkinCrafter.UNDECORATED == 0
 					_skinCrafter.DoDecorate( control.Handle.ToInt32() );
 				else
-					_skinCrafter.DecorateAs( control.Handle.ToInt32(), (Int32)type.GetHashCode() );
+					_skinCrafter.DecorateAs( control.Handle.ToInt32(), type.GetHashCode() );
 			}
             catch(SkinningManagerNotInitializedException)
             {
