@@ -86,7 +86,7 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
                 throw new InvalidOperationException("No touch pad settings provided.");
             }
 
-            ITouchpadTest2 keyTest2 = null;
+            ITouchpadTest2 touchpadTest = null;
 
             try
             {
@@ -96,20 +96,20 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
                     throw new InvalidOperationException();
                 }
 
-                keyTest2 = product.KeyboardTest.TouchpadTest;
+                touchpadTest = product.KeyboardTest.TouchpadTest;
 
                 var info = (IProductDetectionInformation)product.ProductInformation.ProductDetection.ProductDetectionInformation;
-                keyTest2.TestType = info.IsSosSupported ? EnumTouchpadTestType.ETouchpadTestTypeSOS : EnumTouchpadTestType.ETouchpadTestTypeNormal;
+                touchpadTest.TestType = info.IsSosSupported ? EnumTouchpadTestType.ETouchpadTestTypeSOS : EnumTouchpadTestType.ETouchpadTestTypeNormal;
                 var lastResultFullValue = string.Empty;
                 var watch = new Stopwatch();
                 try
                 {
-                    keyTest2.Start();
+                    touchpadTest.Start();
                 }
                 catch (COMException)
                 {
-                    keyTest2.Stop();
-                    keyTest2.Start();
+                    touchpadTest.Stop();
+                    touchpadTest.Start();
                 }
 
                 Utilities.TryHandleEvent(this, EventArgs.Empty, Starting);
@@ -117,19 +117,19 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
                 {
                     Thread.Sleep(10);
 
-                    lastResultFullValue = StartLoopBody(keyTest2, lastResultFullValue, watch, settings);
+                    lastResultFullValue = StartLoopBody(touchpadTest, lastResultFullValue, watch, settings);
                 }
 
-                keyTest2.Stop();
+                touchpadTest.Stop();
                 Interlocked.Exchange(ref _state, Stopped);
             }
             catch (COMException ex)
             {
-                if (null != keyTest2)
+                if (null != touchpadTest)
                 {
                     try
                     {
-                        keyTest2.Stop();
+                        touchpadTest.Stop();
                     }
                     catch (COMException)
                     {
@@ -193,9 +193,9 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
             }
         }
 
-        private string StartLoopBody(ITouchpadTest2 keyTest2, string lastResultFullValue, Stopwatch watch, TouchpadSettings settings)
+        private string StartLoopBody(ITouchpadTest2 touchpadTest, string lastResultFullValue, Stopwatch watch, TouchpadSettings settings)
         {
-            var output = keyTest2.GetResults();
+            var output = touchpadTest.GetResults();
             ITouchpadItem lastResultItem = null;
             var iterator = output.GetEnumerator();
             if (iterator.MoveNext())
@@ -220,9 +220,9 @@ namespace Nokia.CareSuite.PlugIns.PapiTouchDisplayTest
                 }
 
                 // restart test
-                keyTest2.Stop();
+                touchpadTest.Stop();
                 Thread.Sleep(10);
-                keyTest2.Start();
+                touchpadTest.Start();
             }
             else
             {
