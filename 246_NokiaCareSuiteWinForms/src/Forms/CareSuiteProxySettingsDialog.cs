@@ -217,8 +217,8 @@ namespace Nokia.CareSuite.WinForms.Forms
                 textBox.Text = string.Empty;
                 return;
             }
-            int xx;
-            if (Int32.TryParse(textBox.Text, out xx))
+            int parsedPort;
+            if (Int32.TryParse(textBox.Text, out parsedPort))
             {
                 _temporaryPort = Convert.ToInt32(textBox.Text);
             }
