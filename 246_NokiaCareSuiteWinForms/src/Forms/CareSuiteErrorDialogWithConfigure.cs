@@ -43,7 +43,7 @@ namespace Nokia.CareSuite.WinForms.Forms
         /// Holds the delegates subscribed through InvokeOnConfigure; it stays null until someone
         /// subscribes.
         /// </summary>
-        private MethodInvoker dp;
+        private MethodInvoker invokeOnConfigure;
 
 
         #region Private Properties
@@ -118,13 +118,13 @@ namespace Nokia.CareSuite.WinForms.Forms
         }
 
         /// <summary>
-        /// Custom accessors keep subscribers in dp; Delegate.Combine and Delegate.Remove both
-        /// accept a null dp, so the first add and the last remove need no special case.
+        /// Custom accessors keep subscribers in invokeOnConfigure; Delegate.Combine and
+        /// Delegate.Remove both accept null, so the first add and the last remove need no special case.
         /// </summary>
         public event MethodInvoker InvokeOnConfigure
         {
-            add { dp = (MethodInvoker)Delegate.Combine(dp, value); }
-            remove { dp = (MethodInvoker)Delegate.Remove(dp, value); }
+            add { invokeOnConfigure = (MethodInvoker)Delegate.Combine(invokeOnConfigure, value); }
+            remove { invokeOnConfigure = (MethodInvoker)Delegate.Remove(invokeOnConfigure, value); }
         }
 
         /// <summary>
@@ -245,7 +245,7 @@ namespace Nokia.CareSuite.WinForms.Forms
         /// </summary>
         private void buttonConfigure_Click(object sender, EventArgs e)
         {
-            if (dp != null) dp();
+            if (invokeOnConfigure != null) invokeOnConfigure();
         }
         #endregion
 
