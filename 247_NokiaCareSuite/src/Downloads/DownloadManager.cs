@@ -127,10 +127,10 @@ namespace Nokia.CareSuite.Downloads {
             download.SetRunningStatus();
             RobustTracer<DownloadManager>.WriteInformation("{0}: {1}", id, DownloadStatus.Running);
 
-            Task.Factory.ContinueWhenAll(tasks.ToArray(), tasks1 => {
+            Task.Factory.ContinueWhenAll(tasks.ToArray(), completedTasks => {
                 lock (this.syncRoot) this.downloads.Remove(download);
 
-                rootCompletionSource.SetCompleted(tasks1);
+                rootCompletionSource.SetCompleted(completedTasks);
                 var rootTask = rootCompletionSource.Task;
                 if (rootTask.IsFaulted) {
                     download.SetFaultedStatus(rootTask.Exception);
