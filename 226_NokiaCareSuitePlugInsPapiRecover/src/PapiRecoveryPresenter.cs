@@ -189,7 +189,7 @@ namespace Nokia.CareSuite.PlugIns.PapiRecovery
 
                 list.RemoveAll(item =>
                 {
-                    return list.FindAll(temp => item.ProductCode == temp.ProductCode && model.CompareSoftwareVersions(item, temp) < 0).Count > 0;
+                    return list.FindAll(other => item.ProductCode == other.ProductCode && model.CompareSoftwareVersions(item, other) < 0).Count > 0;
                 });
             }
 
