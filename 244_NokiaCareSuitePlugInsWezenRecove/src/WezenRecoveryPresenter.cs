@@ -249,7 +249,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRecovery
                     }
                 });
 
-                firmwareList.RemoveAll(item => { return firmwareList.FindAll(temp => item.ProductCode == temp.ProductCode && this.model.CompareSoftwareVersions(item, temp) < 0).Count > 0; });
+                firmwareList.RemoveAll(item => { return firmwareList.FindAll(other => item.ProductCode == other.ProductCode && this.model.CompareSoftwareVersions(item, other) < 0).Count > 0; });
             }
 
             var enableStartButton = e.EnableStartButton && firmwareList.Count > 0 && this.model.GetCurrentConnection() == null;
