@@ -826,12 +826,12 @@ namespace Nokia.CareSuite.PlugIns.PapiProductInfo
 
         private static String FormatMacAddress(string raw)
         {
-            StringBuilder str = new StringBuilder(20);
+            StringBuilder address = new StringBuilder(20);
             for (int i = 0; i < raw.Length; i += 2)
             {
-                str.AppendFormat("{0}{1} ", raw[i], raw[i + 1]);
+                address.AppendFormat("{0}{1} ", raw[i], raw[i + 1]);
             }
-            return str.Remove(str.Length - 1, 1).ToString();
+            return address.Remove(address.Length - 1, 1).ToString();
         }
 
         private static String ReadCountryName(String code)
