@@ -31,8 +31,8 @@ namespace Nokia.CareSuite.Connectivity.Generic
                 throw new ArgumentNullException("deviceInterfaceInfo");
             }
 
-            string deviceDescription = deviceInterfaceInfo.ReadProductId();
-            return Regex.IsMatch(deviceDescription, Win8ProductId) || Regex.IsMatch(deviceDescription, BlueProductId);
+            string productId = deviceInterfaceInfo.ReadProductId();
+            return Regex.IsMatch(productId, Win8ProductId) || Regex.IsMatch(productId, BlueProductId);
         }
     }
 }
