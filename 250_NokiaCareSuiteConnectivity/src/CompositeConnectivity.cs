@@ -102,10 +102,10 @@ namespace Nokia.CareSuite.Connectivity
 
         private static string GetPortId(FuseConnectionInternal connection)
         {
-            string value = connection.PortId;
+            string portId = connection.PortId;
             if (string.IsNullOrEmpty(connection.ProductId))
             {
-                return value;
+                return portId;
             }
 
             const string Wp8ProductId = "067C";
@@ -113,11 +113,11 @@ namespace Nokia.CareSuite.Connectivity
             if (connection.ProductId.EndsWith(Wp8ProductId, StringComparison.OrdinalIgnoreCase) ||
                 connection.ProductId.EndsWith(bluWp8ProductId, StringComparison.OrdinalIgnoreCase))
             {
-                int cdromPortIdSuffixIndex = value.LastIndexOf('&');
-                return value.Remove(cdromPortIdSuffixIndex);
+                int cdromPortIdSuffixIndex = portId.LastIndexOf('&');
+                return portId.Remove(cdromPortIdSuffixIndex);
             }
 
-            return value;
+            return portId;
         }
 
         private bool IsEligibleConnection(FuseConnectionInternal connection)
