@@ -144,7 +144,7 @@ namespace Nokia.CareSuite.PlugIns.WezenRefurbish.RefurbishDialog
 
                 var batteryLevelMaximum = 100;
                 var batteryLevelCurrent = productInformation.GetBatteryLevel();
-                var batteryMinimumLimit = (double)0.25;
+                var batteryMinimumLimit = 0.25;
 
                 var batteryLevelPercent = (double)batteryLevelCurrent / (double)batteryLevelMaximum;
 
