@@ -72,10 +72,10 @@ namespace Nokia.Sirrah.Flash.Brom
 		{
 			StringBuilder bromErrorMessage;
 			int returnValue;
-			void** A_7 = ((void**)Module1.@new((uint)4U));
-			AUTHHandle = A_7;
+			void** handle = ((void**)Module1.@new((uint)4U));
+			AUTHHandle = handle;
 			// Create handle
-			returnValue = Module1.AUTH_Create(A_7);
+			returnValue = Module1.AUTH_Create(handle);
 			if (returnValue != 0) {
 				// Return indicated an error
 				bromErrorMessage = new StringBuilder();
@@ -94,11 +94,11 @@ namespace Nokia.Sirrah.Flash.Brom
 			StringBuilder bromErrorMessage;
 			int returnValue;
 			// Destroy authentication handle
-			void** A_3 = this.AUTHHandle;
-			if (A_3 == null) {
+			void** handle = this.AUTHHandle;
+			if (handle == null) {
 				Tracer<Authentication>.WriteWarning("Authentication handle is not created.");
 			} else {
-				returnValue = Module1.AUTH_Destroy(A_3);
+				returnValue = Module1.AUTH_Destroy(handle);
 				if (returnValue != 0) {
 					bromErrorMessage = new StringBuilder();
 					bromErrorMessage.AppendFormat("Authentication handle destroy failed. Error: {0}.", returnValue);
@@ -117,11 +117,11 @@ namespace Nokia.Sirrah.Flash.Brom
 		/// </returns>
 		public unsafe void** GetHandle()
 		{
-			void** A_16 = this.AUTHHandle;
-			if (A_16 == null) {
+			void** handle = this.AUTHHandle;
+			if (handle == null) {
 				throw new System.InvalidOperationException("Authentication handle is not created.");
 			}
-			return A_16;
+			return handle;
 		}
 
 	}
@@ -215,11 +215,11 @@ namespace Nokia.Sirrah.Flash.Brom
 
 		private static unsafe string addMessageToBromErrorMessage(int bromErrorCode, string message)
 		{
-			string A_69 = new string(Module1.StatusToString(bromErrorCode));
-			StringBuilder A_70;
-			A_70 = new StringBuilder();
-			A_70.AppendFormat("{0} Brom Dll info: {1}", message, A_69);
-			return A_70.ToString();
+			string statusText = new string(Module1.StatusToString(bromErrorCode));
+			StringBuilder errorMessage;
+			errorMessage = new StringBuilder();
+			errorMessage.AppendFormat("{0} Brom Dll info: {1}", message, statusText);
+			return errorMessage.ToString();
 		}
 		private static unsafe string getBromErrorMessage(int bromErrorCode)
 		{
@@ -290,9 +290,9 @@ namespace Nokia.Sirrah.Flash.Brom
 			StringBuilder bromErrorMessage;
 			int returnValue;
 			// Create DA handle
-			void** A_9 = ((void**)Module1.@new((uint)4U));
-			DAHandle = A_9;
-			returnValue = Module1.DA_Create(A_9);
+			void** handle = ((void**)Module1.@new((uint)4U));
+			DAHandle = handle;
+			returnValue = Module1.DA_Create(handle);
 			if (returnValue != 0) {
 				bromErrorMessage = new StringBuilder();
 				bromErrorMessage.AppendFormat("DA handle creation failed. Error: {0}.", returnValue);
@@ -309,11 +309,11 @@ namespace Nokia.Sirrah.Flash.Brom
 			StringBuilder bromErrorMessage;
 			int returnValue;
 			// Destroy DA handle
-			void** A_3 = this.DAHandle;
-			if (A_3 == null) {
+			void** handle = this.DAHandle;
+			if (handle == null) {
 				Tracer<DownloadAgent>.WriteWarning("Download agent handle is not created.");
 			} else {
-				returnValue = Module1.DA_Destroy(A_3);
+				returnValue = Module1.DA_Destroy(handle);
 				if (returnValue != 0) {
 					bromErrorMessage = new StringBuilder();
 					bromErrorMessage.AppendFormat("Download agent handle destroy failed. Error: {0}.", returnValue);
@@ -332,11 +332,11 @@ namespace Nokia.Sirrah.Flash.Brom
 		/// </returns>
 		public unsafe void** GetHandle()
 		{
-			void** A_16 = this.DAHandle;
-			if (A_16 == null) {
+			void** handle = this.DAHandle;
+			if (handle == null) {
 				throw new System.InvalidOperationException("Download agent handle is not created.");
 			}
-			return A_16;
+			return handle;
 		}
 	}
 
@@ -447,9 +447,9 @@ namespace Nokia.Sirrah.Flash.Brom
 			StringBuilder bromErrorMessage;
 			int returnValue;
 			// Create handle
-			void** A_9 = ((void**)Module1.@new((uint)4U));
-			ROOTCERTHandle = A_9;
-			returnValue = Module1.ROOTCERT_Create(A_9);
+			void** handle = ((void**)Module1.@new((uint)4U));
+			ROOTCERTHandle = handle;
+			returnValue = Module1.ROOTCERT_Create(handle);
 			if (returnValue != 0) {
 				// Return indicated an error
 				bromErrorMessage = new StringBuilder();
@@ -468,11 +468,11 @@ namespace Nokia.Sirrah.Flash.Brom
 			StringBuilder bromErrorMessage;
 			int returnValue;
 			// Destroy root cert handle
-			void** A_3 = this.ROOTCERTHandle;
-			if (A_3 == null) {
+			void** handle = this.ROOTCERTHandle;
+			if (handle == null) {
 				Tracer<RootCertificate>.WriteWarning("Rootcertificate handle is not created.");
 			} else {
-				returnValue = Module1.ROOTCERT_Destroy(A_3);
+				returnValue = Module1.ROOTCERT_Destroy(handle);
 				if (returnValue != 0) {
 					bromErrorMessage = new StringBuilder();
 					bromErrorMessage.AppendFormat("Rootcertificate handle destroy failed. Error: {0}.", returnValue);
@@ -497,12 +497,12 @@ namespace Nokia.Sirrah.Flash.Brom
 			}
 			StringBuilder bromErrorMessage;
 			int returnValue;
-			void** A_8 = ROOTCERTHandle;
-			if (A_8 == null) {
+			void** handle = ROOTCERTHandle;
+			if (handle == null) {
 				Tracer<RootCertificate>.WriteError("Root certificate handle was not created.");
 				throw new System.InvalidOperationException("Root certificate handle must be created before this operation.");
 			}
-			returnValue = Module1.ROOTCERT_SyncWithDLHandle(*(int*)A_8, *(int*)downloadSettings);
+			returnValue = Module1.ROOTCERT_SyncWithDLHandle(*(int*)handle, *(int*)downloadSettings);
 			if (returnValue != 0) {
 				bromErrorMessage = new StringBuilder();
 				bromErrorMessage.AppendFormat("Rootcertificate loading failed. Error: {0}.", returnValue);
@@ -533,12 +533,12 @@ namespace Nokia.Sirrah.Flash.Brom
 				}
 				StringBuilder bromErrorMessage;
 				int returnValue;
-				sbyte* vb_charrootCertFilePath;
-				IntPtr sbyteBufferPointer_1 = Marshal.StringToHGlobalAnsi(rootCertFilePath);
-				vb_charrootCertFilePath = (sbyte*)sbyteBufferPointer_1.ToPointer();
-				returnValue = Module1.ROOTCERT_Load(*(int*)ROOTCERTHandle, vb_charrootCertFilePath);
-				IntPtr tmp_p_1 = new IntPtr(vb_charrootCertFilePath);
-				Marshal.FreeHGlobal(tmp_p_1);
+				sbyte* ansiRootCertFilePath;
+				IntPtr rootCertFilePathBuffer = Marshal.StringToHGlobalAnsi(rootCertFilePath);
+				ansiRootCertFilePath = (sbyte*)rootCertFilePathBuffer.ToPointer();
+				returnValue = Module1.ROOTCERT_Load(*(int*)ROOTCERTHandle, ansiRootCertFilePath);
+				IntPtr bufferToFree = new IntPtr(ansiRootCertFilePath);
+				Marshal.FreeHGlobal(bufferToFree);
 				if (returnValue != 0) {
 					bromErrorMessage = new StringBuilder();
 					bromErrorMessage.AppendFormat("Rootcertificate loading failed. Error: {0}.", returnValue);
@@ -561,12 +561,12 @@ namespace Nokia.Sirrah.Flash.Brom
 		/// </returns>
 		public unsafe void** GetHandle()
 		{
-			void** A_19 = this.ROOTCERTHandle;
-			if (A_19 == null) {
+			void** handle = this.ROOTCERTHandle;
+			if (handle == null) {
 				Tracer<RootCertificate>.WriteError("Download settings handle is not created.");
 				throw new System.InvalidOperationException("Download settings handle is not created.");
 			}
-			return A_19;
+			return handle;
 		}
 	}
 
