@@ -86,7 +86,7 @@ namespace Nokia.Chi.Product.Sim
         // The device can handle up to 5 seconds, add some safetyness.
         private long myTimeout = 50000000;
         private TimeSpan myTimeSpan = new TimeSpan(0, 0, 5);
-        //UBE2A-713 ChiSim deinitialization issue fix
+        // One shared, reference-counted instance per connection id, so that deinitialization releases it once.
 
         private static readonly Dictionary<string, ChiSim> ChiSimInstances;
         private static readonly Object ChiSimInstancesFlagLock;
