@@ -358,7 +358,7 @@ namespace Nokia.Chi.Product.Sim
 
             //configure IsiMessage parameters
             isiMessage.Resource = SosTestResource.ResourceId;
-            isiMessage.MessageId = (byte)134;
+            isiMessage.MessageId = (byte)MessageIds.TS_SIM_TEST_RUN_REQ;
 
              //configure subblock parameters
             this.trace.TraceVerbose("SIM Slot: " + Slot); //Dual sim slot 
@@ -428,7 +428,7 @@ namespace Nokia.Chi.Product.Sim
 
             //configure IsiMessage parameters
             isiMessage.Resource = SosTestResource.ResourceId;
-            isiMessage.MessageId = (byte)134;
+            isiMessage.MessageId = (byte)MessageIds.TS_SIM_TEST_RUN_REQ;
 
             //configure subblock parameters
             this.trace.TraceVerbose("SIM Slot: " + Slot); //Dual sim slot 
@@ -504,7 +504,7 @@ namespace Nokia.Chi.Product.Sim
 
             //configure IsiMessage parameters
             isiMessage.Resource = SosTestResource.ResourceId;
-            isiMessage.MessageId = (byte)112;
+            isiMessage.MessageId = (byte)MessageIds.TS_NFC_TEST_REQ;
 
             //configure subblock parameters 
             isiMessage += (byte)1;//Run Meas Flag
@@ -586,7 +586,7 @@ namespace Nokia.Chi.Product.Sim
 
             //configure IsiMessage parameters
             isiMessage.Resource = SosTestResource.ResourceId;
-            isiMessage.MessageId = (byte)112;
+            isiMessage.MessageId = (byte)MessageIds.TS_NFC_TEST_REQ;
 
             //configure subblock parameters 
             isiMessage += (byte)2;//Subblock1 ID
