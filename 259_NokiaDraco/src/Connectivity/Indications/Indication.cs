@@ -41,8 +41,7 @@ namespace Nokia.Draco.Connectivity.Indications
 			{
 				if (Indication.instance == null)
 				{
-					object staticSyncRoot = Indication.StaticSyncRoot;
-					lock (staticSyncRoot)
+					lock (Indication.StaticSyncRoot)
 					{
 						if (Indication.instance == null)
 						{
@@ -126,23 +125,23 @@ namespace Nokia.Draco.Connectivity.Indications
 			Nokia.Fuse.Messages.IsiMessage isiMessage = new Nokia.Fuse.Messages.IsiMessage();
 			isiMessage.Resource = PnCommgr;
 			isiMessage.MessageId = PnCommgr;
-			int num = 0;
+			int serverCount = 0;
 			if (serverCounterList != null)
 			{
-				num = serverCounterList.Count;
+				serverCount = serverCounterList.Count;
 			}
-			byte[] array = new byte[num + 1];
-			int num2 = 0;
-			array[num2] = (byte)num;
+			byte[] payload = new byte[serverCount + 1];
+			int position = 0;
+			payload[position] = (byte)serverCount;
 			if (serverCounterList != null)
 			{
-				foreach (ServerCounter current in serverCounterList)
+				foreach (ServerCounter serverCounter in serverCounterList)
 				{
-					num2++;
-					array[num2] = current.ServerId;
+					position++;
+					payload[position] = serverCounter.ServerId;
 				}
 			}
-			isiMessage.IsiData = array;
+			isiMessage.IsiData = payload;
 			dracoMessaging.SendSubscription(isiMessage, TimeSpan.FromSeconds(5.0));
 		}
 	}
