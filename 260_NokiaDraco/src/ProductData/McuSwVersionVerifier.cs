@@ -26,15 +26,15 @@ namespace Nokia.Draco.ProductData
 
         public override VerificationResult Verify()
         {
-            var vv = from v in this.vplParser.Query("SettingsData/McuSwVersionVerifier", false, true).Cast<XElement>()
+            var referenceVersions = from v in this.vplParser.Query("SettingsData/McuSwVersionVerifier", false, true).Cast<XElement>()
                      select new { Version = (string)v.Attribute("Version"), RefData = (string)v.Element("VersionString") };
 
             var actualVersion = ReadVersionInfo();
             return new VerificationResult()
             {
-                Result = actualVersion == vv.First().RefData,
+                Result = actualVersion == referenceVersions.First().RefData,
                 ActualData = actualVersion,
-                ReferenceData = vv.First().RefData,
+                ReferenceData = referenceVersions.First().RefData,
             };
         }
 

@@ -86,10 +86,10 @@ namespace Nokia.Draco.ProductData
         /// </summary>
         public Dictionary<VerifierInfo, VerificationResult> Verify(string useCase)
         {
-            var vv = this.vplParser.Query(string.Format("VariantConfiguration/Variant/{0}", useCase), false, true).Cast<XElement>();
+            var useCaseVariants = this.vplParser.Query(string.Format("VariantConfiguration/Variant/{0}", useCase), false, true).Cast<XElement>();
             Dictionary<VerifierInfo, VerificationResult> ret = new Dictionary<VerifierInfo, VerificationResult>();
 
-            var verifierInfo = from i in vv.Descendants() select new VerifierInfo() { Name = i.Name, Version = i.Attribute("Version") };
+            var verifierInfo = from i in useCaseVariants.Descendants() select new VerifierInfo() { Name = i.Name, Version = i.Attribute("Version") };
             foreach (var info in verifierInfo)
             {
                 VerifierBase verifier = null;

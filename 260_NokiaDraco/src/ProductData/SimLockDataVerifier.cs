@@ -81,7 +81,7 @@ namespace Nokia.Draco.ProductData
 
         public override VerificationResult Verify()
         {
-            var vv = (from v in this.vplParser.Query("SettingsData/SimLockDataVerifier", false, true).Cast<XElement>()
+            var referenceData = (from v in this.vplParser.Query("SettingsData/SimLockDataVerifier", false, true).Cast<XElement>()
                      select new SimLockData()
                      {
                          FileVersion = (string)v.Element("FileVersion")
@@ -112,9 +112,9 @@ namespace Nokia.Draco.ProductData
 
             return new VerificationResult()
             {
-                Result = vv.Equals(actualData),
+                Result = referenceData.Equals(actualData),
                 ActualData = Serialize(actualData),
-                ReferenceData = Serialize(vv),
+                ReferenceData = Serialize(referenceData),
             };
         }
 
