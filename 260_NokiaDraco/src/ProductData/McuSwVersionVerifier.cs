@@ -105,9 +105,7 @@ namespace Nokia.Draco.ProductData
             }
 
             var len = response.IsiData[5];
-            var versionString = Encoding.ASCII.GetString(response.IsiData.Skip(6).Take(len - 1).ToArray());
-
-            return versionString;
+            return Encoding.ASCII.GetString(response.IsiData.Skip(6).Take(len - 1).ToArray());
         }
     }
 }

@@ -363,9 +363,7 @@ namespace Nokia.Draco.ProductInformation
                 throw new FileSystemException("Unable to open file: error code {0}", messageResponse.IsiData[0]);
             }
 
-            int handle = BitConverter.ToInt32(messageResponse.IsiData.Skip(2).Take(4).Reverse().ToArray(), 0);
-
-            return handle;
+            return BitConverter.ToInt32(messageResponse.IsiData.Skip(2).Take(4).Reverse().ToArray(), 0);
         }
 
         internal IEnumerable<byte> ReadFile(int fileHandle)

@@ -165,9 +165,7 @@ namespace Nokia.Draco.SelfTests
                     responseMessage.IsiData[2], 0x00);
             }
 
-            var testList = ParseSelfTestList(responseMessage.IsiData.Skip<byte>(2));
-
-            return testList;
+            return ParseSelfTestList(responseMessage.IsiData.Skip<byte>(2));
         }
 
         private static IEnumerable<byte> ParseSelfTestList(IEnumerable<byte> selfTestList)
