@@ -1063,8 +1063,7 @@ namespace Nokia.Chi.Product.Selftest
 
             iChiMessaging.Send(message, new TimeSpan(0, 0, 0, 0, 5));
 
-            EnumSelfTestResultCode eResult = EnumSelfTestResultCode.eSelfTestResultCodeOk;
-            return eResult;
+            return EnumSelfTestResultCode.eSelfTestResultCodeOk;
         }
 
         public Array WaitTestResults(out EnumSelfTestResultCode peResult)

@@ -122,9 +122,7 @@ namespace Nokia.Chi.Product.Selftest
         /// </summary>
         public override System.String ToString()
         {
-            string stringToDisplay = string.Format("{0}:{1}", Id.ToString(CultureInfo.InvariantCulture), Name);
-
-            return stringToDisplay;
+            return string.Format("{0}:{1}", Id.ToString(CultureInfo.InvariantCulture), Name);
         }
     }
 
