@@ -73,18 +73,18 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 
         public string OptionsAsString()
         {
-            string temp = string.Empty;
+            string options = string.Empty;
 
-            temp += (this.SkipWrite) ? "SKIP_WRITE" : string.Empty;
-            temp += (this.SkipHash) ? "SKIP_HASH" : string.Empty;
-            temp += (this.SkipIdCheck) ? "SKIP_ID_CHECK" : string.Empty;
-            temp += (this.SkipSignatureCheck) ? "SKIP_SIGNATURE_CHECK" : string.Empty;
-            temp += (this.VerifyWrite) ? "VERIFY_WRITE" : string.Empty;
-            temp += (this.EraseUserArea) ? "ERASE_WP_DATA_PARTITION" : string.Empty;
-            temp += (this.BackAndRestore) ? "BACKUP_TO_RAM_AND_RESTORE" : string.Empty;
-            temp += (this.UnbufferedFileIo) ? "UNBUFFERED_FILE_IO_IN_SFFU_PROGRAMMING" : string.Empty;
+            options += (this.SkipWrite) ? "SKIP_WRITE" : string.Empty;
+            options += (this.SkipHash) ? "SKIP_HASH" : string.Empty;
+            options += (this.SkipIdCheck) ? "SKIP_ID_CHECK" : string.Empty;
+            options += (this.SkipSignatureCheck) ? "SKIP_SIGNATURE_CHECK" : string.Empty;
+            options += (this.VerifyWrite) ? "VERIFY_WRITE" : string.Empty;
+            options += (this.EraseUserArea) ? "ERASE_WP_DATA_PARTITION" : string.Empty;
+            options += (this.BackAndRestore) ? "BACKUP_TO_RAM_AND_RESTORE" : string.Empty;
+            options += (this.UnbufferedFileIo) ? "UNBUFFERED_FILE_IO_IN_SFFU_PROGRAMMING" : string.Empty;
 
-            return temp;
+            return options;
         }
     }
 }
