@@ -316,30 +316,30 @@ namespace Nokia.Sirrah.Flash
         {
             try
             {
-                List<BromEfuseName> emptyList = new List<BromEfuseName>();
+                List<BromEfuseName> bromEfusesToBlow = new List<BromEfuseName>();
                 foreach (var efuse in efusesToBlow)
                 {
                     switch (efuse)
                     {
                         case EfuseName.EnableSbc:
-                            emptyList.Add(BromEfuseName.EnableSBC);
+                            bromEfusesToBlow.Add(BromEfuseName.EnableSBC);
                             break;
                         case EfuseName.EnableDaa:
-                            emptyList.Add(BromEfuseName.EnableDAA);
+                            bromEfusesToBlow.Add(BromEfuseName.EnableDAA);
                             break;
                         case EfuseName.EnableSla:
-                            emptyList.Add(BromEfuseName.EnableSLA);
+                            bromEfusesToBlow.Add(BromEfuseName.EnableSLA);
                             break;
                         case EfuseName.EnableRootCert:
-                            emptyList.Add(BromEfuseName.EnableRootCert);
+                            bromEfusesToBlow.Add(BromEfuseName.EnableRootCert);
                             break;
                         case EfuseName.SwControlJtag:
-                            emptyList.Add(BromEfuseName.SwControlJtag);
+                            bromEfusesToBlow.Add(BromEfuseName.SwControlJtag);
                             break;
                     }
                 }
 
-                ReadOnlyCollection<BromEfuseName> efuses = new ReadOnlyCollection<BromEfuseName>(emptyList);
+                ReadOnlyCollection<BromEfuseName> efuses = new ReadOnlyCollection<BromEfuseName>(bromEfusesToBlow);
                 this._bromWrapper.BlowEFuses(efuses);
             }
             catch (BromWrongModeException wEx)
