@@ -82,10 +82,10 @@ namespace Nokia.Wezen.Programming.ImageHandling
 
 						if (callBack == null) {
 							callBack = (buffer, count, hashData) => {
-								var temp = new byte[4]; // Magic number is the four first bytes in header
-								Array.Copy(buffer, 0, temp, 0, 4);
-								Array.Reverse(temp);
-								currentMagicNumber = BitConverter.ToInt32(temp, 0);
+								var magicNumberBytes = new byte[4]; // Magic number is the four first bytes in header
+								Array.Copy(buffer, 0, magicNumberBytes, 0, 4);
+								Array.Reverse(magicNumberBytes);
+								currentMagicNumber = BitConverter.ToInt32(magicNumberBytes, 0);
 							};
 						}
 
