@@ -63,10 +63,10 @@ namespace Nokia.Wezen.Programming.Logger
                 }
                 int tempPercent = (int)((dataProgrammed * 100) / totalData);
                 programmingPercent = tempPercent <= 100 ? tempPercent : 100;
-                var formattedStu = String.Format("{0:#.#}", speed);
-                if (formattedStu.Length > 0)
+                var formattedSpeed = String.Format("{0:#.#}", speed);
+                if (formattedSpeed.Length > 0)
                 {
-                    programmingSpeed = Convert.ToDouble(formattedStu);
+                    programmingSpeed = Convert.ToDouble(formattedSpeed);
                 }
                 CalculateProgrammingPercent();
             }
@@ -241,9 +241,9 @@ namespace Nokia.Wezen.Programming.Logger
                 sendOutput(outputTxt);
             }
             
-            var formattedStu = "Quit tracer!";
-            AddTimeStamp(ref formattedStu);
-            sendOutput(formattedStu);
+            var quitMessage = "Quit tracer!";
+            AddTimeStamp(ref quitMessage);
+            sendOutput(quitMessage);
         }
 
         private bool GetOuputText(out string text)
