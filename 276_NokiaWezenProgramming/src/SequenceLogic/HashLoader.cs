@@ -226,13 +226,13 @@ namespace Nokia.Wezen.Programming.SequenceLogic
 
         private void ProgramBlockSent(ResponseReceivedEventArgs e)
         {
-            UInt32 tempSeqId = e.SequenceId;
+            UInt32 sequenceId = e.SequenceId;
 
             if (dataSent.Count > 0 && dataSent.ContainsKey(e.SequenceId))
             {
-                UInt64 tempCount = (UInt64)dataSent[tempSeqId];
-                tracer.UpdateDataProgrammed((Int64)tempCount);
-                dataSent.Remove(tempSeqId);
+                UInt64 bytesSent = (UInt64)dataSent[sequenceId];
+                tracer.UpdateDataProgrammed((Int64)bytesSent);
+                dataSent.Remove(sequenceId);
             }
         }
 
