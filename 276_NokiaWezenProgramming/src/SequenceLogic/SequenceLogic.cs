@@ -135,9 +135,9 @@ namespace Nokia.Wezen.Programming.SequenceLogic
             // The response is treated as a message so its nested TLVs can be searched by id. The
             // version is logged only when a key-value TLV is present and carries the version key;
             // otherwise one of two messages is logged, and no exception is raised.
-            message = (Bb6Message)(object)rspTlv;
+            message = (Bb6Message)rspTlv;
             if (message.HasTlv(Bb6TlvId.KeyValueTlv)) {
-                keyValueTlv = (Bb6KeyValueTlv)(object)message.GetTlv(Bb6TlvId.KeyValueTlv);
+                keyValueTlv = (Bb6KeyValueTlv)message.GetTlv(Bb6TlvId.KeyValueTlv);
 
                 if (keyValueTlv.Key == Bb6KeyValue.ApqOsblVersion) {
                     // The value bytes are decoded as UTF-8 text and logged as they are, for
