@@ -76,11 +76,11 @@ namespace Nokia.NtaBlockLibrary
             base.GetObjectData(info, context);
             info.AddValue("pointListSizeSerialized",
                             points.Count, typeof(uint));
-            int c = 0;
+            int index = 0;
             foreach (GsmRXPoint item in points)
             {
-                info.AddValue("GsmRXPoint" + c, item, typeof(GsmRXPoint));
-                c++;
+                info.AddValue("GsmRXPoint" + index, item, typeof(GsmRXPoint));
+                index++;
             }
         }
 
@@ -93,12 +93,12 @@ namespace Nokia.NtaBlockLibrary
             StreamingContext context)
             : base(info, context)
         {
-            uint c = info.GetUInt32("pointListSizeSerialized");
+            uint pointCount = info.GetUInt32("pointListSizeSerialized");
             points = new List<GsmRXPoint>();
-            for (int i = 0; i < c; i++)
+            for (int i = 0; i < pointCount; i++)
             {
-                GsmRXPoint p = (GsmRXPoint)info.GetValue("GsmRXPoint" + i, typeof(GsmRXPoint));
-                points.Add(p);
+                GsmRXPoint point = (GsmRXPoint)info.GetValue("GsmRXPoint" + i, typeof(GsmRXPoint));
+                points.Add(point);
             }
         }
         #endregion

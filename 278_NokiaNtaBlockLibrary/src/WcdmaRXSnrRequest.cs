@@ -70,13 +70,13 @@ namespace Nokia.NtaBlockLibrary
             StreamingContext context)
         {
             base.GetObjectData(info, context);
-            int c = 0;
+            int index = 0;
             info.AddValue("pointListSizeSerialized",
                             points.Count, typeof(uint));
             foreach (WcdmaRXPoint item in points)
             {
-                info.AddValue("WcdmaRXPoint" + c, item, typeof(WcdmaRXPoint));
-                c++;
+                info.AddValue("WcdmaRXPoint" + index, item, typeof(WcdmaRXPoint));
+                index++;
             }
         }
 
@@ -89,12 +89,12 @@ namespace Nokia.NtaBlockLibrary
             StreamingContext context)
             : base(info, context)
         {
-            uint c = info.GetUInt32("pointListSizeSerialized");
+            uint pointCount = info.GetUInt32("pointListSizeSerialized");
             points = new List<WcdmaRXPoint>();
-            for (int i = 0; i < c; i++)
+            for (int i = 0; i < pointCount; i++)
             {
-                WcdmaRXPoint p = (WcdmaRXPoint)info.GetValue("WcdmaRXPoint" + i, typeof(WcdmaRXPoint));
-                points.Add(p);
+                WcdmaRXPoint point = (WcdmaRXPoint)info.GetValue("WcdmaRXPoint" + i, typeof(WcdmaRXPoint));
+                points.Add(point);
             }
         }
         #endregion
