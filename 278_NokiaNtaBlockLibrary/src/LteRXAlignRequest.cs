@@ -135,9 +135,8 @@ namespace Nokia.NtaBlockLibrary
         /// <returns>Expected level in Dbm </returns>
         public double GetExpectedLevelInDbm()
         {
-            double expectedLevelInDbm = NumberConversions.ConvertQ8ToDouble(
+            return NumberConversions.ConvertQ8ToDouble(
                                                         this.expectedLevel);
-            return expectedLevelInDbm;
         }
 
         /// <summary>
@@ -146,8 +145,7 @@ namespace Nokia.NtaBlockLibrary
         /// <returns>Time in millisecond</returns>
         public double GetTimeInMilliseconds()
         {
-            double timeInMs = duration;
-            return timeInMs;
+            return duration;
         }
         #endregion
         #endregion

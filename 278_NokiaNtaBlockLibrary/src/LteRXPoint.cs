@@ -208,9 +208,7 @@ namespace Nokia.NtaBlockLibrary
     {
       // Passes the raw Q8 level to NumberConversions.ConvertQ8ToDouble, the same conversion
       // WcdmaRXPoint uses.
-      double result = NumberConversions.ConvertQ8ToDouble(level);
-
-      return result;
+      return NumberConversions.ConvertQ8ToDouble(level);
     }
 
     /// <summary>
@@ -222,9 +220,7 @@ namespace Nokia.NtaBlockLibrary
       // Divides the raw count by the 1.92 MHz sample rate and then multiplies by 1000; for example,
       // time = 1000 gives 1000 / 1920000 × 1000 ≈ 0.521 ms. The product is computed in double,
       // so no uint value can overflow.
-      double result = time / 1920000.0 * 1000;
-
-      return result;
+      return time / 1920000.0 * 1000;
     }
   }
 }

@@ -221,9 +221,7 @@ namespace Nokia.NtaBlockLibrary
     {
       // Uses the same NumberConversions Q8 conversion as LteRXPoint, so both point types report
       // levels alike.
-      double result = NumberConversions.ConvertQ8ToDouble(level);
-
-      return result;
+      return NumberConversions.ConvertQ8ToDouble(level);
     }
 
     /// <summary>
@@ -234,9 +232,7 @@ namespace Nokia.NtaBlockLibrary
     {
       // Converts the raw WCDMA chip count at 3.84 MHz: the count divided by 3840000 times 1000,
       // so time = 10000 gives about 2.604 ms. The double result cannot overflow for any uint.
-      double result = time / 3840000.0 * 1000;
-     
-      return result;
+      return time / 3840000.0 * 1000;
     }
   }
 }
