@@ -24,11 +24,11 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 
                 if (!string.IsNullOrEmpty(internalFuse.ProductId))
                 {
-                    var pidmid = internalFuse.ProductId.Split(' ');
-                    if (pidmid.Length == 2)
+                    var vidAndPid = internalFuse.ProductId.Split(' ');
+                    if (vidAndPid.Length == 2)
                     {
-                        string quredKey = string.Format("VID_{0}&PID_{1}", pidmid[0].ToUpper(), pidmid[1].ToUpper());
-                       WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode mode = WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingModeConverter.MapVidAndPid(quredKey);
+                        string vidPidKey = string.Format("VID_{0}&PID_{1}", vidAndPid[0].ToUpper(), vidAndPid[1].ToUpper());
+                       WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode mode = WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingModeConverter.MapVidAndPid(vidPidKey);
                         if (mode == WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode.Unknown)
                         {
                             return true;
@@ -57,11 +57,11 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 
                 if (!string.IsNullOrEmpty(internalFuse.ProductId))
                 {
-                    var pidmid = internalFuse.ProductId.Split(' ');
-                    if (pidmid.Length == 2)
+                    var vidAndPid = internalFuse.ProductId.Split(' ');
+                    if (vidAndPid.Length == 2)
                     {
-                        string quredKey = string.Format("VID_{0}&PID_{1}", pidmid[0].ToUpper(), pidmid[1].ToUpper());
-                        WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode mode = WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingModeConverter.MapVidAndPid(quredKey);
+                        string vidPidKey = string.Format("VID_{0}&PID_{1}", vidAndPid[0].ToUpper(), vidAndPid[1].ToUpper());
+                        WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode mode = WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingModeConverter.MapVidAndPid(vidPidKey);
                         if (mode == WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode.Papi
                             || mode == WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode.Normal
                             || mode == WindowsPhone7.Definitions.OperatingMode.WindowsPhone7ProductOperatingMode.Engineering
