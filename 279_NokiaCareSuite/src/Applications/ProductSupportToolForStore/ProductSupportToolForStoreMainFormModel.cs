@@ -364,8 +364,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         {
             // The mode is fetched fresh from the network mode source each time; the model caches
             // nothing.
-            ApplicationNetworkModeInfo mode = this.applicationNetworkMode.GetCurrentMode();
-            return mode;
+            return this.applicationNetworkMode.GetCurrentMode();
         }
 
         /// <summary>
@@ -446,8 +445,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
             }
 
             // The plug-in is whatever object the implementation exposes as Instance.
-            object plugIn = implementation.Instance;
-            return plugIn;
+            return implementation.Instance;
         }
 
         /// <summary>
@@ -541,8 +539,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
             }
 
             // A null implementation comes back as a null plug-in.
-            var plugin = this.GetPlugInInstance(currentImplementation, module);
-            return plugin;
+            return this.GetPlugInInstance(currentImplementation, module);
         }
 
         /// <summary>

@@ -636,8 +636,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
 
             using (WarningDialog dlg = new WarningDialog(message, title, buttons, Properties.Resources.ApplicationIcon))
             {
-                DialogResult result = dlg.ShowDialog(this);
-                return result;
+                return dlg.ShowDialog(this);
             }
         }
         
