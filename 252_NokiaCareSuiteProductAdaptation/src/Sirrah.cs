@@ -74,7 +74,7 @@ namespace Nokia.CareSuite.ProductAdaptation
         /// <param name="selectedConnection">The SelectedConnection component to use when accessing the currently selected connection.</param>
         /// <param name="dataPackage">The DataPackage component to use when updating the data package.</param>
         public Sirrah(ISelectedConnection selectedConnection, IDataPackage dataPackage)
-            : this(selectedConnection, dataPackage, (Nokia.Fuse.IFuseService)new Nokia.Fuse.FuseService())
+            : this(selectedConnection, dataPackage, new Nokia.Fuse.FuseService())
         {
         }
 
