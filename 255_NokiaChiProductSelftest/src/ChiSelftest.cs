@@ -113,7 +113,7 @@ namespace Nokia.Chi.Product.Selftest
                 {
                     // Initialize the ISI messaging interface.
                     iChiMessaging = ChiIsiMessaging.CreateInstance(ChiConn);
-                    (iChiMessaging as IInitializable).Initialize();
+                    iChiMessaging.Initialize();
 
                     if (iChiMessaging == null)
                     {
@@ -183,7 +183,7 @@ namespace Nokia.Chi.Product.Selftest
                 this.initialized = false;
                 this.connectionId = String.Empty;
                 // ChiConn Is an external resource, so don't release it.
-                (iChiMessaging as IReleasable).Release();
+                iChiMessaging.Release();
                 iChiMessaging = null;
             }
         }

@@ -235,7 +235,7 @@ namespace Nokia.Chi.Product.Sim
                 this.initialized = false;
                 this.connectionId = string.Empty;
 
-                ((IReleasable)this.iChiMessaging).Release();
+                this.iChiMessaging.Release();
                 this.iChiMessaging = null;
             }
         }
