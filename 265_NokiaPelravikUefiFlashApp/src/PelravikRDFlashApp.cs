@@ -197,7 +197,7 @@ namespace Nokia.Pelravik.Uefi.FlashApp
 			this.bytesProgrammed += e.Current;
 
 			// totalFileSize & bytesProgrammed is in bytes - need percentage, but percentage over a limit.
-			var fileReadAsDouble = (double)this.bytesProgrammed / (double)this.totalFileSize;
+			var fileReadAsDouble = (double)this.bytesProgrammed / this.totalFileSize;
 			var progress = fileReadAsDouble <= 0.01 ? 1 : (int)(fileReadAsDouble * 100);
 			if (currentProgressPercentage != progress)
 			{
