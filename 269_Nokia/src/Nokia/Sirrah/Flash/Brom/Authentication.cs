@@ -61,7 +61,7 @@ namespace Nokia.Sirrah.Flash.Brom
 
 		private unsafe void ReleaseUnmanagedResources()
 		{
-			Module1.delete((void*)AUTHHandle);
+			Module1.delete(AUTHHandle);
 			AUTHHandle = (void**)0;
 		}
 
@@ -72,7 +72,7 @@ namespace Nokia.Sirrah.Flash.Brom
 		{
 			StringBuilder bromErrorMessage;
 			int returnValue;
-			void** handle = ((void**)Module1.@new((uint)4U));
+			void** handle = ((void**)Module1.@new(4U));
 			AUTHHandle = handle;
 			// Create handle
 			returnValue = Module1.AUTH_Create(handle);
@@ -278,7 +278,7 @@ namespace Nokia.Sirrah.Flash.Brom
 
 		private unsafe void ReleaseUnmanagedResources()
 		{
-			Module1.delete((void*)DAHandle);
+			Module1.delete(DAHandle);
 			DAHandle = (void**)0;
 		}
 
@@ -290,7 +290,7 @@ namespace Nokia.Sirrah.Flash.Brom
 			StringBuilder bromErrorMessage;
 			int returnValue;
 			// Create DA handle
-			void** handle = ((void**)Module1.@new((uint)4U));
+			void** handle = ((void**)Module1.@new(4U));
 			DAHandle = handle;
 			returnValue = Module1.DA_Create(handle);
 			if (returnValue != 0) {
@@ -435,7 +435,7 @@ namespace Nokia.Sirrah.Flash.Brom
 
 		private unsafe void ReleaseUnmanagedResources()
 		{
-			Module1.delete((void*)ROOTCERTHandle);
+			Module1.delete(ROOTCERTHandle);
 			ROOTCERTHandle = (void**)0;
 		}
 
@@ -447,7 +447,7 @@ namespace Nokia.Sirrah.Flash.Brom
 			StringBuilder bromErrorMessage;
 			int returnValue;
 			// Create handle
-			void** handle = ((void**)Module1.@new((uint)4U));
+			void** handle = ((void**)Module1.@new(4U));
 			ROOTCERTHandle = handle;
 			returnValue = Module1.ROOTCERT_Create(handle);
 			if (returnValue != 0) {
