@@ -71,7 +71,7 @@ namespace Nokia.Sirrah.Info
         private string ReadVersionInfo2(VersionInfoTarget2 versionInfo2)
         {
             IsiMessage reqMessage = new IsiMessage();
-            reqMessage.Resource = (byte)SecReadReq;
+            reqMessage.Resource = SecReadReq;
             reqMessage.MessageId = (byte)IsiMsgId.InfoReadReq;
             byte[] reqSelectorBytes = BitConverter.GetBytes((int)versionInfo2);
             if (BitConverter.IsLittleEndian)

@@ -398,7 +398,7 @@ namespace Nokia.Sirrah.Info
             // send info read request message
             IsiMessage infoReadReq = new IsiMessage()
             {
-                Resource = (byte)SecReadReq,
+                Resource = SecReadReq,
                 MessageId = (byte)IsiMsgId.SerialNumberReadReq,
                 IsiData = new byte[] { (byte)serialNumberTarget }
             };
@@ -450,7 +450,7 @@ namespace Nokia.Sirrah.Info
             }
 
             // Check Imei length
-            if (infoReadResp.IsiData[5] != (byte)SirrahInfo.InfoSbSnImeiStrLen)
+            if (infoReadResp.IsiData[5] != SirrahInfo.InfoSbSnImeiStrLen)
             {
                 Tracer<SirrahInfo>.WriteError(
                     "Imei length is wrong, 0x10 expected");
@@ -471,7 +471,7 @@ namespace Nokia.Sirrah.Info
         {
             // Send product info read request message
             IsiMessage reqMessage = new IsiMessage();
-            reqMessage.Resource = (byte)SecReadReq;
+            reqMessage.Resource = SecReadReq;
             reqMessage.MessageId = (byte)IsiMsgId.InfoReadReq;
             // Data var first 2 byte is critical here
             byte[] reqSelectorBytes = BitConverter.GetBytes((short)versionInfo);
@@ -582,7 +582,7 @@ namespace Nokia.Sirrah.Info
                     {
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
-                            ((InfoStringLength)InfoStringLength.ProductionSnStrLen).ToString();
+                            InfoStringLength.ProductionSnStrLen.ToString();
                         errorsFound = true;
                     }
                     break;
@@ -593,7 +593,7 @@ namespace Nokia.Sirrah.Info
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
                             (byte)InfoStringLength.Min + " to " +
-                            ((InfoStringLength)InfoStringLength.ProductCodeStrLen).ToString();
+                            InfoStringLength.ProductCodeStrLen.ToString();
                         errorsFound = true;
                     }
                     break;
@@ -604,7 +604,7 @@ namespace Nokia.Sirrah.Info
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
                             (byte)InfoStringLength.Min + " to " +
-                            ((InfoStringLength)InfoStringLength.BasicProductCodeStrLen).ToString();
+                            InfoStringLength.BasicProductCodeStrLen.ToString();
                         errorsFound = true;
                     }
                     break;
@@ -615,7 +615,7 @@ namespace Nokia.Sirrah.Info
                         errorText = "given length " + prodInfo.Length.ToString(
                             CultureInfo.InvariantCulture) + ", required " +
                             (byte)InfoStringLength.Min + " to " +
-                            ((InfoStringLength)InfoStringLength.ModuleCodeStrLen).ToString();
+                            InfoStringLength.ModuleCodeStrLen.ToString();
                         errorsFound = true;
                     }
                     break;
@@ -631,7 +631,7 @@ namespace Nokia.Sirrah.Info
 
             // Create version info write isi message
             IsiMessage reqMessage = new IsiMessage();
-            reqMessage.Resource = (byte)SecReadReq;
+            reqMessage.Resource = SecReadReq;
             reqMessage.MessageId = (byte)IsiMsgId.ProductionInfoWriteReq;
             int sbLen = 4 + prodInfo.Length + 1;
             while (sbLen % 4 != 0)
@@ -674,7 +674,7 @@ namespace Nokia.Sirrah.Info
         {
             // Create version info write isi message
             IsiMessage reqMessage = new IsiMessage();
-            reqMessage.Resource = (byte)SecReadReq;
+            reqMessage.Resource = SecReadReq;
             reqMessage.MessageId = (byte)IsiMsgId.InfoWriteReq;
             int sbLen = 4 + versionInfo.Length + 1;
             while (sbLen % 4 != 0)
@@ -714,7 +714,7 @@ namespace Nokia.Sirrah.Info
         {
             // Send info read request message
             IsiMessage reqMessage = new IsiMessage();
-            reqMessage.Resource = (byte)SecReadReq;
+            reqMessage.Resource = SecReadReq;
             reqMessage.MessageId = (byte)IsiMsgId.ProductionInfoReadReq;
 
             // Data var first 2 byte is critical here
