@@ -95,8 +95,8 @@ namespace Nokia.Wezen.Programming.ImageHandling
 
         public void AddDataChunck(Byte[] buffer, UInt64 count, EscoCallbackData data)
         {
-            Array.Resize<Byte>(ref this.data, (Int32)(this.data.Length + (Int32)count));
-            Buffer.BlockCopy(buffer, 0, this.data, (Int32)(this.data.Length - (Int32)count), (Int32)count);
+            Array.Resize<Byte>(ref this.data, this.data.Length + (Int32)count);
+            Buffer.BlockCopy(buffer, 0, this.data, this.data.Length - (Int32)count, (Int32)count);
         }
 
         public ImageHashTableStructure GetImageHashTable()
@@ -162,7 +162,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
 
         public ControlCommandStructure(byte[] data, Int32 sourceOffset)
         {
-            Buffer.BlockCopy(data, sourceOffset, this.data, 0, (Int32)this.data.Length);
+            Buffer.BlockCopy(data, sourceOffset, this.data, 0, this.data.Length);
         }
 
         public UInt32 CommandType
@@ -193,7 +193,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
             if (sourceOffset < 0 || size < 0 || size > data.Length - sourceOffset)
                 throw new ArgumentOutOfRangeException("size");
             this.data = new byte[size];
-            Buffer.BlockCopy(data, sourceOffset, this.data, 0, (Int32)this.data.Length);
+            Buffer.BlockCopy(data, sourceOffset, this.data, 0, this.data.Length);
         }
 
         public UInt64 Address
@@ -214,7 +214,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
             if (sourceOffset < 0 || size < 0 || size > data.Length - sourceOffset)
                 throw new ArgumentOutOfRangeException("size");
             this.data = new byte[size];
-            Buffer.BlockCopy(data, sourceOffset, this.data, 0, (Int32)this.data.Length);
+            Buffer.BlockCopy(data, sourceOffset, this.data, 0, this.data.Length);
         }
 
         public UInt32 PartitionIndex
@@ -239,7 +239,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
 
         public ImageHashTableStructure(byte[] data, int sourceOffset, int size)
         {
-            Buffer.BlockCopy(data, sourceOffset, this.data, 0, (Int32)this.data.Length);
+            Buffer.BlockCopy(data, sourceOffset, this.data, 0, this.data.Length);
             int hashLength = 0;
 
             if (HashType == 1)
@@ -321,7 +321,7 @@ namespace Nokia.Wezen.Programming.ImageHandling
             if (sourceOffset < 0 || count < 0 || count > data.Length - sourceOffset)
                 throw new ArgumentOutOfRangeException("count");
             this.data = new Byte[count];
-            Buffer.BlockCopy(data, sourceOffset, this.data, 0, (Int32)this.data.Length);
+            Buffer.BlockCopy(data, sourceOffset, this.data, 0, this.data.Length);
         }
 
         public UInt64 Offset

@@ -88,7 +88,7 @@ namespace Nokia.Wezen.Programming.Messaging
             DateTime startTime = DateTime.Now;
             while (!GetResponse(out response))
             {
-                if (((TimeSpan)(DateTime.Now - startTime)).TotalMilliseconds > timeout)
+                if ((DateTime.Now - startTime).TotalMilliseconds > timeout)
                 {
                     tracer.LogText(this, "Error: No response received before timeout! Unable to verify response.");
                     throw new OperationCanceledException("Error: No response received! Unable to verify response.");
@@ -270,7 +270,7 @@ namespace Nokia.Wezen.Programming.Messaging
                     if (responseListener != null)
                     {
                         responseListener.Invoke(new ResponseReceivedEventArgs(
-                            bb6Response.SequenceId, ((Bb6Tlv)bb6Response).GetBytes()));
+                            bb6Response.SequenceId, bb6Response.GetBytes()));
                     }
                 }
             }
@@ -318,7 +318,7 @@ namespace Nokia.Wezen.Programming.Messaging
 
             if (messageStream != null)
             {
-                if (((TimeSpan)(now - osblWatchDogKick)).TotalSeconds > 10)
+                if ((now - osblWatchDogKick).TotalSeconds > 10)
                 {
                     KickOsblWatchdog();
                 }
