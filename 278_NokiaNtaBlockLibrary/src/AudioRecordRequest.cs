@@ -27,7 +27,7 @@ namespace Nokia.NtaBlockLibrary
         public AudioRecordRequest(ushort source, ushort time, AudioChannel audioChannel, AudioFileLocation fileLocation)
         {
             this.Source = (AudioInputChannel)source;
-            this.Time = (ushort)time;
+            this.Time = time;
             this.AudioChannel = audioChannel;
             this.FileLocation = fileLocation;
         }

@@ -22,9 +22,9 @@ namespace Nokia.NtaBlockLibrary
         }
         public RfIcReadRequest(ushort dataLength, ushort identifier, ushort offset)
         {
-            this.DataLength = (UInt16)dataLength;
-            this.Identifier = (UInt16)identifier;
-            this.Offset = (UInt16)offset;
+            this.DataLength = dataLength;
+            this.Identifier = identifier;
+            this.Offset = offset;
         }
         [PropertyOrder(0)]
         public override SubBlockType SubBlockType
