@@ -755,26 +755,26 @@ namespace Nokia.Sirrah.Info
         private void WriteProductionInfo(ProductionInfoTarget productionInfoType, string productInfo)
         {
             // Send respective message
-            IsiMessage respMessage = this.productionInfoIsiMessages[
+            IsiMessage reqMessage = this.productionInfoIsiMessages[
                 productionInfoType].Invoke(
                     this.productionInfoTargetSubblocks[
                         productionInfoType], productInfo);
 
-            IsiMessage respMessage2 = this.sirrahIsiConnectivity.SendAndReceive(respMessage, this.defaultWaitTimeout);
-            if (respMessage2[IsiMessage.MessageIdIndex] != (byte)IsiMsgId.ProductionInfoWriteResp
-                || (respMessage2[IsiMessage.MessageIdIndex] == (byte)IsiMsgId.ProductionInfoWriteResp
-                    && respMessage2[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.Ok))
+            IsiMessage respMessage = this.sirrahIsiConnectivity.SendAndReceive(reqMessage, this.defaultWaitTimeout);
+            if (respMessage[IsiMessage.MessageIdIndex] != (byte)IsiMsgId.ProductionInfoWriteResp
+                || (respMessage[IsiMessage.MessageIdIndex] == (byte)IsiMsgId.ProductionInfoWriteResp
+                    && respMessage[IsiMessage.FirstDataByteIndex] != (byte)ResponseStatus.Ok))
             {
                 Tracer<SirrahInfo>.WriteError(string.Format(CultureInfo.InvariantCulture,
                     "Invalid response from device, device responded: {0}{1}Request: {2}{3}Response: {4}",
-                    ((ResponseStatus)respMessage2[IsiMessage.FirstDataByteIndex]).ToString(),
+                    ((ResponseStatus)respMessage[IsiMessage.FirstDataByteIndex]).ToString(),
                     Environment.NewLine,
-                    BitConverter.ToString(respMessage.Contents).Replace("-", ","),
+                    BitConverter.ToString(reqMessage.Contents).Replace("-", ","),
                     Environment.NewLine,
-                    BitConverter.ToString(respMessage2.Contents).Replace("-", ",")));
+                    BitConverter.ToString(respMessage.Contents).Replace("-", ",")));
 
                 throw new InvalidResponseException("Invalid response from device, device responded: " +
-                    ((ResponseStatus)respMessage2[IsiMessage.FirstDataByteIndex]).ToString());
+                    ((ResponseStatus)respMessage[IsiMessage.FirstDataByteIndex]).ToString());
             }
         }
 
