@@ -1223,12 +1223,12 @@ namespace Nokia.Chi.Product.Selftest
             int response_sbIndex = 9;
 
             // Response message id.
-            int sbId = response[response_sbIndex++];
+            int responseMessageId = response[response_sbIndex++];
 
             ExtendedResultList extendedResultList = new ExtendedResultList();
             extendedResultList.selftestID = stID;
 
-            if (sbId == 161)
+            if (responseMessageId == 161)
             {
                 int eResult = response[response_sbIndex++];
                 extendedResultList.SelfTestResult = (EnumSelfTestResultCode)eResult;
@@ -1607,12 +1607,12 @@ namespace Nokia.Chi.Product.Selftest
                     case 11:
                         {
                             s++;
-                            int len2 = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
+                            int stringLength = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
                             s += 2;
-                            byte[] strres2 = new byte[len2];
-                            Buffer.BlockCopy(response.Data, s - 8, strres2, 0, len2);
+                            byte[] stringBytes = new byte[stringLength];
+                            Buffer.BlockCopy(response.Data, s - 8, stringBytes, 0, stringLength);
 
-                            st.Description = Encoding.ASCII.GetString(strres2);
+                            st.Description = Encoding.ASCII.GetString(stringBytes);
                             st.Description = st.Description.Replace("\0", String.Empty);
                         }
                         break;
@@ -1620,12 +1620,12 @@ namespace Nokia.Chi.Product.Selftest
                     case 12:
                         {
                             s++;
-                            int len2 = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
+                            int stringLength = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
                             s += 2;
-                            byte[] strres2 = new byte[len2];
-                            Buffer.BlockCopy(response.Data, s - 8, strres2, 0, len2);
+                            byte[] stringBytes = new byte[stringLength];
+                            Buffer.BlockCopy(response.Data, s - 8, stringBytes, 0, stringLength);
 
-                            st.MethodDescription = Encoding.ASCII.GetString(strres2);
+                            st.MethodDescription = Encoding.ASCII.GetString(stringBytes);
                             st.MethodDescription = st.MethodDescription.Replace("\0", String.Empty);
                         }
                         break;
@@ -1633,13 +1633,13 @@ namespace Nokia.Chi.Product.Selftest
                     case 13:
                         {
                             s++;
-                            int len2 = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
+                            int stringLength = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
                             s += 2;
 
-                            byte[] strres2 = new byte[len2];
-                            Buffer.BlockCopy(response.Data, s - 8, strres2, 0, len2);
+                            byte[] stringBytes = new byte[stringLength];
+                            Buffer.BlockCopy(response.Data, s - 8, stringBytes, 0, stringLength);
 
-                            st.DetailedDataDescription = Encoding.ASCII.GetString(strres2);
+                            st.DetailedDataDescription = Encoding.ASCII.GetString(stringBytes);
                             st.DetailedDataDescription =
                                 st.DetailedDataDescription.Replace("\0", String.Empty);
                         }
