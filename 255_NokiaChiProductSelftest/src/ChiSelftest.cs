@@ -332,7 +332,7 @@ namespace Nokia.Chi.Product.Selftest
             
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 6;
+            message.MessageId = (byte)MessageIds.ST_SELFTEST_NAMES_GET_REQ;
 
             // Message must be sent on 32 bit boundaries.
             // Therefore add padding after SelftestIDs
@@ -477,7 +477,7 @@ namespace Nokia.Chi.Product.Selftest
 
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 2;
+            message.MessageId = (byte)MessageIds.ST_RESULTS_GET_REQ;
 
             // Message must be sent on 32 bit boundaries.
             // Therefore add padding after SelftestIDs
@@ -603,7 +603,7 @@ namespace Nokia.Chi.Product.Selftest
 
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 4;
+            message.MessageId = (byte)MessageIds.ST_SELFTEST_LIST_GET_REQ;
             message += (byte)eAction;
             message += (byte)0x00;
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(message, true));
@@ -691,7 +691,7 @@ namespace Nokia.Chi.Product.Selftest
 
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 6;
+            message.MessageId = (byte)MessageIds.ST_SELFTEST_NAMES_GET_REQ;
             message += (byte)eAction;
             message += (byte)0x00;
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(message, true));
@@ -810,7 +810,7 @@ namespace Nokia.Chi.Product.Selftest
 
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 2;
+            message.MessageId = (byte)MessageIds.ST_RESULTS_GET_REQ;
             message += (byte)eAction;
             message += (byte)0x00;
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(message, true));
@@ -891,7 +891,7 @@ namespace Nokia.Chi.Product.Selftest
             Console.WriteLine("\r\nRunDetailedTest()");
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 8;
+            message.MessageId = (byte)MessageIds.ST_DETAILED_RESULTS_GET_REQ;
             message += (byte)lIndex;
             message += (byte)0x00;
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(message, true));
@@ -984,7 +984,7 @@ namespace Nokia.Chi.Product.Selftest
             Nokia.Fuse.Messages.IsiMessage message;
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 0;
+            message.MessageId = (byte)MessageIds.ST_RUN_REQ;
             message += (byte)eAction;
             message += (byte)0x00;
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(message, true));
@@ -1026,7 +1026,7 @@ namespace Nokia.Chi.Product.Selftest
             Console.WriteLine("\r\nStartListedTests()");
             message = new Nokia.Fuse.Messages.IsiMessage();
             message.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            message.MessageId = 0;
+            message.MessageId = (byte)MessageIds.ST_RUN_REQ;
 
             // Must be always zero.
             message += (byte)0x00;
@@ -1155,7 +1155,7 @@ namespace Nokia.Chi.Product.Selftest
 
             IsiMessage request = new IsiMessage();
             request.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;
-            request.MessageId = 160;
+            request.MessageId = (byte)MessageIds.ST_SELFTEST_EXTENDED_REQ;
             request += (byte)0x00;
             request += executeTest ? (byte) 0x01 : (byte) 0x00;
             request += (byte) 0x00;
@@ -1228,7 +1228,7 @@ namespace Nokia.Chi.Product.Selftest
             ExtendedResultList extendedResultList = new ExtendedResultList();
             extendedResultList.selftestID = stID;
 
-            if (responseMessageId == 161)
+            if (responseMessageId == (int)MessageIds.ST_SELFTEST_EXTENDED_RESP)
             {
                 int eResult = response[response_sbIndex++];
                 extendedResultList.SelfTestResult = (EnumSelfTestResultCode)eResult;
@@ -1533,7 +1533,7 @@ namespace Nokia.Chi.Product.Selftest
 
             IsiMessage request = new IsiMessage();
             request.Resource = Nokia.RD.MessageAPI.Selftest.SelftestResource.ResourceId;          
-            request.MessageId = 162; //0xa2
+            request.MessageId = (byte)MessageIds.ST_SELFTEST_EXTENDED_NAMES_GET_REQ; //0xa2
             request += (byte)stID;
 
             trace.TraceVerbose(HelperFunctions.IsiMsgtoConsole(request, true));
@@ -1591,7 +1591,7 @@ namespace Nokia.Chi.Product.Selftest
                 trace.TraceVerbose("Sub Block ID: {0} under handling", sbId);
                 switch (sbId)
                 {
-                    case 10:
+                    case (int)SubblockIds.ST_SB_SELFTEST_FRIENDLY_NAME:
                         {
                             int stringLength = response[s++];
                             byte[] stringBytes = new byte[stringLength];
@@ -1604,7 +1604,7 @@ namespace Nokia.Chi.Product.Selftest
                         }
                         break;
 
-                    case 11:
+                    case (int)SubblockIds.ST_SB_SELFTEST_DEFINITION_DESCRIPTION:
                         {
                             s++;
                             int stringLength = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
@@ -1617,7 +1617,7 @@ namespace Nokia.Chi.Product.Selftest
                         }
                         break;
 
-                    case 12:
+                    case (int)SubblockIds.ST_SB_SELFTEST_METHOD_DESCRIPTION:
                         {
                             s++;
                             int stringLength = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
@@ -1630,7 +1630,7 @@ namespace Nokia.Chi.Product.Selftest
                         }
                         break;
 
-                    case 13:
+                    case (int)SubblockIds.ST_SB_SELFTEST_DETAILED_RESPONSE_DESCRIPTION:
                         {
                             s++;
                             int stringLength = HelperFunctions.MsLsToWord(response[s], response[s + 1]);
