@@ -46,7 +46,7 @@ namespace Nokia.Chi.Connectivity.Messaging.Messages
 
             IsiMessage request = new IsiMessage();
             request.Resource = PhoneInfoResource.ResourceId; //0x1b;
-            request.MessageId = 0x0B;
+            request.MessageId = (byte)MessageIds.INFO_PROD_INFO_READ_REQ;
             request += HelperFunctions.MsOfWord(1);
             request += HelperFunctions.LsOfWord(1);
 
@@ -74,7 +74,7 @@ namespace Nokia.Chi.Connectivity.Messaging.Messages
 
             string psn = string.Empty;
 
-            if (response.MessageId == 0x0C)
+            if (response.MessageId == (byte)MessageIds.INFO_PROD_INFO_READ_RESP)
             {
                 int j = 0;
                 int isiStatus = response.IsiData[j];
