@@ -236,7 +236,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
       System.Windows.Forms.Application.SetUnhandledExceptionMode(UnhandledExceptionMode.ThrowException);
 
       ConnectionManager connectionManager = null;
-      IRefurbishLoggerWrapper mRefurbishLoggerWrapper = null;
+      IRefurbishLoggerWrapper refurbishLoggerWrapper = null;
       CompositionContainer compositionContainer = null;
       FeatureHost featureHost = null;
       try
@@ -413,7 +413,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         featureSupportConfigurationReader.AddExtensionReader(ConnectivityMediaConstraintReader.Instance.TryRead);
         featureSupportConfigurationReader.AddExtensionReader(PelravikProductModeConstraintReader.Instance.TryRead);
 
-        mRefurbishLoggerWrapper = new RefurbishLoggerWrapper();
+        refurbishLoggerWrapper = new RefurbishLoggerWrapper();
 
         Tracer<ProductSupportToolForStore>.WriteInformation("Loading product configuration.");
 
@@ -504,7 +504,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
         plugInsWithMetadataCompositionBatch.AddExportedValue(softwareUpdatePolicy);
         plugInsWithMetadataCompositionBatch.AddExportedValue(displayPolicy);
         plugInsWithMetadataCompositionBatch.AddExportedValue(dataPackagesPolicy);
-        plugInsWithMetadataCompositionBatch.AddExportedValue(mRefurbishLoggerWrapper);
+        plugInsWithMetadataCompositionBatch.AddExportedValue(refurbishLoggerWrapper);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IApplicationConfiguration>(configuration);
         plugInsWithMetadataCompositionBatch.AddExportedValue<IDataPackageAccess>(dataPackageAccess);
 
@@ -718,7 +718,7 @@ namespace Nokia.CareSuite.Applications.ProductSupportToolForStore
       {
         if (compositionContainer != null) compositionContainer.Dispose();
         if (connectionManager != null) connectionManager.Dispose();
-        if (mRefurbishLoggerWrapper != null) mRefurbishLoggerWrapper.Dispose();
+        if (refurbishLoggerWrapper != null) refurbishLoggerWrapper.Dispose();
       }
 
       Tracer<ProductSupportToolForStore>.WriteInformation("Application has finished disposing.");
