@@ -117,11 +117,11 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                 // and 2. A string with no digits yields an empty list and is rejected below.
                 string[] subs = Regex.Split(value, pattern).Where(s => !string.IsNullOrEmpty(s)).ToArray();
 
-                foreach (string str in subs)
+                foreach (string part in subs)
                 {
                     // Each part must fit a ushort (0 to 65535); a larger part throws and the whole
                     // parse fails with an exception rather than false.
-                    versionList.Add(Convert.ToUInt16(str, CultureInfo.InvariantCulture));
+                    versionList.Add(Convert.ToUInt16(part, CultureInfo.InvariantCulture));
                 }
             }
             catch (Exception ex)
