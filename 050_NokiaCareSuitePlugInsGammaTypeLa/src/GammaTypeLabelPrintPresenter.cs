@@ -315,11 +315,11 @@ namespace Nokia.CareSuite.PlugIns.GammaTypeLabelPrint
             {
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine(Properties.Resources.TypeLabelPrinting_MissingFilesWarning);
-                foreach (var txt in e.MissingFiles)
+                foreach (var missingFile in e.MissingFiles)
                 {
                     // Each missing file is listed on its own line under the heading, e.g. "-
                     // a.xml".
-                    sb.AppendLine(string.Format(CultureInfo.CurrentCulture, "- {0}", txt));
+                    sb.AppendLine(string.Format(CultureInfo.CurrentCulture, "- {0}", missingFile));
                 }
                 warning = sb.ToString();
             }
