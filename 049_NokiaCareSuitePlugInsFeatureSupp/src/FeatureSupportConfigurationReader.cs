@@ -46,8 +46,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureSupportConfigurationReader
                 // each Feature is parsed exactly once.
                 IEnumerable<IFeatureSupportInfo> features = supportedFeatureNodes.Cast<XmlElement>().Select(featureNode => ReadFeatureSupport(featureNode));
 
-                FeatureSupportConfiguration result = new FeatureSupportConfiguration(features);
-                return result;
+                return new FeatureSupportConfiguration(features);
             }
         }
 
@@ -73,8 +72,7 @@ namespace Nokia.CareSuite.PlugIns.FeatureSupportConfigurationReader
 
             // Every listed feature is marked supported, so being present in the file is what
             // support means.
-            FeatureSupportInfo featureSupport = new FeatureSupportInfo(true, name, implementation, extensionReader);
-            return featureSupport;
+            return new FeatureSupportInfo(true, name, implementation, extensionReader);
         }
 
         private ExtensionProvider<object, Type> CreateFeatureSupportExtensionProvider(XmlElement featureNode)
