@@ -19,8 +19,7 @@ namespace FuseUINext
 
     public Func<Tuple<T, Action>> Create<T>() where T : Window
     {
-      Func<Tuple<T, Action>> func = this.ActualFactoryImplementation<T>;
-      return func;
+      return this.ActualFactoryImplementation<T>;
     }
 
     private Lazy<object> GetDataContextForWindow(Window window)
