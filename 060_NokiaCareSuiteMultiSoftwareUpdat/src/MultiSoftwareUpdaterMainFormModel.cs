@@ -74,14 +74,12 @@ namespace Nokia.CareSuite.MultiSoftwareUpdater
 
         public ReadOnlyCollection<Nokia.CareSuite.Features.Incubation.FeatureInfo> GetToolMenuItems()
         {
-            ReadOnlyCollection<Nokia.CareSuite.Features.Incubation.FeatureInfo> featureInfos = featureManager.GetFeatures();
-            return featureInfos;
+            return featureManager.GetFeatures();
         }
 
         public ApplicationNetworkModeInfo GetApplicationNetworkMode()
         {
-            ApplicationNetworkModeInfo applicationNetworkModeInfo = applicationNetworkMode.GetCurrentMode();
-            return applicationNetworkModeInfo;
+            return applicationNetworkMode.GetCurrentMode();
         }
 
         public void SetApplicationNetworkMode(bool onlineMode)
