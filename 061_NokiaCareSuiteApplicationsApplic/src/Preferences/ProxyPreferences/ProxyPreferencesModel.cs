@@ -36,8 +36,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
         /// <returns></returns>
         internal ProxyType GetProxyType()
         {
-            ProxyType proxyType = preferencesAccessor.Read<ProxyType>(Resources.PreferencesProxyType);
-            return proxyType;
+            return preferencesAccessor.Read<ProxyType>(Resources.PreferencesProxyType);
         }
 
         /// <summary>
@@ -46,8 +45,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
         /// <returns></returns>
         internal string GetProxyAddress()
         {
-            string address = preferencesAccessor.Read<string>(Resources.PreferencesProxyAddress);
-            return address;
+            return preferencesAccessor.Read<string>(Resources.PreferencesProxyAddress);
         }
 
         /// <summary>
@@ -56,8 +54,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
         /// <returns></returns>
         internal string GetProxyPort()
         {
-            string port = preferencesAccessor.Read<string>(Resources.PreferencesProxyPort);
-            return port;
+            return preferencesAccessor.Read<string>(Resources.PreferencesProxyPort);
         }
 
         /// <summary>
@@ -66,8 +63,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
         /// <returns></returns>
         internal string GetProxyUserName()
         {
-            string username = preferencesAccessor.Read<string>(Resources.PreferencesProxyUserName);
-            return username;
+            return preferencesAccessor.Read<string>(Resources.PreferencesProxyUserName);
         }
 
         /// <summary>
@@ -76,8 +72,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Preferences.ProxyPref
         /// <returns></returns>
         internal string GetProxyPassword()
         {
-            string password = preferencesAccessor.Read<string>(Resources.PreferencesProxyPassword);
-            return password;
+            return preferencesAccessor.Read<string>(Resources.PreferencesProxyPassword);
         }
 
         /// <summary>
