@@ -357,8 +357,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
                                 break;
                         }
 
-                        int returnResult = Convert.ToInt32(result);
-                        return returnResult;
+                        return Convert.ToInt32(result);
                     }
                     catch (Exception ex)
                     {
@@ -366,8 +365,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.UpdateService
                     }
                 }
 
-                int defaultResult = 0;
-                return defaultResult;
+                return 0;
             }
         }
 
