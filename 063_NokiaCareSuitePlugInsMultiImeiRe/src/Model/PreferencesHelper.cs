@@ -111,8 +111,7 @@ namespace Nokia.CareSuite.PlugIns.MultiImeiReader.Model {
                     throw new ArgumentException(Resources.ArgumentException_PrinterPreferencesHelper_GetName, "node");
                 }
 
-                string result = node.Attributes["name"].Value;
-                return result;
+                return node.Attributes["name"].Value;
             } catch (Exception exception) {
                 Tracer<MultiImeiReaderPresenter>.WriteError("Static PrintersPreferences: An error occurred while getting the name. ", exception);
                 throw;
