@@ -76,8 +76,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDualSimTest
 				break;
 			}
 
-			string simPresenceStatusText = PrepareSimPresenceStatusText(simPresenceStatus);
-			return simPresenceStatusText;
+			return PrepareSimPresenceStatusText(simPresenceStatus);
 		}
 
 		public string ReadSimTestStatus(int slot)
@@ -93,8 +92,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDualSimTest
 				break;
 			}
 
-			string simTestStatusText = PrepareSimTestStatusText(simTestStatus);
-			return simTestStatusText;
+			return PrepareSimTestStatusText(simTestStatus);
 		}
 
 		private static string PrepareSimTestStatusText(SimTestStatus status)
