@@ -222,8 +222,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
                         d.VariantDescription == selectedDataPackage.VariantDescription &&
                         d.VariantVersion == selectedDataPackage.VariantVersion)
                 .FirstOrDefault();
-            string vplPath = downloadDataPackage != null ? downloadDataPackage.VplPath : String.Empty;
-            return vplPath;
+            return downloadDataPackage != null ? downloadDataPackage.VplPath : String.Empty;
         }
 
         #endregion
