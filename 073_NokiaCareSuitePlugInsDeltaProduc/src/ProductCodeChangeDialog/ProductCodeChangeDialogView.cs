@@ -88,8 +88,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
 
             using (var dialog = new Nokia.CareSuite.UI.Controls.WarningDialog.WarningDialog(message, title, buttons))
             {
-                DialogResult result = formHost.ShowDialog(dialog);
-                return result;
+                return formHost.ShowDialog(dialog);
             }
         }
 
@@ -113,8 +112,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaProductCodeChange.ProductCodeChangeDialog
 
             using (var dialog = new Nokia.CareSuite.UI.Controls.Dialogs.ImageDialog(message, image, title, buttons, Resources.UsbProductCodeChange))
             {
-                DialogResult result = formHost.ShowDialog(dialog);
-                return result;
+                return formHost.ShowDialog(dialog);
             }
         }
 
