@@ -241,8 +241,7 @@ namespace Nokia.CareSuite.PlugIns.ProductInformation
                     // read raw imei from phone
                     var lists = security.ReadImei().ToList();
                     // convert to string
-                    string imei = lists[0].Select(e => new string(e.ToString("X2").Reverse().ToArray()).Replace("A", string.Empty)).Aggregate((a, b) => a + b);
-                    return imei;
+                    return lists[0].Select(e => new string(e.ToString("X2").Reverse().ToArray()).Replace("A", string.Empty)).Aggregate((a, b) => a + b);
                 }
             }
 
