@@ -166,8 +166,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
 
             // An empty string, not null, stands for "not found", and the caller tests for exactly
             // that.
-            string vplPath = foundDataPackage != null ? foundDataPackage.VplPath : string.Empty;
-            return vplPath;
+            return foundDataPackage != null ? foundDataPackage.VplPath : string.Empty;
         }
 
         void Flash()
