@@ -75,8 +75,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
             // The dialog is disposed once it closes; only the result is passed back.
             using (var warningDialog = new WarningDialog(message, title, buttons))
             {
-                DialogResult result = formHost.ShowDialog(warningDialog);
-                return result;
+                return formHost.ShowDialog(warningDialog);
             }
         }
 
@@ -101,8 +100,7 @@ namespace Nokia.CareSuite.PlugIns.DeltaRecovery.RecoveryDialog
             // The image is passed in by the caller and is not disposed here; only the dialog is.
             using (var imageDialog = new ImageDialog(message, image, title, buttons, Resources.UsbRecovery))
             {
-                DialogResult result = formHost.ShowDialog(imageDialog);
-                return result;
+                return formHost.ShowDialog(imageDialog);
             }
         }
 
