@@ -91,7 +91,7 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
         {
             if (this.InvokeRequired)
             {
-                this.Invoke(new MethodInvoker(((IDracoCameraConfigurationView)this).StartProgressAnimation));
+                this.Invoke(new MethodInvoker(this.StartProgressAnimation));
             }
             else
             {
