@@ -115,7 +115,7 @@ namespace Nokia.CareSuite.PlugIns.DracoKeyboardTest
             try
             {
                 IsiMessage request = new IsiMessage();
-                request.Resource = (byte)KbdMsg.PnKey;
+                request.Resource = KbdMsg.PnKey;
 
                 request.Data = new byte[]
                 {
