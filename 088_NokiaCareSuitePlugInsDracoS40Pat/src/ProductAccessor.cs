@@ -281,16 +281,16 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
 
             // The reply counts as a success only if its message id is 0x8B and its first data byte
             // is 0; anything else throws with both messages written out in hex.
-            if (((Message)response)[IsiMessage.MessageIdIndex] != 0x8B
-                || ((Message)response)[IsiMessage.MessageIdIndex] == 0x8B
-                && ((Message)response)[IsiMessage.FirstDataByteIndex] != 0x00)
+            if (response[IsiMessage.MessageIdIndex] != 0x8B
+                || response[IsiMessage.MessageIdIndex] == 0x8B
+                && response[IsiMessage.FirstDataByteIndex] != 0x00)
             {
                 throw new InvalidResponseException(
                                         string.Format(
                                             CultureInfo.InvariantCulture,
                                             "Invalid response from device, device responded: {0}" +
                                             "{1}Request: {2}{3}Response: {4}",
-                                            ((Message)response)[IsiMessage.FirstDataByteIndex].ToString(CultureInfo.InvariantCulture),
+                                            response[IsiMessage.FirstDataByteIndex].ToString(CultureInfo.InvariantCulture),
                                             Environment.NewLine,
                                             BitConverter.ToString(isiMessage.Contents).Replace("-", ","),
                                             Environment.NewLine,
