@@ -91,8 +91,8 @@ namespace Nokia.CareSuite.PlugIns.FeatureHost
                 xmlDocument.Load(inputStream);
             }
 
-            var featureConfigurationNode = (XmlElement)xmlDocument["FeatureSupportConfiguration"];
-            var supportedFeatureNode = (XmlElement)featureConfigurationNode["SupportedFeatures"];
+            var featureConfigurationNode = xmlDocument["FeatureSupportConfiguration"];
+            var supportedFeatureNode = featureConfigurationNode["SupportedFeatures"];
 
             var features = supportedFeatureNode.GetElementsByTagName("Feature");
 
@@ -110,8 +110,8 @@ namespace Nokia.CareSuite.PlugIns.FeatureHost
 
         private IApplicationFeatureSupport GetFeatureSupport(XmlElement featureNode)
         {
-            var nameNode = (XmlElement)featureNode["Name"];
-            var implNode = (XmlElement)featureNode["Implementation"];
+            var nameNode = featureNode["Name"];
+            var implNode = featureNode["Implementation"];
             string featureName = nameNode.InnerText;
             string implementation = implNode.InnerText;
 
