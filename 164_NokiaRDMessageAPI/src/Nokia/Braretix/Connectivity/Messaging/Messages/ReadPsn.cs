@@ -104,7 +104,7 @@ namespace Nokia.Braretix.Connectivity.Messaging.Messages
                     " is not supported by the device!"));
             }
 
-            string ret = string.Empty;
+            string psn = string.Empty;
 
             // Any other message identifier returns an empty string without an error.
             if (response.MessageId == 12)
@@ -137,7 +137,7 @@ namespace Nokia.Braretix.Connectivity.Messaging.Messages
                             psName[n] = (char)data[pos + n];
                         }
 
-                        ret = new string(psName);
+                        psn = new string(psName);
                     }
                     else
                     {
@@ -150,7 +150,7 @@ namespace Nokia.Braretix.Connectivity.Messaging.Messages
                 }
             }
 
-            return ret;
+            return psn;
         }
         #endregion
     }
