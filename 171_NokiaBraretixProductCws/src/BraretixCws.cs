@@ -395,10 +395,10 @@ namespace Nokia.Braretix.Product.Cws
                   
            // Compare with a zero span: the default argument new TimeSpan() and any negative span
            // both fall back to the common timeout.
-           int res = TimeSpan.Compare(timeout, new TimeSpan());
+           int comparison = TimeSpan.Compare(timeout, new TimeSpan());
             // Example: GpsOn() with no argument uses myTimeSpan, 5 s unless configured;
             // GpsOn(TimeSpan.FromSeconds(20)) waits 20 s.
-            if (res <= 0)
+            if (comparison <= 0)
             {
                 trace.TraceVerbose("Common timeout in use: " + myTimeSpan);
                 return myTimeSpan;
