@@ -272,10 +272,10 @@ namespace Nokia.Braretix.Product.Connections
         /// <returns>true = same or newer than the parameters defined here!</returns>
         private bool TestServerVersionThisOrNewerThan(ushort VersionZ, ushort VersionY, ushort VersionX)
         {
-            bool tsv = false;
-            bool tsv1 = false;
-            bool tsv2 = false;
-            bool tsv3 = false;
+            bool sameOrNewer = false;
+            bool zAtLeast = false;
+            bool yAtLeast = false;
+            bool xAtLeast = false;
             IsiMessage SendMsg = new IsiMessage();
 
             SendMsg.Resource = Nokia.RD.MessageAPI.SosTest.SosTestResource.ResourceId;
@@ -312,15 +312,15 @@ namespace Nokia.Braretix.Product.Connections
             // Message idx 5       : data
             int count = 1;
             UInt16 responseZ = returnMsg.IsiData[count];
-            if (responseZ >= VersionZ) tsv1 = true;
+            if (responseZ >= VersionZ) zAtLeast = true;
 
             count++;
             UInt16 responseY = returnMsg.IsiData[count];
-            if (responseY >= VersionY) tsv2 = true;
+            if (responseY >= VersionY) yAtLeast = true;
 
             count++;
             UInt16 responseX = returnMsg.IsiData[count];
-            if (responseX >= VersionX) tsv3 = true;
+            if (responseX >= VersionX) xAtLeast = true;
             string dversion = "Device TestServer Version: " + responseZ + "." + responseY + "." + responseX;
             string mversion = "Requir TestServer Version: " + VersionZ + "." + VersionY + "." + VersionX;
             Console.WriteLine(dversion);
@@ -330,9 +330,9 @@ namespace Nokia.Braretix.Product.Connections
 
             // The parts are checked in order of significance. Example: device 2.0.0
             // against 1.2.25 gives true, because 2 > 1.
-            tsv = (responseZ > VersionZ) || (tsv1 && ((responseY > VersionY) || (tsv2 && tsv3)));
-            trace.TraceVerbose("Version query: " + tsv);
-            return tsv;
+            sameOrNewer = (responseZ > VersionZ) || (zAtLeast && ((responseY > VersionY) || (yAtLeast && xAtLeast)));
+            trace.TraceVerbose("Version query: " + sameOrNewer);
+            return sameOrNewer;
         }
 
 
