@@ -1491,21 +1491,21 @@ namespace Nokia.Braretix.Product.Charging
 				}
 			}
 
-            bool bRes = false;           
+            bool success = false;           
             int offSet = 0; 
             int dwStatusMsg = receivedMsg.IsiData[offSet];
             // Success needs both the response id 0x81 and a zero status. A zero status on any
             // other message id still gives false.
             if (receivedMsg.MessageId == 0x81 && dwStatusMsg == 0)
             {
-				bRes = true;
+				success = true;
 			}
 			else
 			{
-				bRes = false;
+				success = false;
 			}
 
-            return bRes;
+            return success;
 		}
 	}
 }
