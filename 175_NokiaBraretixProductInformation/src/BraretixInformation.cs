@@ -3305,23 +3305,23 @@ namespace Nokia.Braretix.Product.Information
         {
             // Add them to third table
             LogcatContent[] finalContent = new LogcatContent[numContent];
-            bool nFlag = false;
+            bool found = false;
             // find order one by one
             for (int i = 0; i < numContent; i++)
             {   // find the LogcatContent from expand response, put it to position.
-                nFlag = false;
+                found = false;
                 for (int j = 0; j < numContent; j++)
                 {
                     // Once the matching piece for slot i is found, the inner loop stops. With
                     // duplicate order numbers the first match wins.
-                    if (nFlag == false)
+                    if (found == false)
                     {
                         if (i != (expandContent[j].nOrderNum - 2))
                             continue;
                         else
                         {
                             finalContent[i] = expandContent[j];
-                            nFlag = true;
+                            found = true;
                         }
                     }
                     else
