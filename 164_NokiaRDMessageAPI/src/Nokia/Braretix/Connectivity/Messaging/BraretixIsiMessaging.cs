@@ -182,14 +182,14 @@ namespace Nokia.Braretix.Connectivity.Messaging
         /// <returns>the instsnce is ok or nor.</returns>
         private bool CreateMerakMessaging(IBraretixConnection chiConnection)
         {
-            bool isInstanceOok = false;
+            bool isInstanceOK = false;
 
             // The cast throws InvalidCastException if an Fbus connection does not implement
             // IBraretixMerakConnection.
             IBraretixMerakConnection braretixFbusConnection = (IBraretixMerakConnection)chiConnection;
             this.baseMessaging = braretixFbusConnection.CreateMessaging();
-            isInstanceOok = true;
-            return isInstanceOok;
+            isInstanceOK = true;
+            return isInstanceOK;
         }
 
         #endregion [ Constructor & Destructors ]
