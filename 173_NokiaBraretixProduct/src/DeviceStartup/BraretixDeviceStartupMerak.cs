@@ -332,7 +332,7 @@ namespace Nokia.Braretix.Product.DeviceStartup
 
             trace.TraceInformation("{0} called.", System.Reflection.MethodBase.GetCurrentMethod().Name);
             bool deviceFound = false;
-            bool concactFound = false;
+            bool connectionFound = false;
             bool hasIndicationWait = false;
             string Mes;
 
@@ -352,7 +352,7 @@ namespace Nokia.Braretix.Product.DeviceStartup
                 foreach (var connectionInfo in connectionInfos)
                 {
                     //DEVICE HAS A CONNECTION YET
-                    concactFound = true;
+                    connectionFound = true;
                     Mes = string.Format("WaitDeviceReady: portstring:{0}, Device has connections", portString);
                     HelperFunctions.AppendTraceText(Mes);
 
@@ -367,7 +367,7 @@ namespace Nokia.Braretix.Product.DeviceStartup
 
                 // Reached only when no interface of the device is present; then a presence event is
                 // awaited for up to timeOut.
-                if (!concactFound)
+                if (!connectionFound)
                 {
                     if (waitReadyIndication)
                     {
