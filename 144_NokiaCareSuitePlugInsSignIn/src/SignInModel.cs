@@ -263,9 +263,9 @@ namespace Nokia.CareSuite.PlugIns.SignIn
             {
                 string maintenanceTimeSpan = string.Empty;
 
-                bool isInMaitenance = ex.MaintenanceEndUtc > DateTime.UtcNow;
+                bool isInMaintenance = ex.MaintenanceEndUtc > DateTime.UtcNow;
 
-                if (isInMaitenance)
+                if (isInMaintenance)
                 {
                     maintenanceTimeSpan = string.Format(CultureInfo.InvariantCulture, Resources.SignIn_ErrorMessage_MaintenanceBreakTimeSpan, ex.MaintenanceStartUtc.ToShortDateString(), ex.MaintenanceEndUtc.ToShortDateString());
                 }
