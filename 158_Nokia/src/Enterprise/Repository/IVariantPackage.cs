@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Remoting.Metadata;
-using SoapAttribute = System.Runtime.Remoting.Metadata.SoapTypeAttribute;
 
 namespace Nokia.Enterprise.Repository
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Metadata;
-using SoapAttribute = System.Runtime.Remoting.Metadata.SoapTypeAttribute;
 
 namespace Nokia.Enterprise.Repository
 {
@@ -11,7 +10,7 @@ namespace Nokia.Enterprise.Repository
 	/// </summary>
 	[Serializable]
 	[ComVisible( true )]
-	[Soap( XmlElementName = "ReportMessage4",
+	[SoapType( XmlElementName = "ReportMessage4",
 		XmlNamespace = "http://services.example/server/caresuite/webservice/types",
 		XmlTypeName = "ReportMessage4",
 		XmlTypeNamespace = "http://services.example/server/caresuite/webservice/types" )]

@@ -1,18 +1,16 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Metadata;
-using SoapAttribute = System.Runtime.Remoting.Metadata.SoapTypeAttribute;
 
 namespace Nokia.Enterprise.Repository
 {
 	/// <summary>
 	/// SOAP wire shape for a variant whose version comes as VariantVersion; the element, type names
-	/// and namespace must match what the service sends, or deserialization fails. Soap here is an
-	/// alias for SoapTypeAttribute.
+	/// and namespace must match what the service sends, or deserialization fails.
 	/// </summary>
 	[Serializable]
 	[ComVisible( true )]
-	[Soap( XmlElementName = "Variant5",
+	[SoapType( XmlElementName = "Variant5",
 		XmlNamespace = "http://services.example/server/caresuite/webservice/types",
 		XmlTypeName = "Variant5",
 		XmlTypeNamespace = "http://services.example/server/caresuite/webservice/types" )]
