@@ -524,7 +524,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x6c;
 
             // The request is two payload bytes, a 0x01 test-server selector followed by 0x00,
@@ -631,7 +631,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x6C;
 
             // The second byte, 0x01, announces one sub-block; the sub-block is declared as 12
@@ -804,7 +804,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x6c;
 
             isiMessage += (byte)0x00;
@@ -893,7 +893,7 @@ namespace Nokia.Braretix.Product.Cws
             
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x26;
 
             // The first byte is the selector 0x00, and the second byte, 0x01, is the sub-block
@@ -1035,7 +1035,7 @@ namespace Nokia.Braretix.Product.Cws
             
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x24;
 
             isiMessage += (byte)0x00;
@@ -1136,7 +1136,7 @@ namespace Nokia.Braretix.Product.Cws
             
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x24;
 
             // The 0x01 selector on message 0x24 stops BT, while StartBtTx uses 0x00 with one
@@ -1229,7 +1229,7 @@ namespace Nokia.Braretix.Product.Cws
             
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x06;
 
             // First byte 0x01 starts the TV receiver, and the second byte announces one 8-byte
@@ -1325,7 +1325,7 @@ namespace Nokia.Braretix.Product.Cws
             
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x06;
 
             isiMessage += (byte)0x00;
@@ -1410,7 +1410,7 @@ namespace Nokia.Braretix.Product.Cws
             
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x06;
 
             // A positive maxWait selects request 0x03 and any other value selects 0x02, but the
@@ -1540,7 +1540,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x22;
 
             isiMessage += (byte)0x00;
@@ -1638,7 +1638,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x22;
 
             isiMessage += (byte)0x01;
@@ -1748,7 +1748,7 @@ namespace Nokia.Braretix.Product.Cws
             
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x22;
 
             isiMessage += (byte)0x02;
@@ -1834,7 +1834,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x22;
 
             // TX loop setup uses selector 0x03, and StartWlanTxLoop uses 0x05 with the same
@@ -1932,7 +1932,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x22;
 
             isiMessage += (byte)0x04;
@@ -2017,7 +2017,7 @@ namespace Nokia.Braretix.Product.Cws
 
             // Compose IsiMessage
             IsiMessage isiMessage = new IsiMessage();
-            isiMessage.Resource = (byte)SosTestResource.ResourceId;
+            isiMessage.Resource = SosTestResource.ResourceId;
             isiMessage.MessageId = 0x22;
 
             isiMessage += (byte)0x05;
