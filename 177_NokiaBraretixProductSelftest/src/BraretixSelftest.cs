@@ -1833,13 +1833,13 @@ namespace Nokia.Braretix.Product.Selftest
         {
             // Built only from the StSelftestId enum, with no device traffic, so it needs no
             // Initialize call. The names are the enum member names.
-            SelftestCollection ret = new SelftestCollection();
-            Array val = Enum.GetValues(typeof(StSelftestId));
-            for (int i = 0; i < val.Length; i++)
+            SelftestCollection selftests = new SelftestCollection();
+            Array selftestIds = Enum.GetValues(typeof(StSelftestId));
+            for (int i = 0; i < selftestIds.Length; i++)
             {
-                ret.Add(SelftestInit((int)val.GetValue(i), Enum.GetName(typeof(StSelftestId), val.GetValue(i)), false, String.Empty));
+                selftests.Add(SelftestInit((int)selftestIds.GetValue(i), Enum.GetName(typeof(StSelftestId), selftestIds.GetValue(i)), false, String.Empty));
             }
-            return ret;
+            return selftests;
         }
         #endregion
 
