@@ -334,12 +334,12 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductInfo
                 // ReadValue returns the list and reports an exception through ex; both are used
                 // below when building the WLAN item.
                 IList<string> wlanmac = this.ReadValue(ncsdTestInformation.ReadWlanMacAddress, cancellationToken, out ex);
-                string str = string.Empty;
+                string wlanMacText = string.Empty;
                 // On this path, a null or empty list leaves the value as an empty string. For
                 // example, two entries "x1" and "x2" become "x1 x2".
                 if (wlanmac != null && wlanmac.Count > 0)
                 {
-                    str = string.Join(" ", wlanmac);
+                    wlanMacText = string.Join(" ", wlanmac);
                 }
 
                 // Extended NCSD items in display order. Seven fields go through ReadItem; the WLAN
@@ -369,7 +369,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikProductInfo
                     this.ReadItem(ncsdTestInformation.ReadPublicId, cancellationToken, Properties.Resources.PublicId),
 
                     // Wlan MAC Address
-                    new ProductInformationItem(Properties.Resources.WlanMacAddress, str, ex)
+                    new ProductInformationItem(Properties.Resources.WlanMacAddress, wlanMacText, ex)
                 };
 
                 // Every read, including the WLAN list, is finished before this return, so the
