@@ -13,9 +13,9 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
 
         public string GetRegistryValue(string registryKey, string registryValue)
         {
-            using (var rk = Registry.LocalMachine.OpenSubKey(registryKey))
+            using (var subKey = Registry.LocalMachine.OpenSubKey(registryKey))
             {
-                return rk == null ? null : rk.GetValue(registryValue) as string;
+                return subKey == null ? null : subKey.GetValue(registryValue) as string;
             }
         }
 
