@@ -126,15 +126,15 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                 {
                     string message = Resources.RefurbishCantReadBatteryMessage;
                     string title = Resources.RefurbishCantReadBatteryTitle;
-                    DialogResult dr = view.ShowUserInteractionDialog(message, title, MessageBoxButtons.AbortRetryIgnore);
-                    if (dr == DialogResult.Abort)
+                    DialogResult answer = view.ShowUserInteractionDialog(message, title, MessageBoxButtons.AbortRetryIgnore);
+                    if (answer == DialogResult.Abort)
                     {
                         model.CancelDataPackageDownload(true);
                         HandleRefurbishCompleted(model, new DownloadVariantPackageCompletedEventArgs(null, true));
                         return;
                     }
 
-                    if (dr == DialogResult.Ignore)
+                    if (answer == DialogResult.Ignore)
                         break;
                 }
 
@@ -142,15 +142,15 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                 {
                     string message = Resources.RefurbishChargeBatteryMessage;
                     string title = Resources.RefurbishChargeBatteryTitle;
-                    DialogResult dr = view.ShowUserInteractionDialog(message, title, MessageBoxButtons.AbortRetryIgnore);
-                    if (dr == DialogResult.Abort)
+                    DialogResult answer = view.ShowUserInteractionDialog(message, title, MessageBoxButtons.AbortRetryIgnore);
+                    if (answer == DialogResult.Abort)
                     {
                         model.CancelDataPackageDownload(true);
                         HandleRefurbishCompleted(model, new DownloadVariantPackageCompletedEventArgs(null, true));
                         return;
                     }
 
-                    if (dr == DialogResult.Ignore)
+                    if (answer == DialogResult.Ignore)
                         break;
                 }
 
