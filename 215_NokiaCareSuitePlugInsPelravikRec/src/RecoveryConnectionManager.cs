@@ -138,11 +138,11 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
 
                     if (presenceState == FuseLib.EnumDtlProductPresenceState.DtlPrsPresent)
                     {
-                        FuseLib.ProductIdentity pi = this.fuseDetection.ProductIdentification.ReadProductIdentity(
+                        FuseLib.ProductIdentity productIdentity = this.fuseDetection.ProductIdentification.ReadProductIdentity(
                             identifier,
                             8 /* dtl_PRODUCT_IDENT_PRODUCT */);
 
-                        if (pi.GetIdentityValue(
+                        if (productIdentity.GetIdentityValue(
                                 FuseLib.EnumProductIdentification.PiProductCode).EndsWith(
                                         "661",
                                         StringComparison.InvariantCultureIgnoreCase))
@@ -183,12 +183,12 @@ namespace Nokia.CareSuite.PlugIns.PelravikRecovery
 
                     if (presenceState == FuseLib.EnumDtlProductPresenceState.DtlPrsPresent)
                     {
-                        FuseLib.ProductIdentity pi = this.fuseDetection.ProductIdentification.ReadProductIdentity(
+                        FuseLib.ProductIdentity productIdentity = this.fuseDetection.ProductIdentification.ReadProductIdentity(
                             identifier,
                             8 /* dtl_PRODUCT_IDENT_PRODUCT */);
 
                         string productId =
-                            pi.GetIdentityValue(FuseLib.EnumProductIdentification.PiProductCode);
+                            productIdentity.GetIdentityValue(FuseLib.EnumProductIdentification.PiProductCode);
                         Nokia.CareSuite.Diagnostics.Tracer<RecoveryConnectionManager>.WriteInformation(
                             "ProductId == {0}",
                             productId);
