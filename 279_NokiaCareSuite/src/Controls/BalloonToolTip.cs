@@ -638,14 +638,14 @@ namespace Nokia.CareSuite.Controls
 
                 public void RemoveTool(System.Windows.Forms.IWin32Window toolWindow)
                 {
-                    var tti = new Controls.Interop.TOOLINFO();
+                    var info = new Controls.Interop.TOOLINFO();
 
-                    tti.cbSize = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Controls.Interop.TOOLINFO));
-                    tti.hwnd = toolWindow.Handle;
-                    tti.uId = toolWindow.Handle;
+                    info.cbSize = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Controls.Interop.TOOLINFO));
+                    info.hwnd = toolWindow.Handle;
+                    info.uId = toolWindow.Handle;
 
                     Controls.Interop.UnsafeNativeMethods.SendMessage(new System.Runtime.InteropServices.HandleRef(this, this.Handle),
-                        Controls.Interop.TTM.TTM_DELTOOLW, System.IntPtr.Zero, ref tti);
+                        Controls.Interop.TTM.TTM_DELTOOLW, System.IntPtr.Zero, ref info);
                 }
 
                 #endregion
@@ -664,10 +664,10 @@ namespace Nokia.CareSuite.Controls
 
                 public void SetBackColor(Color color)
                 {
-                    var awinColor = System.Drawing.ColorTranslator.ToWin32(color);
+                    var backColor = System.Drawing.ColorTranslator.ToWin32(color);
 
                     Controls.Interop.UnsafeNativeMethods.SendMessage(new System.Runtime.InteropServices.HandleRef(this, this.Handle),
-                        Controls.Interop.TTM.TTM_SETTIPBKCOLOR, awinColor, System.IntPtr.Zero);
+                        Controls.Interop.TTM.TTM_SETTIPBKCOLOR, backColor, System.IntPtr.Zero);
                 }
 
                 #endregion
@@ -676,10 +676,10 @@ namespace Nokia.CareSuite.Controls
 
                 public void SetForeColor(Color color)
                 {
-                    var awinColor = System.Drawing.ColorTranslator.ToWin32(color);
+                    var foreColor = System.Drawing.ColorTranslator.ToWin32(color);
 
                     Controls.Interop.UnsafeNativeMethods.SendMessage(new System.Runtime.InteropServices.HandleRef(this, this.Handle),
-                        Controls.Interop.TTM.TTM_SETTIPTEXTCOLOR, awinColor, System.IntPtr.Zero);
+                        Controls.Interop.TTM.TTM_SETTIPTEXTCOLOR, foreColor, System.IntPtr.Zero);
                 }
 
                 #endregion
