@@ -240,8 +240,8 @@ namespace Nokia.Draco.ProductInformation
 
             while (directoryStack.Any())
             {
-                FileSystemItem d = directoryStack.Pop();
-                string directoryName = (d.Path + d.FileName + "\\*").Replace("\\\\", "\\");
+                FileSystemItem directory = directoryStack.Pop();
+                string directoryName = (directory.Path + directory.FileName + "\\*").Replace("\\\\", "\\");
 
                 List<byte> request = new List<byte>();
                 request.AddRange(TtoA((ushort)(directoryName.Count() + 1)).Skip(2));
@@ -283,9 +283,9 @@ namespace Nokia.Draco.ProductInformation
                         (system || !item.System) &&
                         (emptySubDirectories || status != Status.FILE2_EMPTY))
                     {
-                        d.Items.Add(item);
-                        item.Parent = d;
-                        item.Path = d.Path + d.FileName + "\\";
+                        directory.Items.Add(item);
+                        item.Parent = directory;
+                        item.Path = directory.Path + directory.FileName + "\\";
 
                         if (item.Directory && status != Status.FILE2_EMPTY)
                         {
