@@ -11,54 +11,54 @@ namespace Nokia.Chi
 	{
 		public static byte[] FastTraceHexMsgToHex(string fastTraceMsg)
 		{
-			string[] array = fastTraceMsg.Split(new char[]
+			string[] digitGroups = fastTraceMsg.Split(new char[]
 			{
 				','
 			});
-			string text = string.Concat(array);
-			if (text.Length % 2 != 0)
+			string hexDigits = string.Concat(digitGroups);
+			if (hexDigits.Length % 2 != 0)
 			{
-				throw new ArgumentException("String can not have odd number of digits: {0}", text);
+				throw new ArgumentException("String can not have odd number of digits: {0}", hexDigits);
 			}
-			byte[] array2 = new byte[text.Length / 2];
-			for (int i = 0; i < array2.Length; i++)
+			byte[] bytes = new byte[hexDigits.Length / 2];
+			for (int i = 0; i < bytes.Length; i++)
 			{
-				string s = text.Substring(i * 2, 2);
-				array2[i] = byte.Parse(s, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
-				if (i == 0 && array2[i] != 0)
+				string s = hexDigits.Substring(i * 2, 2);
+				bytes[i] = byte.Parse(s, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+				if (i == 0 && bytes[i] != 0)
 				{
-					array2[i] = 0;
+					bytes[i] = 0;
 				}
-				if (i == 7 && array2[i] != 0)
+				if (i == 7 && bytes[i] != 0)
 				{
-					array2[i] = 0;
+					bytes[i] = 0;
 				}
-				if (i == 8 && array2[i] != 0)
+				if (i == 8 && bytes[i] != 0)
 				{
-					array2[i] = 0;
+					bytes[i] = 0;
 				}
 			}
-			return array2;
+			return bytes;
 		}
 
 		public static byte[] FastTraceSubBlockMsgToHex(string fastTraceMsg)
 		{
-			string[] array = fastTraceMsg.Split(new char[]
+			string[] digitGroups = fastTraceMsg.Split(new char[]
 			{
 				','
 			});
-			string text = string.Concat(array);
-			if (text.Length % 2 != 0)
+			string hexDigits = string.Concat(digitGroups);
+			if (hexDigits.Length % 2 != 0)
 			{
-				throw new ArgumentException("String can not have odd number of digits: {0}", text);
+				throw new ArgumentException("String can not have odd number of digits: {0}", hexDigits);
 			}
-			byte[] array2 = new byte[text.Length / 2];
-			for (int i = 0; i < array2.Length; i++)
+			byte[] bytes = new byte[hexDigits.Length / 2];
+			for (int i = 0; i < bytes.Length; i++)
 			{
-				string s = text.Substring(i * 2, 2);
-				array2[i] = byte.Parse(s, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+				string s = hexDigits.Substring(i * 2, 2);
+				bytes[i] = byte.Parse(s, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
 			}
-			return array2;
+			return bytes;
 		}
 
 		public static short MsLsToWord(byte ms, byte ls)
@@ -123,9 +123,9 @@ namespace Nokia.Chi
 
 		public static short SwapByteOrder(short value)
 		{
-			ushort num = (ushort)value;
-			ushort num2 = (ushort)(((int)(num >> 8) & 255) | (65280 & (int)num << 8));
-			return (short)num2;
+			ushort unsignedValue = (ushort)value;
+			ushort swapped = (ushort)(((int)(unsignedValue >> 8) & 255) | (65280 & (int)unsignedValue << 8));
+			return (short)swapped;
 		}
 
 		public static ushort SwapByteOrder(ushort uvalue)
@@ -135,9 +135,9 @@ namespace Nokia.Chi
 
 		public static int SwapByteOrder(int value)
 		{
-			uint num = (uint)value;
-			uint num2 = (255u & num >> 24 | 65280u & num >> 8 | 16711680u & num << 8 | 4278190080u & num << 24);
-			return (int)num2;
+			uint unsignedValue = (uint)value;
+			uint swapped = (255u & unsignedValue >> 24 | 65280u & unsignedValue >> 8 | 16711680u & unsignedValue << 8 | 4278190080u & unsignedValue << 24);
+			return (int)swapped;
 		}
 
 		public static uint SwapByteOrder(uint uvalue)
@@ -156,36 +156,36 @@ namespace Nokia.Chi
 
 		public static string IsiMsgtoConsole(IsiMessage tempMSG, bool request)
 		{
-			string text = string.Empty;
+			string messageText = string.Empty;
 			if (request)
 			{
 				Console.WriteLine("Request MSG: ");
-				text += "Request MSG: ";
+				messageText += "Request MSG: ";
 			}
 			else
 			{
 				Console.WriteLine("Response MSG: ");
-				text += "Response MSG: ";
+				messageText += "Response MSG: ";
 			}
-			bool flag = true;
+			bool first = true;
 			if (tempMSG == null)
 			{
-				text += "(ISI message was NULL)";
-				return text;
+				messageText += "(ISI message was NULL)";
+				return messageText;
 			}
 			foreach (byte b in tempMSG.Contents)
 			{
-				if (!flag)
+				if (!first)
 				{
 					Console.Write(string.Format(",", new object[0]));
-					text += ",";
+					messageText += ",";
 				}
-				flag = false;
+				first = false;
 				Console.Write(string.Format("{0:x}", b));
-				text += string.Format("{0:x}", b);
+				messageText += string.Format("{0:x}", b);
 			}
 			Console.WriteLine(string.Empty);
-			return text;
+			return messageText;
 		}
 
 		public static bool IsThisCommonMsg(IsiMessage tempMsg)
@@ -223,8 +223,8 @@ namespace Nokia.Chi
 			result.versionX = 0;
 			result.versionY = 0;
 			result.versionZ = 0;
-			int num = 0;
-			HelperFunctions.CommmonMsgType commmonMsgType = (HelperFunctions.CommmonMsgType)tempMsg.IsiData[num];
+			int index = 0;
+			HelperFunctions.CommmonMsgType commmonMsgType = (HelperFunctions.CommmonMsgType)tempMsg.IsiData[index];
 			HelperFunctions.CommmonMsgType commmonMsgType2 = commmonMsgType;
 			if (commmonMsgType2 != HelperFunctions.CommmonMsgType.EntNotReac)
 			{
@@ -236,29 +236,29 @@ namespace Nokia.Chi
 					}
 					Console.WriteLine("Case: CommmonMsgType.ServerVersion ");
 					result.ServerVersionResponse = true;
-					num++;
-					result.versionZ = (int)tempMsg.IsiData[num];
+					index++;
+					result.versionZ = (int)tempMsg.IsiData[index];
 					Console.WriteLine("versionZ: " + result.versionZ);
-					num++;
-					result.versionY = (int)tempMsg.IsiData[num];
+					index++;
+					result.versionY = (int)tempMsg.IsiData[index];
 					Console.WriteLine("versionY: " + result.versionY);
-					num++;
-					result.versionX = (int)tempMsg.IsiData[num];
+					index++;
+					result.versionX = (int)tempMsg.IsiData[index];
 					Console.WriteLine("versionX: " + result.versionX);
-					num++;
-					DateTime dateTime = new DateTime((int)tempMsg.IsiData[num], (int)tempMsg.IsiData[num], (int)tempMsg.IsiData[num]);
+					index++;
+					DateTime dateTime = new DateTime((int)tempMsg.IsiData[index], (int)tempMsg.IsiData[index], (int)tempMsg.IsiData[index]);
 					result.releaseDate = dateTime;
 					Console.WriteLine("Date: " + dateTime.ToString());
-					num += 3;
-					int num2 = (int)tempMsg.IsiData[num];
-					Console.WriteLine("Version lenght: " + num2);
-					char[] array = new char[num2];
-					num++;
-					for (int i = 0; i < num2; i++)
+					index += 3;
+					int versionCommentLength = (int)tempMsg.IsiData[index];
+					Console.WriteLine("Version lenght: " + versionCommentLength);
+					char[] versionCommentChars = new char[versionCommentLength];
+					index++;
+					for (int i = 0; i < versionCommentLength; i++)
 					{
-						array[i] = (char)tempMsg.IsiData[num + i];
+						versionCommentChars[i] = (char)tempMsg.IsiData[index + i];
 					}
-					result.versionComment = new string(array);
+					result.versionComment = new string(versionCommentChars);
 				}
 				else
 				{
@@ -288,10 +288,10 @@ namespace Nokia.Chi
 
 		public static byte[] CombineByteArray(byte[] first, byte[] second)
 		{
-			byte[] array = new byte[first.Length + second.Length];
-			Buffer.BlockCopy(first, 0, array, 0, first.Length);
-			Buffer.BlockCopy(second, 0, array, first.Length, second.Length);
-			return array;
+			byte[] combined = new byte[first.Length + second.Length];
+			Buffer.BlockCopy(first, 0, combined, 0, first.Length);
+			Buffer.BlockCopy(second, 0, combined, first.Length, second.Length);
+			return combined;
 		}
 
 		public static double GetTimeSpan(DateTime value)
@@ -347,16 +347,16 @@ namespace Nokia.Chi
 			{
 				if (a1[i] != a2[i])
 				{
-					int num;
+					int byteNumber;
 					if (header)
 					{
-						num = i + 10;
+						byteNumber = i + 10;
 					}
 					else
 					{
-						num = i;
+						byteNumber = i;
 					}
-					Console.WriteLine("-> Byte number: {0} does not match.", num);
+					Console.WriteLine("-> Byte number: {0} does not match.", byteNumber);
 					Console.WriteLine("-> Was: 0x{0:x2} ({0}) , Expected to be: 0x{1:x2} ({1})", a1[i], a2[i]);
 					return false;
 				}
