@@ -225,12 +225,11 @@ namespace Nokia.Chi
 			result.versionZ = 0;
 			int index = 0;
 			HelperFunctions.CommmonMsgType commmonMsgType = (HelperFunctions.CommmonMsgType)tempMsg.IsiData[index];
-			HelperFunctions.CommmonMsgType commmonMsgType2 = commmonMsgType;
-			if (commmonMsgType2 != HelperFunctions.CommmonMsgType.EntNotReac)
+			if (commmonMsgType != HelperFunctions.CommmonMsgType.EntNotReac)
 			{
-				if (commmonMsgType2 != HelperFunctions.CommmonMsgType.ServNotIdent)
+				if (commmonMsgType != HelperFunctions.CommmonMsgType.ServNotIdent)
 				{
-					if (commmonMsgType2 != HelperFunctions.CommmonMsgType.ServerVersion)
+					if (commmonMsgType != HelperFunctions.CommmonMsgType.ServerVersion)
 					{
 						throw new InvalidDataException("Common message was not strutured correct way!");
 					}
