@@ -118,19 +118,19 @@ namespace Nokia.Chi
 
 		public static uint fourBytesToUInt32(byte hiByte, byte hMidByte, byte lMidByte, byte lowByte)
 		{
-			return (uint)(255 & (int)lowByte | 65280 & (int)lMidByte << 8 | 16711680 & (int)hMidByte << 16 | (int)(4278190080u & (uint)((uint)hiByte << 24)));
+			return (uint)(255 & (int)lowByte | 65280 & (int)lMidByte << 8 | 16711680 & (int)hMidByte << 16 | (int)(4278190080u & ((uint)hiByte << 24)));
 		}
 
 		public static short SwapByteOrder(short value)
 		{
 			ushort unsignedValue = (ushort)value;
-			ushort swapped = (ushort)(((int)(unsignedValue >> 8) & 255) | (65280 & (int)unsignedValue << 8));
+			ushort swapped = (ushort)(((unsignedValue >> 8) & 255) | (65280 & (int)unsignedValue << 8));
 			return (short)swapped;
 		}
 
 		public static ushort SwapByteOrder(ushort uvalue)
 		{
-			return (ushort)((int)(uvalue >> 8 & byte.MaxValue) | (255 & (int)uvalue >> 8 | 65280 & (int)uvalue << 8));
+			return (ushort)((uvalue >> 8 & byte.MaxValue) | (255 & (int)uvalue >> 8 | 65280 & (int)uvalue << 8));
 		}
 
 		public static int SwapByteOrder(int value)
