@@ -141,7 +141,7 @@ namespace Nokia.Draco.Valnelio.Flash
             /// <summary>
             /// A field represents Class property
             /// </summary>
-            private uint flag;
+            private uint memoryClass;
             #endregion Fields
 
             /// <summary>
@@ -177,8 +177,8 @@ namespace Nokia.Draco.Valnelio.Flash
             /// </summary>
             public uint Class
             {
-                get { return this.flag; }
-                private set { this.flag = value; }
+                get { return this.memoryClass; }
+                private set { this.memoryClass = value; }
             }
         }
     }
