@@ -2132,10 +2132,10 @@ namespace Nokia.Draco.Valnelio.Flash
             // The request payload is two zero bytes.
             byte[] signoff = new byte[] { 0x00, 0x00 };
 
-            byte[] tmp = this.protocol332.SendAndReceive(Protocol332.PackageType.ReqSecEnd, signoff, checksumLen);
+            byte[] secEndRead = this.protocol332.SendAndReceive(Protocol332.PackageType.ReqSecEnd, signoff, checksumLen);
             // A first reply byte other than 1 fails the whole operation. Program treats this like
             // any other flashing error.
-            if (tmp.ElementAt(0) != 0x1)
+            if (secEndRead.ElementAt(0) != 0x1)
             {
                 throw new FlashException("Operation failed. ReqSecEnd reported error.");
             }
@@ -2145,7 +2145,7 @@ namespace Nokia.Draco.Valnelio.Flash
                 // The checksum is read from reply bytes 2 and 3 in BitConverter order. For any
                 // other CRC method the caller's value is left unchanged, which is 0 at every call
                 // site.
-                checksum = BitConverter.ToUInt16(tmp, 2);
+                checksum = BitConverter.ToUInt16(secEndRead, 2);
             }
         }
 
@@ -2319,16 +2319,16 @@ namespace Nokia.Draco.Valnelio.Flash
 
             // The control header is 16 bytes: three 4-byte values in BitConverter order followed
             // by four zero bytes.
-            List<byte> tmp = new List<byte>();
+            List<byte> sendData = new List<byte>();
 
-            tmp.AddRange(BitConverter.GetBytes((uint)1)); // Out of session control
-            tmp.AddRange(BitConverter.GetBytes((uint)11)); // FDOS SW download
-            tmp.AddRange(BitConverter.GetBytes((uint)xmlData.Length)); // XML Data length
-            tmp.AddRange(Enumerable.Repeat((byte)0, 4)); // CRC is not used
+            sendData.AddRange(BitConverter.GetBytes((uint)1)); // Out of session control
+            sendData.AddRange(BitConverter.GetBytes((uint)11)); // FDOS SW download
+            sendData.AddRange(BitConverter.GetBytes((uint)xmlData.Length)); // XML Data length
+            sendData.AddRange(Enumerable.Repeat((byte)0, 4)); // CRC is not used
 
             // The header is sent first and a 4-byte reply is awaited. Then the XML bytes follow as
             // one package with a 2-byte reply.
-            this.protocol332.SendAndReceive(Protocol332.PackageType.ReqOutOfSessionControl, tmp.ToArray(), 4);
+            this.protocol332.SendAndReceive(Protocol332.PackageType.ReqOutOfSessionControl, sendData.ToArray(), 4);
             this.protocol332.SendAndReceive(Protocol332.PackageType.ReqOutOfSessionDataWrite, xmlData, 2);
 
             Tracer<Flash>.WriteInformation("Xml file sent");
@@ -2500,8 +2500,8 @@ namespace Nokia.Draco.Valnelio.Flash
             
             Tracer<Flash>.WriteInformation("Send ebl length");
             // The length goes first as 4 bytes in BitConverter order.
-            byte[] tmp = BitConverter.GetBytes(ebl.Length).ToArray();
-            this.bootComm.Send(new List<byte>(tmp));
+            byte[] eblLength = BitConverter.GetBytes(ebl.Length).ToArray();
+            this.bootComm.Send(new List<byte>(eblLength));
 
             Tracer<Flash>.WriteInformation("Wait for ebl loader response");
             List<byte> response = this.bootComm.Receive(0x02);
@@ -2567,9 +2567,9 @@ namespace Nokia.Draco.Valnelio.Flash
             ebl_load[0] = 0x30;
 
             // Length - Little endian
-            byte[] tmp = BitConverter.GetBytes(psi.Length).ToArray();
-            ebl_load[1] = tmp[0];
-            ebl_load[2] = tmp[1];
+            byte[] psiLength = BitConverter.GetBytes(psi.Length).ToArray();
+            ebl_load[1] = psiLength[0];
+            ebl_load[2] = psiLength[1];
             ebl_load[3] = 0xFF;
 
             // Send PSI
