@@ -66,12 +66,12 @@ namespace Nokia.Fuse
                 this.tracer.TraceEvent(TraceEventType.Warning, 1, "Received a zero byte interop call.");
                 return;
             }
-            byte[] array = new byte[receiveDataLength];
-            Marshal.Copy(receivedData, array, 0, (int)receiveDataLength);
+            byte[] receivedBytes = new byte[receiveDataLength];
+            Marshal.Copy(receivedData, receivedBytes, 0, (int)receiveDataLength);
             Message message;
             try
             {
-                message = MessageFactory.GetMessage(dataType, array, new ReceiveParameters(this.isTimestampEnabled));
+                message = MessageFactory.GetMessage(dataType, receivedBytes, new ReceiveParameters(this.isTimestampEnabled));
             }
             catch (ArgumentException ex)
             {
@@ -315,8 +315,8 @@ namespace Nokia.Fuse
             Delegate @delegate = this.eventHandler[delegType];
             if (@delegate != null)
             {
-                int num = Array.IndexOf<Delegate>(@delegate.GetInvocationList(), value);
-                if (num >= 0)
+                int handlerIndex = Array.IndexOf<Delegate>(@delegate.GetInvocationList(), value);
+                if (handlerIndex >= 0)
                 {
                     throw new InvalidOperationException(string.Format("The specified handler {0} is already registered.", value));
                 }
@@ -329,8 +329,8 @@ namespace Nokia.Fuse
             {
                 throw new InvalidOperationException("The specified handler is not a registered listener.");
             }
-            int num = Array.IndexOf<Delegate>(del.GetInvocationList(), value);
-            if (num < 0)
+            int handlerIndex = Array.IndexOf<Delegate>(del.GetInvocationList(), value);
+            if (handlerIndex < 0)
             {
                 throw new InvalidOperationException(string.Format("The specified handler {0} is not registered listener.", value));
             }
