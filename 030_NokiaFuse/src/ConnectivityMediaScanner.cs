@@ -228,21 +228,21 @@ namespace Nokia.Fuse
             var initialParameters = new List<ConnectivityMediaInitialParameter>();
 
             FuseLib.IDCMEnumInitParameters enumParameters = deviceScan.GetScanInitParametersEnum();
-            uint num = 1;
+            uint fetchedCount = 1;
 
-            while (num == 1)
+            while (fetchedCount == 1)
             {
                 FuseLib.DCMInitParameter dcmParam = null;
                 try
                 {
-                    enumParameters.Next(1, ref dcmParam, ref num);
+                    enumParameters.Next(1, ref dcmParam, ref fetchedCount);
                 }
                 catch (Exception)
                 {
-                    num = 0;
+                    fetchedCount = 0;
                 }
 
-                if (num == 1)
+                if (fetchedCount == 1)
                 {
                     initialParameters.Add(new ConnectivityMediaInitialParameter((FuseLib.DCMInitParameterClass)dcmParam, context));
                 }
