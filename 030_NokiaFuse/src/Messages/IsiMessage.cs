@@ -161,9 +161,9 @@ namespace Nokia.Fuse.Messages
         /// <exception cref="ArgumentException">If the total <b>Data Length</b> of the message is greater than 65534 bytes.</exception>
         public static IsiMessage operator +(IsiMessage thisObj, byte value)
         {
-            byte[] array = new byte[1];
-            array[0] = value;
-            thisObj.Add(array);
+            byte[] bytes = new byte[1];
+            bytes[0] = value;
+            thisObj.Add(bytes);
             return thisObj;
         }
         

@@ -242,9 +242,9 @@ namespace Nokia.Fuse.Messages
         /// <exception cref="ArgumentException">when the 65534 octet payload total length limitation would be violated</exception>
         public static PhoNetMessage operator +(PhoNetMessage thisObj, byte value)
         {
-            byte[] array = new byte[1];
-            array[0] = value;
-            thisObj.Add(array);
+            byte[] bytes = new byte[1];
+            bytes[0] = value;
+            thisObj.Add(bytes);
             return thisObj;
         }
 
