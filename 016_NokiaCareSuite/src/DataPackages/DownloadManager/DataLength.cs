@@ -57,8 +57,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
         private double GetAdjustedDataLength(double rank)
         {
             double adjustmentFactor = Math.Pow(1024, rank);
-            double dataLength = length / adjustmentFactor;
-            return dataLength;
+            return length / adjustmentFactor;
         }
     }
 }

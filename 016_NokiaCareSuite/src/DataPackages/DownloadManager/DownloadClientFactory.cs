@@ -57,8 +57,7 @@ namespace Nokia.CareSuite.DataPackages.DownloadManager
         /// <returns>A <see cref="DownloadClient"/> that has the configured proxy.</returns>
         public DownloadClient CreateDownloadClient()
         {
-            var client = new DownloadClient { Proxy = ConvertToWebProxy(this.fiReManager.Configuration.Proxy) };
-            return client;
+            return new DownloadClient { Proxy = ConvertToWebProxy(this.fiReManager.Configuration.Proxy) };
         }
 
         private IWebProxy ConvertToWebProxy(IProxy proxy)
