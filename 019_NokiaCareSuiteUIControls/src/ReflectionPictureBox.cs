@@ -135,8 +135,7 @@ namespace Nokia.CareSuite.UI.Controls
             }
 
             Size size = CalculateScaledPictureSize(image);
-            Bitmap bitmap = new Bitmap(image, size);
-            return bitmap;
+            return new Bitmap(image, size);
         }
 
         private Image CreateMirroredImage(Image image, Size fadingEffectSize, Color backgroundColor)

@@ -113,8 +113,7 @@ namespace Nokia.CareSuite.UI.Controls.Commands
         private bool PostMessage(Control control, IntPtr lParam)
         {
             HandleRef handle = new HandleRef(control, control.Handle);
-            bool result =  SafeNativeMethods.PostMessage(handle, NativeMethods.WM_SYSCOMMAND, new IntPtr(this.id), lParam);            
-            return result;
+            return SafeNativeMethods.PostMessage(handle, NativeMethods.WM_SYSCOMMAND, new IntPtr(this.id), lParam);
         }        
 
         private bool SendInternal(Control control, Point location, bool useLocation)
