@@ -100,8 +100,7 @@ namespace Nokia.Fuse
         /// <returns>A connection identifier of the connection id.</returns>
         public ConnectionIdentifier GetConnectionIdentifier(string connectionId)
         {
-            ConnectionIdentifier connectionIdentifier = this.context.Invoke(() => new ConnectionIdentifier(this.connectionServices.GetConnectionIdentifier(connectionId)));
-            return connectionIdentifier;
+            return this.context.Invoke(() => new ConnectionIdentifier(this.connectionServices.GetConnectionIdentifier(connectionId)));
         }
 
         /// <summary>
