@@ -651,8 +651,8 @@ namespace Nokia.Delta.ProductInformation
             Tracer<ProductInformation>.WriteInformation(@MethodBase.GetCurrentMethod().Name);
 
             JavaScriptSerializer serializer = new JavaScriptSerializer();
-            string json1 = string.Join(",", File.ReadAllLines(path));
-            List<NvItems> nvList = serializer.Deserialize<List<NvItems>>(string.Format("[{0}]", json1));
+            string json = string.Join(",", File.ReadAllLines(path));
+            List<NvItems> nvList = serializer.Deserialize<List<NvItems>>(string.Format("[{0}]", json));
             string previousMethod = null;
 
             // Here removing the sequencing of same type of method in the list from json file
