@@ -359,7 +359,7 @@ namespace Nokia.Delta.ProductInformation
                     0x5A,
                     (byte)(8 + nvItem.NvData.Count() + (4 - (nvItem.NvData.Count() % 4))),
                     (byte)nvItem.NvData.Count(),
-                    (byte)nvItem.SubscriptionId,
+                    nvItem.SubscriptionId,
                 };
                 message.AddRange(nvItem.Id.ToArray());
                 message.AddRange(nvItem.NvData);
@@ -397,7 +397,7 @@ namespace Nokia.Delta.ProductInformation
             data.AddRange(((short)nvItems.Count()).ToArray());
             foreach (NvItem nvItem in nvItems)
             {
-                List<byte> message = new List<byte> { 0x5C, 0x8, (byte)nvItem.SubscriptionId, 0 };
+                List<byte> message = new List<byte> { 0x5C, 0x8, nvItem.SubscriptionId, 0 };
                 message.AddRange(((int)nvItem.Id).ToArray());
                 data.AddRange(message);
             }
