@@ -36,7 +36,7 @@ namespace Nokia.CareSuite.PlugIns.FiRe
         {
             var repositoryClient = new InternalRepositoryClient(fiReManager, fiReConverter);
             FiReManagerConfiguration fiReManagerConfiguration = fiReManager.Configuration;
-            repositoryClient.AccessProperties = (ServerAccessProperties) fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
+            repositoryClient.AccessProperties = fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
 
             return repositoryClient;
         }

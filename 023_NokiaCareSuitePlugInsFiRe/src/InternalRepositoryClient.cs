@@ -273,7 +273,7 @@ namespace Nokia.CareSuite.PlugIns.FiRe
                     lock (accessPropertiesLock)
                     {
                         FiReManagerConfiguration fiReManagerConfiguration = fiReManager.Configuration;
-                        var accessProperties = (ServerAccessProperties) fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
+                        var accessProperties = fiReConverter.ToServerAccessProperties(fiReManagerConfiguration);
                         var authenticationClient = new AuthenticationClient(accessProperties, 10000);
                         accessProperties.AuthenticationData = authenticationClient.GetAuthenticationData();
                         base.AccessProperties = accessProperties;
