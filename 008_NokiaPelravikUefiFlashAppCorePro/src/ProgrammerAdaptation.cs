@@ -245,9 +245,9 @@ namespace Nokia.Pelravik.Uefi.FlashApp.CoreProgrammerAdaptation
 
                     if (stringsToShow.Count != 0)
                     {
-                        foreach (string tmp in stringsToShow)
+                        foreach (string diagnosticLine in stringsToShow)
                         {
-                            this.OnDiagnostic(new DiagnosticEventArgs(tmp));
+                            this.OnDiagnostic(new DiagnosticEventArgs(diagnosticLine));
                         }
 
                         stringsToShow.Clear();
@@ -284,9 +284,9 @@ namespace Nokia.Pelravik.Uefi.FlashApp.CoreProgrammerAdaptation
 
                     if (stringsToShow.Count != 0)
                     {
-                        foreach (string tmp in stringsToShow)
+                        foreach (string diagnosticLine in stringsToShow)
                         {
-                            this.OnDiagnosticError(new DiagnosticEventArgs(tmp));
+                            this.OnDiagnosticError(new DiagnosticEventArgs(diagnosticLine));
                         }
                         stringsToShow.Clear();
                     }
