@@ -47,9 +47,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog
                 var currentComPorts = SerialPort.GetPortNames();
                 // Ports that already existed at construction are removed, so only newly attached
                 // ports remain.
-                var keys = currentComPorts.Except(comPorts);
+                var newComPorts = currentComPorts.Except(comPorts);
                 // If several new ports appear at once, only the last one in the list is used.
-                string newestComPort = keys.LastOrDefault();
+                string newestComPort = newComPorts.LastOrDefault();
                 if (!string.IsNullOrEmpty(newestComPort))
                 {
                     return ExtractComNumber(newestComPort);
