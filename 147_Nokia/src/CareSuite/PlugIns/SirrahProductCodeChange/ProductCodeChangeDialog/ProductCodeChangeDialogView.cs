@@ -129,9 +129,9 @@ namespace Nokia.CareSuite.PlugIns.SirrahProductCodeChange.ProductCodeChangeDialo
                 return (DialogResult)this.Invoke(new ShowUserInteractionImageDialogCallback(this.ShowUserInteractionDialog), message, image, title, buttons);
             }
 
-            using (ImageDialog warningDialog = new ImageDialog(message, image, title, buttons, Resources.UsbProductCodeChange))
+            using (ImageDialog imageDialog = new ImageDialog(message, image, title, buttons, Resources.UsbProductCodeChange))
             {
-                return this.formHost.ShowDialog(warningDialog);
+                return this.formHost.ShowDialog(imageDialog);
             }
         }
 
