@@ -436,8 +436,8 @@ namespace Nokia.Braretix.Product.FM
 			//print after getting IsiMessage HelpIsiMsg1Resp as the response
 		    trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(HelpIsiMsg1Resp, false));
 
-			int var_word1, var_word2;
-			int ret_val;
+			int index, status;
+			int result;
 
             // A common response means the device did not answer with an FM message. It is reported
             // as an authentication demand or as an unsupported service, and the FM data is never
@@ -456,24 +456,24 @@ namespace Nokia.Braretix.Product.FM
                 }
             }
 
-            var_word1 = 0;
-            var_word2 = HelpIsiMsg1Resp.IsiData[var_word1];
-            ret_val = 0;
+            index = 0;
+            status = HelpIsiMsg1Resp.IsiData[index];
+            result = 0;
 
             // Success needs both response id 21 and a zero first data byte; any other response
             // returns -1.
-            if (HelpIsiMsg1Resp.MessageId == 21 && var_word2 == 0)
+            if (HelpIsiMsg1Resp.MessageId == 21 && status == 0)
             {
-                ret_val = 0;
+                result = 0;
             }
             else
             {
-                ret_val = -1;
+                result = -1;
             }
 
-            trace.TraceInformation("Response status: " + ret_val);
-            Console.WriteLine("Response status: " + ret_val);
-            return ret_val;
+            trace.TraceInformation("Response status: " + result);
+            Console.WriteLine("Response status: " + result);
+            return result;
         }
 
         /// <summary>
@@ -520,7 +520,7 @@ namespace Nokia.Braretix.Product.FM
 			//print after getting IsiMessage HelpIsiMsg1Resp as the response
 		    trace.TraceInformation(HelperFunctions.IsiMsgtoConsole(HelpIsiMsg1Resp, false));
 
-			int var_word1, var_word2;
+			int index, status;
 
             if (HelperFunctions.IsThisCommonMsg(HelpIsiMsg1Resp))
             {
@@ -536,21 +536,21 @@ namespace Nokia.Braretix.Product.FM
                 }
             }
 
-            var_word1 = 1;
+            index = 1;
             // A response with id 21 counts as status 0; for any other id, the data byte at index 1
             // is returned as the status.
             if (HelpIsiMsg1Resp.MessageId == 21)
             {
-                var_word2 = 0;
+                status = 0;
             }
             else
             {
-                var_word2 = HelpIsiMsg1Resp.IsiData[var_word1];
+                status = HelpIsiMsg1Resp.IsiData[index];
             }
 
-            trace.TraceInformation("Response status: " + var_word2);
-            Console.WriteLine("Response status: " + var_word2);
-            return var_word2;
+            trace.TraceInformation("Response status: " + status);
+            Console.WriteLine("Response status: " + status);
+            return status;
         }
 
         /// <summary>
@@ -626,7 +626,7 @@ namespace Nokia.Braretix.Product.FM
                 }
             }
 
-            int word01 = 2;
+            int index = 2;
             int result = 0;
 
             // The found frequency is read from data bytes 2 to 5. A response with id 9 and two or
@@ -635,7 +635,7 @@ namespace Nokia.Braretix.Product.FM
             {
                 if (HelpIsiMsg1Resp.IsiDataLength > 2)
                 {
-                    result = HelperFunctions.fourBytesToInt32(HelpIsiMsg1Resp.IsiData[word01], HelpIsiMsg1Resp.IsiData[word01 + 1], HelpIsiMsg1Resp.IsiData[word01 + 2], HelpIsiMsg1Resp.IsiData[word01 + 3]);
+                    result = HelperFunctions.fourBytesToInt32(HelpIsiMsg1Resp.IsiData[index], HelpIsiMsg1Resp.IsiData[index + 1], HelpIsiMsg1Resp.IsiData[index + 2], HelpIsiMsg1Resp.IsiData[index + 3]);
                 }
             }
             else
@@ -710,23 +710,23 @@ namespace Nokia.Braretix.Product.FM
                 }
             }
 
-            int var_word1 = 0;
-            int ret_val = 0;
+            int index = 0;
+            int rxLevel = 0;
 
             // The level is the first data byte of a response with id 33; any other response
             // returns -1.
             if (HelpIsiMsg1Resp.MessageId == 33)
             {
-                ret_val = HelpIsiMsg1Resp.IsiData[var_word1];
+                rxLevel = HelpIsiMsg1Resp.IsiData[index];
             }
             else
             {
-                ret_val = -1;
+                rxLevel = -1;
             }
 
-            trace.TraceInformation("Response rxLevel: " + ret_val);
-            Console.WriteLine("Response rxLevel: " + ret_val);
-            return ret_val;
+            trace.TraceInformation("Response rxLevel: " + rxLevel);
+            Console.WriteLine("Response rxLevel: " + rxLevel);
+            return rxLevel;
         }
 
 
