@@ -707,8 +707,8 @@ namespace Nokia.Braretix.Product.Cws
 
             int index = 0;
             
-            int servSt = isiResponse.IsiData[index];
-            cnoResult.TestServerStatus = servSt;
+            int serverStatus = isiResponse.IsiData[index];
+            cnoResult.TestServerStatus = serverStatus;
             
             index++;
             int amountSubBl = isiResponse.IsiData[index];
@@ -763,8 +763,8 @@ namespace Nokia.Braretix.Product.Cws
                 }
             }
             
-            trace.TraceVerbose("Response status: " + servSt);
-            System.Console.WriteLine("Response status: " + servSt);
+            trace.TraceVerbose("Response status: " + serverStatus);
+            System.Console.WriteLine("Response status: " + serverStatus);
 
             return cnoResult;
 
