@@ -747,7 +747,7 @@ namespace Nokia.Braretix.Product.Connections
             // same requested switch.
             int status = HelperFunctions.MsLsToWord(returnMsg.IsiData[4], returnMsg.IsiData[5]);
 
-            uint rowi = 0;
+            uint row = 0;
             // The rows follow the order of the bits, from the lowest to the highest, using the
             // same walk as the counting loop above.
             for (int bit = 0; bit < 16; bit++)
@@ -755,11 +755,11 @@ namespace Nokia.Braretix.Product.Connections
                 int onebitswitch = 1 << bit;
                 if (((switchId) & (onebitswitch)) > 0)
                 {
-                    swInfo[rowi].SwitchId = onebitswitch;
-                    swInfo[rowi].Status = (((status) & (onebitswitch)) > 0 ? true : false);
-                    trace.TraceVerbose("Status index: " + rowi + " SwitchId: " + onebitswitch
-                        + " Value: " + swInfo[rowi].Status);
-                    rowi++;
+                    swInfo[row].SwitchId = onebitswitch;
+                    swInfo[row].Status = (((status) & (onebitswitch)) > 0 ? true : false);
+                    trace.TraceVerbose("Status index: " + row + " SwitchId: " + onebitswitch
+                        + " Value: " + swInfo[row].Status);
+                    row++;
                 }
             }
             return swInfo;
