@@ -1185,9 +1185,9 @@ namespace Nokia.Braretix.Product.DeviceControl
                                 throw new InvalidDataException("Trace log: Some of data was not received. Test server responded FAIL. Received data amount: " + MemoryIncrementar);
                             }
 
-                            Int32 tempData = HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
-                            Console.WriteLine("Received data amount: " + MemoryIncrementar + " Starting address: " + tempData);
-                            Start_addresss = tempData; //start address from response.
+                            Int32 startAddress = HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
+                            Console.WriteLine("Received data amount: " + MemoryIncrementar + " Starting address: " + startAddress);
+                            Start_addresss = startAddress; //start address from response.
                             // Each chunk's start address must equal the number of bytes already
                             // collected. After chunks of 200 and 180 bytes, the next chunk must
                             // start at 380. Any other value means a gap or a repeat, and the whole
@@ -1614,9 +1614,9 @@ namespace Nokia.Braretix.Product.DeviceControl
                                 throw new InvalidDataException("Trace log: Some of data was not received. Test server responded FAIL. Received data amount: " + MemoryIncrementar);
                             }
 
-                            Int32 tempData = HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
-                            Console.WriteLine("Received data amount: " + MemoryIncrementar + " Starting address: " + tempData);
-                            Start_addresss = tempData; //start address from response.
+                            Int32 startAddress = HelperFunctions.fourBytesToInt32(response.IsiData[10], response.IsiData[11], response.IsiData[12], response.IsiData[13]);
+                            Console.WriteLine("Received data amount: " + MemoryIncrementar + " Starting address: " + startAddress);
+                            Start_addresss = startAddress; //start address from response.
                             if (Start_addresss != MemoryIncrementar)
                             {
                                 //there is possibility that some data was not recieved
