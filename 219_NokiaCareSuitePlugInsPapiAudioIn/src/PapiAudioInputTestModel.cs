@@ -174,10 +174,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
         {
             // Copying the delegate keeps the null check and the call on the same handler list, so
             // a handler removed by another thread in between cannot lead to a null call.
-            EventHandler<ProductChangedEventArgs> eh = ProductChanged;
-            if (eh != null)
+            EventHandler<ProductChangedEventArgs> handler = ProductChanged;
+            if (handler != null)
             {
-                eh(this, args);
+                handler(this, args);
             }
         }
 
@@ -187,10 +187,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
         /// <param name="args"><see cref="DataPackageChangedEventArgs"></see></param>
         private void OnDataPackageChanged(DataPackageChangedEventArgs args)
         {
-            EventHandler<DataPackageChangedEventArgs> eh = DataPackageChanged;
-            if (eh != null)
+            EventHandler<DataPackageChangedEventArgs> handler = DataPackageChanged;
+            if (handler != null)
             {
-                eh(this, args);
+                handler(this, args);
             }
         }
 
@@ -227,10 +227,10 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
 
         private void OnErrorRaised(ErrorOccuredEventArgs args)
         {
-            EventHandler<ErrorOccuredEventArgs> eh = ErrorOccured;
-            if (eh != null)
+            EventHandler<ErrorOccuredEventArgs> handler = ErrorOccured;
+            if (handler != null)
             {
-                eh(this, args);
+                handler(this, args);
             }
         }
     }
