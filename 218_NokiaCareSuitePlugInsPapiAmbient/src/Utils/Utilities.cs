@@ -59,8 +59,8 @@ namespace Nokia.CareSuite.PlugIns.PapiAmbientLightSensorBasicTest.Utils
             var dictionary = new Dictionary<string, T>();
             foreach (var value in Enum.GetValues(typeof(T)))
             {
-                var fi = typeof(T).GetField(value.ToString());
-                var attribute = (DescriptionAttribute)Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute));
+                var fieldInfo = typeof(T).GetField(value.ToString());
+                var attribute = (DescriptionAttribute)Attribute.GetCustomAttribute(fieldInfo, typeof(DescriptionAttribute));
                 // Dictionary.Add throws ArgumentException if two members map to the same key.
                 dictionary.Add((attribute != null) ? attribute.Description : value.ToString(), (T)value);
             }
