@@ -70,8 +70,8 @@ namespace Nokia.CareSuite.PlugIns.PapiPatternTest.Utils
             foreach (var value in Enum.GetValues(typeof(T)))
             {
                 // Members that share a numeric value resolve to one name, so their keys collide.
-                var fi = typeof(T).GetField(value.ToString());
-                var attribute = (DescriptionAttribute)Attribute.GetCustomAttribute(fi, typeof(DescriptionAttribute));
+                var fieldInfo = typeof(T).GetField(value.ToString());
+                var attribute = (DescriptionAttribute)Attribute.GetCustomAttribute(fieldInfo, typeof(DescriptionAttribute));
                 dictionary.Add(attribute != null ? attribute.Description : value.ToString(), (T)value);
             }
             return dictionary;
