@@ -30,7 +30,7 @@ namespace Nokia.CareSuite.PlugIns.PelravikRefurbish.RefurbishDialog
                                                reportData.OldProductMode,
                                                reportData.OldLanguagePackage,
                                                reportData.NewLanguagePackage,
-                                               (long)reportData.UniqueReportIdentifier,
+                                               reportData.UniqueReportIdentifier,
                                                reportData.UriDescription,
                                                reportData.ApiError,
                                                reportData.ApiErrorMessage,
