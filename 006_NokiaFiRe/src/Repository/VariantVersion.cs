@@ -37,9 +37,9 @@ namespace Nokia.FiRe.Repository
 				ICollection<Version> collection = versions as ICollection<Version>;
 				if (collection != null)
 				{
-					Version[] array = new Version[collection.Count];
-					collection.CopyTo(array, 0);
-					this.versions = Array.AsReadOnly(array);
+					Version[] versionsCopy = new Version[collection.Count];
+					collection.CopyTo(versionsCopy, 0);
+					this.versions = Array.AsReadOnly(versionsCopy);
 				}
 				else
 				{
