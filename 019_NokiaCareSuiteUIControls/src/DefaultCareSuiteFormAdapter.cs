@@ -130,19 +130,19 @@ namespace Nokia.CareSuite.UI.Controls {
             // The cursor starts 6 pixels in from the right edge and centers a 20-pixel button
             // vertically; for a 35-pixel caption y = (35 - 20) / 2 = 7.5. The y value comes from
             // the caption's Height only and does not include its Top.
-            PointF empty = new PointF((displayRectangle.Right - 6f), (args.CaptionDisplayRectangle.Height - CaptionButtonSize.Height) / 2f);
+            PointF buttonCursor = new PointF((displayRectangle.Right - 6f), (args.CaptionDisplayRectangle.Height - CaptionButtonSize.Height) / 2f);
             // The first visible button ends up rightmost. Hidden buttons are skipped and keep
             // whatever DisplayRectangle they had. With Right = 400 and three visible buttons the
             // cursor starts at 394 and the left edges are 373, 352 and 331.
             foreach (CaptionButton button in args.CaptionButtons) {
                 if (button.IsVisible) {
-                    empty = PointF.Add(empty, new SizeF(-CaptionButtonSize.Width, 0f));
-                    button.DisplayRectangle = new RectangleF(empty, CaptionButtonSize);
+                    buttonCursor = PointF.Add(buttonCursor, new SizeF(-CaptionButtonSize.Width, 0f));
+                    button.DisplayRectangle = new RectangleF(buttonCursor, CaptionButtonSize);
                 }
             }
             // The icon box is fixed and does not move with the caption rectangle.
-            RectangleF rectangle2 = new RectangleF(CaptionIconLocation, CaptionIconSize);
-            args.CaptionIcon.DisplayRectangle = rectangle2;
+            RectangleF iconRectangle = new RectangleF(CaptionIconLocation, CaptionIconSize);
+            args.CaptionIcon.DisplayRectangle = iconRectangle;
             // This Graphics is created only to measure text and is disposed at the end of the
             // block, so the ClearType setting needs no Restore here.
             using (Graphics graphics = args.Form.CreateGraphics()) {
@@ -150,15 +150,15 @@ namespace Nokia.CareSuite.UI.Controls {
                 // Measured with the same font and text hint that RenderCaptionTextCore uses, so
                 // the box matches the painted title.
                 size = TextRenderer.MeasureText(graphics, args.CaptionText.Text, CaptionFont);
-                RectangleF rectangle5 = args.CaptionDisplayRectangle;
+                RectangleF captionRectangle = args.CaptionDisplayRectangle;
                 // The space for the title runs from the caption's left edge to the leftmost
                 // visible button's left edge, or to Right - 6 when no button is visible.
-                RectangleF rect = RectangleF.FromLTRB(rectangle5.X, args.CaptionDisplayRectangle.Top, empty.X, args.CaptionDisplayRectangle.Bottom);
-                RectangleF rectangle6 = new RectangleF(CaptionTextLocation, size);
+                RectangleF titleSpace = RectangleF.FromLTRB(captionRectangle.X, args.CaptionDisplayRectangle.Top, buttonCursor.X, args.CaptionDisplayRectangle.Bottom);
+                RectangleF textRectangle = new RectangleF(CaptionTextLocation, size);
                 // The intersection keeps a long title clear of the buttons; text measured 350 wide
                 // from x = 34 is cut to end at 331. When the two rectangles do not overlap,
                 // Intersect returns an empty rectangle.
-                args.CaptionText.DisplayRectangle = RectangleF.Intersect(rect, rectangle6);
+                args.CaptionText.DisplayRectangle = RectangleF.Intersect(titleSpace, textRectangle);
             }
         }
 
@@ -247,25 +247,25 @@ namespace Nokia.CareSuite.UI.Controls {
             // The left strip starts at y = 37 (35 for the caption plus 2 for the border) and is
             // Height - 35 - 4 tall; in a 500-pixel window it is 461 pixels tall and spans y = 37
             // to 498.
-            RectangleF rectangle = new RectangleF(0f, 37f, (float)BorderLeftImage.Width, (float)((windowRectangle.Height - 0x23) - 4));
+            RectangleF leftStrip = new RectangleF(0f, 37f, (float)BorderLeftImage.Width, (float)((windowRectangle.Height - 0x23) - 4));
             // The source rectangle leaves out the bitmap's last pixel row, so only the rows above
             // it are stretched along the strip.
-            args.Graphics.DrawImage(BorderLeftImage, Rectangle.Round(rectangle), new Rectangle(0, 0, BorderLeftImage.Width, BorderLeftImage.Height - 1), GraphicsUnit.Pixel);
+            args.Graphics.DrawImage(BorderLeftImage, Rectangle.Round(leftStrip), new Rectangle(0, 0, BorderLeftImage.Width, BorderLeftImage.Height - 1), GraphicsUnit.Pixel);
             // The right strip is 2 pixels wide at x = Width - 2 and one pixel taller than the left
             // strip, 462 pixels in a 500-pixel window.
-            RectangleF rectangle2 = new RectangleF((float)(windowRectangle.Width - 2), 37f, 2f, (float)(((windowRectangle.Height - 0x23) - 4) + 1));
-            args.Graphics.DrawImage(BorderRightImage, Rectangle.Round(rectangle2), new Rectangle(0, 0, BorderRightImage.Width, BorderRightImage.Height - 1), GraphicsUnit.Pixel);
+            RectangleF rightStrip = new RectangleF((float)(windowRectangle.Width - 2), 37f, 2f, (float)(((windowRectangle.Height - 0x23) - 4) + 1));
+            args.Graphics.DrawImage(BorderRightImage, Rectangle.Round(rightStrip), new Rectangle(0, 0, BorderRightImage.Width, BorderRightImage.Height - 1), GraphicsUnit.Pixel);
             // Both bottom corners are drawn at the bitmap's own size, flush with the window's
             // bottom-left and bottom-right corners.
-            RectangleF rectangle3 = new RectangleF(0f, (float)(windowRectangle.Height - BorderBottomLeftImage.Height), (float)BorderBottomLeftImage.Width, (float)BorderBottomLeftImage.Height);
-            args.Graphics.DrawImage(BorderBottomLeftImage, Rectangle.Round(rectangle3));
-            RectangleF rectangle4 = new RectangleF((float)(windowRectangle.Width - BorderBottomRightImage.Width), (float)(windowRectangle.Height - BorderBottomRightImage.Height), (float)BorderBottomRightImage.Width, (float)BorderBottomRightImage.Height);
-            args.Graphics.DrawImage(BorderBottomRightImage, Rectangle.Round(rectangle4));
+            RectangleF bottomLeftCorner = new RectangleF(0f, (float)(windowRectangle.Height - BorderBottomLeftImage.Height), (float)BorderBottomLeftImage.Width, (float)BorderBottomLeftImage.Height);
+            args.Graphics.DrawImage(BorderBottomLeftImage, Rectangle.Round(bottomLeftCorner));
+            RectangleF bottomRightCorner = new RectangleF((float)(windowRectangle.Width - BorderBottomRightImage.Width), (float)(windowRectangle.Height - BorderBottomRightImage.Height), (float)BorderBottomRightImage.Width, (float)BorderBottomRightImage.Height);
+            args.Graphics.DrawImage(BorderBottomRightImage, Rectangle.Round(bottomRightCorner));
             // The bottom middle fills the gap between the corners plus 1 pixel, so it overlaps the
             // right corner, and its source leaves out the bitmap's last column. In a 400-wide
             // window with 10-pixel corners it spans x = 10 to 391, a width of 381.
-            RectangleF rectangle5 = new RectangleF(rectangle3.Right, rectangle3.Top, (rectangle4.Left - rectangle3.Right) + 1f, rectangle3.Height);
-            args.Graphics.DrawImage(BorderBottomMiddleImage, Rectangle.Round(rectangle5), new Rectangle(0, 0, BorderBottomMiddleImage.Width - 1, BorderBottomMiddleImage.Height), GraphicsUnit.Pixel);
+            RectangleF bottomMiddle = new RectangleF(bottomLeftCorner.Right, bottomLeftCorner.Top, (bottomRightCorner.Left - bottomLeftCorner.Right) + 1f, bottomLeftCorner.Height);
+            args.Graphics.DrawImage(BorderBottomMiddleImage, Rectangle.Round(bottomMiddle), new Rectangle(0, 0, BorderBottomMiddleImage.Width - 1, BorderBottomMiddleImage.Height), GraphicsUnit.Pixel);
             // The caption skin is painted last, from this call's AffectedBounds and with no
             // offset, so it covers anything drawn earlier where the two meet.
             this.RenderCaptionBackgroundInternal(args, new Size(0, 0));
@@ -420,18 +420,18 @@ namespace Nokia.CareSuite.UI.Controls {
         /// right cap right and up by the given amounts.
         /// </summary>
         private void RenderCaptionBackgroundInternal(CareSuiteFormRenderEventArgs args, SizeF offset) {
-            RectangleF rectangle = args.AffectedBounds;
-            RectangleF rectangle2 = new RectangleF(rectangle.Left - offset.Width, args.AffectedBounds.Top - offset.Height, (float)CaptionLeftImage.Width, (float)CaptionLeftImage.Height);
-            args.Graphics.DrawImage(CaptionLeftImage, Rectangle.Round(rectangle2));
-            rectangle = args.AffectedBounds;
-            RectangleF rectangle3 = new RectangleF((rectangle.Right - CaptionRightImage.Width) + offset.Width, args.AffectedBounds.Top - offset.Height, (float)CaptionRightImage.Width, (float)CaptionRightImage.Height);
-            args.Graphics.DrawImage(CaptionRightImage, Rectangle.Round(rectangle3));
+            RectangleF bounds = args.AffectedBounds;
+            RectangleF leftCap = new RectangleF(bounds.Left - offset.Width, args.AffectedBounds.Top - offset.Height, (float)CaptionLeftImage.Width, (float)CaptionLeftImage.Height);
+            args.Graphics.DrawImage(CaptionLeftImage, Rectangle.Round(leftCap));
+            bounds = args.AffectedBounds;
+            RectangleF rightCap = new RectangleF((bounds.Right - CaptionRightImage.Width) + offset.Width, args.AffectedBounds.Top - offset.Height, (float)CaptionRightImage.Width, (float)CaptionRightImage.Height);
+            args.Graphics.DrawImage(CaptionRightImage, Rectangle.Round(rightCap));
             // The middle runs from the left cap's right edge to the right cap's left edge and
             // takes the left cap's height; its source leaves out the last pixel column. With
             // bounds from x = 2 to 402, an offset of 2 and 10-pixel caps: left cap 0 to 10, right
             // cap 394 to 404, middle 10 to 394.
-            RectangleF rect = new RectangleF(rectangle2.Right, rectangle2.Top, rectangle3.Left - rectangle2.Right, rectangle2.Height);
-            args.Graphics.DrawImage(CaptionMiddleImage, Rectangle.Round(rect), new Rectangle(0, 0, CaptionMiddleImage.Width - 1, CaptionMiddleImage.Height), GraphicsUnit.Pixel);
+            RectangleF middle = new RectangleF(leftCap.Right, leftCap.Top, rightCap.Left - leftCap.Right, leftCap.Height);
+            args.Graphics.DrawImage(CaptionMiddleImage, Rectangle.Round(middle), new Rectangle(0, 0, CaptionMiddleImage.Width - 1, CaptionMiddleImage.Height), GraphicsUnit.Pixel);
         }
 
         /// <summary>
