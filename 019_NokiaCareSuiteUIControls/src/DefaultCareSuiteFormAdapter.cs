@@ -130,7 +130,7 @@ namespace Nokia.CareSuite.UI.Controls {
             // The cursor starts 6 pixels in from the right edge and centers a 20-pixel button
             // vertically; for a 35-pixel caption y = (35 - 20) / 2 = 7.5. The y value comes from
             // the caption's Height only and does not include its Top.
-            PointF buttonCursor = new PointF((displayRectangle.Right - 6f), (args.CaptionDisplayRectangle.Height - CaptionButtonSize.Height) / 2f);
+            PointF buttonCursor = new PointF((displayRectangle.Right - CaptionRightPadding), (args.CaptionDisplayRectangle.Height - CaptionButtonSize.Height) / 2f);
             // The first visible button ends up rightmost. Hidden buttons are skipped and keep
             // whatever DisplayRectangle they had. With Right = 400 and three visible buttons the
             // cursor starts at 394 and the left edges are 373, 352 and 331.
@@ -247,13 +247,13 @@ namespace Nokia.CareSuite.UI.Controls {
             // The left strip starts at y = 37 (35 for the caption plus 2 for the border) and is
             // Height - 35 - 4 tall; in a 500-pixel window it is 461 pixels tall and spans y = 37
             // to 498.
-            RectangleF leftStrip = new RectangleF(0f, 37f, (float)BorderLeftImage.Width, (float)((windowRectangle.Height - 0x23) - 4));
+            RectangleF leftStrip = new RectangleF(0f, 37f, (float)BorderLeftImage.Width, (float)((windowRectangle.Height - CaptionHeight) - 4));
             // The source rectangle leaves out the bitmap's last pixel row, so only the rows above
             // it are stretched along the strip.
             args.Graphics.DrawImage(BorderLeftImage, Rectangle.Round(leftStrip), new Rectangle(0, 0, BorderLeftImage.Width, BorderLeftImage.Height - 1), GraphicsUnit.Pixel);
             // The right strip is 2 pixels wide at x = Width - 2 and one pixel taller than the left
             // strip, 462 pixels in a 500-pixel window.
-            RectangleF rightStrip = new RectangleF((float)(windowRectangle.Width - 2), 37f, 2f, (float)(((windowRectangle.Height - 0x23) - 4) + 1));
+            RectangleF rightStrip = new RectangleF((float)(windowRectangle.Width - 2), 37f, 2f, (float)(((windowRectangle.Height - CaptionHeight) - 4) + 1));
             args.Graphics.DrawImage(BorderRightImage, Rectangle.Round(rightStrip), new Rectangle(0, 0, BorderRightImage.Width, BorderRightImage.Height - 1), GraphicsUnit.Pixel);
             // Both bottom corners are drawn at the bitmap's own size, flush with the window's
             // bottom-left and bottom-right corners.
