@@ -217,7 +217,7 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
         public void SuppressEvents()
         {
             this.selectedConnection.SuppressEvents();
-            ((IGamma)GammaIsi).SuppressEvents();
+            GammaIsi.SuppressEvents();
         }
 
         /// <summary>
@@ -231,8 +231,8 @@ namespace Nokia.CareSuite.PlugIns.GammaProductCodeChange
             this.selectedConnection.ResumeEvents();
             this.selectedConnection.Refresh();
 
-            ((IGamma)GammaIsi).ResumeEvents();
-            ((IGamma)GammaIsi).Refresh();
+            GammaIsi.ResumeEvents();
+            GammaIsi.Refresh();
         }
 
         /// <summary>
