@@ -61,9 +61,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixAmbientLightSensorTest
                 req += 0x01; // start
                 req += 0x07; // ambient light
                 req += 0x00;
-                req += (byte)0x00;
-                req += (byte)0x00;
-                req += (byte)0x00;
+                req += 0x00;
+                req += 0x00;
+                req += 0x00;
 
                 var resp = braretixIsiMessaging.SendAndReceive(req, TimeSpan.FromSeconds(5));
 
