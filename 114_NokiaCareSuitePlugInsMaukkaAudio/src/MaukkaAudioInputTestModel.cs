@@ -128,7 +128,7 @@ namespace Nokia.CareSuite.PlugIns.MaukkaAudioInputTest
             }
 
             AtMessage request = new AtMessage(sb.ToString());
-            AtMessage response = new AtMessage((Message)feature.SendAndReceive(request, TimeSpan.FromSeconds(5)));
+            AtMessage response = new AtMessage(feature.SendAndReceive(request, TimeSpan.FromSeconds(5)));
 
             if (response.AtCommand.ToUpperInvariant().Contains("OK"))
             {
@@ -159,7 +159,7 @@ namespace Nokia.CareSuite.PlugIns.MaukkaAudioInputTest
             ISirrahAtConnectivity feature = this.sirrahAt.GetAtConnectivity();
 
             AtMessage request = new AtMessage("AT+ERPTST");
-            AtMessage response = new AtMessage((Message)feature.SendAndReceive(request, TimeSpan.FromSeconds(5)));
+            AtMessage response = new AtMessage(feature.SendAndReceive(request, TimeSpan.FromSeconds(5)));
 
             string cmd = response.AtCommand;
             if (cmd.Contains("ERPTST"))
