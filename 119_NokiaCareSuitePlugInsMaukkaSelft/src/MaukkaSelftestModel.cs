@@ -93,7 +93,7 @@ namespace Nokia.CareSuite.PlugIns.MaukkaSelftest
             try
             {
                 // get TDSCR
-                ISirrahInfoIsi sirrahInfo = (ISirrahInfoIsi)Nokia.Sirrah.Info.SirrahInfo.CreateInstance(this.sirrahIsi.GetIsiConnectivity());
+                ISirrahInfoIsi sirrahInfo = Nokia.Sirrah.Info.SirrahInfo.CreateInstance(this.sirrahIsi.GetIsiConnectivity());
                 sirrahInfo.Initialize();
                 typeDesignator = sirrahInfo.ReadTypeDesignator();
             }
