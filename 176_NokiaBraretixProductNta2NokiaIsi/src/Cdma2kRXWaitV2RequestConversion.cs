@@ -78,7 +78,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
 			result[9] = HelperFunctions.LsOfWord((UInt16)castSubblock.RFSignalPath);
 			result[10] = HelperFunctions.MsOfWord(castSubblock.TriggerLevel);
 			result[11] = HelperFunctions.LsOfWord(castSubblock.TriggerLevel);
-			// The trigger mode enum is truncated to its low 16 bits.
+			// The 16-bit trigger mode, most significant byte first.
 			result[12] = HelperFunctions.MsOfWord(castSubblock.TriggerMode);
 			result[13] = HelperFunctions.LsOfWord(castSubblock.TriggerMode);
 			result[14] = HelperFunctions.MsOfWord(castSubblock.Timeout);

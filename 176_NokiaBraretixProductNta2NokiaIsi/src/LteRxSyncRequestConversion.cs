@@ -39,7 +39,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             bytes[2] = HelperFunctions.MsOfWord(len);
             bytes[3] = HelperFunctions.LsOfWord(len);
 
-            // Timeout is a 32-bit value written most significant byte first in bytes 4 to 7.
+            // The 16-bit timeout is written as a 32-bit value, most significant byte first, in bytes 4 to 7.
             bytes[4] = HelperFunctions.HiByteOfDWord(request.Timeout);
             bytes[5] = HelperFunctions.HMidByteOfDWord(request.Timeout);
             bytes[6] = HelperFunctions.LMidByteOfDWord(request.Timeout);

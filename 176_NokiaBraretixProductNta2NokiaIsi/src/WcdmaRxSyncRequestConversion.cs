@@ -37,8 +37,7 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             parameters[2] = HelperFunctions.MsOfWord(subblockLength);
             parameters[3] = HelperFunctions.LsOfWord(subblockLength);
 
-            // The timeout is cast to UInt32 and written most significant byte first in bytes 4 to
-            // 7.
+            // The 16-bit timeout is written as a 32-bit value, most significant byte first, in bytes 4 to 7.
             parameters[4] = HelperFunctions.HiByteOfDWord(wcdmaRxSyncRequest.Timeout);
             parameters[5] = HelperFunctions.HMidByteOfDWord(wcdmaRxSyncRequest.Timeout);
             parameters[6] = HelperFunctions.LMidByteOfDWord(wcdmaRxSyncRequest.Timeout);

@@ -51,8 +51,6 @@ namespace Nokia.Braretix.Product.Nta2.Nokia.IsiAdaptation.Conversions
             int pointer = 14;
             for (int i = 0; i < request.Power.Length; i++)
             {
-                // A negative power is cast to its two's-complement bit pattern, so -1 is sent as
-                // 0xFFFF.
                 ushort val = request.Power[i];
                 isi_message[pointer] = HelperFunctions.MsOfWord(val);
                 isi_message[pointer + 1] = HelperFunctions.LsOfWord(val);
