@@ -5,7 +5,6 @@ namespace Nokia.CareSuite.PlugIns.MaukkaAudioInputTest
     using System.Text;
     using Nokia.CareSuite.PlugIns.FornaxCommons;
     using Nokia.CareSuite.ProductAdaptation;
-    using Nokia.Fuse.Messages;
     using Nokia.Sirrah.Connectivity.At;
 
     /// <summary>

@@ -4,7 +4,6 @@ using System.IO;
 using Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest.Properties;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.ActionReporting;
-using Nokia.Chi.Connectivity;
 using Nokia.Chi.Product.Sensors;
 
 namespace Nokia.CareSuite.PlugIns.QuattroAmbientLightSensorTest

@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Nokia.CareSuite.ProductAdaptation;
-using Nokia.Chi;
-using Nokia.Chi.Connectivity;
 using Nokia.Chi.Product.Sensors;
 
 namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorCalibration

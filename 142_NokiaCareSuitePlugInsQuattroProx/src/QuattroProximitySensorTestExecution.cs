@@ -1,7 +1,6 @@
 using System;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.PlugIns.QuattroProximitySensorTest.Properties;
-using Nokia.Chi.Connectivity;
 using Nokia.Chi.Product.Sensors;
 
 namespace Nokia.CareSuite.PlugIns.QuattroProximitySensorTest

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Remoting.Metadata;
 
 namespace Nokia.Enterprise.Repository
 {
