@@ -324,11 +324,10 @@ namespace Nokia.CareSuite.PlugIns.DracoCameraConfiguration
         {
             int offset = 0;
             byte subBlockNo = 1;
-            bool keepSending = true;
             // The data is sent in chunks of at most MaxBlockSize bytes. For example, 70000 bytes
             // go as a 65520-byte chunk and then a 4480-byte chunk. The loop stops at the first
             // error, because any failure throws out of the method.
-            while ((offset < dccDataInfo.FirstBlockData.Count) && (keepSending != false))
+            while (offset < dccDataInfo.FirstBlockData.Count)
             {
                 IsiMessage request = new IsiMessage();
                 request.Resource = 97;
