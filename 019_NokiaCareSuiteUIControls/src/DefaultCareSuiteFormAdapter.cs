@@ -421,10 +421,9 @@ namespace Nokia.CareSuite.UI.Controls {
         /// </summary>
         private void RenderCaptionBackgroundInternal(CareSuiteFormRenderEventArgs args, SizeF offset) {
             RectangleF bounds = args.AffectedBounds;
-            RectangleF leftCap = new RectangleF(bounds.Left - offset.Width, args.AffectedBounds.Top - offset.Height, (float)CaptionLeftImage.Width, (float)CaptionLeftImage.Height);
+            RectangleF leftCap = new RectangleF(bounds.Left - offset.Width, bounds.Top - offset.Height, (float)CaptionLeftImage.Width, (float)CaptionLeftImage.Height);
             args.Graphics.DrawImage(CaptionLeftImage, Rectangle.Round(leftCap));
-            bounds = args.AffectedBounds;
-            RectangleF rightCap = new RectangleF((bounds.Right - CaptionRightImage.Width) + offset.Width, args.AffectedBounds.Top - offset.Height, (float)CaptionRightImage.Width, (float)CaptionRightImage.Height);
+            RectangleF rightCap = new RectangleF((bounds.Right - CaptionRightImage.Width) + offset.Width, bounds.Top - offset.Height, (float)CaptionRightImage.Width, (float)CaptionRightImage.Height);
             args.Graphics.DrawImage(CaptionRightImage, Rectangle.Round(rightCap));
             // The middle runs from the left cap's right edge to the right cap's left edge and
             // takes the left cap's height; its source leaves out the last pixel column. With
