@@ -174,7 +174,7 @@ namespace Nokia.CareSuite.UI.Controls {
         /// The caption is 35 pixels tall; only the height is given and the width is 0.
         /// </summary>
         protected override void MeasureCaptionCore(CareSuiteFormMeasureEventArgs args) {
-            args.PreferredSize = new SizeF(0f, 35f);
+            args.PreferredSize = new SizeF(0f, CaptionHeight);
         }
 
         /// <summary>
@@ -182,14 +182,14 @@ namespace Nokia.CareSuite.UI.Controls {
         /// RenderFormBorderCore draws.
         /// </summary>
         protected override void MeasureFormBorderCore(CareSuiteFormMeasureEventArgs args) {
-            args.PreferredSize = new SizeF(2f, 2f);
+            args.PreferredSize = new SizeF(BorderThickness, BorderThickness);
         }
 
         /// <summary>
         /// The sizing grip is a 20 by 20 pixel square.
         /// </summary>
         protected override void MeasureSizingGripCore(CareSuiteFormMeasureEventArgs args) {
-            args.PreferredSize = new SizeF(20f, 20f);
+            args.PreferredSize = new SizeF(SizingGripThickness, SizingGripThickness);
         }
 
         /// <summary>
@@ -247,13 +247,13 @@ namespace Nokia.CareSuite.UI.Controls {
             // The left strip starts at y = 37 (35 for the caption plus 2 for the border) and is
             // Height - 35 - 4 tall; in a 500-pixel window it is 461 pixels tall and spans y = 37
             // to 498.
-            RectangleF leftStrip = new RectangleF(0f, 37f, (float)BorderLeftImage.Width, (float)((windowRectangle.Height - CaptionHeight) - 4));
+            RectangleF leftStrip = new RectangleF(0f, CaptionHeight + BorderThickness, (float)BorderLeftImage.Width, (float)((windowRectangle.Height - CaptionHeight) - 4));
             // The source rectangle leaves out the bitmap's last pixel row, so only the rows above
             // it are stretched along the strip.
             args.Graphics.DrawImage(BorderLeftImage, Rectangle.Round(leftStrip), new Rectangle(0, 0, BorderLeftImage.Width, BorderLeftImage.Height - 1), GraphicsUnit.Pixel);
             // The right strip is 2 pixels wide at x = Width - 2 and one pixel taller than the left
             // strip, 462 pixels in a 500-pixel window.
-            RectangleF rightStrip = new RectangleF((float)(windowRectangle.Width - 2), 37f, 2f, (float)(((windowRectangle.Height - CaptionHeight) - 4) + 1));
+            RectangleF rightStrip = new RectangleF((float)(windowRectangle.Width - 2), CaptionHeight + BorderThickness, 2f, (float)(((windowRectangle.Height - CaptionHeight) - 4) + 1));
             args.Graphics.DrawImage(BorderRightImage, Rectangle.Round(rightStrip), new Rectangle(0, 0, BorderRightImage.Width, BorderRightImage.Height - 1), GraphicsUnit.Pixel);
             // Both bottom corners are drawn at the bitmap's own size, flush with the window's
             // bottom-left and bottom-right corners.
