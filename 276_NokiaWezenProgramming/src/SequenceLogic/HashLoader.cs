@@ -228,7 +228,7 @@ namespace Nokia.Wezen.Programming.SequenceLogic
         {
             UInt32 sequenceId = e.SequenceId;
 
-            if (dataSent.Count > 0 && dataSent.ContainsKey(e.SequenceId))
+            if (dataSent.Count > 0 && dataSent.ContainsKey(sequenceId))
             {
                 UInt64 bytesSent = (UInt64)dataSent[sequenceId];
                 tracer.UpdateDataProgrammed((Int64)bytesSent);
