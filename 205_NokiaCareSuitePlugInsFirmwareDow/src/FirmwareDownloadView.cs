@@ -292,9 +292,7 @@ namespace Nokia.CareSuite.PlugIns.FirmwareDownload
             // Puts the label back beside InfoBox so later warnings and errors line up with their
             // icon.
             this.label5.Location = this.customNotificationLabelLocation;
-            this.label5.Text = string.Empty;
-            this.label5.Visible = false;
-            this.InfoBox.Visible = false;
+            this.HideMessageAndIcon();
         }
 
         void IFirmwareDownloadView.ShowNetworkWarning()
