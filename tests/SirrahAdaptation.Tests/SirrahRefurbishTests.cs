@@ -1,13 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
-using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.PlugIns.SirrahRefurbish;
 using Nokia.CareSuite.PlugIns.SirrahRefurbish.RefurbishDialog;
 using Nokia.CareSuite.ProductAdaptation;
 using Nokia.CareSuite.Reporting.FiReReporting;
+using TestSupport;
 using Xunit;
 
 namespace SirrahAdaptation.Tests
@@ -17,15 +16,9 @@ namespace SirrahAdaptation.Tests
         [Fact]
         public void RefurbishReportTellsThePhonesProductCodeAndGradesANewerPackageAsAnUpgrade()
         {
-            var path = Path.GetTempFileName();
-            File.WriteAllLines(path, new[]
-            {
+            using (new PhoneFile(
                 "device = Sirrah", "media = USB", "port = USB1&0", "product.name = Nokia 130",
-                "product.code = 0421 069A", "sirrah.productcode = 059V0R4", "software.version = V 13.10.11",
-            });
-            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
-            StandInPhone.Reset();
-            try
+                "product.code = 0421 069A", "sirrah.productcode = 059V0R4", "software.version = V 13.10.11"))
             {
                 // As the MEF container joins them.
                 var fuseConnectivity = new FuseConnectivity();
@@ -48,12 +41,6 @@ namespace SirrahAdaptation.Tests
                 selectedConnection.Connection = null;
                 sirrahIsi.Dispose();
                 maukkaConnectivity.Dispose();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
-                StandInPhone.Reset();
-                File.Delete(path);
             }
         }
     }

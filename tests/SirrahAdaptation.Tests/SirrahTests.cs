@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using FuseLib;
 using Nokia.CareSuite.Connectivity;
 using Nokia.CareSuite.DataPackages;
 using Nokia.CareSuite.ProductAdaptation;
@@ -17,15 +15,9 @@ namespace SirrahAdaptation.Tests
         [Fact]
         public void SirrahPhoneIsReadyAndTellsItsIdentityThenGoesBackWhenUnplugged()
         {
-            var path = Path.GetTempFileName();
-            File.WriteAllLines(path, new[]
-            {
+            using (new PhoneFile(
                 "device = Sirrah", "media = USB", "port = USB1&0", "product.name = Nokia 130",
-                "product.code = 0421 069A", "sirrah.productcode = 059V0R4", "software.version = V 13.10.11\\n11-05-17\\nRM-1035",
-            });
-            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
-            StandInPhone.Reset();
-            try
+                "product.code = 0421 069A", "sirrah.productcode = 059V0R4", "software.version = V 13.10.11\\n11-05-17\\nRM-1035"))
             {
                 // As the MEF container joins them.
                 var fuseConnectivity = new FuseConnectivity();
@@ -54,12 +46,6 @@ namespace SirrahAdaptation.Tests
                 Assert.False(states.Last().IsProductConnected);
                 sirrahIsi.Dispose();
                 maukkaConnectivity.Dispose();
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
-                StandInPhone.Reset();
-                File.Delete(path);
             }
         }
 
