@@ -44,7 +44,7 @@ namespace Nokia.FiRe.Repository
             var nolenab = this.GetTagValue(ugroup, "AuthenticationRequired");
             this.authenticationRequired = !string.IsNullOrEmpty(nolenab) && "1" == nolenab;
 
-            var nolaccenab = this.GetTagValue(ugroup, "AuthenticationRequired");
+            var nolaccenab = this.GetTagValue(ugroup, "AuthenticationMethod");
             switch (nolaccenab)
             {
                 case "0":
