@@ -24,5 +24,19 @@ namespace FiRe.Tests
             Assert.True(configurations["Local"].AuthenticationRequired);
             Assert.Equal(AuthenticationMethod.None, configurations["Local"].AuthenticationMethod);
         }
+
+        [Fact]
+        public void AnEnterpriseConfigFileGivesItsOwnAuthenticationMethod()
+        {
+            var directory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(Path.Combine(directory, "local.config"), Config);
+            var configurations = new Nokia.Enterprise.Repository.ServerConfigurations();
+
+            configurations.LoadFromDirectory(directory);
+            Directory.Delete(directory, true);
+
+            Assert.True(configurations["Local"].AuthenticationRequired);
+            Assert.Equal(Nokia.Enterprise.Repository.AuthenticationMethod.None, configurations["Local"].AuthenticationMethod);
+        }
     }
 }

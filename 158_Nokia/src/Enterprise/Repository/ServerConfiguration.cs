@@ -50,7 +50,7 @@ namespace Nokia.Enterprise.Repository
 			this.serviceBreakNotificationUrl = GetTagValue(rootNode, "ServiceBreakNotificationUrl");
 			string authRequired = GetTagValue(rootNode, "AuthenticationRequired");
 			this.authenticationRequired = !string.IsNullOrEmpty(authRequired) && ("1" == authRequired);
-			string authMethod = GetTagValue(rootNode, "AuthenticationRequired");
+			string authMethod = GetTagValue(rootNode, "AuthenticationMethod");
 			switch (authMethod)
 			{
 				case "0":	this.authenticationMethod = AuthenticationMethod.None;		break;
