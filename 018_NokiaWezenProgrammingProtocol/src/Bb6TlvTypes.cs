@@ -312,7 +312,7 @@ namespace Nokia.Wezen.Programming.Protocol
         public uint SequenceId { get { return BitConverter.ToUInt32(data, 8); } }
         public UInt64 Progress { get { return BitConverter.ToUInt64(data, 12); } }
         public UInt64 Total { get { return BitConverter.ToUInt64(data, 20); } }
-        public UInt64 Timeout { get { return BitConverter.ToUInt32(data, 24); } }
+        public UInt64 Timeout { get { return BitConverter.ToUInt32(data, 28); } }
 
         public int GetPercent()
         {
