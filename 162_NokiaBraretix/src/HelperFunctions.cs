@@ -735,7 +735,7 @@ namespace Nokia.Braretix
                         commonMsg.versionX = tempMsg.IsiData[index];
                         Console.WriteLine("versionX: " + commonMsg.versionX);
                         index++;
-                        DateTime date = new DateTime(tempMsg.IsiData[index], tempMsg.IsiData[index], tempMsg.IsiData[index]);
+                        DateTime date = new DateTime(2000 + tempMsg.IsiData[index], tempMsg.IsiData[index + 1], tempMsg.IsiData[index + 2]);
                         commonMsg.releaseDate = date;
                         Console.WriteLine("Date: " + date);
                         index += 3;

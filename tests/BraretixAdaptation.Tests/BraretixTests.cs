@@ -105,5 +105,16 @@ namespace BraretixAdaptation.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void AServerVersionCommonMessageGivesTheReleaseDateFromItsYearMonthAndDayBytes()
+        {
+            var message = new Nokia.Fuse.Messages.IsiMessage();
+            message.IsiData = new byte[] { 3, 1, 2, 3, 13, 5, 20, 2, (byte)'o', (byte)'k' };
+
+            Nokia.Braretix.HelperFunctions.CommonMsg common = Nokia.Braretix.HelperFunctions.CommonMessage(message);
+
+            Assert.Equal(new DateTime(2013, 5, 20), common.releaseDate);
+        }
     }
 }
