@@ -245,7 +245,7 @@ namespace Nokia.Chi
 					result.versionX = (int)tempMsg.IsiData[index];
 					Console.WriteLine("versionX: " + result.versionX);
 					index++;
-					DateTime dateTime = new DateTime((int)tempMsg.IsiData[index], (int)tempMsg.IsiData[index], (int)tempMsg.IsiData[index]);
+					DateTime dateTime = new DateTime(2000 + (int)tempMsg.IsiData[index], (int)tempMsg.IsiData[index + 1], (int)tempMsg.IsiData[index + 2]);
 					result.releaseDate = dateTime;
 					Console.WriteLine("Date: " + dateTime.ToString());
 					index += 3;
