@@ -39,6 +39,19 @@ namespace Definitions.Tests
             Assert.Equal(new[] { "Recovery" }, manager.GetFeatures().Where(f => f.IsActive).Select(f => f.DisplayName));
         }
 
+        [Fact]
+        public void FeaturesAskedForBeforeThePolicyIsSetAreReadFromTheNewPolicy()
+        {
+            var features = new Features();
+            features.AddFeature(new RefurbishFeature());
+            var manager = new FeatureManager();
+            Assert.Empty(manager.GetFeatures());
+
+            manager.SetPolicy(features);
+
+            Assert.Equal(new[] { "Refurbish" }, manager.GetFeatures().Select(f => f.Name));
+        }
+
         [Feature("Refurbish", typeof(TestResources), "Refurbish_DisplayName", "Feature_Icon")]
         private sealed class RefurbishFeature : CountingFeature
         {

@@ -97,6 +97,7 @@ namespace Nokia.CareSuite.Features.Incubation {
             }
 
             this.policy = policy;
+            cachedFeatures = null;
             this.policy.FeatureUpdated += HandleFeatureUpdated;
         }
 
