@@ -1,7 +1,7 @@
 /*
  * Keeps a static list of ThreadSafeTracer instances that all write into one main trace writer.
- * CreateTraceSource makes a tracer at the current level, attaches the writer when it is already a
- * TraceListener, and records the tracer. RegisterDiagnosticTrace installs the writer, wraps it in
+ * CreateTraceSource makes a tracer at the current level, attaches the registered writer's
+ * listener, and records the tracer. RegisterDiagnosticTrace installs the writer, wraps it in
  * a TraceListenerAdapter when needed, attaches it to every existing tracer and starts them. The
  * enable, disable, change-folder and move operations all act on the writer and every tracer
  * together. RegisterDiagnosticTrace must run before any of them, because each one dereferences
@@ -35,6 +35,11 @@ namespace Nokia.CareSuite.Framework.Diagnostics
         /// Contains the <see cref="DiagnosticLogTextWriter"/> that all the Trace Sources will write into.
         /// </summary>
         private static ITraceWriter mainTraceWriter;
+
+        /// <summary>
+        /// Contains the listener of <see cref="mainTraceWriter"/>: the writer itself or its adapter.
+        /// </summary>
+        private static TraceListener mainTraceListener;
 
         /// <summary>
         /// Contains the logging level.
@@ -95,8 +100,9 @@ namespace Nokia.CareSuite.Framework.Diagnostics
                     // default, before any registration or after Disable(false), and All after
                     // Register, Enable or Move.
                     var tracer = new ThreadSafeTracer(sourceName, traceLevel);
-                    // The writer is attached here only when it derives from TraceListener itself.
-                    var writer = MainTraceWriter as TraceListener;
+                    // The registered writer's listener is attached, the adapter for a writer that is
+                    // not a TraceListener itself.
+                    var writer = mainTraceListener;
                     if (writer != null)
                     {
                         tracer.AddTraceListener(writer);
@@ -243,6 +249,8 @@ namespace Nokia.CareSuite.Framework.Diagnostics
                 // The adapter forwards only TraceData; its Write and WriteLine always throw.
                 tempWriter = new TraceListenerAdapter(writer);
             }
+
+            mainTraceListener = tempWriter;
 
             foreach (IThreadSafeTracer t in Tracers)
             {
