@@ -109,7 +109,8 @@ namespace Nokia.CareSuite.Connectivity
 
         public Connection GetOclConnection(string connectionId)
         {
-            return this.connections.Find(connectionId).OclConnection;            
+            OmsiConnectionInternal connection = this.connections.Find(connectionId);
+            return connection != null ? connection.OclConnection : null;
         }
 
         #endregion /* IConnectivity Members */
