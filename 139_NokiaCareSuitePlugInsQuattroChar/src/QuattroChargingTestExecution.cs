@@ -31,9 +31,9 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
 
         public int GetIBat()
         {
-            // Takes the median of 10 samples from the VBAT channel; the worker reports it as
+            // Takes the median of 10 samples from the IBAT channel; the worker reports it as
             // battery current.
-            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.EM_CONTROL_ADC_VBAT, 10);
+            adcData test = charging.ReadAdcChannel(EmControlAdcLogicalChannel.EM_CONTROL_ADC_IBAT, 10);
             
             if (test.Status != 0)
             {

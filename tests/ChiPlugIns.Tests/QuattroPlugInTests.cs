@@ -130,6 +130,29 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
+        public void ChargingTestSamplesTheBatteryCurrentInTheUsbTest()
+        {
+            using (var phone = new ChiPhone("chi.adc.1 = 3900", "chi.adc.14 = 450"))
+            using (var completed = new ManualResetEventSlim())
+            {
+                var model = new QuattroChargingTestModel(phone.ChiTest);
+                var samples = new System.Collections.Concurrent.ConcurrentQueue<int>();
+                model.ChargingStatusChanged += (sender, e) =>
+                {
+                    if (e.ChargingState == ChargingState.IncrementProgress) samples.Enqueue(e.Value);
+                    if (e.ChargingState == ChargingState.UsbCompleted) completed.Set();
+                };
+                model.Activate();
+
+                model.StartUsbTest();
+
+                Assert.True(completed.Wait(Timeout));
+                Assert.Equal(Enumerable.Repeat(450, 10), samples);
+                model.Deactivate();
+            }
+        }
+
+        [Fact]
         public void ProximityCalibrationSetsTheThresholdsAboveTheCrosstalk()
         {
             using (var phone = new ChiPhone("chi.proximity.raw = 120", "chi.proximity.threshold = 50"))
