@@ -68,7 +68,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDisplayTest
 			// 
 			this.radioButtonAllOff.AutoSize = true;
 			this.radioButtonAllOff.CheckAlign = System.Drawing.ContentAlignment.BottomCenter;
-			this.radioButtonAllOff.Image = global::Nokia.CareSuite.PlugIns.ChiDisplayTest.Properties.Resources.white;
+			this.radioButtonAllOff.Image = global::Nokia.CareSuite.PlugIns.ChiDisplayTest.Properties.Resources.black;
 			this.radioButtonAllOff.Location = new System.Drawing.Point(3, 3);
 			this.radioButtonAllOff.Margin = new System.Windows.Forms.Padding(0);
 			this.radioButtonAllOff.Name = "radioButtonAllOff";
@@ -110,7 +110,7 @@ namespace Nokia.CareSuite.PlugIns.ChiDisplayTest
 			// 
 			this.radioButtonAllOn.AutoSize = true;
 			this.radioButtonAllOn.CheckAlign = System.Drawing.ContentAlignment.BottomCenter;
-			this.radioButtonAllOn.Image = global::Nokia.CareSuite.PlugIns.ChiDisplayTest.Properties.Resources.black;
+			this.radioButtonAllOn.Image = global::Nokia.CareSuite.PlugIns.ChiDisplayTest.Properties.Resources.white;
 			this.radioButtonAllOn.Location = new System.Drawing.Point(95, 3);
 			this.radioButtonAllOn.Margin = new System.Windows.Forms.Padding(0);
 			this.radioButtonAllOn.Name = "radioButtonAllOn";
