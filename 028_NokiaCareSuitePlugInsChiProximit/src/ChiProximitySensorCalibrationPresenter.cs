@@ -74,7 +74,7 @@ namespace Nokia.CareSuite.PlugIns.ChiProximitySensorCalibration
         private void HandleChiStateChanged(object sender, ChiTestStateChangedEventArgs e)
         {
             ChiTestState state = e.NewState;
-            if (state.IsProductConnected)
+            if (state.IsProductConnected && state.IsReady)
             {
                 devicePresent = true;
                 EnableControls();
