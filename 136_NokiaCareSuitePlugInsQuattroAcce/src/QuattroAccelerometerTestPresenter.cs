@@ -48,12 +48,12 @@ namespace Nokia.CareSuite.PlugIns.QuattroAccelerometerTest {
         }
 
         /// <summary>
-        /// Keys on IsProductConnected, while the model keys on IsReady; a connected but unready
-        /// phone enables controls without a worker.
+        /// Controls are enabled only for a connected product that is also ready, as the model makes
+        /// its worker only then.
         /// </summary>
         private void HandleChiTestStateChanged(object sender, ChiTestStateChangedEventArgs e) {
             var newState = e.NewState;
-            if (newState.IsProductConnected) {
+            if (newState.IsProductConnected && newState.IsReady) {
                 view.ClearResults();
                 view.EnableControls();
                 view.SetWarningVisible(false);
