@@ -102,9 +102,9 @@ namespace Nokia.CareSuite.PlugIns.ChiAccelerometerTest
         private void HandleChiTestStateChanged(object sender, ChiTestStateChangedEventArgs e)
         {
             ChiTestState state = e.NewState;
-            // This branch uses IsProductConnected, while the model builds its worker only on
-            // IsReady, so the two flags can differ.
-            if (state.IsProductConnected)
+            // Controls are enabled only for a connected product that is also ready, as the model
+            // builds its worker only on IsReady.
+            if (state.IsProductConnected && state.IsReady)
             {
                 // clear result
                 view.ClearResults();
