@@ -199,7 +199,7 @@ namespace Nokia.CareSuite.PlugIns.QuattroChargingTest
         {
             ChiTestState newState = e.NewState;
 
-            if (newState.IsProductConnected)
+            if (newState.IsProductConnected && newState.IsReady)
             {
                 view.EnableControls();
                 view.ClearStatuses();
