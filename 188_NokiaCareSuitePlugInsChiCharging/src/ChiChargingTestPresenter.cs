@@ -149,7 +149,7 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
 
         private void HandleChiStateChanged(object sender, ChiTestStateChangedEventArgs e)
         {
-            if (e.NewState.IsProductConnected)
+            if (e.NewState.IsProductConnected && e.NewState.IsReady)
             {
                 this.view.EnableControls();
                 this.view.ClearStatuses();
