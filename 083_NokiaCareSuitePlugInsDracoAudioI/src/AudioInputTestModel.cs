@@ -254,6 +254,12 @@ namespace Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest
         /// </summary>
         public void OnStartButtonClicked()
         {
+            // The running state is shown before the loopback starts, so a failure reported by
+            // OnErrorOccured is what stays on the view.
+            this.view.EnableStartButton(false);
+            this.view.EnableStopButton(true);
+            this.view.SetWarningVisible(false);
+
             // Only AvInPhoneOut selects the AV-microphone path; every other value takes the else
             // branch.
             if (this.view.SelectedMicrophone() == MicrophoneLoopback.AvInPhoneOut)
@@ -264,10 +270,6 @@ namespace Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest
             {
                 this.RunLoopbackHpMicToAv();
             }
-
-            this.view.EnableStartButton(false);
-            this.view.EnableStopButton(true);
-            this.view.SetWarningVisible(false);
         }
 
         /// <summary>

@@ -106,6 +106,23 @@ namespace DracoWezenPlugIns.Tests
             });
         }
 
+        [Fact]
+        public void AudioInputTestStartedOnAPhoneThatStopsAnsweringShowsTheFailure()
+        {
+            WithDraco(new[] { "draco.productmode = UUT" }, (draco, endpoint) =>
+            {
+                var view = new AudioInputView();
+                var model = new DracoAudioInputTestModel(endpoint, view);
+                model.Activate();
+                StandInPhone.Set("device", string.Empty);
+
+                model.OnStartButtonClicked();
+
+                Assert.True(view.WarningVisible);
+                Assert.Equal("Phone is not responding. Check the connection and try again.", view.WarningText);
+            });
+        }
+
         /// <summary>An RM-639, one of the products whose display the pattern test drives through its panel.</summary>
         private sealed class OlderProduct : ISelectedProduct
         {
