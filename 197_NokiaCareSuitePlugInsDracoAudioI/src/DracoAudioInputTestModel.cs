@@ -156,6 +156,10 @@ namespace Nokia.CareSuite.PlugIns.DracoAudioInputTest
 
         public void OnStartButtonClicked()
         {
+            this.view.EnableStartButton(false);
+            this.view.EnableStopButton(true);
+            this.view.SetWarningVisible(false);
+
             if (this.view.SelectedMicrophone() == MicrophoneLoopback.AVInPhoneOut)
             {
                 this.RunLoopbackAVMicToHP();
@@ -164,10 +168,6 @@ namespace Nokia.CareSuite.PlugIns.DracoAudioInputTest
             {
                 this.RunLoopbackHPMicToAV();
             }
-
-            this.view.EnableStartButton(false);
-            this.view.EnableStopButton(true);
-            this.view.SetWarningVisible(false);
         }
 
         public void OnStopButtonClicked()
