@@ -140,9 +140,9 @@ namespace Nokia.CareSuite.PlugIns.DeltaRefurbish
             }
             else
             {
-                // A failure is reported with ActionStatus.Canceled and carries the exception and
-                // the failed message; only the message separates it from a user cancel.
-                ActionReport failedMessage = new ActionReport("DeltaRefurbish", "Refurbish", ActionStatus.Canceled, exception, Nokia.CareSuite.PlugIns.DeltaRefurbish.Properties.Resources.RefurbishFailedMessage);
+                // A failure is reported with ActionStatus.Failed and carries the exception and
+                // the failed message.
+                ActionReport failedMessage = new ActionReport("DeltaRefurbish", "Refurbish", ActionStatus.Failed, exception, Nokia.CareSuite.PlugIns.DeltaRefurbish.Properties.Resources.RefurbishFailedMessage);
                 this.actionReportSender.Send(failedMessage);
             }
         }
