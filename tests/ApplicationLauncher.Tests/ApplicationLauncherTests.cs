@@ -365,5 +365,16 @@ namespace ApplicationLauncher.Tests
                 Assert.False(secondCreated);
             }
         }
+
+        [Fact]
+        public void ASeparatorTurnedVerticalBeforeItIsShownKeepsItsLengthAndTakesTheThickness()
+        {
+            using (var separator = new Separator { Size = new System.Drawing.Size(300, 20) })
+            {
+                separator.Orientation = Orientation.Vertical;
+
+                Assert.Equal(new System.Drawing.Size(SystemInformation.Border3DSize.Width, 300), separator.Size);
+            }
+        }
     }
 }

@@ -98,12 +98,11 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
 					this.SetStyle (ControlStyles.FixedWidth, this.autoSize);
 					this.Height = this.requestedDimension;
 				}
-				if (!this.IsHandleCreated)
-					return;
-				// Once a handle exists, the handle is rebuilt and the old width and height are
-				// swapped, so a 200 by 20 horizontal bar becomes a 20 by 200 vertical one.
+				// The old width and height are swapped, so a 200 by 20 horizontal bar becomes a 20 by
+				// 200 vertical one; once a handle exists, the handle is rebuilt as well.
 				r = this.Bounds;
-				this.RecreateHandle();
+				if (this.IsHandleCreated)
+					this.RecreateHandle();
 				this.SetBounds (r.X, r.Y, r.Height, r.Width, BoundsSpecified.All);
 				this.AdjustSize();
 			}
