@@ -44,14 +44,9 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                 e.DrawBackground();
 
                 var item = this.Items[e.Index];
-                // The row text is read by reflection from the property named in DisplayMember.
-                // DisplayMember must name a public instance property of every item, or this
-                // throws.
-                var text = item
-                    .GetType()
-                    .GetProperty(this.DisplayMember)
-                    .GetValue(item, BindingFlags.Instance | BindingFlags.Public, null, null, CultureInfo.CurrentCulture)
-                    .ToString();
+                // The row text is the property named in DisplayMember, or the item itself when
+                // DisplayMember is empty, as a plain ListBox shows it.
+                var text = this.GetItemText(item);
 
                 using (var textBrush = new SolidBrush(e.ForeColor))
                 {

@@ -88,6 +88,21 @@ namespace DracoWezenPlugIns.Tests
         }
 
         [Fact]
+        public void PatternListDrawsItemsThatHaveNoDisplayMember()
+        {
+            using (var form = new System.Windows.Forms.Form())
+            using (var list = new FlickerFreeListBox())
+            using (var bitmap = new System.Drawing.Bitmap(300, 147))
+            {
+                form.Controls.Add(list);
+                form.Show();
+                list.Items.Add("All pixels RED");
+
+                list.DrawToBitmap(bitmap, new System.Drawing.Rectangle(0, 0, 300, 147));
+            }
+        }
+
+        [Fact]
         public void AudioInputTestAsksForTestModeUntilThePhoneIsInIt()
         {
             WithDraco(new string[0], (draco, endpoint) =>
