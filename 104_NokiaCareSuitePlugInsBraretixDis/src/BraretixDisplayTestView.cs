@@ -54,8 +54,8 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
                     if (data.DisplayPatterns != null)
                     {
                         this.patternTestControl.DataSource = data.DisplayPatterns;
-                        // Must match the Pattern property name, because FlickerFreeListBox reads
-                        // it by reflection when drawing.
+                        // Must match the Pattern property name, or FlickerFreeListBox draws each
+                        // pattern's type name instead.
                         this.patternTestControl.DisplayMember = "Name";
                         // Resizes the list to fit the newly bound items.
                         this.PatternTestViewSizeChanged(this.patternTestControl, EventArgs.Empty);

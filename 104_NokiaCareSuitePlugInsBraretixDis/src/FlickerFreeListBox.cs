@@ -23,10 +23,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
             {
                 e.DrawBackground();
                 object item = Items[e.Index];
-                // The text is read by reflection from the property named by DisplayMember, so
-                // DisplayMember must name a public instance property of every item, or this
-                // throws.
-                string itemString = item.GetType().GetProperty(this.DisplayMember).GetValue(item, BindingFlags.Instance | BindingFlags.Public, null, null, CultureInfo.CurrentCulture).ToString();
+                // The text is the property named by DisplayMember, or the item itself when
+                // DisplayMember is empty, as a plain ListBox shows it.
+                string itemString = this.GetItemText(item);
                 using (var textBrush = new SolidBrush(e.ForeColor))
                 {
                     e.Graphics.DrawString(itemString, e.Font, textBrush, new PointF(e.Bounds.X, e.Bounds.Y));
