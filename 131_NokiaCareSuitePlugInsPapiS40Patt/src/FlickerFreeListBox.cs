@@ -40,15 +40,9 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
             {
                 e.DrawBackground();
                 object item = this.Items[e.Index];
-                // The item text is read by reflection from the property named in DisplayMember, so
-                // DisplayMember must name a public instance property of every item; an empty or
-                // wrong name makes GetProperty return null and this line throw.
-                string itemText = item.GetType().GetProperty(this.DisplayMember).GetValue(
-                    item,
-                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public,
-                    null,
-                    null,
-                    System.Globalization.CultureInfo.CurrentCulture).ToString();
+                // The item text is the property named in DisplayMember, or the item itself when
+                // DisplayMember is empty, as a plain ListBox shows it.
+                string itemText = this.GetItemText(item);
                 using (var textBrush = new SolidBrush(e.ForeColor))
                 {
                     e.Graphics.DrawString(
