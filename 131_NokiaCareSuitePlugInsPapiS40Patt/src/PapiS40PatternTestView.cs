@@ -95,9 +95,14 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
             {
                 if (data.DisplayPatterns != null)
                 {
+                    // The binding selects the first pattern, which is not the technician's choice,
+                    // so no test is started for it and the selection is cleared.
+                    this.patternTestControl.SelectedIndexChanged -= this.SelectedIndexChanged;
                     // The member first: Mono paints the list as soon as the source is set.
                     this.patternTestControl.DisplayMember = "Name";
                     this.patternTestControl.DataSource = data.DisplayPatterns;
+                    this.patternTestControl.SelectedIndex = -1;
+                    this.patternTestControl.SelectedIndexChanged += this.SelectedIndexChanged;
                     this.PapiPatternTestViewSizeChanged(this.patternTestControl, EventArgs.Empty);
                 }
             }));
@@ -144,8 +149,11 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
                     case ViewState.Inactivated:
                         this.plugInOverview.WarningVisible = false;
                         this.patternTestControl.Visible = false;
+                        // Emptying the list clears the selection, which is no request for a test.
+                        this.patternTestControl.SelectedIndexChanged -= this.SelectedIndexChanged;
                         this.patternTestControl.DataSource = null;
                         this.patternTestControl.ResetBindings();
+                        this.patternTestControl.SelectedIndexChanged += this.SelectedIndexChanged;
                         this.plugInOverview.NoteText = string.Empty;
                         break;
 
@@ -196,7 +204,7 @@ namespace Nokia.CareSuite.PlugIns.PapiS40PatternTest
 
             Size newSize = new Size
             {
-                Height = TextRenderer.MeasureText(this.patternTestControl.Text, this.patternTestControl.Font).Height * (this.patternTestControl.Items.Count + 1),
+                Height = TextRenderer.MeasureText(this.patternTestControl.GetItemText(this.patternTestControl.Items[0]), this.patternTestControl.Font).Height * (this.patternTestControl.Items.Count + 1),
                 Width = this.patternTestControl.Width
             };
 

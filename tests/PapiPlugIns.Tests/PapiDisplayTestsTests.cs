@@ -32,6 +32,25 @@ namespace PapiPlugIns.Tests
             }
         }
 
+        // Loading the patterns into the list starts none of them on the phone.
+        [Fact]
+        public void S40PatternTestStartsNoPatternUntilOneIsChosen()
+        {
+            using (var session = new PapiPhoneSession("papi.lights = DISPLAY, KEYBOARD"))
+            using (var form = new Form())
+            using (var view = new PapiS40PatternTestView(session.Papi, new ActionReporting(), session.ModeManager))
+            {
+                form.Controls.Add(view);
+                form.Show();
+                ((IActivatable)view).Activate();
+                var patterns = (ListBox)view.Controls.Find("patternTestControl", true).Single();
+                Assert.True(PapiPhoneSession.Until(() => patterns.Items.Count > 2));
+
+                Assert.Null(StandInPhone.Get("papi.display1.pattern"));
+                ((IActivatable)view).Deactivate();
+            }
+        }
+
         // The pattern test shows the chosen pattern on the phone's display, fully lit.
         [Fact]
         public void PatternTestShowsTheChosenPatternOnTheDisplay()
