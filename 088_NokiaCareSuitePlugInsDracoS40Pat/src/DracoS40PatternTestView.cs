@@ -147,11 +147,16 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                         // unchanged rather than clearing them.
                         if (data.DisplayPatterns != null)
                         {
+                            // The binding selects the first pattern, which is not the technician's
+                            // choice, so no test is started for it and the selection is cleared.
+                            this.patternTestControl.SelectedIndexChanged -= this.SelectedIndexChanged;
                             // The list shows each pattern's Name property. Renaming that property
                             // on Pattern would silently show type names instead. It is named
                             // before the binding, whose items Mono's list box draws at once.
                             this.patternTestControl.DisplayMember = "Name";
                             this.patternTestControl.DataSource = data.DisplayPatterns;
+                            this.patternTestControl.SelectedIndex = -1;
+                            this.patternTestControl.SelectedIndexChanged += this.SelectedIndexChanged;
                             // Binding does not raise SizeChanged, so the list is refitted by hand
                             // to the new item count.
                             this.DracoPatternTestViewSizeChanged(this.patternTestControl, EventArgs.Empty);
@@ -196,9 +201,11 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                                     this.patternTestControl.Visible = false;
                                     // Dropping the data source and resetting bindings empties the
                                     // list, which also makes the resize handler skip until new
-                                    // data arrives.
+                                    // data arrives. The cleared selection is no request for a test.
+                                    this.patternTestControl.SelectedIndexChanged -= this.SelectedIndexChanged;
                                     this.patternTestControl.DataSource = null;
                                     this.patternTestControl.ResetBindings();
+                                    this.patternTestControl.SelectedIndexChanged += this.SelectedIndexChanged;
                                     this.plugInOverview.NoteText = string.Empty;
                                     break;
                                 }
@@ -275,8 +282,9 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
         /// <param name="e">Event arguments.</param>
         private void SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Any selection change starts a test immediately. A null argument reaches the
-            // presenter when the selection is cleared or the item is not a Pattern.
+            // Any selection change, except while SetTestData binds or SetViewState empties the
+            // list, starts a test immediately. A null argument reaches the presenter when the
+            // selection is cleared or the item is not a Pattern.
             this.presenter.HandleApplyButtonClicked(patternTestControl.SelectedItem as Pattern);
         }
 
@@ -293,11 +301,12 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
                 return;
             }
             
-            // One text-line height is measured per item, plus one spare line. For example, a
-            // 13-pixel line with 10 items gives 143 pixels.
+            // One text-line height, measured on the first item (no item may be selected), is
+            // taken per item, plus one spare line. For example, a 13-pixel line with 10 items
+            // gives 143 pixels.
             Size sizeNeeded = new Size
                                   {
-                                      Height = TextRenderer.MeasureText(this.patternTestControl.Text, this.patternTestControl.Font).Height * (this.patternTestControl.Items.Count + 1),
+                                      Height = TextRenderer.MeasureText(this.patternTestControl.GetItemText(this.patternTestControl.Items[0]), this.patternTestControl.Font).Height * (this.patternTestControl.Items.Count + 1),
                                       Width = this.patternTestControl.Width
                                   };
                 

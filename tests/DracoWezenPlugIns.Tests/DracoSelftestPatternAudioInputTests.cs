@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using FuseLib;
 using Nokia.CareSuite.DataPackages;
+using Nokia.CareSuite.PlugIns;
 using Nokia.CareSuite.PlugIns.DracoAudioInputS40NGTest;
 using Nokia.CareSuite.PlugIns.DracoS40PatternTest;
 using Nokia.CareSuite.PlugIns.DracoSelftest;
@@ -84,6 +85,27 @@ namespace DracoWezenPlugIns.Tests
                 model.Deactivate();
 
                 Assert.Equal(new List<AvailabilityState> { AvailabilityState.Test, AvailabilityState.Ok }, states);
+            });
+        }
+
+        [Fact]
+        public void PatternTestStartsNoPatternUntilOneIsChosen()
+        {
+            WithDraco(new[] { "draco.productmode = UUT" }, (draco, endpoint) =>
+            {
+                var reports = new Reports();
+                using (var form = new System.Windows.Forms.Form())
+                using (var view = new DracoS40PatternTestView(endpoint, new OlderProduct(), reports))
+                {
+                    form.Controls.Add(view);
+                    form.Show();
+                    ((IActivatable)view).Activate();
+
+                    Assert.NotEmpty(((System.Windows.Forms.ListBox)view.Controls.Find("patternTestControl", true).Single()).Items);
+                    Assert.Null(StandInPhone.Get("draco.displaypattern"));
+                    Assert.Empty(reports);
+                    ((IActivatable)view).Deactivate();
+                }
             });
         }
 
