@@ -12,12 +12,14 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
     public class KeyboardWatcher
     {
         /// <summary>
-        /// Lifecycle values held in state: Stopped to Started when polling begins, Started to
-        /// CancelRequested on StopPolling, and back to Stopped when the loop exits or fails.
+        /// Lifecycle values held in state: Stopped to Initializing when a start is claimed,
+        /// Initializing to Started when polling begins, Initializing or Started to CancelRequested
+        /// on StopPolling, and back to Stopped when the loop exits or fails.
         /// </summary>
         private const long Started = 1;
         private const long CancelRequested = 2;
         private const long Stopped = 3;
+        private const long Initializing = 4;
 
         private readonly IBraretixIsi braretix;
         
@@ -103,9 +105,14 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
         public void StopPolling()
         {
             // Request Polling stop by setting the canceled flag to true.
-            // Only a running loop is asked to cancel; from Stopped the state stays unchanged,
-            // so a later Start is not blocked waiting in ReadCurrentState.
-            System.Threading.Interlocked.CompareExchange(ref this.state, KeyboardWatcher.CancelRequested, KeyboardWatcher.Started);
+            // Only a starting or running loop is asked to cancel; from Stopped the state stays
+            // unchanged, so a later Start is not blocked waiting in ReadCurrentState.
+            long current = this.State;
+            while ((current == KeyboardWatcher.Started || current == KeyboardWatcher.Initializing)
+                && System.Threading.Interlocked.CompareExchange(ref this.state, KeyboardWatcher.CancelRequested, current) != current)
+            {
+                current = this.State;
+            }
 
             // Unsubscribing here stops key events from reaching KeyEventReceived at once, even
             // while the loop finishes its current poll.
@@ -154,12 +161,18 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
         /// </summary>
         public void StartPolling()
         {
-            this.wrapper.StartInBackgroundThread(this.Start);
+            // A stopped watcher is claimed here, before its thread runs, so a StopPolling made
+            // right after this call already finds a start to cancel.
+            bool claimed = System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) == Stopped;
+            this.wrapper.StartInBackgroundThread(() => this.Start(claimed));
         }        
 
-        private void Start()
+        private void Start(bool claimed)
         {
-            if (this.ReadCurrentState() == Started)
+            // An unclaimed start waits out a pending cancel and returns while a poll is starting
+            // or running, so only one polling loop runs at a time.
+            if (!claimed && (this.ReadCurrentState() != Stopped
+                || System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) != Stopped))
             {
                 return;
             }
@@ -170,8 +183,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
             }
             catch (Exception ex)
             {
-                // An open failure is reported and the method returns with State unchanged, so no
-                // polling starts.
+                // An open failure is reported and the method returns with State back to Stopped,
+                // so no polling starts and a later start is not blocked.
+                this.State = Stopped;
                 ErrorOccured.RaiseEvent(this, new ErrorEventArgs(Resources.ConnectionCouldNotOpen, ex));
                 return;                
             }
@@ -223,9 +237,9 @@ namespace Nokia.CareSuite.PlugIns.BraretixKeyboardTest
             {
                 this.Starting.RaiseEvent(this, EventArgs.Empty);
                 // Started is set only after Starting has been raised, so a handler that reads
-                // HasStarted still sees false, and a StopPolling made from that handler sees a
-                // state other than Started and leaves it as is.
-                this.State = Started;
+                // HasStarted still sees false; a stop requested before this point keeps
+                // CancelRequested and the loop below does not run.
+                System.Threading.Interlocked.CompareExchange(ref this.state, Started, Initializing);
 
                 this.braretixUserInterface.KeypadTestStart();
 

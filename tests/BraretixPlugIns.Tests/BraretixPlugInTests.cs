@@ -116,6 +116,19 @@ namespace BraretixPlugIns.Tests
             Assert.Equal("off", StandInPhone.Get("braretix.keypad.test"));
         }
 
+        // A stop made while the keyboard watcher is still starting ends it instead of waiting forever.
+        [Fact]
+        public void KeyboardWatcherStoppedWhileStartingReturns()
+        {
+            var watcher = new KeyboardWatcher(this.braretix, new Nokia.CareSuite.PlugIns.FornaxCommons.ThreadWrapper());
+            watcher.StartPolling();
+
+            var stopped = System.Threading.Tasks.Task.Run(() => watcher.StopPolling());
+
+            Assert.True(stopped.Wait(20000));
+            watcher.Release();
+        }
+
         [Fact]
         public void TouchDisplayTestReportsTheTouchedPointWithinTheScreen()
         {
