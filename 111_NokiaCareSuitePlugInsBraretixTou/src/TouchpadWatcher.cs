@@ -72,7 +72,10 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
 
         public void StartPolling()
         {
-            this.wrapper.StartInBackgroundThread(this.Start);
+            // A stopped watcher is claimed here, before its thread runs, so a StopPolling made
+            // right after this call already finds a start to cancel.
+            bool claimed = System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) == Stopped;
+            this.wrapper.StartInBackgroundThread(() => this.Start(claimed));
         }
 
         public void StopPolling()
@@ -115,12 +118,12 @@ namespace Nokia.CareSuite.PlugIns.BraretixTouchDisplayTest
             this.TouchpadTouched.RaiseEvent(this, new TouchpadPositionEventArgs(xNormalized, yNormalized));
         }
 
-        private void Start()
+        private void Start(bool claimed)
         {
-            // A second StartPolling while a poll is starting or running returns here, so only one
-            // polling loop runs at a time.
-            if (this.ReadCurrentState() != Stopped
-                || System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) != Stopped)
+            // A start claimed in StartPolling runs at once; a second StartPolling while a poll is
+            // starting or running returns here, so only one polling loop runs at a time.
+            if (!claimed && (this.ReadCurrentState() != Stopped
+                || System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) != Stopped))
             {
                 return;
             }

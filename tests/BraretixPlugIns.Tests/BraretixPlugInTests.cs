@@ -166,6 +166,18 @@ namespace BraretixPlugIns.Tests
             Assert.True(deactivated.Wait(20000));
         }
 
+        // A stop made right after the start, before the polling thread has run, ends the touch test.
+        [Fact]
+        public void TouchpadWatcherStoppedRightAfterStartReturns()
+        {
+            StandInPhone.Set("braretix.touch.size", "480,800");
+            var watcher = new TouchpadWatcher(this.braretix, new Nokia.CareSuite.PlugIns.FornaxCommons.ThreadWrapper());
+
+            var stopped = System.Threading.Tasks.Task.Run(() => { watcher.StartPolling(); watcher.StopPolling(); });
+
+            Assert.True(stopped.Wait(20000));
+        }
+
         [Fact]
         public void SelftestListsThePhonesCareTestsWithoutTheFlashTxPowerTestAndRunsOne()
         {
