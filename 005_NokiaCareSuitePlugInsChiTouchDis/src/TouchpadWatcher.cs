@@ -116,8 +116,10 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest
         public void StartPolling()
         {
             // Runs on a background thread, so an unfinished poll loop does not keep the process
-            // alive; results come back only through the events.
-            MscorlibWrapper.StartInBackgroundThread(Start);
+            // alive; results come back only through the events. A stopped watcher is claimed here,
+            // before the thread runs, so a StopPolling made right after this call is recorded.
+            bool claimed = System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) == Stopped;
+            MscorlibWrapper.StartInBackgroundThread(() => Start(claimed));
         }
 
         /// <summary>
@@ -138,12 +140,13 @@ namespace Nokia.CareSuite.PlugIns.ChiTouchDisplayTest
             CleanTouchReporter();
         }
 
-        private void Start()
+        private void Start(bool claimed)
         {
-            // A second start while polling starts or runs does nothing; a pending cancel is first
-            // waited out so a new start can follow a stop.
-            if (ReadCurrentState() != Stopped
-                || System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) != Stopped)
+            // A start claimed in StartPolling runs at once; a second start while polling starts or
+            // runs does nothing; a pending cancel is first waited out so a new start can follow a
+            // stop.
+            if (!claimed && (ReadCurrentState() != Stopped
+                || System.Threading.Interlocked.CompareExchange(ref this.state, Initializing, Stopped) != Stopped))
             {
                 return;
             }

@@ -104,6 +104,26 @@ namespace ChiPlugIns.Tests
             }
         }
 
+        // A stop made right after the start, before the polling thread has run, ends the touch test.
+        [Fact]
+        public void TouchDisplayTestStoppedRightAfterStartCanBeStartedAgain()
+        {
+            using (var phone = new ChiPhone("chi.touch.size = 480x800"))
+            using (var starting = new System.Threading.SemaphoreSlim(0))
+            {
+                var watcher = new TouchpadWatcher(phone.ChiTest);
+                watcher.Starting += (sender, e) => starting.Release();
+
+                watcher.StartPolling();
+                watcher.StopPolling();
+                Assert.True(starting.Wait(System.TimeSpan.FromSeconds(20)));
+                watcher.StartPolling();
+
+                Assert.True(starting.Wait(System.TimeSpan.FromSeconds(20)));
+                watcher.StopPolling();
+            }
+        }
+
         [Fact]
         public void KeyboardTestReportsThePhonesKeyEventsWhileThePhoneIsReady()
         {
