@@ -182,10 +182,11 @@ namespace Nokia.CareSuite.PlugIns.ChiLightTest
         {
             // check if CHI connection exists
             ChiTestState state = e.NewState;
-            // On connection, the controls come back, the warning is hidden and the list is
-            // reloaded from the model. On disconnection, the controls are disabled and the list is
-            // cleared, which also drops any pending tick, and the warning is left as it is.
-            if (state.IsProductConnected)
+            // For a connected product that is also ready (the model makes its channels only
+            // then), the controls come back, the warning is hidden and the list is reloaded from
+            // the model. Otherwise the controls are disabled and the list is cleared, which also
+            // drops any pending tick, and the warning is left as it is.
+            if (state.IsProductConnected && state.IsReady)
             {
                 this.view.EnableControls();
                 this.view.SetWarningVisible(false);
