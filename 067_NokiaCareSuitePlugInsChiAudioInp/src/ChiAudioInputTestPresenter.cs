@@ -78,7 +78,7 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioInputTest
         private void HandleChiStateChanged(object sender, ChiTestStateChangedEventArgs e)
         {
             ChiTestState newState = e.NewState;
-            if (newState.IsProductConnected)
+            if (newState.IsProductConnected && newState.IsReady)
             {
                 devicePresent = true;
                 EnableControls();
