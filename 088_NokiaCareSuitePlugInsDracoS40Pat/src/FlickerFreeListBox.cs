@@ -3,8 +3,6 @@ namespace Nokia.CareSuite.PlugIns.DracoS40PatternTest
     using System;
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing;
-    using System.Globalization;
-    using System.Reflection;
     using System.Windows.Forms;
 
     /// <summary>

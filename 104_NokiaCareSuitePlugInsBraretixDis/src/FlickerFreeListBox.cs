@@ -1,6 +1,4 @@
 using System.Drawing;
-using System.Globalization;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Nokia.CareSuite.PlugIns.BraretixDisplayTest
