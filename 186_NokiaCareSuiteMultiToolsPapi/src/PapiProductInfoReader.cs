@@ -150,6 +150,7 @@ namespace Nokia.CareSuite.MultiTools.Papi
                 {
                     case EnumSwVersionCompareResult.EnumSwVersionCompareResultLessThan:
                         softwareStatus = SoftwareStatus.OutOfDate;
+                        validSoftwareVersion.Add(softwareVersion);
                         break;
                     case EnumSwVersionCompareResult.EnumSwVersionCompareResultEqual:
                         softwareStatus = SoftwareStatus.UpToDate;

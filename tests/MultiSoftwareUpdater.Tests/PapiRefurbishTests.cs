@@ -55,6 +55,46 @@ namespace MultiSoftwareUpdater.Tests
             });
         }
 
+        // A Papi phone whose software (07.51) is older than a local package (07.71) is read as
+        // out of date, and the newer package is offered first, ahead of the one it already has.
+        [Fact]
+        public void PapiProductInfoOffersTheNewerPackageFirstForAnOutOfDatePhone()
+        {
+            WithPapiPhone((folder, applicationInfo, preferences, multiPapi, connection) =>
+            {
+                foreach (var version in new[] { "07.51", "07.71" })
+                {
+                    File.WriteAllText(
+                        Path.Combine(folder, "RM-840_059N0K3_" + version + "_v1.vpl"),
+                        "<VariantPackingList><Variant><VariantIdentification><TypeDesignator>RM-840</TypeDesignator>"
+                        + "<ProductCode>059N0K3</ProductCode><SoftwareVersion>" + version + "</SoftwareVersion>"
+                        + "</VariantIdentification><FileList /></Variant></VariantPackingList>");
+                }
+
+                preferences.GetApplicationPreferenceAccessor().WriteMany("DataPackagesSearchPath", new[] { folder });
+                var fireManager = new FiReManager();
+                IMultiRefurbish multiRefurbish = new MultiPapiRefurbish(
+                    multiPapi,
+                    new DownloadManager(fireManager, applicationInfo),
+                    preferences,
+                    new LocalDataPackageAccess(),
+                    new OnlineAccess(new Nokia.CareSuite.PlugIns.FiRe.FiRe(fireManager, new FiReConverter()), new ApplicationNetworkMode()));
+
+                var reader = multiRefurbish.GetProductInfoReader(connection);
+                var completed = new ManualResetEventSlim();
+                ProductInfoReadCompletedEventArgs result = null;
+                reader.ProductInfoReadCompleted += (sender, e) => { result = e; completed.Set(); };
+                reader.ReadAsync();
+
+                Assert.True(completed.Wait(20000));
+                Assert.Null(result.Error);
+                Assert.Equal(SoftwareStatus.OutOfDate, result.ProductInfo.Status);
+                Assert.Equal(
+                    new[] { "07.71", "07.51" },
+                    result.ProductInfo.AvailableSoftwareVersions.Select(package => package.SoftwareVersion).ToArray());
+            });
+        }
+
         // An online software update of a Papi phone without a local package downloads it; a
         // download that completes at once still ends the update.
         [Fact]
