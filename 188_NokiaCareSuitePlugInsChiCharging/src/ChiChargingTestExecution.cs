@@ -64,7 +64,7 @@ namespace Nokia.CareSuite.PlugIns.ChiChargingTest
         /// <returns>Battery amp in milliamp</returns>
         public int GetIBat(ChiChargingMode chargingMode)
         {
-            return this.ReadIBat(EmChargeMode.NoChargingMode);
+            return this.ReadIBat(chargingMode == ChiChargingMode.Charging ? EmChargeMode.UsbCharging : EmChargeMode.NoChargingMode);
         }
 
         /// <summary>

@@ -76,6 +76,27 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
+        public void ChargingTestMeasuresTheBatteryCurrentOfTheUsbChargingPhaseInUsbChargingMode()
+        {
+            // Channel 14 is IBAT; the phone measures it in the charge mode that the request names.
+            using (var phone = new ChiPhone("chi.adc.14 = -300"))
+            {
+                var charging = Nokia.Chi.Product.Charging.ChiCharging.CreateInstance(phone.ChiTest.GetConnection());
+                charging.Initialize();
+                var chiNta2 = new ChargeModeRecordingNta2(Nokia.Chi.Product.Nta2.ChiNta2.CreateInstance(phone.ChiTest.GetConnection()));
+                chiNta2.Initialize();
+                var execution = new ChiChargingTestExecution(charging, chiNta2);
+
+                Assert.Equal(-300, execution.GetIBat(ChiChargingMode.Charging));
+                Assert.Equal(Nokia.NtaBlockLibrary.EmChargeMode.UsbCharging, chiNta2.ChargeMode);
+                execution.GetIBat(ChiChargingMode.ChargingOff);
+                Assert.Equal(Nokia.NtaBlockLibrary.EmChargeMode.NoChargingMode, chiNta2.ChargeMode);
+                chiNta2.Release();
+                charging.Release();
+            }
+        }
+
+        [Fact]
         public void AntennaTunerCalibrationFailsWhileThePhoneIsNotInLocalMode()
         {
             using (var phone = new ChiPhone("chi.devicemode = Normal"))
@@ -156,6 +177,52 @@ namespace ChiPlugIns.Tests
                 Assert.True(failed.Wait(System.TimeSpan.FromSeconds(20)));
                 Assert.StartsWith("Superdongle authentication failed", error);
                 model.Deactivate();
+            }
+        }
+
+        /// <summary>
+        /// The NTA2 test sequences of the phone, keeping the charge mode of the last energy
+        /// management measurement sent.
+        /// </summary>
+        private sealed class ChargeModeRecordingNta2 : Nokia.Chi.Product.Nta2.IChiNta2
+        {
+            private readonly Nokia.Chi.Product.Nta2.IChiNta2 nta2;
+
+            public ChargeModeRecordingNta2(Nokia.Chi.Product.Nta2.IChiNta2 nta2)
+            {
+                this.nta2 = nta2;
+            }
+
+            public Nokia.NtaBlockLibrary.EmChargeMode? ChargeMode { get; private set; }
+
+            public void Initialize()
+            {
+                nta2.Initialize();
+            }
+
+            public void Initialize(Nokia.Chi.Product.Nta2.Nokia.Nta2.IsiAdaptation.Converter.IsiConverter converter)
+            {
+                nta2.Initialize(converter);
+            }
+
+            public void Release()
+            {
+                nta2.Release();
+            }
+
+            public Nokia.NtaBlockLibrary.BlockResponse SendSequenceRequest(Nokia.NtaBlockLibrary.BlockSequence seq, System.TimeSpan timespan)
+            {
+                foreach (var request in seq.Items.Select(item => item.SubBlock).OfType<Nokia.NtaBlockLibrary.EmAdcRawMeasureRequest>())
+                {
+                    ChargeMode = request.ChargeMode;
+                }
+
+                return nta2.SendSequenceRequest(seq, timespan);
+            }
+
+            public Nokia.NtaBlockLibrary.BlockResponse WaitForResults(System.TimeSpan timespan)
+            {
+                return nta2.WaitForResults(timespan);
             }
         }
 
