@@ -58,9 +58,9 @@ namespace Nokia.CareSuite.PlugIns.ChiIhfCalibration
             IChiConnection connection = chiTest.GetConnection();
             IChiUserInterface chiInterface = ChiUserInterface.CreateInstance(connection);
             
-            chiInterface.Initialize();
             try
             {
+                chiInterface.Initialize();
                 // A result of 0 sends the success message and 67 sends the not-ready message, both
                 // through CalibrationFinished; any other code goes to ErrorOccured.
                 int result = chiInterface.AudioTestIhfSelfCalibrate();

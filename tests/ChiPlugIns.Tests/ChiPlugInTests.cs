@@ -333,5 +333,23 @@ namespace ChiPlugIns.Tests
                 model.Deactivate();
             }
         }
+
+        [Fact]
+        public void IhfCalibrationReportsAPhoneThatNoLongerAnswersAsATimeout()
+        {
+            using (var phone = new ChiPhone("chi.ihf.calibration = 0"))
+            {
+                var model = new ChiIhfCalibrationModel(phone.ChiTest);
+                var errors = new System.Collections.Generic.List<string>();
+                model.ErrorOccured += (sender, e) => errors.Add(e.Message);
+                model.Activate();
+                StandInPhone.Set("device", "None");
+
+                model.Calibrate();
+
+                Assert.Equal(new[] { "Timeout occured." }, errors);
+                model.Deactivate();
+            }
+        }
     }
 }
