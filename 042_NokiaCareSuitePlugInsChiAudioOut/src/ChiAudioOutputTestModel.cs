@@ -153,7 +153,11 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
         /// </summary>
         public void StopSignal()
         {
-            threadSynchronization.StopSignal();
+            // Null until a ready state has been seen and after a disconnect, when no signal plays.
+            if (threadSynchronization != null)
+            {
+                threadSynchronization.StopSignal();
+            }
 
             // The success report is written at once, but the worker finishes the tone step it is
             // in before it leaves its loop.

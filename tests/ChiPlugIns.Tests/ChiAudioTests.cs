@@ -32,6 +32,29 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
+        public void AudioOutputTestStoppedWithoutAPhoneReportsTheStop()
+        {
+            using (var chiTestConnection = new Nokia.CareSuite.Connectivity.ChiTestConnection(new Nokia.CareSuite.Connectivity.SelectedConnection()))
+            {
+                chiTestConnection.Initialize();
+                using (var chiTest = new Nokia.CareSuite.ProductAdaptation.ChiTest(chiTestConnection, new Nokia.CareSuite.DataPackages.DataPackage()))
+                {
+                    chiTest.Initialize();
+                    var reporting = new ActionReporting();
+                    string report = null;
+                    reporting.ReportSent += (sender, e) => report = e.Report.Text;
+                    var model = new ChiAudioOutputTestModel(chiTest, reporting);
+                    model.Activate();
+
+                    model.StopSignal();
+
+                    Assert.Equal("Stop sending the selected signal succeeded.", report);
+                    model.Deactivate();
+                }
+            }
+        }
+
+        [Fact]
         public void AudioInputTestRecordsFromTheChosenMicrophone()
         {
             using (var phone = new ChiPhone())
