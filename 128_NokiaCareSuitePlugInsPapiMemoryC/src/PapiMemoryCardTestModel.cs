@@ -113,6 +113,10 @@ namespace Nokia.CareSuite.PlugIns.PapiMemoryCardTest
         {
             product7 = (IProduct7)papi.GetProduct();
             var mmcTest = product7.HardwareTest.MmcTest as IMmcTest3;
+            if (mmcTest == null)
+            {
+                return "FAIL";
+            }
 
             mmcTest.TestType = EnumCardTestTypes.FUNCTIONAL_TEST;
 
