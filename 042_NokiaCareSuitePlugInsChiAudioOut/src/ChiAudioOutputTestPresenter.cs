@@ -235,12 +235,12 @@ namespace Nokia.CareSuite.PlugIns.ChiAudioOutputTest
                 viewElement.SetStopButtonVisible(false);
             });
 
-            // Frequency changes take the same InvokeIfNeeded path and only recolour the labels.
+            // Frequency changes only recolour the labels, so they are posted without waiting: the
+            // worker raises them while it holds its lock, for which a Stop or Start click may be
+            // waiting on the UI thread.
             model.PlayedFrequencyChanged +=
             (sender, args) =>
-            Utilities.InvokeIfNeeded(
-            view,
-            viewElement => SelectFrequency(viewElement, args.Frequency));
+            view.BeginInvoke((Action)(() => SelectFrequency(view, args.Frequency)), null);
         }
 
         private static void SelectFrequency(IChiAudioOutputTestView view, Frequency frequency)
