@@ -107,6 +107,35 @@ namespace Nokia.NtaBlockLibrary
         }
         #endregion
 
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("rfBand", rfBand);
+            info.AddValue("bcchChannel", bcchChannel);
+            info.AddValue("callDirection", callDirection);
+            info.AddValue("rxDownlinkLevel", rxDownlinkLevel);
+            info.AddValue("mcc", mcc);
+            info.AddValue("mnc", mnc);
+            info.AddValue("imsi", imsi);
+        }
+
+        private GsmCallInitRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            rfBand = (GsmBand)info.GetValue("rfBand", typeof(GsmBand));
+            bcchChannel = info.GetString("bcchChannel");
+            callDirection = (CallDurationType)info.GetValue("callDirection", typeof(CallDurationType));
+            rxDownlinkLevel = info.GetInt16("rxDownlinkLevel");
+            mcc = info.GetUInt16("mcc");
+            mnc = info.GetUInt16("mnc");
+            imsi = info.GetUInt64("imsi");
+        }
+
+        #endregion
+
         #region Locals
         [NonSerialized]
         private GsmBand rfBand;
