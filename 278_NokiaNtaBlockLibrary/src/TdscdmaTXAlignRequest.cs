@@ -90,5 +90,33 @@ namespace Nokia.NtaBlockLibrary
             }
         }
         #endregion
+
+        #region ISerializable Members
+        /// <summary>
+        /// Used for serializing objects of this type
+        /// </summary>
+        ///<include file='CommonComments.xml' path='comments/SerializationFunction/*' />
+        public new void GetObjectData(
+            SerializationInfo info,
+            StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("duration", duration);
+            info.AddValue("configPattern", configPattern);
+        }
+
+        /// <summary>
+        /// Constructor reserved for serialization
+        /// </summary>
+        ///<include file='CommonComments.xml' path='comments/DeserializationConstructor/*' />
+        private TdscdmaTXAlignRequest(
+            SerializationInfo info,
+            StreamingContext context)
+            : base(info, context)
+        {
+            duration = info.GetUInt16("duration");
+            configPattern = info.GetUInt16("configPattern");
+        }
+        #endregion
     }
 }

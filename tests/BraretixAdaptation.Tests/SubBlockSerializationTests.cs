@@ -26,6 +26,19 @@ namespace BraretixAdaptation.Tests
             Assert.Equal(1000000123UL, copy.IMSI);
         }
 
+        [Fact]
+        public void TdscdmaTxAlignRequestKeepsItsDurationAndPatternThroughBinarySerialization()
+        {
+            var request = new TdscdmaTXAlignRequest(TdScdmaBand.band_II, "10100", 250, 3);
+
+            var copy = (TdscdmaTXAlignRequest)RoundTrip(request);
+
+            Assert.Equal(TdScdmaBand.band_II, copy.RFBand);
+            Assert.Equal("10100", copy.Channel);
+            Assert.Equal(250, copy.Duration);
+            Assert.Equal(3, copy.ConfigPattern);
+        }
+
         private static object RoundTrip(SubBlock block)
         {
             using (var stream = new MemoryStream())
