@@ -5,6 +5,7 @@
  */
 using System;
 using System.ComponentModel;
+using System.Runtime.Serialization;
 using Nokia.NtaBlockLibrary.UISupport;
 
 namespace Nokia.NtaBlockLibrary
@@ -38,6 +39,20 @@ namespace Nokia.NtaBlockLibrary
         [PropertyOrder(2)]
         [Description("ETSI channel")]
         public string Channel { get; set; }
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("rfBand", this.RFBand);
+            info.AddValue("channel", this.Channel);
+        }
+
+        protected GsmSubBlock(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.RFBand = (GsmBand)info.GetValue("rfBand", typeof(GsmBand));
+            this.Channel = info.GetString("channel");
+        }
     }
 
     /// <summary>
@@ -215,6 +230,11 @@ namespace Nokia.NtaBlockLibrary
         {
         }
 
+        private WlanRXTriggerRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+
         public override SubBlockType SubBlockType
         {
             get { return SubBlockType.WlanRXTriggerRequest; }
@@ -233,6 +253,11 @@ namespace Nokia.NtaBlockLibrary
 
         public WlanRXRssiRequest(WlanBand wlanBand, ushort channel)
             : base(wlanBand, channel)
+        {
+        }
+
+        private WlanRXRssiRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
         }
 
