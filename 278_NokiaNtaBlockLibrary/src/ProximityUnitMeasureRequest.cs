@@ -45,5 +45,22 @@ namespace Nokia.NtaBlockLibrary
             }
         }
         #endregion
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("time", time);
+        }
+
+        private ProximityUnitMeasureRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            time = info.GetUInt16("time");
+        }
+
+        #endregion
     }
 }
