@@ -73,5 +73,28 @@ namespace Nokia.NtaBlockLibrary
             get { return fileLocation; }
             set { fileLocation = value; }
         }
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("source", source);
+            info.AddValue("time", time);
+            info.AddValue("audioChannel", audioChannel);
+            info.AddValue("fileLocation", fileLocation);
+        }
+
+        private AudioRecordRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            source = (AudioInputChannel)info.GetValue("source", typeof(AudioInputChannel));
+            time = info.GetUInt16("time");
+            audioChannel = (AudioChannel)info.GetValue("audioChannel", typeof(AudioChannel));
+            fileLocation = (AudioFileLocation)info.GetValue("fileLocation", typeof(AudioFileLocation));
+        }
+
+        #endregion
     }
 }
