@@ -157,5 +157,28 @@ namespace Nokia.NtaBlockLibrary
       get { return time; }
       set { time = value; }
     }
+
+    #region ISerializable Members
+
+    public new void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+      base.GetObjectData(info, context);
+
+      info.AddValue("inputChannel", inputChannel);
+      info.AddValue("outputChannel", outputChannel);
+      info.AddValue("outputGain", outputGain);
+      info.AddValue("time", time);
+    }
+
+    private AudioSignalLoopRequest(SerializationInfo info, StreamingContext context)
+      : base(info, context)
+    {
+      inputChannel = (AudioInputChannel)info.GetValue("inputChannel", typeof(AudioInputChannel));
+      outputChannel = (AudioOutputChannel)info.GetValue("outputChannel", typeof(AudioOutputChannel));
+      outputGain = info.GetUInt16("outputGain");
+      time = info.GetUInt16("time");
+    }
+
+    #endregion
   }
 }
