@@ -32,5 +32,14 @@ namespace Nokia.NtaBlockLibrary
             get { return SubBlockType.GsmRXFreqCompCalibRequest; }
         }
         #endregion
+
+        #region ISerializable Members
+
+        private GsmRXFreqCompCalibRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+
+        #endregion
     }
 }
