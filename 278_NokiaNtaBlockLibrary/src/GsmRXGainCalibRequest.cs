@@ -41,5 +41,14 @@ namespace Nokia.NtaBlockLibrary
         }
 
         #endregion
+
+        #region ISerializable Members
+
+        private GsmRXGainCalibRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+
+        #endregion
     }
 }
