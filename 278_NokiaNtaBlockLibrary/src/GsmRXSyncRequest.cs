@@ -75,5 +75,22 @@ namespace Nokia.NtaBlockLibrary
         this.timeout = value; 
       }
     }
+
+    #region ISerializable Members
+
+    public new void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+      base.GetObjectData(info, context);
+
+      info.AddValue("timeout", timeout);
+    }
+
+    private GsmRXSyncRequest(SerializationInfo info, StreamingContext context)
+      : base(info, context)
+    {
+      timeout = info.GetUInt16("timeout");
+    }
+
+    #endregion
   }
 }
