@@ -96,5 +96,24 @@ namespace Nokia.NtaBlockLibrary
       get { return configPattern; }
       set { configPattern = value; }
     }
+
+    #region ISerializable Members
+
+    public new void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+      base.GetObjectData(info, context);
+
+      info.AddValue("duration", duration);
+      info.AddValue("configPattern", configPattern);
+    }
+
+    private GsmTXAlignRequest(SerializationInfo info, StreamingContext context)
+      : base(info, context)
+    {
+      duration = info.GetUInt16("duration");
+      configPattern = info.GetUInt16("configPattern");
+    }
+
+    #endregion
   }
 }
