@@ -307,5 +307,45 @@ namespace Nokia.NtaBlockLibrary
             set { tS_7_DAC = value; }
         }
 
+        #region ISerializable Members
+
+        public new void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("tSActivity", tSActivity);
+            info.AddValue("modulation", modulation);
+            info.AddValue("burstLength", burstLength);
+            info.AddValue("dataType", dataType);
+            info.AddValue("dataSize", dataSize);
+            info.AddValue("tS_0_DAC", tS_0_DAC);
+            info.AddValue("tS_1_DAC", tS_1_DAC);
+            info.AddValue("tS_2_DAC", tS_2_DAC);
+            info.AddValue("tS_3_DAC", tS_3_DAC);
+            info.AddValue("tS_4_DAC", tS_4_DAC);
+            info.AddValue("tS_5_DAC", tS_5_DAC);
+            info.AddValue("tS_6_DAC", tS_6_DAC);
+            info.AddValue("tS_7_DAC", tS_7_DAC);
+        }
+
+        private GsmTXDacRequest(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            : base(info, context)
+        {
+            tSActivity = (GsmTimeSlots)info.GetValue("tSActivity", typeof(GsmTimeSlots));
+            modulation = info.GetUInt16("modulation");
+            burstLength = info.GetUInt16("burstLength");
+            dataType = (GsmTxDataTypes)info.GetValue("dataType", typeof(GsmTxDataTypes));
+            dataSize = info.GetUInt16("dataSize");
+            tS_0_DAC = (ushort[])info.GetValue("tS_0_DAC", typeof(ushort[]));
+            tS_1_DAC = (ushort[])info.GetValue("tS_1_DAC", typeof(ushort[]));
+            tS_2_DAC = (ushort[])info.GetValue("tS_2_DAC", typeof(ushort[]));
+            tS_3_DAC = (ushort[])info.GetValue("tS_3_DAC", typeof(ushort[]));
+            tS_4_DAC = (ushort[])info.GetValue("tS_4_DAC", typeof(ushort[]));
+            tS_5_DAC = (ushort[])info.GetValue("tS_5_DAC", typeof(ushort[]));
+            tS_6_DAC = (ushort[])info.GetValue("tS_6_DAC", typeof(ushort[]));
+            tS_7_DAC = (ushort[])info.GetValue("tS_7_DAC", typeof(ushort[]));
+        }
+
+        #endregion
     }
 }
