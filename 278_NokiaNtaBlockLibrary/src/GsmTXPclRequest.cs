@@ -246,5 +246,44 @@ namespace Nokia.NtaBlockLibrary
             get { return tS_7_PCL; }
             set { tS_7_PCL = value; }
         }
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("tSActivity", tSActivity);
+            info.AddValue("modulation", modulation);
+            info.AddValue("burstLength", burstLength);
+            info.AddValue("dataType", dataType);
+            info.AddValue("tS_0_PCL", tS_0_PCL);
+            info.AddValue("tS_1_PCL", tS_1_PCL);
+            info.AddValue("tS_2_PCL", tS_2_PCL);
+            info.AddValue("tS_3_PCL", tS_3_PCL);
+            info.AddValue("tS_4_PCL", tS_4_PCL);
+            info.AddValue("tS_5_PCL", tS_5_PCL);
+            info.AddValue("tS_6_PCL", tS_6_PCL);
+            info.AddValue("tS_7_PCL", tS_7_PCL);
+        }
+
+        private GsmTXPclRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            tSActivity = (GsmTimeSlots)info.GetValue("tSActivity", typeof(GsmTimeSlots));
+            modulation = info.GetUInt16("modulation");
+            burstLength = info.GetUInt16("burstLength");
+            dataType = (GsmTxDataTypes)info.GetValue("dataType", typeof(GsmTxDataTypes));
+            tS_0_PCL = info.GetUInt16("tS_0_PCL");
+            tS_1_PCL = info.GetUInt16("tS_1_PCL");
+            tS_2_PCL = info.GetUInt16("tS_2_PCL");
+            tS_3_PCL = info.GetUInt16("tS_3_PCL");
+            tS_4_PCL = info.GetUInt16("tS_4_PCL");
+            tS_5_PCL = info.GetUInt16("tS_5_PCL");
+            tS_6_PCL = info.GetUInt16("tS_6_PCL");
+            tS_7_PCL = info.GetUInt16("tS_7_PCL");
+        }
+
+        #endregion
     }
 }
