@@ -149,5 +149,28 @@ namespace Nokia.NtaBlockLibrary
         }
         #endregion
         #endregion
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("duration", duration);
+            info.AddValue("configPattern", configPattern);
+            info.AddValue("rfSignalPath", rfSignalPath);
+            info.AddValue("expectedLevel", expectedLevel);
+        }
+
+        private LteRXAlignRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            duration = info.GetUInt16("duration");
+            configPattern = info.GetUInt16("configPattern");
+            rfSignalPath = (RFSignalPath)info.GetValue("rfSignalPath", typeof(RFSignalPath));
+            expectedLevel = info.GetInt16("expectedLevel");
+        }
+
+        #endregion
     }
 }
