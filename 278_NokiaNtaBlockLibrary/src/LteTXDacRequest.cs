@@ -423,5 +423,56 @@ namespace Nokia.NtaBlockLibrary
             set { this.sF_9_DAC = value; }
             get{ return this.sF_9_DAC; }
         }
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("sFActivity", sFActivity);
+            info.AddValue("modulation", modulation);
+            info.AddValue("dataSize", dataSize);
+            info.AddValue("bandwidth", bandwidth);
+            info.AddValue("resourceBlocks", resourceBlocks);
+            info.AddValue("resourceBlockStartIndex", resourceBlockStartIndex);
+            info.AddValue("cyclicPrefix", cyclicPrefix);
+            info.AddValue("sF_0_DAC", sF_0_DAC);
+            info.AddValue("sF_1_DAC", sF_1_DAC);
+            info.AddValue("sF_2_DAC", sF_2_DAC);
+            info.AddValue("sF_3_DAC", sF_3_DAC);
+            info.AddValue("sF_4_DAC", sF_4_DAC);
+            info.AddValue("sF_5_DAC", sF_5_DAC);
+            info.AddValue("sF_6_DAC", sF_6_DAC);
+            info.AddValue("sF_7_DAC", sF_7_DAC);
+            info.AddValue("sF_8_DAC", sF_8_DAC);
+            info.AddValue("sF_9_DAC", sF_9_DAC);
+            info.AddValue("rfSignalPath", rfSignalPath);
+        }
+
+        private LteTXDacRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            sFActivity = (LteSubFrames)info.GetValue("sFActivity", typeof(LteSubFrames));
+            modulation = (LteModulation)info.GetValue("modulation", typeof(LteModulation));
+            dataSize = info.GetUInt16("dataSize");
+            bandwidth = info.GetUInt16("bandwidth");
+            resourceBlocks = info.GetUInt16("resourceBlocks");
+            resourceBlockStartIndex = info.GetUInt16("resourceBlockStartIndex");
+            cyclicPrefix = info.GetUInt16("cyclicPrefix");
+            sF_0_DAC = (UInt16[])info.GetValue("sF_0_DAC", typeof(UInt16[]));
+            sF_1_DAC = (UInt16[])info.GetValue("sF_1_DAC", typeof(UInt16[]));
+            sF_2_DAC = (UInt16[])info.GetValue("sF_2_DAC", typeof(UInt16[]));
+            sF_3_DAC = (UInt16[])info.GetValue("sF_3_DAC", typeof(UInt16[]));
+            sF_4_DAC = (UInt16[])info.GetValue("sF_4_DAC", typeof(UInt16[]));
+            sF_5_DAC = (UInt16[])info.GetValue("sF_5_DAC", typeof(UInt16[]));
+            sF_6_DAC = (UInt16[])info.GetValue("sF_6_DAC", typeof(UInt16[]));
+            sF_7_DAC = (UInt16[])info.GetValue("sF_7_DAC", typeof(UInt16[]));
+            sF_8_DAC = (UInt16[])info.GetValue("sF_8_DAC", typeof(UInt16[]));
+            sF_9_DAC = (UInt16[])info.GetValue("sF_9_DAC", typeof(UInt16[]));
+            rfSignalPath = (RFSignalPath)info.GetValue("rfSignalPath", typeof(RFSignalPath));
+        }
+
+        #endregion
     }
 }
