@@ -426,5 +426,56 @@ namespace Nokia.NtaBlockLibrary
             set { this.sf9Power = value; }
             get{ return this.sf9Power; }
         }
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("dataSize", dataSize);
+            info.AddValue("modulation", modulation);
+            info.AddValue("resourceBlocks", resourceBlocks);
+            info.AddValue("resourceBlockStartIndex", resourceBlockStartIndex);
+            info.AddValue("cyclicPrefix", cyclicPrefix);
+            info.AddValue("sf0Power", sf0Power);
+            info.AddValue("sf1Power", sf1Power);
+            info.AddValue("sf2Power", sf2Power);
+            info.AddValue("sf3Power", sf3Power);
+            info.AddValue("sf4Power", sf4Power);
+            info.AddValue("sf5Power", sf5Power);
+            info.AddValue("sf6Power", sf6Power);
+            info.AddValue("sf7Power", sf7Power);
+            info.AddValue("sf8Power", sf8Power);
+            info.AddValue("sf9Power", sf9Power);
+            info.AddValue("sFActivity", sFActivity);
+            info.AddValue("bandwidth", bandwidth);
+            info.AddValue("rfSignalPath", rfSignalPath);
+        }
+
+        private LteTXDbmRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            dataSize = info.GetUInt16("dataSize");
+            modulation = (LteModulation)info.GetValue("modulation", typeof(LteModulation));
+            resourceBlocks = info.GetUInt16("resourceBlocks");
+            resourceBlockStartIndex = info.GetUInt16("resourceBlockStartIndex");
+            cyclicPrefix = info.GetUInt16("cyclicPrefix");
+            sf0Power = info.GetInt16("sf0Power");
+            sf1Power = info.GetInt16("sf1Power");
+            sf2Power = info.GetInt16("sf2Power");
+            sf3Power = info.GetInt16("sf3Power");
+            sf4Power = info.GetInt16("sf4Power");
+            sf5Power = info.GetInt16("sf5Power");
+            sf6Power = info.GetInt16("sf6Power");
+            sf7Power = info.GetInt16("sf7Power");
+            sf8Power = info.GetInt16("sf8Power");
+            sf9Power = info.GetInt16("sf9Power");
+            sFActivity = (LteSubFrames)info.GetValue("sFActivity", typeof(LteSubFrames));
+            bandwidth = info.GetInt16("bandwidth");
+            rfSignalPath = (RFSignalPath)info.GetValue("rfSignalPath", typeof(RFSignalPath));
+        }
+
+        #endregion
     }
 }
