@@ -180,6 +180,37 @@ namespace Nokia.NtaBlockLibrary
         }
 
         #endregion
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("rfSignalPath", rfSignalPath);
+            info.AddValue("stepDuration", stepDuration);
+            info.AddValue("bandwidth", bandwidth);
+            info.AddValue("resourceBlocks", resourceBlocks);
+            info.AddValue("resourceBlockStartIndex", resourceBlockStartIndex);
+            info.AddValue("cyclicPrefix", cyclicPrefix);
+            info.AddValue("modulation", modulation);
+            info.AddValue("power", power);
+        }
+
+        private LtefddTXDbmRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            rfSignalPath = (RFSignalPath)info.GetValue("rfSignalPath", typeof(RFSignalPath));
+            stepDuration = info.GetUInt16("stepDuration");
+            bandwidth = info.GetUInt16("bandwidth");
+            resourceBlocks = info.GetUInt16("resourceBlocks");
+            resourceBlockStartIndex = info.GetUInt16("resourceBlockStartIndex");
+            cyclicPrefix = info.GetUInt16("cyclicPrefix");
+            modulation = (LteModulation)info.GetValue("modulation", typeof(LteModulation));
+            power = (short[])info.GetValue("power", typeof(short[]));
+        }
+
+        #endregion
     }
 
     public sealed class LtefddRXRssiResponse : LteResponseSubBlock
