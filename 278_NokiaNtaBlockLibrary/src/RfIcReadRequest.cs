@@ -59,5 +59,26 @@ namespace Nokia.NtaBlockLibrary
             get { return dataLength; }
             set { dataLength = value; }
         }
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("dataLength", dataLength);
+            info.AddValue("identifier", identifier);
+            info.AddValue("offset", offset);
+        }
+
+        private RfIcReadRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            dataLength = info.GetUInt16("dataLength");
+            identifier = info.GetUInt16("identifier");
+            offset = info.GetUInt16("offset");
+        }
+
+        #endregion
     }
 }
