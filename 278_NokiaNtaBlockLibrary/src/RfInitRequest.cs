@@ -37,5 +37,24 @@ namespace Nokia.NtaBlockLibrary
         {
             get { return SubBlockType.RfInitRequest; }
         }
+
+        #region ISerializable Members
+
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+            info.AddValue("path", path);
+            info.AddValue("system", system);
+        }
+
+        private RfInitRequest(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            path = (RfPath)info.GetValue("path", typeof(RfPath));
+            system = (RFMode)info.GetValue("system", typeof(RFMode));
+        }
+
+        #endregion
     }
 }
