@@ -139,5 +139,26 @@ namespace Nokia.NtaBlockLibrary
       get { return timeout; }
       set { timeout = value; }
     }
+
+    #region ISerializable Members
+
+    public new void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+      base.GetObjectData(info, context);
+
+      info.AddValue("timeout", timeout);
+      info.AddValue("triggerLevel", triggerLevel);
+      info.AddValue("rfSignalPath", rfSignalPath);
+    }
+
+    private TdScdmaRXWaitRequest(SerializationInfo info, StreamingContext context)
+      : base(info, context)
+    {
+      timeout = info.GetUInt16("timeout");
+      triggerLevel = info.GetInt16("triggerLevel");
+      rfSignalPath = (RFSignalPath)info.GetValue("rfSignalPath", typeof(RFSignalPath));
+    }
+
+    #endregion
   }
 }
