@@ -247,5 +247,38 @@ namespace Nokia.NtaBlockLibrary
       this.security = security;
       this.secretKey = secretKey;
     }
+
+    #region ISerializable Members
+
+    public new void GetObjectData(SerializationInfo info, StreamingContext context)
+    {
+      base.GetObjectData(info, context);
+
+      info.AddValue("rfBand", rfBand);
+      info.AddValue("downLinkChannel", downLinkChannel);
+      info.AddValue("rxDownlinkLevel", rxDownlinkLevel);
+      info.AddValue("mcc", mcc);
+      info.AddValue("mnc", mnc);
+      info.AddValue("imsi", imsi);
+      info.AddValue("authentication", authentication);
+      info.AddValue("security", security);
+      info.AddValue("secretKey", secretKey);
+    }
+
+    private WcdmaCallInitRequest(SerializationInfo info, StreamingContext context)
+      : base(info, context)
+    {
+      rfBand = (WcdmaBand)info.GetValue("rfBand", typeof(WcdmaBand));
+      downLinkChannel = info.GetString("downLinkChannel");
+      rxDownlinkLevel = info.GetInt16("rxDownlinkLevel");
+      mcc = info.GetUInt16("mcc");
+      mnc = info.GetUInt16("mnc");
+      imsi = info.GetUInt64("imsi");
+      authentication = (EnableMode)info.GetValue("authentication", typeof(EnableMode));
+      security = (EnableMode)info.GetValue("security", typeof(EnableMode));
+      secretKey = info.GetString("secretKey");
+    }
+
+    #endregion
   }
 }
