@@ -104,5 +104,16 @@ namespace DeltaPlugIns.Tests
                 Assert.False(completed.Status);
             }
         }
+
+        [Fact]
+        public void IntegrityCheckDataWithOnlyTheCheckRecordKeepsThatRecord()
+        {
+            // One record: tag 0xD0, length 4, value 0 (a passed check).
+            var data = new byte[] { 0xD0, 0, 0, 0, 4, 0, 0, 0, 0, 0, 0, 0 };
+
+            var records = Nokia.CareSuite.PlugIns.DeltaIntegrityCheck.Utility.TlvData.DecodeTlv(data);
+
+            Assert.Equal(new byte[] { 0, 0, 0, 0 }, records[0xD0]);
+        }
     }
 }

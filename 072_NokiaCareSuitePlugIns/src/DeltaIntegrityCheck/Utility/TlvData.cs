@@ -10,7 +10,8 @@ namespace Nokia.CareSuite.PlugIns.DeltaIntegrityCheck.Utility
     public static class TlvData
     {
         /// <summary>
-        /// Decodes TLV data into generic tag-value pairs.
+        /// Decodes TLV data into generic tag-value pairs; a single record whose value holds TLV
+        /// records in turn is decoded into those.
         /// </summary>
         public static Dictionary<uint, byte[]> DecodeTlv(byte[] tlvData)
         {
@@ -60,12 +61,27 @@ namespace Nokia.CareSuite.PlugIns.DeltaIntegrityCheck.Utility
                     tlvDataData.Add(tag, data);
                 }
 
-                if (tlvDataData.Count != 1)
+                if (tlvDataData.Count != 1 || !HoldsTlv(tlvDataData.Values.ElementAt(0)))
                 {
                     return tlvDataData;
                 }
 
                 tlvData = tlvDataData.Values.ElementAt(0);
+            }
+        }
+
+        /// <summary>
+        /// Tells whether a single record's value holds TLV records in turn, rather than plain data.
+        /// </summary>
+        private static bool HoldsTlv(byte[] value)
+        {
+            try
+            {
+                return DecodeTlv(value).Count > 0;
+            }
+            catch (ArgumentException)
+            {
+                return false;
             }
         }
     }
