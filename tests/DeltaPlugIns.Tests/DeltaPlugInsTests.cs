@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using FuseLib;
 using Nokia.CareSuite.Applications;
@@ -16,6 +17,7 @@ using Nokia.CareSuite.PlugIns.DeviceOperationScheduler;
 using Nokia.CareSuite.PlugIns.ProductInformation;
 using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Nokia.CareSuite.Reporting.ActionReporting;
+using Nokia.Delta.CrashFiles;
 using Xunit;
 
 namespace DeltaPlugIns.Tests
@@ -102,6 +104,52 @@ namespace DeltaPlugIns.Tests
 
                 Assert.Null(completed.Exception);
                 Assert.False(completed.Status);
+            }
+        }
+
+        [Fact]
+        public void CrashFileThatThePhoneFailsToHandOverLeavesNoFileBehind()
+        {
+            string root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            bool answering = true;
+            // The phone's PN_MON server lists one dump file ("dump") and answers its read with
+            // "no item found".
+            StandInPhone.RegisterResponder(message =>
+            {
+                if (!answering || message == null || message.Length < 10 || message[3] != 0x38)
+                {
+                    return null;
+                }
+
+                byte[] data = message[9] == 0x67
+                    ? new byte[] { 0, 0, 0, 1, 0, 0, 0, 4, 0, (byte)'d', 0, (byte)'u', 0, (byte)'m', 0, (byte)'p', 0, 0 }
+                    : new byte[] { 0x04, 0, 0, 0 };
+                var answer = new byte[10 + data.Length];
+                Array.Copy(message, answer, 10);
+                answer[1] = message[2];
+                answer[2] = message[1];
+                answer[4] = (byte)((answer.Length - 6) >> 8);
+                answer[5] = (byte)(answer.Length - 6);
+                answer[6] = message[7];
+                answer[7] = message[6];
+                answer[9] = (byte)(message[9] + 1);
+                Array.Copy(data, 0, answer, 10, data.Length);
+                return answer;
+            });
+            try
+            {
+                using (var phone = new DeltaPhoneFixture())
+                using (var provider = phone.DeltaIsi.GetIsiConnectivity())
+                {
+                    Assert.Throws<CrashFilesException>(() => new CrashFiles(provider.Connection).ReadFiles(Path.Combine(root, "crash")));
+
+                    Assert.Empty(Directory.GetFiles(root, "*", SearchOption.AllDirectories));
+                }
+            }
+            finally
+            {
+                answering = false;
+                Directory.Delete(root, true);
             }
         }
 

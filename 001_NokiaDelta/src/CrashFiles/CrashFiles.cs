@@ -111,10 +111,10 @@ namespace Nokia.Delta.CrashFiles
                     sFile = String.Format("{0}_{1}", sFile, nn);
                 }
 
+                IEnumerable<byte> fileContent = ReadFile(file);
                 // CreateNew throws rather than overwrite if the chosen name appeared after the
                 // checks above.
                 FileStream fs = new FileStream(sFile, FileMode.CreateNew);
-                IEnumerable<byte> fileContent = ReadFile(file);
                 fs.Write(fileContent.ToArray(), 0, fileContent.Count());
                 fs.Close();
                 fs.Dispose();
