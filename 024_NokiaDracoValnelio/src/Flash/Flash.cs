@@ -92,6 +92,17 @@ namespace Nokia.Draco.Valnelio.Flash
         private System.Threading.AutoResetEvent deviceAppeared;
 
         /// <summary>
+        /// Mode word that DownloadEep patches into a static EEP. While its regions are written,
+        /// RawFileWrite sends it in place of the file's word; null at any other time.
+        /// </summary>
+        private byte[] eepModeWord;
+
+        /// <summary>
+        /// Flash address of eepModeWord.
+        /// </summary>
+        private uint eepModeAddress;
+
+        /// <summary>
         /// Initializes a new instance of the Flash class.
         /// </summary>
         /// <param name="connection">
@@ -1723,17 +1734,26 @@ namespace Nokia.Draco.Valnelio.Flash
                     // The low 16 bits of the chosen mode value are XORed in as well, so the
                     // expected checksum accounts for both the old word and the new one.
                     checksum = (ushort)(checksum ^ (ushort)genHeader.MemoryMap.TestModeValue);
-                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.TestModeValue), 2, data, (int)userStartAddr, 2);
+                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.TestModeValue), 0, data, (int)userStartAddr, 2);
                 }
                 else
                 {
                     checksum = (ushort)(checksum ^ (ushort)genHeader.MemoryMap.NormalModeValue);
-                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.NormalModeValue), 2, data, (int)userStartAddr, 2);
+                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.NormalModeValue), 0, data, (int)userStartAddr, 2);
                 }
 
-                // The regions are then downloaded from the container, and their CRCs are XORed
-                // into the same running checksum.
-                this.DownloadLoadmap(genHeader, handlingFlags, fileParser, tocIndex, ref checksum);
+                // The regions are then downloaded from the container, with the patched mode word in
+                // place of the file's word, and their CRCs are XORed into the same running checksum.
+                this.eepModeWord = new byte[] { data[userStartAddr], data[userStartAddr + 1] };
+                this.eepModeAddress = genHeader.MemoryMap.EepStartModeAddr;
+                try
+                {
+                    this.DownloadLoadmap(genHeader, handlingFlags, fileParser, tocIndex, ref checksum);
+                }
+                finally
+                {
+                    this.eepModeWord = null;
+                }
             }
             else
             {
@@ -1878,6 +1898,13 @@ namespace Nokia.Draco.Valnelio.Flash
                 // The file offset advances with the bytes already sent, so each chunk is read from
                 // the container just before it goes out.
                 byte[] data = fileParser.GetDataFromOffset(offset + lenSent, curLen);
+
+                // While a static EEP is written, the chunk that holds the mode word carries the word
+                // that DownloadEep patched, as the checksum assumes.
+                if (this.eepModeWord != null && this.eepModeAddress >= address + lenSent && this.eepModeAddress + 2 <= address + lenSent + curLen)
+                {
+                    Array.Copy(this.eepModeWord, 0, data, this.eepModeAddress - address - lenSent, 2);
+                }
 
                 // Raw chunks carry no package header. The device counts the bytes against the
                 // length announced above.

@@ -1216,17 +1216,27 @@ namespace Nokia.Draco.Lepton.Flash
                     //// EEP dataload with boot test mode
                     Tracer<Flash>.WriteInformation("Download eep in boot test mode.");
                     checksum ^= (ushort)genHeader.MemoryMap.TestModeValue;
-                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.TestModeValue), 2, eepAreaData, eepStart, 2);
+                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.TestModeValue), 0, eepAreaData, eepStart, 2);
                 }
                 else
                 {
                     //// EEP dataload with boot normal mode
                     Tracer<Flash>.WriteInformation("Download eep in boot normal mode.");
                     checksum ^= (ushort)genHeader.MemoryMap.NormalModeValue;
-                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.NormalModeValue), 2, eepAreaData, eepStart, 2);
+                    Array.Copy(BitConverter.GetBytes(genHeader.MemoryMap.NormalModeValue), 0, eepAreaData, eepStart, 2);
                 }
 
-                DownloadLoadmap(genHeader, handlingFlags, fileParser, tocIndex, ref checksum);
+                // The regions are written with the patched mode word in place of the file's word.
+                this.eepModeWord = new byte[] { eepAreaData[eepStart], eepAreaData[eepStart + 1] };
+                this.eepModeAddress = genHeader.MemoryMap.EepStartModeAddr;
+                try
+                {
+                    DownloadLoadmap(genHeader, handlingFlags, fileParser, tocIndex, ref checksum);
+                }
+                finally
+                {
+                    this.eepModeWord = null;
+                }
             }
             else
             {
@@ -1325,6 +1335,14 @@ namespace Nokia.Draco.Lepton.Flash
                 }
 
                 byte[] data = fileParser.GetDataFromOffset(offset + written, nextRead);
+
+                // While a static EEP is written, the chunk that holds the mode word carries the word
+                // that DownloadEep patched, as the checksum assumes.
+                if (this.eepModeWord != null && this.eepModeAddress >= address + written && this.eepModeAddress + 2 <= address + written + nextRead)
+                {
+                    Array.Copy(this.eepModeWord, 0, data, this.eepModeAddress - address - written, 2);
+                }
+
                 this.protocol332.SendRaw(data);
                 written += nextRead;
             }
@@ -2008,6 +2026,17 @@ namespace Nokia.Draco.Lepton.Flash
         /// Reference generic header of golden file (GENERIC_FOR_COMPARISON is expected, rest should match this file).
         /// </summary>
         private GenericHeader refFileGenericHeader;
+
+        /// <summary>
+        /// Mode word that DownloadEep patches into a static EEP. While its regions are written,
+        /// RawFileWrite sends it in place of the file's word; null at any other time.
+        /// </summary>
+        private byte[] eepModeWord;
+
+        /// <summary>
+        /// Flash address of eepModeWord.
+        /// </summary>
+        private uint eepModeAddress;
         #endregion
     }
 }
