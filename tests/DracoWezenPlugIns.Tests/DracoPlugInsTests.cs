@@ -183,6 +183,34 @@ namespace DracoWezenPlugIns.Tests
             });
         }
 
+        [Fact]
+        public void ProductDataVerifiesTheMcuSoftwareVersionAgainstTheReferenceOfTheVerifiersOwnVersion()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "vpl-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var vpl = Path.Combine(folder, "variant.vpl");
+            File.WriteAllText(vpl,
+                "<VariantPackingList><FileList><File><Name>variant.dcp</Name><FileType>Dcp</FileType></File></FileList>" +
+                "<VariantConfiguration><Variant><CareVerify><McuSwVersionVerifier Version=\"2\" /></CareVerify></Variant></VariantConfiguration>" +
+                "</VariantPackingList>");
+            File.WriteAllText(Path.Combine(folder, "variant.dcp"),
+                "<Dcp><SettingsData>" +
+                "<McuSwVersionVerifier Version=\"1\"><VersionString>V 09.00.01\n14-06-02\nRM-1035</VersionString></McuSwVersionVerifier>" +
+                "<McuSwVersionVerifier Version=\"2\"><VersionString>V 10.01.11\n15-01-14\nRM-1035</VersionString></McuSwVersionVerifier>" +
+                "</SettingsData></Dcp>");
+            WithDraco(new string[0], (draco, endpoint) =>
+            {
+                var productData = Nokia.Draco.ProductData.ProductData.CreateInstance(draco.GetConnection(), vpl);
+                productData.Initialize();
+
+                var result = productData.Verify("CareVerify").Single().Value;
+
+                Assert.Equal("V 10.01.11\n15-01-14\nRM-1035", result.ReferenceData);
+                Assert.True(result.Result);
+            });
+            Directory.Delete(folder, true);
+        }
+
         /// <summary>
         /// Seeds the simulated Pegasus phone and joins the Draco adaptation and the Draco device endpoint as the
         /// shell's RunInternal does.

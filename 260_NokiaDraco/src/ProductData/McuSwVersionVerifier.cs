@@ -27,6 +27,7 @@ namespace Nokia.Draco.ProductData
         public override VerificationResult Verify()
         {
             var referenceVersions = from v in this.vplParser.Query("SettingsData/McuSwVersionVerifier", false, true).Cast<XElement>()
+                     where (string)v.Attribute("Version") == (string)this.info.Version
                      select new { Version = (string)v.Attribute("Version"), RefData = (string)v.Element("VersionString") };
 
             var actualVersion = ReadVersionInfo();

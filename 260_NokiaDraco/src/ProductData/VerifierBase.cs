@@ -48,7 +48,7 @@ namespace Nokia.Draco.ProductData
             this.vplParser = VplParser.ParseVpl(this.vplPath);
         }
 
-        VerifierInfo info;
+        protected VerifierInfo info;
         string vplPath;
         protected VplParser vplParser;
         public virtual VerificationResult Verify()
