@@ -79,6 +79,17 @@ namespace Nokia.Wezen.Programming
         /// </summary>
         public void CreateFuseStream(string fuseConnectionId)
         {
+            // Releases the connection, services and loader of an earlier call as Dispose does, so
+            // a repeated call leaves no old connection attached and connected to media.
+            if (dtlConnection != null)
+            {
+                dtlConnection.Detach();
+                ReleaseComObject(dtlConnection);
+            }
+
+            ReleaseComObject(connectionServices);
+            ReleaseComObject(fuseLoader);
+
             fuseLoader = new FuseLoaderClass();
 
             this.connectionServices = fuseLoader.CreateConnectionServices();
