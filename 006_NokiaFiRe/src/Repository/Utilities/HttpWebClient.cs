@@ -227,6 +227,13 @@ namespace Nokia.Fire.Repository.Utilities
                     }
                 }
 
+                // GetWebResponse returns an error response (e.g. not found, range not satisfiable) for the sign-in to read;
+                // its page is not the file's content.
+                if ((int)this.Response.StatusCode >= 400)
+                {
+                    throw new WebException(string.Format("Download failed: {0:D} {0}", this.Response.StatusCode), null, WebExceptionStatus.ProtocolError, this.Response);
+                }
+
                 // Loop and read blocks from the response until all the file is downloaded.
                 int sumBytes = 0;
                 byte[] buffer = new byte[16384];
