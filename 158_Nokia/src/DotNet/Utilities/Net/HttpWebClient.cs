@@ -474,6 +474,13 @@ namespace Nokia.DotNet.Utilities.Net
                 }
             }
 
+            // GetWebResponse returns an error response (e.g. not found, range not satisfiable) instead of throwing;
+            // its page is not the file's content.
+            if ((int)this.Response.StatusCode >= 400)
+            {
+                throw new WebException(string.Format("Download failed: {0:D} {0}", this.Response.StatusCode), null, WebExceptionStatus.ProtocolError, this.Response);
+            }
+
             int numRead = 0;
             const int BufferSize = 262144;
             byte[] buffer = new byte[BufferSize];
