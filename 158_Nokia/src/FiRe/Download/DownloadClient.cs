@@ -2135,6 +2135,7 @@ namespace Nokia.FiRe.Download
                     if( webException.Response == null ) {
                         throw; }
                     response = webException.Response;
+                    throw;
                 }
                 return response;
             }
