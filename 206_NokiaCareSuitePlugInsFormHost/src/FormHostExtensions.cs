@@ -220,6 +220,7 @@ namespace Nokia.CareSuite.PlugIns.FormHost
             switch (@this)
             {
                 case DialogImage.Information:
+                    return SystemIcons.Information.ToBitmap();
                 case DialogImage.Warning:
                     return Resources.MessageDialog_Image_Warning;
                 case DialogImage.Error:

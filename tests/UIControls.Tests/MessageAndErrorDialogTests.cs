@@ -87,6 +87,41 @@ namespace UIControls.Tests
             }
         }
 
+        private static Bitmap PictureOfMessageDialog(Action show)
+        {
+            Bitmap picture = null;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<MessageDialog>().FirstOrDefault(d => d.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    picture = new Bitmap(dialog.Image);
+                    dialog.Close();
+                }
+            };
+            timer.Start();
+            show();
+            timer.Dispose();
+            return picture;
+        }
+
+        [Fact]
+        public void FormHostShowsAnInformationMessageWithAPictureOtherThanTheWarningPicture()
+        {
+            var host = new FormHost();
+            using (var information = PictureOfMessageDialog(() => host.ShowMessageDialog("Type label", "The label was printed.")))
+            using (var warning = PictureOfMessageDialog(() => host.ShowMessageDialog("Type label", "The printer is low on paper.", DialogImage.Warning)))
+            {
+                bool same = information.Size == warning.Size
+                    && Enumerable.Range(0, information.Width * information.Height)
+                        .All(i => information.GetPixel(i % information.Width, i / information.Width) == warning.GetPixel(i % warning.Width, i / warning.Width));
+
+                Assert.False(same);
+            }
+        }
+
         private sealed class PlugInView : UserControl
         {
             public PlugInView()
