@@ -479,15 +479,15 @@ namespace Nokia.CareSuite.WinForms.Views
 			{
 				IView newActiveView = sender as IView;
 
-				_activeControl = sender as Control;
-
-				// ActiveView is derived from _activeControl, which the previous line set to the
-				// sender, and the event is raised only when the resolved view differs from the
-				// sender.
+				// ActiveView is derived from _activeControl, which still points at the previously
+				// focused control here, so the event is raised only when that view differs from
+				// the sender.
 				if (newActiveView.Equals(this.ActiveView))
 				{
 					return;
 				}
+
+				_activeControl = sender as Control;
 
 				RaiseActiveViewChanged(new ViewChangedEventArgs(newActiveView));
 			}
