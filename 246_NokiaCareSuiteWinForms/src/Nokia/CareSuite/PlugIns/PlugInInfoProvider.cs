@@ -22,9 +22,10 @@ namespace Nokia.CareSuite.PlugIns
         public PlugInInfoProvider(Type type)
         {
             CareSuiteUIAttribute uiAttribute = GetCustomAttribute<CareSuiteUIAttribute>(type);
+            PlugInAttribute plugInAttribute = GetCustomAttribute<PlugInAttribute>(type);
 
-            if (uiAttribute != null)
-                ExtractInformation(type, uiAttribute, GetCustomAttribute<PlugInAttribute>(type));
+            if (uiAttribute != null || plugInAttribute != null)
+                ExtractInformation(type, uiAttribute, plugInAttribute);
 
         }
 
@@ -35,7 +36,7 @@ namespace Nokia.CareSuite.PlugIns
 
         private void ExtractInformation(Type type, CareSuiteUIAttribute uiAttribute, PlugInAttribute plugInAttribute)
         {
-            ResourceManager rm = new ResourceManager(uiAttribute.ResourceRoot, type.Assembly);
+            ResourceManager rm = (uiAttribute != null) ? new ResourceManager(uiAttribute.ResourceRoot, type.Assembly) : null;
 
             string plugInName = GetPlugInName(rm, type, uiAttribute, plugInAttribute);
 
@@ -85,7 +86,7 @@ namespace Nokia.CareSuite.PlugIns
 
         private string GetPlugInNameFromResources(ResourceManager resourceManager, CareSuiteUIAttribute attribute)
         {
-            if (attribute.NameResourceName == null)
+            if (attribute == null || attribute.NameResourceName == null)
                 return null;
                 
             return resourceManager.GetObject(attribute.NameResourceName) as string;
@@ -93,7 +94,7 @@ namespace Nokia.CareSuite.PlugIns
 
         private Icon GetPlugInIconFromResources(ResourceManager resourceManager, CareSuiteUIAttribute attribute)
         {
-        	if (attribute.IconResourceName == null)
+        	if (attribute == null || attribute.IconResourceName == null)
                 return null;
             
             return resourceManager.GetObject(attribute.IconResourceName) as Icon;
