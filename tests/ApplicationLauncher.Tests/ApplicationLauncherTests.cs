@@ -367,6 +367,24 @@ namespace ApplicationLauncher.Tests
         }
 
         [Fact]
+        public void AnItemAssignedThroughTheIndexerTakesTheOldItemsPlaceInTheList()
+        {
+            using (var list = new UserControlList())
+            {
+                var first = new Label { Text = "Care Suite" };
+                var second = new Label { Text = "Product Support Tool" };
+                var replacement = new Label { Text = "Multi Software Updater" };
+                list.Items.Add(new UserControlListItem(first));
+                list.Items.Add(new UserControlListItem(second));
+
+                list.Items[0] = new UserControlListItem(replacement);
+
+                var hosted = list.Controls.OfType<FlowLayoutPanel>().Single().Controls.Cast<Control>();
+                Assert.Equal(new Control[] { replacement, second }, hosted);
+            }
+        }
+
+        [Fact]
         public void ASeparatorTurnedVerticalBeforeItIsShownKeepsItsLengthAndTakesTheThickness()
         {
             using (var separator = new Separator { Size = new System.Drawing.Size(300, 20) })

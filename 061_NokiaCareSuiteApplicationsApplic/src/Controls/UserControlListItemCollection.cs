@@ -87,9 +87,15 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
         public UserControlListItem this[int index]
         {
             get { return this.items[index]; }
-            // The setter replaces the entry in the backing list only. The owner is not called, so
-            // the panel still hosts the old item's control and the old item keeps its handlers.
-            set { this.items[index] = value; }
+            // The owner lets go of every item and hosts the list again, as Clear and AddRange do,
+            // so the new item's control takes the old one's place in the panel and the old item's
+            // handlers are detached.
+            set
+            {
+                this.owner.RemoveItems();
+                this.items[index] = value;
+                this.owner.AddItems(this.items.ToArray());
+            }
         }
 
         /// <summary>
@@ -294,8 +300,7 @@ namespace Nokia.CareSuite.Applications.ApplicationLauncher.Controls
             }
             set
             {
-                // A value of another type is stored as null because of the as cast, and as with
-                // the typed setter the owner is not called.
+                // A value of another type is stored as null because of the as cast.
                 this[index] = value as UserControlListItem;
             }
         }
