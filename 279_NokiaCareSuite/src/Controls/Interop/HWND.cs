@@ -55,7 +55,7 @@ namespace Nokia.CareSuite.Controls.Interop
     #region TOOLINFO
 
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-    internal class TOOLINFO
+    internal struct TOOLINFO
     {
         /// <summary>
         /// Size of the structure, in bytes.
@@ -80,7 +80,7 @@ namespace Nokia.CareSuite.Controls.Interop
         /// <summary>
         /// Bounding rectangle coordinates of the tool, in client coordinates of the control specified by the hwnd member.
         /// </summary>
-        public Rectangle rect;
+        public Nokia.CareSuite.UI.Controls.RECT rect;
 
         /// <summary>
         /// Handle to the instance that contains the string resource for the tool. This member must be set to <see langword="null"/> if
@@ -92,7 +92,7 @@ namespace Nokia.CareSuite.Controls.Interop
         /// String resource identifier or the address of a buffer that contains the text for the tip.
         /// </summary>
         [MarshalAs(UnmanagedType.LPWStr)]
-        public string lpszText = null;
+        public string lpszText;
 
         /// <summary>
         /// 32-bit application-defined value associated with the tool.
