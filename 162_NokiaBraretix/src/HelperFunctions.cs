@@ -472,6 +472,9 @@ namespace Nokia.Braretix
 
             int start = offSet;
 
+            // The fields are first read from the bytes as they came, so that string lengths are
+            // known before any value is reversed.
+            Marshal.Copy(bytes, offSet, ptr, size);
             obj = Marshal.PtrToStructure(ptr, type);
 
             Object fieldValue;
