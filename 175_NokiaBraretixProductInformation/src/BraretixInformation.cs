@@ -2599,13 +2599,15 @@ namespace Nokia.Braretix.Product.Information
                 throw new BraretixDeviceException("Service: " + MethodInfo.GetCurrentMethod().Name + " is not supported by the device!"); // Throw new BraretixDeviceException if service is not supported.
             }
 
-            // The status data length is at bytes 6 and 7, and the status bytes follow from byte 8.
+            // The status is at byte 4, as in the read response; the status data length is at
+            // bytes 6 and 7, and the status bytes follow from byte 8.
             int subBlockCounter = 6;
 
             int status = 1;
             statusDatas = new byte[0];
             if (isiMessageReceived.IsiDataLength > 6)
             {
+                status = isiMessageReceived.IsiData[4];
                 int statusLength = HelperFunctions.UMsLsToWord(isiMessageReceived.IsiData[subBlockCounter], isiMessageReceived.IsiData[subBlockCounter + 1]);
                 trace.TraceVerbose("Response statusLength: {0}", statusLength);
                 Console.WriteLine("Response statusLength: {0}", statusLength);

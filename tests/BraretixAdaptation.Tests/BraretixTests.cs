@@ -116,5 +116,49 @@ namespace BraretixAdaptation.Tests
 
             Assert.Equal(new DateTime(2013, 5, 20), common.releaseDate);
         }
+
+        [Fact]
+        public void AnNvItemWriteThePhoneAnswersWithStatusOkReturnsOk()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[] { "device = Braretix", "media = USB", "product.code = 0421 0710", "usb.interface = 00" });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
+            StandInPhone.Reset();
+            bool answering = true;
+            // The phone's PhoneInfo server answers INFO_WRITE_NVITEM_REQ (0x12) with status 0 and one status byte 0.
+            StandInPhone.RegisterResponder(message =>
+            {
+                if (!answering || message.Length < 10 || message[3] != 0x1B || message[9] != 0x12)
+                {
+                    return null;
+                }
+
+                var answer = new List<byte> { message[0], message[2], message[1], message[3], 0, 0, message[7], message[6], message[8], 0x13 };
+                answer.AddRange(new byte[] { 0, 0, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0 });
+                answer[5] = (byte)(answer.Count - 6);
+                return answer.ToArray();
+            });
+            try
+            {
+                var connection = BraretixMerakConnection.CreateInstance("nvitem-write");
+                connection.Initialize();
+                IBraretixInformation information = BraretixInformation.CreateInstance(connection);
+                information.Initialize();
+
+                int status = information.info_navitem_write_req(
+                    new Dictionary<string, List<byte>> { { "4660_0", new List<byte> { 1, 2, 3, 4 } } }, out byte[] statusDatas);
+
+                information.Release();
+                Assert.Equal(0, status);
+                Assert.Equal(new byte[] { 0 }, statusDatas);
+            }
+            finally
+            {
+                answering = false;
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(path);
+            }
+        }
     }
 }
