@@ -357,7 +357,7 @@ namespace Nokia.Braretix.Product.Selftest
             {
                 // The log name gets ".txt" appended, and an existing file with that name is
                 // overwritten.
-                file = new System.IO.StreamWriter(@"C:\Users\Marvin\Reports\" + logname + ".txt");
+                file = new System.IO.StreamWriter(logname + ".txt");
 
                 file.WriteLine("Product;{0};", productName);
                 SWVersion = SWVersion.Replace("\r\n", String.Empty);

@@ -184,7 +184,7 @@ namespace Nokia.Chi.Product.Selftest
             try
             {
                 TestedStatus isTested;
-                file = new StreamWriter("C:\\Users\\Marvin\\Reports\\" + logname + ".txt");
+                file = new StreamWriter(logname + ".txt");
                 file.WriteLine("Product;{0};", productName);
                 SWVersion = SWVersion.Replace("\r", String.Empty);
                 SWVersion = SWVersion.Replace("\n", String.Empty);

@@ -218,6 +218,21 @@ namespace ChiPlugIns.Tests
         }
 
         [Fact]
+        public void SelftestReportIsWrittenUnderTheGivenLogName()
+        {
+            string logname = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            var selftests = new Nokia.Chi.Product.Selftest.SelftestCollection();
+            selftests.Add(selftests.SelftestInit(1, "ST_LCD_TEST", true, "LCD"));
+            selftests.UpdateSelftestById(1, Nokia.Chi.Product.Selftest.EnumSelfTestResultCode.eSelfTestResultCodeOk, null, null, 10);
+
+            int result = selftests.SelftestReportDataManager("Chi", "1.0", "HW", logname, true);
+
+            Assert.Equal(0, result);
+            Assert.Contains("SUMMARY;ST_LCD_TEST(0X1);PASS;", System.IO.File.ReadAllText(logname + ".txt"));
+            System.IO.File.Delete(logname + ".txt");
+        }
+
+        [Fact]
         public void SelftestRunTwiceReportsEachRunsEndOnce()
         {
             using (var phone = new ChiPhone("chi.selftests = 1:ST_LCD_TEST:0"))
