@@ -214,12 +214,13 @@ namespace Nokia.CareSuite.PlugIns.PapiAudioInputTest
 
         private void HandleTestCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            this.reportSender.Send(new ActionReport("AudioInputTest", "Audio Input Test", ActionStatus.Failed, Resources.AudioInputTestEndedWithError));
             this.test.StopTestAsync();
-            // When there is an error, the handler is detached and the exception goes to
-            // ErrorOccured listeners. Without an error, the handler stays attached to the test.
+            // When there is an error, a failed action report is sent, the handler is detached and
+            // the exception goes to ErrorOccured listeners. Without an error, nothing is reported
+            // and the handler stays attached to the test.
             if (e.Error != null)
             {
+                this.reportSender.Send(new ActionReport("AudioInputTest", "Audio Input Test", ActionStatus.Failed, Resources.AudioInputTestEndedWithError));
                 this.test.RunTestCompleted -= HandleTestCompleted;
                 this.OnErrorRaised(new ErrorOccuredEventArgs(e.Error));
             }
