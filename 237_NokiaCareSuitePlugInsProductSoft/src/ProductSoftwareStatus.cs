@@ -115,6 +115,8 @@ namespace Nokia.CareSuite.PlugIns.ProductSoftwareStatus
         {
             if (connection == null || !connection.ProductIdentified)
             {
+                this.productSoftwareVersion = null;
+                this.SoftwareStatus = SoftwareStatus.NotAvailable;
                 return;
             }
 

@@ -16,6 +16,7 @@ using Nokia.CareSuite.PlugIns.FeatureHost;
 using Nokia.CareSuite.PlugIns.MandatoryFileUpdater;
 using Nokia.CareSuite.PlugIns.PolicyForExternal;
 using Nokia.CareSuite.PlugIns.ProductInformation;
+using Nokia.CareSuite.PlugIns.ProductSoftwareStatus;
 using Xunit;
 using DataPackage = Nokia.CareSuite.DataPackages.DataPackage;
 
@@ -92,6 +93,28 @@ namespace DataPackages.Tests
             };
 
             Assert.Equal(new[] { "059Z001", "059Z002" }, variants.Distinct(new DefaultDataPackageComparer()).Select(p => p.ProductCode));
+        }
+
+        [Fact]
+        public void TheSoftwareStatusIsNotAvailableOnceThePhoneIsUnplugged()
+        {
+            var productInformation = new ProductInformation();
+            productInformation.SetFeatureHostModule(new WorkerModule(
+                new Feature("Product Information Reader", "Product Information Reader", null,
+                    new FeatureImplementation("Product Information Reader", typeof(PhoneInformation), () => new PhoneInformation()), true, false),
+                new Feature("Software Version Comparer", "Software Version Comparer", null,
+                    new FeatureImplementation("Software Version Comparer", typeof(GammaSoftwareVersionComparer), () => new GammaSoftwareVersionComparer()), true, false),
+                new Feature("Software Version Normalizer", "Software Version Normalizer", null,
+                    new FeatureImplementation("Software Version Normalizer", typeof(GammaSoftwareVersionNormalizer), () => new GammaSoftwareVersionNormalizer()), true, false)));
+            var selectedConnection = new SelectedConnection();
+            var dataPackage = new DataPackage { CurrentDataPackage = new DataPackageInfo("RM-1001", "059Z002", "10.2.3") };
+            var status = new ProductSoftwareStatus(new DeviceOperationScheduler(), dataPackage, productInformation, selectedConnection);
+            selectedConnection.Connection = new PhoneConnection();
+            Assert.True(SpinWait.SpinUntil(() => status.SoftwareStatus == SoftwareStatus.UpToDate, 10000));
+
+            selectedConnection.Connection = null;
+
+            Assert.Equal(SoftwareStatus.NotAvailable, status.SoftwareStatus);
         }
 
         private void WriteVpl(string subFolder, string productType, string productCode, string softwareVersion, string variantVersion, string description)
