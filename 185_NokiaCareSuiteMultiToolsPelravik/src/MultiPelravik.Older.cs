@@ -38,6 +38,11 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             lock (this.connectionLock)
             {
                 var connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.Normal);
+                if (connectionId == null)
+                {
+                    return null;
+                }
+
                 this.connectionManager.Attach(this, connectionId);
                 result = this.pelravikConnections[connectionId];
             }
@@ -51,6 +56,11 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             lock (this.connectionLock)
             {
                 var connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.UEFI);
+                if (connectionId == null)
+                {
+                    return null;
+                }
+
                 this.connectionManager.Attach(this, connectionId);
                 result = this.pelravikConnections[connectionId];
             }
@@ -81,7 +91,7 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
         private static string FindConnectionId(Wp8ConnectionInternal connectionInternal, WindowsPhone8ProductOperatingMode mode)
         {
             var fuseConnection = connectionInternal.FuseConnectionInternalList.Find(c => WindowsPhone8ProductOperatingModeConverter.MapProductIdentificationPidToMode(c.ProductId) == mode);
-            return fuseConnection.ConnectionId;
+            return fuseConnection != null ? fuseConnection.ConnectionId : null;
         }
     }
 }

@@ -64,6 +64,11 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             {
                 connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.Normal);
 
+                if (connectionId == null)
+                {
+                    return null;
+                }
+
                 // register for the fuse events
                 connectionManager.Attach(this, connectionId);
 
@@ -82,6 +87,11 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
             lock (connectionLock)
             {
                 connectionId = FindConnectionId(connection, WindowsPhone8ProductOperatingMode.UEFI);
+
+                if (connectionId == null)
+                {
+                    return null;
+                }
 
                 // register for the fuse events
                 connectionManager.Attach(this, connectionId);
@@ -138,9 +148,9 @@ namespace Nokia.CareSuite.MultiTools.Pelravik
         private static string FindConnectionId(Wp8ConnectionInternal connectionInternal, WindowsPhone8ProductOperatingMode mode)
         {
             // Picks the first listed Fuse connection whose product ID maps to the requested mode;
-            // if none matches, Find returns null and the next line throws.
+            // if none matches, there is no connection ID.
             var fuseConnection = connectionInternal.FuseConnectionInternalList.Find(c => OperatingModeConverter.MapProductIdentificationPidToMode(c.ProductId) == mode);
-            return fuseConnection.ConnectionId;
+            return fuseConnection != null ? fuseConnection.ConnectionId : null;
         }
     }
 }

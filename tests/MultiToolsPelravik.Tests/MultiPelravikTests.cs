@@ -47,6 +47,39 @@ namespace MultiToolsPelravik.Tests
             }
         }
 
+        // A phone in NCSD mode has no UEFI connection, and asking for one gives none.
+        [Fact]
+        public void UefiConnectionOfAnNcsdPhoneIsNone()
+        {
+            var path = Path.GetTempFileName();
+            File.WriteAllLines(path, new[]
+            {
+                "device = Pelravik", "media = USB", "port = USB1&1", "product.code = 0421 0661",
+                "product.series = RM-914", "product.name = Lumia 520",
+            });
+            Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, path);
+            StandInPhone.Reset();
+            try
+            {
+                var fuseConnectivity = new FuseConnectivity();
+                fuseConnectivity.LoadFuse();
+                var wp8Connectivity = new Wp8Connectivity(fuseConnectivity, new DefaultWp8ConnectivityFilter());
+                wp8Connectivity.Initialize();
+                var phone = (Wp8ConnectionInternal)wp8Connectivity.GetAllConnections().Single();
+
+                IMultiPelravik multiPelravik = new MultiPelravik(new FuseConnectionManager());
+
+                Assert.Null(multiPelravik.GetUefiConnection(phone));
+                wp8Connectivity.Dispose();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(StandInPhone.EnvironmentVariable, null);
+                StandInPhone.Reset();
+                File.Delete(path);
+            }
+        }
+
         // A package file whose check failed is marked as checked once it is downloaded again; the
         // mark holds until the file changes.
         [Fact]
