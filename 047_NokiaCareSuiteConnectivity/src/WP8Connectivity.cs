@@ -279,8 +279,13 @@ namespace Nokia.CareSuite.Connectivity
                 return;
             }
 
-            // update product type
+            // update product data
             connectionInternal.ProductType = connection.ProductType;
+            connectionInternal.ProductId = connection.ProductId;
+            connectionInternal.ProductName = connection.ProductName;
+            connectionInternal.ProductConnected = connection.ProductConnected;
+            connectionInternal.ProductIdentified = connection.ProductIdentified;
+            connectionInternal.Information = connection.Information;
             // update connections, com ports
             this.TryAddConnectionInternal(connectionInternal, connection);
             this.RaiseEvent(this.ConnectionUpdated, new ConnectionEventArgs(connectionInternal));

@@ -262,6 +262,11 @@ namespace Nokia.CareSuite.Connectivity
             else
             {
                 internalConnection.ProductType = connection.ProductType;
+                internalConnection.ProductId = connection.ProductId;
+                internalConnection.ProductName = connection.ProductName;
+                internalConnection.ProductConnected = connection.ProductConnected;
+                internalConnection.ProductIdentified = connection.ProductIdentified;
+                internalConnection.Information = connection.Information;
                 TryAddConnectionInternal(internalConnection, connection);
                 RaiseEvent(ConnectionUpdated, new ConnectionEventArgs(internalConnection));
             }

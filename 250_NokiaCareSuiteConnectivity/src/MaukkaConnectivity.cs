@@ -288,6 +288,11 @@ namespace Nokia.CareSuite.Connectivity
             else
             {
                 internalConnection.ProductType = connection.ProductType;
+                internalConnection.ProductId = connection.ProductId;
+                internalConnection.ProductName = connection.ProductName;
+                internalConnection.ProductConnected = connection.ProductConnected;
+                internalConnection.ProductIdentified = connection.ProductIdentified;
+                internalConnection.Information = connection.Information;
                 this.TryAddConnectionInternal(internalConnection, connection);
                 this.RaiseEvent(this.ConnectionUpdated, new ConnectionEventArgs(internalConnection));
             }
