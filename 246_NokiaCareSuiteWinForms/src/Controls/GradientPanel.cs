@@ -73,6 +73,8 @@ namespace Nokia.CareSuite.WinForms.Controls
 
                     e.Graphics.FillRectangle(backBrush, Rect);
                 }
+
+                base.OnPaint(e);
             }
             catch (Exception)
             {
