@@ -9,11 +9,11 @@ namespace Nokia.CareSuite.WinForms.Patterns
     /// </summary>
     public static class UnskinnedCommonDialog
     {
-        public static DialogResult ShowUnskinned(CommonDialog dialog)
+        public static DialogResult ShowUnskinned(CommonDialog dialog, IWin32Window host)
         {
             /* we add a dummy form to the host of the dialog*/
-            using (var dummy = new Form { ShowIcon = false, ShowInTaskbar = false })
-                return dialog.ShowDialog(dummy);
+            using (var dummy = new DummyForm(dialog))
+                return dummy.ShowDialog(host);
         }
 
         #region DummyForm

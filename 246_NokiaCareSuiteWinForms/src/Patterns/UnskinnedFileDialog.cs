@@ -18,7 +18,7 @@ namespace Nokia.CareSuite.WinForms.Patterns
 
         public DialogResult ShowDialog(IWin32Window host)
         {
-            return UnskinnedCommonDialog.ShowUnskinned(_dialog);
+            return UnskinnedCommonDialog.ShowUnskinned(_dialog, host);
         }
 
         public string SelectedFile
